@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets only the static marker objects. SetDynamicRedObj is never called here.
+/// </summary>
+public class Activity_Red : RedPoint
+{
+    public override void UpdateRed()
+    {
+        SetStaticRedObj();
+    }
+}

@@ -1,0 +1,13 @@
+using Util;
+using Util.Shell;
+using XLua;
+
+namespace BSR.Shell
+{
+    /// <summary>
+    /// Has no members in this form.
+    /// </summary>
+    public class BSRRobotConf
+    {
+    }
+}

@@ -1,0 +1,183 @@
+class Configure
+{
+	/// <summary>
+	/// Loads every table once, in this order, on the calling thread. An exception from any LoadFile
+	/// stops the method, so tables listed after the failing one are never loaded.
+	/// </summary>
+	public static void LoadConfigure()
+	{
+		// Each line fetches the shared instance for that manager type and fills its table. Code
+		// that reads a table before this method reaches it finds an empty dictionary, so
+		// GetDataByID returns null for every id.
+		Util.SingleInstance.SingleInstance<AchievementDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<AchievetitleDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<ActivityDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<AnnounceInAdvanceDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Arena_awardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<AttendanceDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<AttributeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Award_doubleDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Award_double_resetDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Bag_grid_numDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BattleDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BattleBuffExchangeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BattleCurrencyIntegralAwardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BattleTheVoidAutoRewardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Battle_flag_box_awardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Battle_integral_awardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Battle_rankDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Battle_seasonDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Battle_taskDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BattleTheVoidDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Beginner_guideDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BoundaryDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BoxDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<BuffDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<CharactersDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<ChatFaceDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<CollectDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<CommonconditionDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Compose_flagmentDefManager>.instance.LoadFile ();
+		// The currency exchange, draw, effect and equipment tables below each read their own
+		// binary file. The record layout of each file must match the field order in that table's
+		// LoadPublicData.
+		Util.SingleInstance.SingleInstance<Currency_exchangeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<DrawDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<EffectDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<EightDiagramsDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Equip_attributeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Equip_base_attributeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Equip_clearDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Equip_nirvana_attributeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Equip_nirvana_costDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Equip_suitDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Exam_questionDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Exam_question_bankDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<ExpaddDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<ExpRetrieveDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Fa_bao_levelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Fa_bao_starDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Fa_bao_transformDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FashionDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FashionItemConsumeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FashionMountDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FashionRankDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Fashion_shopDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FashionskillDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FashionstarsDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FashionWingDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Fashion_attr_addDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FeedbacckIngotDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FeedbackItemDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<FightDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<First_chargeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Five_spirit_stoneDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Function_openDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GetwaysDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GlobalDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GMToolsDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<God_levelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<God_starDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Goods_composeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GrowthCourseDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GrowthCourseRewardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildbossDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildActivityDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildarchitectureDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildbarracksDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildChallengeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildChallengeSiteDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildpracticeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildscienceDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildvaultDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<GuildwelfareDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<HeadborderDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<IntensifyDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<IntensifyRatioDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Interactive_filterDefManager>.instance.LoadFile ();
+		// GoodsDefManager sits here rather than in alphabetical order. The order only matters if
+		// some LoadFile reads another table while loading.
+		Util.SingleInstance.SingleInstance<GoodsDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<JewelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Jewel_upDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<LanguageDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<LianxianluDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<LifeskillsDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<LifeskillsrefinerDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<LifeskillsshopDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<LockSightDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<MapDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<MapinstanceDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Mapinstance_layerDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<MarketDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<MentorConditionDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<MentorRegisterDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<MonsterDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Monster_dropDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<MusicDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Game_noticeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<NpcDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<OfferuimodelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<OpenFunctionDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<OpenPrivilegeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<OperateActivityDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<PetDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<PetArtifactDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<PetArtifactlistDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<PetexploreDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Pet_levelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Pet_star_upDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<PlayerexpDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<PortalDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<PracticerewardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Random_nameDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<RankingDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Ranking_awardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Ranking_tab_typeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<RealmDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<RechargeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<RobotDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<RushServerButtonDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<ServerlevelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Shop_scoreDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<SkillDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<SkilltalentDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<SkilltalentpriceDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<StarsDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<StarsdetailsDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<StarsnumerologyDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<EquipupDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Strength_stoneDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Strength_resonateDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<StrongerDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Stronger_levelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<SummonDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<TalkDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<TaskDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<TeamTargetDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Tianmo_rank_awardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<TreasureDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<TriggerPacksDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Ui_fashion_sizeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Ui_modelDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<VipDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Vip_rechargeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Wipe_outDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<World_question_bankDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<World_bossDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<WorshipDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<XianwutokenexpDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<XianwutokenrewardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<XianwutokentaskDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<XiuXianBigBattleExchangeDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<XiuXianBigBattleRewardDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<XiuXianBigBattleTargetDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<XiuzhenDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<YuanDefManager>.instance.LoadFile ();
+		Util.SingleInstance.SingleInstance<Yuan_levelDefManager>.instance.LoadFile ();
+		// This is the last table loaded. Anything that needs all tables ready must run after this
+		// method returns.
+		Util.SingleInstance.SingleInstance<Yuan_meltDefManager>.instance.LoadFile ();
+
+	}
+}

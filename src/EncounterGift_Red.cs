@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the static marker objects first, then the dynamic ones.
+/// </summary>
+public class EncounterGift_Red : RedPoint
+{
+    public override void UpdateRed()
+    {
+        SetStaticRedObj();
+        SetDynamicRedObj();
+    }
+}

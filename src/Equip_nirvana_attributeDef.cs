@@ -1,0 +1,28 @@
+using System.IO;
+
+///生成物,勿删除!!
+public class Equip_nirvana_attributeDef
+{
+	public int m_id; 
+	public string m_phy_attack; 
+	public string m_phy_defense; 
+	public string m_magic_attack; 
+	public string m_magic_defense; 
+	public string m_hp; 
+	/// <summary>
+	/// An Int32 id followed by five length-prefixed strings. The read order must match the file.
+	/// </summary>
+	public void LoadPublicData(BinaryReader reader)
+	{
+		m_id = reader.ReadInt32();
+		m_phy_attack = reader.ReadString();
+		m_phy_defense = reader.ReadString();
+		m_magic_attack = reader.ReadString();
+		m_magic_defense = reader.ReadString();
+		m_hp = reader.ReadString();
+	}
+	public int GetKey()
+	{
+		return m_id; 
+	}
+}

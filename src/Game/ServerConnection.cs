@@ -1,0 +1,13 @@
+using System.Security;
+using Servers;
+using Util.Network;
+using UnityEngine;
+using Util.SingleInstance;
+
+namespace Game
+{
+    public class ServerConnection
+        : SingleInstance<TCPConnection>
+    {
+    }
+}

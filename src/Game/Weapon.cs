@@ -1,0 +1,51 @@
+using Util;
+using UnityEngine;
+using ProtoMessage.Resource;
+
+namespace Game
+{
+    public class Weapon : GameObjectUnit
+    {
+        private Renderer render;
+        private int m_layer;
+        private void Start()
+        {
+            m_transform.localPosition = Vector3.zero;
+            m_transform.localRotation = Quaternion.identity;
+            m_transform.localScale = Vector3.one;
+        }
+
+        /// <summary>
+        /// The layer stored by SetLayer is applied only when the renderer is found on this object
+        /// itself; a renderer found on a child keeps its own layer until SetLayer is called again.
+        /// </summary>
+        protected override void LoadOver()
+        {
+            base.LoadOver();
+            if (render == null)
+            {
+                render = m_transform.GetComponentInChildren<Renderer>();
+                if (render == null)
+                {
+                    render = m_transform.GetComponent<Renderer>();
+                    if (render != null)
+                    {
+                        render.gameObject.layer = m_layer;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Stores the layer even before loading finishes so LoadOver can apply it later.
+        /// </summary>
+        public void SetLayer(int layer)
+        {
+            if (render != null)
+            {
+                render.gameObject.layer = layer;
+            }
+            m_layer = layer;
+        }
+    }
+}

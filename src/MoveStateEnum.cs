@@ -1,0 +1,29 @@
+//角色移动状态
+public enum MoveStateEnum
+{
+    //无（仅作为上一状态有效）
+    None,
+    //普通移动
+    ControlMove,
+    //飞行、滑翔
+    ControlFly,
+    //蓄力
+    ControlCharge,
+    //下落
+    ControlFall,
+    //自动寻路
+    AutoMove,
+    //飞行
+    AutoFly,
+    //最短路径移动
+    ShortPathMove,
+    //最短路径移动
+    PathMove,
+    //最短路径移动
+    PathFly,
+    //最短路径下落
+    PathFall,
+
+    //普攻追击移动（可以停止，一直执行至普攻施放）
+    SkillMove,
+}

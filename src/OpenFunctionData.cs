@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Game;
+using GameDefine;
+
+/// <summary>
+/// Manager holding unlocked function IDs; its lifecycle overrides do nothing.
+/// </summary>
+public class OpenFunctionData : Util.BaseManager<OpenFunctionData>
+{
+    public List<int> OpenIDs;
+
+    public override void Init()
+    {
+        
+    }
+
+    public override void Dispose()
+    {
+       
+    }
+
+    public override void Free()
+    {
+       
+    }
+
+
+}

@@ -1,0 +1,32 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[Serializable, ProtoContract(Name=@"AwardDoubleListRequest")]
+	public partial class AwardDoubleListRequest : IExtensible
+	{
+		/// <summary>
+		/// Payload-free request for the double-reward list.
+		/// </summary>
+		private MID _jalvonorID = MID.AwardDoubleListReq;
+		private IExtension extensionObject;
+	
+		// 消息ID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.AwardDoubleListReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+	
+		/// <summary>
+		/// Stores unknown fields from the wire.
+		/// </summary>
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}

@@ -1,0 +1,32 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[Serializable, ProtoContract(Name=@"AwardDoubleResetRequest")]
+	public partial class AwardDoubleResetRequest : IExtensible
+	{
+		/// <summary>
+		/// Payload-free request to refresh the double-reward list.
+		/// </summary>
+		private MID _jalvonorID = MID.AwardDoubleResetReq;
+		private IExtension extensionObject;
+	
+		// 消息ID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.AwardDoubleResetReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+	
+		/// <summary>
+		/// Stores unknown fields from the wire.
+		/// </summary>
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	
+}

@@ -1,0 +1,47 @@
+//代码生成器生成的，请不要修改
+
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+namespace ProtoMessage
+{
+	/// <summary>
+	/// Result of a combine, giving the item kind and the amount made.
+	/// </summary>
+	[Serializable, ProtoContract(Name=@"GoodsComposeResponse")]
+	public class GoodsComposeResponse : IExtensible
+	{
+	  
+		private MID _jalvonorID = MID.GoodsComposeRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValueAttribute(MID.GoodsComposeRes)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+		set { _jalvonorID = value; }
+		}
+		private int _modelId;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"modelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValueAttribute(default(int))]
+		public int modelId
+		{
+			get { return _modelId; }
+		set { _modelId = value; }
+		}
+		/// <summary>
+		/// Count actually produced, which can differ from the amount asked for.
+		/// </summary>
+		private int _num;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValueAttribute(default(int))]
+		public int num
+		{
+			get { return _num; }
+		set { _num = value; }
+		}
+	    private IExtension extensionObject;
+	    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+	}
+	
+}

@@ -1,0 +1,27 @@
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    /// <summary>
+    /// Sign-up request for the clan boss. Only the message ID is sent, so the player comes from the
+    /// connection.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "GuildBossApplyRequest")]
+    public class GuildBossApplyRequest : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.GuildBossApplyReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.GuildBossApplyReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    /// <summary>
+    /// 请求地图线路信息
+    /// </summary>
+    [global::ProtoBuf.ProtoContract(Name = @"MapLineInfoRequest")]
+    [Serializable]
+    public class MapLineInfoRequest : global::ProtoBuf.IExtensible
+    {
+        public MapLineInfoRequest() {}
+        
+        /// <summary>
+        /// The message has no other fields, so with the id at its default the encoded body is
+        /// empty.
+        /// </summary>
+        private MID _jalvonorID = MID.MapLineInfoReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.MapLineInfoReq)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

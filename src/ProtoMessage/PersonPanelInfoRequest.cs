@@ -1,0 +1,40 @@
+using ProtoBuf;
+
+
+
+namespace ProtoMessage
+{
+	/// <summary>
+	/// Asks for profile panel data of one player. A playerId of zero is left off the wire.
+	/// </summary>
+	[global::ProtoBuf.ProtoContract(Name = "PersonPanelInfoRequest")]
+	[global::System.Serializable]
+	public class PersonPanelInfoRequest : IExtensible
+	{
+		private MID _jalvonorID = MID.PersonPanelInfoReq;
+
+		[global::System.ComponentModel.DefaultValueAttribute(MID.PersonPanelInfoReq)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+
+		private long _playerId;
+
+		[global::System.ComponentModel.DefaultValueAttribute(default(long))]
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = "playerId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public long playerId
+		{
+			get { return _playerId; }
+			set { _playerId = value; }
+		}
+		private IExtension extensionObject;
+
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+		}
+	}
+}

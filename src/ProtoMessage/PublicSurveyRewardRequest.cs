@@ -1,0 +1,28 @@
+using System;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    /// <summary>
+    /// Request with no payload besides its MID; nothing else identifies which survey reward is
+    /// claimed.
+    /// </summary>
+    [Serializable]
+    [ProtoBuf.ProtoContract(Name = "PublicSurveyRewardRequest")]
+    public class PublicSurveyRewardRequest: IExtensible
+    {
+
+        private MID _jalvonorID = MID.PublicSurveyRewardReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(MID.PublicSurveyRewardReq)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private IExtension extensionObject;
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

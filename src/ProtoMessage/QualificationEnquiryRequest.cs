@@ -1,0 +1,28 @@
+using System;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    /// <summary>
+    /// Request with no payload besides its MID; the server replies with a
+    /// QualificationEnquiryResponse.
+    /// </summary>
+    [Serializable]
+    [ProtoBuf.ProtoContract(Name = "QualificationEnquiryRequest")]
+    public class QualificationEnquiryRequest: IExtensible
+    {
+
+        private MID _jalvonorID = MID.QualificationEnquiryReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(MID.QualificationEnquiryReq)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private IExtension extensionObject;
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

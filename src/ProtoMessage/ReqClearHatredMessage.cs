@@ -1,0 +1,36 @@
+namespace ProtoMessage
+{
+    using System;
+    using ProtoBuf;
+    using System.ComponentModel;
+
+    /// <summary>
+    /// Names a single player by id; no other data travels with it.
+    /// </summary>
+    [Serializable, ProtoContract(Name="ReqClearHatredMessage")]
+    public class ReqClearHatredMessage : IExtensible
+    {
+        private MID _jalvonorID = MID.ReqClearHatred;
+        private long _targetPlayerId;
+        private IExtension extensionObject;
+        
+        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqClearHatred)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+
+        [ProtoMember(2, IsRequired=false, Name="targetPlayerId", DataFormat=DataFormat.TwosComplement), DefaultValue(0L)]
+        public long targetPlayerId
+        {
+            get { return _targetPlayerId; }
+            set { _targetPlayerId = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+        }
+    }
+}

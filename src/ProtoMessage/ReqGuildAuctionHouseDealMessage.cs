@@ -1,0 +1,26 @@
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    /// <summary>
+    /// Requests the auction deal history. The request has no fields besides its ID.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReqGuildAuctionHouseDealMessage")]
+    public class ReqGuildAuctionHouseDealMessage : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.ReqGuildAuctionHouseDeal;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ReqGuildAuctionHouseDeal)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

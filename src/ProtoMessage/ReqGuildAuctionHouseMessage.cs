@@ -1,0 +1,26 @@
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    /// <summary>
+    /// Requests the clan auction house listing. The request has no fields besides its ID.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReqGuildAuctionHouseMessage")]
+    public class ReqGuildAuctionHouseMessage : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.ReqGuildAuctionHouse;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ReqGuildAuctionHouse)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

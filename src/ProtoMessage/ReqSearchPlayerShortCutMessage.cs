@@ -1,0 +1,28 @@
+namespace ProtoMessage
+{
+    using System;
+    using ProtoBuf;
+    using System.ComponentModel;
+
+    /// <summary>
+    /// A request with no payload beyond its message id.
+    /// </summary>
+    [Serializable, ProtoContract(Name="ReqSearchPlayerShortCutMessage")]
+    public class ReqSearchPlayerShortCutMessage : IExtensible
+    {
+        private MID _jalvonorID = MID.ReqSearchPlayerShortCut;
+        private IExtension extensionObject;
+        
+        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqSearchPlayerShortCut)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+        }
+    }
+}

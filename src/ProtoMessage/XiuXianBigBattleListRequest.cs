@@ -1,0 +1,27 @@
+using System;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+	/// <summary>
+	/// Asks for the full battle event state. The answer is read from XiuXianBigBattleListResponse.
+	/// </summary>
+	[Serializable, ProtoContract(Name=@"XiuXianBigBattleListRequest")]
+	public class XiuXianBigBattleListRequest : IExtensible
+	{
+		public XiuXianBigBattleListRequest() {}
+		
+		private MID _jalvonorID = MID.XiuXianBigBattleListReq;
+		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValueAttribute(MID.XiuXianBigBattleListReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+			=> Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+	}
+
+}

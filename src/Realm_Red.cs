@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the dynamic marker objects first, then the static ones. This order is the reverse of most
+/// sibling classes.
+/// </summary>
+public class Realm_Red : RedPoint
+{
+    public override void UpdateRed()
+    {
+        SetDynamicRedObj();
+        SetStaticRedObj();
+    }
+}

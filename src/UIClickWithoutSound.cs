@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component with no behaviour of its own.
+/// </summary>
+public class UIClickWithoutSound : MonoBehaviour {}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+
+using Util.Network.NetWorkMessage;
+
+
+namespace Util.Network
+{
+    public class ProtoMessageFinder : SingleInstance.SingleInstance<ProtoMessageFinder>
+    {
+        public MessageBase ResponeObj { get; set; }
+        public string JalvonorId { get; set; }
+
+        public void SetJalvonorById(MessageBase obj)
+        {
+            if (JalvonorId == null)
+            {
+                return;
+            }
+            FieldInfo info = obj.GetType().GetField("m_ProtoObj");
+            if (info != null)
+            {
+                object protobase = info.GetValue(obj);
+                PropertyInfo pi = protobase.GetType().GetProperty("jalvonorID");
+                if (pi != null)
+                {
+                    string resJalvonorId = pi.GetValue(protobase).ToString();
+                    if (resJalvonorId == JalvonorId)
+                    {
+                        ResponeObj = obj;
+                    }
+                }
+            }
+        }
+        public static List<Type> GetClasses(string nameSpace)
+        {
+            Assembly asm = Assembly.GetExecutingAssembly();
+
+            List<Type> typeList = new List<Type>();
+
+            foreach (Type type in asm.GetTypes())
+            {
+                if (type.Namespace == nameSpace)
+                {
+                    typeList.Add(type);
+                }
+            }
+            return typeList;
+        }
+    }
+}
