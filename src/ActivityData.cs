@@ -6,10 +6,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Util;
 using Util.SingleInstance;
-using Util.MessageTool;
 using Util.Network;
 using Util.Resources;
-using Util.Table;
 
 /// <summary>
 /// 活动

@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Game;
-using Network;
 using UIFrameWork;
 using Util;
 using Util.Resources;
-using Util.Components;
 using Util.SingleInstance;
 
 /// <summary>

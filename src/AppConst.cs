@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MonoLibrary;
 using UnityEngine;
 
 public class AppConst

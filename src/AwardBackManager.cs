@@ -96,7 +96,7 @@ public class AwardBackManager : BaseManager<AwardBackManager>
     {
         OffLineRetrieveExpRequest request = new OffLineRetrieveExpRequest();
         request.type = _type;
-        TCPConnection.instance.Send(MID.OffLineRetrieveExpRequest, request);
+        TCPConnection.instance.Send(MID.OffLineRetrieveExpReq, request);
     }
     /// <summary>
     /// 领取奖励
@@ -107,7 +107,7 @@ public class AwardBackManager : BaseManager<AwardBackManager>
         OffLineRetrieveRewardRequest request = new OffLineRetrieveRewardRequest();
         request.id = _id;
         request.type = _type;
-        TCPConnection.instance.Send(MID.OffLineRetrieveRewardRequest, request);
+        TCPConnection.instance.Send(MID.OffLineRetrieveRewardReq, request);
     }
     /// <summary>
     /// 一键找回
@@ -117,7 +117,7 @@ public class AwardBackManager : BaseManager<AwardBackManager>
     {
         OffLineRetrieveRewardAllRequest request = new OffLineRetrieveRewardAllRequest();
         request.type = _type;
-        TCPConnection.instance.Send(MID.OffLineRetrieveRewardAllRequest, request);
+        TCPConnection.instance.Send(MID.OffLineRetrieveRewardAllReq, request);
     }
 
     public void ReceiveOffLineRetrieveResponse(OffLineRetrieveResponse _Data)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Util.Object.Pool;
 
 /// <summary>
 /// This holds the Battle_rankDef records keyed by the value each one returns from GetKey. They are

@@ -5,7 +5,6 @@ using Game;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UI;
-using ConfigData;
 using Util.Network;
 using UIFrameWork;
 using Util;

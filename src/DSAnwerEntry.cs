@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using AI;
-using CustomLog;
 using Game;
 using ProtoMessage;
 using UnityEngine;

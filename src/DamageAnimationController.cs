@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Util;
-using Util.Text;
 
 /// <summary>
 /// Drives one pooled floating number: SetDamage picks which child shows, Play anchors it and starts

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
-using GameMain;
-using Data;
 using Util;
 using Util.SingleInstance;
 

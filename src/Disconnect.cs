@@ -1,7 +1,6 @@
 using Game;
 using UIFrameWork;
 using UnityEngine;
-using Util.Log;
 using Util.Network;
 using Util.SingleInstance;
 

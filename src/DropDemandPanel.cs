@@ -10,7 +10,6 @@ using Util.SingleInstance;
 using Util.Resources;
 using UnityEngine;
 using UnityEngine.UI;
-using CustomLog;
 
 /// <summary>
 /// 掉落需求面板

@@ -12,7 +12,6 @@ using Util.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 using Sequence = DG.Tweening.Sequence;
-using CustomLog;
 
 /// <summary>
 /// 需求结果item

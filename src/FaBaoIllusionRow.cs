@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Util;
 using Util.Resources;
 using Game;
-using PathologicalGames;
 using ProtoBuf;
 using ProtoMessage;
 using UIFrameWork;

@@ -10,7 +10,6 @@ using Util;
 using Util.Resources;
 using Game;
 using DG.Tweening;
-using PathologicalGames;
 using ProtoBuf;
 using ProtoMessage;
 

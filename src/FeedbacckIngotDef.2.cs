@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using Util;
-using DefCsv;
 
 // 反馈元宝替换ID
 public class FeedbacckIngotDef

@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using Util;
-using DefCsv;
 
 // 采纳道具
 public class FeedbackItemDef

@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using Util;
-using DefCsv;
 
 // 成班属性参数基础表
 public class FightDef

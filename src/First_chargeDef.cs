@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using Util;
-using DefCsv;
 
 // 首冲
 public class First_chargeDef

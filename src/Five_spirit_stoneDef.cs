@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using Util;
-using DefCsv;
 
 // 五灵石
 public class Five_spirit_stoneDef

@@ -1,5 +1,4 @@
 using System;
-using Framework;
 using UnityEngine;
 using UnityEngine.Serialization;
 

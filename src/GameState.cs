@@ -1,7 +1,6 @@
 using System;
 using UIFrameWork;
 using Util;
-using Util.Extension;
 using Util.Network;
 using Util.Resources;
 using Util.SingleInstance;

@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using Util;
-using DefCsv;
 
 // 成长计划奖励
 public class GrowthCourseRewardDef

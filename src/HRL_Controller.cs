@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using Util;
 using DG.Tweening;
 using System;
-using DG.Tweening.Core.Enums;
 
 //　HorseRace-Light 跑马灯系统
 

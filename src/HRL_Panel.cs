@@ -7,7 +7,6 @@ using LitJson;
 using Util;
 using Util.Network;
 using UnityEngine.UI;
-using Config;
 
 // 跑马灯 集合面板
 public class HRL_Panel : UIBase

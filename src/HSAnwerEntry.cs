@@ -5,7 +5,6 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Series;
 using Util.SingleInstance;
 using Game;
 

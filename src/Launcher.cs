@@ -1,10 +1,10 @@
 using UnityEngine;
+using LitJson;
 using System.Collections;
 using System;
 using Game;
 using Util.Network;
 using Util.DebugTools;
-using EventHandle;
 using Util;
 using System.Collections.Generic;
 using System.Reflection;

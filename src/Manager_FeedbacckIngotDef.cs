@@ -3,7 +3,6 @@ using System.IO;
 using UnityEngine;
 using Util;
 using Util.SingleInstance;
-using DefCsv;
 
 /// <summary>
 /// Shared access point to the one FeedbacckIngotDefManager; it adds no members of its own.
@@ -658,49 +657,6 @@ public class GrowthCourseRewardDefManagerInstance : SingleInstance<GrowthCourseR
 { 
 	
 }
-
-//成长计划奖励
-public class GrowthCourseRewardDefManager : ResourceBinaryFile
-{
-	Dictionary<int, GrowthCourseRewardDef> m_data = new Dictionary<int, GrowthCourseRewardDef>();
-	
-	public string m_fileName = "GrowthCourseRewardDef";
-	
-	public GrowthCourseRewardDefManager()
-	{
-		m_path = "GrowthCourseRewardDef";
-	}
-	protected override void Save (System.IO.BinaryWriter writer)
-	
-	{
-		
-		
-	}
-	//下载数据
-	protected override void Load (BinaryReader reader)
-	{
-		m_data.Clear();
-		while (reader.BaseStream.Length != reader.BaseStream.Position)
-		{    
-			GrowthCourseRewardDef _data = new GrowthCourseRewardDef();
-	    	     _data.LoadPublicData(reader);			
-			// A repeated id throws here and stops the load.
-			m_data.Add(_data.GetKey(), _data);
-		}
-    }
-	//通过ID获取基础数据
-	public GrowthCourseRewardDef GetDataByID(int id)
-	{
-		// Null when the id is absent.
-		return m_data.ContainsKey(id) ? m_data[id] : null;
-	}
-	//获取基础数据表
-	public Dictionary<int, GrowthCourseRewardDef> data
-	{
-		get { return m_data; }
-	}
-}
-
 
 public class GuildActivityDefManagerInstance : SingleInstance<GuildActivityDefManager>
 { 

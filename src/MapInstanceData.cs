@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using ProtoMessage;
-using ProtoMessage.Notify;
 using UIFrameWork;
 using UnityEngine;
 using Util;

@@ -1,8 +1,6 @@
 using Game;
-using MarketData;
 using UI;
 using UIFrameWork;
-using UIFrameWork.ItemList;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;

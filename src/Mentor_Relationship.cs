@@ -3,7 +3,6 @@ using System.Collections;
 using UI;
 using Game;
 using ProtoMessage;
-using Mosframe;
 using Util;
 using Util.SingleInstance;
 using Util.Resources;

@@ -1,29 +1,12 @@
 using DG.Tweening;
-using g_CSInitializeSDK;
 using Game;
 using UnityEngine;
 using UnityEngine.AI;
 using Util;
-using Util.Animation;
 using Util.Network;
-using Util.ObjectPool;
 using Util.SingleInstance;
 
 
-/// <summary>
-/// Movement kinds that KindOf can be asked about; the path states below all answer only to
-/// PathMove.
-/// </summary>
-public enum MoveStateEnum
-{
-    None,
-    Move,
-    FlyMove,
-    FallingMove,
-    PathMove,
-    PathFly,
-    PathFall,
-}
 
 
 /// <summary>

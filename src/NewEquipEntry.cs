@@ -8,7 +8,6 @@ using System.Linq;
 using Util.Network;
 using Util.Resources;
 using UIFrameWork;
-using UIWidgets;
 using Game;
 using ProtoMessage;
 using UI;

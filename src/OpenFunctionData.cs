@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Game;
-using GameDefine;
 
 /// <summary>
 /// Manager holding unlocked function IDs; its lifecycle overrides do nothing.

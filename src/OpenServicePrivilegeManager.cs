@@ -1,5 +1,3 @@
-using Network.Command;
-using Network;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Util;
-using Util.General;
 using Util.Network;
 using Util.Resources;
 using Util.SingleInstance;

@@ -7,7 +7,6 @@ using Util;
 using Util.Network;
 using Util.SingleInstance;
 using Game;
-using Util.PathFind;
 using UnityEngine.UI;
 using UnityEngine.Events;
 

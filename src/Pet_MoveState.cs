@@ -5,10 +5,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Game;
-using Pathfinding;
 using ProtoMessage;
 using Util;
-using Util.DeltaData;
 
 public class Pet_MoveState : MessageCharacterStateBase
 {

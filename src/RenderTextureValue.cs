@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Util.DebugTools;
-using Util.UI;
 /// <summary>
 /// RequireComponent ensures the GetComponent call in Awake finds a RawImage.
 /// </summary>

@@ -51,7 +51,7 @@ public class SceneAreaManager : Util.SingleInstance.MonoSingleInstance<SceneArea
     {
         Vector3 v;
 
-        if (Game.Game.s_mode == Game.Game.Mode.Game)
+        if (Game.Game.s_mode == Game.GameWorkMode.Game)
         {
             v = Game.MainCharacterBase.instance.m_transform.position;
         }
@@ -115,7 +115,7 @@ public class SceneAreaManager : Util.SingleInstance.MonoSingleInstance<SceneArea
     {
         Vector3 v;
 
-        if (Game.Game.s_mode == Game.Game.Mode.Game)
+        if (Game.Game.s_mode == Game.GameWorkMode.Game)
         {
             v = Game.MainCharacterBase.instance.m_transform.position;
         }

@@ -1,13 +1,11 @@
 using AI;
 using Game;
-using Model;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
 using Util.Resources;
-using Util.Single;
 
 /// <summary>
 /// One row in the gathering/hunting target list; clicking Go walks or hunts toward the target if

@@ -7,7 +7,6 @@ using DG.Tweening;
 using Util.Network;
 using ProtoMessage;
 using Game;
-using DownloadCode;
 using Util.SingleInstance;
 
 /// <summary>

@@ -6,12 +6,9 @@ using UIFrameWork;
 using Util.SingleInstance;
 using Util.Network;
 using ProtoMessage;
-using SkillView;
 using UnityEngine.UI;
 using AI;
-using SingleCity;
 using UnityEngine.SceneManagement;
-using UIModule;
 using DG.Tweening;
 using Util;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Util.Noise;
 using Util;
 using System.IO;
 

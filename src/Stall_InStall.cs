@@ -3,13 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UI;
 using UIFrameWork;
-using UIFrameWork.ItemList;
 using Util;
 using Util.SingleInstance;
 using Util.Resources;
-using GlobalGame;
-using MarketData;
-using MonoHelper;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Util.Noise;
 using Util;
 using System.IO;
 

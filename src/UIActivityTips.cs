@@ -5,7 +5,6 @@ using Util;
 using ProtoMessage;
 using UnityEngine;
 using UnityEngine.UI;
-using Util.TImer;
 using UIFrameWork;
 using Util.Resources;
 

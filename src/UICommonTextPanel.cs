@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Games;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

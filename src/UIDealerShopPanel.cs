@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Util;
 using Util.Network;
-using Util.Single;
 
 /// <summary>
 /// Dealer shop list; the request goes out on show, and the rows are built when the reply event

@@ -1,10 +1,6 @@
 using Game;
 using UIFrameWork;
 using Util;
-using Util.ExpandClass;
-using Util.Helpers;
-using Util.Helpers.UI;
-using Util.MessageManager;
 using Util.Resources;
 using ProtoMessage;
 using UnityEngine;

@@ -10,7 +10,6 @@ using Util;
 using Util.Network;
 using Util.Resources;
 using Util.SingleInstance;
-using Util.MessageCenter;
 using Game;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using Game;
+using LitJson;
 using System;
 using UIFrameWork;
 using UnityEngine;

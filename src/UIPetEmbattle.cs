@@ -1,5 +1,4 @@
 using System;
-using Game.Battle;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;

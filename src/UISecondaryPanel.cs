@@ -1,11 +1,9 @@
 using System.Collections;
-using Excel;
 using Game;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Util.Single;
 
 /// <summary>
 /// Skill panel; the first argument can be an item ID, a tab index given as text, or an int tab

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using Util;
-using Util.Lua;
 using Util.SingleInstance;
 using Util.Resources;
 using Util.DebugTools;

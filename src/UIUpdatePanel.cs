@@ -4,8 +4,6 @@ using Game;
 using UIFrameWork;
 
 using Util;
-using Util.Encrypt;
-using Util.File;
 using Util.SingleInstance;
 
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Text;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using DG.Tweening.Plugins.Options;
 
 public class UnityUtil
 {

@@ -6,28 +6,6 @@ using Util;
 using Util.SingleInstance;
 //@generate;
 
-public class PlayerexpDef
-{
- /// <summary>
- /// One record of the player experience table. Fields are filled in declaration order from the
- /// binary file.
- /// </summary>
- public int m_id;
- public int m_exp;
-public void LoadPublicData(BinaryReader reader)
-{
-	// The read order must match the file layout exactly. Reading fields in a different order would
-	// shift every later value.
-	m_id=reader.ReadInt32();
-	m_exp=reader.ReadInt32();
-}
-
-public int GetKey()
-{
-return m_id;
-}
-
-}
 //@generate;
 
 public class PlayerexpDefManager : ResourceBinaryFile

@@ -1,5 +1,4 @@
 using Game;
-using Language;
 using ProtoMessage;
 using System.Collections.Generic;
 using System.Linq;

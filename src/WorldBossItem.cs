@@ -1,5 +1,4 @@
 using Game;
-using Game.UI.Tips;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using CollectionManager;
 using DG.Tweening;
 using Game;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using Game;
-using Lang;
-using Language;
 using Util;
 using Util.SingleInstance;
 using ProtoMessage;

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Game;
-using BehaviorDesigner;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Game;
-using BehaviorDesigner;
 using System;
 using System.Collections.Generic;
 using ProtoMessage;

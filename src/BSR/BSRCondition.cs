@@ -1,12 +1,11 @@
 using System.Collections;
+using LitJson;
 using System.Linq;
 using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using Util.Shell;
 using Util.SingleInstance;
 using Util;
-using Util.Functional;
 using Util.Resources;
 using XLua;
 using ProtoMessage;

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
+using LitJson;
 using System;
 using UnityEngine;
-using Util.Shell;
 using Util.SingleInstance;
 using Util;
-using Util.Functional;
 using Util.Resources;
 using XLua;
 using ProtoMessage;

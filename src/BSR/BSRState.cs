@@ -1,8 +1,6 @@
 using UnityEngine;
-using Util.Shell;
 using Util.SingleInstance;
 using Util;
-using Util.Functional;
 using Util.Resources;
 using XLua;
 using ProtoMessage;

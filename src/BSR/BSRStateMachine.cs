@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using Util.Shell;
 using Util.SingleInstance;
 using Util;
-using Util.Functional;
 using Util.Resources;
 using XLua;
 using ProtoMessage;

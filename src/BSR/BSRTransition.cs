@@ -1,11 +1,10 @@
 using System.Collections.Generic;
+using LitJson;
 using System.Linq;
 using System;
 using UnityEngine;
-using Util.Shell;
 using Util.SingleInstance;
 using Util;
-using Util.Functional;
 using Util.Resources;
 using XLua;
 using ProtoMessage;

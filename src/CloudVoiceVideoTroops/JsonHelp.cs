@@ -1,4 +1,5 @@
 using System;
+using LitJson;
 using UnityEngine;
 
 namespace CloudVoiceVideoTroops

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Util;
-using Util.Config;
 using Util.SingleInstance;
 using ProtoBuf;
 using Util.Network;

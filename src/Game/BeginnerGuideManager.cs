@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using AI;
-using GameData;
 using ProtoMessage;
 using Util;
-using Util.Extensions;
 
 
 namespace Game

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Util.Const;
-using Util.Interface;
 
 namespace Game
 {

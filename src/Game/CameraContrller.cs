@@ -6,8 +6,6 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Util;
-using Util.Const;
-using Util.Interface;
 using Util.Resources;
 using Util.SingleInstance;
 using UnityStandardAssets.ImageEffects;

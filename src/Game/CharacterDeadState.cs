@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Util;
-using Module.Log;
 using DG.Tweening;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Util;
-using Module.Log;
 
 namespace Game
 {

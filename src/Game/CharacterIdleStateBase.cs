@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using Util;
-using Module.Log;
 using Game;
-using Manager;
 
 namespace Game
 {

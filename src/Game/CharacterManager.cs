@@ -4,7 +4,6 @@ using UnityEngine;
 using Util.Network;
 using ProtoMessage;
 using Util.DebugTools;
-using Skill;
 using Util;
 using Util.Pool;
 using Util.SingleInstance;

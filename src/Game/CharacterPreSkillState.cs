@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Util;
-using Module.Log;
 using DG.Tweening;
 using Game;
 

@@ -1,4 +1,5 @@
 using ProtoMessage;
+using LitJson;
 using System;
 using System.Collections.Generic;
 using Util;

@@ -3,11 +3,8 @@ namespace Game
     using UnityEngine;
     using System.Collections.Generic;
     using Util.SingleInstance;
-    using Util.Log;
     using UIFrameWork;
     using AI;
-    using Quest;
-    using BattleGround;
     using DG.Tweening;
     using Util.DebugTools;
     using UnityEngine.EventSystems;

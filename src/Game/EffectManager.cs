@@ -4,7 +4,6 @@ using Util.Pool;
 using Util.SingleInstance;
 using Util.Resources;
 using UnityEngine;
-using Util.BaseLogic;
 using Util.DebugTools;
 
 namespace Game

@@ -7,7 +7,6 @@ using Util.Network;
 using System.Text;
 using ProtoMessage;
 using System.Linq;
-using Shared;
 using UnityEngine;
 
 #endregion

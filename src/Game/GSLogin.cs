@@ -1,5 +1,4 @@
 using System;
-using Util.Extension;
 using Util.SingleInstance;
 using Util.Resources;
 using UIFrameWork;

@@ -6,8 +6,6 @@ using UIFrameWork;
 using Util.EventSystem;
 using Util;
 using DG.Tweening;
-using Util.Animators;
-using Util.EffectPlay;
 using Util.Network;
 using Util.Resources;
 using UI;
@@ -25,6 +23,8 @@ namespace Game
 
     public class GameEventManager : EventControler<GameEventEnum>
     {
+        public static GameEventManager Instance { get { return SingleInstance<GameEventManager>.Instance; } }
+        public static GameEventManager instance { get { return SingleInstance<GameEventManager>.Instance; } }
     }
 
     /// <summary>

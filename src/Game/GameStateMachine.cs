@@ -1,7 +1,6 @@
 using UIFrameWork;
 using UnityEngine;
 using Util;
-using Util.Extension;
 using Util.Network;
 using Util.SingleInstance;
 using Util.Resources;
@@ -19,6 +18,9 @@ namespace Game
     /// </summary>
     public class GameStateMachine : FSMMachine<GameStateData, GameState, GameStateEnum>
     {
+        public static GameStateMachine Instance { get { return SingleInstance<GameStateMachine>.Instance; } }
+        public static GameStateMachine instance { get { return SingleInstance<GameStateMachine>.Instance; } }
+
         public GameStateMachine() : base(null)
         {
             m_data = new GameStateData();

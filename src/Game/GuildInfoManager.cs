@@ -7,7 +7,6 @@ using Util;
 using Util.SingleInstance;
 using Util.Network;
 using UIFrameWork;
-using DanielLochner.Assets.SimpleScrollSnap;
 namespace Game
 {
     public class GuildInfoManager :BaseManager<GuildInfoManager>

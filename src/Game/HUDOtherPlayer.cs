@@ -3,7 +3,6 @@ using UnityEngine;
 using Util;
 using Util.Resources;
 using ProtoMessage;
-using Util.API;
 using Util.SingleInstance;
 
 namespace Game

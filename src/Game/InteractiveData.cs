@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataContract;
 using ProtoMessage;
 using Util;
 using Util.SingleInstance;

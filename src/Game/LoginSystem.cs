@@ -13,10 +13,8 @@ using UnityEngine.Serialization;
 using Util;
 using Util.DebugTools;
 using Util.Network;
-using Util.NotifyPattern;
 using Util.Pool;
 using Util.SingleInstance;
-using PaySDK;
 
 namespace Game
 {

@@ -1,4 +1,3 @@
-using Pathfinging;
 using UnityEngine;
 using Util.SingleInstance;
 namespace Game

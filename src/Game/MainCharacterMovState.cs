@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using Util;
 using DG.Tweening;
-using CFG;
 namespace Game
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using Common;
 using ProtoMessage;
 using UnityEngine;
 using Util;

@@ -1,5 +1,4 @@
 using Game;
-using Game.AI;
 using UnityEngine;
 using Util;
 

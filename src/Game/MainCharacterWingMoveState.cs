@@ -1,10 +1,7 @@
 namespace Game
 {
     using Util;
-    using Module.Log;
     using UnityEngine;
-    using Net;
-    using Config;
 
     /// <summary>
     /// Wing-flight movement state for the player's own hero. It hands control between joystick

@@ -1,5 +1,4 @@
 using ProtoMessage;
-using RedPoint;
 using System;
 using System.Collections.Generic;
 using UIFrameWork;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Util.Pool;
 using UnityEngine;
-using GameResource;
 using UnityEngine.AI;
 using Object = UnityEngine.Object;
 using System.Linq;

@@ -5,17 +5,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UIFrameWork;
-using UI.Rank;
-using UI.UICommon;
 using UnityEngine;
 using Util;
-using Util.Buff;
 using Util.DebugTools;
-using Util.Effect;
-using Util.NavMeshAgents;
 using Util.Resources;
 using Util.SingleInstance;
-using UI.TeamInvite;
 using System.Collections.Concurrent;
 namespace Game
 {

@@ -1,4 +1,3 @@
-using Game.UI;
 using UIFrameWork;
 using UnityEngine;
 using Util;

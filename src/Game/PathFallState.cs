@@ -2,9 +2,7 @@ using Game;
 using System;
 using UnityEngine;
 using DG.Tweening;
-using DG.Tweening.Plugins;
 using Util;
-using Map;
 
 namespace Game
 {

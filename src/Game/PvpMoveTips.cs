@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using ProtoMessage;
-using Picture3d;
 using Util;
 using Util.SingleInstance;
 using Util.Resources;
@@ -10,7 +9,6 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Timers;
-using LuaUtil;
 
 namespace Game
 {

@@ -1,5 +1,4 @@
 using System.Security;
-using Servers;
 using Util.Network;
 using UnityEngine;
 using Util.SingleInstance;

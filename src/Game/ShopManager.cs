@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Util.SingleInstance;
 using Util.Resource;
 using Util.Network;
-using Util.Func;
 using ProtoMessage;
 /*
  * 商城的管理

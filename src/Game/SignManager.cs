@@ -3,7 +3,6 @@ using Util;
 using Util.SingleInstance;
 using Util.Resource;
 using Util.Network;
-using Util.Func;
 using ProtoMessage;
 
 namespace Game

@@ -3,9 +3,7 @@ using UnityEngine;
 using Util;
 using System.Collections.Generic;
 using Util.SingleInstance;
-using Local.ABSystem;
 using ProtoMessage;
-using Util.Func;
 using Util.Network;
 using LitJson;
 

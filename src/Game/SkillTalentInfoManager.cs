@@ -5,7 +5,6 @@ using UI;
 using Util.Network;
 using Util;
 using Util.DebugTools;
-using RedPoint;
 using Util.SingleInstance;
 
 namespace Game

@@ -1,4 +1,5 @@
 using Util.SingleInstance;
+using LitJson;
 using CloudVoiceVideoTroops;
 using UnityEngine;
 using ProtoMessage;

@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 using AI;
 using DG.Tweening;
-using FlatBuffers;
-using Flyer;
-using Game.UI;
-using GM;
 using ProtoBuf;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
 using Util;
-using Util.CsvData;
 using Util.Network;
 using Util.SingleInstance;
 

@@ -9,7 +9,6 @@ using Util;
 using Util.Resources;
 using ProtoMessage;
 using UI;
-using Logic;
 
 namespace Game
 {

@@ -1,4 +1,3 @@
-using Game.ConfigSpace;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Util;
 using UnityEngine;
-using ProtoMessage.Resource;
 
 namespace Game
 {

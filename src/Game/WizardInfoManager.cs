@@ -1,5 +1,3 @@
-using Common.Config;
-using Data;
 using DG.Tweening;
 using ProtoBuf;
 using UnityEngine;

@@ -1,14 +1,11 @@
-using Util.Events;
 using System;
 using Util;
 using Util.SingleInstance;
 using Util.Network;
-using Util.MyLog;
 using ProtoMessage;
 using Util.DebugTools;
 using Util.Resources;
 using DG.Tweening;
-using Game.UI.Tips;
 using UnityEngine;
 
 namespace Game

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using Util;
 using Util.SingleInstance;
 using ProtoMessage;
-using Util.CShartUtil;
 using UIFrameWork;
 using Util.Resources;
 using Util.DebugTools;
-using Game.UI.Tips;
 
 namespace Game
 {

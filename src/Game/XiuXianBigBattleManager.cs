@@ -1,5 +1,4 @@
 using AI;
-using GameData;
 using ProtoMessage;
 using System.Collections.Generic;
 using Util;

@@ -93,4 +93,28 @@ namespace ProtoMessage
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }
+
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FirstCharge")]
+    public class FirstCharge : global::ProtoBuf.IExtensible
+    {
+        private int _status;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"status", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValueAttribute(default(int))]
+        public int status
+        {
+            get { return _status; }
+            set { _status = value; }
+        }
+        private int _modelID;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"modelID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValueAttribute(default(int))]
+        public int modelID
+        {
+            get { return _modelID; }
+            set { _modelID = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
 }

@@ -2,7 +2,6 @@ using Game;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
-using Util.BaseSystem;
 using Util.Network.NetWorkMessage;
 using Util.SingleInstance;
 

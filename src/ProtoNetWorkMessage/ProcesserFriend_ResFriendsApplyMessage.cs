@@ -1,7 +1,6 @@
 using Game;
 using ProtoMessage;
 using System.Collections.Generic;
-using Util.BaseSystem;
 using Util.Network.NetWorkMessage;
 using Util.SingleInstance;
 

@@ -1,4 +1,3 @@
-using DataConversion;
 using ProtoMessage;
 using System.Collections.Generic;
 using Util;

@@ -1,4 +1,3 @@
-using DataConversion;
 using ProtoMessage;
 using System.Collections.Generic;
 using Util;
@@ -9,7 +8,6 @@ using Game;
 using SingleMode;
 using System.Collections;
 using System.Linq;
-using Tools.Utility;
 using UnityEngine;
 using UnityEngine.AI;
 using UIFrameWork;

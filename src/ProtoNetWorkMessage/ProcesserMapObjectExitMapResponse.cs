@@ -1,4 +1,3 @@
-using DataConversion;
 using ProtoMessage;
 using Util;
 using Util.SingleInstance;

@@ -4,7 +4,6 @@ using Util;
 using Util.Network.NetWorkMessage;
 using ProtoMessage;
 using Util.SingleInstance;
-using Util.Message;
 
 namespace ProtoNetWorkMessage
 {

@@ -2,7 +2,6 @@ using System;
 using Game;
 using UIFrameWork;
 using ProtoMessage;
-using Util.Message;
 using Util.Network.NetWorkMessage;
 
 namespace ProtoNetWorkMessage

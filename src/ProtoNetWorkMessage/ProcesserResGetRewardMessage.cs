@@ -2,7 +2,6 @@ using Util.Network.NetWorkMessage;
 using Util.DebugTools;
 using ProtoMessage;
 using Util;
-using DataTable;
 using Game;
 
 namespace ProtoNetWorkMessage

@@ -5,7 +5,6 @@ using Util.Network.NetWorkMessage;
 using ProtoMessage;
 using Util.SingleInstance;
 using UnityEngine;
-using GameTools;
 
 namespace ProtoNetWorkMessage
 {

@@ -2,7 +2,6 @@ using ProtoMessage;
 using Util.Network.NetWorkMessage;
 using Util;
 using Util.DebugTools;
-using Vectrosity;
 using Game;
 
 /// <summary>

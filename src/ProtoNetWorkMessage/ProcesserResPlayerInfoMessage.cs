@@ -1,4 +1,3 @@
-using DataConversion;
 using ProtoMessage;
 using Util;
 using Util.SingleInstance;
@@ -6,7 +5,6 @@ using Util.Network.NetWorkMessage;
 using Util.Network;
 using Game;
 using SingleMode;
-using Tools.Utility;
 using UIFrameWork;
 using UnityEngine;
 

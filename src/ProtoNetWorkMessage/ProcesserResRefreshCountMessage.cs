@@ -3,7 +3,6 @@ using Util.DebugTools;
 using ProtoMessage;
 using Util;
 using Util.SingleInstance;
-using DataTable;
 using Game;
 
 namespace ProtoNetWorkMessage

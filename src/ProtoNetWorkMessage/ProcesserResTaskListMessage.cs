@@ -4,7 +4,6 @@ using ProtoMessage;
 using Util;
 using Util.SingleInstance;
 using Game;
-using DataTable;
 
 namespace ProtoNetWorkMessage
 {

@@ -1,6 +1,5 @@
 using Game;
 using ProtoMessage;
-using Util.BaseSystem;
 using Util.Network.NetWorkMessage;
 using Util.SingleInstance;
 

@@ -5,7 +5,6 @@ using UIFrameWork;
 using Util;
 using Util.Network.NetWorkMessage;
 using ProtoMessage;
-using GameTools;
 using Util.SingleInstance;
 using UnityEngine;
 

@@ -3,8 +3,6 @@ using Game;
 using Util;
 using Util.Network.NetWorkMessage;
 using ProtoMessage;
-using Module.Log;
-using GameTools;
 using Util.SingleInstance;
 
 namespace ProtoNetWorkMessage

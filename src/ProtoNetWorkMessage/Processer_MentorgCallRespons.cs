@@ -5,7 +5,6 @@ using Util;
 using Util.Network.NetWorkMessage;
 using ProtoMessage;
 using Util.SingleInstance;
-using GameTools;
 using UnityEngine;
 
 namespace ProtoNetWorkMessage

@@ -3,7 +3,6 @@ using Game;
 using Util;
 using Util.Network.NetWorkMessage;
 using ProtoMessage;
-using GameTools;
 using Util.SingleInstance;
 
 namespace ProtoNetWorkMessage

@@ -2,7 +2,6 @@ using Game;
 using ProtoMessage;
 using UIFrameWork;
 using Util;
-using Util.BaseClass;
 using Util.DebugTools;
 using Util.Network;
 using Util.Network.NetWorkMessage;

@@ -1,4 +1,3 @@
-using Util.ConstDefine;
 using ProtoMessage;
 using ProtoNetWorkMessage;
 using UIFrameWork;
@@ -6,7 +5,6 @@ using UnityEngine;
 using Util;
 using Util.Network.NetWorkMessage;
 using UnityEngine.SceneManagement;
-using UIComponent;
 using Game;
 using SingleMode;
 using UnityEngine.AI;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Util.Network.NetWorkMessage;
 using ProtoMessage;
-using Util.UI;
 using Util;
 using Util.SingleInstance;
 using Game;

@@ -5,7 +5,6 @@ using Game;
 using UI;
 using UnityEngine.SceneManagement;
 using ProtoMessage;
-using Game.UI;
 
 namespace UI
 {

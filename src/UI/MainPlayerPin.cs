@@ -5,8 +5,6 @@ using Game;
 using UI;
 using UnityEngine.SceneManagement;
 using System;
-using Fight.SelectTag;
-using Game.UI;
 
 namespace UI
 {

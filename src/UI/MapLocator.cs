@@ -5,8 +5,6 @@ using Game;
 using UI;
 using System;
 using AI;
-using Fight.SelectTag;
-using Game.UI;
 using ProtoMessage;
 using UIFrameWork;
 using Util.Resources;

@@ -1,9 +1,7 @@
 using AI;
 using Game;
-using Game.UI;
 using UIFrameWork;
 using UI;
-using UI.Panel;
 using Util;
 using Util.Network;
 using UnityEngine;

@@ -6,7 +6,6 @@ using Game;
 using Util;
 using Util.SingleInstance;
 using Util.Resources;
-using Geo;
 using ProtoMessage;
 
 

@@ -1,10 +1,7 @@
-using Model;
 using ProtoMessage;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Util.Helpers;
-using Util.Single;
 
 namespace UI
 {

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using Game;
-using Model;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Util.Helpers;
 using Util.Resources;
-using Util.Single;
 using Object = UnityEngine.Object;
 
 namespace UI

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ProtoMessage;
-using Util.Single;
 
 namespace UI
 {

@@ -1,5 +1,4 @@
 using Game;
-using Proto;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;

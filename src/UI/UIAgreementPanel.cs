@@ -2,7 +2,6 @@ using UnityEngine;
 using UIFrameWork;
 using UnityEngine.UI;
 using Util;
-using Proto;
 using ProtoMessage;
 using Game;
 

@@ -5,7 +5,6 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Util.TImer;
 
 namespace UI
 {

@@ -5,7 +5,6 @@ using UIFrameWork;
 using Util;
 using Util.SingleInstance;
 using Util.Resources;
-using Proto;
 using ProtoMessage;
 using Game;
 using AI;

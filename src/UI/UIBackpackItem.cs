@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UIFrameWork;
 using System;
-using Proto;
 using ProtoMessage;
 
 namespace UI

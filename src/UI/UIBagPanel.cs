@@ -12,7 +12,6 @@ using Util;
 using Util.Network;
 using Util.Resources;
 using Util.SingleInstance;
-using Chat_Big;
 
 namespace UI
 {

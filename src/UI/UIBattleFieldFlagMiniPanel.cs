@@ -5,7 +5,6 @@ using UIFrameWork;
 using Game;
 using Util;
 using Util.SingleInstance;
-using Data;
 using ProtoMessage;
 
 namespace UI

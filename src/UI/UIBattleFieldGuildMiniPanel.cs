@@ -4,7 +4,6 @@ using UIFrameWork;
 using Game;
 using Util;
 using Util.SingleInstance;
-using Data;
 using ProtoMessage;
 using System.Collections.Generic;
 

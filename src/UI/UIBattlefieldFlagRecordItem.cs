@@ -4,10 +4,7 @@ using Util.Resources;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
-using RedPoint;
 using DG.Tweening;
-using Component;
-using GameData;
 namespace UI
 {
     /// <summary>

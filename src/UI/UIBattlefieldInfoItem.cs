@@ -1,4 +1,3 @@
-using GameData;
 using Util;
 using Util.Resources;
 using UIFrameWork;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Game;
 using ProtoMessage;
-using UIControl;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;

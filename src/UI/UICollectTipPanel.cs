@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UIFrameWork;
 using ProtoMessage;
-using MapData;
 using Util.Network;
 namespace UI
 {

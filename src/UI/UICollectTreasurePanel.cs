@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UIFrameWork;
 using Game;
-using MapData;
 using ProtoMessage;
 using Util.Resources;
 using Util.Pool;

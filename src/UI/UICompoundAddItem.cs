@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ProtoTable;
 using Util.Resources;
-using Util.Helpers;
 using Util;
 using UIFrameWork;
 using Game;

@@ -1,11 +1,8 @@
-using Games;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using ProtoTable;
 using Util;
 using Util.Resources;
-using Util.Helpers;
 using Game;
 using ProtoMessage;
 using UI;

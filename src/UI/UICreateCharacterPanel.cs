@@ -11,7 +11,6 @@ using UnityEngine.UI;
 using Util;
 using Util.Network;
 using Event = UnityEngine.Event;
-using Game.GameScene.Models;
 
 namespace UI
 {

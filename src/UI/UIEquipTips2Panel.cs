@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Util.BaseData.MarqueeF;
 using Util.SingleInstance;
 
 namespace UI

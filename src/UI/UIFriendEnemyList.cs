@@ -52,7 +52,7 @@ namespace UI
 
         void Awake()
         {
-            Util.SingleInstance.SingleInstance<GameEventManager>.Instance.AddEvent<int, Friends>(GameEventEnum.Chat_Private_Target_Select, FriendItemSelect);
+            Util.SingleInstance.SingleInstance<GameEventManager>.Instance.AddEvent<int, ProtoMessage.Friends>(GameEventEnum.Chat_Private_Target_Select, FriendItemSelect);
             // Starts hidden. The select subscription is made in Awake, so it stays live while the
             // panel is hidden.
             gameObject.SetActive(false);
@@ -139,7 +139,7 @@ namespace UI
 
 
         ///选择的外敌回调
-        private void FriendItemSelect(int groupid, Friends item)
+        private void FriendItemSelect(int groupid, ProtoMessage.Friends item)
         {
             textKilled.text = item.beKilledNum.ToString();
             textKill.text = item.killNum.ToString();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Game;
-using Util.Tasks;
 using Util;
 using UnityEngine;
 

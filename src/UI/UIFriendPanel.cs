@@ -1,4 +1,3 @@
-using Chat_Big;
 using Game;
 using ProtoMessage;
 using System.Collections;

@@ -1,4 +1,4 @@
-namespace UI{using System;using System.Collections.Generic;using UIFrameWork;using UnityEngine;using UnityEngine.AI;using UnityEngine.UI;using Game;using Util.Resources;using Util;using ProtoMessage;using DG.Tweening;using DG.Tweening.Plugins.Options;public class UIGuildAuctionRecordItem:MonoBehaviour{public Image imageIcon;/// <summary>
+namespace UI{using System;using System.Collections.Generic;using UIFrameWork;using UnityEngine;using UnityEngine.AI;using UnityEngine.UI;using Game;using Util.Resources;using Util;using ProtoMessage;using DG.Tweening;public class UIGuildAuctionRecordItem:MonoBehaviour{public Image imageIcon;/// <summary>
 /// 显示品质（外圈底图）
 /// </summary>
 public Image imageQuality;public Text textName;/// <summary>

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 using Util;
 using Debug = UnityEngine.Debug;
 using Text = UnityEngine.UI.Text;
-using UIControl;
 
 namespace UI
 {

@@ -6,7 +6,6 @@ using Util.SingleInstance;
 using Game;
 using UnityEngine.Events;
 using ProtoMessage;
-using ResourcesService;
 using UnityEngine.EventSystems;
 
 namespace UI

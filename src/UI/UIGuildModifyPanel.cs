@@ -1,6 +1,5 @@
 using Game;
 using ProtoBuf;
-using ProtoErrorCode;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
@@ -10,7 +9,6 @@ using Util;
 using Util.Network;
 using Util.Resources;
 using Util.SingleInstance;
-using Util.Timer;
 
 //公会修改名称或图标界面
 namespace UI

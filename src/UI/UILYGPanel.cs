@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using GameDefine;
 using ProtoBuf;
 using ProtoMessage;
 using UIFrameWork;

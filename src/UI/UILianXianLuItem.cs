@@ -1,14 +1,12 @@
 using Util.Resources;
 using Game;
 using Google.Protobuf.Collections;
-using Proto;
 using ProtoMessage;
 using System;
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using Util;
 using Util.SingleInstance;
 

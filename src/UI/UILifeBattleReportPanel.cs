@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UIFrameWork;
-using UIFrameWork.Table;
 using Util;
 using Util.Resources;
 using Game;

@@ -3,7 +3,6 @@ using Util;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
-using Util.Awaiter;
 using Util.SingleInstance;
 
 namespace UI

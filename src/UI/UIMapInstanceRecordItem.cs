@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol;
 using ProtoMessage;
-using Logic;
 using Util.Resources;
 
 namespace UI

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Util;
-using Util.BaseClass;
 using Util.SingleInstance;
 
 namespace UI

@@ -1,5 +1,4 @@
 using System.Text;
-using DataTable;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;

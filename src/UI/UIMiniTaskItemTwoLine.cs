@@ -1,6 +1,5 @@
 using UIFrameWork;
 using UnityEngine;
-using DataTable;
 using ProtoMessage;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using Game;
-using Network;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;

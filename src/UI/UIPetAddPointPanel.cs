@@ -10,8 +10,6 @@ namespace UI
     using UnityEngine.UI;
     using ProtoMessage;
     using Util;
-    using Util.Log;
-    using Util.Debug;
     using UnityEngine.Events;
     using LitJson;
 

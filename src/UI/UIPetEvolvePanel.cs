@@ -8,8 +8,6 @@ namespace UI
     using UnityEngine.UI;
     using ProtoMessage;
     using Util;
-    using Util.Log;
-    using Util.Debug;
 
     /// <summary>
     /// Reads the pet argument but does not yet fill any UI.

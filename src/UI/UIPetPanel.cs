@@ -1,6 +1,5 @@
 namespace UI
 {
-    using GameDefine;
     using Game;
     using ProtoMessage;
     using UIFrameWork;

@@ -1,6 +1,5 @@
 using Game;
 using ProtoMessage;
-using Script.GameLogic;
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;

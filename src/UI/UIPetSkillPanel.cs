@@ -1,4 +1,5 @@
 using System;
+using LitJson;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Util;
-using Util.Table;
 using Util.SingleInstance;
 using Util.Resources;
 using UnityEngine;

@@ -5,7 +5,6 @@ using Util;
 using Util.Resources;
 using Game;
 using UnityEngine;
-using Popcron;
 using UnityEngine.EventSystems;
 
 namespace UI

@@ -1,6 +1,5 @@
 using Game;
 using ProtoMessage;
-using ProtoMessage.Client;
 using UnityEngine;
 using UnityEngine.UI;
 using UIFrameWork;

@@ -1,7 +1,5 @@
 using Game;
 using ProtoMessage;
-using ProtoMessage.Client;
-using ProtoMessage.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using UIFrameWork;

@@ -7,7 +7,6 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Util.PropertySystem;
 using Util.Resources;
 using Util.SingleInstance;
 

@@ -8,7 +8,6 @@ using UIFrameWork;
 using ProtoMessage;
 using Game;
 using Util.Network;
-using DG.Tweening.Plugins.Options;
 using Util.Resources;
 namespace UI
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ConfigData;
 using DG.Tweening;
 using Game;
 using ProtoMessage;
-using UI.Network;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -5,7 +5,6 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Util.CloudShared.src.cloud;
 using Util.Resources;
 using Util.SingleInstance;
 using Vector3 = UnityEngine.Vector3;

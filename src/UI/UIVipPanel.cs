@@ -5,7 +5,6 @@ using ProtoMessage;
 using LitJson;
 using Util.Resources;
 using DG.Tweening;
-using Util.DataStore;
 using Util;
 using System.Collections.Generic;
 using System.Text;

@@ -10,7 +10,6 @@ using UnityEngine.EventSystems;
 using Util;
 using UIFrameWork;
 using ProtoMessage;
-using ClientService;
 using LitJson;
 
 namespace UI

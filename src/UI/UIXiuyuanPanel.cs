@@ -1,15 +1,12 @@
-using Coffee.UIEffects;
 using Game;
 using ProtoMessage;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using UIFrameWork;
-using UIWidgets;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Util.BaseManager;
 using Util.Resources;
 using Util.SingleInstance;
 

@@ -1,6 +1,5 @@
 namespace UI
 {
-    using Newbie;
     using ProtoMessage;
     using UnityEngine;
     using UnityEngine.UI;

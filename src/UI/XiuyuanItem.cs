@@ -1,7 +1,6 @@
 namespace UI
 {
     using Game;
-    using Newbie;
     using ProtoMessage;
     using UIFrameWork;
     using UnityEngine;

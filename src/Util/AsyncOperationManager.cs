@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Util.Configs;
-using Util.Security;
 using UnityEngine;
 using Util.SingleInstance;
 using Util.Resources;
 using Util.Network;
-using Util.Reflect;
-using Util.Coroutines;
-using Util.Assets;
 using Util.Thread;
 
 namespace Util

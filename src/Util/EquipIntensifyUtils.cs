@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using Util.Resources;
 using Util.SingleInstance;
-using Util.Xml;
 
 namespace Util
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Util.SingleInstance;
-using Util.Xml;
 using Util.Resources;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Game;
 using ProtoMessage;
 using Util.SingleInstance;
-using Util.Xml;
 using System;
 using Util;
 

@@ -10,7 +10,6 @@ using DG.Tweening;
 using System.Text.RegularExpressions;
 using Util;
 using Util.SingleInstance;
-using Game.Buff;
 
 namespace Util
 {

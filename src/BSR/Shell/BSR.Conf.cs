@@ -1,5 +1,4 @@
 using Util;
-using Util.Shell;
 using XLua;
 
 namespace BSR.Shell

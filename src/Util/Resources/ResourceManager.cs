@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LitJson;
 using System.Collections;
 using System;
 using UnityEngine;
@@ -370,7 +371,7 @@ namespace Util.Resources
         public void PreLoadBunder(string bundleName, Action actionCompleted)
         {
             
-            if (m_mode == ResourcesLoadFun.Developer)
+            if (m_mode == ResourcesLoadFun.Fast)
             {
                 actionCompleted();
                 return;

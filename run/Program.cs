@@ -1,0 +1,128 @@
+// The start of a local run (stand-in for the engine's player start): builds the objects of the boot scene that
+// Launcher, the update step and the UI look up, points every address the client uses at the stand-in game
+// server on 127.0.0.1 (stubs/GameServer), then runs the stand-in engine's player loop until the game quits.
+// Standard input drives the screen (see ConsoleDevice). Options: --http PORT or GAMESERVER_HTTP_PORT (8680).
+using System;
+using System.IO;
+using System.Reflection;
+using UIFrameWork;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Run
+{
+    public static int Main(string[] args)
+    {
+        string port = Environment.GetEnvironmentVariable("GAMESERVER_HTTP_PORT") ?? "8680";
+        for (int i = 0; i + 1 < args.Length; i++)
+            if (args[i] == "--http") port = args[i + 1];
+
+        // The engine finds Assets/StreamingAssets from the repository; the update step writes below
+        // UpdateAssets.DataPath ("d:/yyj/" off mobile, a path relative to the working folder), so the run
+        // works in a scratch folder of its own.
+        string root = FindRoot();
+        Environment.SetEnvironmentVariable("UNITY_STUB_ROOT", root);
+        string work = Path.Combine(Path.GetTempPath(), "client-run-" + port);
+        Directory.CreateDirectory(work);
+        Directory.SetCurrentDirectory(work);
+
+        // The resource server (update files, links/<channel>.txt) and the gate list are the stand-in's.
+        AppConst.OSSResourceURL = "http://127.0.0.1:" + port + "/";
+
+        BuildBootScene("127.0.0.1:" + port);
+        new GameObject("ConsoleDevice").AddComponent<ConsoleDevice>();
+        EngineLoop.Run();
+        return 0;
+    }
+
+    static string FindRoot()
+    {
+        foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+                if (File.Exists(Path.Combine(d.FullName, "Client.csproj"))) return d.FullName;
+        return Directory.GetCurrentDirectory();
+    }
+
+    /// <summary>Sets a serialized field as the engine does when it loads a scene (private fields too).</summary>
+    static void SetField(object target, string name, object value)
+    {
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<RectTransform>();
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    static Text Label(GameObject parent, string name)
+    {
+        return Child(parent, name).AddComponent<Text>();
+    }
+
+    static void BuildBootScene(string gateAddress)
+    {
+        // UI root: UIManager sits on it, EffectQueuePlay.Instance and LogoAnimation look it up.
+        var uiRoot = new GameObject("UIRootCanvas");
+        uiRoot.SetActive(false);
+        uiRoot.AddComponent<RectTransform>();
+        uiRoot.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
+        uiRoot.AddComponent<CanvasGroup>();
+        uiRoot.AddComponent<UIManager>();
+        uiRoot.AddComponent<EffectQueuePlay>();
+        uiRoot.tag = "UIRoot";
+        UnityEngine.Object.DontDestroyOnLoad(uiRoot);
+
+        // Update canvas with the update panel (UIUpdatePanel's serialized fields and its tips box).
+        var updateCanvas = new GameObject("UpdateCanvas");
+        updateCanvas.AddComponent<RectTransform>();
+        updateCanvas.AddComponent<Canvas>();
+        UnityEngine.Object.DontDestroyOnLoad(updateCanvas);
+        var panelGo = Child(updateCanvas, "ui_update_panel");
+        panelGo.SetActive(false);
+        var panel = panelGo.AddComponent<UIUpdatePanel>();
+        SetField(panel, "m_text_load_info", Label(panelGo, "m_text_load_info"));
+        SetField(panel, "download", Label(panelGo, "download"));
+        SetField(panel, "progressCore", (RectTransform)Child(panelGo, "progressCore").transform);
+        var tips = Child(panelGo, "tips");
+        Label(tips, "Content");
+        Label(tips, "TipsTitle");
+        Label(Child(tips, "OK"), "Text");
+        Label(Child(tips, "Cancel"), "Text");
+        tips.SetActive(false);
+        SetField(panel, "tips", tips.transform);
+
+        // ADJUST: the EventSystem stand-in (stubs/UnityEngine/UI) may want its input module added too.
+        var eventSystem = new GameObject("EventSystem");
+        eventSystem.AddComponent<UnityEngine.EventSystems.EventSystem>();
+        UnityEngine.Object.DontDestroyOnLoad(eventSystem);
+
+        var camera = new GameObject("Main Camera");
+        camera.AddComponent<Camera>();
+        camera.tag = "MainCamera";
+
+        var logo = new GameObject("Logo");
+        logo.AddComponent<CanvasGroup>().alpha = 0;
+
+        // The launcher and its inspector settings; "Launch" is the name UpdateAssets/SceneResource look up.
+        var launch = new GameObject("Launch");
+        launch.SetActive(false);
+        var launcher = launch.AddComponent<Launcher>();
+        launcher.BSRMode = false;
+        launcher.外网 = false;
+        launcher.isGuestMode = false;
+        launcher.IsOpenSDKLogin = false;
+        launcher.IsShowLogo = false;
+        launcher.IsShowGUI = false;
+        launcher.Channel = "1";
+        launcher.屏蔽新手引导 = false;
+        launcher.播放开场副本 = false;
+        launcher.targetIp = gateAddress;
+
+        uiRoot.SetActive(true);
+        panelGo.SetActive(true);
+        launch.SetActive(true);
+    }
+}

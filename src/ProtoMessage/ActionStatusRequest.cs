@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ActionStatusRequest")]
+	public partial class ActionStatusRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.ActionStatusReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.ActionStatusReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private int _actionStatus = default(int);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"actionStatus", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int actionStatus
+		{
+			get { return _actionStatus; }
+			set { _actionStatus = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Chat_ResChatMessage")]
+	public partial class Chat_ResChatMessage : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.Chat_ResChat;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.Chat_ResChat)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private Protos_ChatType _chatType = default(Protos_ChatType);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"chatType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(Protos_ChatType))]
+		public Protos_ChatType chatType
+		{
+			get { return _chatType; }
+			set { _chatType = value; }
+		}
+		private PersonInfo _sender = null;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"sender", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue(null)]
+		public PersonInfo sender
+		{
+			get { return _sender; }
+			set { _sender = value; }
+		}
+		private string _content = "";
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue("")]
+		public string content
+		{
+			get { return _content; }
+			set { _content = value; }
+		}
+		private string _json = "";
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"json", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue("")]
+		public string json
+		{
+			get { return _json; }
+			set { _json = value; }
+		}
+		private string _voice = "";
+		[global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"voice", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue("")]
+		public string voice
+		{
+			get { return _voice; }
+			set { _voice = value; }
+		}
+		private readonly List<GoodsInfo> _goods = new List<GoodsInfo>();
+		[global::ProtoBuf.ProtoMember(7, Name=@"goods", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public List<GoodsInfo> goods
+		{
+			get { return _goods; }
+		}
+		private bool _isLaBa = default(bool);
+		[global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"isLaBa", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue(default(bool))]
+		public bool isLaBa
+		{
+			get { return _isLaBa; }
+			set { _isLaBa = value; }
+		}
+		private int _languageId = default(int);
+		[global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"languageId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int languageId
+		{
+			get { return _languageId; }
+			set { _languageId = value; }
+		}
+		private readonly List<string> _pram = new List<string>();
+		[global::ProtoBuf.ProtoMember(10, Name=@"pram", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public List<string> pram
+		{
+			get { return _pram; }
+		}
+		private int _labaType = default(int);
+		[global::ProtoBuf.ProtoMember(11, IsRequired = false, Name=@"labaType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int labaType
+		{
+			get { return _labaType; }
+			set { _labaType = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Chat_ResPrivateChatMessage")]
+	public partial class Chat_ResPrivateChatMessage : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.Chat_ResPrivateChat;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.Chat_ResPrivateChat)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private readonly List<PrivateChatInfo> _chats = new List<PrivateChatInfo>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"chats", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public List<PrivateChatInfo> chats
+		{
+			get { return _chats; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,52 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"DeclareWarNoticeInfo")]
+	public partial class DeclareWarNoticeInfo : global::ProtoBuf.IExtensible
+	{
+		private long _declareGuildId = default(long);
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"declareGuildId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(long))]
+		public long declareGuildId
+		{
+			get { return _declareGuildId; }
+			set { _declareGuildId = value; }
+		}
+		private string _guildName = "";
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"guildName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue("")]
+		public string guildName
+		{
+			get { return _guildName; }
+			set { _guildName = value; }
+		}
+		private int _killLimit = default(int);
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"killLimit", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int killLimit
+		{
+			get { return _killLimit; }
+			set { _killLimit = value; }
+		}
+		private int _peopleLimit = default(int);
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"peopleLimit", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int peopleLimit
+		{
+			get { return _peopleLimit; }
+			set { _peopleLimit = value; }
+		}
+		private int _endTime = default(int);
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int endTime
+		{
+			get { return _endTime; }
+			set { _endTime = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipmentClearResponse")]
+	public partial class EquipmentClearResponse : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.EquipmentClearRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.EquipmentClearRes)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private long _itemId = default(long);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"itemId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(long))]
+		public long itemId
+		{
+			get { return _itemId; }
+			set { _itemId = value; }
+		}
+		private int _modelId = default(int);
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"modelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int modelId
+		{
+			get { return _modelId; }
+			set { _modelId = value; }
+		}
+		private readonly List<BaseAttr> _baseAttrNotSave = new List<BaseAttr>();
+		[global::ProtoBuf.ProtoMember(4, Name=@"baseAttrNotSave", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public List<BaseAttr> baseAttrNotSave
+		{
+			get { return _baseAttrNotSave; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,52 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipmentRecastLockResponse")]
+	public partial class EquipmentRecastLockResponse : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.EquipmentRecastLockRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.EquipmentRecastLockRes)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private long _itemId = default(long);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"itemId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(long))]
+		public long itemId
+		{
+			get { return _itemId; }
+			set { _itemId = value; }
+		}
+		private int _modelId = default(int);
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"modelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int modelId
+		{
+			get { return _modelId; }
+			set { _modelId = value; }
+		}
+		private int _attrIndex = default(int);
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"attrIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int attrIndex
+		{
+			get { return _attrIndex; }
+			set { _attrIndex = value; }
+		}
+		private int _type = default(int);
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int type
+		{
+			get { return _type; }
+			set { _type = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,44 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ExamQuestionSelectResponse")]
+	public partial class ExamQuestionSelectResponse : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.ExamQuestionSelectRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.ExamQuestionSelectRes)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private int _point = default(int);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"point", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int point
+		{
+			get { return _point; }
+			set { _point = value; }
+		}
+		private int _rightCount = default(int);
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"rightCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int rightCount
+		{
+			get { return _rightCount; }
+			set { _rightCount = value; }
+		}
+		private int _exp = default(int);
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"exp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int exp
+		{
+			get { return _exp; }
+			set { _exp = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoAttributeResponse")]
+    public class FaBaoAttributeResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.FaBaoAttributeRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.FaBaoAttributeRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private FaBaoAbilityAttribute _ability;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"ability", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public FaBaoAbilityAttribute ability
+        {
+            get { return _ability; }
+            set { _ability = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

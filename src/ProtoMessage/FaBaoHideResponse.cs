@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoHideResponse")]
+    public class FaBaoHideResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.FaBaoHideRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.FaBaoHideRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private bool _isHide;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isHide", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool isHide
+        {
+            get { return _isHide; }
+            set { _isHide = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

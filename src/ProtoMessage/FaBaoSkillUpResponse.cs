@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoSkillUpResponse")]
+    public class FaBaoSkillUpResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.FaBaoSkillUpRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.FaBaoSkillUpRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private FaBaoSkillInfo _faBaoSkillInfo;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"faBaoSkillInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public FaBaoSkillInfo faBaoSkillInfo
+        {
+            get { return _faBaoSkillInfo; }
+            set { _faBaoSkillInfo = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoUpLevelRequest")]
+    public class FaBaoUpLevelRequest : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.FaBaoUpLevelReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.FaBaoUpLevelReq)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private int _type;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+        private int _itemModelId;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"itemModelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int itemModelId
+        {
+            get { return _itemModelId; }
+            set { _itemModelId = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

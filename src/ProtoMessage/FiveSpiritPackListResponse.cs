@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FiveSpiritPackListResponse")]
+    public class FiveSpiritPackListResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.FiveSpiritPackListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.FiveSpiritPackListRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private readonly List<FiveSpirit> _spirit = new List<FiveSpirit>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"spirit", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<FiveSpirit> spirit
+        {
+            get { return _spirit; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

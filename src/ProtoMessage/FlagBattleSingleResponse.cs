@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FlagBattleSingleResponse")]
+    public class FlagBattleSingleResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.FlagBattleSingleRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.FlagBattleSingleRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private FlagBattlePlayerInfo _statistics;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"statistics", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public FlagBattlePlayerInfo statistics
+        {
+            get { return _statistics; }
+            set { _statistics = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GuildGuaJiInfomationResponse")]
+    public class GuildGuaJiInfomationResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.GuildGuaJiInfomationRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.GuildGuaJiInfomationRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private bool _buyResult;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"buyResult", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool buyResult
+        {
+            get { return _buyResult; }
+            set { _buyResult = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

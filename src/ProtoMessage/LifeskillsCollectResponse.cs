@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LifeskillsCollectResponse")]
+    public class LifeskillsCollectResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.LifeskillsCollectRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.LifeskillsCollectRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private readonly List<Lifeskills> _lifeskillsList = new List<Lifeskills>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"lifeskillsList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<Lifeskills> lifeskillsList
+        {
+            get { return _lifeskillsList; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LifeskillsSingleResponse")]
+    public class LifeskillsSingleResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.LifeskillsSingleRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.LifeskillsSingleRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private Lifeskills _lifeskill;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lifeskill", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public Lifeskills lifeskill
+        {
+            get { return _lifeskill; }
+            set { _lifeskill = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PetChangeStateResponse")]
+    public class PetChangeStateResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.PetChangeStateRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.PetChangeStateRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private readonly List<PetChangeState> _changeState = new List<PetChangeState>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"changeState", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<PetChangeState> changeState
+        {
+            get { return _changeState; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PetRanking")]
+    public class PetRanking : global::ProtoBuf.IExtensible
+    {
+        private long _id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+        private int _sort;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"sort", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int sort
+        {
+            get { return _sort; }
+            set { _sort = value; }
+        }
+        private long _data;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"data", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long data
+        {
+            get { return _data; }
+            set { _data = value; }
+        }
+        private ModelPlayer _playInfo;
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"playInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public ModelPlayer playInfo
+        {
+            get { return _playInfo; }
+            set { _playInfo = value; }
+        }
+        private PetInfo _petInfo;
+        [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"petInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public PetInfo petInfo
+        {
+            get { return _petInfo; }
+            set { _petInfo = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

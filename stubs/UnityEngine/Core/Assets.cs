@@ -1,0 +1,493 @@
+// Stand-in for the Unity engine: asset loading. Resources are files under Assets/**/Resources; an AssetBundle is a
+// folder (or a single file) on disk whose assets are files. Text-like files load as TextAsset, .png/.jpg as textures
+// and sprites; a prefab or art asset with no file loads as a blank placeholder named after the asset.
+// Prefab hook: a file "<asset name>.prefab.txt" (asset name with or without ".prefab") lists component type names,
+// one a line, for the loaded prefab's root (see PrefabHook).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine.U2D;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] m_Bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; this.name = name; }
+        public byte[] bytes => (byte[])m_Bytes.Clone();
+        public string text
+        {
+            get
+            {
+                int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
+            }
+        }
+        public long dataSize => m_Bytes.Length;
+        public override string ToString() => text;
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            so.Init();
+            return so;
+        }
+        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+        internal void Init() { Messages.Call(this, "Awake"); Messages.Call(this, "OnEnable"); }
+        public void SetDirty() { }
+    }
+
+    public static class Caching
+    {
+        public static bool ready => true;
+        public static bool compressionEnabled { get; set; } = true;
+        public static bool ClearCache() => true;
+    }
+
+    // Builds prefab roots from a component list; the asset loaders call it for "<name>.prefab.txt" files.
+    public static class PrefabHook
+    {
+        public const string FileSuffix = ".prefab.txt";
+
+        // Finds a Component type by full or short name across the loaded assemblies (null when none).
+        public static Type FindComponentType(string typeName)
+        {
+            Type best = null;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
+                foreach (Type t in types)
+                {
+                    if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract) continue;
+                    if (t.FullName == typeName) return t;
+                    if (t.Name == typeName && best == null) best = t;
+                }
+            }
+            return best;
+        }
+
+        // An inactive-in-scene (asset) GameObject named `name` carrying the listed components; each serialized field
+        // (public or [SerializeField]) of a Component or GameObject type is filled with a blank child named after the field.
+        public static GameObject Build(string name, IEnumerable<string> componentTypeNames)
+        {
+            GameObject go = GameObject.CreateAsset(name);
+            foreach (string raw in componentTypeNames)
+            {
+                string n = raw.Trim();
+                if (n.Length == 0 || n.StartsWith("#")) continue;
+                Type t = FindComponentType(n);
+                if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + n); continue; }
+                Component c = go.GetComponent(t) ?? go.AddComponent(t);
+                FillFields(c);
+            }
+            return go;
+        }
+        public static GameObject Load(string hookFile, string name) => Build(name, File.ReadAllLines(hookFile, Encoding.UTF8));
+
+        static void FillFields(Component c)
+        {
+            for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    Type ft = f.FieldType;
+                    bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract;
+                    if (!isGo && !isComp) continue;
+                    if (f.GetValue(c) is Object existing && existing) continue;
+                    var child = new GameObject(f.Name, ft == typeof(RectTransform) || c.transform is RectTransform);
+                    child.transform.SetParentRaw(c.transform);
+                    GameObject.s_All.Remove(child);
+                    object value = isGo ? child : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
+                    f.SetValue(c, value);
+                }
+        }
+    }
+
+    // Shared asset lookup and placeholder making for Resources, AssetBundle and the web loaders.
+    internal static class Assets
+    {
+        static readonly string[] TextExt = { ".bytes", ".txt", ".json", ".xml", ".lua", ".csv", ".tsv", ".html", ".htm", ".yaml", ".fnt" };
+        static readonly string[] ImageExt = { ".png", ".jpg", ".jpeg", ".tga" };
+        static readonly string[] AudioExt = { ".mp3", ".wav", ".ogg" };
+
+        internal static Sprite BlankSprite(string name)
+        {
+            var tex = new Texture2D(4, 4) { name = name };
+            Sprite s = Sprite.Create(tex, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
+            s.name = name;
+            return s;
+        }
+
+        static bool Is(string ext, string[] list) => Array.IndexOf(list, ext.ToLowerInvariant()) >= 0;
+
+        // Finds the file for an asset name below `root`: by path, by file name, or by file name without extension.
+        internal static string FindFile(string root, string assetName)
+        {
+            if (root == null || string.IsNullOrEmpty(assetName)) return null;
+            string direct = Path.Combine(root, assetName);
+            if (File.Exists(direct)) return direct;
+            if (!Directory.Exists(root)) return null;
+            string file = Path.GetFileName(assetName.Replace('\\', '/'));
+            string bare = Path.GetFileNameWithoutExtension(file);
+            string byBare = null;
+            foreach (string f in Directory.EnumerateFiles(root, "*", SearchOption.AllDirectories))
+            {
+                string fn = Path.GetFileName(f);
+                if (fn.EndsWith(PrefabHook.FileSuffix, StringComparison.OrdinalIgnoreCase) || fn.EndsWith(".meta", StringComparison.OrdinalIgnoreCase)) continue;
+                if (string.Equals(fn, file, StringComparison.OrdinalIgnoreCase)) return f;
+                if (byBare == null && (string.Equals(Path.GetFileNameWithoutExtension(fn), file, StringComparison.OrdinalIgnoreCase)
+                    || (file != bare && string.Equals(Path.GetFileNameWithoutExtension(fn), bare, StringComparison.OrdinalIgnoreCase) && Path.GetExtension(file) == "")))
+                    byBare = f;
+            }
+            return byBare;
+        }
+        static string FindHook(string root, string assetName)
+        {
+            if (root == null || !Directory.Exists(root)) return null;
+            string file = Path.GetFileName(assetName.Replace('\\', '/'));
+            string bare = file.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) ? file.Substring(0, file.Length - 7) : file;
+            foreach (string f in Directory.EnumerateFiles(root, "*" + PrefabHook.FileSuffix, SearchOption.AllDirectories))
+                if (string.Equals(Path.GetFileName(f), bare + PrefabHook.FileSuffix, StringComparison.OrdinalIgnoreCase)) return f;
+            return null;
+        }
+
+        static Type TypeForExtension(string ext)
+        {
+            ext = ext.ToLowerInvariant();
+            if (ext == ".prefab") return typeof(GameObject);
+            if (Is(ext, TextExt)) return typeof(TextAsset);
+            if (Is(ext, ImageExt)) return typeof(Texture2D);
+            if (Is(ext, AudioExt)) return typeof(AudioClip);
+            if (ext == ".mat") return typeof(Material);
+            if (ext == ".spriteatlas") return typeof(SpriteAtlas);
+            if (ext == ".controller" || ext == ".overridecontroller") return typeof(RuntimeAnimatorController);
+            if (ext == ".anim") return typeof(AnimationClip);
+            if (ext == ".ttf" || ext == ".otf" || ext == ".fontsettings") return typeof(Font);
+            if (ext == ".shader") return typeof(Shader);
+            return null;
+        }
+
+        // Loads the asset `assetName` of `type` (null/Object = by extension) found below `root`.
+        internal static Object Load(string root, string assetName, Type type)
+        {
+            if (type == null || type == typeof(Object)) type = null;
+            string hook = (type == null || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) ? FindHook(root, assetName) : null;
+            string file = hook == null ? FindFile(root, assetName) : null;
+            string ext = Path.GetExtension(file ?? assetName);
+            Type t = type ?? (hook != null ? typeof(GameObject) : TypeForExtension(ext));
+            if (t == null)
+            {
+                if (file == null) return null;
+                t = typeof(TextAsset);
+            }
+            string name = Path.GetFileNameWithoutExtension(assetName.Replace('\\', '/'));
+            if (hook != null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
+            {
+                GameObject go = PrefabHook.Load(hook, name);
+                return t == typeof(GameObject) ? go : go.GetComponent(t);
+            }
+            return Make(t, name, file);
+        }
+
+        internal static Object Make(Type t, string name, string file)
+        {
+            byte[] data = file != null ? File.ReadAllBytes(file) : null;
+            if (t == typeof(TextAsset)) return data == null ? null : new TextAsset(data, name);
+            if (t == typeof(GameObject)) return GameObject.CreateAsset(name);
+            if (typeof(Component).IsAssignableFrom(t)) { GameObject go = GameObject.CreateAsset(name); return go.GetComponent(t) ?? go.AddComponent(t); }
+            if (t == typeof(Texture2D) || t == typeof(Texture))
+            {
+                var tex = new Texture2D(4, 4) { name = name };
+                if (data != null) tex.LoadImage(data);
+                return tex;
+            }
+            if (t == typeof(Sprite))
+            {
+                if (data == null) return BlankSprite(name);
+                var tex = new Texture2D(4, 4) { name = name };
+                tex.LoadImage(data);
+                Sprite s = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                s.name = name;
+                return s;
+            }
+            if (t == typeof(AudioClip)) { AudioClip c = AudioClip.Create(name, 44100, 1, 44100, false); return c; }
+            if (t == typeof(Material)) return new Material(Shader.Find("Standard")) { name = name };
+            if (t == typeof(Shader)) return Shader.Find(name);
+            if (typeof(ScriptableObject).IsAssignableFrom(t))
+            {
+                ScriptableObject so = null;
+                string json = data != null ? Encoding.UTF8.GetString(data).Trim() : null;
+                if (json != null && json.StartsWith("{"))
+                {
+                    try { so = (ScriptableObject)System.Text.Json.JsonSerializer.Deserialize(json, t, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }); so?.Init(); }
+                    catch (Exception e) { Debug.LogWarning("Asset " + name + ": " + e.Message); }
+                }
+                so = so ?? ScriptableObject.CreateInstance(t);
+                so.name = name;
+                return so;
+            }
+            if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            {
+                var o = (Object)Activator.CreateInstance(t, true);
+                o.name = name;
+                return o;
+            }
+            return null;
+        }
+
+        internal static IEnumerable<string> AssetNames(string root)
+        {
+            if (root == null || !Directory.Exists(root)) yield break;
+            foreach (string f in Directory.EnumerateFiles(root, "*", SearchOption.AllDirectories))
+            {
+                string rel = Path.GetRelativePath(root, f).Replace('\\', '/');
+                if (rel.EndsWith(".meta", StringComparison.OrdinalIgnoreCase)) continue;
+                yield return rel.EndsWith(PrefabHook.FileSuffix, StringComparison.OrdinalIgnoreCase) ? rel.Substring(0, rel.Length - 4) : rel;
+            }
+        }
+
+        static List<string> s_ResourceRoots;
+        internal static List<string> ResourceRoots
+        {
+            get
+            {
+                if (s_ResourceRoots != null) return s_ResourceRoots;
+                s_ResourceRoots = new List<string>();
+                if (Directory.Exists(Application.dataPath))
+                    foreach (string d in Directory.EnumerateDirectories(Application.dataPath, "Resources", SearchOption.AllDirectories)) s_ResourceRoots.Add(d);
+                return s_ResourceRoots;
+            }
+        }
+        // Resources paths are relative to a Resources folder and carry no extension.
+        internal static Object LoadResource(string path, Type type)
+        {
+            foreach (string root in ResourceRoots)
+            {
+                string dir = Path.Combine(root, Path.GetDirectoryName(path) ?? "");
+                string bare = Path.GetFileName(path);
+                if (!Directory.Exists(dir)) continue;
+                if (File.Exists(Path.Combine(dir, bare + PrefabHook.FileSuffix)) && (type == null || type == typeof(Object) || type == typeof(GameObject)))
+                    return PrefabHook.Load(Path.Combine(dir, bare + PrefabHook.FileSuffix), bare);
+                foreach (string f in Directory.EnumerateFiles(dir, bare + ".*"))
+                {
+                    if (f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase) || Path.GetFileNameWithoutExtension(f) != bare) continue;
+                    Type t = type == null || type == typeof(Object) ? TypeForExtension(Path.GetExtension(f)) ?? typeof(TextAsset) : type;
+                    return Make(t, bare, f);
+                }
+            }
+            return null;
+        }
+    }
+
+    public sealed class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static Object Load(string path, Type systemTypeInstance) => Assets.LoadResource(path, systemTypeInstance);
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var r = new ResourceRequest();
+            EngineLoop.Post(() => { r.asset = Load(path, type); r.Complete(); });
+            return r;
+        }
+        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
+        public static Object[] LoadAll(string path, Type type)
+        {
+            var l = new List<Object>();
+            foreach (string root in Assets.ResourceRoots)
+                foreach (string n in Assets.AssetNames(Path.Combine(root, path)))
+                {
+                    Object o = Assets.Load(Path.Combine(root, path), n, type);
+                    if (o != null && (type == null || type.IsInstanceOfType(o))) l.Add(o);
+                }
+            return l.ToArray();
+        }
+        public static T[] LoadAll<T>(string path) where T : Object => Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o);
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); GC.Collect(); return op; }
+    }
+
+    public sealed class AssetBundleCreateRequest : AsyncOperation
+    {
+        public AssetBundle assetBundle { get; internal set; }
+    }
+    public sealed class AssetBundleRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+        public Object[] allAssets { get; internal set; } = new Object[0];
+    }
+
+    public class AssetBundle : Object
+    {
+        static readonly List<AssetBundle> s_Loaded = new List<AssetBundle>();
+        string m_Folder, m_File;
+        byte[] m_Memory;
+
+        public static AssetBundle LoadFromFile(string path) => LoadFromFile(path, 0, 0);
+        public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path, crc, 0);
+        public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            if (path.StartsWith("file://")) path = new Uri(path).LocalPath;
+            AssetBundle b;
+            if (Directory.Exists(path)) b = new AssetBundle { m_Folder = path };
+            else if (File.Exists(path)) b = new AssetBundle { m_File = path };
+            else { Debug.LogError("Unable to open archive file: " + path); return null; }
+            b.name = Path.GetFileName(path.TrimEnd('/', '\\'));
+            s_Loaded.Add(b);
+            return b;
+        }
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => LoadFromFileAsync(path, 0);
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc)
+        {
+            var r = new AssetBundleCreateRequest();
+            EngineLoop.Post(() => { r.assetBundle = LoadFromFile(path); r.Complete(); });
+            return r;
+        }
+        // A bundle held in memory: its bytes form one asset (a TextAsset), named after the bundle.
+        public static AssetBundle LoadFromMemory(byte[] binary) => LoadFromMemory(binary, 0);
+        public static AssetBundle LoadFromMemory(byte[] binary, uint crc)
+        {
+            if (binary == null || binary.Length == 0) { Debug.LogError("Failed to decompress data for the AssetBundle 'Memory'."); return null; }
+            var b = new AssetBundle { m_Memory = binary, name = "Memory" };
+            s_Loaded.Add(b);
+            return b;
+        }
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
+        {
+            var r = new AssetBundleCreateRequest();
+            EngineLoop.Post(() => { r.assetBundle = LoadFromMemory(binary); r.Complete(); });
+            return r;
+        }
+        public static AssetBundle[] GetAllLoadedAssetBundles() => s_Loaded.ToArray();
+        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (AssetBundle b in s_Loaded.ToArray()) b.Unload(unloadAllObjects); }
+
+        public bool isStreamedSceneAssetBundle => false;
+        public string[] GetAllScenePaths() => new string[0];
+        public string[] GetAllAssetNames()
+        {
+            if (m_Folder != null) return new List<string>(Assets.AssetNames(m_Folder)).ToArray();
+            return new[] { m_File != null ? Path.GetFileName(m_File) : name };
+        }
+        public bool Contains(string assetName) => m_Folder != null ? Assets.FindFile(m_Folder, assetName) != null : string.Equals(assetName, name, StringComparison.OrdinalIgnoreCase);
+
+        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
+        public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
+        public Object LoadAsset(string name, Type type)
+        {
+            if (m_Destroyed) return null;
+            if (type == typeof(AssetBundleManifest)) return AssetBundleManifest.Read(this, name);
+            if (m_Folder != null) return Assets.Load(m_Folder, name, type);
+            string bare = Path.GetFileNameWithoutExtension(name);
+            bool self = m_File != null && (string.Equals(Path.GetFileName(m_File), name, StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetFileNameWithoutExtension(m_File), bare, StringComparison.OrdinalIgnoreCase));
+            if ((self || m_Memory != null) && (type == null || type == typeof(Object) || type == typeof(TextAsset)))
+                return new TextAsset(m_Memory ?? File.ReadAllBytes(m_File), bare);
+            return Assets.Load(null, name, type);
+        }
+        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
+        public AssetBundleRequest LoadAssetAsync<T>(string name) => LoadAssetAsync(name, typeof(T));
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            var r = new AssetBundleRequest();
+            EngineLoop.Post(() => { r.asset = LoadAsset(name, type); r.allAssets = r.asset != null ? new[] { r.asset } : new Object[0]; r.Complete(); });
+            return r;
+        }
+        public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
+        public T[] LoadAllAssets<T>() where T : Object => Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o);
+        public Object[] LoadAllAssets(Type type)
+        {
+            var l = new List<Object>();
+            foreach (string n in GetAllAssetNames())
+            {
+                Object o = LoadAsset(n, type);
+                if (o != null && (type == null || type.IsInstanceOfType(o))) l.Add(o);
+            }
+            return l.ToArray();
+        }
+        public AssetBundleRequest LoadAllAssetsAsync() => LoadAllAssetsAsync(typeof(Object));
+        public AssetBundleRequest LoadAllAssetsAsync<T>() => LoadAllAssetsAsync(typeof(T));
+        public AssetBundleRequest LoadAllAssetsAsync(Type type)
+        {
+            var r = new AssetBundleRequest();
+            EngineLoop.Post(() => { r.allAssets = LoadAllAssets(type); r.asset = r.allAssets.Length > 0 ? r.allAssets[0] : null; r.Complete(); });
+            return r;
+        }
+        public void Unload(bool unloadAllLoadedObjects) { s_Loaded.Remove(this); m_Destroyed = true; }
+
+        internal string Folder => m_Folder;
+        internal string FilePath => m_File;
+    }
+
+    // The manifest of a folder of bundles: read from a "AssetBundleManifest" text file in the manifest bundle
+    // (lines "bundle: dep1 dep2 ..."), else every file/folder beside the manifest bundle is a bundle with no dependencies.
+    public class AssetBundleManifest : Object
+    {
+        readonly Dictionary<string, string[]> m_Deps = new Dictionary<string, string[]>();
+        internal static AssetBundleManifest Read(AssetBundle bundle, string name)
+        {
+            var m = new AssetBundleManifest { name = name };
+            string listFile = bundle.Folder != null ? Assets.FindFile(bundle.Folder, name) : null;
+            if (listFile != null)
+                foreach (string line in File.ReadAllLines(listFile))
+                {
+                    string l = line.Trim();
+                    if (l.Length == 0 || l.StartsWith("#")) continue;
+                    int c = l.IndexOf(':');
+                    string key = (c < 0 ? l : l.Substring(0, c)).Trim();
+                    m.m_Deps[key] = c < 0 ? new string[0] : l.Substring(c + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                }
+            else
+            {
+                string self = bundle.Folder ?? bundle.FilePath;
+                string dir = self != null ? Path.GetDirectoryName(Path.GetFullPath(self).TrimEnd('/', '\\')) : null;
+                if (dir != null && Directory.Exists(dir))
+                    foreach (string e in Directory.EnumerateFileSystemEntries(dir))
+                    {
+                        string n = Path.GetFileName(e);
+                        if (n.EndsWith(".manifest") || n.EndsWith(".meta") || Path.GetFullPath(e) == Path.GetFullPath(self)) continue;
+                        m.m_Deps[n] = new string[0];
+                    }
+            }
+            return m;
+        }
+        public string[] GetAllAssetBundles() { var k = new List<string>(m_Deps.Keys); k.Sort(StringComparer.Ordinal); return k.ToArray(); }
+        public string[] GetDirectDependencies(string assetBundleName) => m_Deps.TryGetValue(assetBundleName, out string[] d) ? (string[])d.Clone() : new string[0];
+        public string[] GetAllDependencies(string assetBundleName)
+        {
+            var seen = new List<string>();
+            var stack = new Stack<string>(GetDirectDependencies(assetBundleName));
+            while (stack.Count > 0)
+            {
+                string d = stack.Pop();
+                if (d == assetBundleName || seen.Contains(d)) continue;
+                seen.Add(d);
+                foreach (string x in GetDirectDependencies(d)) stack.Push(x);
+            }
+            return seen.ToArray();
+        }
+        public Hash128 GetAssetBundleHash(string assetBundleName) => new Hash128((uint)(assetBundleName ?? "").GetHashCode(), 0, 0, 0);
+    }
+
+    public struct Hash128
+    {
+        readonly uint a, b, c, d;
+        public Hash128(uint u0, uint u1, uint u2, uint u3) { a = u0; b = u1; c = u2; d = u3; }
+        public bool isValid => (a | b | c | d) != 0;
+        public override string ToString() => a.ToString("x8") + b.ToString("x8") + c.ToString("x8") + d.ToString("x8");
+    }
+}
