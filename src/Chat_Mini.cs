@@ -10,7 +10,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Util;
 using Util.SingleInstance;
-using Image_Text=Util.Image_Text;
 using System.Linq;
 
 public class Chat_Mini : ChatBase

@@ -24,7 +24,7 @@ public class WorshipProgress : MonoBehaviour
     private RectTransform effect;
     private Image progress;
     private Text countText;
-    private CollectionData data;
+    private CollectionManager.CollectionData data;
     private Tweener t;
     private WorshipDef worshipDef;
 

@@ -2,6 +2,7 @@ using ProtoBuf;
 using ProtoMessage;
 using System;
 using System.Collections.Generic;
+using Util;
 using Util.DebugTools;
 using Util.Network;
 using Util.Resources;

@@ -7,7 +7,7 @@ using UIFrameWork;
 using ProtoMessage;
 using static GameDefine;
 using static CharacterMountStateType;
-using static HUDShowMode;
+using static Game.HUDShowMode;
 
 namespace Game {
     //客户端地图上显示的其他玩家角色单位的名字类

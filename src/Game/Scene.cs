@@ -170,9 +170,9 @@ namespace Game
             }
             return Vector3.zero;
         }
-        public Game.SafeAreaXmlConfig GetSafeArea()
+        public SafeAreaXmlConfig GetSafeArea()
         {
-            Game.SafeAreaXmlConfig data = m_mapData.Get<Game.SafeAreaXmlConfig>();
+            SafeAreaXmlConfig data = m_mapData.Get<SafeAreaXmlConfig>();
             return data;
         }
         public List<global::NpcInfo> GetNpcs()

@@ -71,6 +71,14 @@ namespace ProtoMessage
             get { return _headFrame; }
             set { _headFrame = value; }
         }
+        private bool _isCaptain;
+        [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"isCaptain", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool isCaptain
+        {
+            get { return _isCaptain; }
+            set { _isCaptain = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

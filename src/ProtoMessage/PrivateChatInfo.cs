@@ -31,13 +31,11 @@ namespace ProtoMessage
             get { return _chats; }
             set { _chats = value; }
         }
-        private GoodsInfo _goods;
-        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"goods", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        [DefaultValue(null)]
-        public GoodsInfo goods
+        private readonly List<GoodsInfo> _goods = new List<GoodsInfo>();
+        [global::ProtoBuf.ProtoMember(4, Name=@"goods", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<GoodsInfo> goods
         {
             get { return _goods; }
-            set { _goods = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -1,6 +1,5 @@
 using Game;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Messaging;
 using UIFrameWork;
 using UnityEngine;
 using Util;

@@ -115,8 +115,10 @@ namespace UIFrameWork
         }
 
         /// <summary>
-        /// Shows the panel and calls callback once it is shown. A panel still loading takes the
-        /// latest args; HideUI before the load ends cancels the show.
+        /// Shows the panel and calls callback once it is shown. The prefab is loaded synchronously,
+        /// so a panel is shown before ShowUI returns (GSLogin shows ui_loading_panel and at once
+        /// sends it the progress). While a load is pending, later calls take the latest args and
+        /// HideUI cancels the show.
         /// </summary>
         public void ShowUIWithAction(Action callback, string name, params object[] args)
         {
@@ -164,7 +166,7 @@ namespace UIFrameWork
                 m_panels[name] = ui;
                 ui.OnLoaded();
                 DoShow(ui, p.args, p.callback);
-            });
+            }, false);
         }
 
         private void DoShow(UIBase panel, object[] args, Action callback)

@@ -31,19 +31,15 @@ namespace DG.Tweening
         {
             foreach (var tween in running.ToArray())
             {
-                bool done;
+                if (!running.Contains(tween)) continue;
                 // A tween whose target was destroyed is dropped, as is one whose target throws.
-                if (tween.target is UnityEngine.Object o && o == null) done = true;
+                if (tween.target is UnityEngine.Object o && o == null) tween.killed = true;
                 else
                 {
-                    try { done = tween.Tick(tween.ignoreTimeScale ? unscaledDeltaTime : deltaTime); }
-                    catch (Exception e) { Debug.LogWarning("DOTween: tween dropped: " + e.Message); done = true; }
+                    try { tween.Tick(tween.ignoreTimeScale ? unscaledDeltaTime : deltaTime); }
+                    catch (Exception e) { Debug.LogWarning("DOTween: tween dropped: " + e.Message); tween.killed = true; }
                 }
-                if (done)
-                {
-                    tween.killed = true;
-                    running.Remove(tween);
-                }
+                if (tween.killed) running.Remove(tween);
             }
         }
 

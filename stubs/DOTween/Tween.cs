@@ -58,11 +58,13 @@ namespace DG.Tweening
                 completedLoops++;
                 if (loops >= 0 && completedLoops >= loops || duration <= 0f)
                 {
-                    Apply(LoopPosition(duration, completedLoops - 1));
+                    elapsed = duration;
+                    completedLoops--;
+                    Apply(LoopPosition(duration, completedLoops));
                     onUpdate?.Invoke();
                     onStepComplete?.Invoke();
                     Complete();
-                    return true;
+                    return killed; // OnComplete may have restarted it
                 }
                 elapsed -= duration;
                 onStepComplete?.Invoke();
@@ -96,17 +98,29 @@ namespace DG.Tweening
             killed = true;
         }
 
-        /// <summary>Goes back to the start and plays again.</summary>
-        internal void Restart()
+        /// <summary>Goes back to the start values and plays again, waiting the delay first unless includeDelay is false.</summary>
+        public virtual void Restart(bool includeDelay = true)
         {
             if (started) Apply(0f);
             elapsed = 0f;
             completedLoops = 0;
-            delayLeft = -1f;
+            delayLeft = includeDelay ? -1f : 0f;
             killed = false;
             isPlaying = true;
             if (!inSequence) DOTween.Add(this);
         }
+
+        /// <summary>True while the tween runs: not paused, completed nor killed.</summary>
+        public bool IsPlaying() => isPlaying && !killed;
+
+        /// <summary>Length in seconds without the delay; with includeLoops, of all loops (infinite for endless loops).</summary>
+        public float Duration(bool includeLoops = true)
+        {
+            return !includeLoops ? duration : loops < 0 ? float.PositiveInfinity : duration * loops;
+        }
+
+        /// <summary>Seconds played so far over all loops, without the delay.</summary>
+        public float fullPosition => completedLoops * duration + elapsed;
 
         internal static float Evaluate(Ease ease, float t)
         {
@@ -212,6 +226,16 @@ namespace DG.Tweening
         {
             Add(duration, null, callback);
             return this;
+        }
+
+        public override void Restart(bool includeDelay = true)
+        {
+            for (int i = items.Count - 1; i >= 0; i--)
+            {
+                clocks[i] = -1f;
+                items[i].tween?.Restart();
+            }
+            base.Restart(includeDelay);
         }
 
         internal override void Apply(float position)

@@ -1,7 +1,8 @@
 // Stand-in game server for local runs of the client (not the real server): serves the gate list and the
 // update files over HTTP and speaks the client's TCP framing with the message classes of src/ProtoMessage.
 // Everything listens on 127.0.0.1 only. Ports: --http N / GAMESERVER_HTTP_PORT (8680, the port Launcher
-// assumes when targetIp names none), --tcp N / GAMESERVER_TCP_PORT (8500); --root DIR (the repository).
+// assumes when targetIp names none), --tcp N / GAMESERVER_TCP_PORT (8500), 0 picks a free port (the "ready"
+// line names the ports); --root DIR / GAMESERVER_ROOT (the repository, found from the working folder).
 // "--tables SRC OUT" only writes the config tables (see Tables.cs) and exits.
 using System;
 using System.IO;
@@ -47,7 +48,7 @@ namespace GameServer
             var http = new HttpServer(httpPort, tcp.Port, Path.Combine(root, "Assets", "StreamingAssets"));
             http.Start();
             Log(string.Format("ready http=127.0.0.1:{0} tcp=127.0.0.1:{1} root={2}", http.Port, tcp.Port, root));
-            // Runs until stdin closes or reads "quit", or the process is stopped.
+            // Runs until standard input reads "quit" or the process is stopped; closed input leaves it running.
             string line;
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit") { }
             if (line == null) Thread.Sleep(Timeout.Infinite);

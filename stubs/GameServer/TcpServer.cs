@@ -36,8 +36,15 @@ namespace GameServer
         {
             if (msg == null) return;
             int id = Convert.ToInt32(Proto.Get(msg, "jalvonorID"));
-            SendFrame(id, Proto.Encode(msg));
-            Program.Log(string.Format("#{0} <- {1} {2}", Number, id, Proto.Describe(msg)));
+            try
+            {
+                SendFrame(id, Proto.Encode(msg));
+                Program.Log(string.Format("#{0} <- {1} {2}", Number, id, Proto.Describe(msg)));
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            {
+                Program.Log(string.Format("#{0} send of {1} failed: {2}", Number, id, e.Message));
+            }
         }
 
         public static void WriteInt(byte[] b, int at, int v)

@@ -45,7 +45,20 @@ namespace GameServer
         public void Leave(Session s)
         {
             m_sessions.Remove(s);
-            if (s.Player != null && s.Player.InMap) s.Player.InMap = false;
+            LeaveMap(s);
+        }
+
+        /// <summary>The others on the player's map see the player go.</summary>
+        void LeaveMap(Session s)
+        {
+            if (s.Player == null || !s.Player.InMap) return;
+            s.Player.InMap = false;
+            foreach (Session o in m_sessions.Where(o => o != s && o.Player != null && o.Player.InMap && o.Player.MapId == s.Player.MapId))
+            {
+                object res = Proto.New(MID.MapObjectExitMapRes);
+                Proto.Set(res, "id", new List<long> { s.Player.Id });
+                o.Send(res);
+            }
         }
 
         public void Handle(Session s, int id, object req)
@@ -229,7 +242,9 @@ namespace GameServer
             Proto.Set(pos, "x", s.Player.X);
             Proto.Set(pos, "y", s.Player.Y);
             Proto.Set(pos, "z", s.Player.Z);
+            // One line per map in this stand-in; the player is on it.
             Proto.Set(res, "line", 1);
+            Proto.Set(Proto.Child(res, "lines"), "line", 1);
             s.Send(res);
         }
 
@@ -272,7 +287,7 @@ namespace GameServer
 
         void LoginOut(Session s, object req)
         {
-            if (s.Player != null) s.Player.InMap = false;
+            LeaveMap(s);
             s.Player = null;
             object res = Proto.New(MID.Login_ResLoginOutGame);
             Proto.Set(res, "type", Proto.Long(req, "type"));

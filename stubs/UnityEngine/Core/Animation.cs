@@ -117,6 +117,22 @@ namespace UnityEngine
         public AnimationClip this[string name] { get => Array.Find(animationClips, c => c.name == name); set { } }
     }
 
+    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+    public class AnimatorControllerParameter
+    {
+        public string name { get; set; }
+        public int nameHash => Animator.StringToHash(name);
+        public AnimatorControllerParameterType type { get; set; }
+        public float defaultFloat { get; set; }
+        public int defaultInt { get; set; }
+        public bool defaultBool { get; set; }
+    }
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip { get; internal set; }
+        public float weight { get; internal set; }
+    }
+
     public struct AnimatorStateInfo
     {
         internal int m_Hash, m_Tag;
@@ -148,9 +164,28 @@ namespace UnityEngine
         public AnimatorUpdateMode updateMode { get; set; }
         public bool isInitialized => runtimeAnimatorController != null;
         public int layerCount => 1;
+        // The parameters set so far by name (the controller asset's own list is not available).
+        public AnimatorControllerParameter[] parameters
+        {
+            get
+            {
+                var l = new List<AnimatorControllerParameter>();
+                foreach (var kv in m_Params)
+                    if (m_ParamNames.TryGetValue(kv.Key, out string n))
+                        l.Add(new AnimatorControllerParameter { name = n, type = kv.Value is float ? AnimatorControllerParameterType.Float : kv.Value is int ? AnimatorControllerParameterType.Int : AnimatorControllerParameterType.Bool });
+                return l.ToArray();
+            }
+        }
+        readonly Dictionary<int, string> m_ParamNames = new Dictionary<int, string>();
+        int Key(string name) { int h = StringToHash(name); m_ParamNames[h] = name; return h; }
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            if (!m_Layers.TryGetValue(layerIndex, out var s) || !m_StateNames.TryGetValue(s.hash, out string n) || runtimeAnimatorController == null) return new AnimatorClipInfo[0];
+            AnimationClip c = Array.Find(runtimeAnimatorController.animationClips, x => x != null && x.name == n);
+            return c == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = c, weight = 1f } };
+        }
         public bool hasBoundPlayables => runtimeAnimatorController != null;
 
-        static readonly Dictionary<string, int> s_Hashes = new Dictionary<string, int>();
         public static int StringToHash(string name)
         {
             unchecked
@@ -203,20 +238,20 @@ namespace UnityEngine
         public float GetLayerWeight(int layerIndex) => layerIndex == 0 ? 1f : 0f;
 
         T Get<T>(int id) => m_Params.TryGetValue(id, out object v) && v is T t ? t : default;
-        public void SetFloat(string name, float value) => m_Params[StringToHash(name)] = value;
+        public void SetFloat(string name, float value) => m_Params[Key(name)] = value;
         public void SetFloat(int id, float value) => m_Params[id] = value;
         public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(name, value);
         public float GetFloat(string name) => Get<float>(StringToHash(name));
         public float GetFloat(int id) => Get<float>(id);
-        public void SetInteger(string name, int value) => m_Params[StringToHash(name)] = value;
+        public void SetInteger(string name, int value) => m_Params[Key(name)] = value;
         public void SetInteger(int id, int value) => m_Params[id] = value;
         public int GetInteger(string name) => Get<int>(StringToHash(name));
         public int GetInteger(int id) => Get<int>(id);
-        public void SetBool(string name, bool value) => m_Params[StringToHash(name)] = value;
+        public void SetBool(string name, bool value) => m_Params[Key(name)] = value;
         public void SetBool(int id, bool value) => m_Params[id] = value;
         public bool GetBool(string name) => Get<bool>(StringToHash(name));
         public bool GetBool(int id) => Get<bool>(id);
-        public void SetTrigger(string name) => m_Params[StringToHash(name)] = true;
+        public void SetTrigger(string name) => m_Params[Key(name)] = true;
         public void SetTrigger(int id) => m_Params[id] = true;
         public void ResetTrigger(string name) => m_Params.Remove(StringToHash(name));
         public void ResetTrigger(int id) => m_Params.Remove(id);

@@ -11,6 +11,7 @@ namespace UnityEngine
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
     public enum ThreadPriority { Low, BelowNormal, Normal, High = 4 }
+    public enum BatteryStatus { Unknown, Charging, Discharging, NotCharging, Full }
     public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
     public static class Application
@@ -72,8 +73,10 @@ namespace UnityEngine
         internal static void RaiseQuitting() => quitting?.Invoke();
         internal static void RaiseLog(string condition, string stack, LogType type)
         {
-            logMessageReceived?.Invoke(condition, stack, type);
             logMessageReceivedThreaded?.Invoke(condition, stack, type);
+            // As in the engine, logMessageReceived runs on the main thread only; logs from other threads reach it next frame.
+            if (EngineLoop.OnMainThread) logMessageReceived?.Invoke(condition, stack, type);
+            else if (logMessageReceived != null) EngineLoop.Post(() => logMessageReceived?.Invoke(condition, stack, type));
         }
     }
 
@@ -176,6 +179,9 @@ namespace UnityEngine
         public static int processorCount => Environment.ProcessorCount;
         public static string processorType => "cpu";
         public static string graphicsDeviceName => "none";
+        public static string graphicsDeviceVersion => "none";
+        public static float batteryLevel => -1f;
+        public static BatteryStatus batteryStatus => BatteryStatus.Unknown;
         public static int graphicsShaderLevel => 50;
         public static int maxTextureSize => 8192;
         public static bool supportsImageEffects => true;

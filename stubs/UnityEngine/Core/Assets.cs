@@ -378,6 +378,23 @@ namespace UnityEngine
         public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (AssetBundle b in s_Loaded.ToArray()) b.Unload(unloadAllObjects); }
 
         public bool isStreamedSceneAssetBundle => false;
+        // The asset named like the bundle (or its only asset); a prefab placeholder when neither exists.
+        public Object mainAsset
+        {
+            get
+            {
+                string bare = Path.GetFileNameWithoutExtension(name);
+                if (m_Folder != null && Assets.FindFile(m_Folder, bare) == null)
+                {
+                    var names = new List<string>(Assets.AssetNames(m_Folder));
+                    if (names.Count == 1) return LoadAsset(names[0]);
+                }
+                if (m_Folder != null) return LoadAsset(bare) ?? LoadAsset(bare, typeof(GameObject));
+                // A single-file or in-memory bundle is taken as a prefab bundle: "<name>.prefab.txt" beside the file, or a blank prefab.
+                string hook = m_File != null ? Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_File)), bare + PrefabHook.FileSuffix) : null;
+                return hook != null && File.Exists(hook) ? PrefabHook.Load(hook, bare) : GameObject.CreateAsset(bare);
+            }
+        }
         public string[] GetAllScenePaths() => new string[0];
         public string[] GetAllAssetNames()
         {

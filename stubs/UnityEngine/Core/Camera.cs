@@ -36,6 +36,9 @@ namespace UnityEngine
         public int pixelHeight => (int)pixelRect.height;
         public float aspect { get; set; } = 16f / 9f;
         public bool allowHDR { get; set; }
+        public bool allowDynamicResolution { get; set; }
+        public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
+        public void SetTargetBuffers(RenderBuffer colorBuffer, RenderBuffer depthBuffer) { }
         public bool allowMSAA { get; set; }
         public bool useOcclusionCulling { get; set; } = true;
         public DepthTextureMode depthTextureMode { get; set; }
@@ -67,6 +70,8 @@ namespace UnityEngine
         }
         public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(ScreenToViewportPoint(p));
     }
+    public enum RenderingPath { UsePlayerSettings = -1, VertexLit, Forward, DeferredLighting, DeferredShading }
+    public struct RenderBuffer { }
     [Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
 
     public sealed class Light : Behaviour

@@ -25,11 +25,8 @@ namespace UnityEngine
             dst.name = srcGo.name + "(Clone)";
             foreach (var kv in map) if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, kv.Value, map);
             Transform t = dst.transform, st = srcGo.transform;
-            if (parent != null)
-            {
-                dst.transform.SetParentRaw(parent);
-                if (worldSpace) { t.position = st.position; t.rotation = st.rotation; }
-            }
+            if (parent != null) dst.transform.SetParentRaw(parent);
+            if (parent == null || worldSpace) { t.position = st.position; t.rotation = st.rotation; }
             bool active = dst.activeInHierarchy;
             // Awake/OnEnable run after the whole copy exists, as in the engine.
             if (active) dst.HierarchyActiveChanged(true);
@@ -81,10 +78,20 @@ namespace UnityEngine
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         if (f.IsInitOnly || f.IsNotSerialized) continue;
-                        if (t.Assembly == engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) l.Add(f);
+                        if (t.Assembly == engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType))) l.Add(f);
                     }
                 return s_Fields[type] = l;
             }
+        }
+
+        // The field types the engine serializes (and so copies); others keep the value the new object was built with.
+        static bool Serializable(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
+            if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0]);
+            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.Assembly == typeof(object).Assembly) return false;
+            return t.IsSerializable || (t.IsValueType && t.Assembly == typeof(Object).Assembly);
         }
 
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)

@@ -33,10 +33,14 @@ namespace UnityEngine
         // Frame time used by Tick(): 1/Application.targetFrameRate, or 1/60 when the target is unset.
         public static float FrameInterval => Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 60f;
 
+        internal static int MainThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+        internal static bool OnMainThread => System.Threading.Thread.CurrentThread.ManagedThreadId == MainThreadId;
+
         public static void Tick() => Tick(FrameInterval);
         public static void Tick(float deltaTime)
         {
             if (IsQuitting) return;
+            MainThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
             Time.BeginFrame(deltaTime);
             Action[] queued;
             lock (s_MainThreadQueue) { queued = s_MainThreadQueue.ToArray(); s_MainThreadQueue.Clear(); }
@@ -104,7 +108,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
                 if (!mb.isActiveAndEnabled || mb.m_Destroyed) continue;
-                if (!mb.m_Started) { mb.m_Started = true; Messages.Call(mb, "Start"); if (mb.m_Destroyed || !mb.isActiveAndEnabled) continue; }
+                if (!mb.m_Started) { if (message == "LateUpdate") continue; mb.m_Started = true; Messages.Call(mb, "Start"); if (mb.m_Destroyed || !mb.isActiveAndEnabled) continue; }
                 Messages.Call(mb, message);
             }
         }
@@ -162,7 +166,21 @@ namespace UnityEngine
     {
         static readonly Dictionary<(Type, string), MethodInfo> s_Cache = new Dictionary<(Type, string), MethodInfo>();
 
+        static readonly HashSet<string> s_OneBool = new HashSet<string> { "OnApplicationPause", "OnApplicationFocus" };
         internal static MethodInfo Find(Type type, string name)
+        {
+            MethodInfo found = FindAny(type, name);
+            if (found == null) return null;
+            int n = found.GetParameters().Length;
+            if (s_OneBool.Contains(name)) return n == 1 && found.GetParameters()[0].ParameterType == typeof(bool) ? found : null;
+            return found;
+        }
+        internal static MethodInfo FindLifecycle(Type type, string name)
+        {
+            MethodInfo m = FindAny(type, name);
+            return m != null && m.GetParameters().Length == 0 ? m : null;
+        }
+        static MethodInfo FindAny(Type type, string name)
         {
             lock (s_Cache)
             {
@@ -174,14 +192,17 @@ namespace UnityEngine
                 return m;
             }
         }
-        internal static void Call(object b, string name) => Invoke(b, name, null);
+        internal static void Call(object b, string name) { if (FindLifecycle(b.GetType(), name) != null) Invoke(b, name, null); }
         internal static object Invoke(object b, string name, object arg)
         {
             MethodInfo m = Find(b.GetType(), name);
             if (m == null) return null;
             try
             {
-                object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
+                ParameterInfo[] ps = m.GetParameters();
+                object a = ps.Length == 0 ? null : arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null);
+                if (a != null && ps.Length == 1 && !ps[0].ParameterType.IsInstanceOfType(a)) return null;
+                object r = m.Invoke(b, ps.Length == 0 ? null : new[] { a });
                 if (r is IEnumerator e && b is MonoBehaviour mb && (name == "Start" || name == "OnApplicationPause")) mb.StartCoroutine(e);
                 return r;
             }

@@ -154,6 +154,7 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
     }
+    public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
     public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     public sealed class Rigidbody2D : Component

@@ -215,6 +215,8 @@ namespace UnityEngine
         public bool loop { get => m_State.loop; set => m_State.loop = value; }
         public bool playOnAwake { get => m_State.playOnAwake; set => m_State.playOnAwake = value; }
         public float startLifetime { get => m_State.startLifetime.constant; set => m_State.startLifetime = value; }
+        public bool enableEmission { get => m_State.emissionEnabled; set => m_State.emissionEnabled = value; }
+        public float emissionRate { get => m_State.rateOverTime.constant; set => m_State.rateOverTime = value; }
         public float startSpeed { get => m_State.startSpeed.constant; set => m_State.startSpeed = value; }
         public float startSize { get => m_State.startSize.constant; set => m_State.startSize = value; }
         public Color startColor { get => m_State.startColor.color; set => m_State.startColor = value; }

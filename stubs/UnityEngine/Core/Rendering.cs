@@ -78,6 +78,8 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
+        public RenderBuffer colorBuffer => default;
+        public RenderBuffer depthBuffer => default;
         public static RenderTexture active { get; set; }
         public bool Create() => true;
         public void Release() { }
@@ -109,6 +111,10 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
         public static Shader Find(string name) => new Shader { name = name };
+        static readonly Dictionary<string, object> s_Globals = new Dictionary<string, object>();
+        public static void SetGlobalTexture(string name, Texture value) => s_Globals[name] = value;
+        public static void SetGlobalFloat(string name, float value) => s_Globals[name] = value;
+        public static void SetGlobalColor(string name, Color value) => s_Globals[name] = value;
         public static int PropertyToID(string name) { lock (s_Ids) { if (!s_Ids.TryGetValue(name, out int id)) s_Ids[name] = id = s_Ids.Count + 1; return id; } }
         public bool isSupported => true;
         public int renderQueue { get; set; } = 2000;
