@@ -307,9 +307,9 @@ public class AchievementManager : BaseManager<AchievementManager> {
                 List<AchievementData> noget = new List<AchievementData>();
                 foreach (var item in data)
                 {
-                    if (item.data != null&&item.data.status== AccomplishmentStatus.Achieve)
+                    if (item.data != null&&item.data.status== (int)AccomplishmentStatus.Achieve)
                         get.Add(item);
-                    else if(item.data!=null&& item.data.status== AccomplishmentStatus.Get)
+                    else if(item.data!=null&& item.data.status== (int)AccomplishmentStatus.Get)
                         sucess.Add(item);
                     else
                         noget.Add(item);
@@ -340,7 +340,7 @@ public class AchievementManager : BaseManager<AchievementManager> {
 		datas.Reverse ();
 		List<ProtoMessage.Achievement> LatestAchievements = new List<ProtoMessage.Achievement> ();
 		foreach (var item in datas) {
-			if (item.status == AccomplishmentStatus.Get)
+			if (item.status == (int)AccomplishmentStatus.Get)
 			    LatestAchievements.Add (item);
 
 			if (LatestAchievements.Count >= 3)
@@ -399,7 +399,7 @@ public class AchievementManager : BaseManager<AchievementManager> {
         foreach (var item in datas)
         {
 			// Counts every status ordered after Achieve as completed.
-			i += item.status > ProtoMessage.AccomplishmentStatus.Achieve ? 1 : 0;
+			i += item.status > (int)ProtoMessage.AccomplishmentStatus.Achieve ? 1 : 0;
         }
         return i;
     }
@@ -409,7 +409,7 @@ public class AchievementManager : BaseManager<AchievementManager> {
         float sum = 0;
         foreach (var item in list)
         {
-			sum += item.data != null && item.data.status > ProtoMessage.AccomplishmentStatus.Achieve ? 1 : 0;
+			sum += item.data != null && item.data.status > (int)ProtoMessage.AccomplishmentStatus.Achieve ? 1 : 0;
         }
         return sum;
     }

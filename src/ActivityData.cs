@@ -435,14 +435,14 @@ public class ActivityData : BaseManager<ActivityData>
         foreach (TheChestItem item in chest)
         {
             // A chest gets a dot when it is buyable and affordable, or when it is ready to open.
-            // Its RedType is offset from Activity_All_Chest1 by sort.
+            // Its RedType is offset from Activity_Active_Reward1 by sort.
             if (currentActivyValue >= GameDefine.ACTIVITY_CHEST_PRICE && item.status == 0)
             {
-                reds.Add(new RedPointsDataManager.Red((RedType)(RedType.Activity_All_Chest1 + item.sort), string.Empty));
+                reds.Add(new RedPointsDataManager.Red((RedType)(RedType.Activity_Active_Reward1 + item.sort), string.Empty));
             }
             else if (item.status == 2)
             {
-                reds.Add(new RedPointsDataManager.Red((RedType)(RedType.Activity_All_Chest1 + item.sort), string.Empty));
+                reds.Add(new RedPointsDataManager.Red((RedType)(RedType.Activity_Active_Reward1 + item.sort), string.Empty));
             }
         }
         BaseManager<RedPointsDataManager>.Instance.AddData(ProtoMessage.TrackPointType.C_Activty, reds);

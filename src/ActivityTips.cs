@@ -201,13 +201,13 @@ public class ActivityTips : MonoBehaviour
         tiliValue.text = def.m_tili.Split(',')[2];
         List<ActivityData.ActivityReward> rewards = Util.BaseManager<ActivityData>.Instance.GetReward(def.m_reward);
         int rewardCount = 0;
-        foreach (ActivityData.ActivityReward item in rewards)
+        foreach (ActivityData.ActivityReward reward in rewards)
         {
             // Reward slots are reused by index. Slots beyond the current reward count are hidden
             // below rather than destroyed.
             Transform t = UITools.InstantiateChild(rewardCount, grid, true);
             t.gameObject.SetActive(true);
-            SetReward(t, item);
+            SetReward(t, reward);
             ++rewardCount;
         }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Util;
+using Util.SingleInstance;
 
 //提前公布数据
 public class AnnounceInAdvanceData : BaseManager<AnnounceInAdvanceData>

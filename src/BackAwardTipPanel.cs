@@ -6,6 +6,7 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 using Util.Resources;
 
 /// <summary>
@@ -268,7 +269,7 @@ public class BackAwardTipPanel : UIBase
             // opens the VIP panel; cancel does nothing.
             Action<bool> _Sure = (bool bol) => { UIManager.Instance.ShowUI("ui_vip_panel", 0); };
             Action _Cacel = () => {  };           
-            UIManager.Instance.ShowUI("ui_tips_panel", Game.TipsPanelType.TwoBtnWithCheckBox, Helper.GetLanguage(50010480), _Sure, _Cacel,false,Helper.GetLanguage(60000062), Helper.GetLanguage(60000080));
+            UIManager.Instance.ShowUI("ui_tips_panel", TipsType.SimpleDouble, Helper.GetLanguage(50010480), _Sure, _Cacel,false,Helper.GetLanguage(60000062), Helper.GetLanguage(60000080));
            return;
         }           
         // Option 2 pays with premium currency at full amounts.

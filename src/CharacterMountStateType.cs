@@ -22,4 +22,8 @@ public enum CharacterMountStateType
 	Falling						 = 102,
 	Fall_OnLand					 = 103,
 	Qinshi_Skill_Drift			 = 231,	//技能滑行
+	// The fly state codes of MainCharacterMountHelper.RequestWingsStatus / CurrentFlyState.
+	Ground_State				 = 0,
+	Land2Air					 = 1,
+	Air2Land					 = 2,
 }

@@ -502,7 +502,7 @@ public class Chat_Mini : ChatBase
     {
         // Horn (laba) messages take their colour from the LaBa channel rather than from their own
         // channel.
-        Protos_ChatType type = jalvonor.isLaba ? Protos_ChatType.LaBa : jalvonor.channel;
+        Protos_ChatType type = jalvonor.isLaba ? Protos_ChatType.LABA : jalvonor.channel;
         string channelKey = UIHelper.GetMiniChatColorByChannel(type);
         string channel = string.Empty;
         if (jalvonor.isLaba)

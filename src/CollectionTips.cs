@@ -58,7 +58,7 @@ public class CollectionTips : MonoBehaviour
     private void OnClickStartCollect(GameObject obj)
     {
         // Gathering is refused while mounted flight is in any state other than None.
-        if (MainCharacterMountHelper.instance.CurrentFlyState != MainCharacterMountHelper.eMountFlyState.None)
+        if (MainCharacterMountHelper.instance.CurrentFlyState != (int)CharacterMountStateType.Ground_State)
         {
             GameEventManager.instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(50010240));
             return;

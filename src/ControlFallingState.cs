@@ -47,7 +47,7 @@ public class ControlFallingState : MoveControlStateBase
         
        // When the wings are back to NONE, the landing flag is reset so that a later fall is
        // detected again.
-       if (Util.BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState == (int)FlyState.NONE)
+       if (Util.BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState == (int)CharacterMountStateType.Ground_State)
         {
             isOnLand = false;
         } 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Game;
 using ProtoMessage;
 using UI;
 using UIFrameWork;

@@ -2,6 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Util;
+using Gradient = UnityEngine.Gradient;
 
 /// <summary>
 /// Drives one pooled floating number: SetDamage picks which child shows, Play anchors it and starts

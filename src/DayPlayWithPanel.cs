@@ -135,10 +135,10 @@ public class DayPlayWithPanel : MonoBehaviour
             }
             else
             {
-                OperateActivityDetail data = activityData.activityList[i];
+                OperateActivityDetail detail = activityData.activityList[i];
 
                 DayPlayWithRow row = obj.GetComponent<DayPlayWithRow>();
-                row.Refresh(i, data);
+                row.Refresh(i, detail);
                 obj.SetActive(true);
             }
             li++;

@@ -67,7 +67,7 @@ public class Disconnect
             {
                 callback();
             }
-        });
+        }, null);
     }
 
     public void Reconnect(System.Action call = null)

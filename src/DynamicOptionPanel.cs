@@ -227,7 +227,7 @@ public class DynamicOptionPanel : UIBase
                 trfmPower.gameObject.SetActive(true);
                 // Equal old and new values count as Add. The new value is narrowed to int for
                 // display.
-                ValueRunChangeEntry.Type type = (item.oldvalue > item.value1 ? ValueRunChangeEntry.Type.Reduce : ValueRunChangeEntry.Type.Add);
+                ValueRunChangeEntry.Type type = (item.oldvalue > item.value1 ? ValueRunChangeEntry.Type.Down : ValueRunChangeEntry.Type.Up);
                 trfmPower.GetComponent<ValueRunChangeEntry>().Show(type, item.oldvalue, (int)item.value1);
             }
         }
@@ -255,7 +255,7 @@ public class DynamicOptionPanel : UIBase
         }
         trfValue.gameObject.SetActive(true);
 
-        ValueRunChangeEntry.Type entryType = (_type == 1 ? ValueRunChangeEntry.Type.Add : ValueRunChangeEntry.Type.Reduce);
+        ValueRunChangeEntry.Type entryType = (_type == 1 ? ValueRunChangeEntry.Type.Up : ValueRunChangeEntry.Type.Down);
         long curValue = BaseManager<CurrencyManager>.Instance.GetCurrencyByType(currencyType);
         trfValue.GetComponent<ValueRunChangeEntry>().Show(entryType, curValue - num, curValue);
     }
@@ -635,7 +635,7 @@ public class DynamicOptionPanel : UIBase
         if (info.type == 1)
         {
             // Outside the main city the button stays hidden, but the countdown still starts.
-            if (SingleInstance<SceneManager>.instance.CurSceneType == SceneType.MAIN_CITY) battle.gameObject.SetActive(true);
+            if (SingleInstance<SceneManager>.instance.CurSceneType == Map_Type.Normal_Map) battle.gameObject.SetActive(true);
             else battle.gameObject.SetActive(false);
             ShowTime(battle, info);
         }

@@ -113,7 +113,7 @@ public class EffectFit : MonoBehaviour
     /// </summary>
     public static void Install(MonoBehaviour mono)
     {
-        mono.gameObject.AddMissComponent<EffectFit>();
+        UITools.AddMissComponent<EffectFit>(mono.gameObject);
     }
 
 

@@ -182,7 +182,7 @@ public class FunctionOpening : MonoBehaviour
                 return false;
             }
             // Features with unlock level 1 or lower are never requested here.
-            if (item.state == FunctionOpen_State.Has_Not_Open && mainLevel >= def.m_unLockLevel && def.m_unLockLevel > 1)
+            if (item.state == FunctionOpen_State.Not_Open && mainLevel >= def.m_unLockLevel && def.m_unLockLevel > 1)
             {
                 req.modelIds.Add(item.modelId);
             }
@@ -236,7 +236,7 @@ public class FunctionOpening : MonoBehaviour
         {
             // The button stays visible while any feature is unopened or waiting to be claimed;
             // once all are received it hides.
-            if (item.state == FunctionOpen_State.Has_Not_Open || item.state == FunctionOpen_State.Has_Open)
+            if (item.state == FunctionOpen_State.Not_Open || item.state == FunctionOpen_State.Has_Open)
             {
                 open = true;
                 break;
@@ -309,7 +309,7 @@ public class FunctionOpening : MonoBehaviour
             {
                 foreach (var item in listMessages)
                 {
-                    if (id == item.modelId && item.state == FunctionOpen_State.Has_Not_Open)
+                    if (id == item.modelId && item.state == FunctionOpen_State.Not_Open)
                     {
                         molds.Add(id);
                     }
@@ -340,7 +340,7 @@ public class FunctionOpening : MonoBehaviour
             {
                 foreach (var item in listMessages)
                 {
-                    if (item.state == FunctionOpen_State.Has_Not_Open)
+                    if (item.state == FunctionOpen_State.Not_Open)
                     {
                         ids.Add(item.modelId);
                     }

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Util;
+using Util.Network;
 using UIFrameWork;
 using Upload;
 using Util.SingleInstance;
@@ -74,7 +75,7 @@ public class GSGuest : GameState   //创角登录
                    mes.sex = sex;
                    mes.userID = LoginSystem.instance.UserId;
                    mes.channel = AppConst.Chanel;
-                   mes.sonChannelId = Game.QuickSDKManager.ChannelType();
+                   mes.sonChannelId = QuickSDKManager.ChannelType();
                    TCPConnection.instance.Send(mes.jalvonorID, mes);
                    break;
            }

@@ -21,6 +21,8 @@ public static class GameDefine {
 
 	public static bool GAME_PAUSE = false;
 	public static int ACTIVITY_CHEST_PRICE = 30;
+	// Weapon awakening effect bands (CharacterMeshContrll.ChangeWeaponAwaken); each band's lower bound is the FX_juexing_ suffix it shows.
+	public static int WeaponAwakenShowLimitLV = 10, WeaponAwakenShow_01Limit = 10, WeaponAwakenShow_02Limit = 15, WeaponAwakenShow_03Limit = 20, WeaponAwakenShow_04Limit = 100;
 	public static float MAINCHARACTER_ROTATE_SPEED = 7.5f;
 	public static float AUTO_MEDICINE_MIN = 0.3f;
 	public static float AUTO_MEDICINE_MAX = 0.9f;

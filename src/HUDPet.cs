@@ -26,10 +26,10 @@ public class HUDPet : Game.HUDBase
     {
         // Child objects are found by name, so the prefab must contain BattlePanel, IdlePanel,
         // CoreAnchor and Core.
-        battle = Util.UITools.RecursionSearch(transform, "BattlePanel").gameObject;
-        idle = Util.UITools.RecursionSearch(transform, "IdlePanel").gameObject;
-        coreAnchor = Util.UITools.RecursionSearch(transform, "CoreAnchor");
-        core = Util.UITools.RecursionSearch(transform, "Core").GetComponent<SpriteRenderer>();
+        battle = UITools.RecursionSearch(transform, "BattlePanel").gameObject;
+        idle = UITools.RecursionSearch(transform, "IdlePanel").gameObject;
+        coreAnchor = UITools.RecursionSearch(transform, "CoreAnchor");
+        core = UITools.RecursionSearch(transform, "Core").GetComponent<SpriteRenderer>();
     }
 
     void OnEnable()

@@ -9,4 +9,8 @@ public enum LianXianGetAward
     Difficulty = 1,
     //通关领取
     FirstPass = 2,
+    // A row's claim state, as UILianXianLuDetailItem reads it; a claim sends AllFinished.
+    NotFinish = 0,
+    Finish_NotReward = 1,
+    AllFinished = 2,
 }

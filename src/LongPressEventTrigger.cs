@@ -39,4 +39,9 @@ public class LongPressEventTrigger : MonoBehaviour, IPointerDownHandler, IPointe
     {
         isPointerDown = false;
     }
+
+    public void StopPress()
+    {
+        isPointerDown = false;
+    }
 }

@@ -137,13 +137,13 @@ public class Make_RightView : MonoBehaviour
         string[] temp1 = consumes[1].Split(',');
         expConsumeDesc.text = string.Format(Helper.GetLanguage(840) + "{0}:", GameDefine.GetCurrencyName(int.Parse(temp[0])));
         expConsume.text = temp[1];
-        GoodsDef goods = SingleTon<GoodsDefManager>.Instance.GetDataByID(int.Parse(temp[0]));
+        GoodsDef goods = SingleInstance<GoodsDefManager>.Instance.GetDataByID(int.Parse(temp[0]));
         ResourceManager.Instance.LoadSpriteAsset(goods.m_icon, s =>
         {
             consumeIcon.sprite = s;
         });
 
-        GoodsDef itemDef = SingleTon<GoodsDefManager>.Instance.GetDataByID(int.Parse(temp1[0]));
+        GoodsDef itemDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(int.Parse(temp1[0]));
         ResourceManager.Instance.LoadSpriteAsset(itemDef.m_icon, s =>
         {
             consumeMat.Find("Icon").GetComponent<Image>().sprite = s;
@@ -236,7 +236,7 @@ public class Make_RightView : MonoBehaviour
     /// </summary>
     void SetDesc()
     {
-        Equip_base_attributeDef attributeDef = SingleTon<Equip_base_attributeDefManager>.Instance.GetDataByID(def.m_targetID);
+        Equip_base_attributeDef attributeDef = SingleInstance<Equip_base_attributeDefManager>.Instance.GetDataByID(def.m_targetID);
         if (!string.IsNullOrEmpty(attributeDef.m_hp))
         {
             string[] hp = attributeDef.m_hp.Split(',');

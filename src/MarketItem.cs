@@ -175,7 +175,7 @@ public class MarketItem : MonoBehaviour
         {
             isOpen = true;
             // The panel opens later, in OnGetStallItem, once the server answers this request.
-            Util.BaseManager<MarketData.MarketData>.Instance.GetStallDetailREQ(this.item.stallID, this.item.def.m_id, 0);
+            Util.BaseManager<MarketData>.Instance.GetStallDetailREQ(this.item.stallID, this.item.def.m_id, 0);
         }
         else if (type == PanelType.Lock)
         {

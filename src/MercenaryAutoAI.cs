@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Util;
+using Util.Network;
 using ProtoMessage;
 using Game;
 
@@ -282,9 +283,9 @@ public class MercenaryAutoAI : MonoBehaviour
             if (useSkillTemp.Count == 0)
             {
                 var fuck = GetCanUseSkill();
-                foreach(var skill in fuck)
+                foreach(var s in fuck)
                 {
-                    useSkillTemp.Enqueue(skill);
+                    useSkillTemp.Enqueue(s);
                 }
             }
 

@@ -27,7 +27,7 @@ public class NavmeshFind : MonoBehaviour
 
     void Awake()
     {
-        agent = gameObject.AddMissComponent<NavMeshAgent>();
+        agent = UITools.AddMissComponent<NavMeshAgent>(gameObject);
         // -1 sets every area bit, so the agent may walk all navmesh areas.
         agent.areaMask = -1;
     }
@@ -247,6 +247,6 @@ public class NavmeshFind : MonoBehaviour
 
     public static NavmeshFind Install(GameObject go)
     {
-        return go.AddMissComponent<NavmeshFind>();
+        return UITools.AddMissComponent<NavmeshFind>(go);
     }
 }

@@ -26,7 +26,7 @@ public class OpenFunctionDefManager : ResourceBinaryFile
 	/// Returns true only when the feature is configured and its unlock rule passes; an unknown
 	/// feature or type 0 always returns false.
 	/// </summary>
-	public bool CheckFunctionOpen(GameDefine.FunctionOpen functionOpen, int level, bool isShowTips)
+	public bool CheckFunctionOpen(GameDefine.FunctionOpen functionOpen, int level, bool isShowTips = false)
 	{
 		// Goes through the singleton rather than this instance, so calling it on another instance
 		// still checks the singleton's table.

@@ -15,7 +15,7 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
         public RedType type;
         public string key;
 
-        public Red(RedType type, string key)
+        public Red(RedType type, string key = "")
         {
             this.type = type;
             this.key = key;

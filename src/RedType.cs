@@ -175,6 +175,11 @@ public enum RedType
     /// </summary>
     RushServerCombatRanking7 = 1014,
     /// <summary>
+    /// Bases the growth course adds a day (SevenDaysPractice) or a reward id (SevenDaysPointAward) to.
+    /// </summary>
+    SevenDaysPractice = 1100,
+    SevenDaysPointAward = 1107,
+    /// <summary>
     /// 天天好礼 第N天
     /// </summary>
     SevenDays_Score_Day1 = 1101,

@@ -5,6 +5,7 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 using Util.Resources;
 
 /// <summary>
@@ -62,7 +63,7 @@ public class SecondaryOperaItem : MonoBehaviour
             }
             else
             {
-                CollectionManager.instance.FindCollect(def);
+                CollectionManager.instance.FindCollect(def, null);
             }
 
             // The panel closes only after a hunt or collect has been started.

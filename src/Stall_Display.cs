@@ -118,7 +118,7 @@ public class Stall_Display : MonoBehaviour
         // Asks for confirmation first; the take-down request is only sent from the callback.
         UI.UITipsPanel.DoSimple(Helper.GetLanguage(50010378), true, (b) =>
         {
-            BaseManager<MarketData.MarketData>.Instance.StallDown(data.stallID);
+            BaseManager<MarketData>.Instance.StallDown(data.stallID);
         }, null);
     }
 

@@ -101,7 +101,7 @@ public class Stall_InStall : MonoBehaviour
     private void OnClickStallShow(GameObject obj)
     {
         // Sends the take-down straight away; the panel closes when StallData arrives.
-        Util.BaseManager<MarketData.MarketData>.Instance.StallDown(data.stallID);
+        Util.BaseManager<MarketData>.Instance.StallDown(data.stallID);
     }
 
     /// <summary>

@@ -263,7 +263,7 @@ public class Task : System.IComparable<Task>
     {
         get
         {
-            return m_state == Task_State.Doing ? ReceiveNpcID : CompleteNpcID;
+            return m_state == Task_State.Received ? ReceiveNpcID : CompleteNpcID;
         }
     }
 
@@ -271,7 +271,7 @@ public class Task : System.IComparable<Task>
     {
         get
         {
-            return m_state == Task_State.Doing ? ReceiveTalkID : CompletedTalkID;
+            return m_state == Task_State.Received ? ReceiveTalkID : CompletedTalkID;
         }
     }
 

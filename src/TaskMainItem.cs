@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Game;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;

@@ -7,7 +7,6 @@ using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Util;
 using Util.Resources;
@@ -264,7 +263,7 @@ public class UIEncounterGiftPanel : UIBase
     private void OnMapChanged()
     {
         // Closes only when the player leaves the home-land scene while the panel is shown.
-        if (SingleInstance<SceneManager>.instance.CurSceneType != SceneType.HomeLand&& gameObject.activeSelf)
+        if (SingleInstance<SceneManager>.instance.CurSceneType != Map_Type.Normal_Map&& gameObject.activeSelf)
         {
             OnCloseClick();
         }

@@ -178,7 +178,7 @@ public class UIEverydayFirstRechargePanel : UIBase
     {
         OperateActivityOneRequest request = new OperateActivityOneRequest();
         request.smallType = (int)ActivityDynamicType.AWARD;
-        TCPConnection.instance.Send((int)MessageIDEnum.OperateActivity_One_Easy, request);
+        TCPConnection.instance.Send((int)MID.OperateActivityOneReq, request);
     }
 
     #region 奖励物品处理
@@ -251,7 +251,7 @@ public class UIEverydayFirstRechargePanel : UIBase
                 }
                 OperateActivityPackageRequest request = new OperateActivityPackageRequest();
                 request.modelID = Data.modelID;
-                TCPConnection.instance.Send((int)MessageIDEnum.OperateActivity_Award, request);
+                TCPConnection.instance.Send((int)MID.OperateActivityPackageReq, request);
                 GameEventManager.instance.OnEvent(GameEventEnum.DailyRechargeGetAward);
                 GetAward.gameObject.SetActive(false);
                 break;

@@ -200,7 +200,7 @@ public class UIOnlineAwardPanel : UIBase
     private void OnMapChanged()
     {
         // Leaving the home scene closes the panel and restores the chat and main panels.
-        if (SceneManager.instance.CurSceneType != Enums.SceneType.HOME && gameObject.activeSelf)
+        if (SceneManager.instance.CurSceneType != Map_Type.Normal_Map && gameObject.activeSelf)
         {
             OnCloseClick();
         }

@@ -36,7 +36,7 @@ public class UIPetEmbattle : UIFrameWork.UIBase
 
     void OnClickEntry(GameObject obj)
     {
-        PetEmbattleData.inst.SendEntryPetList();
+        PetEmbattleData.Instance.SendEntryPetList();
     }
 
     /// <summary>
@@ -45,12 +45,12 @@ public class UIPetEmbattle : UIFrameWork.UIBase
     /// </summary>
     void OnEnable()
     {
-        if (PetEmbattleData.inst.prepare.Count == 0)
+        if (PetEmbattleData.Instance.prepare.Count == 0)
         {
             var list = GameCenter.petMgr.GetPetList();
             foreach (var item in list)
             {
-                PetEmbattleData.inst.prepare.Add(item);
+                PetEmbattleData.Instance.prepare.Add(item);
             }
         }
         PetEmbattleData.ChangeObserver += this.OnChanged;
@@ -62,7 +62,7 @@ public class UIPetEmbattle : UIFrameWork.UIBase
     void OnDisable()
     {
         PetEmbattleData.ChangeObserver -= this.OnChanged;
-        PetEmbattleData.inst.Dispose();
+        PetEmbattleData.Instance.Dispose();
     }
 
     /// <summary>
@@ -85,9 +85,9 @@ public class UIPetEmbattle : UIFrameWork.UIBase
         }
         def = _args[0] as MapinstanceDef;
 
-        PetEmbattleData.inst.mapInstanceID = def.m_id;
+        PetEmbattleData.Instance.mapInstanceID = def.m_id;
 
-        PetEmbattleData.inst.MaxCount = def.m_petCount;
+        PetEmbattleData.Instance.MaxCount = def.m_petCount;
 
         this.UpdateOutShow(def.m_petCount);
         this.UpdatePrepare();
@@ -95,7 +95,7 @@ public class UIPetEmbattle : UIFrameWork.UIBase
 
     private void UpdatePrepare()
     {
-        var list = PetEmbattleData.inst.prepare;
+        var list = PetEmbattleData.Instance.prepare;
         int index = 0;
         foreach (var item in list)
         {
@@ -132,9 +132,9 @@ public class UIPetEmbattle : UIFrameWork.UIBase
             item.gameObject.SetActive(true);
             if (i < useCount)
             {
-                if (i < PetEmbattleData.inst.outShow.Count)
+                if (i < PetEmbattleData.Instance.outShow.Count)
                 {
-                    item.Show(OutShowItem.Type.Normal, PetEmbattleData.inst.outShow[i]);
+                    item.Show(OutShowItem.Type.Normal, PetEmbattleData.Instance.outShow[i]);
                 }
                 else
                 {

@@ -4,6 +4,7 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 
 /// <summary>
 /// Skill panel; the first argument can be an item ID, a tab index given as text, or an int tab

@@ -4,6 +4,7 @@ using UIFrameWork;
 using System.Collections.Generic;
 using System.Linq;
 using Util;
+using Util.SingleInstance;
 using Game;
 
 public class UIStrongerPanel : UIBase

@@ -216,7 +216,7 @@ public class WeekCalendar : MonoBehaviour
             int id = int.Parse(item.name);
             ActivityDef a = Util.SingleInstance.SingleInstance<ActivityDefManager>.Instance.GetDataByID(id);
             at.gameObject.SetActive(true);
-            at.Show(a, null);
+            at.Show(a, null, null);
         };
     }
 }

@@ -3,6 +3,7 @@ using ProtoMessage;
 using UI;
 using UnityEngine;
 using Util;
+using Util.SingleInstance;
 using Vector3 = UnityEngine.Vector3;
 
 namespace AI

@@ -4,6 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Util;
+using Util.SingleInstance;
+using SingleInstance = Util.SingleInstance;
 using DG.Tweening;
 using UI;
 using Vector3 = UnityEngine.Vector3;

@@ -57,7 +57,7 @@ namespace AI
 
             if (UIFrameWork.UIManager.Instance.IsShowPanel("ui_loading_panel"))
                 return;
-            if (Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.GetState() == Game.CharacterStateType.DEAD_STATE)
+            if (Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.GetState() == CharacterStateType.DEAD_STATE)
                 return;
 
             if (Util.BaseManager<Game.TeamInfoManager>.Instance.GetFollowingState()) //有队伍
@@ -96,7 +96,7 @@ namespace AI
                     // Fights only when auto-running, a monster is within the auto-attack search
                     // distance, the captain's character is loaded, the map is the same and the
                     // captain is inside FOLLOW_FIGHT_RANGE.
-                    if (monster != null && MainCharacterAIHelper.isAutoRunning && Util.BaseManager<Game.CharacterManager>.instance.GetMonsterByDis(autoDistCenter: Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position, meter: autoAttack.findDistance) != null
+                    if (monster != null && MainCharacterAIHelper.isAutoRunning && Util.BaseManager<Game.CharacterManager>.instance.GetMonsterByDis(pos: Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position, dis: autoAttack.findDistance) != null
                         && Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID == obj.mapModelId
                         && dis < GameDefine.FOLLOW_FIGHT_RANGE)
                     {

@@ -60,7 +60,7 @@ namespace AI
             else if (!MainCharacterAIHelper.isAutoRunning && !Util.BaseManager<Game.TeamInfoManager>.Instance.GetFollowingState() && isMove)
             {
                 isMove = false;
-                Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.ChangeState(Game.CharacterStateType.IDLE_STATE);
+                Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.ChangeState(CharacterStateType.IDLE_STATE);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace AI
             // All wander targets are measured from this point, so the character cannot drift away
             // step by step.
             originPosition = Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position;
-            Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.moveControl.GetState().KindOf(Game.MoveStateEnum.None);
+            Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.moveControl.GetState().KindOf(MoveStateEnum.None);
         }
 
         public override bool KindOf(MainCharacterAIStateType e)
@@ -45,7 +45,7 @@ namespace AI
         {
             {
                 // A new target is chosen only after the previous automatic move has finished.
-                if(!Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.moveControl.GetState().KindOf(Game.MoveStateEnum.AutoMove))
+                if(!Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.moveControl.GetState().KindOf(MoveStateEnum.AutoMove))
                 {
                     float yaw = UnityEngine.Random.Range(0f, 360f);
                     float distance = UnityEngine.Random.Range(2f, 3f);

@@ -25,5 +25,11 @@ namespace AI
             // The machine always starts in None, which also raises the auto-task stop event.
             ChangeState(MainCharacterAIStateType.None);
         }
+
+        public override void Update()
+        {
+            BaseManager<MainCharacterAIHelper>.instance.Update();
+            base.Update();
+        }
     }
 }

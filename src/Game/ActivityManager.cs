@@ -69,7 +69,7 @@ namespace Game
         public void RequestPurchaseChest(int sort)
         {
             // If the player lacks the ingots, a tip is shown and no dialog or request is sent.
-            if (SingleInstance<CurrencyManager>.Instance.GetCurrencyByType(CurrencyDef.GOLDINGOT) < CHEST_PRICE)
+            if (SingleInstance<CurrencyManager>.Instance.GetCurrencyByType(Currency_Type.Ingot) < CHEST_PRICE)
             {
                 SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(50010149));
                 return;
@@ -77,7 +77,7 @@ namespace Game
 
             // The purchase request goes out only from the confirmation dialog callback, after the
             // player agrees.
-            UITipsPanel.DoSimple(string.Format(Helper.GetLanguage(50010556), CHEST_PRICE.ToString()), true, state=>
+            UI.UITipsPanel.DoSimple(string.Format(Helper.GetLanguage(50010556), CHEST_PRICE.ToString()), true, state=>
             {
                 PurchaseTheChestRequest request = new PurchaseTheChestRequest();
                 request.sort = sort;

@@ -152,7 +152,7 @@ namespace Game
                 newPos.y = n.position.y;
                 mc.transform.position = newPos;
             }
-            else if (mc.GetCharacterType() == CharacterType.MAIN &&
+            else if (mc.GetCharacterType() == CharacterType.MainCharacter &&
                      mc.meshControl != null &&
                      mc.meshControl.IsMountNow &&
                      Util.BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState == 0)

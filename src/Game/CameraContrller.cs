@@ -420,7 +420,7 @@ namespace Game
             }
 
             //检查垂直旋转结果 不符合则返回
-            if (MainCharacterMountHelper.instance.CurrentFlyState==MainCharacterMountHelper.FlyState.Idle)
+            if (MainCharacterMountHelper.instance.CurrentFlyState==(int)CharacterMountStateType.Ground_State)
             {
                 if (transform.eulerAngles.x <= defaultParams.minAngle && transform.eulerAngles.x >= defaultParams.maxAngle)
                 {

@@ -10,5 +10,6 @@ namespace Game
 		/// </summary>
 		Angle_45			 = 0,
 		ThirdPersonCamera 	 = 1,
+		FirstPersonCamera 	 = 2,
 	}	
 }

@@ -683,7 +683,7 @@ namespace Game
                 }
 
                 if (distance < dis
-                    && pair.GetBattleTargetType() == Skill.BattleTargetType.Friend)
+                    && pair.GetBattleTargetType() == BattleTargetType.Friend)
                 {
 
                     {

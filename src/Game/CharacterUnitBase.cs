@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using Util.DebugTools;
 using Util.Resources;
+using Util.SingleInstance;
 
 namespace Game
 {
@@ -153,7 +154,7 @@ namespace Game
         public void LoadShadow()
         {
             //玩家角色不用资源异步阴影
-            if(GetCharacterType()==CharacterType.Player)
+            if(GetCharacterType()==CharacterType.MainCharacter)
             {
                 return;
             }

@@ -61,7 +61,7 @@ namespace Game
                 if (onlyCurrency)
                 {
                     GoodsDef goodsDefTmp = GoodsDefManager.Instance.GetDataByID(item.item.defineId);
-                    if (goodsDefTmp == null || goodsDefTmp.m_type != (int)ItemType.Currency)
+                    if (goodsDefTmp == null || goodsDefTmp.m_type != (int)Item_MainType.Currency)
                     {
                         continue;
                     }

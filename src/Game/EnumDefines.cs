@@ -102,6 +102,7 @@ namespace Game
         Sector_Area,      //扇形范围
         Rect_Area,        //矩形范围
         Circular_Area,    //圆形范围
+        Caster_Circular_Area,
     }
     /// <summary>
     /// Values start at 1, so 0, the value of an unset field, matches no member. Because the numbers
@@ -312,4 +313,26 @@ namespace Game
         Prop,
         Material,
     }
+
+    // Kinds of config and message values the Game classes compare against; the numbers follow what their readers
+    // imply (a UI literal, a table comment or a switch order), else they run on from the last one.
+    public enum BeginnerGuideTriggerType { 等级 = 1, 任务, 对话, 进入地图, 页面打开, 任务结束, 特殊 }
+    public enum TransformType { Ban = 1, Liuzhubajie, Monkey_jsws, Monkey_sdss, Monkey_xfe, Monkey_Yellow_Super }
+    public enum UIRenderLayerDefine { WeaponEffect = 13, MainCharHUD = (int)GameDefine.LayerDefine.HUDLayer }
+    public enum LogicPriority { cat1 = 1, cat2, cat3, cat4, cat5 }
+    public enum HeadFrameChangeType { HeadPic = 1, SelfPic = 2 }
+    public enum GuildBuildType { BUIL_VILLAGE, BUIL_ASTALTER, BUIL_TOWER, BUIL_GAIN, BUIL_SMITHY }
+    public enum GrwothItemStatus { UNDONE = 0, COMPLETE = 1, RECEIVED = 2 }
+    public enum MountUseType { Allow = 0, AlwaysForbidden = 2 }
+    public enum MonsterCasterSkillType { Self_Common_Skill = 1, Self_Hidden_Skill, Friend_Common_Skill }
+    public enum BuffOpType { Add = 1, Change = 2, Remove = 3 }
+    public enum AttackType { FaBao = 1 }
+    public enum YESORNO { NO = 0, YES = 1 }
+    public enum PickUpItemType { ALL = 1 }
+    public enum MonsterType { Boss = 2 }
+    public enum FriendListEnumType { HATE = 3 }
+    public enum EFashionLockType { FashionOpen = 4 }
+    public enum AutoUsePill { USE = 1 }
+    public static class TeamSideEnum { public const int Team_Side_None = 0; }
+    public static class AddFriendOp { public enum Type1 { v1 = 1 } }
 }

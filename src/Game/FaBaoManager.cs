@@ -557,7 +557,7 @@ namespace Game
             {
                  int faBaoItemId;
                 int.TryParse(faBaoItem, out faBaoItemId);
-                GoodsDef def = GoodsDefManager.GetInstance().GetDataByID(faBaoItemId);
+                GoodsDef def = GoodsDefManager.instance.GetDataByID(faBaoItemId);
                 int number = ItemBagPack.Instance.GetItemNumber(faBaoItemId, Bag_Type.Bag);
                 if (number > 0)
                 {

@@ -638,7 +638,7 @@ namespace Game
                 item.fashionTimerList.Add(timer);
                 // A timed entry whose remaining time is zero or less is forced locked, whatever
                 // the server flag said. Forever entries are never locked by time.
-                if (timer.timerType != EFashionTimerType.Forever)
+                if (timer.timerType != EFashionTimerType.DayPermanent)
                 {
                     var time = (int)timer.Timer;
                     if (time <= 0)
@@ -714,7 +714,7 @@ namespace Game
             SetFashionTimerType(timer, def, error);
             GetFunction(def.m_id, timer.conditions, def, error);
             item.fashionTimerList.Add(timer);
-            if (timer.timerType != EFashionTimerType.Forever)
+            if (timer.timerType != EFashionTimerType.DayPermanent)
             {
                 var time = (int)timer.Timer;
                 if (time <= 0)
@@ -780,12 +780,12 @@ namespace Game
             }
 
             //正在飞行
-            if (BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState != EFlyStatus.None)
+            if (BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState != (int)CharacterMountStateType.Ground_State)
             {
                 if (isUp)
                 {
                     UnityEngine.Debug.Log("设置取消飞行状态");
-                    BaseManager<MainCharacterMountHelper>.instance.RequestWingsStatus((int)EFlyStatus.Down);
+                    BaseManager<MainCharacterMountHelper>.instance.RequestWingsStatus((int)CharacterMountStateType.Air2Land);
                     RequestEquipFashion(uId, false);
                 }
             }
@@ -1185,11 +1185,11 @@ namespace Game
 
                 targetItem.Timer = timer;
                 targetItem.isLock = false;
-                GameEventCenter.SendEvent(GameEventEnum.FashionStateUpdate, item);
+                GameEventManager.Instance.OnEvent(GameEventEnum.FashionStateUpdate, item);
 
             }
 
-            GameEventCenter.SendEvent(GameEventEnum.Fashion_ShopExpUpdate);
+            GameEventManager.Instance.OnEvent(GameEventEnum.Fashion_ShopExpUpdate);
         }
 
 

@@ -41,7 +41,7 @@ namespace Game
 
         public void Open()
         {
-            var mainPlayerPos = Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position;
+            var mainPlayerPos = Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position;
 
             stageCenter.position = mainPlayerPos;
             stageCenter.localEulerAngles = Vector3.zero;

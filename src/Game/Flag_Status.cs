@@ -11,6 +11,7 @@ namespace Game
         Friend_Picked,     //敌方拿走友方旗帜
         Suceess_Back,      //成功送回
         Picked_Return,     //敌方拿走该旗帜
-        Flag_Die           //大旗获得者死亡
+        Flag_Die,          //大旗获得者死亡
+        Not_Grabbed,       // read by FlagPinList: the flag is back at its start
     }
 }

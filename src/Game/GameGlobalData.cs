@@ -145,7 +145,7 @@ namespace Game
                 if (value != null)
                 {
                     // The main player is always selectable, with no distance or battle-type check.
-                    if (value.GetCharacterType() == CharacterType.MainPlayer)
+                    if (value.GetCharacterType() == CharacterType.MainCharacter)
                     {
                         if (m_selectCharacter != null)
                         {

@@ -50,7 +50,7 @@ namespace Game
             if (AppConst.IsOpenSDKLogin)
             {
                 int.TryParse(AppConst.Chanel, out channel);
-              request.sonChannelId =  Game.QuickSDKManager.ChannelType();
+              request.sonChannelId =  QuickSDKManager.ChannelType();
                
             }
             else

@@ -689,7 +689,7 @@ namespace Game
                 // isCheck 1 is sent, which matches the value that UpdateBagList treats as a delta
                 // update.
                 requestMessage.isCheck = 1;
-                SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackClearUpReqest, requestMessage);
+                SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackClearUpReq, requestMessage);
 
                 if (type == Bag_Type.Bag)
                 {
@@ -719,7 +719,7 @@ namespace Game
         {
             BackPackListRequest requestMessage = new BackPackListRequest();
             requestMessage.bagType = type;
-            SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackListReqest, requestMessage);
+            SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackListReq, requestMessage);
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ namespace Game
 
                 BackPackUnLockGridRequest requestMessage = new BackPackUnLockGridRequest();
                 requestMessage.bagType = type;
-                SingleInstance<TCPConnection>.Instance.Send((int)MID.ReqBagUnLockGridAction, requestMessage);
+                SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackUnLockGridReq, requestMessage);
             });
             
         }
@@ -882,7 +882,7 @@ namespace Game
                 case Bag_Type.Bag_Temp:
                     AddItemToTempBag(jalvonor);
                     // The temp panel check gets true on add and false on remove.
-                    Game.UI.UIBagTempPanel.CheckBagPackTemp(true);
+                    UI.UIBagTempPanel.CheckBagPackTemp(true);
                     break;
                 default:
                     break;
@@ -1197,7 +1197,7 @@ namespace Game
             {
                 requestMessage.dest_type = Bag_Type.Bag;
             }
-            SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackTransferReqest, requestMessage);
+            SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackTransferReq, requestMessage);
         }
 
         /// <summary>
@@ -1321,7 +1321,7 @@ namespace Game
             // still sends an empty list.
             UI.UITipsPanel.DoPriceTip("", rewards, () =>
             {
-                SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackSellReqest, jalvonor);
+                SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackSellReq, jalvonor);
             });
         }
 
@@ -1665,7 +1665,7 @@ namespace Game
             singleAmountChanged.GoodID = _item.ID;
             singleAmountChanged.Amount = num;
             singleactionRequest.countChangeList.Add(singleAmountChanged);
-            SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackSplitReqest, singleactionRequest);
+            SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackSplitReq, singleactionRequest);
         }
         #endregion
 

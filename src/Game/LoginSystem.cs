@@ -493,7 +493,7 @@ namespace Game
 				isReturnLogin = true;
 				GameStateMachine.Instance.ChangeState(GameStateEnum.Login);
 				UIFrameWork.WaitForResponse.Release();
-			});
+			}, null);
 			ReqLoginOutGame(1);
 		}
 
@@ -506,7 +506,7 @@ namespace Game
 				UIFrameWork.WaitForResponse.Release();
 				GameStateMachine.Instance.ChangeState(GameStateEnum.Login);
 				ReqLogin(LoginSystem.instance.CurAccount);
-			});
+			}, null);
 			ReqLoginOutGame(1);
 		}
 

@@ -2,6 +2,7 @@ using System;
 
 using UnityEngine;
 using Util;
+using SingleInstance = Util.SingleInstance;
 using DG.Tweening;
 namespace Game
 {
@@ -277,9 +278,9 @@ namespace Game
                 if (SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.GetState() != CharacterStateType.MOUNT_IDLE_STATE && SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.GetState() != CharacterStateType.MOUNT_MOVE_STATE)
                 {
                     if (!withAction)
-                        SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(Game.CharacterStateType.MOUNT_IDLE_STATE);
+                        SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(CharacterStateType.MOUNT_IDLE_STATE);
                     else
-                        SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(Game.CharacterStateType.MOUNT_MOVE_STATE);
+                        SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(CharacterStateType.MOUNT_MOVE_STATE);
                 }
                 
                 if (SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.meshControl != null)
@@ -301,7 +302,7 @@ namespace Game
                
                 SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.meshControl?.MountDown();
                 if (!withAction)
-                    SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(Game.CharacterStateType.IDLE_STATE);
+                    SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(CharacterStateType.IDLE_STATE);
                 else
                 {
                 }

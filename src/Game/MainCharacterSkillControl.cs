@@ -145,7 +145,7 @@ namespace Game
 			if(Util.SingleInstance.SingleInstance<GameGlobalData>.Instance.SelectCharacter != null && 
 				   (IsValidTarget(Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter, info.SkillInfo.m_targetType)    
 				   || (Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.TeamSide != 0 
-                    && (int)Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter.GetCharacterType() != (int)CharacterType.Player
+                    && (int)Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter.GetCharacterType() != (int)CharacterType.MainCharacter
                     && Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter.mInfoBase.TeamSide == Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.TeamSide)
 				   )  
 			   )
@@ -171,7 +171,7 @@ namespace Game
 				else
 				{
 					//自动找一个敌人来打
-					int detectionDist = info.SkillInfo.findTargetDist;
+					float detectionDist = info.SkillInfo.findTargetDist;
 
 					// Auto-targeting searches within the skill's findTargetDist around the caster.
 					List<CharacterUnitBase> cUnits = Util.BaseManager<CharacterManager>.Instance.GetCharacterListByDis(m_character.transform.position,detectionDist);
@@ -365,7 +365,7 @@ namespace Game
 			    break;
 			case SkillAttackTargetType.Team:
                     MessageCharacter messageCharacter2 = targetCharacter as MessageCharacter;
-                    bVaild =  characterType ==  CharacterType.Player || (messageCharacter2 != null && messageCharacter2.GetBattleTargetType() == BattleTargetType.Friend);
+                    bVaild =  characterType ==  CharacterType.MainCharacter || (messageCharacter2 != null && messageCharacter2.GetBattleTargetType() == BattleTargetType.Friend);
                     break;
 			case SkillAttackTargetType.EnemyAndTeam:
                     if(targetCharacter.GetState() == CharacterStateType.DEAD_STATE 
@@ -377,7 +377,7 @@ namespace Game
                     else
                     {
                         MessageCharacter messageCharacter3 = targetCharacter as MessageCharacter;
-                        bVaild = characterType ==  CharacterType.Player 
+                        bVaild = characterType ==  CharacterType.MainCharacter 
                                 || (messageCharacter3 != null && (messageCharacter3.GetBattleTargetType() == BattleTargetType.Friend || messageCharacter3.GetBattleTargetType() == BattleTargetType.Enemy));
                     }
 			        break;

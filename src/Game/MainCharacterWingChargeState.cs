@@ -1,6 +1,7 @@
 using Game;
 using UnityEngine;
 using Util;
+using AI;
 
 namespace Game
 {

@@ -26,7 +26,7 @@ namespace Game
         public float DistanceToMainCharacter {
             get {
                 if (m_transform == null) return 0;
-                return Vector3.Distance(this.transform.position, MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position);
+                return Vector3.Distance(this.transform.position, MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position);
             }
         }
         public float DistanceToTargetPos(Vector3 pos) {

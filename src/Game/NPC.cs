@@ -228,7 +228,7 @@ namespace Game
             SingleInstance<GameEventManager>.instance.AddEvent<int>(GameEventEnum.Task_Over, TaskOver);
             LoadHud();
             LoadShadow();
-            Helper.ChangeRenderLayer(transform, LayerDefine.OtherPlayerLayer);
+            Helper.ChangeRenderLayer(transform, GameDefine.LayerDefine.OtherPlayerLayer);
             // Collider radius is 1.2 times the size, never below 1.2, e.g. size 0.5 gives 1.2 and
             // size 2 gives 2.4.
             InitCollider(1.2f * Mathf.Max(1f, m_info.Size));

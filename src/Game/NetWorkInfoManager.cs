@@ -100,7 +100,7 @@ namespace Game
                 return;
             }
             //当前场景模式屏蔽
-            if (SceneManager.instance.CurScene != null && SceneManager.instance.CurSceneType != ProtoMessage.MapType.MT_NORMAL)
+            if (SceneManager.instance.CurScene != null && SceneManager.instance.CurSceneType != ProtoMessage.Map_Type.Normal_Map)
             {
                 GameEventManager.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(1350207));
                 return;

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Util;
 using Util.SingleInstance;
+using Util.Resources;
 using UIFrameWork;
 using ProtoMessage;
 
@@ -179,7 +180,7 @@ namespace Game
                     GameEventManager.instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(50010462));
                     break;
                 case Task_State.Unreceived:
-                    BaseManager<TasksManager>.instance.RequestAcceptTask(m_def.m_id);
+                    BaseManager<TasksManager>.instance.RequestAcceptTask(m_def.m_id, 0);
                     break;
             }
         }

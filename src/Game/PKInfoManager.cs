@@ -1,6 +1,8 @@
 using UIFrameWork;
 using UnityEngine;
 using Util;
+using SingleInstance = Util.SingleInstance;
+using Network = Util.Network;
 
 namespace Game
 {
@@ -141,7 +143,7 @@ namespace Game
                 string str = string.Format("玩家<color=#2B5B9EFF>{0}</color>向你发起决斗,若同意决斗将自动切换回和平模式!", c.mInfoBase.Name);
                 // Both the confirm button and the countdown running out send consent 1 (accept);
                 // only the third callback sends 2.
-                UITipsPanel.DoCountDown(str, 5f, () =>
+                UI.UITipsPanel.DoCountDown(str, 5f, () =>
                     {
                         UIManager.Instance.HideUI("ui_tips_panel", false);
                         RequestDuelConsent(1, c.mInfoBase.ID);

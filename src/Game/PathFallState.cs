@@ -103,7 +103,7 @@ namespace Game
         public override void OnRelease(CharacterUnitBase character, params object[] args)
         {
             // A character already back in NONE or FIGHTIDLE keeps its tween running.
-            if (character.GetState() == CharacterStateType.NONE || character.GetState() == CharacterStateType.FIGHTIDLE_STATE)
+            if (character.GetState() == CharacterStateType.IDLE_STATE || character.GetState() == CharacterStateType.FIGHTIDLE_STATE)
                 return;
 
             if (tweener != null)

@@ -109,7 +109,7 @@ namespace Game
                 if (dicPets.ContainsKey(listPetBattle[i]))
                 {
                     PetInfo petInfo = dicPets[listPetBattle[i]];
-                    if (petInfo.state == Pet_State.Free)
+                    if (petInfo.state == Pet_State.Rest)
                     {
                         selectPet = petInfo;
                         break;
@@ -590,7 +590,7 @@ namespace Game
                     Debug.Log("宠物列表不存在出阵列表listPetBattle的ID:" + pet_id);
                     continue;
                 }
-                if (dicPets[pet_id].state == Pet_State.Free)
+                if (dicPets[pet_id].state == Pet_State.Rest)
                 {
                     petId = pet_id;
                     break;
@@ -605,7 +605,7 @@ namespace Game
                         Debug.Log("宠物列表不存在出阵列表listPetPrepare的ID:" + pet_id);
                         continue;
                     }
-                    if (dicPets[pet_id].state == Pet_State.Free)
+                    if (dicPets[pet_id].state == Pet_State.Rest)
                     {
                         petId = pet_id;
                         break;

@@ -3,10 +3,12 @@ using UnityEngine;
 namespace Game
 {
     /// <summary>
-    /// The scene's shadow object, created once per Scene and named "QuadShadow". Nothing calls a
-    /// member of it; it only has to exist in the scene.
+    /// The scene's shadow object, created once per Scene and named "QuadShadow". EffectFit shows or
+    /// hides its shadow camera and quad once each has loaded.
     /// </summary>
     public class QuadShadow : MonoBehaviour
     {
+        public Camera m_camera;
+        public GameObject m_quad;
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Util;
+using Util.Resources;
 
 //地图特效
 

@@ -27,6 +27,8 @@ namespace Game
         }
         public bool isImperialExamination = false;
         public bool isFlagCountDown = false;
+        /// <summary>Scene size in world units, the same 300 that Scene.GetScenePos divides by.</summary>
+        public static float s_sceneW = 300f, s_sceneH = 300f;
         ProtoMessage.Map_Type m_type = new ProtoMessage.Map_Type();
         public ProtoMessage.Map_Type CurSceneType { get { return this.m_type; } }
 
@@ -135,7 +137,7 @@ namespace Game
                                 // A light wall gets a scene object only if its event id is not
                                 // already listed in the instance's eventids. Those listed walls
                                 // are not rebuilt.
-                                if (item.Value.type == (int)TriggerType.LighWall && !BaseManager<MapInstanceData>.instance.eventids.Contains( item.Value.id))
+                                if (item.Value.type == (int)Trigger_Type.Light_Wall && !BaseManager<MapInstanceData>.instance.eventids.Contains( item.Value.id))
                                 {
                                     Trigger trigger = Helper.CreateGameObject<Trigger>();
                                     trigger.name = "TriggerEvent_LightWall_" + item.Key;

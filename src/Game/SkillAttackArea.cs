@@ -231,7 +231,7 @@ namespace Game
                         return rect.IsInRect3D(pos);
                     }
                 // Single-object and caster-circle areas never match here.
-                case SkillAttackRangeType.SingleObject_Area:
+                case SkillAttackRangeType.Single:
                     break;
                 case SkillAttackRangeType.Caster_Circular_Area:
                     break;
@@ -261,7 +261,7 @@ namespace Game
 
                     // A single-object team skill adds m_target without any area check, even if it
                     // is null.
-                    if ((int)m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single_Object)
+                    if ((int)m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single)
                     {
                         m_targets.Add(m_target);
                     }
@@ -290,7 +290,7 @@ namespace Game
                     }
                     break;
                 case SkillAttackTargetType.Enemy:
-                    if ((int)m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single_Object)
+                    if ((int)m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single)
                     {
                         if (m_target != null)
                         {

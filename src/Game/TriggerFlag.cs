@@ -32,7 +32,7 @@ namespace Game
             if(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.flagStatus == Flag_Status.Flag_Picked  && BattleManager.instance.curFlagArea == Trigger_Flag_Area.Self_Area)
             {
                 // 抢旗并且回旗
-                BattleManager.instance.ReqFlagStatus((int)curTeam, (int)Flag_Status.Flag_Back);
+                BattleManager.instance.ReqFlagStatus((int)curTeam, (int)Flag_Status.Suceess_Back);
             }
         }
         private void OnTriggerStay(Collider col)

@@ -623,7 +623,7 @@ namespace Game
                 // Monsters left: fight first instead of walking.
                 BaseManager<MainCharacterAIHelper>.instance.AutoMapInstanceFight(1000, 0);
             }
-            else if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.GetState() == CharacterStateType.NONE_STATE ||
+            else if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.GetState() == CharacterStateType.IDLE_STATE ||
                 MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.GetState() == CharacterStateType.FIGHTIDLE_STATE)
             {
                 //角色的实际距离 大于当前门 3m才会使用这扇门

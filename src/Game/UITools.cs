@@ -36,7 +36,7 @@ namespace Game
 
         protected PortalInfo m_portal;
 
-        protected NpcInfo m_npc;
+        protected global::NpcInfo m_npc;
 
         protected MiniMapPosType m_type;
 
@@ -94,7 +94,7 @@ namespace Game
             m_image.SetNativeSize();
         }
 
-        public void SetNpc(NpcInfo info)
+        public void SetNpc(global::NpcInfo info)
         {
             m_type = MiniMapPosType.Npc;
             m_npc = info;

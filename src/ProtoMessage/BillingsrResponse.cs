@@ -45,6 +45,22 @@ namespace ProtoMessage
 			get { return _orderno; }
 			set { _orderno = value; }
 		}
+		private long _roleId = default(long);
+		[global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"roleId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(long))]
+		public long roleId
+		{
+			get { return _roleId; }
+			set { _roleId = value; }
+		}
+		private string _roleName = "";
+		[global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"roleName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue("")]
+		public string roleName
+		{
+			get { return _roleName; }
+			set { _roleName = value; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -197,7 +197,9 @@ namespace ProtoMessage {
     [global::ProtoBuf.ProtoEnum(Name = @"Collect", Value = 4)]
     Collect = 4,
     [global::ProtoBuf.ProtoEnum(Name = @"Boss", Value = 5)]
-    Boss = 5
+    Boss = 5,
+    [global::ProtoBuf.ProtoEnum(Name = @"BatchPick", Value = 6)]
+    BatchPick = 6
   }
 
   /// <summary>
@@ -457,7 +459,17 @@ namespace ProtoMessage {
     /// FIGHT stands apart at 500, outside the ranges above.
     /// </summary>
     [global::ProtoBuf.ProtoEnum(Name = @"FIGHT", Value = 500)]
-    FIGHT = 500
+    FIGHT = 500,
+    [global::ProtoBuf.ProtoEnum(Name = @"PET_ATTACK", Value = 501)]
+    PET_ATTACK = 501,
+    [global::ProtoBuf.ProtoEnum(Name = @"PET_DEFENSE", Value = 502)]
+    PET_DEFENSE = 502,
+    [global::ProtoBuf.ProtoEnum(Name = @"PET_HP", Value = 503)]
+    PET_HP = 503,
+    [global::ProtoBuf.ProtoEnum(Name = @"PET_SPEED", Value = 504)]
+    PET_SPEED = 504,
+    [global::ProtoBuf.ProtoEnum(Name = @"PET_STRIKE", Value = 505)]
+    PET_STRIKE = 505
   }
 
   /// <summary>
@@ -622,5 +634,14 @@ namespace ProtoMessage {
     GUILD_SHAGUAI = 16,
     [global::ProtoBuf.ProtoEnum(Name = @"WORSHIP_BUTTON", Value = 17)]
     WORSHIP_BUTTON = 17
+  }
+  /// <summary>
+  /// MapObject.type as CharacterManager.CreateObject reads it; only the fighting unit (monster,
+  /// case 2) is named by the code.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"MapObject_Type")]
+  public enum MapObject_Type {
+    [global::ProtoBuf.ProtoEnum(Name = @"person", Value = 2)]
+    person = 2
   }
 }

@@ -103,10 +103,10 @@ namespace ProtoMessage
             get { return _beKilledNum; }
             set { _beKilledNum = value; }
         }
-        private int _mapId;
+        private long _mapId;
         [global::ProtoBuf.ProtoMember(13, IsRequired = false, Name=@"mapId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int mapId
+        [DefaultValue(default(long))]
+        public long mapId
         {
             get { return _mapId; }
             set { _mapId = value; }

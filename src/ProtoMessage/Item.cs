@@ -73,7 +73,13 @@ namespace ProtoMessage
         God = 19,
             
         [global::ProtoBuf.ProtoEnum(Name=@"SELECTBOX", Value=20)]
-        SELECTBOX = 20
+        SELECTBOX = 20,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"SCROLL", Value=21)]
+        SCROLL = 21,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"FUWEN", Value=22)]
+        FUWEN = 22
     }
   
     /// <summary>

@@ -27,7 +27,10 @@ namespace ProtoMessage
             Guild_Map = 2,
                     
             [global::ProtoBuf.ProtoEnum(Name = @"Fight_Map", Value = 3)]
-            Fight_Map = 3
+            Fight_Map = 3,
+
+            [global::ProtoBuf.ProtoEnum(Name = @"Point_Map", Value = 4)]
+            Point_Map = 4
          }
     
     /// <summary>
@@ -780,7 +783,25 @@ namespace ProtoMessage
             JULING = 6,
                     
             [global::ProtoBuf.ProtoEnum(Name = @"TREASURE_TASK", Value = 7)]
-            TREASURE_TASK = 7
+            TREASURE_TASK = 7,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"SpecialCountDown", Value = 8)]
+            SpecialCountDown = 8,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Equal_Order", Value = 9)]
+            Equal_Order = 9,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Daily", Value = 10)]
+            Daily = 10,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Characteristic", Value = 11)]
+            Characteristic = 11,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Single", Value = 12)]
+            Single = 12,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Player", Value = 13)]
+            Player = 13
          }
     
     /// <summary>
@@ -908,7 +929,10 @@ namespace ProtoMessage
             Received = 1,
                     
             [global::ProtoBuf.ProtoEnum(Name = @"Completed", Value = 2)]
-            Completed = 2
+            Completed = 2,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Submit", Value = 3)]
+            Submit = 3
          }
     
     /// <summary>
@@ -932,6 +956,12 @@ namespace ProtoMessage
             Perimeter = 4,
                     
             [global::ProtoBuf.ProtoEnum(Name = @"All_Task_Type", Value = 5)]
-            All_Task_Type = 5
+            All_Task_Type = 5,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Pet", Value = 6)]
+            Pet = 6,
+            
+            [global::ProtoBuf.ProtoEnum(Name = @"Future", Value = 7)]
+            Future = 7
          }
     }

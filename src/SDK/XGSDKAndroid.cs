@@ -1,6 +1,5 @@
 using UI;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using Util.SingleInstance;
 
 namespace SDK

@@ -110,7 +110,7 @@ namespace SingleMode
                     }
 
                     AttributeChanged changed = new AttributeChanged();
-                    changed.type = (int)AttributeType.AT_HP;
+                    changed.type = (int)Property_Type.Hp;
                     changed.value1 = hpValue;
                     personJalvonor.ability.Add(changed);
 

@@ -919,8 +919,8 @@ namespace SingleMode
 					// to 17 to 20. Damage is attack capped at 7000, times the roll with a floor of
 					// 5, times 0.12; for example, 1000 attack with a roll of 3 gives 1000*5*0.12 =
 					// 600.
-					result.hurtType = (casRst >= 8.5f) ? (int)DamageType.DT_CASCADING : (int)DamageType.DT_NORMAL;
-					if (result.hurtType == (int)DamageType.DT_CASCADING)
+					result.hurtType = (casRst >= 8.5f) ? (int)Damage_Type.crit : (int)Damage_Type.normal;
+					if (result.hurtType == (int)Damage_Type.crit)
 					{
 						casRst = casRst * 2f;
 					}

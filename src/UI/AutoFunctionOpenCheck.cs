@@ -13,7 +13,7 @@ namespace UI
     /// </summary>
     public class AutoFunctionOpenCheck : MonoBehaviour
     {
-        public FunctionOpen functionOpen;
+        public GameDefine.FunctionOpen functionOpen;
         [NonSerialized]
         public bool isShrink = true;
         bool isOpen;

@@ -25,11 +25,11 @@ namespace UI
                 // without a null check.
                 Game.Item item = Util.BaseManager<Game.ItemBagPack>.Instance.GetItemById(ProtoMessage.Bag_Type.Bag_Temp, itemId);
 
-                Util.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
+                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
                 Game.ItemBagPack.GetItemQualityRes(item.m_defInfo.m_quality),
                 (Sprite sprite) => { imageQuality.sprite = sprite; });
 
-                Util.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
+                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
                     item.m_defInfo.m_icon,
                     (Sprite sprite) => { imageIcon.sprite = sprite; });
 
@@ -42,13 +42,13 @@ namespace UI
             {
                 imageQuality.GetComponent<Toggle>().interactable = false;
 
-                Util.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
+                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
                     Game.ItemBagPack.GetItemQualityRes(0),
                     (Sprite sprite) => { imageQuality.sprite = sprite; });
 
                 // An empty slot shows the quality-0 frame sprite in both the frame and the icon
                 // image.
-                Util.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
+                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(
                     Game.ItemBagPack.GetItemQualityRes(0),
                     (Sprite sprite) => { imageIcon.sprite = sprite; });
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 using Util.Resources;
 
 namespace UI
@@ -17,7 +18,7 @@ namespace UI
         /// goodsDef must not be null; the count text is shown only for amounts other than empty,
         /// "0" and "1".
         /// </summary>
-        public void UpdateUI(GoodsDef goodsDef, string num, System.Action action)
+        public void UpdateUI(GoodsDef goodsDef, string num, System.Action action = null)
         {
             SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(Game.ItemBagPack.GetItemQualityRes(goodsDef.m_quality),
                                                                     (Sprite sprite) => { imageQuality.sprite = sprite; });

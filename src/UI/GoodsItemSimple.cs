@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 using Util.Resources;
 
 namespace UI

@@ -172,7 +172,7 @@ namespace UI
                 }
             }
 
-            var childActivity = VipManager.Instance.GetChildOperateActivityByType(_operateActivity.smallType);
+            var childActivity = VipManager.Instance.GetChildOperateActivityByType(_operateActivity.smallType, 0);
             int.TryParse(childActivity.value, out var score);
             textCurrentScore.text = Helper.GetLanguage(50010407) + "：" + childActivity.value;
 

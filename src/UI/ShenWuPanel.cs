@@ -5,6 +5,7 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 using Util.Resources;
 using Object = UnityEngine.Object;
 

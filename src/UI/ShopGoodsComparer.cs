@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ProtoMessage;
+using Util.SingleInstance;
 
 namespace UI
 {

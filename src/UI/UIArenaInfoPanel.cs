@@ -90,7 +90,7 @@ namespace UI
                 return;
             }
             type = def.m_type;
-            if (type == (int)Battle_Type_Enum.One_PK_One_War)//1v1
+            if (type == (int)BattleType.Single_Arena)//1v1
             {
                 // Elapsed time is total battle time minus what remains, e.g. a total of 180 with
                 // 150 remaining gives 30.
@@ -103,7 +103,7 @@ namespace UI
                     TriggerManager.instance.DeleteAllLightWall();
                 }
             }
-            else if (type == (int)Battle_Type_Enum.Mercenary_Battlefield)//3v3
+            else if (type == (int)BattleType.Muti_Arena)//3v3
             {
                
             }

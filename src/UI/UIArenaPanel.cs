@@ -147,7 +147,7 @@ namespace UI
         }
         public void OnClickShop()
         {
-            UIManager.Instance.ShowUI("ui_shop_panel", (int)Shop_Type.Arena);
+            UIManager.Instance.ShowUI("ui_shop_panel", (int)ShopType.JjcIntegralShop);
         }
     }
 }

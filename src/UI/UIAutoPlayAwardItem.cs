@@ -37,11 +37,11 @@ namespace UI
                 {
                     // 不可领取
                     case 0:
-                        Util.SingleInstance<Game.GameEventManager>.instance.OnEvent(Game.GameEventEnum.MoveTips, Util.Helper.GetLanguage(2222201));
+                        Util.SingleInstance.SingleInstance<Game.GameEventManager>.instance.OnEvent(Game.GameEventEnum.MoveTips, Util.Helper.GetLanguage(2222201));
                         break;
                     // 已领取
                     case 2:
-                        Util.SingleInstance<Game.GameEventManager>.instance.OnEvent(Game.GameEventEnum.MoveTips, Util.Helper.GetLanguage(2222202));
+                        Util.SingleInstance.SingleInstance<Game.GameEventManager>.instance.OnEvent(Game.GameEventEnum.MoveTips, Util.Helper.GetLanguage(2222202));
                         break;
                     default:
                         break;
@@ -67,7 +67,7 @@ namespace UI
 
             // 道具
             int itemCount;
-            PracticerewardDef data = Util.SingleInstance<PracticerewardDefManager>.instance.GetDataByID(item.modelId);
+            PracticerewardDef data = Util.SingleInstance.SingleInstance<PracticerewardDefManager>.instance.GetDataByID(item.modelId);
             // If the award string does not parse, the icons, counts and state overlays keep their
             // previous values; only the red point is still refreshed.
             if (Util.Helper.AwardStringToItemAndNum(data.m_award, out goodsDef, out itemCount))
@@ -76,11 +76,11 @@ namespace UI
                 textNumber.text = itemCount > 1 ? Util.Helper.FormatCopper(itemCount) : string.Empty;
                 textNeedNumber.text = Util.Helper.FormatCopper(data.m_killMonsterNum);
 
-                Util.SingleInstance<Util.Resources.ResourceManager>.instance.LoadSpriteAsset(goodsDef.m_icon, (Sprite sprite) =>
+                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.instance.LoadSpriteAsset(goodsDef.m_icon, (Sprite sprite) =>
                 {
                     imageIcon.sprite = sprite;
                 });
-                Util.SingleInstance<Util.Resources.ResourceManager>.instance.LoadSpriteAsset(Game.ItemBagPack.GetItemQualityRes(goodsDef.m_quality), (Sprite sprite) =>
+                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.instance.LoadSpriteAsset(Game.ItemBagPack.GetItemQualityRes(goodsDef.m_quality), (Sprite sprite) =>
                 {
                     imageQuality.sprite = sprite;
                 });

@@ -61,7 +61,7 @@ namespace UI
                 AwardType awardType = (AwardType)_args[1];
                 string[] strData = (string[])_args[2];
 
-                if (awardType == AwardType.LuckyDraw)
+                if (awardType == AwardType.ZhuanPan)
                 {
                     Button[] tempbtn = buttons.GetComponentsInChildren<Button>();
                     // strData needs at least two entries, each with at least three comma fields:

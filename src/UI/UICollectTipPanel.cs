@@ -32,7 +32,7 @@ namespace UI
             rotator.localEulerAngles = Vector3.zero;
 
             //采集时长
-            CollectInfo info = target.mInfoBase as CollectInfo;
+            Game.CollectInfo info = target.mInfoBase as Game.CollectInfo;
             // The configured duration is read as milliseconds and turned into seconds, so 2500
             // gives 2.5.
             duration = info.duration * 0.001f;

@@ -1430,7 +1430,7 @@ namespace UI
                 size.x = strs_gold[1].Length * 11;
                 intensifyPanel.textGold.rectTransform.sizeDelta = size;
                 SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(
-                    GameDefine.GetCurrencyIcon(goodsId: goldId), (sprite) => { intensifyPanel.textGoldIcon.sprite = sprite; }, true);
+                    GameDefine.GetCurrencyIcon(goldId), (sprite) => { intensifyPanel.textGoldIcon.sprite = sprite; }, true);
 
             }
             OnChangeLuckyValue(intensify_Lucky_value);
@@ -1977,7 +1977,7 @@ namespace UI
                 recastEquip.currencyIcon.transform.Find("TextGold").GetComponent<Text>().text = cost.ToString();
 
                 SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(
-                    GameDefine.GetCurrencyIcon(goodsId: currencyId), (sprite) => { recastEquip.currencyIcon.sprite = sprite; }, true);
+                    GameDefine.GetCurrencyIcon(currencyId), (sprite) => { recastEquip.currencyIcon.sprite = sprite; }, true);
             }
             else
             {
@@ -3312,7 +3312,7 @@ namespace UI
                 washEquip.currencyIcon.transform.Find("TextGold").GetComponent<Text>().text = cost.ToString();
 
                 SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(
-                    GameDefine.GetCurrencyIcon(goodsId: currencyId), (sprite) => { washEquip.currencyIcon.sprite = sprite; }, true);
+                    GameDefine.GetCurrencyIcon(currencyId), (sprite) => { washEquip.currencyIcon.sprite = sprite; }, true);
             }
             else
             {

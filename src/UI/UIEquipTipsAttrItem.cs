@@ -5,6 +5,7 @@ using UnityEngine;
 using Util;
 using UnityEngine.UI;
 using System.Text;
+using System.Collections.Generic;
 
 namespace UI
 {

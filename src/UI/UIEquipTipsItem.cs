@@ -6,6 +6,7 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 using Util.Resources;
 using ProtoMessage;
 using DG.Tweening;

@@ -212,7 +212,7 @@ namespace UI
         void OnCurrenctSelectChanged(int groundid, Friends friends)
         {
             // Enemy selections belong to the enemy panel, so they leave the chat target unchanged.
-            if (groundid != (int)SortEnum.ENEMIES)
+            if (groundid != (int)FriendState.Enemy)
             {
                 playerIdCurrentSelect = friends.playerId;
                 if (playerIdCurrentSelect == 0)

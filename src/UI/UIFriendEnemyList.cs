@@ -2,6 +2,7 @@ using System;
 using Game;
 using UnityEngine;
 using UnityEngine.UI;
+using ProtoMessage;
 using Util;
 using Util.Resources;
 using Util.SingleInstance;

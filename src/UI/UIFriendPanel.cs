@@ -641,7 +641,7 @@ namespace UI
 
         static System.Action<bool> cbk;
         private InputField inputField;
-        private Message inputMessage;
+        private Chat_Big.Message inputMessage;
 
         public override void OnLoaded()
         {
@@ -667,7 +667,7 @@ namespace UI
             if (list.Count > 0)
             {
             }
-            inputMessage = new Message();
+            inputMessage = new Chat_Big.Message();
             inputMessage.contents = new List<string>();
             inputMessage.insertGoods = new List<GoodsInfo>();
         }

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UIFrameWork;
 
 using ProtoMessage;
+using Game;
 using Util;
 
 namespace UI

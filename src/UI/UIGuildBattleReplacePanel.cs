@@ -4,6 +4,7 @@ using UIFrameWork;
 using System.Collections.Generic;
 
 using ProtoMessage;
+using Game;
 using Util;
 
 namespace UI

@@ -7,6 +7,6 @@ if(entity.guildBadgeVipLevel<=0){iconVip.enabled=false;}return true;}
 /// The row moves to the end of its parent. Only type 1 marks it as requested; other types send the
 /// request without changing the marker.
 /// </summary>
-public void RequestJoin(int type){List<long> guildIds=new List<long>();guildIds.Add(guildId);BaseManager<Game.GuildInfoManager>.instance.RequestJoinGuild(guildIds,type);transform.SetAsLastSibling();if(type==1){UpdateJoinUI();}}
+public void RequestJoin(int type){List<long> guildIds=new List<long>();guildIds.Add(guildId);BaseManager<GuildInfoManager>.instance.RequestJoinGuild(guildIds,type);transform.SetAsLastSibling();if(type==1){UpdateJoinUI();}}
 public void UpdateJoinUI(){imageHasRequested.SetActive(true);isReqJoin=true;}
 public void ResetJoinUI(){imageHasRequested.SetActive(false);isReqJoin=false;}}}

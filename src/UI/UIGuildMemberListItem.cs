@@ -9,11 +9,11 @@ textOnlineState.gameObject.SetActive(member.online_state);textOfflineState.gameO
 // Listeners are cleared first so repeated updates don't add duplicate handlers. The lambda reads
 // the playerId field at click time, not the value from this call. Selecting your own row sends no
 // request.
-Toggle toggle=GetComponent<Toggle>();toggle.onValueChanged.RemoveAllListeners();toggle.onValueChanged.AddListener((bool value)=>{if(value&&Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID!=playerId){BaseManager<Game.GuildInfoManager>.Instance.RequestMemberPanelInfo(playerId);}});
+Toggle toggle=GetComponent<Toggle>();toggle.onValueChanged.RemoveAllListeners();toggle.onValueChanged.AddListener((bool value)=>{if(value&&Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID!=playerId){BaseManager<GuildInfoManager>.Instance.RequestMemberPanelInfo(playerId);}});
 // The three position ids are compared in order, and only the first match sets a badge. Members
 // holding none of them keep the imagePrivilege state from earlier, since SetPrivilege isn't
 // called.
-ProtoMessage.GuildEntity guildEntity=BaseManager<Game.GuildInfoManager>.instance.GetSelfGuildEntity();if(playerId==guildEntity.position1_id){SetPrivilege(ProtoMessage.Person_Button_Type.PJZJ);}else if(playerId==guildEntity.position2_id){SetPrivilege(ProtoMessage.Person_Button_Type.JiangXing);}else if(playerId==guildEntity.position3_id){SetPrivilege(ProtoMessage.Person_Button_Type.JiangHun);}
+ProtoMessage.GuildEntity guildEntity=BaseManager<GuildInfoManager>.instance.GetSelfGuildEntity();if(playerId==guildEntity.position1_id){SetPrivilege(ProtoMessage.Person_Button_Type.PJZJ);}else if(playerId==guildEntity.position2_id){SetPrivilege(ProtoMessage.Person_Button_Type.JiangXing);}else if(playerId==guildEntity.position3_id){SetPrivilege(ProtoMessage.Person_Button_Type.JiangHun);}
 return true;}
 /// <summary>
 /// The image is hidden first, and only the three known posts turn it back on. For any other type

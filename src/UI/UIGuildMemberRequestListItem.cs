@@ -17,6 +17,6 @@ return true;}
 /// The row is only hidden after sending the audit, not removed. Its playerId stays set until the
 /// next UpdateItem.
 /// </summary>
-public void AuditAccept(){BaseManager<Game.GuildInfoManager>.Instance.RequestAuditMemberJoin(playerId,true);gameObject.SetActive(false);}
-public void AuditRefuse(){BaseManager<Game.GuildInfoManager>.Instance.RequestAuditMemberJoin(playerId,false);gameObject.SetActive(false);}
+public void AuditAccept(){BaseManager<GuildInfoManager>.Instance.RequestAuditMemberJoin(playerId,true);gameObject.SetActive(false);}
+public void AuditRefuse(){BaseManager<GuildInfoManager>.Instance.RequestAuditMemberJoin(playerId,false);gameObject.SetActive(false);}
 public void PlayerInteractive(){UIManager.Instance.ShowUI("ui_interactive_panel",new object[]{playerId,GameDefine.INTERACTIVE_FILTER.Scene});}}}

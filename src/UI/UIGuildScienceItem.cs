@@ -16,5 +16,5 @@ else{switch(curDef.m_type){case 1:leftText=string.Format(Helper.GetLanguage(5001
 // The experience bar isn't clamped, and m_exp of 0 makes the division yield infinity or NaN.
 textCurLevel.text=Helper.GetLanguage(50010286);textNextLevel.text=Helper.GetLanguage(50010287);textLeft.text=leftText;textRight.text=rightText;textExp.text=string.Format("{0}/{1}",item.experience,curDef.m_exp);imageExpCore.localScale=new Vector3((float)item.experience/(float)curDef.m_exp,1f,1f);
 // Donating needs the manager's enable flag and a level below 100.
-goBtnDonate.SetActive(BaseManager<Game.GuildInfoManager>.instance.IsScienceDonateEnable&&item.level<100);return true;}
-public void Levelup(){BaseManager<Game.GuildInfoManager>.instance.RequestScienceup(type);}}}
+goBtnDonate.SetActive(BaseManager<GuildInfoManager>.instance.IsScienceDonateEnable&&item.level<100);return true;}
+public void Levelup(){BaseManager<GuildInfoManager>.instance.RequestScienceup(type);}}}

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ProtoMessage;
 using Util;
+using Util.SingleInstance;
 using Game;
 using UIFrameWork;
 using Util.Resources;

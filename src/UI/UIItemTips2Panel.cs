@@ -4,6 +4,7 @@ using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
+using Util.SingleInstance;
 using Util.Resources;
 using DG.Tweening;
 using ProtoMessage;

@@ -22,7 +22,7 @@ namespace UI
         /// A null action picks the UpdateUI overload without a callback; the optional label is then
         /// shown only for goods of type 20.
         /// </summary>
-        public void UpdateUIKHLG(int goodsId, string num, Action<GameObject> action)
+        public void UpdateUIKHLG(int goodsId, string num, Action<GameObject> action = null)
         {
             if(action == null)
             {

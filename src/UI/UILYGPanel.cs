@@ -288,7 +288,7 @@ namespace UI
                     gameObjmodel.name = meshName;
                     gameObjmodel.SetActive(true);
                     UITools.AddModelShaderAdapter(gameObjmodel);
-                    Util.Helper.ChangeRenderLayer(gameObjmodel.transform, LayerDefine.UIModelLayer);
+                    Util.Helper.ChangeRenderLayer(gameObjmodel.transform, GameDefine.LayerDefine.UIModelLayer);
                     Util.Helper.AddChild(modelPos.transform, gameObjmodel.transform);
 
                     // Artifact models have their Animator turned off and spin endlessly, one full

@@ -190,18 +190,18 @@ namespace UI
             }
             
             // A status outside these three cases leaves the button and red point as they were.
-            switch ((OperateActivityStatus)detailSelect.status)
+            switch ((E_OperateActivityState)detailSelect.status)
             {
-                case OperateActivityStatus.NotSatisfy:
+                case E_OperateActivityState.UnCompleted:
                     button.gameObject.SetActive(false);
                     break;
-                case OperateActivityStatus.Wait:
+                case E_OperateActivityState.Completed:
                     button.interactable = true;
                     button.gameObject.SetActive(true);
                     button.GetComponentInChildren<Text>().text = Helper.GetLanguage(50010591);
                     redPoint.gameObject.SetActive(true);
                     break;
-                case OperateActivityStatus.Received:
+                case E_OperateActivityState.GetReward:
                     button.interactable = false;
                     button.gameObject.SetActive(true);
                     button.GetComponentInChildren<Text>().text = Helper.GetLanguage(50010069);
@@ -293,7 +293,7 @@ namespace UI
 
                     // Only the first Wait day is preselected. The listener is attached above, so
                     // setting isOn here already runs UpdateSelectUI for that day.
-                    if (isTrueStartClick == false && detail[i].status == (int) OperateActivityStatus.Wait)
+                    if (isTrueStartClick == false && detail[i].status == (int) E_OperateActivityState.Completed)
                     {
                         isTrueStartClick = true;
                         toggle.isOn = true;
@@ -310,18 +310,18 @@ namespace UI
             
             // activityList must hold at least one entry, otherwise this indexing throws.
             detailSelect = _operateActivity.activityList[clickIndex];
-            switch ((OperateActivityStatus)detailSelect.status)
+            switch ((E_OperateActivityState)detailSelect.status)
             {
-                case OperateActivityStatus.NotSatisfy:
+                case E_OperateActivityState.UnCompleted:
                     button.gameObject.SetActive(false);
                     break;
-                case OperateActivityStatus.Wait:
+                case E_OperateActivityState.Completed:
                     button.interactable = true;
                     button.gameObject.SetActive(true);
                     button.GetComponentInChildren<Text>().text = Helper.GetLanguage(50010591);
                     redPoint.gameObject.SetActive(true);
                     break;
-                case OperateActivityStatus.Received:
+                case E_OperateActivityState.GetReward:
                     button.interactable = false;
                     button.gameObject.SetActive(true);
                     button.GetComponentInChildren<Text>().text = Helper.GetLanguage(50010069);
@@ -337,13 +337,13 @@ namespace UI
                 int _index = 0;
                 for (int i = 0; i < detail.Count; i++)
                 {
-                    if (detail[i].status == (int) OperateActivityStatus.Wait && clickIndex != 0)
+                    if (detail[i].status == (int) E_OperateActivityState.Completed && clickIndex != 0)
                     {
                         clickIndex = i;
                         is2 = true;
                     }
 
-                    if ((OperateActivityStatus) detail[i].status == OperateActivityStatus.Received)
+                    if ((E_OperateActivityState) detail[i].status == E_OperateActivityState.GetReward)
                     {
                         _index = i;
                     }

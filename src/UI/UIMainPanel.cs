@@ -85,7 +85,7 @@ namespace UI
                 // remain 6000, now 3500 (ms) gives an elapsed time of 2500 over a total of 5000,
                 // so the rate is 0.5.
                 float rate = Mathf.Clamp01(1.0f - curTimeBuffSec * 1.0f / totalTime);
-                if (bufffDef.m_person_state == (byte)PersonState.ON_DIZZINESS)
+                if (bufffDef.m_person_state == (byte)Person_State.ON_DIZZINESS)
                 {
                     // A bar is shown only for buffs with a non-zero duration.
                     if (totalTime != 0)
@@ -95,7 +95,7 @@ namespace UI
                         imageStateOnDizziness.fillAmount = rate;
                     }
                 }
-                else if (bufffDef.m_person_state == (byte)PersonState.SILENCE)
+                else if (bufffDef.m_person_state == (byte)Person_State.SILENCE)
                 {
                     if (totalTime != 0)
                     {
@@ -103,7 +103,7 @@ namespace UI
                         imageStateSilence.fillAmount = rate;
                     }
                 }
-                else if (bufffDef.m_person_state == (byte)PersonState.PUZZLE)
+                else if (bufffDef.m_person_state == (byte)Person_State.PUZZLE)
                 {
                     if (totalTime != 0)
                     {
@@ -111,7 +111,7 @@ namespace UI
                         imageStatePuzzle.fillAmount = rate;
                     }
                 }
-                else if (bufffDef.m_person_state == (byte)PersonState.NOTTREAT)
+                else if (bufffDef.m_person_state == (byte)Person_State.NOTTREAT)
                 {
                     if (totalTime != 0)
                     {
@@ -119,7 +119,7 @@ namespace UI
                         imageStateNotTreat.fillAmount = rate;
                     }
                 }
-                else if (bufffDef.m_person_state == (byte)PersonState.IMMOBILIZE_STATE)
+                else if (bufffDef.m_person_state == (byte)Person_State.Immobilize_State)
                 {
                     if (totalTime != 0)
                     {
@@ -1173,7 +1173,7 @@ namespace UI
             //增加特殊任务
             if (!BaseManager<TasksManager>.instance.HasOfferTask()
                 && BaseManager<TasksManager>.instance.offerTaskRemain > 0
-                && BaseManager<MainCharacterBase>.instance.mInfo.Level >= BaseManager<TasksManager>.instance.offerNeedLevel)
+                && MainCharacterBase.instance.mInfo.Level >= BaseManager<TasksManager>.instance.offerNeedLevel)
             {
                 Task offerTask = new Task();
                 offerTask.miniTaskType = (int)MiniTaskType.OFFER;
@@ -1181,7 +1181,7 @@ namespace UI
             }
             if (!BaseManager<TasksManager>.instance.HasHuangbangTask()
                 && BaseManager<TasksManager>.instance.huangBangTaskRemain > 0
-                && BaseManager<MainCharacterBase>.instance.mInfo.Level >= BaseManager<TasksManager>.instance.huangBangNeedLevel)
+                && MainCharacterBase.instance.mInfo.Level >= BaseManager<TasksManager>.instance.huangBangNeedLevel)
             {
                 Task offerTask = new Task();
                 offerTask.miniTaskType = (int)MiniTaskType.HUANGBANG;
@@ -1189,7 +1189,7 @@ namespace UI
             }
             if (!BaseManager<TasksManager>.instance.HasShimenTask()
                 && BaseManager<TasksManager>.instance.shimenTaskRemain > 0
-                && BaseManager<MainCharacterBase>.instance.mInfo.Level >= BaseManager<TasksManager>.instance.shimenNeedLevel)
+                && MainCharacterBase.instance.mInfo.Level >= BaseManager<TasksManager>.instance.shimenNeedLevel)
             {
                 Task offerTask = new Task();
                 offerTask.miniTaskType = (int)MiniTaskType.SHIMEN;

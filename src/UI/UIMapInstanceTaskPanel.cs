@@ -97,11 +97,11 @@ namespace UI
 
         public void SetInfo(MapinstanceDef def)
         {
-            // Multi-player dungeons are labelled first. The Skytower_Match type label applies only
+            // Multi-player dungeons are labelled first. The Sky_Tower type label applies only
             // when the player cap is 1.
             if (def.m_max_players > 1)
                 textType.text = Helper.GetLanguage(50010353);
-            else if (def.m_type == (int)MapInstanceType.Skytower_Match)
+            else if (def.m_type == (int)MapInstanceType.Sky_Tower)
                 textType.text = Helper.GetLanguage(50010368);
             else
             {

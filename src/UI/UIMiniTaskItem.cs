@@ -98,7 +98,7 @@ namespace UI
             // Full rows are 84 units tall; the one-line mini task layouts below set 60. The value
             // is applied to the RectTransform at the end of the method.
             float height = 84f;
-            if (task.miniTaskType != TaskEnum.None)
+            if (task.miniTaskType != (int)MiniTaskType.MAIN)
             {
                 // The goto button sits inside a scroll view, so press, release and drag are passed
                 // on to targetScrollView; without this, dragging on the button would not scroll
@@ -121,7 +121,7 @@ namespace UI
                 });
             }
             //采集
-            if (task.miniTaskType == TaskEnum.Gather)
+            if (task.miniTaskType == (int)MiniTaskType.YouSuoTaskType)
             {
                 DisableCommonContent();
                 // The gather tip names the task in m_nextID, not the current one; if that lookup
@@ -144,7 +144,7 @@ namespace UI
                 height = 60f;
             }
             //师门
-            else if (task.miniTaskType == TaskEnum.Master)
+            else if (task.miniTaskType == (int)MiniTaskType.OFFER)
             {
                 DisableCommonContent();
                 textTip.text = Helper.GetLanguage(11_000_002);
@@ -158,7 +158,7 @@ namespace UI
                 height = 60f;
             }
             //行会
-            else if (task.miniTaskType == TaskEnum.Guild)
+            else if (task.miniTaskType == (int)MiniTaskType.HUANGBANG)
             {
                 DisableCommonContent();
                 textTip.text = Helper.GetLanguage(11_000_003);
@@ -182,7 +182,7 @@ namespace UI
                 height = 60f;
             }
             //猎妖
-            else if (task.miniTaskType == TaskEnum.Hunt)
+            else if (task.miniTaskType == (int)MiniTaskType.SHIMEN)
             {
                 DisableCommonContent();
                 textTip.text = Helper.GetLanguage(11_000_004);

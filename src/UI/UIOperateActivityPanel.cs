@@ -178,7 +178,7 @@ namespace UI
 							itemInfo.itemInfo.GetComponent<ItemInfoType4>().UpdateUI(operateActivity);
 							break;
 						case 5:
-							itemInfo.itemInfo.GetComponent<FundPanel>().UpdateUI(operateActivity);
+							itemInfo.itemInfo.GetComponent<ItemInfoType2>().UpdateUI(operateActivity);
 							break;
 						case 6:
 							itemInfo.itemInfo.GetComponent<SingleRechargeAward>().UpdateUI(operateActivity);
@@ -331,7 +331,7 @@ namespace UI
 		/// </summary>
 		public void ClearMyInfoText(int type)
 		{
-			if(type == (int)SmallActiveType.TimeLimitBoss || type == (int)SmallActiveType.TimeLimitRecharge || type == (int)SmallActiveType.LeapRecharge)
+			if(type == (int)SmallActivityType.TimeLimitBoss || type == (int)SmallActivityType.TimeLimitRecharge || type == (int)SmallActivityType.LeapRecharge)
 			{
 				textBannerMyInfo.transform.parent.gameObject.SetActive(false);
 			}

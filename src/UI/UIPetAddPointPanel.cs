@@ -192,12 +192,12 @@ namespace UI
                 if (addPointAttr.Key == 400)
                 {
                     int atkValue = (int)System.Math.Floor(addPointAttr.Value * 10.0f * GetAptitudeByType(PetAptitudeType.Aptitude_Phy_Attack) / 200.0f);
-                    dicAddPointAttrs.Add((int)AttributeType.atPhyAtk, atkValue);
+                    dicAddPointAttrs.Add((int)AttributeType.PHY_ATTACK, atkValue);
                 }
                 else if(addPointAttr.Key == 401)
                 {
                     int atkValue = (int)System.Math.Floor(addPointAttr.Value * 10.0f * GetAptitudeByType(PetAptitudeType.Aptitude_Magic_Attack) / 200.0f);
-                    dicAddPointAttrs.Add((int)AttributeType.atMagAtk, atkValue);
+                    dicAddPointAttrs.Add((int)AttributeType.MAGIC_ATTACK, atkValue);
                 }
                 else if(addPointAttr.Key == 402)
                 {
@@ -205,17 +205,17 @@ namespace UI
                 else if (addPointAttr.Key == 403)
                 {
                     int defValue = (int)System.Math.Floor(addPointAttr.Value * 5.0f * GetAptitudeByType(PetAptitudeType.Aptitude_Magic_Defense) / 100.0f);
-                    dicAddPointAttrs.Add((int)AttributeType.atMagDef, defValue);
+                    dicAddPointAttrs.Add((int)AttributeType.MAGIC_DEFENCE, defValue);
                 }
                 else if(addPointAttr.Key == 404)
                 {
                     // One base type yields two bonuses. E.g. 2 points with hp aptitude 960 gives
                     // floor(2*80*960/96) = 1600.
                     int hpValue = (int)System.Math.Floor(addPointAttr.Value * 80.0f * GetAptitudeByType(PetAptitudeType.Aptitude_Hp) / 96.0f);
-                    dicAddPointAttrs.Add((int)AttributeType.atHpMax, hpValue);
+                    dicAddPointAttrs.Add((int)AttributeType.HP, hpValue);
 
                     int phyDefValue = (int)System.Math.Floor(addPointAttr.Value * 5.0f * GetAptitudeByType(PetAptitudeType.Aptitude_Phy_Defense) / 100.0f);
-                    dicAddPointAttrs.Add((int)AttributeType.atPhyDef, phyDefValue);
+                    dicAddPointAttrs.Add((int)AttributeType.PHY_DEFENCE, phyDefValue);
                 }
             }
 

@@ -692,7 +692,7 @@ namespace UI
                 }
 
                 // Moved to the UI model layer so the UI model camera renders it.
-                Helper.ChangeRenderLayer(petModel.transform, LayerDefine.UIModelLayer);
+                Helper.ChangeRenderLayer(petModel.transform, GameDefine.LayerDefine.UIModelLayer);
                 this.petModel.SetActive(true);
                 Helper.AddChild(this.modelPos.transform, petModel.transform);
                 modelPos.transform.localPosition = BaseManager<PetManager>.Instance.Vector3_Position_Model;
@@ -1045,7 +1045,7 @@ namespace UI
                     followSelf.gameObject.SetActive(false);
                 }
 
-                Helper.ChangeRenderLayer(petBookModel.transform, LayerDefine.UIModelLayer);
+                Helper.ChangeRenderLayer(petBookModel.transform, GameDefine.LayerDefine.UIModelLayer);
                 this.petBookModel.SetActive(true);
                 Helper.AddChild(this.modelPetBookPos.transform, petBookModel.transform);
                 modelPetBookPos.transform.localPosition = BaseManager<PetManager>.Instance.Vector3_Position_Model;

@@ -7,7 +7,6 @@ using Util.SingleInstance;
 using Util.Resources;
 using UnityEngine;
 using UnityEngine.UI;
-using UIDefine = UI.UIDefine;
 
 namespace UI
 {

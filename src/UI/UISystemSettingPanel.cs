@@ -334,7 +334,7 @@ namespace UI
                 return;
             // Quality can be changed only in the hall scene; elsewhere the toggle goes back to the
             // stored quality and a tip is shown.
-            if (SingleInstance<SceneManager>.instance.CurSceneType == SceneLogicType.HallScene)
+            if (SingleInstance<SceneManager>.instance.CurSceneType == ProtoMessage.Map_Type.Normal_Map)
             {
                 string str = Helper.GetLanguage(50010454);
                 string result = string.Format(str, SingleInstance<StringMananger>.instance.GetQualityName(BaseManager<SettingManager>.instance.Quality), SingleInstance<StringMananger>.instance.GetQualityName(value));

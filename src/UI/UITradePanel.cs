@@ -312,7 +312,7 @@ namespace UI
         /// </summary>
         private void SetBagItem()
         {
-            List<long> itemList = BaseManager<ItemBagPack>.Instance.GetItemIdList(Bag_Type.Bag);
+            List<long> itemList = BaseManager<ItemBagPack>.Instance.GetItemIdList(Bag_Type.Bag, 0);
             foreach (var itemid in itemList)
             {
                 Item item = BaseManager<ItemBagPack>.Instance.GetItemById(Bag_Type.Bag, itemid);

@@ -935,7 +935,7 @@ namespace UI
             else
             {
                 MaskEnable(false);
-                RemoveEventTrigger(imageBreakWizard.gameObject);
+                RemoveEventTriggerListener(imageBreakWizard.gameObject);
                 AddEventTrigger(imageBreakWizard.gameObject, EventTriggerType.PointerClick, (arg) =>
                 {
                     Destroy(instFx);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
+using ProtoMessage;
 using Util;
 using Util.SingleInstance;
 

@@ -431,7 +431,7 @@ namespace UI
                 builder.Append(Helper.GetLanguage(temp));
                 builder.Append("+");
 
-                if (type == (int)VirObjAttr.CRIT)
+                if (type == (int)AttributeType.CRIT)
                 {
                     // Crit is stored in tenths of a percent, for example 125 shows as 12.5%.
                     string url = ((lingYuanLevelInfo.attr.attrValue)/10f).ToString() + "%";

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UIFrameWork
 {
@@ -50,9 +53,90 @@ namespace UIFrameWork
             }
         }
 
+        /// <summary>
+        /// Adds action to go's EventTrigger (made when go has none) for events of type.
+        /// </summary>
+        public static void AddEventTrigger(GameObject go, EventTriggerType type, UnityAction<BaseEventData> action)
+        {
+            EventTrigger trigger = go.GetComponent<EventTrigger>();
+            if (trigger == null)
+            {
+                trigger = go.AddComponent<EventTrigger>();
+            }
+            EventTrigger.Entry entry = new EventTrigger.Entry();
+            entry.eventID = type;
+            entry.callback.AddListener(action);
+            trigger.triggers.Add(entry);
+        }
+
+        /// <summary>
+        /// As AddEventTrigger, but the event also goes on to the topmost object under the pointer
+        /// that is not go or inside it, as the pointer event penetrateType names.
+        /// </summary>
+        public static void AddEventTriggerPenetrate(GameObject go, EventTriggerType type, UnityAction<BaseEventData> action, PenetrateTrigType penetrateType)
+        {
+            AddEventTrigger(go, type, (data) =>
+            {
+                action(data);
+                PointerEventData pointer = data as PointerEventData;
+                if (pointer == null)
+                {
+                    return;
+                }
+                List<RaycastResult> results = new List<RaycastResult>();
+                EventSystem.current.RaycastAll(pointer, results);
+                foreach (RaycastResult result in results)
+                {
+                    if (result.gameObject.transform.IsChildOf(go.transform))
+                    {
+                        continue;
+                    }
+                    switch (penetrateType)
+                    {
+                        case PenetrateTrigType.PointDown:
+                            ExecuteEvents.ExecuteHierarchy(result.gameObject, pointer, ExecuteEvents.pointerDownHandler);
+                            break;
+                        case PenetrateTrigType.PointUp:
+                            ExecuteEvents.ExecuteHierarchy(result.gameObject, pointer, ExecuteEvents.pointerUpHandler);
+                            break;
+                        case PenetrateTrigType.Drag:
+                            ExecuteEvents.ExecuteHierarchy(result.gameObject, pointer, ExecuteEvents.dragHandler);
+                            break;
+                        case PenetrateTrigType.EndDrag:
+                            ExecuteEvents.ExecuteHierarchy<IEndDragHandler>(result.gameObject, pointer, (h, d) => h.OnEndDrag((PointerEventData)d));
+                            break;
+                    }
+                    return;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Drops every entry of go's EventTrigger.
+        /// </summary>
+        public static void RemoveEventTriggerListener(GameObject go)
+        {
+            EventTrigger trigger = go.GetComponent<EventTrigger>();
+            if (trigger != null)
+            {
+                trigger.triggers.Clear();
+            }
+        }
+
         public void HideSelf()
         {
             UIManager.Instance.HideUI(this);
         }
+    }
+
+    /// <summary>
+    /// The pointer event AddEventTriggerPenetrate passes on to what lies under the object.
+    /// </summary>
+    public enum PenetrateTrigType
+    {
+        PointDown,
+        PointUp,
+        Drag,
+        EndDrag,
     }
 }

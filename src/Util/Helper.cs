@@ -77,7 +77,7 @@ namespace Util
             childList.Clear();
         }
 
-        public static void AddChild(Transform parent, Transform child)
+        public static void AddChild(this Transform parent, Transform child)
         {
             if (child == null)
             {
@@ -131,7 +131,7 @@ namespace Util
         /// </summary>
         /// <param name="languageID"></param>
         /// <returns></returns>
-        public static string GetLanguage(int languageID)
+        public static string GetLanguage(this int languageID)
         {
             LanguageDef def = SingleInstance<LanguageDefManager>.instance.GetDataByID(languageID);
             // Table text stores line breaks as a literal backslash-n, which becomes a real newline
@@ -255,7 +255,7 @@ namespace Util
             }
         }
 
-        public static bool AwardStringToItemAndNum(string awardstr, out List<GoodsDef> goodsDefList, out List<int> goodsNums, char splitChar)
+        public static bool AwardStringToItemAndNum(string awardstr, out List<GoodsDef> goodsDefList, out List<int> goodsNums, char splitChar = ',')
         {
             goodsDefList = null;
             goodsNums = null;

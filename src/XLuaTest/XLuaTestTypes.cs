@@ -18,6 +18,12 @@ namespace XLuaTest
         public byte c;
     }
 
+    [GCOptimize(OptimizeFlag.Default)]
+    [LuaCallCSharp(GenFlag.No)]
+    public struct MyStruct
+    {
+    }
+
     /// <summary>
     /// PackAsTable makes xLua push this struct to Lua as a table with x and y fields instead of as
     /// userdata.

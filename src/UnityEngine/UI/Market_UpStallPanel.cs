@@ -228,11 +228,11 @@ namespace UnityEngine.UI
             {
                 // The standard price goes up with the rate, so the displayed unit price is derived
                 // from both values rather than sent directly.
-                MarketData.Instance.SendStallREQ(data.def.m_id, data.price, rate, (int)_inputFieldCount.Count, data.itemID);
+                MarketData.Instance.SendStallREQ(data.def.m_id, data.price, rate, (int)_inputFieldCount.Count, data.itemID, 0);
             }
             else
             {
-                MarketData.Instance.SendStallREQ(data.def.m_id, data.price, 0, (int)_inputFieldCount.Count, data.itemID);
+                MarketData.Instance.SendStallREQ(data.def.m_id, data.price, 0, (int)_inputFieldCount.Count, data.itemID, 0);
             }
         }
 

@@ -47,6 +47,7 @@ namespace Util.EventSystem
         public void AddEvent<A, B, C>(T type, Action<A, B, C> handler) { Add(type, handler); }
         public void AddEvent<A, B, C, D>(T type, Action<A, B, C, D> handler) { Add(type, handler); }
 
+        public void RemoveEvent(T type) { m_events.Remove(type); }
         public void RemoveEvent(T type, Action handler) { Remove(type, handler); }
         public void RemoveEvent<A>(T type, Action<A> handler) { Remove(type, handler); }
         public void RemoveEvent<A, B>(T type, Action<A, B> handler) { Remove(type, handler); }

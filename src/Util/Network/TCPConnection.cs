@@ -13,6 +13,7 @@ using UnityEngine;
 
 namespace Util.Network
 {
+    using Thread = System.Threading.Thread;
     public class TCPConnection
     {
         private  Socket m_socket;

@@ -14,6 +14,7 @@ public static class ResourceBinaryFileAccess
     {
         public static T Instance => SingleInstance<T>.Instance;
         public static T instance => SingleInstance<T>.Instance;
+        public static T GetInstance() => SingleInstance<T>.GetInstance();
     }
 }
 

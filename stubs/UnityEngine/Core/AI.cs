@@ -162,10 +162,4 @@ namespace UnityEngine.AI
         }
     }
 
-    public sealed class NavMeshObstacle : Behaviour
-    {
-        public bool carving { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-        public float radius { get; set; } = 0.5f;
-    }
 }

@@ -40,15 +40,4 @@ namespace UnityEngine
         public virtual string toString() => GetType().Name;
     }
 
-    public static class AndroidJNI
-    {
-        public static int AttachCurrentThread() => 0;
-        public static int DetachCurrentThread() => 0;
-    }
-
-    public static class Handheld
-    {
-        public static void Vibrate() { }
-        public static void PlayFullScreenMovie(string path) { }
-    }
 }

@@ -93,30 +93,12 @@ namespace UnityEngine
         public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
         public bool legacy { get; set; }
-        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
-        public void AddEvent(AnimationEvent e) { var l = new List<AnimationEvent>(events) { e }; events = l.ToArray(); }
         public void SampleAnimation(GameObject go, float time) { }
     }
-    public sealed class AnimationEvent
-    {
-        public string functionName { get; set; }
-        public float time { get; set; }
-        public string stringParameter { get; set; }
-        public int intParameter { get; set; }
-        public float floatParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
-    }
-
     public class RuntimeAnimatorController : Object
     {
         public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
     }
-    public class AnimatorOverrideController : RuntimeAnimatorController
-    {
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public AnimationClip this[string name] { get => Array.Find(animationClips, c => c.name == name); set { } }
-    }
-
     public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
     public class AnimatorControllerParameter
     {

@@ -305,19 +305,6 @@ namespace UnityEngine
             EngineLoop.Post(() => { r.asset = Load(path, type); r.Complete(); });
             return r;
         }
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-        public static Object[] LoadAll(string path, Type type)
-        {
-            var l = new List<Object>();
-            foreach (string root in Assets.ResourceRoots)
-                foreach (string n in Assets.AssetNames(Path.Combine(root, path)))
-                {
-                    Object o = Assets.Load(Path.Combine(root, path), n, type);
-                    if (o != null && (type == null || type.IsInstanceOfType(o))) l.Add(o);
-                }
-            return l.ToArray();
-        }
-        public static T[] LoadAll<T>(string path) where T : Object => Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o);
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); GC.Collect(); return op; }
     }
@@ -497,14 +484,6 @@ namespace UnityEngine
             }
             return seen.ToArray();
         }
-        public Hash128 GetAssetBundleHash(string assetBundleName) => new Hash128((uint)(assetBundleName ?? "").GetHashCode(), 0, 0, 0);
     }
 
-    public struct Hash128
-    {
-        readonly uint a, b, c, d;
-        public Hash128(uint u0, uint u1, uint u2, uint u3) { a = u0; b = u1; c = u2; d = u3; }
-        public bool isValid => (a | b | c | d) != 0;
-        public override string ToString() => a.ToString("x8") + b.ToString("x8") + c.ToString("x8") + d.ToString("x8");
-    }
 }

@@ -42,7 +42,6 @@ namespace UnityEngine
         public bool allowMSAA { get; set; }
         public bool useOcclusionCulling { get; set; } = true;
         public DepthTextureMode depthTextureMode { get; set; }
-        public Matrix4x4 worldToCameraMatrix => Matrix4x4.identity;
         public void Render() { }
         public void ResetAspect() { }
 
@@ -100,14 +99,6 @@ namespace UnityEngine
         public static string[] names => new[] { "Low", "Medium", "High" };
     }
 
-    public static class RenderSettings
-    {
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; } = Color.gray;
-        public static float fogDensity { get; set; } = 0.01f;
-        public static float fogStartDistance { get; set; }
-        public static float fogEndDistance { get; set; } = 300f;
-        public static Color ambientLight { get; set; } = Color.gray;
-        public static Material skybox { get; set; }
-    }
+    public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
+
 }

@@ -85,14 +85,6 @@ namespace UnityEngine
         public static bool PopEvent(Event outEvent) => false;
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
-    public static class Cursor
-    {
-        public static bool visible { get; set; } = true;
-        public static CursorLockMode lockState { get; set; }
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
-    }
-    public enum CursorMode { Auto, ForceSoftware }
 
     public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
     public class GUIContent
@@ -167,7 +159,6 @@ namespace UnityEngine
         public static bool enabled { get; set; } = true;
         public static bool changed { get; set; }
         public static int depth { get; set; }
-        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static void Label(Rect position, GUIContent content, GUIStyle style) { }

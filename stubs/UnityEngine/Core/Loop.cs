@@ -44,7 +44,7 @@ namespace UnityEngine
             Time.BeginFrame(deltaTime);
             Action[] queued;
             lock (s_MainThreadQueue) { queued = s_MainThreadQueue.ToArray(); s_MainThreadQueue.Clear(); }
-            foreach (Action a in queued) a();
+            foreach (Action a in queued) Safe(a);
 
             s_FixedAccumulator += Time.deltaTime;
             int fixedSteps = 0;
@@ -57,9 +57,9 @@ namespace UnityEngine
             }
             Phase("Update");
             Coroutines.Resume(Coroutines.WaitPhase.Update);
-            foreach (var u in s_Updaters.ToArray()) if (u.owner.isActiveAndEnabled) u.step();
+            foreach (var u in s_Updaters.ToArray()) if (u.owner.isActiveAndEnabled) Safe(u.step);
             Phase("LateUpdate");
-            FrameEnd?.Invoke();
+            if (FrameEnd != null) Safe(FrameEnd);
             Coroutines.Resume(Coroutines.WaitPhase.EndOfFrame);
             FlushDestroy();
             Time.InFrame = false;
@@ -102,6 +102,9 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray()) { Messages.Invoke(mb, "OnApplicationPause", paused); Messages.Invoke(mb, "OnApplicationFocus", !paused); }
         }
+
+        // An exception in engine-driven work is logged and the frame goes on, as in the engine.
+        static void Safe(Action a) { try { a(); } catch (Exception e) { Debug.LogException(e); } }
 
         static void Phase(string message)
         {
@@ -233,11 +236,12 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            StartCoroutine(Repeat(methodName, time, repeatRate)).m_InvokeName = methodName;
+            Coroutine c = StartCoroutine(Repeat(methodName, time, repeatRate));
+            if (c != null) c.m_InvokeName = methodName;
         }
         IEnumerator Repeat(string methodName, float time, float repeatRate)
         {
-            if (time > 0f) yield return new WaitForSeconds(time);
+            yield return time > 0f ? new WaitForSeconds(time) : null;
             do
             {
                 Messages.Call(this, methodName);

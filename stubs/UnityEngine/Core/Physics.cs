@@ -51,16 +51,6 @@ namespace UnityEngine
         public int triangleIndex => -1;
     }
 
-    public class Collision
-    {
-        public Collider collider { get; internal set; }
-        public GameObject gameObject => collider != null ? collider.gameObject : null;
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-        public Vector3 relativeVelocity { get; internal set; }
-        public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
-    }
-    public struct ContactPoint { public Vector3 point, normal; }
 
     public class Collider : Component
     {
@@ -69,13 +59,10 @@ namespace UnityEngine
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public Bounds bounds => new Bounds(transform.position, Vector3.Scale(transform.lossyScale, LocalSize));
         internal virtual Vector3 LocalSize => Vector3.one;
-        public PhysicMaterial material { get; set; }
-        public PhysicMaterial sharedMaterial { get; set; }
         public Vector3 ClosestPoint(Vector3 position) => bounds.ClosestPoint(position);
         public Vector3 ClosestPointOnBounds(Vector3 position) => bounds.ClosestPoint(position);
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
     }
-    public class PhysicMaterial : Object { public float bounciness { get; set; } public float dynamicFriction { get; set; } = 0.6f; public float staticFriction { get; set; } = 0.6f; }
     public class BoxCollider : Collider
     {
         public Vector3 center { get; set; }
@@ -155,7 +142,6 @@ namespace UnityEngine
         public Vector2 offset { get; set; }
     }
     public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
-    public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     public sealed class Rigidbody2D : Component
     {

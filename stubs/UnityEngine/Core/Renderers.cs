@@ -70,16 +70,6 @@ namespace UnityEngine
             get { Material[] m = materials; return m.Length > 0 ? m[0] : null; }
             set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; m_Instanced = true; }
         }
-        public void GetPropertyBlock(MaterialPropertyBlock properties) { }
-        public void SetPropertyBlock(MaterialPropertyBlock properties) { }
-    }
-    public sealed class MaterialPropertyBlock
-    {
-        readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-        public void SetColor(string name, Color value) => m_Values[name] = value;
-        public void SetFloat(string name, float value) => m_Values[name] = value;
-        public void SetTexture(string name, Texture value) => m_Values[name] = value;
-        public void Clear() => m_Values.Clear();
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer
@@ -90,11 +80,6 @@ namespace UnityEngine
         public bool updateWhenOffscreen { get; set; }
         public Bounds localBounds { get; set; }
         public void BakeMesh(Mesh mesh) { if (sharedMesh != null) { mesh.vertices = sharedMesh.vertices; mesh.triangles = sharedMesh.triangles; } }
-    }
-    public sealed class MeshFilter : Component
-    {
-        public Mesh sharedMesh { get; set; }
-        public Mesh mesh { get => sharedMesh ?? (sharedMesh = new Mesh()); set => sharedMesh = value; }
     }
     public enum SpriteDrawMode { Simple, Sliced, Tiled }
     public sealed class SpriteRenderer : Renderer
@@ -264,13 +249,6 @@ namespace UnityEngine
             };
         }
     }
-    public sealed class ParticleSystemRenderer : Renderer
-    {
-        public Mesh mesh { get; set; }
-        public float maxParticleSize { get; set; } = 0.5f;
-        public Material trailMaterial { get; set; }
-    }
-
     public enum TextAlignment { Left, Center, Right }
     public sealed class TextMesh : Component
     {

@@ -222,26 +222,6 @@ namespace UnityEngine
         public bool ignoreParentGroups { get; set; }
     }
 
-    public sealed class CanvasRenderer : Component
-    {
-        Color m_Color = Color.white;
-        public void SetColor(Color c) => m_Color = c;
-        public Color GetColor() => m_Color;
-        public void SetAlpha(float a) => m_Color.a = a;
-        public float GetAlpha() => m_Color.a;
-        public bool cull { get; set; }
-        public int materialCount { get; set; }
-        public void SetMaterial(Material m, int index) { }
-        public void SetMaterial(Material m, Texture t) { }
-        public void SetTexture(Texture t) { }
-        public void SetMesh(Mesh m) { }
-        public void Clear() { }
-        public bool hasMoved => false;
-        public int absoluteDepth => 0;
-        public void EnableRectClipping(Rect r) { }
-        public void DisableRectClipping() { }
-    }
-
     public sealed class Mesh : Object
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];

@@ -79,40 +79,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WWWForm
-    {
-        readonly List<(string name, byte[] data, string file, string mime)> m_Fields = new List<(string, byte[], string, string)>();
-        readonly string m_Boundary = "----stub" + Guid.NewGuid().ToString("N");
-        public Dictionary<string, string> headers => new Dictionary<string, string> { ["Content-Type"] = ContentType };
-        bool Multipart => m_Fields.Exists(f => f.file != null);
-        internal string ContentType => Multipart ? "multipart/form-data; boundary=\"" + m_Boundary + "\"" : "application/x-www-form-urlencoded";
-        public void AddField(string fieldName, string value) => m_Fields.Add((fieldName, Encoding.UTF8.GetBytes(value ?? ""), null, null));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) => m_Fields.Add((fieldName, contents, fileName ?? "file.dat", mimeType ?? "application/octet-stream"));
-        public byte[] data
-        {
-            get
-            {
-                var ms = new MemoryStream();
-                void W(string s) { byte[] b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
-                if (!Multipart)
-                {
-                    for (int i = 0; i < m_Fields.Count; i++)
-                        W((i > 0 ? "&" : "") + Uri.EscapeDataString(m_Fields[i].name) + "=" + Uri.EscapeDataString(Encoding.UTF8.GetString(m_Fields[i].data)));
-                    return ms.ToArray();
-                }
-                foreach (var f in m_Fields)
-                {
-                    W("--" + m_Boundary + "\r\nContent-Disposition: form-data; name=\"" + f.name + "\"" + (f.file != null ? "; filename=\"" + f.file + "\"\r\nContent-Type: " + f.mime : "") + "\r\n\r\n");
-                    ms.Write(f.data, 0, f.data.Length);
-                    W("\r\n");
-                }
-                W("--" + m_Boundary + "--\r\n");
-                return ms.ToArray();
-            }
-        }
-    }
-
     public class WWW : CustomYieldInstruction, IDisposable
     {
         WebIO.Result m_Result;
@@ -121,7 +87,6 @@ namespace UnityEngine
         readonly string m_Local;
 
         public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form?.data, form?.headers) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
@@ -174,17 +139,6 @@ namespace UnityEngine.Networking
         public void Dispose() { }
     }
     public sealed class DownloadHandlerBuffer : DownloadHandler { }
-    public sealed class DownloadHandlerFile : DownloadHandler
-    {
-        readonly string m_Path;
-        public DownloadHandlerFile(string path) { m_Path = path; }
-        public bool removeFileOnAbort { get; set; }
-        internal override void Receive(byte[] d)
-        {
-            base.Receive(d);
-            if (d != null) { Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(m_Path))); File.WriteAllBytes(m_Path, d); }
-        }
-    }
     public class UploadHandler : IDisposable
     {
         internal byte[] m_Data;
@@ -220,12 +174,6 @@ namespace UnityEngine.Networking
         {
             var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(Uri.EscapeDataString(postData ?? ""))));
             r.uploadHandler.contentType = "application/x-www-form-urlencoded";
-            return r;
-        }
-        public static UnityWebRequest Post(string uri, WWWForm form)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(form.data));
-            r.uploadHandler.contentType = form.headers["Content-Type"];
             return r;
         }
         public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");

@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IPointerDownHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Graphic m_TargetGraphic;
@@ -15,6 +15,8 @@ namespace UnityEngine.UI
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
         public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
         public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
+        // Kept for the callers that set them; nothing is drawn, so no transition uses them.
+        public ColorBlock colors { get; set; }
 
         // Off when switched off here or by an enclosing CanvasGroup.
         public virtual bool IsInteractable()
@@ -35,6 +37,13 @@ namespace UnityEngine.UI
             if (eventData.button == PointerEventData.InputButton.Left && IsInteractable() && EventSystem.current != null)
                 EventSystem.current.SetSelectedGameObject(gameObject, eventData);
         }
+        // Releasing only ends the pressed look, and nothing is drawn.
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+    }
+
+    public struct ColorBlock
+    {
+        public Color normalColor, highlightedColor, pressedColor, disabledColor;
     }
 
     public class Button : Selectable, IPointerClickHandler

@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AchievementGetRequest")]
+	public partial class AchievementGetRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.AchievementGetReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.AchievementGetReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private int _targetConfigID = default(int);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"targetConfigID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int targetConfigID
+		{
+			get { return _targetConfigID; }
+			set { _targetConfigID = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ActivityListRequest")]
+	public partial class ActivityListRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.ActivityListReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.ActivityListReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private int _type = default(int);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int type
+		{
+			get { return _type; }
+			set { _type = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

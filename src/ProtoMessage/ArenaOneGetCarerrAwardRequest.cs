@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ArenaOneGetCarerrAwardRequest")]
+	public partial class ArenaOneGetCarerrAwardRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.ArenaOneGetCarerrAwardReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.ArenaOneGetCarerrAwardReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private int _configId = default(int);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"configId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int configId
+		{
+			get { return _configId; }
+			set { _configId = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,36 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BackPackClearUpRequest")]
+	public partial class BackPackClearUpRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.BackPackClearUpReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.BackPackClearUpReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private Bag_Type _bagType = default(Bag_Type);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"bagType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(Bag_Type))]
+		public Bag_Type bagType
+		{
+			get { return _bagType; }
+			set { _bagType = value; }
+		}
+		private int _isCheck = default(int);
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"isCheck", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int isCheck
+		{
+			get { return _isCheck; }
+			set { _isCheck = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BackPackSellRequest")]
+	public partial class BackPackSellRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.BackPackSellReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.BackPackSellReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private readonly List<AmountChanged> _countChangeList = new List<AmountChanged>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"countChangeList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public List<AmountChanged> countChangeList
+		{
+			get { return _countChangeList; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

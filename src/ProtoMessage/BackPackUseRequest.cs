@@ -1,0 +1,36 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BackPackUseRequest")]
+	public partial class BackPackUseRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.BackPackUseReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.BackPackUseReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private long _itemModelId = default(long);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"itemModelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(long))]
+		public long itemModelId
+		{
+			get { return _itemModelId; }
+			set { _itemModelId = value; }
+		}
+		private int _amount = default(int);
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"amount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(int))]
+		public int amount
+		{
+			get { return _amount; }
+			set { _amount = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

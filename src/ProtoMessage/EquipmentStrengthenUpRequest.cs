@@ -1,0 +1,28 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipmentStrengthenUpRequest")]
+	public partial class EquipmentStrengthenUpRequest : global::ProtoBuf.IExtensible
+	{
+		private MID _jalvonorID = MID.EquipmentStrengthenUpReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(MID.EquipmentStrengthenUpReq)]
+		public MID jalvonorID
+		{
+			get { return _jalvonorID; }
+			set { _jalvonorID = value; }
+		}
+		private EquipPart _equipPosType = default(EquipPart);
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"equipPosType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[DefaultValue(default(EquipPart))]
+		public EquipPart equipPosType
+		{
+			get { return _equipPosType; }
+			set { _equipPosType = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}
