@@ -637,7 +637,7 @@ namespace Game
                 GetFunction(def.m_id, timer.conditions, def, error);
                 item.fashionTimerList.Add(timer);
                 // A timed entry whose remaining time is zero or less is forced locked, whatever
-                // the server flag said. Forever entries are never locked by time.
+                // the server flag said. Permanent entries are never locked by time.
                 if (timer.timerType != EFashionTimerType.DayPermanent)
                 {
                     var time = (int)timer.Timer;

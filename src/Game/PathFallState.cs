@@ -102,7 +102,7 @@ namespace Game
 
         public override void OnRelease(CharacterUnitBase character, params object[] args)
         {
-            // A character already back in NONE or FIGHTIDLE keeps its tween running.
+            // A character already back in IDLE or FIGHTIDLE keeps its tween running.
             if (character.GetState() == CharacterStateType.IDLE_STATE || character.GetState() == CharacterStateType.FIGHTIDLE_STATE)
                 return;
 

@@ -99,7 +99,7 @@ namespace Game
 
         public override void OnRelease(CharacterUnitBase character, params object[] args)
         {
-            // A character already in NONE or FIGHTIDLE keeps its tween running.
+            // A character already in IDLE or FIGHTIDLE keeps its tween running.
             if (character.GetState() == CharacterStateType.IDLE_STATE || character.GetState() == CharacterStateType.FIGHTIDLE_STATE)
                 return;
 

@@ -98,7 +98,7 @@ namespace Game
         }
 
         /// <summary>
-        /// Returns the first pet in battle-line order whose state is Free, or null when none is
+        /// Returns the first pet in battle-line order whose state is Rest, or null when none is
         /// free or the list is empty.
         /// </summary>
         public PetInfo GetCanBattlePet()
@@ -577,7 +577,7 @@ namespace Game
         }
 
         /// <summary>
-        /// Picks the first Free pet, looking at the battle list before the reserve list. Returns -1
+        /// Picks the first resting pet, looking at the battle list before the reserve list. Returns -1
         /// when no pet is free.
         /// </summary>
         public long AccessToPet()

@@ -25,7 +25,7 @@ namespace ProtoNetWorkMessage
         {
             for (int i = 0; i < m_ProtoObj.item.Count; i++)
             {
-                CurrencyItem item = m_ProtoObj.item[i];
+                ProtoMessage.CurrencyItem item = m_ProtoObj.item[i];
                 long value = BaseManager<CurrencyManager>.Instance.GetCurrencyByType(item.type);
                 // This must stay before ChangeCurrency. Otherwise the delta would always be 0.
                 SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.Currency_ChangedType, item.type, item.currentValue - value);

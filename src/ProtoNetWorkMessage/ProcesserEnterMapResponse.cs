@@ -28,7 +28,7 @@ namespace ProtoNetWorkMessage
         {
             MapDef md = SingleInstance<MapDefManager>.instance.GetDataByID((int)m_ProtoObj.mapModelID);
             //通知服务器降落
-            if (md.m_type == (int)MapType.Dungeon)
+            if (md.m_type == (int)Map_Type.Copy_Map)
             {
                 BaseManager<MainCharacterMountHelper>.instance.RequestMountStatus(false, false);
             }
@@ -96,7 +96,7 @@ namespace ProtoNetWorkMessage
                 }
             }
             //切图清零
-            if (BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState == FlyState.Land)
+            if (BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState == (int)CharacterMountStateType.Ground_State)
             {
                 MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(CharacterStateType.IDLE_STATE);
             }

@@ -78,7 +78,7 @@ namespace ProtoNetWorkMessage
                             // The condition passes only when at least one NPC is within 10 units
                             // on a normal map that is not loading. The last argument, 20, is
                             // passed to WaitForCondition unchanged.
-                            return nearNpcs.Count > 0 && SingleInstance<SceneManager>.instance.CurSceneType == MapType.Normal && !SingleInstance<SceneManager>.instance.IsLoading;
+                            return nearNpcs.Count > 0 && SingleInstance<SceneManager>.instance.CurSceneType == Map_Type.Normal_Map && !SingleInstance<SceneManager>.instance.IsLoading;
                         }
                         , 20);
                     });
@@ -108,7 +108,7 @@ namespace ProtoNetWorkMessage
                     {
                         DebugHelper.Log("附近npc：" + mess.mInfoBase.Name + mess.mInfoBase.ID, DebugTypeEnum.Base);
                     }
-                    return nearNpcs.Count > 0 && SingleInstance<SceneManager>.instance.CurSceneType == MapType.Normal && !SingleInstance<SceneManager>.instance.IsLoading;
+                    return nearNpcs.Count > 0 && SingleInstance<SceneManager>.instance.CurSceneType == Map_Type.Normal_Map && !SingleInstance<SceneManager>.instance.IsLoading;
                 }
                 , 20);
 
@@ -121,7 +121,7 @@ namespace ProtoNetWorkMessage
                 // The position may be null here, because the log above allows a missing position.
                 BaseManager<MapInstanceData>.instance.julingTask.pos = m_ProtoObj.position;
                 //但组长完成时，还未走到传送点
-                if (SingleInstance<SceneManager>.instance.CurSceneType == MapType.Normal)
+                if (SingleInstance<SceneManager>.instance.CurSceneType == Map_Type.Normal_Map)
                 {
                     // The player is already on a normal map, so auto-tasking restarts after a
                     // short 0.5 second delay.
@@ -145,7 +145,7 @@ namespace ProtoNetWorkMessage
                         Debug.Log("未等到回到普通地图");
                     }, ()=> 
                     {
-                        return SingleInstance<SceneManager>.instance.CurSceneType == MapType.Normal && !SingleInstance<SceneManager>.instance.IsLoading;
+                        return SingleInstance<SceneManager>.instance.CurSceneType == Map_Type.Normal_Map && !SingleInstance<SceneManager>.instance.IsLoading;
                     }
                     , 20);
                 }

@@ -3,6 +3,7 @@ using ProtoMessage;
 using Util;
 using Util.Network.NetWorkMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UIFrameWork;
 
 namespace ProtoNetWorkMessage

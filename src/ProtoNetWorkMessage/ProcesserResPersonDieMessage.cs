@@ -5,6 +5,7 @@ using Util.Network.NetWorkMessage;
 using ProtoMessage;
 using Util.SingleInstance;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace ProtoNetWorkMessage
 {

@@ -5,6 +5,7 @@ namespace ProtoNetWorkMessage
     using Util;
     using Util.Network.NetWorkMessage;
     using UnityEngine;
+    using Vector3 = UnityEngine.Vector3;
     using UIFrameWork;
 
     /// <summary>
@@ -121,9 +122,9 @@ namespace ProtoNetWorkMessage
                     MainCharacterMountHelper.instance.RequestMountStatus(false, true, false);
                     MainCharacterBase.instance.ChangeState(CharacterStateType.MOVE_STATE);
                 }
-                if (MainCharacterMountHelper.instance.CurrentFlyState != WingState.OFF)
+                if (MainCharacterMountHelper.instance.CurrentFlyState != (int)CharacterMountStateType.Ground_State)
                 {
-                    MainCharacterMountHelper.instance.RequestWingsStatus((int)AttributeDefine.WingOnOffState.FLY);
+                    MainCharacterMountHelper.instance.RequestWingsStatus((int)CharacterMountStateType.Air2Land);
                 }
                 if (_mainCharacter.GetState() == CharacterStateType.COLLECT_STATE || _mainCharacter.GetState() == CharacterStateType.COLLECTION_STATE)
                 {

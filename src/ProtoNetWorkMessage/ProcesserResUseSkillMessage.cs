@@ -5,6 +5,7 @@ namespace ProtoNetWorkMessage
     using Util;
     using Util.Network.NetWorkMessage;
     using UnityEngine;
+    using Vector3 = UnityEngine.Vector3;
     using UIFrameWork;
 
     /// <summary>
@@ -69,7 +70,7 @@ namespace ProtoNetWorkMessage
                 }
                 else
                 {
-                    Game.MessageCharacter _character = CharacterManager.instance.GetCharacter(m_ProtoObj.CasterID);
+                    MessageCharacter _character = CharacterManager.instance.GetCharacter(m_ProtoObj.CasterID);
                     if (_character == null)
                     {
                         return;

@@ -3,6 +3,7 @@ using Util.DebugTools;
 using ProtoMessage;
 using Util;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Game;
 
 /// <summary>

@@ -48,4 +48,14 @@ namespace UIFrameWork
         ActiveFalse = 0,
         ChangeLayer,
     }
+
+    /// <summary>
+    /// 面板预制体名 (the names UIManager.ShowUI / HideUI take)
+    /// </summary>
+    public static class UIPrefab
+    {
+        public const string TIPS_PANEL = "ui_tips_panel";
+        public const string NPC_TIP_PANEL = "ui_npc_tip_panel";
+        public const string ANNOUNCE_PANEL = "ui_announce_panel";
+    }
 }

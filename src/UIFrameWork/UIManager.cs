@@ -179,7 +179,7 @@ namespace UIFrameWork
             }
             if (panel.hideModel == UIHideModel.ChangeLayer)
             {
-                SetLayer(panel.transform, (int)LayerDefine.UILayer);
+                SetLayer(panel.transform, (int)GameDefine.LayerDefine.UILayer);
             }
             panel.IsShow = true;
             m_shown.Remove(panel);

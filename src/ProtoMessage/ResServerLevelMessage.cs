@@ -1,0 +1,36 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResServerLevelMessage")]
+    public class ResServerLevelMessage : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.ResServerLevel;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.ResServerLevel)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private int _serverLevel;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"serverLevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int serverLevel
+        {
+            get { return _serverLevel; }
+            set { _serverLevel = value; }
+        }
+        private int _isExpAdd;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"isExpAdd", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int isExpAdd
+        {
+            get { return _isExpAdd; }
+            set { _isExpAdd = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,36 @@
+using System.ComponentModel;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResSysErrorJalvonorMessage")]
+    public class ResSysErrorJalvonorMessage : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.ResSysErrorJalvonor;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.ResSysErrorJalvonor)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private int _errorCode;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+        private string _errorContent = "";
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"errorContent", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue("")]
+        public string errorContent
+        {
+            get { return _errorContent; }
+            set { _errorContent = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
