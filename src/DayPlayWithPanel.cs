@@ -6,6 +6,7 @@ using Util.Resources;
 using Util.SingleInstance;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 
 /// <summary>

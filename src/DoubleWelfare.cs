@@ -9,6 +9,7 @@ using ProtoMessage;
 using Game;
 
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 using UnityEngine.UI;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UIFrameWork;

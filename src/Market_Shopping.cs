@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.Resources;

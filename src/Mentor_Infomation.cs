@@ -4,6 +4,7 @@ using UI;
 using Util;
 using Util.Resources;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 
 /// <summary>

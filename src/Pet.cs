@@ -5,6 +5,7 @@ using System.Linq;
 using Game;
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.AI;
 using Util;
 using Util.Resources;

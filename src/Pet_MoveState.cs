@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.AI;
 using System.Collections;
 using System.Collections.Generic;

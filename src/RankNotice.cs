@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Game;
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.Network;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util.SingleInstance;
 using Util;
 using Game;

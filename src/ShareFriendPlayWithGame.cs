@@ -1,5 +1,6 @@
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Game;
 using ProtoMessage;

@@ -4,6 +4,7 @@ using Game;
 using Util;
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using UIFrameWork;
 using Util.Resources;

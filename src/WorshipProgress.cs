@@ -2,6 +2,7 @@ using System;
 using DG.Tweening;
 using Game;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using ProtoMessage;
 using Util;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UI;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using Util;
 using Util.Resources;

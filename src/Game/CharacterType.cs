@@ -17,5 +17,6 @@ namespace Game
 		Pet					= 6,
 		FaBao				= 7,
 		Worship				= 8,
+		PET					= 10,
 	}
 }

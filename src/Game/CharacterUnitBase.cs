@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Util;
 using Util.Pool;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.Rendering;
 using Util.DebugTools;
 using Util.Resources;

@@ -2,6 +2,7 @@ using System.Collections;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util;
 using Util.SingleInstance;
 using Util.Pool;

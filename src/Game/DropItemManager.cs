@@ -6,6 +6,7 @@ using Util.Network;
 using ProtoMessage;
 using Game;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.AI;
 
 namespace Game

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util;
 using Util.Pool;
 using Util.Resources;

@@ -1,5 +1,6 @@
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util;
 using System.Collections.Generic;
 using Util.SingleInstance;

@@ -1,5 +1,6 @@
 using System.Text;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util;
 using Util.Resources;
 using ProtoMessage;

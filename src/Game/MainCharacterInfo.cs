@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using ProtoMessage;
 using Util;
 using Util.SingleInstance;

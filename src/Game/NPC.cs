@@ -9,6 +9,7 @@ using Util.DebugTools;
 using Util.Network;
 using Util.SingleInstance;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util.Pool;
 using AI;
 using Util.Resources;

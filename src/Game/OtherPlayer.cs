@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util;
 using Util.DebugTools;
 using Util.Resources;

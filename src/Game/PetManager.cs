@@ -1,4 +1,5 @@
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using System.Collections;
 using System.Collections.Generic;
 using Util.Network;
@@ -889,7 +890,7 @@ namespace Game
             BackPackUseRequest request = new BackPackUseRequest();
             request.itemModelId = itemId;
             request.amount = amount;
-            SingleInstance<TCPConnection>.Instance.Send(MID.PetEssenceUseReq, request);
+            SingleInstance<TCPConnection>.Instance.Send(request.jalvonorID, request);
         }
 
         public void RequestPetExploreReceivePrize(long exploreId)

@@ -7,6 +7,7 @@ using Util.SingleInstance;
 using Util.Resources;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using System.Timers;
 

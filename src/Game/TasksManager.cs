@@ -6,6 +6,7 @@ using ProtoBuf;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util;
 using Util.Network;
 using Util.SingleInstance;

@@ -32,7 +32,7 @@ namespace ProtoNetWorkMessage
             for (int i = 0; i < m_ProtoObj.mapObjects.Count; i++)
             {
                 MapObject item = m_ProtoObj.mapObjects[i];
-                if (item.type == (uint)CharacterType.PLAYER || item.type == (uint)CharacterType.PET)
+                if (item.type == (uint)CharacterType.OtherPlayer || item.type == (uint)CharacterType.PET)
                 {
                     
                     // The local player's own pets are synced at once and never queued.
@@ -89,7 +89,7 @@ namespace ProtoNetWorkMessage
                 // Any existing instance is removed first, so a repeat message recreates the object
                 // instead of duplicating it.
                 BaseManager<CharacterManager>.instance.DelPerson(obj.id);
-                if (obj.type == (uint)CharacterType.PLAYER)
+                if (obj.type == (uint)CharacterType.OtherPlayer)
                 {
 
                     playerListIDs.Add(obj.id);
@@ -111,7 +111,7 @@ namespace ProtoNetWorkMessage
                         BaseManager<CharacterManager>.instance.DelPet(key);
                     }
                 }
-                if (!isContainsOtherPlayer && obj.type == (uint)CharacterType.PLAYER)
+                if (!isContainsOtherPlayer && obj.type == (uint)CharacterType.OtherPlayer)
                     isContainsOtherPlayer = true;
             }
 

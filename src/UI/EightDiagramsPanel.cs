@@ -2,6 +2,7 @@ using ProtoMessage;
 using System;
 using System.Collections;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.Resources;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 
 namespace UI

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Google.Protobuf.Collections;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Game;
 using UI;
 using System;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Util;

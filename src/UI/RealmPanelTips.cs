@@ -2,6 +2,7 @@ using Game;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Util;

@@ -3,6 +3,7 @@ using ProtoMessage;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.Resources;

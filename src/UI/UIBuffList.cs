@@ -2,6 +2,7 @@ using Game;
 using ProtoMessage;
 using System.Collections.Generic;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using Util;
 using Util.Resources;
 

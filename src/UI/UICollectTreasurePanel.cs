@@ -1,5 +1,6 @@
 using UnityEngine.Events;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using UIFrameWork;
 using Game;

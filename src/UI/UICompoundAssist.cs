@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.Resources;

@@ -3,6 +3,7 @@ using Game;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine.EventSystems;

@@ -1,5 +1,6 @@
 using Game;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using System.Collections.Generic;
 using UIFrameWork;
 using Util;

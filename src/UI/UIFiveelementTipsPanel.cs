@@ -4,6 +4,7 @@ using ProtoMessage;
 using UIFrameWork;
 using Util.SingleInstance;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

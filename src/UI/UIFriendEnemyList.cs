@@ -1,6 +1,7 @@
 using System;
 using Game;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using ProtoMessage;
 using Util;

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.Network;

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Util;

@@ -1,4 +1,4 @@
-namespace UI{using System;using System.Collections.Generic;using DG.Tweening;using Game;using ProtoMessage;using UIFrameWork;using UnityEngine;using UnityEngine.AI;using UnityEngine.UI;using Util;using Util.Resources;public class UIGuildScienceItem:MonoBehaviour{public int type;public Text textCurLevel;public Text textNextLevel;public Text textLeft;public Text textRight;public Text textExp;/// <summary>
+namespace UI{using System;using System.Collections.Generic;using DG.Tweening;using Game;using ProtoMessage;using Vector3 = UnityEngine.Vector3;using UIFrameWork;using UnityEngine;using UnityEngine.AI;using UnityEngine.UI;using Util;using Util.Resources;public class UIGuildScienceItem:MonoBehaviour{public int type;public Text textCurLevel;public Text textNextLevel;public Text textLeft;public Text textRight;public Text textExp;/// <summary>
 /// 经验条
 /// </summary>
 public Transform imageExpCore;public GameObject goBtnDonate;private void Awake(){goBtnDonate=UITools.RecursionSearch(transform,"ButtonDonate").gameObject;}

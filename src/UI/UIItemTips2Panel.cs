@@ -2,6 +2,7 @@ using Game;
 using System;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.SingleInstance;

@@ -4,6 +4,7 @@ using ProtoBuf;
 using ProtoMessage;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util;
 using Util.Network;

@@ -9,6 +9,7 @@ using Util;
 using Util.Resources;
 using Util.SingleInstance;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

@@ -2,6 +2,7 @@ namespace UI
 {
     using Game;
     using ProtoMessage;
+    using Vector3 = UnityEngine.Vector3;
     using UIFrameWork;
     using UnityEngine;
     using UnityEngine.UI;

@@ -1,6 +1,7 @@
 namespace UI
 {
     using ProtoMessage;
+    using Vector3 = UnityEngine.Vector3;
     using System;
     using Game;
     using UIFrameWork;

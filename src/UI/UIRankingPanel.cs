@@ -3,6 +3,7 @@ using ProtoMessage;
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Util;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using UIFrameWork;
 using Game;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util.SingleInstance;
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using UIFrameWork;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using ProtoMessage;
 using Util;

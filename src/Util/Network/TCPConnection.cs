@@ -385,7 +385,7 @@ namespace Util.Network
                     {
                         try
                         {
-                            int nRecvLength = m_socket.Receive(m_receiveData, m_receiveLength, nNum - nRecvNum, SocketFlags.None);
+                            int nRecvLength = m_socket.Receive(m_receiveData, m_receiveLength + nRecvNum, nNum - nRecvNum, SocketFlags.None);
                             if (nRecvLength <= 0)
                             {
                                 return;

@@ -4,6 +4,7 @@ using DG.Tweening;
 using Game;
 using ProtoMessage;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Util.SingleInstance;
 

@@ -1,0 +1,131 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using ProtoBuf;
+using ProtoMessage;
+using Util.Network;
+using Util.SingleInstance;
+
+namespace Client.Tests
+{
+    /// <summary>
+    /// Plays the game server's side of one client connection in a test: it accepts the client's own
+    /// TCPConnection, speaks its framing ([int32 BE length = 4 + body][int32 BE id][protobuf body]),
+    /// reads the requests the client sends and writes replies that the client's handlers process.
+    /// </summary>
+    public sealed class WirePeer : IDisposable
+    {
+        readonly TcpListener listener;
+        readonly Socket socket;
+        readonly NetworkStream stream;
+
+        public WirePeer()
+        {
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            // a fresh connection object for every peer, as after a new start
+            new SingleInstance<TCPConnection>().Destroy();
+            bool? connected = null;
+            SingleInstance<TCPConnection>.Instance.Connection("127.0.0.1", port, ok => connected = ok);
+            socket = listener.AcceptSocket();
+            stream = new NetworkStream(socket);
+            // the unencrypted handshake the client waits for: id 100000 with no body
+            Write(100000, new byte[0]);
+            Pump(() => connected.HasValue);
+            if (connected != true) throw new InvalidOperationException("client did not connect");
+            SingleInstance<TCPConnection>.Instance.Work();
+        }
+
+        /// <summary>Runs the client's network step (connection and message handlers) until done holds.</summary>
+        public static void Pump(Func<bool> done, int timeoutMs = 5000)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (clock.ElapsedMilliseconds > timeoutMs) throw new TimeoutException("condition not met");
+                SingleInstance<TCPConnection>.Instance.Update();
+                SingleInstance<MessageProcesser>.Instance.Update();
+                Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>Reads frames until one with the given id arrives and decodes it as T.</summary>
+        public T Expect<T>(MID id, int timeoutMs = 5000)
+        {
+            var clock = Stopwatch.StartNew();
+            while (true)
+            {
+                var frame = ReadFrame(timeoutMs - (int)clock.ElapsedMilliseconds);
+                if (frame.body == null) throw new TimeoutException("no " + id + " from the client");
+                if (frame.id == (int)id) return Serializer.Deserialize<T>(new MemoryStream(frame.body));
+            }
+        }
+
+        /// <summary>True when no frame with the id comes within the wait.</summary>
+        public bool Silent(MID id, int waitMs = 500)
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < waitMs)
+            {
+                var frame = ReadFrame(waitMs - (int)clock.ElapsedMilliseconds);
+                if (frame.body != null && frame.id == (int)id) return false;
+            }
+            return true;
+        }
+
+        (int id, byte[] body) ReadFrame(int timeoutMs)
+        {
+            var clock = Stopwatch.StartNew();
+            while (socket.Available < 8)
+            {
+                if (clock.ElapsedMilliseconds > Math.Max(timeoutMs, 0)) return (0, null);
+                Thread.Sleep(5);
+            }
+            int length = ReadInt();
+            int msgId = ReadInt();
+            return (msgId, ReadExactly(length - 4));
+        }
+
+        public void Reply(MID id, IExtensible message)
+        {
+            var body = new MemoryStream();
+            Serializer.Serialize(body, message);
+            Write((int)id, body.ToArray());
+        }
+
+        void Write(int id, byte[] body)
+        {
+            var frame = new MemoryStream();
+            frame.Write(TCPConnection.IntToBytes(body.Length + 4), 0, 4);
+            frame.Write(TCPConnection.IntToBytes(id), 0, 4);
+            frame.Write(body, 0, body.Length);
+            stream.Write(frame.ToArray(), 0, (int)frame.Length);
+        }
+
+        int ReadInt() => TCPConnection.BytesToInt(ReadExactly(4), 0);
+
+        byte[] ReadExactly(int n)
+        {
+            var buffer = new byte[n];
+            int read = 0;
+            while (read < n)
+            {
+                int got = stream.Read(buffer, read, n - read);
+                if (got <= 0) throw new IOException("connection closed");
+                read += got;
+            }
+            return buffer;
+        }
+
+        public void Dispose()
+        {
+            SingleInstance<TCPConnection>.Instance.DisposeThread();
+            socket.Close();
+            listener.Stop();
+        }
+    }
+}
