@@ -32,7 +32,7 @@ public class ConsoleDevice : MonoBehaviour
         {
             switch (parts[0])
             {
-                case "click": Click(Find(parts[1])); break;
+                case "click": if (!SimulatedPointer.Click(Find(parts[1]))) throw new ArgumentException("nothing takes a click at " + parts[1]); break;
                 case "type":
                     InputField field = Find(parts[1]).GetComponent<InputField>();
                     field.text = parts.Length > 2 ? parts[2] : string.Empty;
@@ -55,15 +55,6 @@ public class ConsoleDevice : MonoBehaviour
         GameObject go = GameObject.Find(path);
         if (go == null) throw new ArgumentException("no active object at " + path);
         return go;
-    }
-
-    // ADJUST: use the EventSystem stand-in's click helper once stubs/UnityEngine/UI has it.
-    static void Click(GameObject go)
-    {
-        var data = new PointerEventData(EventSystem.current);
-        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
-        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
-        ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
     }
 
     static string Show()

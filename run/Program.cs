@@ -62,8 +62,12 @@ public static class Run
         return Child(parent, name).AddComponent<Text>();
     }
 
-    static void BuildBootScene(string gateAddress)
+    /// <summary>The objects of the boot scene; the tests build it the same way.</summary>
+    public static void BuildBootScene(string gateAddress)
     {
+        // The log viewer of the scene: while one exists the client logs (Launcher.Awake).
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject("Reporter").AddComponent<Reporter>().gameObject);
+
         // UI root: UIManager sits on it, EffectQueuePlay.Instance and LogoAnimation look it up.
         var uiRoot = new GameObject("UIRootCanvas");
         uiRoot.SetActive(false);
@@ -71,7 +75,8 @@ public static class Run
         uiRoot.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
         uiRoot.AddComponent<CanvasGroup>();
         uiRoot.AddComponent<UIManager>();
-        uiRoot.AddComponent<EffectQueuePlay>();
+        // Off in the scene: Launcher.InitializeGameData enables it once the update is in place.
+        uiRoot.AddComponent<EffectQueuePlay>().enabled = false;
         uiRoot.tag = "UIRoot";
         UnityEngine.Object.DontDestroyOnLoad(uiRoot);
 
@@ -94,7 +99,6 @@ public static class Run
         tips.SetActive(false);
         SetField(panel, "tips", tips.transform);
 
-        // ADJUST: the EventSystem stand-in (stubs/UnityEngine/UI) may want its input module added too.
         var eventSystem = new GameObject("EventSystem");
         eventSystem.AddComponent<UnityEngine.EventSystems.EventSystem>();
         UnityEngine.Object.DontDestroyOnLoad(eventSystem);

@@ -13,6 +13,22 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private Elements_Type _type = default(Elements_Type);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(Elements_Type))]
+        public Elements_Type type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+        private int _pos;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"pos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int pos
+        {
+            get { return _pos; }
+            set { _pos = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,20 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private string _groupName = "";
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"groupName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue("")]
+        public string groupName
+        {
+            get { return _groupName; }
+            set { _groupName = value; }
+        }
+        private readonly List<long> _playerId = new List<long>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"playerId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public List<long> playerId
+        {
+            get { return _playerId; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -13,6 +13,14 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private long _moveGroupID;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"moveGroupID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long moveGroupID
+        {
+            get { return _moveGroupID; }
+            set { _moveGroupID = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

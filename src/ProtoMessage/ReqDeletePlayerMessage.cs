@@ -13,6 +13,22 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private long _playerid;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"playerid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long playerid
+        {
+            get { return _playerid; }
+            set { _playerid = value; }
+        }
+        private long _userid;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"userid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long userid
+        {
+            get { return _userid; }
+            set { _userid = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -13,6 +13,14 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private string _content = "";
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue("")]
+        public string content
+        {
+            get { return _content; }
+            set { _content = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

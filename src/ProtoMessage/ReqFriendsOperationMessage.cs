@@ -13,6 +13,30 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private int _type;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+        private long _targetPlayerId;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"targetPlayerId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long targetPlayerId
+        {
+            get { return _targetPlayerId; }
+            set { _targetPlayerId = value; }
+        }
+        private long _groupID;
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"groupID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long groupID
+        {
+            get { return _groupID; }
+            set { _groupID = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

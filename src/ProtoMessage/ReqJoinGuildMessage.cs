@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,20 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<long> _guildId = new List<long>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"guildId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public List<long> guildId
+        {
+            get { return _guildId; }
+        }
+        private int _type;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,12 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<int> _modelId = new List<int>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"modelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public List<int> modelId
+        {
+            get { return _modelId; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

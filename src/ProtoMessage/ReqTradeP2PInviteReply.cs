@@ -13,6 +13,22 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private long _playerId;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"playerId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long playerId
+        {
+            get { return _playerId; }
+            set { _playerId = value; }
+        }
+        private bool _replyType;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"replyType", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool replyType
+        {
+            get { return _replyType; }
+            set { _replyType = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -13,6 +13,22 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private TradeP2PUpgradeObject _objectList = null;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"objectList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public TradeP2PUpgradeObject objectList
+        {
+            get { return _objectList; }
+            set { _objectList = value; }
+        }
+        private bool _flag;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"flag", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool flag
+        {
+            get { return _flag; }
+            set { _flag = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

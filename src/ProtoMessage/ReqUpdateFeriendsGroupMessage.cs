@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,34 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private long _moveGroupID;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"moveGroupID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long moveGroupID
+        {
+            get { return _moveGroupID; }
+            set { _moveGroupID = value; }
+        }
+        private readonly List<long> _newPlayerId = new List<long>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"newPlayerId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public List<long> newPlayerId
+        {
+            get { return _newPlayerId; }
+        }
+        private readonly List<long> _reducePlayerId = new List<long>();
+        [global::ProtoBuf.ProtoMember(4, Name=@"reducePlayerId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public List<long> reducePlayerId
+        {
+            get { return _reducePlayerId; }
+        }
+        private string _groupName = "";
+        [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"groupName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue("")]
+        public string groupName
+        {
+            get { return _groupName; }
+            set { _groupName = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

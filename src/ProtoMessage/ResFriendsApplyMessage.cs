@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,12 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<Friends> _applyList = new List<Friends>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"applyList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<Friends> applyList
+        {
+            get { return _applyList; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

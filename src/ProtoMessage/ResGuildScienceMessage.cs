@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,20 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private bool _status;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"status", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool status
+        {
+            get { return _status; }
+            set { _status = value; }
+        }
+        private readonly List<GuildScience> _guildScienceList = new List<GuildScience>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"guildScienceList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<GuildScience> guildScienceList
+        {
+            get { return _guildScienceList; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

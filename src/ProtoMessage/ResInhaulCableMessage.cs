@@ -13,6 +13,30 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private InhaulCableEnum _inhaulCable = default(InhaulCableEnum);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"inhaulCable", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(InhaulCableEnum))]
+        public InhaulCableEnum inhaulCable
+        {
+            get { return _inhaulCable; }
+            set { _inhaulCable = value; }
+        }
+        private long _endTime;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long endTime
+        {
+            get { return _endTime; }
+            set { _endTime = value; }
+        }
+        private int _type;
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,20 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<TaskRecord> _taskList = new List<TaskRecord>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"taskList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<TaskRecord> taskList
+        {
+            get { return _taskList; }
+        }
+        private int _xsToken;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"xsToken", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int xsToken
+        {
+            get { return _xsToken; }
+            set { _xsToken = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

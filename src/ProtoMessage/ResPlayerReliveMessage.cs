@@ -13,6 +13,14 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private ReliveInfo _reliveInfo = null;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"reliveInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public ReliveInfo reliveInfo
+        {
+            get { return _reliveInfo; }
+            set { _reliveInfo = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

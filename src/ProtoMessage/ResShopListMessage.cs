@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,20 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private ShopType _type = default(ShopType);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(ShopType))]
+        public ShopType type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+        private readonly List<ShopGoodsInfo> _goodsID = new List<ShopGoodsInfo>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"goodsID", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<ShopGoodsInfo> goodsID
+        {
+            get { return _goodsID; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

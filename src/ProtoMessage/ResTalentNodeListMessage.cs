@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,28 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private int _skillTalentReset;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"skillTalentReset", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int skillTalentReset
+        {
+            get { return _skillTalentReset; }
+            set { _skillTalentReset = value; }
+        }
+        private string _equalOrderStr = "";
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"equalOrderStr", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue("")]
+        public string equalOrderStr
+        {
+            get { return _equalOrderStr; }
+            set { _equalOrderStr = value; }
+        }
+        private readonly List<TalentNode> _node_list = new List<TalentNode>();
+        [global::ProtoBuf.ProtoMember(4, Name=@"node_list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<TalentNode> node_list
+        {
+            get { return _node_list; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,12 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<TradeP2PObject> _objectList = new List<TradeP2PObject>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"objectList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<TradeP2PObject> objectList
+        {
+            get { return _objectList; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

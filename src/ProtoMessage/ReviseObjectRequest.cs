@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,20 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private AbsInfo _absInfos = null;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"absInfos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public AbsInfo absInfos
+        {
+            get { return _absInfos; }
+            set { _absInfos = value; }
+        }
+        private readonly List<long> _objectId = new List<long>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"objectId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public List<long> objectId
+        {
+            get { return _objectId; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

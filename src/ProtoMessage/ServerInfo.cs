@@ -77,6 +77,14 @@ namespace ProtoMessage
             get { return _sex; }
             set { _sex = value; }
         }
+        private long _openTime;
+        [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"openTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long openTime
+        {
+            get { return _openTime; }
+            set { _openTime = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

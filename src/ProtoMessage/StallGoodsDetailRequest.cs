@@ -13,6 +13,30 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private long _myStallId;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"myStallId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long myStallId
+        {
+            get { return _myStallId; }
+            set { _myStallId = value; }
+        }
+        private int _modelId;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"modelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int modelId
+        {
+            get { return _modelId; }
+            set { _modelId = value; }
+        }
+        private long _itemId;
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"itemId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long itemId
+        {
+            get { return _itemId; }
+            set { _itemId = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

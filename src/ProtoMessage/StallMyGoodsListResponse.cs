@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,20 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<StallItemAttribute> _itemList = new List<StallItemAttribute>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"itemList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<StallItemAttribute> itemList
+        {
+            get { return _itemList; }
+        }
+        private int _total_grid_count;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"total_grid_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int total_grid_count
+        {
+            get { return _total_grid_count; }
+            set { _total_grid_count = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

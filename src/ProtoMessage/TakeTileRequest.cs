@@ -13,6 +13,22 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private bool _isTakeDown;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isTakeDown", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool isTakeDown
+        {
+            get { return _isTakeDown; }
+            set { _isTakeDown = value; }
+        }
+        private int _targetConfigID;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"targetConfigID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int targetConfigID
+        {
+            get { return _targetConfigID; }
+            set { _targetConfigID = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

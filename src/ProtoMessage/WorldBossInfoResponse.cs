@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,12 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<WorldBossState> _boss = new List<WorldBossState>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"boss", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<WorldBossState> boss
+        {
+            get { return _boss; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

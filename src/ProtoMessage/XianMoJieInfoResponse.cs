@@ -13,6 +13,30 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private int _xianMoCount;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"xianMoCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int xianMoCount
+        {
+            get { return _xianMoCount; }
+            set { _xianMoCount = value; }
+        }
+        private int _blastCount;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"blastCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int blastCount
+        {
+            get { return _blastCount; }
+            set { _blastCount = value; }
+        }
+        private bool _isUseBlast;
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"isUseBlast", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool isUseBlast
+        {
+            get { return _isUseBlast; }
+            set { _isUseBlast = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,12 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<LingYuan> _lingYuan = new List<LingYuan>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"lingYuan", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<LingYuan> lingYuan
+        {
+            get { return _lingYuan; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -13,6 +13,14 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private LingYuanHole _lingYuanHole = null;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lingYuanHole", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public LingYuanHole lingYuanHole
+        {
+            get { return _lingYuanHole; }
+            set { _lingYuanHole = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -13,6 +13,14 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private LingYuanLevel _lingYuanLevel = null;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lingYuanLevel", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public LingYuanLevel lingYuanLevel
+        {
+            get { return _lingYuanLevel; }
+            set { _lingYuanLevel = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

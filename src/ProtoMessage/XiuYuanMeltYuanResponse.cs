@@ -13,6 +13,14 @@ namespace ProtoMessage
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
         }
+        private LingYuanMelt _lingYuanMelt = null;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lingYuanMelt", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [DefaultValue(null)]
+        public LingYuanMelt lingYuanMelt
+        {
+            get { return _lingYuanMelt; }
+            set { _lingYuanMelt = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace ProtoMessage
@@ -12,6 +13,18 @@ namespace ProtoMessage
         {
             get { return _jalvonorID; }
             set { _jalvonorID = value; }
+        }
+        private readonly List<LingYuanCountChange> _countChangeList = new List<LingYuanCountChange>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"countChangeList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<LingYuanCountChange> countChangeList
+        {
+            get { return _countChangeList; }
+        }
+        private readonly List<long> _id = new List<long>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public List<long> id
+        {
+            get { return _id; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

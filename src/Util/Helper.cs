@@ -424,7 +424,7 @@ namespace Util
         /// <summary>
         /// 网络向量转换
         /// </summary> 
-        public static Vector3 NetV3ToV3(ProtoMessage.Vector3 v, bool isConver = false)
+        public static Vector3 NetV3ToV3(this ProtoMessage.Vector3 v, bool isConver = false)
         {
             if (v == null)
             {
@@ -445,7 +445,7 @@ namespace Util
         /// <summary>
         /// 网络向量转换
         /// </summary> 
-        public static Vector3 NetV3ToV3NoSample(ProtoMessage.Vector3 v)
+        public static Vector3 NetV3ToV3NoSample(this ProtoMessage.Vector3 v)
         {
             // v must not be null, because unlike NetV3ToV3 there is no null check.
             Vector3 vv = new Vector3();
