@@ -5,6 +5,10 @@ using Util;
 // 全局常量表
 public class GlobalDef
 {
+	// Row id of the soul-pick cost and cap ("cost,max"); no file gives the number, so it is the
+	// id of that row in the shipped table.
+	public const int SOULPICK = 200;
+
 	public int m_id;
 	public string m_value;
 

@@ -2,7 +2,8 @@
 // folder (or a single file) on disk whose assets are files. Text-like files load as TextAsset, .png/.jpg as textures
 // and sprites; a prefab or art asset with no file loads as a blank placeholder named after the asset.
 // Prefab hook: a file "<asset name>.prefab.txt" (asset name with or without ".prefab") lists component type names,
-// one a line, for the loaded prefab's root (see PrefabHook).
+// one a line, for the loaded prefab's root (see PrefabHook). A line "a/b: Type1 Type2" (types optional) makes the
+// child at path a/b with those components; a serialized field takes the child named after it when there is one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,16 +80,53 @@ namespace UnityEngine
         public static GameObject Build(string name, IEnumerable<string> componentTypeNames)
         {
             GameObject go = GameObject.CreateAsset(name);
+            var added = new List<Component>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
                 if (n.Length == 0 || n.StartsWith("#")) continue;
-                Type t = FindComponentType(n);
-                if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + n); continue; }
-                Component c = go.GetComponent(t) ?? go.AddComponent(t);
-                FillFields(c);
+                int colon = n.IndexOf(':');
+                GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
+                foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Type t = FindComponentType(tn);
+                    if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
+                    added.Add(target.GetComponent(t) ?? target.AddComponent(t));
+                }
             }
+            foreach (Component c in added) FillFields(c);
             return go;
+        }
+
+        // The child at a slash-separated path below `root`, made (blank) where missing.
+        static GameObject Child(GameObject root, string path)
+        {
+            Transform t = root.transform;
+            foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                Transform next = t.Find(part);
+                if (next == null)
+                {
+                    var child = new GameObject(part, t is RectTransform);
+                    child.transform.SetParentRaw(t);
+                    GameObject.s_All.Remove(child);
+                    next = child.transform;
+                }
+                t = next;
+            }
+            return t.gameObject;
+        }
+
+        static Transform FindNamed(Transform t, string name)
+        {
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform c = t.GetChild(i);
+                if (c.name == name) return c;
+                Transform d = FindNamed(c, name);
+                if (d != null) return d;
+            }
+            return null;
         }
         public static GameObject Load(string hookFile, string name) => Build(name, File.ReadAllLines(hookFile, Encoding.UTF8));
 
@@ -99,12 +137,15 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
                     Type ft = f.FieldType;
+                    // As the engine's serializer does, a serialized array or list is never null.
+                    if ((ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
+                        f.SetValue(c, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract;
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
-                    var child = new GameObject(f.Name, ft == typeof(RectTransform) || c.transform is RectTransform);
-                    child.transform.SetParentRaw(c.transform);
-                    GameObject.s_All.Remove(child);
+                    Transform named = FindNamed(c.transform, f.Name);
+                    GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || c.transform is RectTransform);
+                    if (named == null) { child.transform.SetParentRaw(c.transform); GameObject.s_All.Remove(child); }
                     object value = isGo ? child : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
                     f.SetValue(c, value);
                 }
