@@ -57,8 +57,9 @@ namespace UnityEngine
     {
         public const string FileSuffix = ".prefab.txt";
 
-        // Finds a Component type by full or short name across the loaded assemblies (null when none).
-        public static Type FindComponentType(string typeName)
+        // Finds a Component (or other baseType) type by full or short name across the loaded assemblies (null when none).
+        public static Type FindComponentType(string typeName) => FindType(typeName, typeof(Component));
+        internal static Type FindType(string typeName, Type baseType)
         {
             Type best = null;
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
@@ -67,7 +68,7 @@ namespace UnityEngine
                 try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
                 foreach (Type t in types)
                 {
-                    if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract) continue;
+                    if (!baseType.IsAssignableFrom(t) || t.IsAbstract) continue;
                     if (t.FullName == typeName) return t;
                     if (t.Name == typeName && best == null) best = t;
                 }
@@ -224,6 +225,7 @@ namespace UnityEngine
             string file = hook == null ? FindFile(root, assetName) : null;
             string ext = Path.GetExtension(file ?? assetName);
             Type t = type ?? (hook != null ? typeof(GameObject) : TypeForExtension(ext));
+            if (t == null && file != null && ext.Equals(".asset", StringComparison.OrdinalIgnoreCase)) t = ScriptType(file);
             if (t == null)
             {
                 if (file == null) return null;
@@ -236,6 +238,22 @@ namespace UnityEngine
                 return t == typeof(GameObject) ? go : go.GetComponent(t);
             }
             return Make(t, name, file);
+        }
+
+        // A ".asset" file is a ScriptableObject in JSON; its "m_Script" member names the class, as the engine's asset does.
+        static Type ScriptType(string file)
+        {
+            try
+            {
+                using (var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
+                    if (doc.RootElement.TryGetProperty("m_Script", out System.Text.Json.JsonElement script))
+                    {
+                        Type t = PrefabHook.FindType(script.GetString(), typeof(ScriptableObject));
+                        if (t != null) return t;
+                    }
+            }
+            catch (Exception e) { Debug.LogWarning("Asset " + file + ": " + e.Message); }
+            return null;
         }
 
         internal static Object Make(Type t, string name, string file)

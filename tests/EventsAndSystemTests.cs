@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using Game;
+using ProtoMessage;
+using Util;
+using Util.SingleInstance;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>Jobs 49-60: activities, welfare, events, settings, guide and the special modes.</summary>
+    public class EventsAndSystemTests
+    {
+        static GameEventManager Events => SingleInstance<GameEventManager>.Instance;
+
+        // Job 49: the activity calendar asks for its list by type.
+        [Fact]
+        public void ActivityListIsRequestedByType()
+        {
+            using var peer = new WirePeer();
+            BaseManager<ActivityData>.instance.SendActivityListREQ(2);
+            Assert.Equal(2, peer.Expect<ActivityListRequest>(MID.ActivityListReq).type);
+        }
+
+        // Job 49: buying a chest without 30 ingots shows a tip and asks nothing.
+        [Fact]
+        public void ChestPurchaseWithoutIngotsIsRefusedLocally()
+        {
+            using var peer = new WirePeer();
+            Assert.True(SingleInstance<CurrencyManager>.Instance.GetCurrencyByType(Currency_Type.Ingot) < 30);
+            bool tip = false;
+            Action<string> onTip = _ => tip = true;
+            Events.AddEvent(GameEventEnum.MoveTips, onTip);
+            try { BaseManager<ActivityManager>.instance.RequestPurchaseChest(1); }
+            finally { Events.RemoveEvent(GameEventEnum.MoveTips, onTip); }
+            Assert.True(tip);
+            Assert.True(peer.Silent(MID.PurchaseTheChestReq));
+        }
+
+        // Job 51: check-in sends day and type, and the list answer is kept for the sign-in panel.
+        [Fact]
+        public void CheckInSendsDayAndKeepsTheAttendanceList()
+        {
+            using var peer = new WirePeer();
+            BaseManager<VipManager>.instance.ReqAttendance(3, 1);
+            var req = peer.Expect<AttendanceRequest>(MID.AttendanceReq);
+            Assert.Equal((3, 1), (req.day, req.type));
+            peer.Reply(MID.AttendanceListRes, new AttendanceListResponse { maxNum = 7, isAttendance = true });
+            WirePeer.Pump(() => BaseManager<VipManager>.instance._attendanceListResponse?.maxNum == 7);
+        }
+
+        // Job 51: the double-reward claim goes out only when a double dungeon is chosen.
+        [Fact]
+        public void DoubleRewardClaimNeedsAChosenDungeon()
+        {
+            using var peer = new WirePeer();
+            var welfare = BaseManager<WelfareManager>.instance;
+            welfare.doubleActivityId = 0;
+            welfare.RequestGetActivity();
+            Assert.True(peer.Silent(MID.AwardDoubleAwardGetReq));
+            welfare.doubleActivityId = 12;
+            welfare.RequestGetActivity();
+            Assert.Equal(12, peer.Expect<AwardDoubleAwardGetRequest>(MID.AwardDoubleAwardGetReq).activityId);
+        }
+
+        // Job 52: operating events merge by small type (a repeat replaces), details sorted, a removal drops one.
+        [Fact]
+        public void OperateActivitiesMergeBySmallTypeAndCanBeRemoved()
+        {
+            using var peer = new WirePeer();
+            var vip = BaseManager<VipManager>.instance;
+            vip.ReqOperateActivity();
+            peer.Expect<OperateActivityRequest>(MID.OperateActivityReq);
+            OperateActivity Act(int small, string value, params int[] ids)
+            {
+                var a = new OperateActivity { smallType = small, mainType = 901, value = value };
+                foreach (int id in ids) a.activityList.Add(new OperateActivityDetail { modelID = id });
+                return a;
+            }
+            var first = new OperateActivityResponse();
+            first.activityList.Add(Act(9101, "old", 5));
+            first.activityList.Add(Act(9102, "b", 30, 20));
+            peer.Reply(MID.OperateActivityRes, first);
+            var second = new OperateActivityResponse();
+            second.activityList.Add(Act(9101, "new", 7));
+            peer.Reply(MID.OperateActivityRes, second);
+            WirePeer.Pump(() => vip.GetOperateActivityByType(9101)?.value == "new");
+            Assert.Equal(20, vip.GetOperateActivityByType(9102).activityList[0].modelID);
+            Assert.Equal(2, vip.GetOperateActivityList(901).Count);
+            peer.Reply(MID.OperateActivityRemoveRes, new OperateActivityRemoveResponse { smallType = 9101 });
+            WirePeer.Pump(() => vip.GetOperateActivityByType(9101) == null);
+        }
+
+        // Job 53: 7-day growth claims by model id; the full list sets day, points and the open flag.
+        [Fact]
+        public void GrowthAwardClaimAndListAnswer()
+        {
+            using var peer = new WirePeer();
+            var growth = BaseManager<GrowthInfoManager>.instance;
+            growth.RequestGetAward(7);
+            Assert.Equal(7, peer.Expect<GrowthCourseReceiveRequest>(MID.GrowthCourseReceiveReq).modelId);
+            peer.Reply(MID.GrowthCourseListRes, new GrowthCourseListResponse { openDay = 3, integral = 40, isOpen = true });
+            WirePeer.Pump(() => growth.CurOpenDay == 3 && growth.CurPoint == 40 && growth.FunctionEnable);
+        }
+
+        // Job 53: a change for an unknown course still moves the points on.
+        [Fact]
+        public void GrowthChangeForUnknownCourseUpdatesPointsOnly()
+        {
+            using var peer = new WirePeer();
+            var growth = BaseManager<GrowthInfoManager>.instance;
+            peer.Reply(MID.GrowthCourseOneRes, new GrowthCourseOneResponse { integral = 55, growthCourse = new GrowthCourseUtil { modelId = 424242, status = 1 } });
+            WirePeer.Pump(() => growth.CurPoint == 55);
+            Assert.False(growth.GetGrowthCourseDic().ContainsKey(424242));
+        }
+
+        // Job 54: the token list is kept, a level change updates it, and claims follow level and premium.
+        [Fact]
+        public void XianWuTokenStateAndClaimRules()
+        {
+            using var peer = new WirePeer();
+            var list = new XianwuTokenListResponse { level = 5, isOpen = true, isAdvanced = false };
+            list.ordinaryRewardsList.Add(2);
+            peer.Reply(MID.XianwuTokenListRes, list);
+            var xw = XianWuManager.Instance;
+            WirePeer.Pump(() => xw.data != null && xw.data.level == 5);
+            peer.Reply(MID.XianwuTokenOneRes, new XianwuTokenOneResponse { level = 6, exp = 10 });
+            WirePeer.Pump(() => xw.data.level == 6);
+            Assert.True(xw.IsGetItem(6, false));
+            Assert.False(xw.IsGetItem(2, false));
+            Assert.False(xw.IsGetItem(7, false));
+            Assert.False(xw.IsGetItem(3, true));
+        }
+
+        // Job 55: a setting is stored in the prefs under its own name and listeners hear of it.
+        [Fact]
+        public void DisplayCountIsSavedInPrefs()
+        {
+            var settings = BaseManager<SettingManager>.instance;
+            UnityEngine.PlayerPrefs.DeleteKey("MaxPlayerShow");
+            settings.InitSetting();
+            Assert.Equal(30, settings.MaxShowNum);
+            int heard = -1;
+            Action<int> onNum = n => heard = n;
+            Events.AddEvent(GameEventEnum.Game_Player_Num_Change, onNum);
+            try { settings.MaxShowNum = 12; }
+            finally { Events.RemoveEvent(GameEventEnum.Game_Player_Num_Change, onNum); }
+            Assert.Equal(12, heard);
+            string file = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "prefs.txt");
+            Assert.Contains("i\tMaxPlayerShow\t12", System.IO.File.ReadAllText(file));
+        }
+
+        // Job 55: logging out names the player; the server's answer sends the player back to role choice.
+        [Fact]
+        public void LogOutThenBackToRoleChoice()
+        {
+            using var peer = new WirePeer();
+            MainCharacterBase.instance.mInfo.ID = 8801;
+            SingleInstance<GameGlobalData>.Instance.m_loginServerID = 3;
+            LoginSystem.instance.ReqLoginOutGame(1);
+            var req = peer.Expect<Login_ReqLoginOutGameMessage>(MID.Login_ReqLoginOutGame);
+            Assert.Equal((8801L, 1), (req.playerID, req.type));
+            peer.Reply(MID.Login_ResLoginOutGame, new Login_ResLoginOutGameMessage());
+            Assert.Equal(3, peer.Expect<ReqBackPersonMessage>(MID.ReqBackPerson).serverID);
+        }
+
+        // Job 56: a finished guide step is recorded on the server and frees the guide queue.
+        [Fact]
+        public void GuideStepIsRecorded()
+        {
+            using var peer = new WirePeer();
+            var wizard = BaseManager<WizardInfoManager>.instance;
+            wizard.isPlaying = true;
+            wizard.RequestRecordGuideStep(5);
+            Assert.Equal(5, peer.Expect<NoviceGuideStepRequest>(MID.NoviceGuideStepReq).guideId);
+            Assert.False(wizard.isPlaying);
+        }
+    }
+}
