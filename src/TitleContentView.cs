@@ -41,7 +41,7 @@ public class TitleContentView : MonoBehaviour
         if (data == null) return;
         // Status 2 sends true and every other status sends false; the button is not clickable at
         // status 1 or without server data, so in practice false goes out for status 3.
-        if (data.data != null && data.data.status == 2)
+        if (data.data != null && (int)data.data.status == 2)
         {
             Util.BaseManager<TitleManager>.Instance.SendTakeTileRequest(data.def.m_id,true);
         }
@@ -85,11 +85,11 @@ public class TitleContentView : MonoBehaviour
         // it before data.data, so a null data never gets dereferenced.
         empty.SetActive(data == null);
         empty1.SetActive(data == null);
-        button.GetComponent<Image>().color = empty.activeSelf || data.data == null || data.data.status == 1 ? Color.black : Color.white;
-        button.GetComponentInChildren<Text>().color = empty.activeSelf || data.data == null || data.data.status == 1 ? Color.white : new Color(0.38f,0.27f,0.18f);
-        button.GetComponent<Image>().raycastTarget = !(empty.activeSelf || data.data == null || data.data.status == 1);
+        button.GetComponent<Image>().color = empty.activeSelf || data.data == null || (int)data.data.status == 1 ? Color.black : Color.white;
+        button.GetComponentInChildren<Text>().color = empty.activeSelf || data.data == null || (int)data.data.status == 1 ? Color.white : new Color(0.38f,0.27f,0.18f);
+        button.GetComponent<Image>().raycastTarget = !(empty.activeSelf || data.data == null || (int)data.data.status == 1);
         desc.gameObject.SetActive(!empty.activeSelf);
-        button.GetComponentInChildren<Text>().text = (data != null && data.data != null && data.data.status == 3) ? Util.Helper.GetLanguage(50010144) : Util.Helper.GetLanguage(50010145);
+        button.GetComponentInChildren<Text>().text = (data != null && data.data != null && (int)data.data.status == 3) ? Util.Helper.GetLanguage(50010144) : Util.Helper.GetLanguage(50010145);
         // Rows from an earlier title are hidden first; rows for the current title are turned back
         // on through a shared running index.
         foreach (Transform item in view.content)
@@ -153,7 +153,7 @@ public class TitleContentView : MonoBehaviour
             desc.text = Util.Helper.GetLanguage(data.def.m_desc);
             // The time text is empty without server data or at status 1; a remainDays of -1 uses
             // its own language entry in place of a day count.
-            time.text = ((data.data != null && data.data.status == 1) || data.data == null ) ? string.Empty : (Util.Helper.GetLanguage(50010146) + (data.data.remainDays == -1 ? Util.Helper.GetLanguage(50010147) : data.data.remainDays+Util.Helper.GetLanguage(50020005)));
+            time.text = ((data.data != null && (int)data.data.status == 1) || data.data == null ) ? string.Empty : (Util.Helper.GetLanguage(50010146) + (data.data.remainDays == -1 ? Util.Helper.GetLanguage(50010147) : data.data.remainDays+Util.Helper.GetLanguage(50020005)));
         }
     }
 }

@@ -107,7 +107,7 @@ public class UITitleExchangePanel : UIBase
     void OnUpdateShow(Title ti)
     {
         // Only status 3 shows the title's name; any other status shows the fallback text.
-        if(ti.status == 3)
+        if((int)ti.status == 3)
         {
             AchievetitleDef def = AchievetitleDefManager.Instance.GetDataByID(ti.modelId);
             title.text = def.m_name.GetLanguage();

@@ -64,3 +64,12 @@ namespace UI
         DRAW_REWARD_GOODS = 4,
     }
 }
+
+/// <summary>
+/// Small types of the dynamic operating activities that the client asks for by itself. No file gives the
+/// number of the daily first-recharge award, so it is the next free small type.
+/// </summary>
+public enum ActivityDynamicType
+{
+    AWARD = 50,
+}

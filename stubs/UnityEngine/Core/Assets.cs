@@ -3,7 +3,9 @@
 // and sprites; a prefab or art asset with no file loads as a blank placeholder named after the asset.
 // Prefab hook: a file "<asset name>.prefab.txt" (asset name with or without ".prefab") lists component type names,
 // one a line, for the loaded prefab's root (see PrefabHook). A line "a/b: Type1 Type2" (types optional) makes the
-// child at path a/b with those components; a serialized field takes the child named after it when there is one.
+// child at path a/b with those components; a serialized field takes the child named after it when there is one (an
+// engine component's "m_Content" takes a child "Content", and only a named one). List "UnityEngine.RectTransform" first
+// for a UI prefab, so the children made after it are RectTransforms. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -133,18 +135,21 @@ namespace UnityEngine
 
         static void FillFields(Component c)
         {
-            for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            // An engine component (e.g. ScrollRect.m_Content) takes only a child the hook names ("Content"); it gets no blank one.
+            for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    bool engine = t.Assembly == typeof(Object).Assembly;
+                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false) || engine)) continue;
                     Type ft = f.FieldType;
                     // As the engine's serializer does, a serialized array or list is never null.
-                    if ((ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
+                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
                         f.SetValue(c, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract;
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
-                    Transform named = FindNamed(c.transform, f.Name);
+                    Transform named = FindNamed(c.transform, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
+                    if (engine && named == null) continue;
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || c.transform is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(c.transform); GameObject.s_All.Remove(child); }
                     object value = isGo ? child : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
