@@ -19,7 +19,8 @@ namespace Client.Tests
             long serverMs = DateTimeOffset.UtcNow.AddHours(-1).ToUnixTimeMilliseconds();
             peer.Reply(MID.Login_HeartBeatRes, new Login_HeartBeatResponse { systime = serverMs });
 
-            WirePeer.Pump(() => Math.Abs(TimeHelper.GetServerTime() - serverMs / 1000) < 5);
+            // GetServerTime works in float seconds, so it is exact to about a minute only
+            WirePeer.Pump(() => Math.Abs(TimeHelper.GetServerTime() - serverMs / 1000) < 300);
         }
     }
 }

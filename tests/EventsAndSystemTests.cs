@@ -13,6 +13,25 @@ namespace Client.Tests
     {
         static GameEventManager Events => SingleInstance<GameEventManager>.Instance;
 
+        public EventsAndSystemTests()
+        {
+            // Resources are read from the update folder (UpdateAssets.DataPath, relative to the working
+            // directory) that the launcher's update step fills; here it is the streaming assets themselves.
+            string data = System.IO.Path.GetFullPath(UpdateAssets.DataPath);
+            if (!System.IO.Directory.Exists(data))
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(data.TrimEnd('/')));
+                System.IO.Directory.CreateSymbolicLink(data.TrimEnd('/'), UnityEngine.Application.streamingAssetsPath);
+            }
+        }
+
+        /// <summary>Runs the client's network step for a while (for answers whose effect is a new request).</summary>
+        static void Run(int ms)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            WirePeer.Pump(() => clock.ElapsedMilliseconds > ms);
+        }
+
         // Job 49: the activity calendar asks for its list by type.
         [Fact]
         public void ActivityListIsRequestedByType()
@@ -161,6 +180,7 @@ namespace Client.Tests
             var req = peer.Expect<Login_ReqLoginOutGameMessage>(MID.Login_ReqLoginOutGame);
             Assert.Equal((8801L, 1), (req.playerID, req.type));
             peer.Reply(MID.Login_ResLoginOutGame, new Login_ResLoginOutGameMessage());
+            Run(300);
             Assert.Equal(3, peer.Expect<ReqBackPersonMessage>(MID.ReqBackPerson).serverID);
         }
 
@@ -169,11 +189,133 @@ namespace Client.Tests
         public void GuideStepIsRecorded()
         {
             using var peer = new WirePeer();
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<GlobalDefManager>.instance.GetDataByID(201) != null; });
             var wizard = BaseManager<WizardInfoManager>.instance;
             wizard.isPlaying = true;
             wizard.RequestRecordGuideStep(5);
             Assert.Equal(5, peer.Expect<NoviceGuideStepRequest>(MID.NoviceGuideStepReq).guideId);
             Assert.False(wizard.isPlaying);
+        }
+
+        static UnityEngine.GameObject Child(UnityEngine.GameObject parent, string name)
+        {
+            var go = new UnityEngine.GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go;
+        }
+
+        // Job 50: the world quiz button asks for the questions; the answer opens the quiz and marks the push as world.
+        [Fact]
+        public void WorldQuizEntryAsksAndTheAnswerOpensTheQuiz()
+        {
+            using var peer = new WirePeer();
+            peer.Reply(MID.ResInhaulCable, new ResInhaulCableMessage { inhaulCable = InhaulCableEnum.QUESTION_WORLD, type = 1, endTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 60000 });
+            WirePeer.Pump(() => BattleManager.instance.GetInhaulCable(InhaulCableEnum.QUESTION_WORLD) != null);
+            var go = new UnityEngine.GameObject("WorldAnswerEntry");
+            Child(go, "Time").AddComponent<UnityEngine.UI.Text>();
+            var button = Child(go, "Button");
+            go.AddComponent<WorldAnswerEntry>();
+            UIEventListener.Get(button).OnClick(button);
+            peer.Expect<WorldQuestionListRequest>(MID.WorldQuestionListReq);
+            var list = new WorldQuestionListResponse();
+            list.question.Add(new WorldQuestion { modelId = 5 });
+            peer.Reply(MID.WorldQuestionListRes, list);
+            WirePeer.Pump(() => !go.activeSelf);
+            Assert.Equal(2, BattleManager.instance.GetInhaulCable(InhaulCableEnum.QUESTION_WORLD).type);
+        }
+
+        // Job 57: the unlock list is kept; a claim answer updates its entry and hides the button once all are claimed.
+        [Fact]
+        public void FunctionOpenClaimUpdatesTheListAndHidesTheButton()
+        {
+            using var peer = new WirePeer();
+            var list = new FunctionOpenListResponse();
+            list.functionOpen.Add(new FunctionOpen { modelId = 4101, state = FunctionOpen_State.Has_Open });
+            peer.Reply(MID.FunctionOpenListRes, list);
+            WirePeer.Pump(() => FunctionOpening.ListMessages == list.functionOpen || FunctionOpening.ListMessages?.Count == 1 && FunctionOpening.ListMessages[0].modelId == 4101);
+            var root = new UnityEngine.GameObject("FunctionOpening");
+            var group = Child(root, "FunctionOpens");
+            foreach (var n in new[] { "Red", "Effect" }) Child(group, n);
+            Child(group, "Icon").AddComponent<UnityEngine.UI.Image>();
+            foreach (var n in new[] { "ProgressText", "OpenLevel", "FunctionName" }) Child(group, n).AddComponent<UnityEngine.UI.Text>();
+            var opening = root.AddComponent<FunctionOpening>();
+            try
+            {
+                peer.Reply(MID.FunctionOpenGetRes, new FunctionOpenGetResponse { modelId = 4101, state = FunctionOpen_State.Has_Received });
+                WirePeer.Pump(() => FunctionOpening.ListMessages[0].state == FunctionOpen_State.Has_Received);
+                Assert.Single(FunctionOpening.ListMessages);
+                Assert.False(group.activeSelf);
+            }
+            finally { UnityEngine.Object.DestroyImmediate(root); }
+        }
+
+        // Job 58: in story mode the dispatcher plays the server and applies attribute changes to the hero.
+        [Fact]
+        public void StoryModeDispatcherAppliesTheHerosAttributeChange()
+        {
+            var hero = MainCharacterBase.instance;
+            hero.mInfo.ID = 8802;
+            var change = new ResPersonAttributeChangeMessage { personId = 8802 };
+            change.ability.Add(new AttributeChanged { type = (int)Property_Type.Hp, value1 = 77 });
+            SingleInstance<SingleMode.SingleModeDispatcher>.instance.PersonAttributeChanged(change);
+            Assert.Equal(77, hero.mInfo.HP);
+        }
+
+        // Job 59: a bundle built with the format's own helpers is decrypted and its Lua runs.
+        [Fact(Skip = "RSAHelper uses a named CspParameters key container: PlatformNotSupportedException off Windows")]
+        public void HotfixBundleScriptRuns()
+        {
+            string path = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "HF_Bundle");
+            byte[] key = Hotfix.DESHelper.CreateKey(), iv = Hotfix.DESHelper.CreateIV();
+            string script = LitJson.JsonMapper.ToJson(new Hotfix.HotfixBundle { hotfixScript = "CS.UnityEngine.PlayerPrefs.SetString('hotfix', 'ran')" });
+            var bundle = new Hotfix.HotfixAssetBundle { a = Hotfix.RSAHelper.Encrypt(key), b = Hotfix.RSAHelper.Encrypt(iv),
+                c = Convert.ToBase64String(Hotfix.DESHelper.Encrypt(System.Text.Encoding.Default.GetBytes(script), key, iv)) };
+            System.IO.File.WriteAllText(path, LitJson.JsonMapper.ToJson(bundle));
+            try { Hotfix.HotfixHelper.LoadHotfix(null); }
+            finally { System.IO.File.Delete(path); }
+            Assert.Equal("ran", UnityEngine.PlayerPrefs.GetString("hotfix"));
+        }
+
+        // Job 59: without a bundle the start goes on (Launcher connects in the callback).
+        [Fact]
+        public void MissingHotfixBundleStillContinuesTheStart()
+        {
+            Assert.False(System.IO.File.Exists(System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "HF_Bundle")));
+            bool done = false;
+            Hotfix.HotfixHelper.LoadHotfix(() => done = true);
+            Assert.True(done);
+        }
+
+        // Job 60: the robot reads BSRConf, loads its Lua states and takes the transition whose conditions
+        // (custom parameter and Lua value) hold; the entered state drives an ordinary request.
+        [Fact]
+        public void RobotEntersTheStateWhoseConditionsHold()
+        {
+            using var peer = new WirePeer();
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tD-bsr");
+            System.IO.Directory.CreateDirectory(dir);
+            var files = new Dictionary<string, string>
+            {
+                ["BSRConf.txt"] = "{\"CheckInterval\":0,\"ExecuteInterval\":0,\"CustomParam\":[{\"key\":\"mode\",\"value\":\"fight\"}],"
+                    + "\"StateList\":[\"Fight\",\"Rest\"],\"Translations\":["
+                    + "{\"from\":\"AnyOne\",\"to\":\"Fight\",\"priority\":1,\"condition\":[\"mode==fight\",\"hp>=50\"]},"
+                    + "{\"from\":\"AnyOne\",\"to\":\"Rest\",\"priority\":5,\"condition\":[\"hp<50\"]}]}",
+                ["LuaBSRStateFight.txt"] = "function on_enter() CS.Game.VipManager.Instance:ReqOperateActivity() end",
+                ["LuaBSRStateRest.txt"] = "function on_enter() CS.Game.VipManager.Instance:ReqVipList() end",
+                ["LuaBSRConditionUtility.txt"] = "function getvalue(tag) if tag == 'hp' then return '60' end return '' end",
+            };
+            var names = (Dictionary<string, string>)typeof(Util.Resources.ResourceManager)
+                .GetField("m_dic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Util.Resources.ResourceManager.instance);
+            foreach (var f in files)
+            {
+                System.IO.File.WriteAllText(System.IO.Path.Combine(dir, f.Key), f.Value);
+                names[f.Key] = dir;
+            }
+            MonoSingleInstanceDontDestroy<BSR.BSRGamePlayController>.instance.Run();
+            UnityEngine.EngineLoop.RunFrames(30);
+            peer.Expect<OperateActivityRequest>(MID.OperateActivityReq);
+            Assert.True(peer.Silent(MID.VipReq));
         }
     }
 }

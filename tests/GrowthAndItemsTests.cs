@@ -10,6 +10,19 @@ namespace Client.Tests
     /// <summary>Jobs 5-18: character growth, items and equipment, pets.</summary>
     public class GrowthAndItemsTests
     {
+        [Fact]
+        public void TmpDebug()
+        {
+            using var peer = new WirePeer();
+            int got = -1;
+            System.Action<int> on = t => got = t;
+            SingleInstance<GameEventManager>.Instance.AddEvent(GameEventEnum.FiveElement_Start_Select, on);
+            peer.Reply(MID.RealmSelectRes, new RealmSelectResponse { elementType = Elements_Type.fire, type = 2, pos = { new RealmPos { id = 9, modelId = 77 } } });
+            try { WirePeer.Pump(() => got == 2); } catch (System.Exception) { }
+            Assert.Equal(2, got);
+            Assert.Equal(1, FiveElementManager.instance.getHolesByElementsType(4).Count);
+        }
+
         static Item PutInBag(long id, int modelId = 1, int count = 1)
         {
             var bag = BaseManager<ItemBagPack>.Instance;

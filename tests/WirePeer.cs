@@ -27,6 +27,10 @@ namespace Client.Tests
             listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            // the network state object and the handler table, as Launcher and Game.Init make them
+            NetWorkStateData.GetInstance();
+            var finder = SingleInstance<MessageClassFinder>.GetInstance();
+            Pump(() => { try { return finder.GetMessageBuilder((int)MID.Login_HeartBeatRes) != null; } catch (NullReferenceException) { return false; } });
             // a fresh connection object for every peer, as after a new start
             new SingleInstance<TCPConnection>().Destroy();
             bool? connected = null;

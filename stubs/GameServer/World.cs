@@ -193,7 +193,10 @@ namespace GameServer
             s.Account.Players.Add(player);
             s.Account.LastJob = player.Job;
             Program.Log("  created player " + player.Id + " " + name);
+            // The list names the new character (the client reports a new id to the SDK), and the new character
+            // enters at once (the client's ReceivePlayerInfoJalvonor ends its CreateRole step there).
             SendPlayerList(s);
+            Select(s, player);
         }
 
         void DeletePlayer(Session s, object req)
@@ -212,6 +215,11 @@ namespace GameServer
             long id = Proto.Long(req, "playerid");
             Player p = s.Account == null ? null : s.Account.Players.FirstOrDefault(x => x.Id == id);
             if (p == null) { Error(s, ErrorNoSuchPlayer); return; }
+            Select(s, p);
+        }
+
+        void Select(Session s, Player p)
+        {
             s.Player = p;
             s.Account.LastJob = p.Job;
             object res = Proto.New(MID.ResPlayerInfo);

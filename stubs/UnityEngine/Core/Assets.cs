@@ -5,8 +5,11 @@
 // one a line, for the loaded prefab's root (see PrefabHook). A line "a/b: Type1 Type2" (types optional) makes the
 // child at path a/b with those components; a serialized field takes the child named after it when there is one (an
 // engine component's "m_Content" takes a child "Content", and only a named one). List "UnityEngine.RectTransform" first
-// for a UI prefab, so the children made after it are RectTransforms. A ".asset" file is JSON naming its class in "m_Script".
+// for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
+// list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
+// up) that has it, as a listener set in the prefab. A ".asset" file is JSON naming its class in "m_Script".
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -84,6 +87,7 @@ namespace UnityEngine
         {
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
+            var clicks = new List<PersistentClick>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
@@ -92,13 +96,39 @@ namespace UnityEngine
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
                 foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
+                    if (tn.StartsWith("onClick="))
+                    {
+                        clicks.Add(target.AddComponent<PersistentClick>());
+                        clicks[clicks.Count - 1].method = tn.Substring(8);
+                        continue;
+                    }
                     Type t = FindComponentType(tn);
                     if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
                 }
             }
             foreach (Component c in added) FillFields(c);
+            foreach (PersistentClick p in clicks)
+            {
+                p.button = p.GetComponent<UI.Button>();
+                for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
+                    foreach (Component c in t.GetComponents<Component>())
+                        if (c.GetType().GetMethod(p.method, Type.EmptyTypes) != null) { p.receiver = c; break; }
+                if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+            }
             return go;
+        }
+
+        // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`.
+        internal sealed class PersistentClick : MonoBehaviour
+        {
+            public UI.Button button;
+            public Component receiver;
+            public string method;
+            void Awake()
+            {
+                if (button != null && receiver != null) button.onClick.AddListener(() => receiver.GetType().GetMethod(method, Type.EmptyTypes).Invoke(receiver, null));
+            }
         }
 
         // The child at a slash-separated path below `root`, made (blank) where missing.
@@ -142,9 +172,23 @@ namespace UnityEngine
                     bool engine = t.Assembly == typeof(Object).Assembly;
                     if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false) || engine)) continue;
                     Type ft = f.FieldType;
-                    // As the engine's serializer does, a serialized array or list is never null.
+                    // As the engine's serializer does, a serialized array or list is never null; the children of a child
+                    // named after it are its elements.
                     if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
-                        f.SetValue(c, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
+                    {
+                        Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                        Transform holder = FindNamed(c.transform, f.Name);
+                        var items = new List<object>();
+                        if (holder != null && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
+                            for (int i = 0; i < holder.childCount; i++)
+                            {
+                                GameObject e = holder.GetChild(i).gameObject;
+                                items.Add(et == typeof(GameObject) ? e : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
+                            }
+                        IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
+                        for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
+                        f.SetValue(c, list);
+                    }
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract;
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
@@ -497,6 +541,8 @@ namespace UnityEngine
         }
         public void Unload(bool unloadAllLoadedObjects) { s_Loaded.Remove(this); m_Destroyed = true; }
 
+        // The text of a single-file or in-memory bundle (a scene bundle's plain-text scene), else null.
+        internal string Text() => m_Memory != null ? Encoding.UTF8.GetString(m_Memory) : m_File != null ? File.ReadAllText(m_File) : null;
         internal string Folder => m_Folder;
         internal string FilePath => m_File;
     }

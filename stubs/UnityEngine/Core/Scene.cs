@@ -1,5 +1,9 @@
 // Stand-in for the Unity engine: UnityEngine.SceneManagement. A scene is just a name; a single-mode load destroys the
 // objects not marked DontDestroyOnLoad and fires sceneLoaded.
+// A scene's objects come from a plain-text scene: one hierarchy path of an empty GameObject a line ("a/b/c"; '#' starts
+// a comment; "a/b: Type1 Type2 tag=T" adds components and a tag), read from "Assets/Scenes/<name>.unity.txt" for a scene
+// of the build, else from a loaded bundle whose text starts with the line "#scene <name>" (a scene bundle). A scene with
+// neither is empty.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -75,6 +79,40 @@ namespace UnityEngine.SceneManagement
         }
         public static AsyncOperation UnloadSceneAsync(Scene scene) => UnloadSceneAsync(scene.name);
 
+        static void MakeObjects(string name)
+        {
+            string file = System.IO.Path.Combine(Application.dataPath, "Scenes", name + ".unity.txt");
+            string text = System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file) : null;
+            foreach (AssetBundle b in AssetBundle.GetAllLoadedAssetBundles())
+                if (text == null && b.Text() is string t && t.StartsWith("#scene " + name)) text = t;
+            if (text == null) return;
+            var made = new Dictionary<string, GameObject>();
+            foreach (string raw in text.Split('\n'))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                int colon = line.IndexOf(':');
+                string path = null;
+                foreach (string part in (colon < 0 ? line : line.Substring(0, colon)).Trim().Split('/'))
+                {
+                    string parent = path;
+                    path = path == null ? part : path + "/" + part;
+                    if (made.ContainsKey(path)) continue;
+                    var go = new GameObject(part);
+                    if (parent != null) go.transform.SetParent(made[parent].transform, false);
+                    made[path] = go;
+                }
+                if (colon < 0) continue;
+                foreach (string tn in line.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (tn.StartsWith("tag=")) { made[path].tag = tn.Substring(4); continue; }
+                    Type t = PrefabHook.FindComponentType(tn);
+                    if (t == null) Debug.LogWarning("Scene " + name + ": no component type " + tn);
+                    else made[path].AddComponent(t);
+                }
+            }
+        }
+
         static void DoLoad(string name, LoadSceneMode mode)
         {
             Scene scene = Make(name);
@@ -89,6 +127,7 @@ namespace UnityEngine.SceneManagement
                 Time.LevelLoaded();
             }
             else if (!s_Loaded.Contains(scene)) s_Loaded.Add(scene);
+            MakeObjects(name);
             sceneLoaded?.Invoke(scene, mode);
         }
     }
