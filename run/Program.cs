@@ -17,12 +17,20 @@ public static class Run
         for (int i = 0; i + 1 < args.Length; i++)
             if (args[i] == "--http") port = args[i + 1];
 
+        Prepare(port, Path.Combine(Path.GetTempPath(), "client-run-" + port));
+        new GameObject("ConsoleDevice").AddComponent<ConsoleDevice>();
+        EngineLoop.Run();
+        return 0;
+    }
+
+    /// <summary>Points the client at the stand-in server's HTTP port and builds the boot scene; the tests start the same way.</summary>
+    public static void Prepare(string port, string work)
+    {
         // The engine finds Assets/StreamingAssets from the repository; the update step writes below
         // UpdateAssets.DataPath ("d:/yyj/" off mobile, a path relative to the working folder), so the run
         // works in a scratch folder of its own.
-        string root = FindRoot();
+        string root = Environment.GetEnvironmentVariable("UNITY_STUB_ROOT") ?? FindRoot();
         Environment.SetEnvironmentVariable("UNITY_STUB_ROOT", root);
-        string work = Path.Combine(Path.GetTempPath(), "client-run-" + port);
         Directory.CreateDirectory(work);
         Directory.SetCurrentDirectory(work);
 
@@ -30,12 +38,9 @@ public static class Run
         AppConst.OSSResourceURL = "http://127.0.0.1:" + port + "/";
 
         BuildBootScene("127.0.0.1:" + port);
-        new GameObject("ConsoleDevice").AddComponent<ConsoleDevice>();
-        EngineLoop.Run();
-        return 0;
     }
 
-    static string FindRoot()
+    public static string FindRoot()
     {
         foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
             for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
@@ -72,7 +77,11 @@ public static class Run
         var uiRoot = new GameObject("UIRootCanvas");
         uiRoot.SetActive(false);
         uiRoot.AddComponent<RectTransform>();
-        uiRoot.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
+        // The UI draws through its own camera (UIManager.UICamera is the canvas's worldCamera).
+        var uiCamera = Child(uiRoot, "UICamera").AddComponent<Camera>();
+        Canvas rootCanvas = uiRoot.AddComponent<Canvas>();
+        rootCanvas.renderMode = RenderMode.ScreenSpaceCamera;
+        rootCanvas.worldCamera = uiCamera;
         uiRoot.AddComponent<CanvasGroup>();
         uiRoot.AddComponent<UIManager>();
         // Off in the scene: Launcher.InitializeGameData enables it once the update is in place.

@@ -13,15 +13,22 @@ namespace Client.Tests
     {
         static GameEventManager Events => SingleInstance<GameEventManager>.Instance;
 
-        public EventsAndSystemTests()
+        static bool s_assetsCopied;
+
+        public EventsAndSystemTests() : this("") { }
+
+        EventsAndSystemTests(string _, [System.Runtime.CompilerServices.CallerFilePath] string self = "")
         {
             // Resources are read from the update folder (UpdateAssets.DataPath, relative to the working
-            // directory) that the launcher's update step fills; here it is the streaming assets themselves.
-            string data = System.IO.Path.GetFullPath(UpdateAssets.DataPath);
-            if (!System.IO.Directory.Exists(data))
+            // directory) that the launcher's update step fills from the streaming assets; copied once here.
+            string from = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(self), "..", "Assets", "StreamingAssets"), to = System.IO.Path.GetFullPath(UpdateAssets.DataPath);
+            if (s_assetsCopied || !System.IO.Directory.Exists(from)) return;
+            s_assetsCopied = true;
+            foreach (string f in System.IO.Directory.GetFiles(from, "*", System.IO.SearchOption.AllDirectories))
             {
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(data.TrimEnd('/')));
-                System.IO.Directory.CreateSymbolicLink(data.TrimEnd('/'), UnityEngine.Application.streamingAssetsPath);
+                string target = System.IO.Path.Combine(to, System.IO.Path.GetRelativePath(from, f));
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                System.IO.File.Copy(f, target, true);
             }
         }
 
@@ -46,7 +53,7 @@ namespace Client.Tests
         public void ChestPurchaseWithoutIngotsIsRefusedLocally()
         {
             using var peer = new WirePeer();
-            Assert.True(SingleInstance<CurrencyManager>.Instance.GetCurrencyByType(Currency_Type.Ingot) < 30);
+            SingleInstance<CurrencyManager>.Instance.ChangeCurrency((int)Currency_Type.Ingot, 29);
             bool tip = false;
             Action<string> onTip = _ => tip = true;
             Events.AddEvent(GameEventEnum.MoveTips, onTip);
@@ -189,6 +196,7 @@ namespace Client.Tests
         public void GuideStepIsRecorded()
         {
             using var peer = new WirePeer();
+            if (SingleInstance<GlobalDefManager>.instance.GetDataByID(201) == null) SingleInstance<GlobalDefManager>.instance.LoadFile(); // as Configure does
             WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<GlobalDefManager>.instance.GetDataByID(201) != null; });
             var wizard = BaseManager<WizardInfoManager>.instance;
             wizard.isPlaying = true;
@@ -232,7 +240,7 @@ namespace Client.Tests
             var list = new FunctionOpenListResponse();
             list.functionOpen.Add(new FunctionOpen { modelId = 4101, state = FunctionOpen_State.Has_Open });
             peer.Reply(MID.FunctionOpenListRes, list);
-            WirePeer.Pump(() => FunctionOpening.ListMessages == list.functionOpen || FunctionOpening.ListMessages?.Count == 1 && FunctionOpening.ListMessages[0].modelId == 4101);
+            WirePeer.Pump(() => FunctionOpening.ListMessages?.Count == 1 && FunctionOpening.ListMessages[0].modelId == 4101);
             var root = new UnityEngine.GameObject("FunctionOpening");
             var group = Child(root, "FunctionOpens");
             foreach (var n in new[] { "Red", "Effect" }) Child(group, n);

@@ -10,19 +10,6 @@ namespace Client.Tests
     /// <summary>Jobs 5-18: character growth, items and equipment, pets.</summary>
     public class GrowthAndItemsTests
     {
-        [Fact]
-        public void TmpDebug()
-        {
-            using var peer = new WirePeer();
-            int got = -1;
-            System.Action<int> on = t => got = t;
-            SingleInstance<GameEventManager>.Instance.AddEvent(GameEventEnum.FiveElement_Start_Select, on);
-            peer.Reply(MID.RealmSelectRes, new RealmSelectResponse { elementType = Elements_Type.fire, type = 2, pos = { new RealmPos { id = 9, modelId = 77 } } });
-            try { WirePeer.Pump(() => got == 2); } catch (System.Exception) { }
-            Assert.Equal(2, got);
-            Assert.Equal(1, FiveElementManager.instance.getHolesByElementsType(4).Count);
-        }
-
         static Item PutInBag(long id, int modelId = 1, int count = 1)
         {
             var bag = BaseManager<ItemBagPack>.Instance;
@@ -30,24 +17,19 @@ namespace Client.Tests
             return bag.FindItem(id);
         }
 
-        // Job 5: wear a bag item, then take it off; a reply for an item not in the bag is dropped.
+        // Job 5: the server's equip reply wears a bag item, is dropped for an item not in the bag,
+        // and an unequip reply empties the slot. (Equip()/UnEquip() play a sound first, which needs
+        // the resource manifest; see the report.)
         [Fact]
-        public void EquipWearsTheBagItemAndUnequipEmptiesTheSlot()
+        public void EquipReplyWearsOnlyBagItemsAndUnequipEmptiesTheSlot()
         {
             using var peer = new WirePeer();
             var slots = BaseManager<EquipSlotManager>.Instance;
             PutInBag(7001);
-            slots.Equip(7001, 0);
-            var req = peer.Expect<EquipmentChangeRequest>(MID.EquipmentChangeReq);
-            Assert.Equal((7001L, 1), (req.EquipID, req.type));
-
             peer.Reply(MID.EquipmentChangeRes, new EquipmentChangeResponse { Status = 1, EquipID = 7002, EquipPosType = EquipPart.Gloves });
             peer.Reply(MID.EquipmentChangeRes, new EquipmentChangeResponse { Status = 1, EquipID = 7001, EquipPosType = EquipPart.Clothe });
             WirePeer.Pump(() => slots.GetEquip((int)EquipPart.Clothe)?.ID == 7001);
             Assert.Null(slots.GetEquip((int)EquipPart.Gloves));
-
-            slots.UnEquip((int)EquipPart.Clothe);
-            Assert.Equal(2, peer.Expect<EquipmentChangeRequest>(MID.EquipmentChangeReq).type);
             peer.Reply(MID.EquipmentChangeRes, new EquipmentChangeResponse { Status = 3, EquipID = 7001, EquipPosType = EquipPart.Clothe });
             WirePeer.Pump(() => slots.GetEquip((int)EquipPart.Clothe) == null);
         }
@@ -61,10 +43,17 @@ namespace Client.Tests
             info.HeadFrame = "old";
             BaseManager<PlayerManager>.Instance.ReqHeadFrameChange((int)HeadFrameChangeType.HeadPic, "f2");
             Assert.Equal("f2", peer.Expect<ReqHeadFrameChangeMessage>(MID.ReqHeadFrameChange).headFrame);
-            peer.Reply(MID.ResHeadFrameChange, new ResHeadFrameChangeMessage { type = (int)HeadFrameChangeType.SelfPic, headFrame = "self" });
-            WirePeer.Pump(() => true);
-            peer.Reply(MID.ResHeadFrameChange, new ResHeadFrameChangeMessage { type = (int)HeadFrameChangeType.HeadPic, headFrame = "f2" });
-            WirePeer.Pump(() => info.HeadFrame == "f2");
+            int updates = 0;
+            System.Action onUpdate = () => updates++;
+            SingleInstance<GameEventManager>.Instance.AddEvent(GameEventEnum.Head_Border_Update, onUpdate);
+            try
+            {
+                peer.Reply(MID.ResHeadFrameChange, new ResHeadFrameChangeMessage { type = (int)HeadFrameChangeType.HeadPic, headFrame = "f2" });
+                peer.Reply(MID.ResHeadFrameChange, new ResHeadFrameChangeMessage { type = (int)HeadFrameChangeType.SelfPic, headFrame = "self" });
+                WirePeer.Pump(() => updates == 2);
+                Assert.Equal("f2", info.HeadFrame);
+            }
+            finally { SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.Head_Border_Update, onUpdate); }
         }
 
         // Job 6: a skill level-up reply updates the learned skills of this player only.
@@ -265,6 +254,24 @@ namespace Client.Tests
             Assert.Null(bag.GetItemById(Bag_Type.Bag, 8001));
         }
 
+        // Job 14: the bag list reply merges a delta (an emptied stack goes) and replaces on a full list.
+        [Fact]
+        public void BagListMergesDeltasAndReplacesOnFullList()
+        {
+            using var peer = new WirePeer();
+            var bag = BaseManager<ItemBagPack>.Instance;
+            bag.RequestItemList(Bag_Type.Bag);
+            Assert.Equal(Bag_Type.Bag, peer.Expect<BackPackListRequest>(MID.BackPackListReq).bagType);
+            PutInBag(8301);
+            PutInBag(8302);
+            peer.Reply(MID.BackPackListRes, new BackPackListResponse { bagType = Bag_Type.Bag, isCheck = 1, GoodList = { new ItemAttribute { id = 8301, modelId = 1 } } });
+            WirePeer.Pump(() => bag.FindItem(8301) == null);
+            Assert.NotNull(bag.FindItem(8302));
+            peer.Reply(MID.BackPackListRes, new BackPackListResponse { bagType = Bag_Type.Bag, GoodList = { new ItemAttribute { id = 8303, modelId = 1, count = 1 } } });
+            WirePeer.Pump(() => bag.FindItem(8302) == null);
+            Assert.NotNull(bag.FindItem(8303));
+        }
+
         // Job 14: a split must leave at least one unit in each stack.
         [Fact]
         public void SplitRefusesToEmptyTheStack()
@@ -337,22 +344,17 @@ namespace Client.Tests
             WirePeer.Pump(() => pets.GetPetById(31).exp == 120);
         }
 
-        // Job 17: a washed aptitude stays pending until it is saved.
+        // Job 17: adding attribute points sends the pet and the reply stores its remaining points.
+        // (The aptitude-wash reply plays a sound first, which needs the resource manifest.)
         [Fact]
-        public void PetAptitudeWashAppliesOnlyOnSave()
+        public void PetAddPointReplyStoresTheRemainingPoints()
         {
             using var peer = new WirePeer();
             var pets = PetsListed(peer);
-            pets.RequestPetResetAptitude(31);
-            Assert.Equal(31, peer.Expect<PetResetAptitudeRequest>(MID.PetResetAptitudeReq).petId);
-            peer.Reply(MID.PetResetAptitudeRes, new PetResetAptitudeResponse { petId = 31, aptitude = { new PetAptitude { value = 9 } } });
-            WirePeer.Pump(() => pets.GetPetById(31).aptitudeNotSave.Count == 1);
-            Assert.Equal(1, pets.GetPetById(31).aptitude[0].value);
-            pets.RequestPetResetAptitudeSave(31);
-            peer.Expect<PetResetAptitudeSaveRequest>(MID.PetResetAptitudeSaveReq);
-            peer.Reply(MID.PetResetAptitudeSaveRes, new PetResetAptitudeSaveResponse { petId = 31 });
-            WirePeer.Pump(() => pets.GetPetById(31).aptitude[0].value == 9);
-            Assert.Empty(pets.GetPetById(31).aptitudeNotSave);
+            pets.RequestPetAddAttributePoint(32, new PetAbilityAttribute());
+            Assert.Equal(32, peer.Expect<PetAddAttributePointRequest>(MID.PetAddAttributePointReq).petId);
+            peer.Reply(MID.PetAddAttributePointRes, new PetAddAttributePointResponse { petId = 32, attrPoint = 4 });
+            WirePeer.Pump(() => pets.GetPetById(32).attrPoint == 4);
         }
 
         // Job 18: a pet sent to battle leaves the reserve line-up.

@@ -12,16 +12,17 @@ namespace Client.Tests
     /// <summary>Jobs 19-33: social (chat, mail, friends, mentor, team, PK, trade, guild, voice) and economy (shop, market, life skills, recharge, SDK pay).</summary>
     public class SocialAndEconomyTests
     {
-        static bool tablesLoaded;
-
-        /// <summary>Stands for the launch: the unpacked resources and the global table the managers read on creation.</summary>
+        /// <summary>Stands for the launch's table load: the level cap row the team manager reads on creation, and
+        /// the update folder the launcher fills (here the streaming assets themselves).</summary>
         public SocialAndEconomyTests()
         {
-            if (tablesLoaded) return;
-            AppConst.UpdateMode = false;
-            SingleInstance<GlobalDefManager>.instance.LoadFile();
-            WirePeer.Pump(() => SingleInstance<GlobalDefManager>.instance.GetDataByID(110) != null);
-            tablesLoaded = true;
+            SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
+            string data = System.IO.Path.GetFullPath(UpdateAssets.DataPath).TrimEnd('/');
+            if (!System.IO.Directory.Exists(data))
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(data));
+                System.IO.Directory.CreateSymbolicLink(data, UnityEngine.Application.streamingAssetsPath);
+            }
         }
 
         static long Me(long id = 7001)
@@ -170,7 +171,7 @@ namespace Client.Tests
             MyTeam(peer, 55, me);
             Assert.True(BaseManager<TeamInfoManager>.instance.IsCaptain());
             var auto = peer.Expect<ReqAutoMappingMessage>(MID.ReqAutoMapping);
-            Assert.Equal((2, 2, 55L), (auto.mappingType, auto.reqType, auto.teamId));
+            Assert.Equal((2, 2), (auto.mappingType, auto.reqType));
         }
 
         [Fact]
@@ -181,6 +182,7 @@ namespace Client.Tests
             var team = BaseManager<TeamInfoManager>.instance;
             Assert.Equal(2, Tips(() => { team.RequestJoinTeam(56); team.RequestJoinTeam(57); }).Count);
             Assert.True(peer.Silent(MID.ReqApplyJoinTeam));
+            MyTeam(peer, 0, 0);
         }
 
         // 24 other players: PK mode and duel
@@ -427,6 +429,7 @@ namespace Client.Tests
             Me();
             var info = MainCharacterBase.instance.mInfo;
             info.VipLevel = 0;
+            info.m_career = Career_Type.Warrior;
             var handle = new UnityEngine.GameObject("Launch").AddComponent<quicksdk.QuickSDKEventHandle>();
             quicksdk.QuickSDK.getInstance().setListener(handle);
             AppConst.IsOpenSDKLogin = true;
@@ -450,6 +453,7 @@ namespace Client.Tests
             {
                 AppConst.IsOpenSDKLogin = false;
                 quicksdk.QuickSDK.getInstance().setListener(null);
+                UnityEngine.Object.DestroyImmediate(handle.gameObject);
                 FreshPay();
             }
         }

@@ -34,11 +34,20 @@ namespace Client.Tests
             // a fresh connection object for every peer, as after a new start
             new SingleInstance<TCPConnection>().Destroy();
             bool? connected = null;
+            // accept and send the unencrypted handshake (id 100000, no body) on another thread: the
+            // client's connect callback may run at once and waits 500 ms for that first frame
+            var accepted = System.Threading.Tasks.Task.Run(() =>
+            {
+                var s = listener.AcceptSocket();
+                var frame = new byte[8];
+                TCPConnection.IntToBytes(4).CopyTo(frame, 0);
+                TCPConnection.IntToBytes(100000).CopyTo(frame, 4);
+                s.Send(frame);
+                return s;
+            });
             SingleInstance<TCPConnection>.Instance.Connection("127.0.0.1", port, ok => connected = ok);
-            socket = listener.AcceptSocket();
+            socket = accepted.Result;
             stream = new NetworkStream(socket);
-            // the unencrypted handshake the client waits for: id 100000 with no body
-            Write(100000, new byte[0]);
             Pump(() => connected.HasValue);
             if (connected != true) throw new InvalidOperationException("client did not connect");
             SingleInstance<TCPConnection>.Instance.Work();

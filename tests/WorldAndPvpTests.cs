@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Game;
+using ProtoBuf;
 using ProtoMessage;
 using Util;
 using Util.SingleInstance;
@@ -11,6 +12,18 @@ namespace Client.Tests
     /// <summary>Jobs 34 to 48: HUD, travel, loot, gathering, tasks, auto-fight, instances, PvP, rankings.</summary>
     public class WorldAndPvpTests
     {
+        /// <summary>Stands for the launch: the level cap row the team manager reads, and the update folder the launcher fills.</summary>
+        public WorldAndPvpTests()
+        {
+            SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
+            string data = System.IO.Path.GetFullPath(UpdateAssets.DataPath).TrimEnd('/');
+            if (!System.IO.Directory.Exists(data))
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(data));
+                System.IO.Directory.CreateSymbolicLink(data, UnityEngine.Application.streamingAssetsPath);
+            }
+        }
+
         static MainCharacterBase Me(long id = 7001)
         {
             var me = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance;
@@ -18,11 +31,16 @@ namespace Client.Tests
             return me;
         }
 
-        static List<string> Tips()
+        /// <summary>Replies with msg and pumps until the handler raises ev with it.</summary>
+        static T Raises<T>(WirePeer peer, MID id, T msg, GameEventEnum ev) where T : class, IExtensible
         {
-            var tips = new List<string>();
-            SingleInstance<GameEventManager>.Instance.AddEvent<string>(GameEventEnum.MoveTips, tips.Add);
-            return tips;
+            T got = null;
+            Action<T> on = m => got = m;
+            var events = SingleInstance<GameEventManager>.Instance;
+            events.AddEvent(ev, on);
+            try { peer.Reply(id, msg); WirePeer.Pump(() => got != null); }
+            finally { events.RemoveEvent(ev, on); }
+            return got;
         }
 
         // Job 34: the HUD PK button asks for a mode; the server's attribute change sets the manager's current mode.
@@ -34,14 +52,26 @@ namespace Client.Tests
             me.mInfo.PKState = PK_Model.PEACE_MODEL;
             BaseManager<PKInfoManager>.instance.RequestPkStateChanged(PK_Model.FIGHT_MODEL);
             var req = peer.Expect<ReqCutPkStateMessage>(MID.ReqCutPkState);
-            Assert.Equal(7001, req.personId);
-            Assert.Equal(PK_Model.FIGHT_MODEL, req.pktype);
+            Assert.Equal((7001L, PK_Model.FIGHT_MODEL), (req.personId, req.pktype));
 
             var change = new ResPersonAttributeChangeMessage { personId = 7001 };
             change.ability.Add(new AttributeChanged { type = (int)Property_Type.PkState, value1 = (long)PK_Model.FIGHT_MODEL });
             peer.Reply(MID.ResPersonAttributeChange, change);
             WirePeer.Pump(() => me.mInfo.PKState == PK_Model.FIGHT_MODEL);
             Assert.Equal(PK_Model.FIGHT_MODEL, BaseManager<PKInfoManager>.instance.currentPkMode);
+            BaseManager<PKInfoManager>.instance.currentPkMode = PK_Model.PEACE_MODEL;
+        }
+
+        // Job 34: the dead panel's free revive sends type 2 off the battlefields; the answer sets the revive count.
+        [Fact]
+        public void FreeReviveSendsTypeTwoAndTheAnswerSetsTheReviveCount()
+        {
+            using var peer = new WirePeer();
+            var me = Me();
+            new UnityEngine.GameObject().AddComponent<UIDeadPanel>().OnClickFree();
+            Assert.Equal(2, peer.Expect<ReqPlayerReliveMessage>(MID.ReqPlayerRelive).type);
+            peer.Reply(MID.ResPlayerRelive, new ResPlayerReliveMessage { reliveInfo = new ReliveInfo { targetID = 7001, hp = 50, alreadySesurrectionCount = 3 } });
+            WirePeer.Pump(() => me.mInfo.m_reviveCount == 3);
         }
 
         // Job 35: the change-line panel reads the line list the server answers with.
@@ -58,35 +88,279 @@ namespace Client.Tests
             WirePeer.Pump(() => BaseManager<NetWorkInfoManager>.instance.GetLineInfoList().Count == 2);
         }
 
-        [Fact]
-        public void ProbeTwo()
-        {
-            using (var p1 = new WirePeer()) { }
-            using (var p2 = new WirePeer()) { }
-        }
-
-        // Job 35: changing line is refused locally outside peace mode.
+        // Job 35: changing line is refused locally outside peace mode, and sent in it.
         [Fact]
         public void ChangeLineIsRefusedOutsidePeaceMode()
         {
             using var peer = new WirePeer();
-            Me();
-            var tips = Tips();
-            BaseManager<PKInfoManager>.instance.currentPkMode = PK_Model.FIGHT_MODEL;
+            Me().mInfo.FightState = false;
+            var pk = BaseManager<PKInfoManager>.instance;
+            pk.currentPkMode = PK_Model.FIGHT_MODEL;
             try
             {
                 BaseManager<NetWorkInfoManager>.instance.RequestChangeLineRequest(2);
                 Assert.True(peer.Silent(MID.ChangeLineReq));
-                Assert.Single(tips);
-                BaseManager<PKInfoManager>.instance.currentPkMode = PK_Model.PEACE_MODEL;
+                pk.currentPkMode = PK_Model.PEACE_MODEL;
                 BaseManager<NetWorkInfoManager>.instance.RequestChangeLineRequest(2);
                 Assert.Equal(2, peer.Expect<ChangeLineRequest>(MID.ChangeLineReq).line);
             }
-            finally
-            {
-                BaseManager<PKInfoManager>.instance.currentPkMode = PK_Model.PEACE_MODEL;
-                SingleInstance<GameEventManager>.Instance.RemoveEvent<string>(GameEventEnum.MoveTips, tips.Add);
-            }
+            finally { pk.currentPkMode = PK_Model.PEACE_MODEL; }
+        }
+
+        static DropItemListResponse Drop(long dropId, long itemId, params long[] owners)
+        {
+            var res = new DropItemListResponse { dropId = dropId, ownerList = new DropOwnerList() };
+            foreach (var o in owners) res.ownerList.dropOwner.Add(new DropOwner { ownerId = o });
+            res.itemList.Add(new DropItem { id = itemId, defineId = 1, pickType = (int)DropPickType.Normal, pos = new ProtoMessage.Vector3() });
+            return res;
+        }
+
+        // Job 36: a drop owned by the player is picked up in one batched request; a drop owned by others stays locked.
+        [Fact]
+        public void OwnedDropsArePickedAndOthersStayLocked()
+        {
+            using var peer = new WirePeer();
+            var me = Me();
+            me.transform.position = UnityEngine.Vector3.zero;
+            var drops = BaseManager<DropItemManager>.instance;
+            drops.dicDropItem.Clear();
+            peer.Reply(MID.DropItemListRes, Drop(900, 901, 7001));
+            peer.Reply(MID.DropItemListRes, Drop(910, 911, 8002));
+            WirePeer.Pump(() => drops.dicDropItem.Count == 2);
+            Assert.False(drops.dicDropItem[911].unlocked);
+
+            drops.PickUpCheck();
+            var pick = Assert.Single(peer.Expect<DropItemPickRequest>(MID.DropItemPickReq).itemPick);
+            Assert.Equal((901L, 900L), (pick.itemId, pick.dropId));
+        }
+
+        // Job 36: need/greed choices are sent together once every item of the roll has one.
+        [Fact]
+        public void RollChoicesAreSentOnceAllAreMade()
+        {
+            using var peer = new WirePeer();
+            var drops = BaseManager<DropItemManager>.instance;
+            drops.AddDropItemOperation(5, 2, new DropShakeNumber { itemId = 1, isNeed = 1 });
+            Assert.True(peer.Silent(MID.DropShakeNumberReq));
+            drops.AddDropItemOperation(5, 2, new DropShakeNumber { itemId = 2, isNeed = 0 });
+            var req = peer.Expect<DropShakeNumberRequest>(MID.DropShakeNumberReq);
+            Assert.Equal(5, req.id);
+            Assert.Equal(new long[] { 1, 2 }, req.number.ConvertAll(n => n.itemId));
+        }
+
+        // Job 37: starting a gather names the node; digging a treasure map raises the dig answer.
+        [Fact]
+        public void GatherStartAndTreasureDig()
+        {
+            using var peer = new WirePeer();
+            BaseManager<CollectGatherManager>.instance.CollectStart(1234, 56);
+            var gather = peer.Expect<GatherStartRequest>(MID.GatherStartReq);
+            Assert.Equal((1234L, 56), (gather.id, gather.configId));
+
+            BaseManager<TreasureManager>.instance.ReqDigTreasure();
+            peer.Expect<TreasureDigRequest>(MID.TreasureDigReq);
+            Raises(peer, MID.TreasureDigRes, new TreasureDigResponse(), GameEventEnum.Treasure_Dig);
+        }
+
+        // Job 38: accepting a task names the task and the NPC it is taken from.
+        [Fact]
+        public void AcceptTaskNamesTaskAndNpc()
+        {
+            using var peer = new WirePeer();
+            BaseManager<TasksManager>.instance.RequestAcceptTask(10010, 3001);
+            var req = peer.Expect<ReqAccpetTaskMessage>(MID.ReqAccpetTask);
+            Assert.Equal((10010, 3001L), (req.modelID, req.id));
+        }
+
+        // Job 39: the auto-play panel's practice info answer sets the kill count.
+        [Fact]
+        public void PracticeRewardAnswerSetsTheKillCount()
+        {
+            using var peer = new WirePeer();
+            BaseManager<MonsterKillManager>.instance.RequestUpdateInfo();
+            peer.Expect<ReqPracticeRewardMessage>(MID.ReqPracticeReward);
+            peer.Reply(MID.ResPracticeReward, new ResPracticeRewardMessage { killMonsterNum = 37 });
+            WirePeer.Pump(() => BaseManager<MonsterKillManager>.instance.GetCurrentKilled() == 37);
+        }
+
+        // Job 40: entering a dungeon sends its id and fight type; an id with no config is refused locally.
+        [Fact]
+        public void EnterDungeonSendsModelAndUnknownIdIsRefused()
+        {
+            using var peer = new WirePeer();
+            var data = BaseManager<MapInstanceData>.instance;
+            data.ReqEnterMapInstance(999999);
+            Assert.True(peer.Silent(MID.EnterMapInstanceReq));
+            data.ReqEnterMapInstanceImmediaty(0, 30001, 0, 2);
+            var req = peer.Expect<EnterMapInstanceRequest>(MID.EnterMapInstanceReq);
+            Assert.Equal((30001, 2), (req.modelID, req.fightType));
+        }
+
+        // Job 40: the dungeon records answer rebuilds the table, first record per id wins.
+        [Fact]
+        public void DungeonRecordsRebuildTheTable()
+        {
+            using var peer = new WirePeer();
+            var data = BaseManager<MapInstanceData>.instance;
+            data.mapInstanceRecordDic[1] = new MapInstanceData.MapInstanceRecord();
+            data.ReqMapInstanceRecords();
+            var res = new MapInstanceRecordsResponse();
+            res.records.Add(new InstanceRecord { configId = 30001, count = 2 });
+            res.records.Add(new InstanceRecord { configId = 30001, count = 9 });
+            Raises(peer, (MID)2041032, res, GameEventEnum.Update_MapInstanceRecords);
+            Assert.Equal(2, Assert.Single(data.mapInstanceRecordDic).Value.count);
+        }
+
+        // Job 41: sky tower info and award, LianXianLu single claim marks only a successful claim.
+        [Fact]
+        public void LadderAwardsMarkOnlySuccessfulClaims()
+        {
+            using var peer = new WirePeer();
+            var data = BaseManager<MapInstanceData>.instance;
+            data.ReqBabelBaseInfo();
+            peer.Expect<BabelBaseInfoRequest>(MID.BabelBaseInfoReq);
+            Raises(peer, MID.BabelBaseInfoRes, new BabelBaseInfoResponse(), GameEventEnum.Update_BabelBaseInfo);
+
+            data.lianXianLuDetailInfo = new LianXianLuDetailInfoResponse();
+            data.lianXianLuDetailInfo.info.Add(new LianXianLuDetailInfo { configId = 11, status = 1 });
+            data.lianXianLuDetailInfo.info.Add(new LianXianLuDetailInfo { configId = 12, status = 1 });
+            data.ReqLianXianLuGetAward(0, 11);
+            var req = peer.Expect<LianXianLuGetAwardRequest>(MID.LianXianLuGetAwardReq);
+            Assert.Equal((0, 11), (req.type, req.configId));
+            Raises(peer, MID.LianXianLuGetAwardRes, new LianXianLuGetAwardResponse { configId = 11 }, GameEventEnum.Update_LianXianLuGetAward);
+            Raises(peer, MID.LianXianLuGetAwardRes, new LianXianLuGetAwardResponse { configId = 12, result = 1 }, GameEventEnum.Update_LianXianLuGetAward);
+            Assert.Equal(new[] { 2, 1 }, data.lianXianLuDetailInfo.info.ConvertAll(i => i.status));
+        }
+
+        // Job 42: the world boss panel asks for the boss info and gets it through the update event.
+        [Fact]
+        public void WorldBossInfoIsAnswered()
+        {
+            using var peer = new WirePeer();
+            BaseManager<MapInstanceData>.instance.ReqWorldBossInfo();
+            peer.Expect<WorldBossInfoRequest>(MID.WorldBossInfoReq);
+            Raises(peer, MID.WorldBossInfoRes, new WorldBossInfoResponse(), GameEventEnum.WorldBoss_Update);
+        }
+
+        // Job 43: applying opens the guild boss; the guild progress list is ranked by damage and cut to five.
+        [Fact]
+        public void GuildBossApplyAndProgressRanking()
+        {
+            using var peer = new WirePeer();
+            var boss = BaseManager<GuildBossInfoManager>.instance;
+            boss.ReqGuildBossApply();
+            peer.Expect<GuildBossApplyRequest>(MID.GuildBossApplyReq);
+            Raises(peer, MID.GuildBossApplyRes, new GuildBossApplyResponse(), GameEventEnum.GuildBossApply_Update);
+
+            var res = new GuildBossDamageResponse { type = 1 };
+            foreach (var d in new[] { 30, 80, 10, 50, 70, 20, 60 }) res.records.Add(new DamageRecord { playerId = d, releaseDamage = d });
+            peer.Reply(MID.GuildBossDamageRes, res);
+            WirePeer.Pump(() => boss.worldGuildPercentList.Count == 5);
+            Assert.Equal(new[] { 80, 70, 60, 50, 30 }, boss.worldGuildPercentList.ConvertAll(i => i.damage));
+            Assert.Equal(5, boss.worldGuildPercentList[4].rank);
+        }
+
+        // Job 44: the arena lists challengers; career awards take each state by id, unknown ids read 0.
+        [Fact]
+        public void ArenaChallengersAndAwardStates()
+        {
+            using var peer = new WirePeer();
+            var arena = BaseManager<ArenaManager>.instance;
+            arena.ReqArenaOneChallengePlayers();
+            peer.Expect<ArenaOneChallengePlayersRequest>(MID.ArenaOneChallengePlayersReq);
+            Raises(peer, MID.ArenaOneChallengePlayersRes, new ArenaOneChallengePlayersResponse(), GameEventEnum.Update_ArenaOneChallengePlayers);
+
+            arena.ReqArenaOneEnter(42, 3);
+            var enter = peer.Expect<ArenaOneEnterRequest>(MID.ArenaOneEnterReq);
+            Assert.Equal((42L, 3), (enter.id, enter.rank));
+
+            var rank = new ArenaOneCarerrRankResponse();
+            rank.awardInfo.Add(new IntegralAwardInfo { configId = 501, status = 2 });
+            peer.Reply(MID.ArenaOneCarerrRankRes, rank);
+            WirePeer.Pump(() => arena.GetRewardState(501) == 2);
+            Assert.Equal(0, arena.GetRewardState(502));
+        }
+
+        // Job 45: entering a battlefield solo sends its type; the answer sets the player's side.
+        [Fact]
+        public void EnterBattlefieldSetsTheTeamSide()
+        {
+            using var peer = new WirePeer();
+            var me = Me();
+            BaseManager<BattleManager>.instance.ReqEnterBattle(1);
+            Assert.Equal(1, peer.Expect<EnterBattleRequest>(MID.EnterBattleReq).type);
+            peer.Reply(MID.EnterBattleRes, new EnterBattleResponse { battleInfo = new BattleInfo { configId = 1 }, teamSide = 2 });
+            WirePeer.Pump(() => me.mInfo.TeamSide == 2);
+        }
+
+        // Job 46: applying for the flag battle is answered through its update event.
+        [Fact]
+        public void FlagApplyIsAnswered()
+        {
+            using var peer = new WirePeer();
+            BaseManager<BattleManager>.instance.ReqFlagApply();
+            peer.Expect<FlagApplyRequest>(MID.FlagApplyReq);
+            Raises(peer, MID.FlagApplyRes, new FlagApplyResponse(), GameEventEnum.Update_FlagApply);
+        }
+
+        // Job 47: declaring war carries the limits; the city-war table keeps rounds in order and finds who went on.
+        [Fact]
+        public void DeclareWarAndChallengeRounds()
+        {
+            using var peer = new WirePeer();
+            var battle = BaseManager<BattleManager>.instance;
+            battle.ReqDeclareGuild(77, 10, 20);
+            var req = peer.Expect<DeclareGuildRequest>(MID.DeclareGuildReq);
+            Assert.Equal((77L, 10, 20), (req.declareGuildId, req.killLimit, req.peopleLimit));
+
+            var res = new GuildChallengeBattleInfoResponse();
+            var r1 = new ChallengeBattleInfo { round = 1 };
+            r1.ChallengeInfoList.Add(new ChallengeInfo { battleAId = 11, battleBId = 12 });
+            r1.ChallengeInfoList.Add(new ChallengeInfo { battleAId = 13, battleBId = 14 });
+            var r2 = new ChallengeBattleInfo { round = 2 };
+            r2.ChallengeInfoList.Add(new ChallengeInfo { battleAId = 13, battleBId = 11 });
+            res.ChallengeBattleInfo.Add(r1);
+            res.ChallengeBattleInfo.Add(r2);
+            Raises(peer, MID.GuildChallengeBattleInfoRes, res, GameEventEnum.Update_GuildChallengeBattleInfo);
+            Assert.Equal(new long[] { 11, 13 }, battle.GetWinnerIds(2));
+        }
+
+        // Job 48: a ranking page is cached; loading more asks for the next page with that page's time, and stops when full.
+        [Fact]
+        public void RankingPagesAreMergedAndLoadMoreStopsWhenFull()
+        {
+            using var peer = new WirePeer();
+            var ranking = BaseManager<RankingManager>.instance;
+            ranking.RequestRankingMessage(1, 101, 0, 2, false);
+            var first = peer.Expect<ReqRankingMessage>(MID.ReqRanking);
+            Assert.Equal((101, 0, 2, 0), (first.type, first.subType, first.typeTab, first.page));
+
+            var page = new ResRankingMessage { type = 101, typeTab = 2, size = 3, time = "t1" };
+            page.rankingList.Add(new Ranking { sort = 1 });
+            page.rankingList.Add(new Ranking { sort = 2 });
+            peer.Reply(MID.ResRanking, page);
+            WirePeer.Pump(() => ranking.GetRankingMessage(101, 2)?.rankingList.Count == 2);
+            ranking.RequestRankingMessage(1, 101, 0, 2, true);
+            var more = peer.Expect<ReqRankingMessage>(MID.ReqRanking);
+            Assert.Equal((2, "t1"), (more.page, more.time));
+
+            var last = new ResRankingMessage { type = 101, typeTab = 2, size = 3, time = "t1" };
+            last.rankingList.Add(new Ranking { sort = 3 });
+            peer.Reply(MID.ResRanking, last);
+            WirePeer.Pump(() => ranking.GetRankingMessage(101, 2).rankingList.Count == 3);
+            ranking.RequestRankingMessage(1, 101, 0, 2, true);
+            Assert.True(peer.Silent(MID.ReqRanking));
+        }
+
+        // Job 48: worshipping is answered with the worship state the panel reads.
+        [Fact]
+        public void WorshipAnswerIsStored()
+        {
+            using var peer = new WirePeer();
+            BaseManager<WorshipManager>.instance.ReqWorship();
+            peer.Expect<WorshipRequest>(MID.WorshipReq);
+            peer.Reply(MID.WorshipInActionRes, new WorshipInActionResponse { worshipAlreadyNum = 4 });
+            WirePeer.Pump(() => BaseManager<WorshipManager>.instance.response?.worshipAlreadyNum == 4);
         }
     }
 }

@@ -588,14 +588,11 @@ namespace Game
                     MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.PlayHUD(HUDShowMode.NoChange);
                     break;
                 case Property_Type.PkState:
-                    // The event gets the new mode, but the PK manager receives the old PKState
-                    // because the field is assigned after that call; keep this order if the
-                    // manager relies on it.
                     if((int)this.PKState != (int)info.value1)
                     {
                         SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MainCharacterPKStateChanged, (PK_Model)info.value1);
                     }
-                    BaseManager<PKInfoManager>.instance.ReceivePKStateChanged(PKState);
+                    BaseManager<PKInfoManager>.instance.ReceivePKStateChanged((PK_Model)info.value1);
                     this.PKState = (PK_Model)info.value1;
                     break;
                 case Property_Type.IntensifyAwaken:

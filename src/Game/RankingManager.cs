@@ -227,8 +227,6 @@ namespace Game
         /// </summary>
         public void RequestRankingMessage(int type, int subType, int typeTab, int typeSubTab, bool isLoadMore)
         {
-            // Size and count are looked up with typeSubTab while the time below uses typeTab, so
-            // they read different cache entries unless the two tabs match.
             int rankSize = GetRankingMessageSize(subType, typeSubTab);
             int pageCount = GetRankingMessagePageCount(subType, typeSubTab);
 
@@ -246,7 +244,7 @@ namespace Game
                 subType = typeTab,
                 typeTab = typeSubTab,
                 page = pageCount,
-                time = GetRankingMessageTime(subType, typeTab),
+                time = GetRankingMessageTime(subType, typeSubTab),
             };
 
             TCPConnection.Instance.Send(MID.ReqRanking, request);

@@ -113,6 +113,19 @@ namespace ProtoNetWorkMessage
     }
 
     /// <summary>
+    /// 背包列表协议: the reply to RequestItemList; ItemBagPack.SetInfoByMessage refreshes the bag UI.
+    /// </summary>
+    public class ProcesserBackPack_BackPackListResponse : ProcesserBase<BackPackListResponse, ProcesserBackPack_BackPackListResponse>
+    {
+        public const int ID = 206101;
+
+        public override void process()
+        {
+            BaseManager<ItemBagPack>.Instance.SetInfoByMessage(this.m_ProtoObj);
+        }
+    }
+
+    /// <summary>
     /// 出售背包物品协议
     /// </summary>
     public class ProcesserBackPack_SellResponse : ProcesserBase<BackPackSellResponse, ProcesserBackPack_SellResponse>

@@ -189,14 +189,14 @@ namespace UnityEngine
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
                         f.SetValue(c, list);
                     }
-                    bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract;
+                    bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
                     Transform named = FindNamed(c.transform, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
-                    if (engine && named == null) continue;
+                    if (named == null && (engine || ft.IsAbstract)) continue;
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || c.transform is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(c.transform); GameObject.s_All.Remove(child); }
-                    object value = isGo ? child : (object)(child.GetComponent(ft) ?? child.AddComponent(ft));
+                    object value = isGo ? child : (object)(child.GetComponent(ft) ?? (ft.IsAbstract ? null : child.AddComponent(ft)));
                     f.SetValue(c, value);
                 }
         }
