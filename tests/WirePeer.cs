@@ -31,8 +31,9 @@ namespace Client.Tests
             NetWorkStateData.GetInstance();
             var finder = SingleInstance<MessageClassFinder>.GetInstance();
             Pump(() => { try { return finder.GetMessageBuilder((int)MID.Login_HeartBeatRes) != null; } catch (NullReferenceException) { return false; } });
-            // a fresh connection object for every peer, as after a new start
+            // a fresh connection and message queue for every peer, as after a new start
             new SingleInstance<TCPConnection>().Destroy();
+            SingleInstance<MessageProcesser>.Instance.Destroy();
             bool? connected = null;
             // accept and send the unencrypted handshake (id 100000, no body) on another thread: the
             // client's connect callback may run at once and waits 500 ms for that first frame

@@ -17,7 +17,7 @@ namespace Client.Tests
         {
             SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
             string data = System.IO.Path.GetFullPath(UpdateAssets.DataPath).TrimEnd('/');
-            if (!System.IO.Directory.Exists(data))
+            if (!System.IO.Directory.Exists(data) && new System.IO.FileInfo(data).LinkTarget == null)
             {
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(data));
                 System.IO.Directory.CreateSymbolicLink(data, UnityEngine.Application.streamingAssetsPath);
