@@ -12,16 +12,25 @@ namespace Client.Tests
     /// <summary>Jobs 19-33: social (chat, mail, friends, mentor, team, PK, trade, guild, voice) and economy (shop, market, life skills, recharge, SDK pay).</summary>
     public class SocialAndEconomyTests
     {
-        /// <summary>Stands for the launch's table load: the level cap row the team manager reads on creation, and
-        /// the update folder the launcher fills (here the streaming assets themselves).</summary>
-        public SocialAndEconomyTests()
+        static bool s_assetsCopied;
+
+        public SocialAndEconomyTests() : this("") { }
+
+        /// <summary>Stands for the launch: the project root (engine stand-in), the level cap row the team manager reads on creation, and the update
+        /// folder (UpdateAssets.DataPath) that the launcher's update step fills from the streaming assets.</summary>
+        SocialAndEconomyTests(string _, [System.Runtime.CompilerServices.CallerFilePath] string self = "")
         {
             SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
-            string data = System.IO.Path.GetFullPath(UpdateAssets.DataPath).TrimEnd('/');
-            if (!System.IO.Directory.Exists(data))
+            string repo = System.IO.Path.GetFullPath(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(self), ".."));
+            Environment.SetEnvironmentVariable("UNITY_STUB_ROOT", repo);
+            string from = System.IO.Path.Combine(repo, "Assets", "StreamingAssets"), to = System.IO.Path.GetFullPath(UpdateAssets.DataPath);
+            if (s_assetsCopied || !System.IO.Directory.Exists(from)) return;
+            s_assetsCopied = true;
+            foreach (string f in System.IO.Directory.GetFiles(from, "*", System.IO.SearchOption.AllDirectories))
             {
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(data));
-                System.IO.Directory.CreateSymbolicLink(data, UnityEngine.Application.streamingAssetsPath);
+                string target = System.IO.Path.Combine(to, System.IO.Path.GetRelativePath(from, f));
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                System.IO.File.Copy(f, target, true);
             }
         }
 
@@ -238,7 +247,7 @@ namespace Client.Tests
         {
             using var peer = new WirePeer();
             var guild = BaseManager<GuildInfoManager>.instance;
-            peer.Reply(MID.ResMyGuild, new ResMyGuildMessage { status = true, guildMember = new GuildMember { member_post = GuildPost.UNIONBADGE } });
+            peer.Reply(MID.ResMyGuild, new ResMyGuildMessage { status = true, guildEntity = new GuildEntity { guildName = "Oak" }, guildMember = new GuildMember { member_post = GuildPost.UNIONBADGE } });
             WirePeer.Pump(() => guild.HasJoinedGuild() && guild.GetSelfMemberInfo()?.member_post == GuildPost.UNIONBADGE);
             Assert.Single(Tips(guild.RequestQuitGuild));
             Assert.True(peer.Silent(MID.ReqExitGuild));
