@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
+using System.IO;
 using Game;
 using ProtoMessage;
 using Util;
@@ -21,16 +21,16 @@ namespace Client.Tests
         SocialAndEconomyTests(string _, [System.Runtime.CompilerServices.CallerFilePath] string self = "")
         {
             SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
-            string repo = System.IO.Path.GetFullPath(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(self), ".."));
+            string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(self), ".."));
             Environment.SetEnvironmentVariable("UNITY_STUB_ROOT", repo);
-            string from = System.IO.Path.Combine(repo, "Assets", "StreamingAssets"), to = System.IO.Path.GetFullPath(UpdateAssets.DataPath);
-            if (s_assetsCopied || !System.IO.Directory.Exists(from)) return;
+            string from = Path.Combine(repo, "Assets", "StreamingAssets"), to = Path.GetFullPath(UpdateAssets.DataPath);
+            if (s_assetsCopied || !Directory.Exists(from)) return;
             s_assetsCopied = true;
-            foreach (string f in System.IO.Directory.GetFiles(from, "*", System.IO.SearchOption.AllDirectories))
+            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
             {
-                string target = System.IO.Path.Combine(to, System.IO.Path.GetRelativePath(from, f));
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
-                System.IO.File.Copy(f, target, true);
+                string target = Path.Combine(to, Path.GetRelativePath(from, f));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(f, target, true);
             }
         }
 
@@ -388,7 +388,8 @@ namespace Client.Tests
         // 32 recharge and VIP
         static GamePay FreshPay()
         {
-            if (UnityEngine.GameObject.Find("UIRootCanvas") == null) new UnityEngine.GameObject("UIRootCanvas").AddComponent<EffectQueuePlay>();
+            var root = UnityEngine.GameObject.Find("UIRootCanvas") ?? new UnityEngine.GameObject("UIRootCanvas");
+            if (root.GetComponent<EffectQueuePlay>() == null) root.AddComponent<EffectQueuePlay>();
             var pay = SingleInstance<GamePay>.instance;
             if (pay.rechargeCoroutine != null) pay.StopRechargeCoroutine();
             return pay;

@@ -37,17 +37,20 @@ namespace Client.Tests
             bool? connected = null;
             // accept and send the unencrypted handshake (id 100000, no body) on another thread: the
             // client's connect callback may run at once and waits 500 ms for that first frame
-            var accepted = System.Threading.Tasks.Task.Run(() =>
+            Socket accepted = null;
+            var acceptor = new Thread(() =>
             {
                 var s = listener.AcceptSocket();
                 var frame = new byte[8];
                 TCPConnection.IntToBytes(4).CopyTo(frame, 0);
                 TCPConnection.IntToBytes(100000).CopyTo(frame, 4);
                 s.Send(frame);
-                return s;
+                accepted = s;
             });
+            acceptor.Start();
             SingleInstance<TCPConnection>.Instance.Connection("127.0.0.1", port, ok => connected = ok);
-            socket = accepted.Result;
+            acceptor.Join();
+            socket = accepted;
             stream = new NetworkStream(socket);
             Pump(() => connected.HasValue);
             if (connected != true) throw new InvalidOperationException("client did not connect");

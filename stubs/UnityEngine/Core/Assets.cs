@@ -163,27 +163,32 @@ namespace UnityEngine
         }
         public static GameObject Load(string hookFile, string name) => Build(name, File.ReadAllLines(hookFile, Encoding.UTF8));
 
-        static void FillFields(Component c)
+        static void FillFields(Component c) => FillFields(c, c.transform);
+        // `c` is a component or a [Serializable] plain object whose fields look below `scope`.
+        static void FillFields(object c, Transform scope)
         {
             // An engine component (e.g. ScrollRect.m_Content) takes only a child the hook names ("Content"); it gets no blank one.
-            for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            for (Type t = c.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool engine = t.Assembly == typeof(Object).Assembly;
                     if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false) || engine)) continue;
                     Type ft = f.FieldType;
                     // As the engine's serializer does, a serialized array or list is never null; the children of a child
-                    // named after it are its elements.
+                    // named after it are its elements; a [Serializable] plain element is filled from its child.
                     if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
                     {
                         Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
-                        Transform holder = FindNamed(c.transform, f.Name);
+                        Transform holder = FindNamed(scope, f.Name);
+                        bool plain = et.IsSerializable && !typeof(Object).IsAssignableFrom(et) && !et.IsAbstract && et.IsClass && et != typeof(string);
                         var items = new List<object>();
-                        if (holder != null && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
+                        if (holder != null && (plain || et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
                             for (int i = 0; i < holder.childCount; i++)
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
-                                items.Add(et == typeof(GameObject) ? e : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
+                                object o = plain ? Activator.CreateInstance(et, true) : null;
+                                if (plain) FillFields(o, e.transform);
+                                items.Add(plain ? o : et == typeof(GameObject) ? e : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
                             }
                         IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
@@ -192,10 +197,10 @@ namespace UnityEngine
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
-                    Transform named = FindNamed(c.transform, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
+                    Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
                     if (named == null && (engine || ft.IsAbstract)) continue;
-                    GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || c.transform is RectTransform);
-                    if (named == null) { child.transform.SetParentRaw(c.transform); GameObject.s_All.Remove(child); }
+                    GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || scope is RectTransform);
+                    if (named == null) { child.transform.SetParentRaw(scope); GameObject.s_All.Remove(child); }
                     object value = isGo ? child : (object)(child.GetComponent(ft) ?? (ft.IsAbstract ? null : child.AddComponent(ft)));
                     f.SetValue(c, value);
                 }
