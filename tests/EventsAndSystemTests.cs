@@ -13,23 +13,9 @@ namespace Client.Tests
     {
         static GameEventManager Events => SingleInstance<GameEventManager>.Instance;
 
-        static bool s_assetsCopied;
-
-        public EventsAndSystemTests() : this("") { }
-
-        EventsAndSystemTests(string _, [System.Runtime.CompilerServices.CallerFilePath] string self = "")
+        public EventsAndSystemTests()
         {
-            // Resources are read from the update folder (UpdateAssets.DataPath, relative to the working
-            // directory) that the launcher's update step fills from the streaming assets; copied once here.
-            string from = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(self), "..", "Assets", "StreamingAssets"), to = System.IO.Path.GetFullPath(UpdateAssets.DataPath);
-            if (s_assetsCopied || !System.IO.Directory.Exists(from)) return;
-            s_assetsCopied = true;
-            foreach (string f in System.IO.Directory.GetFiles(from, "*", System.IO.SearchOption.AllDirectories))
-            {
-                string target = System.IO.Path.Combine(to, System.IO.Path.GetRelativePath(from, f));
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
-                System.IO.File.Copy(f, target, true);
-            }
+            Launch.Prepare();
         }
 
         /// <summary>Runs the client's network step for a while (for answers whose effect is a new request).</summary>

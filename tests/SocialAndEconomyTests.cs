@@ -12,26 +12,9 @@ namespace Client.Tests
     /// <summary>Jobs 19-33: social (chat, mail, friends, mentor, team, PK, trade, guild, voice) and economy (shop, market, life skills, recharge, SDK pay).</summary>
     public class SocialAndEconomyTests
     {
-        static bool s_assetsCopied;
-
-        public SocialAndEconomyTests() : this("") { }
-
-        /// <summary>Stands for the launch: the project root (engine stand-in), the level cap row the team manager reads on creation, and the update
-        /// folder (UpdateAssets.DataPath) that the launcher's update step fills from the streaming assets.</summary>
-        SocialAndEconomyTests(string _, [System.Runtime.CompilerServices.CallerFilePath] string self = "")
+        public SocialAndEconomyTests()
         {
-            SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
-            string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(self), ".."));
-            Environment.SetEnvironmentVariable("UNITY_STUB_ROOT", repo);
-            string from = Path.Combine(repo, "Assets", "StreamingAssets"), to = Path.GetFullPath(UpdateAssets.DataPath);
-            if (s_assetsCopied || !Directory.Exists(from)) return;
-            s_assetsCopied = true;
-            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(to, Path.GetRelativePath(from, f));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(f, target, true);
-            }
+            Launch.Prepare();
         }
 
         static long Me(long id = 7001)

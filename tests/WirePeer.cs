@@ -12,6 +12,32 @@ using Util.SingleInstance;
 namespace Client.Tests
 {
     /// <summary>
+    /// What the start leaves behind that the jobs read: the project folder for the engine stand-in, the update
+    /// folder (UpdateAssets.DataPath) that the launcher's update step fills from the streaming assets, and the
+    /// level-cap row (GlobalDef 110) that the team manager reads.
+    /// </summary>
+    public static class Launch
+    {
+        static bool s_assetsCopied;
+
+        public static void Prepare([System.Runtime.CompilerServices.CallerFilePath] string self = "")
+        {
+            SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
+            if (s_assetsCopied) return;
+            s_assetsCopied = true;
+            string repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(self), ".."));
+            Environment.SetEnvironmentVariable("UNITY_STUB_ROOT", repo);
+            string from = Path.Combine(repo, "Assets", "StreamingAssets"), to = Path.GetFullPath(UpdateAssets.DataPath);
+            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, Path.GetRelativePath(from, f));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(f, target, true);
+            }
+        }
+    }
+
+    /// <summary>
     /// Plays the game server's side of one client connection in a test: it accepts the client's own
     /// TCPConnection, speaks its framing ([int32 BE length = 4 + body][int32 BE id][protobuf body]),
     /// reads the requests the client sends and writes replies that the client's handlers process.

@@ -12,16 +12,9 @@ namespace Client.Tests
     /// <summary>Jobs 34 to 48: HUD, travel, loot, gathering, tasks, auto-fight, instances, PvP, rankings.</summary>
     public class WorldAndPvpTests
     {
-        /// <summary>Stands for the launch: the level cap row the team manager reads, and the update folder the launcher fills.</summary>
         public WorldAndPvpTests()
         {
-            SingleInstance<GlobalDefManager>.instance.data[110] = new GlobalDef { m_id = 110, m_value = "100" };
-            string data = System.IO.Path.GetFullPath(UpdateAssets.DataPath).TrimEnd('/');
-            if (!System.IO.Directory.Exists(data) && new System.IO.FileInfo(data).LinkTarget == null)
-            {
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(data));
-                System.IO.Directory.CreateSymbolicLink(data, UnityEngine.Application.streamingAssetsPath);
-            }
+            Launch.Prepare();
         }
 
         static MainCharacterBase Me(long id = 7001)
@@ -287,6 +280,7 @@ namespace Client.Tests
         {
             using var peer = new WirePeer();
             var me = Me();
+            BaseManager<TeamInfoManager>.instance.GetSelfTeamInfo().teamId = 0; // not in a team
             BaseManager<BattleManager>.instance.ReqEnterBattle(1);
             Assert.Equal(1, peer.Expect<EnterBattleRequest>(MID.EnterBattleReq).type);
             peer.Reply(MID.EnterBattleRes, new EnterBattleResponse { battleInfo = new BattleInfo { configId = 1 }, teamSide = 2 });
