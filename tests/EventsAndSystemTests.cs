@@ -255,20 +255,6 @@ namespace Client.Tests
             Assert.Equal(77, hero.mInfo.HP);
         }
 
-        // Job 59: a bundle built with the format's own helpers is decrypted and its Lua runs.
-        [Fact(Skip = "RSAHelper uses a named CspParameters key container: PlatformNotSupportedException off Windows")]
-        public void HotfixBundleScriptRuns()
-        {
-            string path = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, "HF_Bundle");
-            byte[] key = Hotfix.DESHelper.CreateKey(), iv = Hotfix.DESHelper.CreateIV();
-            string script = LitJson.JsonMapper.ToJson(new Hotfix.HotfixBundle { hotfixScript = "CS.UnityEngine.PlayerPrefs.SetString('hotfix', 'ran')" });
-            var bundle = new Hotfix.HotfixAssetBundle { a = Hotfix.RSAHelper.Encrypt(key), b = Hotfix.RSAHelper.Encrypt(iv),
-                c = Convert.ToBase64String(Hotfix.DESHelper.Encrypt(System.Text.Encoding.Default.GetBytes(script), key, iv)) };
-            System.IO.File.WriteAllText(path, LitJson.JsonMapper.ToJson(bundle));
-            try { Hotfix.HotfixHelper.LoadHotfix(null); }
-            finally { System.IO.File.Delete(path); }
-            Assert.Equal("ran", UnityEngine.PlayerPrefs.GetString("hotfix"));
-        }
 
         // Job 59: without a bundle the start goes on (Launcher connects in the callback).
         [Fact]
