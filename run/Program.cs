@@ -1,7 +1,10 @@
 // The start of a local run (stand-in for the engine's player start): builds the objects of the boot scene that
 // Launcher, the update step and the UI look up, points every address the client uses at the stand-in game
 // server on 127.0.0.1 (stubs/GameServer), then runs the stand-in engine's player loop until the game quits.
-// Standard input drives the screen (see ConsoleDevice). Options: --http PORT or GAMESERVER_HTTP_PORT (8680).
+// Standard input drives the screen (see ConsoleDevice). Options: --http PORT or GAMESERVER_HTTP_PORT (8680);
+// --work DIR, the scratch folder (default client-run-<port> in the temp folder; a second program beside the first
+// takes its own), which also holds the device's persistent data (PlayerPrefs); --set FIELD=VALUE sets a field of
+// the boot scene's Launcher as its inspector does (e.g. --set isGuestMode=true, --set 播放开场副本=true).
 using System;
 using System.IO;
 using System.Reflection;
@@ -13,18 +16,31 @@ public static class Run
 {
     public static int Main(string[] args)
     {
-        string port = Environment.GetEnvironmentVariable("GAMESERVER_HTTP_PORT") ?? "8680";
+        string port = Environment.GetEnvironmentVariable("GAMESERVER_HTTP_PORT") ?? "8680", work = null;
         for (int i = 0; i + 1 < args.Length; i++)
             if (args[i] == "--http") port = args[i + 1];
+            else if (args[i] == "--work") work = Path.GetFullPath(args[i + 1]);
+        work = work ?? Path.Combine(Path.GetTempPath(), "client-run-" + port);
+        if (Environment.GetEnvironmentVariable("UNITY_STUB_PERSISTENT") == null)
+            Environment.SetEnvironmentVariable("UNITY_STUB_PERSISTENT", Path.Combine(work, "persistent"));
 
-        Prepare(port, Path.Combine(Path.GetTempPath(), "client-run-" + port));
+        Prepare(port, work, launcher =>
+        {
+            for (int i = 0; i + 1 < args.Length; i++)
+                if (args[i] == "--set")
+                {
+                    string[] nv = args[i + 1].Split(new[] { '=' }, 2);
+                    FieldInfo f = typeof(Launcher).GetField(nv[0]);
+                    f.SetValue(launcher, Convert.ChangeType(nv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+        });
         new GameObject("ConsoleDevice").AddComponent<ConsoleDevice>();
         EngineLoop.Run();
         return 0;
     }
 
     /// <summary>Points the client at the stand-in server's HTTP port and builds the boot scene; the tests start the same way.</summary>
-    public static void Prepare(string port, string work)
+    public static void Prepare(string port, string work, Action<Launcher> inspector = null)
     {
         // The engine finds Assets/StreamingAssets from the repository; the update step writes below
         // UpdateAssets.DataPath ("d:/yyj/" off mobile, a path relative to the working folder), so the run
@@ -37,7 +53,7 @@ public static class Run
         // The resource server (update files, links/<channel>.txt) and the gate list are the stand-in's.
         AppConst.OSSResourceURL = "http://127.0.0.1:" + port + "/";
 
-        BuildBootScene("127.0.0.1:" + port);
+        BuildBootScene("127.0.0.1:" + port, inspector);
     }
 
     public static string FindRoot()
@@ -68,7 +84,7 @@ public static class Run
     }
 
     /// <summary>The objects of the boot scene; the tests build it the same way.</summary>
-    public static void BuildBootScene(string gateAddress)
+    public static void BuildBootScene(string gateAddress, Action<Launcher> inspector = null)
     {
         // The log viewer of the scene: while one exists the client logs (Launcher.Awake).
         UnityEngine.Object.DontDestroyOnLoad(new GameObject("Reporter").AddComponent<Reporter>().gameObject);
@@ -133,6 +149,7 @@ public static class Run
         launcher.屏蔽新手引导 = false;
         launcher.播放开场副本 = false;
         launcher.targetIp = gateAddress;
+        if (inspector != null) inspector(launcher);
 
         uiRoot.SetActive(true);
         panelGo.SetActive(true);

@@ -17,8 +17,8 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Job 1-3 from the start: update check, login, server list, create a character, enter the world,
-    /// against the stand-in server (stubs/GameServer) run as its own process.</summary>
+    /// <summary>Job 1-3 from the start: the package's files, the update the server adds to them, login, server list,
+    /// create a character, enter the world, against the stand-in server (stubs/GameServer) run as its own process.</summary>
     public class StartPathTests
     {
         static string Repo([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
@@ -72,8 +72,19 @@ namespace Client.Tests
             Environment.SetEnvironmentVariable("UNITY_STUB_PERSISTENT", Path.Combine(work, "persistent"));
             Environment.SetEnvironmentVariable("UNITY_STUB_ROOT", Repo());
 
+            // The server's resources are the package's and one file more: the update.
+            string serverRoot = Path.Combine(work, "server");
+            string package = Path.Combine(Repo(), "Assets", "StreamingAssets"), served = Path.Combine(serverRoot, "Assets", "StreamingAssets");
+            foreach (string f in Directory.GetFiles(package, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(served, Path.GetRelativePath(package, f));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(f, to);
+            }
+            File.WriteAllText(Path.Combine(served, "config", "update.txt"), "an update");
+
             var serverLog = new ConcurrentQueue<string>();
-            var server = Process.Start(new ProcessStartInfo("dotnet", $"\"{ServerDll()}\" --root \"{Repo()}\" --http 0 --tcp 0")
+            var server = Process.Start(new ProcessStartInfo("dotnet", $"\"{ServerDll()}\" --root \"{serverRoot}\" --http 0 --tcp 0")
             {
                 RedirectStandardOutput = true, RedirectStandardInput = true, UseShellExecute = false, WorkingDirectory = work,
             });
@@ -86,8 +97,11 @@ namespace Client.Tests
                 string port = Regex.Match(serverLog.First(l => l.Contains(" ready ")), @"http=127\.0\.0\.1:(\d+)").Groups[1].Value;
                 Run.Prepare(port, Path.Combine(work, "client"));
 
-                // Update check: the update panel offers the download.
+                // Update check: the package is extracted, the update panel offers the server's new file.
                 Click("UpdateCanvas/ui_update_panel/tips/OK");
+                Pump(() => File.Exists(UpdateAssets.DataPath + "config/update.txt"), "update downloaded");
+                Assert.True(File.Exists(UpdateAssets.DataPath + "config/GlobalDef.bytes"));
+                Assert.DoesNotContain(serverLog, l => l.Contains("GlobalDef.bytes"));
 
                 // The register form refuses an empty account itself: nothing reaches the server.
                 const string L = "UIRootCanvas/Default/ui_login_panel/MainPanel/";

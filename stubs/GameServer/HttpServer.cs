@@ -2,7 +2,9 @@
 //   /gatelist                    "127.0.0.1:<tcp port>" (Launcher.WWWParseURL splits ';' then ':')
 //   /links/<channel>.txt         "http://127.0.0.1:<http port>" (Launcher.GetTextIP appends "/gatelist")
 //   .../StreamingAssets/<file>   Assets/StreamingAssets/<file> (UpdateAssets: AppConst.WebUrl + "/<platform>StreamingAssets/")
-//                                md5file.txt is computed from the files when the folder holds none
+//                                md5file.txt is always computed from the files (the folder's own one is the
+//                                package's list, see Tables.cs); version.txt, when the folder holds none, is the
+//                                md5 of that list, so any changed file is a new version the client updates to
 //   /errorLogSave                the client's error reports (DebugHelper, POST to port 8680): logged, answered 200
 //   /<path>                      Assets/StreamingAssets/<path> (e.g. DownLoadManager's prefabs/<platform><name>.assetbundle)
 using System;
@@ -83,23 +85,25 @@ namespace GameServer
             int at = path.IndexOf("/StreamingAssets/", StringComparison.Ordinal);
             string rel = at >= 0 ? path.Substring(at + "/StreamingAssets/".Length) : path.TrimStart('/');
             string file = Path.GetFullPath(Path.Combine(m_assets, rel));
+            if (rel == "md5file.txt")
+                return Encoding.UTF8.GetBytes(Md5List(m_assets));
             if (file.StartsWith(m_assets + Path.DirectorySeparatorChar) && File.Exists(file))
                 return File.ReadAllBytes(file);
-            if (rel == "md5file.txt")
-                return Encoding.UTF8.GetBytes(Md5List());
+            if (rel == "version.txt")
+                return Encoding.UTF8.GetBytes(Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(Md5List(m_assets)))).ToLowerInvariant());
             status = 404;
             return new byte[0];
         }
 
         /// <summary>Lines "relative/path|md5|size" as UpdateAssets.OnUpdateResource splits them.</summary>
-        string Md5List()
+        public static string Md5List(string assets)
         {
             var sb = new StringBuilder();
-            if (!Directory.Exists(m_assets)) return string.Empty;
-            foreach (string f in Directory.GetFiles(m_assets, "*", SearchOption.AllDirectories).OrderBy(x => x, StringComparer.Ordinal))
+            if (!Directory.Exists(assets)) return string.Empty;
+            foreach (string f in Directory.GetFiles(assets, "*", SearchOption.AllDirectories).OrderBy(x => x, StringComparer.Ordinal))
             {
-                string rel = Path.GetRelativePath(m_assets, f).Replace('\\', '/');
-                if (rel == "version.txt") continue;
+                string rel = Path.GetRelativePath(assets, f).Replace('\\', '/');
+                if (rel == "version.txt" || rel == "md5file.txt") continue;
                 byte[] data = File.ReadAllBytes(f);
                 sb.Append(rel).Append('|').Append(Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant()).Append('|').Append(data.Length).Append('\n');
             }

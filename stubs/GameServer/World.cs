@@ -1,13 +1,24 @@
 // Stand-in game server: accounts, characters and map presence kept in memory, and the answers to the requests
 // on the path into the world. Each answer is built from what the request carries and from this state.
+// A job group's answers stand in a file of their own (a part of World marked [Answers(MID.X)], and a part of
+// Player for the state they keep); World finds them by that mark.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using ProtoMessage;
 
 namespace GameServer
 {
-    public class Player
+    /// <summary>Marks a method of World, (Session, object request), as the answer to the request with this id.</summary>
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class AnswersAttribute : Attribute
+    {
+        public readonly MID Id;
+        public AnswersAttribute(MID id) { Id = id; }
+    }
+
+    public partial class Player
     {
         public long Id;
         public string Name;
@@ -27,7 +38,7 @@ namespace GameServer
         public readonly List<Player> Players = new List<Player>();
     }
 
-    public class World
+    public partial class World
     {
         // Game servers offered in the list ("Server <id>"); the last one is the newest.
         static readonly int[] ServerIds = { 1, 2 };
@@ -39,6 +50,15 @@ namespace GameServer
         readonly Dictionary<string, Account> m_accounts = new Dictionary<string, Account>();
         readonly List<Session> m_sessions = new List<Session>();
         long m_nextUser = 10000, m_nextPlayer = 1000000;
+
+        readonly Dictionary<MID, Action<Session, object>> m_answers = new Dictionary<MID, Action<Session, object>>();
+
+        public World()
+        {
+            foreach (MethodInfo m in typeof(World).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                foreach (AnswersAttribute a in m.GetCustomAttributes<AnswersAttribute>())
+                    m_answers.Add(a.Id, (Action<Session, object>)m.CreateDelegate(typeof(Action<Session, object>), this));
+        }
 
         static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
 
@@ -83,7 +103,11 @@ namespace GameServer
                 case MID.ReqRandomUserName: RandomUserName(s); break;
                 case MID.ReadAgreement: if (s.Account != null) s.Account.AgreementRead = true; break;
                 case MID.ReqNotice: Notice(s, req); break;
-                default: Program.Log("  (no handler)"); break;
+                default:
+                    Action<Session, object> answer;
+                    if (m_answers.TryGetValue((MID)id, out answer)) answer(s, req);
+                    else Program.Log("  (no handler)");
+                    break;
             }
         }
 

@@ -7,7 +7,8 @@
 // engine component's "m_Content" takes a child "Content", and only a named one). List "UnityEngine.RectTransform" first
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
-// up) that has it, as a listener set in the prefab. A ".asset" file is JSON naming its class in "m_Script".
+// up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
+// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -98,8 +99,12 @@ namespace UnityEngine
                 {
                     if (tn.StartsWith("onClick="))
                     {
-                        clicks.Add(target.AddComponent<PersistentClick>());
-                        clicks[clicks.Count - 1].method = tn.Substring(8);
+                        var click = target.AddComponent<PersistentClick>();
+                        string call = tn.Substring(8);
+                        int open = call.IndexOf('(');
+                        click.method = open < 0 ? call : call.Substring(0, open);
+                        click.argument = open < 0 ? null : call.Substring(open + 1).TrimEnd(')');
+                        clicks.Add(click);
                         continue;
                     }
                     Type t = FindComponentType(tn);
@@ -113,7 +118,7 @@ namespace UnityEngine
                 p.button = p.GetComponent<UI.Button>();
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
-                        if (c.GetType().GetMethod(p.method, Type.EmptyTypes) != null) { p.receiver = c; break; }
+                        if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
                 if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             return go;
@@ -124,10 +129,19 @@ namespace UnityEngine
         {
             public UI.Button button;
             public Component receiver;
-            public string method;
+            public string method, argument;
+            internal MethodInfo Find(Type type)
+            {
+                foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
+                    if (m.Name == method && m.GetParameters().Length == (argument == null ? 0 : 1)) return m;
+                return null;
+            }
             void Awake()
             {
-                if (button != null && receiver != null) button.onClick.AddListener(() => receiver.GetType().GetMethod(method, Type.EmptyTypes).Invoke(receiver, null));
+                if (button == null || receiver == null) return;
+                MethodInfo m = Find(receiver.GetType());
+                object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+                button.onClick.AddListener(() => m.Invoke(receiver, args));
             }
         }
 
