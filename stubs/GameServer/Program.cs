@@ -42,6 +42,7 @@ namespace GameServer
             int httpPort = int.Parse(Arg(args, "--http", "GAMESERVER_HTTP_PORT", "8680"));
             int tcpPort = int.Parse(Arg(args, "--tcp", "GAMESERVER_TCP_PORT", "8500"));
             string root = Path.GetFullPath(Arg(args, "--root", "GAMESERVER_ROOT", FindRoot()));
+            Tables.Source = Path.Combine(FindRoot(), "stubs", "GameServer", "tables");
 
             var tcp = new TcpServer(tcpPort);
             tcp.Start();

@@ -18,6 +18,35 @@ namespace GameServer
 {
     public static class Tables
     {
+        /// <summary>The folder of the table texts; the answers read the rows they need from it.</summary>
+        public static string Source;
+
+        /// <summary>The rows of a table (its file and its parts), each a column name -> cell map, names as the
+        /// second line gives them ("id", "reward", ...).</summary>
+        public static List<Dictionary<string, string>> Rows(string table)
+        {
+            var rows = new List<Dictionary<string, string>>();
+            foreach (string src in Directory.GetFiles(Source, table + ".*").Where(f => f.EndsWith(".txt") && Path.GetFileName(f).Split('.')[0] == table).OrderBy(f => f))
+            {
+                string[] lines = File.ReadAllLines(src);
+                string[] names = lines[1].Substring(lines[1].IndexOf(':') + 1).Split(',').Select(n => n.Trim()).ToArray();
+                foreach (string line in lines.Skip(1).Where(l => l.Length > 0 && l[0] != '#'))
+                {
+                    string[] cells = line.Split('\t');
+                    var row = new Dictionary<string, string>();
+                    for (int i = 0; i < names.Length && i < cells.Length; i++) row[names[i]] = cells[i];
+                    rows.Add(row);
+                }
+            }
+            return rows;
+        }
+
+        /// <summary>The row of a table whose id is <paramref name="id"/>, or null.</summary>
+        public static Dictionary<string, string> Row(string table, long id)
+        {
+            return Rows(table).FirstOrDefault(r => r["id"] == id.ToString(CultureInfo.InvariantCulture));
+        }
+
         public static void Build(string sourceDir, string outDir)
         {
             Directory.CreateDirectory(outDir);

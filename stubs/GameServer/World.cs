@@ -278,6 +278,7 @@ namespace GameServer
             Proto.Set(res, "line", 1);
             Proto.Set(Proto.Child(res, "lines"), "line", 1);
             s.Send(res);
+            SendGoods(s);
         }
 
         void EnterMapLoaded(Session s)
