@@ -164,13 +164,13 @@ namespace UnityEngine
             return t.gameObject;
         }
 
-        static Transform FindNamed(Transform t, string name)
+        static Transform FindNamed(Transform t, string name, StringComparison how = StringComparison.Ordinal)
         {
             for (int i = 0; i < t.childCount; i++)
             {
                 Transform c = t.GetChild(i);
-                if (c.name == name) return c;
-                Transform d = FindNamed(c, name);
+                if (string.Equals(c.name, name, how)) return c;
+                Transform d = FindNamed(c, name, how);
                 if (d != null) return d;
             }
             return null;
@@ -189,20 +189,21 @@ namespace UnityEngine
                     if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false) || engine)) continue;
                     Type ft = f.FieldType;
                     // As the engine's serializer does, a serialized array or list is never null; the children of a child
-                    // named after it are its elements; a [Serializable] plain element is filled from its child.
-                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
+                    // named after it are its elements (a sprite element: blank art named after its child); a [Serializable]
+                    // plain element is filled from its child.
+                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && !(f.GetValue(c) is IList l0 && l0.Count > 0))
                     {
                         Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                         Transform holder = FindNamed(scope, f.Name);
                         bool plain = et.IsSerializable && !typeof(Object).IsAssignableFrom(et) && !et.IsAbstract && et.IsClass && et != typeof(string);
                         var items = new List<object>();
-                        if (holder != null && (plain || et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
+                        if (holder != null && (plain || et == typeof(GameObject) || et == typeof(Sprite) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
                             for (int i = 0; i < holder.childCount; i++)
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
                                 if (plain) FillFields(o, e.transform);
-                                items.Add(plain ? o : et == typeof(GameObject) ? e : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
+                                items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
                             }
                         IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
@@ -211,7 +212,11 @@ namespace UnityEngine
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
-                    Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
+                    // A project field may name its child in another case ("infomation" -> "Infomation").
+                    Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name)
+                        ?? (engine ? null : FindNamed(scope, f.Name, StringComparison.OrdinalIgnoreCase))
+                        // A toggle's group may be shared by list rows: a "Group" anywhere in the prefab.
+                        ?? (ft == typeof(UI.ToggleGroup) ? FindNamed(scope.root, "Group") : null);
                     if (named == null && (engine || ft.IsAbstract)) continue;
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || scope is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(scope); GameObject.s_All.Remove(child); }

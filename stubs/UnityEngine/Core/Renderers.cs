@@ -75,7 +75,8 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh { get; set; }
-        public Transform rootBone { get; set; }
+        [SerializeField] Transform m_RootBone;
+        public Transform rootBone { get => m_RootBone; set => m_RootBone = value; }
         public Transform[] bones { get; set; } = new Transform[0];
         public bool updateWhenOffscreen { get; set; }
         public Bounds localBounds { get; set; }

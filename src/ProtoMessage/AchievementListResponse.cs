@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace ProtoMessage
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AchievementListResponse")]
+    public class AchievementListResponse : global::ProtoBuf.IExtensible
+    {
+        private MID _jalvonorID = MID.AchievementListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.AchievementListRes)]
+        public MID jalvonorID
+        {
+            get { return _jalvonorID; }
+            set { _jalvonorID = value; }
+        }
+        private readonly List<Achievement> _achievementList = new List<Achievement>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"achievementList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<Achievement> achievementList
+        {
+            get { return _achievementList; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

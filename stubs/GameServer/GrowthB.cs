@@ -1,0 +1,247 @@
+// Stand-in game server: the answers of the character-growth jobs 10-13 (fabao, divine weapon, fashion with mounts
+// and wings, achievements and titles) and the state they keep per player. Costs go through Take, grants through Give.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ProtoMessage;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        // Job 10: the fabao (level id and its exp, star id, worn illusion, shown or hidden), the illusions opened,
+        // the soul beads used (goods -> count). A new character has the first level, star and illusion.
+        public FaBaoLevelExp FabaoLevel = new FaBaoLevelExp { id = 1 };
+        public int FabaoStar = 1, FabaoTransform = 30001;
+        public bool FabaoHide, GrowthKitGiven;
+        public readonly List<int> FabaoOpened = new List<int> { 30001 };
+        public readonly Dictionary<int, int> FabaoBeads = new Dictionary<int, int>();
+        // Job 13: the achievements whose reward was taken, and the worn title (0: none).
+        public readonly HashSet<int> AchievementsTaken = new HashSet<int>();
+        public int WornTitle;
+    }
+
+    public partial class World
+    {
+        // Codes of the refusal notices (their LanguageDef rows): a condition not met; too few materials.
+        const int ErrorGrowthRefused = 30001, ErrorGrowthCost = 30002;
+
+        static long Num(Dictionary<string, string> row, string column)
+        {
+            long v;
+            return row != null && row.ContainsKey(column) && long.TryParse(row[column], out v) ? v : 0;
+        }
+
+        /// <summary>What a condition counts for the player ("condition,target"; 1: the character level).</summary>
+        static long ConditionValue(Player p, int condition)
+        {
+            return condition == 1 ? p.Level : 0;
+        }
+
+        /// <summary>Conditions "condition,target;..." of an achievement or title row, each with its count, and whether all are met.</summary>
+        static bool Conditions(Player p, string totalValue, List<Condtion> list)
+        {
+            bool met = true;
+            foreach (string c in (totalValue ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = c.Split(',');
+                int condition = int.Parse(parts[0]);
+                long target = long.Parse(parts[1]);
+                long value = Math.Min(ConditionValue(p, condition), target);
+                if (list != null) list.Add(new Condtion { modelId = condition, alreadyNum = (int)value });
+                met &= value >= target;
+            }
+            return met;
+        }
+
+        /// <summary>What a new character of these jobs starts with: the materials their panels ask for, to try them.</summary>
+        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1";
+
+        /// <summary>At world entry (World.EnterMap): the starting materials once, and the fabao, which the client never asks for.</summary>
+        void SendGrowthB(Session s)
+        {
+            if (!s.Player.GrowthKitGiven) { s.Player.GrowthKitGiven = true; GiveAll(s, GrowthKit); }
+            s.Send(FabaoInfo(s.Player));
+        }
+
+        /// <summary>Takes every "goods,count" of a cost list when the player holds them all; false (nothing taken) otherwise.</summary>
+        bool TakeAll(Session s, string costs)
+        {
+            var list = (costs ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(',', '_')).Select(c => (id: int.Parse(c[0]), n: long.Parse(c[1]))).ToList();
+            if (list.Any(c => s.Player.Count(c.id) < c.n)) return false;
+            foreach (var c in list) Take(s, c.id, c.n);
+            return true;
+        }
+
+        // ---- Job 10: fabao ----
+
+        static FaBaoInfoResponse FabaoInfo(Player p)
+        {
+            var res = new FaBaoInfoResponse { levelExp = p.FabaoLevel, starId = p.FabaoStar, transformId = p.FabaoTransform, isHide = p.FabaoHide };
+            res.faBaoTransform.AddRange(p.FabaoOpened.Select(id => new FaBaoTransform { itemModelId = id, status = 1, isPut = id == p.FabaoTransform }));
+            res.faBaoSoulBead.AddRange(p.FabaoBeads.Select(b => new FaBaoSoulBead { itemModelId = b.Key, num = b.Value }));
+            return res;
+        }
+
+        /// <summary>Feeds one pill (type 1) or all held (type 2) of a level-up goods; each gives its GoodsDef value as
+        /// exp, and the level rises while the exp covers it, up to the level the star allows.</summary>
+        [Answers(MID.FaBaoUpLevelReq)]
+        void FabaoUpLevel(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var up = (FaBaoUpLevelRequest)req;
+            Player p = s.Player;
+            long count = up.type == 2 ? p.Count(up.itemModelId) : 1;
+            var goods = Tables.Row("GoodsDef", up.itemModelId);
+            if (goods == null || Player.IsCurrency(up.itemModelId) || count <= 0 || !Take(s, up.itemModelId, count)) { Error(s, ErrorGrowthCost); return; }
+            p.FabaoLevel.exp += (int)(Num(goods, "value") * count);
+            long cap = Num(Tables.Row("Fa_bao_starDef", p.FabaoStar), "need_level");
+            for (var level = Tables.Row("Fa_bao_levelDef", p.FabaoLevel.id); level != null && Num(level, "next_id") != 0 && p.FabaoLevel.id < cap
+                && p.FabaoLevel.exp >= Num(level, "need_exp"); level = Tables.Row("Fa_bao_levelDef", p.FabaoLevel.id))
+            {
+                p.FabaoLevel.exp -= (int)Num(level, "need_exp");
+                p.FabaoLevel.id = (int)Num(level, "next_id");
+            }
+            s.Send(new FaBaoUpLevelResponse { levelExp = p.FabaoLevel });
+        }
+
+        /// <summary>Raises the star once the level reaches what the star needs, taking its costs.</summary>
+        [Answers(MID.FaBaoUpStarReq)]
+        void FabaoUpStar(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            Player p = s.Player;
+            var star = Tables.Row("Fa_bao_starDef", p.FabaoStar);
+            if (star == null || Num(star, "next_id") == 0 || p.FabaoLevel.id < Num(star, "need_level")) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, star["costs"])) { Error(s, ErrorGrowthCost); return; }
+            p.FabaoStar = (int)Num(star, "next_id");
+            s.Send(new FaBaoUpStarResponse { starId = p.FabaoStar, levelExp = p.FabaoLevel });
+        }
+
+        /// <summary>Opens the illusion whose cost is the goods the request names, taking that cost.</summary>
+        [Answers(MID.FaBaoTransformOpenReq)]
+        void FabaoTransformOpen(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int goods = ((FaBaoTransformOpenRequest)req).itemModelId;
+            var row = Tables.Rows("Fa_bao_transformDef").FirstOrDefault(r => r["cost"].Split(',')[0] == goods.ToString() && !s.Player.FabaoOpened.Contains((int)Num(r, "id")));
+            if (row == null) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, row["cost"])) { Error(s, ErrorGrowthCost); return; }
+            s.Player.FabaoOpened.Add((int)Num(row, "id"));
+            s.Send(new FaBaoTransformOpenResponse { itemModelId = (int)Num(row, "id") });
+        }
+
+        /// <summary>Wears an opened illusion.</summary>
+        [Answers(MID.FaBaoTransformPutReq)]
+        void FabaoTransformPut(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int id = ((FaBaoTransformPutRequest)req).itemModelId;
+            if (!s.Player.FabaoOpened.Contains(id)) { Error(s, ErrorGrowthRefused); return; }
+            s.Player.FabaoTransform = id;
+            s.Send(new FaBaoTransformPutResponse { faBaoTransformPut = new FaBaoTransform { itemModelId = id, status = 1, isPut = true } });
+        }
+
+        [Answers(MID.FaBaoHideReq)]
+        void FabaoHide(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            s.Player.FabaoHide = !s.Player.FabaoHide;
+            s.Send(new FaBaoHideResponse { isHide = s.Player.FabaoHide });
+        }
+
+        /// <summary>Sets one soul bead of the goods into the fabao.</summary>
+        [Answers(MID.FaBaoSoulBeadUseReq)]
+        void FabaoSoulBeadUse(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int goods = ((FaBaoSoulBeadUseRequest)req).itemModelId;
+            if (Player.IsCurrency(goods) || !Take(s, goods, 1)) { Error(s, ErrorGrowthCost); return; }
+            s.Player.FabaoBeads[goods] = s.Player.FabaoBeads.GetValueOrDefault(goods) + 1;
+            s.Send(new FaBaoSoulBeadResponse { faBaoSoulBead = new FaBaoSoulBead { itemModelId = goods, num = s.Player.FabaoBeads[goods] } });
+        }
+
+        // ---- Job 13: achievements ----
+
+        Achievement AchievementOf(Player p, Dictionary<string, string> row)
+        {
+            int id = (int)Num(row, "id");
+            var a = new Achievement { modelId = id, getTime = p.CreateTime * 1000 };
+            bool met = Conditions(p, row["totalValue"], a.condtionList);
+            a.status = (int)(p.AchievementsTaken.Contains(id) ? AccomplishmentStatus.Get : met ? AccomplishmentStatus.Achieve : AccomplishmentStatus.Processing);
+            return a;
+        }
+
+        void SendAchievements(Session s)
+        {
+            var res = new AchievementListResponse();
+            res.achievementList.AddRange(Tables.Rows("AchievementDef").Select(r => AchievementOf(s.Player, r)));
+            s.Send(res);
+        }
+
+        [Answers(MID.AchievementListReq)]
+        void AchievementList(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            SendAchievements(s);
+        }
+
+        /// <summary>Takes the reward box of a reached achievement ("kind,goods,count;..."); the list follows.</summary>
+        [Answers(MID.AchievementGetReq)]
+        void AchievementGet(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var row = Tables.Row("AchievementDef", ((AchievementGetRequest)req).targetConfigID);
+            if (row == null || AchievementOf(s.Player, row).status != (int)AccomplishmentStatus.Achieve) { Error(s, ErrorGrowthRefused); return; }
+            s.Player.AchievementsTaken.Add((int)Num(row, "id"));
+            var box = Tables.Row("BoxDef", Num(row, "boxID"));
+            foreach (string entry in (box == null ? "" : box["reward"]).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] k = entry.Split(',');
+                Give(s, int.Parse(k[1]), long.Parse(k[2]), Goods_Channel.ChannelNone);
+            }
+            SendAchievements(s);
+        }
+
+        // ---- Job 13: titles ----
+
+        Title TitleOf(Player p, Dictionary<string, string> row)
+        {
+            int id = (int)Num(row, "id");
+            bool met = Conditions(p, row["totalValue"], null);
+            return new Title
+            {
+                modelId = id, getTime = p.CreateTime * 1000, remainDays = (int)Num(row, "days"),
+                status = p.WornTitle == id ? AccomplishmentStatus.Get : met ? AccomplishmentStatus.Achieve : AccomplishmentStatus.Processing,
+            };
+        }
+
+        [Answers(MID.AchieveTitleListReq)]
+        void TitleList(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var res = new TitleListResponse();
+            res.titleList.AddRange(Tables.Rows("AchievetitleDef").Select(r => TitleOf(s.Player, r)));
+            s.Send(res);
+        }
+
+        /// <summary>Wears a reached title (isTakeDown true, as the client sends it for a title it may wear) or takes
+        /// the worn one off; each changed title is sent, then the answer.</summary>
+        [Answers(MID.TitleTakeReq)]
+        void TitleTake(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var take = (TakeTileRequest)req;
+            Player p = s.Player;
+            var row = Tables.Row("AchievetitleDef", take.targetConfigID);
+            if (row == null) { Error(s, ErrorGrowthRefused); return; }
+            Title title = TitleOf(p, row);
+            if (take.isTakeDown ? title.status != AccomplishmentStatus.Achieve : title.status != AccomplishmentStatus.Get) { Error(s, ErrorGrowthRefused); return; }
+            var old = Tables.Row("AchievetitleDef", p.WornTitle);
+            p.WornTitle = take.isTakeDown ? take.targetConfigID : 0;
+            if (old != null && p.WornTitle != 0) s.Send(new AchieveTitleSingleResponse { title = TitleOf(p, old) });
+            s.Send(new AchieveTitleSingleResponse { title = TitleOf(p, row) });
+            s.Send(new TakeTileResponse());
+        }
+    }
+}
