@@ -240,11 +240,11 @@ namespace UI
 
         public void OnClickLevelUp()
         {
-            // Sends each chosen item's number field, in the order the items were picked.
+            // Sends each chosen item's id, in the order the items were picked.
             var itemNumbers = new List<long>();
             foreach (var item in useItemsId)
             {
-                itemNumbers.Add(item.number);
+                itemNumbers.Add(item.ID);
             }
 
             BaseManager<ShenWuManager>.instance.ReqGodWeaponUpLevel(currentPos, itemNumbers);

@@ -16,6 +16,8 @@ namespace GameServer
         public bool FabaoHide, GrowthKitGiven;
         public readonly List<int> FabaoOpened = new List<int> { 30001 };
         public readonly Dictionary<int, int> FabaoBeads = new Dictionary<int, int>();
+        // Job 11: the divine weapon's slot (the panel shows slot 0): level id, exp, star id.
+        public readonly GodPosInfo Weapon = new GodPosInfo { pos = 0, levelId = 30001, starId = 0 };
         // Job 13: the achievements whose reward was taken, and the worn title (0: none).
         public readonly HashSet<int> AchievementsTaken = new HashSet<int>();
         public int WornTitle;
@@ -55,13 +57,17 @@ namespace GameServer
         }
 
         /// <summary>What a new character of these jobs starts with: the materials their panels ask for, to try them.</summary>
-        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1";
+        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1";
 
-        /// <summary>At world entry (World.EnterMap): the starting materials once, and the fabao, which the client never asks for.</summary>
+        /// <summary>At world entry (World.EnterMap): the starting materials once, then the fabao and the divine weapon,
+        /// which the client never asks for.</summary>
         void SendGrowthB(Session s)
         {
             if (!s.Player.GrowthKitGiven) { s.Player.GrowthKitGiven = true; GiveAll(s, GrowthKit); }
             s.Send(FabaoInfo(s.Player));
+            var god = new GodInfoResponse();
+            god.info.Add(s.Player.Weapon);
+            s.Send(god);
         }
 
         /// <summary>Takes every "goods,count" of a cost list when the player holds them all; false (nothing taken) otherwise.</summary>
@@ -159,6 +165,48 @@ namespace GameServer
             if (Player.IsCurrency(goods) || !Take(s, goods, 1)) { Error(s, ErrorGrowthCost); return; }
             s.Player.FabaoBeads[goods] = s.Player.FabaoBeads.GetValueOrDefault(goods) + 1;
             s.Send(new FaBaoSoulBeadResponse { faBaoSoulBead = new FaBaoSoulBead { itemModelId = goods, num = s.Player.FabaoBeads[goods] } });
+        }
+
+        // ---- Job 11: divine weapon ----
+
+        /// <summary>Feeds the listed bag items (one each) to the weapon: each gives its GoodsDef value as exp, and the
+        /// level rises while the exp covers it and the star allows the next level. The slot follows the answer.</summary>
+        [Answers(MID.GodUpLevelReq)]
+        void GodUpLevel(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var up = (GodUpLevelRequest)req;
+            GodPosInfo w = s.Player.Weapon;
+            var items = up.idsList.Select(id => s.Player.Item(id)).ToList();
+            if (up.pos != w.pos || items.Count == 0 || items.Any(i => i == null)) { Error(s, ErrorGrowthCost); return; }
+            foreach (ItemAttribute item in items)
+            {
+                w.exp += Num(Tables.Row("GoodsDef", item.modelId), "value");
+                TakeItem(s, item.id, 1);
+            }
+            for (var level = Tables.Row("God_levelDef", w.levelId); level != null && Num(level, "next_id") != 0 && w.exp >= Num(level, "need_exp")
+                && Num(Tables.Row("God_levelDef", Num(level, "next_id")), "need_star") <= w.starId; level = Tables.Row("God_levelDef", w.levelId))
+            {
+                w.exp -= Num(level, "need_exp");
+                w.levelId = (int)Num(level, "next_id");
+            }
+            s.Send(new GodUpLevelResponse { pos = w.pos, levelId = w.levelId, exp = w.exp });
+            s.Send(new GodPosInfoResponse { godPosInfo = w });
+        }
+
+        /// <summary>Raises the weapon's star once its level reaches what the star needs, taking the star's materials.</summary>
+        [Answers(MID.GodUpStarReq)]
+        void GodUpStar(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            GodPosInfo w = s.Player.Weapon;
+            var star = Tables.Row("God_starDef", w.starId);
+            if (((GodUpStarRequest)req).pos != w.pos || star == null || Num(star, "next_id") == 0
+                || Num(Tables.Row("God_levelDef", w.levelId), "level") < Num(star, "need_level")) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, star["consume"])) { Error(s, ErrorGrowthCost); return; }
+            w.starId = (int)Num(star, "next_id");
+            s.Send(new GodUpStarResponse { pos = w.pos, starId = w.starId });
+            s.Send(new GodPosInfoResponse { godPosInfo = w });
         }
 
         // ---- Job 13: achievements ----
