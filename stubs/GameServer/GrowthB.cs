@@ -18,6 +18,10 @@ namespace GameServer
         public readonly Dictionary<int, int> FabaoBeads = new Dictionary<int, int>();
         // Job 11: the divine weapon's slot (the panel shows slot 0): level id, exp, star id.
         public readonly GodPosInfo Weapon = new GodPosInfo { pos = 0, levelId = 30001, starId = 0 };
+        // Job 12: the unlocked looks (FashionDef ids), the worn mount, wings and fashion (0: none), the fashion shop.
+        public readonly HashSet<int> FashionUnlocked = new HashSet<int>();
+        public int Mount, Wings, Fashion;
+        public readonly FashionShop FashionShop = new FashionShop { level = 1 };
         // Job 13: the achievements whose reward was taken, and the worn title (0: none).
         public readonly HashSet<int> AchievementsTaken = new HashSet<int>();
         public int WornTitle;
@@ -57,7 +61,7 @@ namespace GameServer
         }
 
         /// <summary>What a new character of these jobs starts with: the materials their panels ask for, to try them.</summary>
-        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1";
+        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1";
 
         /// <summary>At world entry (World.EnterMap): the starting materials once, then the fabao and the divine weapon,
         /// which the client never asks for.</summary>
@@ -207,6 +211,59 @@ namespace GameServer
             w.starId = (int)Num(star, "next_id");
             s.Send(new GodUpStarResponse { pos = w.pos, starId = w.starId });
             s.Send(new GodPosInfoResponse { godPosInfo = w });
+        }
+
+        // ---- Job 12: fashion, mounts and wings ----
+
+        /// <summary>The looks the client knows: every FashionDef row, locked or not (isLock 0: locked; permanent, so no end time).</summary>
+        [Answers(MID.FashionListReq)]
+        void FashionList(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var res = new FashionInfoResponse();
+            res.info.AddRange(Tables.Rows("FashionDef").Select(r => (int)Num(r, "id"))
+                .Select(id => new FashionInfo { modelId = id, isLock = s.Player.FashionUnlocked.Contains(id) ? 1 : 0 }));
+            s.Send(res);
+        }
+
+        /// <summary>Unlocks a look whose conditions the player meets ("kind,id,count;...": 2, 3, 6, 7 goods taken from the
+        /// bag; 4 another look unlocked); its exp goes to the fashion shop.</summary>
+        [Answers(MID.FashionUnLockReq)]
+        void FashionUnLock(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int id = ((FashionUnLockRequest)req).modelId;
+            var row = Tables.Row("FashionDef", id);
+            if (row == null || s.Player.FashionUnlocked.Contains(id)) { Error(s, ErrorGrowthRefused); return; }
+            var conditions = row["cost"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(',').Select(int.Parse).ToArray()).ToList();
+            if (!conditions.All(c => c[0] == 4 ? s.Player.FashionUnlocked.Contains(c[1]) : new[] { 2, 3, 6, 7 }.Contains(c[0]))) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, string.Join(";", conditions.Where(c => c[0] != 4).Select(c => c[1] + "," + c[2])))) { Error(s, ErrorGrowthCost); return; }
+            s.Player.FashionUnlocked.Add(id);
+            s.Player.FashionShop.exp += (int)Num(row, "exp");
+            s.Send(new FashionUnLockResponse { modelId = id, shop = s.Player.FashionShop });
+        }
+
+        /// <summary>Wears or takes off an unlocked look; the client learns its worn mount, wings or fashion as an attribute change.</summary>
+        [Answers(MID.FashionPutReq)]
+        void FashionPut(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var put = (FashionPutRequest)req;
+            Player p = s.Player;
+            var row = Tables.Row("FashionDef", put.modelId);
+            if (row == null || !p.FashionUnlocked.Contains(put.modelId)) { Error(s, ErrorGrowthRefused); return; }
+            int worn = put.isEquip ? put.modelId : 0;
+            Property_Type type;
+            switch ((Item_MainType)Num(row, "itemType"))
+            {
+                case Item_MainType.MOUNTS: if (!put.isEquip && p.Mount != put.modelId) worn = p.Mount; p.Mount = worn; type = Property_Type.Mount; break;
+                case Item_MainType.FASHION: if (!put.isEquip && p.Fashion != put.modelId) worn = p.Fashion; p.Fashion = worn; type = Property_Type.Fashion; break;
+                default: if (!put.isEquip && p.Wings != put.modelId) worn = p.Wings; p.Wings = worn; type = Property_Type.Wings; break;
+            }
+            var change = new ResPersonAttributeChangeMessage { personId = p.Id };
+            change.ability.Add(new AttributeChanged { type = (int)type, value1 = worn });
+            s.Send(change);
+            s.Send(new FashionPutResponse { modelId = put.modelId, isEquip = put.isEquip });
         }
 
         // ---- Job 13: achievements ----

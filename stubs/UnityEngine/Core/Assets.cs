@@ -8,7 +8,9 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it); "onValueChanged=Method" wires a toggle
+// there to Method(bool) with its new value; "inactive" saves that object inactive (a template the code clones). A ".asset"
+// file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -97,10 +99,12 @@ namespace UnityEngine
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
                 foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    if (tn.StartsWith("onClick="))
+                    if (tn == "inactive") { target.SetActive(false); continue; }
+                    if (tn.StartsWith("onClick=") || tn.StartsWith("onValueChanged="))
                     {
                         var click = target.AddComponent<PersistentClick>();
-                        string call = tn.Substring(8);
+                        click.valueChanged = tn.StartsWith("onValueChanged=");
+                        string call = tn.Substring(tn.IndexOf('=') + 1);
                         int open = call.IndexOf('(');
                         click.method = open < 0 ? call : call.Substring(0, open);
                         click.argument = open < 0 ? null : call.Substring(open + 1).TrimEnd(')');
@@ -116,28 +120,38 @@ namespace UnityEngine
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
+                p.toggle = p.GetComponent<UI.Toggle>();
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
-                if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+                if ((p.valueChanged ? p.toggle == null : p.button == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             return go;
         }
 
-        // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`.
+        // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`;
+        // "onValueChanged=Method" on a toggle calls Method(bool) with the toggle's new value (a dynamic call).
         internal sealed class PersistentClick : MonoBehaviour
         {
             public UI.Button button;
+            public UI.Toggle toggle;
+            public bool valueChanged;
             public Component receiver;
             public string method, argument;
             internal MethodInfo Find(Type type)
             {
                 foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
-                    if (m.Name == method && m.GetParameters().Length == (argument == null ? 0 : 1)) return m;
+                    if (m.Name == method && m.GetParameters().Length == (argument == null && !valueChanged ? 0 : 1)) return m;
                 return null;
             }
             void Awake()
             {
+                if (valueChanged && toggle != null && receiver != null)
+                {
+                    MethodInfo v = Find(receiver.GetType());
+                    toggle.onValueChanged.AddListener(on => v.Invoke(receiver, new object[] { on }));
+                    return;
+                }
                 if (button == null || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
