@@ -199,6 +199,9 @@ namespace UnityEngine.EventSystems
         public static bool Click(GameObject target)
         {
             if (target == null || !target.activeInHierarchy) return false;
+            // A graphic that is no raycast target takes no pointer: the click passes it by.
+            var graphic = target.GetComponent<Graphic>();
+            if (graphic != null && !graphic.raycastTarget) return false;
             var rt = target.transform as RectTransform;
             Vector2 pos = rt != null ? EventSystem.ScreenCenter(rt) : Vector2.zero;
             Camera cam = EventSystem.EventCamera(target.transform);
