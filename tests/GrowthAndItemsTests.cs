@@ -226,16 +226,26 @@ namespace Client.Tests
             WirePeer.Pump(() => fashion.level == 3 && fashion.exp == 15);
         }
 
-        // Job 13: claiming an achievement and wearing a title send their ids.
+        // Job 13: claiming an achievement and wearing a title send their ids; the achievement list answer reaches the
+        // manager, and the title answer reports the title taken.
         [Fact]
         public void AchievementClaimAndTitleTakeSendTheirIds()
         {
             using var peer = new WirePeer();
-            BaseManager<AchievementManager>.Instance.SendAchievementAchievementGetBoxRequest(61);
+            var achievements = BaseManager<AchievementManager>.Instance;
+            achievements.SendAchievementAchievementGetBoxRequest(61);
             Assert.Equal(61, peer.Expect<AchievementGetRequest>(MID.AchievementGetReq).targetConfigID);
+            peer.Reply(MID.AchievementListRes, new AchievementListResponse { achievementList = { new Achievement { modelId = 61, status = 3 } } });
+            WirePeer.Pump(() => achievements.datas.Count == 1 && achievements.datas[0].status == 3);
+            int taken = 0;
+            System.Action<bool, int> onTake = (take, id) => taken = take ? id : -id;
+            GameEventManager.Instance.AddEvent(GameEventEnum.TitleSingleTake, onTake);
             BaseManager<TitleManager>.Instance.SendTakeTileRequest(62, false);
             var req = peer.Expect<TakeTileRequest>(MID.TitleTakeReq);
             Assert.Equal((62, false), (req.targetConfigID, req.isTakeDown));
+            peer.Reply(MID.TitleTakeRes, new TakeTileResponse());
+            WirePeer.Pump(() => taken == -62);
+            GameEventManager.Instance.RemoveEvent(GameEventEnum.TitleSingleTake, onTake);
         }
 
         // Job 14: moving a bag item to storage, applied by the server's remove and add replies.
