@@ -22,6 +22,8 @@ namespace GameServer
         public readonly HashSet<int> FashionUnlocked = new HashSet<int>();
         public int Mount, Wings, Fashion;
         public readonly FashionShop FashionShop = new FashionShop { level = 1 };
+        // Job 12: the culture of mounts (type 1) and wings (type 2): its level row (0: not activated), rank row, exp.
+        public readonly Dictionary<int, FashionCultureInfoResponse> Culture = new Dictionary<int, FashionCultureInfoResponse>();
         // Job 13: the achievements whose reward was taken, and the worn title (0: none).
         public readonly HashSet<int> AchievementsTaken = new HashSet<int>();
         public int WornTitle;
@@ -61,7 +63,7 @@ namespace GameServer
         }
 
         /// <summary>What a new character of these jobs starts with: the materials their panels ask for, to try them.</summary>
-        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1";
+        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1;30035,3";
 
         /// <summary>At world entry (World.EnterMap): the starting materials once, then the fabao and the divine weapon,
         /// which the client never asks for.</summary>
@@ -264,6 +266,73 @@ namespace GameServer
             change.ability.Add(new AttributeChanged { type = (int)type, value1 = worn });
             s.Send(change);
             s.Send(new FashionPutResponse { modelId = put.modelId, isEquip = put.isEquip });
+        }
+
+        /// <summary>The culture of a type (1 mounts: FashionMountDef rows; 2 wings: FashionWingDef rows).</summary>
+        static FashionCultureInfoResponse CultureOf(Player p, int type)
+        {
+            FashionCultureInfoResponse c;
+            if (!p.Culture.TryGetValue(type, out c)) p.Culture[type] = c = new FashionCultureInfoResponse { type = type };
+            return c;
+        }
+
+        static string CultureTable(int type) { return type == 2 ? "FashionWingDef" : "FashionMountDef"; }
+
+        [Answers(MID.FashionCultureInfoReq)]
+        void FashionCultureInfo(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            s.Send(CultureOf(s.Player, ((FashionCultureInfoRequest)req).type));
+        }
+
+        /// <summary>Activates a culture at its first level and rank (the ids the client shows before activation).</summary>
+        [Answers(MID.FashionActivationReq)]
+        void FashionActivation(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var c = CultureOf(s.Player, ((FashionActivationRequest)req).type);
+            if (c.modelId != 0) { Error(s, ErrorGrowthRefused); return; }
+            c.modelId = c.type == 2 ? 20001 : 10001;
+            c.rankModelId = c.type == 2 ? 10011 : 10001;
+            s.Send(c);
+        }
+
+        /// <summary>Feeds one (type 1) or all held (type 2) of a culture's level-up goods; each gives its
+        /// FashionItemConsumeDef exp, and the level rises while the exp covers it, up to a rank-up step (exp 0).</summary>
+        [Answers(MID.FashionCultureUpLevelReq)]
+        void FashionCultureUpLevel(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var up = (FashionCultureUpLevelRequest)req;
+            var c = CultureOf(s.Player, up.cultureType);
+            var level = Tables.Row(CultureTable(c.type), c.modelId);
+            var goods = Tables.Rows("FashionItemConsumeDef").FirstOrDefault(r => Num(r, "type") == c.type && Num(r, "subType") == 1 && Num(r, "itemId") == up.itemModelId);
+            if (level == null || Num(level, "exp") == 0 || goods == null) { Error(s, ErrorGrowthRefused); return; }
+            long count = up.type == 2 ? s.Player.Count(up.itemModelId) : 1;
+            if (count <= 0 || !Take(s, up.itemModelId, count)) { Error(s, ErrorGrowthCost); return; }
+            c.exp += (int)(Num(goods, "exp") * count);
+            for (; level != null && Num(level, "exp") > 0 && Num(level, "nextId") != 0 && c.exp >= Num(level, "exp"); level = Tables.Row(CultureTable(c.type), c.modelId))
+            {
+                c.exp -= (int)Num(level, "exp");
+                c.modelId = (int)Num(level, "nextId");
+            }
+            s.Send(new FashionCultureUpLevelResponse { cultureType = c.type });
+            s.Send(c);
+        }
+
+        /// <summary>At a rank-up step (a level row with exp 0), takes its costs and moves to the next level and rank.</summary>
+        [Answers(MID.FashionCultureAdvancedReq)]
+        void FashionCultureAdvanced(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var c = CultureOf(s.Player, ((FashionCultureAdvancedRequest)req).type);
+            var level = Tables.Row(CultureTable(c.type), c.modelId);
+            var rank = Tables.Row("FashionRankDef", c.rankModelId);
+            if (level == null || Num(level, "exp") != 0 || Num(level, "nextId") == 0 || rank == null || Num(rank, "next_id") == 0) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, level["costs"])) { Error(s, ErrorGrowthCost); return; }
+            c.modelId = (int)Num(level, "nextId");
+            c.rankModelId = (int)Num(rank, "next_id");
+            s.Send(c);
         }
 
         // ---- Job 13: achievements ----
