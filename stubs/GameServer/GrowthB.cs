@@ -400,7 +400,7 @@ namespace GameServer
         }
 
         /// <summary>Wears a reached title (isTakeDown true, as the client sends it for a title it may wear) or takes
-        /// the worn one off; each changed title is sent, then the answer.</summary>
+        /// the worn one off; each changed title is sent, and the worn title as the player's attribute, then the answer.</summary>
         [Answers(MID.TitleTakeReq)]
         void TitleTake(Session s, object req)
         {
@@ -415,6 +415,9 @@ namespace GameServer
             p.WornTitle = take.isTakeDown ? take.targetConfigID : 0;
             if (old != null && p.WornTitle != 0) s.Send(new AchieveTitleSingleResponse { title = TitleOf(p, old) });
             s.Send(new AchieveTitleSingleResponse { title = TitleOf(p, row) });
+            var change = new ResPersonAttributeChangeMessage { personId = p.Id };
+            change.ability.Add(new AttributeChanged { type = (int)Property_Type.achieveTitleId, value1 = p.WornTitle });
+            s.Send(change);
             s.Send(new TakeTileResponse());
         }
     }
