@@ -8,7 +8,9 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it); "onValueChanged=Method" wires a toggle
+// there to Method(bool) with its new value; "inactive" saves that object inactive (a template the code clones). A ".asset"
+// file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -97,10 +99,12 @@ namespace UnityEngine
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
                 foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    if (tn.StartsWith("onClick="))
+                    if (tn == "inactive") { target.SetActive(false); continue; }
+                    if (tn.StartsWith("onClick=") || tn.StartsWith("onValueChanged="))
                     {
                         var click = target.AddComponent<PersistentClick>();
-                        string call = tn.Substring(8);
+                        click.valueChanged = tn.StartsWith("onValueChanged=");
+                        string call = tn.Substring(tn.IndexOf('=') + 1);
                         int open = call.IndexOf('(');
                         click.method = open < 0 ? call : call.Substring(0, open);
                         click.argument = open < 0 ? null : call.Substring(open + 1).TrimEnd(')');
@@ -116,28 +120,38 @@ namespace UnityEngine
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
+                p.toggle = p.GetComponent<UI.Toggle>();
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
-                if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+                if ((p.valueChanged ? p.toggle == null : p.button == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             return go;
         }
 
-        // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`.
+        // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`;
+        // "onValueChanged=Method" on a toggle calls Method(bool) with the toggle's new value (a dynamic call).
         internal sealed class PersistentClick : MonoBehaviour
         {
             public UI.Button button;
+            public UI.Toggle toggle;
+            public bool valueChanged;
             public Component receiver;
             public string method, argument;
             internal MethodInfo Find(Type type)
             {
                 foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
-                    if (m.Name == method && m.GetParameters().Length == (argument == null ? 0 : 1)) return m;
+                    if (m.Name == method && m.GetParameters().Length == (argument == null && !valueChanged ? 0 : 1)) return m;
                 return null;
             }
             void Awake()
             {
+                if (valueChanged && toggle != null && receiver != null)
+                {
+                    MethodInfo v = Find(receiver.GetType());
+                    toggle.onValueChanged.AddListener(on => v.Invoke(receiver, new object[] { on }));
+                    return;
+                }
                 if (button == null || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
@@ -164,13 +178,13 @@ namespace UnityEngine
             return t.gameObject;
         }
 
-        static Transform FindNamed(Transform t, string name)
+        static Transform FindNamed(Transform t, string name, StringComparison how = StringComparison.Ordinal)
         {
             for (int i = 0; i < t.childCount; i++)
             {
                 Transform c = t.GetChild(i);
-                if (c.name == name) return c;
-                Transform d = FindNamed(c, name);
+                if (string.Equals(c.name, name, how)) return c;
+                Transform d = FindNamed(c, name, how);
                 if (d != null) return d;
             }
             return null;
@@ -189,20 +203,21 @@ namespace UnityEngine
                     if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false) || engine)) continue;
                     Type ft = f.FieldType;
                     // As the engine's serializer does, a serialized array or list is never null; the children of a child
-                    // named after it are its elements; a [Serializable] plain element is filled from its child.
-                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
+                    // named after it are its elements (a sprite element: blank art named after its child); a [Serializable]
+                    // plain element is filled from its child.
+                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && !(f.GetValue(c) is IList l0 && l0.Count > 0))
                     {
                         Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                         Transform holder = FindNamed(scope, f.Name);
                         bool plain = et.IsSerializable && !typeof(Object).IsAssignableFrom(et) && !et.IsAbstract && et.IsClass && et != typeof(string);
                         var items = new List<object>();
-                        if (holder != null && (plain || et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
+                        if (holder != null && (plain || et == typeof(GameObject) || et == typeof(Sprite) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
                             for (int i = 0; i < holder.childCount; i++)
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
                                 if (plain) FillFields(o, e.transform);
-                                items.Add(plain ? o : et == typeof(GameObject) ? e : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
+                                items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
                             }
                         IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
@@ -211,7 +226,11 @@ namespace UnityEngine
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
-                    Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
+                    // A project field may name its child in another case ("infomation" -> "Infomation").
+                    Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name)
+                        ?? (engine ? null : FindNamed(scope, f.Name, StringComparison.OrdinalIgnoreCase))
+                        // A toggle's group may be shared by list rows: a "Group" anywhere in the prefab.
+                        ?? (ft == typeof(UI.ToggleGroup) ? FindNamed(scope.root, "Group") : null);
                     if (named == null && (engine || ft.IsAbstract)) continue;
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || scope is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(scope); GameObject.s_All.Remove(child); }
