@@ -8,7 +8,8 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept). "field=value" (no spaces) sets that serialized field of
+// the first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would). A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -95,8 +96,9 @@ namespace UnityEngine
                 if (n.Length == 0 || n.StartsWith("#")) continue;
                 int colon = n.IndexOf(':');
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
-                foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string tn in System.Text.RegularExpressions.Regex.Split(colon < 0 ? n : n.Substring(colon + 1), @"[ ,]+(?![^(]*\))"))
                 {
+                    if (tn.Length == 0) continue;
                     if (tn.StartsWith("onClick="))
                     {
                         var click = target.AddComponent<PersistentClick>();
@@ -107,6 +109,7 @@ namespace UnityEngine
                         clicks.Add(click);
                         continue;
                     }
+                    if (tn.IndexOf('=') > 0) { SetValue(target, tn.Substring(0, tn.IndexOf('=')), tn.Substring(tn.IndexOf('=') + 1)); continue; }
                     Type t = FindComponentType(tn);
                     if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
@@ -122,6 +125,19 @@ namespace UnityEngine
                 if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             return go;
+        }
+
+        // A serialized value set in the prefab ("field=value" after the types): the first component there with that field takes it.
+        static void SetValue(GameObject target, string field, string value)
+        {
+            foreach (Component c in target.GetComponents<Component>())
+            {
+                FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) continue;
+                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                return;
+            }
+            Debug.LogWarning("Prefab " + target.name + ": no field " + field);
         }
 
         // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`.
