@@ -12,6 +12,20 @@ namespace GameServer
     {
         /// <summary>Shop goods bought so far, by Shop_scoreDef id.</summary>
         public readonly Dictionary<int, int> ShopBought = new Dictionary<int, int>();
+        /// <summary>What the player's stall sold and has not been withdrawn yet, by currency.</summary>
+        public readonly Dictionary<Currency_Type, long> StallIncome = new Dictionary<Currency_Type, long>();
+        /// <summary>Stall trade records: 1 what the player sold, 2 what the player bought.</summary>
+        public readonly Dictionary<int, List<StallItemAttribute>> StallRecords = new Dictionary<int, List<StallItemAttribute>>
+        {
+            { 1, new List<StallItemAttribute>() }, { 2, new List<StallItemAttribute>() },
+        };
+    }
+
+    /// <summary>Goods on a market stall, and who sells them.</summary>
+    public class Stall
+    {
+        public Player Seller;
+        public StallItemAttribute Item;
     }
 
     public partial class World
@@ -71,6 +85,178 @@ namespace GameServer
             Give(s, Cell(row, "goods_id"), buy.num, Goods_Channel.ChannelNone);
             s.Player.ShopBought[buy.goodID] = s.Player.ShopBought.GetValueOrDefault(buy.goodID) + buy.num;
             s.Send(new ResBuyGoodsMessage { goodsInfo = ShopGoods(s.Player, row), num = buy.num });
+        }
+    
+        // 30 market: every player's stall goods, searched by their market tab and name.
+        // A stall has this many places, and goods stay on it this long (seconds).
+        const int StallGrids = 4, StallSeconds = 86400;
+        // The stall statuses (the client's MarketItem.TagType): on sale.
+        const int StallOnSale = 2;
+        readonly List<Stall> m_stalls = new List<Stall>();
+        long m_nextStall;
+
+        static long NowSeconds() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+
+        /// <summary>The search key the client sends: each character's code in decimal, run together.</summary>
+        static string StallKey(string text)
+        {
+            return string.Concat(text.Select(c => ((int)c).ToString(CultureInfo.InvariantCulture)));
+        }
+
+        static StallItemAttribute Copy(StallItemAttribute i, int num)
+        {
+            var item = new ItemAttribute { id = i.itemAttribute.id, modelId = i.modelId, count = num, playerId = i.itemAttribute.playerId, equipmentAttr = i.itemAttribute.equipmentAttr };
+            return new StallItemAttribute
+            {
+                itemAttribute = item, currency_type = i.currency_type, num = num, price = i.price, create_time = NowSeconds(),
+                modelId = i.modelId, playerName = i.playerName, stallId = i.stallId, status = i.status,
+            };
+        }
+
+        void SendMyStall(Session s)
+        {
+            var res = new StallMyGoodsListResponse { total_grid_count = StallGrids };
+            res.itemList.AddRange(m_stalls.Where(t => t.Seller == s.Player).Select(t => t.Item));
+            s.Send(res);
+        }
+
+        [Answers(MID.StallMyGoodsListReq)]
+        void MyStall(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            SendMyStall(s);
+        }
+
+        /// <summary>Goods on the player's stall (channel 2), or goods in the bag about to be listed (channel 1), with
+        /// the table's standard price and the time left on the stall.</summary>
+        [Answers(MID.StallGoodsDetailReq)]
+        void StallDetail(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var r = (StallGoodsDetailRequest)req;
+            var res = new StallGoodsDetailResponse { channel = r.myStallId != 0 ? 2 : 1, standard_price = Cell(Tables.Row("GoodsDef", r.modelId), "standPrice") };
+            if (r.myStallId != 0)
+            {
+                Stall stall = m_stalls.FirstOrDefault(t => t.Seller == s.Player && t.Item.stallId == r.myStallId);
+                if (stall == null) { Error(s, ErrorNotFound); return; }
+                res.item = stall.Item;
+                res.countDown = (int)Math.Max(1, StallSeconds - (NowSeconds() - stall.Item.create_time));
+            }
+            else
+            {
+                ItemAttribute item = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == r.itemId);
+                if (item == null) { Error(s, ErrorNotFound); return; }
+                res.item = new StallItemAttribute { itemAttribute = item, modelId = item.modelId, num = item.count };
+                res.countDown = StallSeconds;
+            }
+            s.Send(res);
+        }
+
+        /// <summary>Lists goods from the bag: the unit price is the given price moved by the rate (percent).</summary>
+        [Answers(MID.StallGoodsInReq)]
+        void StallIn(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var r = (StallGoodsInRequest)req;
+            ItemAttribute item = s.Player.Item(r.itemId);
+            if (item == null || r.num <= 0 || item.count < r.num || m_stalls.Count(t => t.Seller == s.Player) >= StallGrids) { Error(s, ErrorNotFound); return; }
+            var goods = Tables.Row("GoodsDef", item.modelId);
+            TakeItem(s, item.id, r.num);
+            var listed = new StallItemAttribute
+            {
+                itemAttribute = new ItemAttribute { id = item.id, modelId = item.modelId, count = r.num, playerId = s.Player.Id, equipmentAttr = item.equipmentAttr },
+                currency_type = Cell(goods, "stall_currency_type"), num = r.num, price = r.price + (long)Math.Ceiling(r.price * r.price_rate / 100.0),
+                create_time = NowSeconds(), modelId = item.modelId, playerName = s.Player.Name, stallId = ++m_nextStall, status = StallOnSale,
+            };
+            m_stalls.Add(new Stall { Seller = s.Player, Item = listed });
+            SendMyStall(s);
+        }
+
+        /// <summary>Takes goods off the stall back into the bag.</summary>
+        [Answers(MID.StallGoodsOutReq)]
+        void StallOut(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            long id = ((StallGoodsOutRequest)req).myStallId;
+            Stall stall = m_stalls.FirstOrDefault(t => t.Seller == s.Player && t.Item.stallId == id);
+            if (stall == null) { Error(s, ErrorNotFound); return; }
+            m_stalls.Remove(stall);
+            Give(s, stall.Item.modelId, stall.Item.num);
+            SendMyStall(s);
+        }
+
+        /// <summary>One page of the goods on sale whose market tab and name make the key.</summary>
+        [Answers(MID.StallGoodsListReq)]
+        void StallSearch(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var r = (StallGoodsListRequest)req;
+            int size = r.pageNum > 0 ? r.pageNum : 10;
+            var res = new StallGoodsListResponse { page = r.page };
+            res.itemList.AddRange(m_stalls.Where(t =>
+            {
+                var goods = Tables.Row("GoodsDef", t.Item.modelId);
+                string filter = goods == null ? "" : goods["maket_filter"];
+                return filter.Length > 0 && (StallKey(filter + "|" + goods["name"]) == r.key || StallKey(filter) == r.key);
+            }).Skip(Math.Max(0, r.page - 1) * size).Take(size).Select(t => t.Item));
+            s.Send(res);
+        }
+
+        /// <summary>The buyer pays the stall price for the count, the goods go to the buyer's bag and the money to the
+        /// seller's stall income; both get a trade record, and a seller in the game sees the stall change.</summary>
+        [Answers(MID.StallBuyReq)]
+        void StallBuy(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var r = (StallBuyRequest)req;
+            Stall stall = m_stalls.FirstOrDefault(t => t.Item.stallId == r.stallId);
+            if (stall == null || r.num <= 0 || r.num > stall.Item.num) { Error(s, ErrorNotFound); return; }
+            long cost = stall.Item.price * r.num;
+            if (!Take(s, stall.Item.currency_type, cost)) { Error(s, ErrorNotEnough); return; }
+            Give(s, stall.Item.modelId, r.num, Goods_Channel.Deal_Point);
+            stall.Item.num -= r.num;
+            stall.Item.itemAttribute.count = stall.Item.num;
+            if (stall.Item.num == 0) m_stalls.Remove(stall);
+            var currency = (Currency_Type)stall.Item.currency_type;
+            stall.Seller.StallIncome[currency] = stall.Seller.StallIncome.GetValueOrDefault(currency) + cost;
+            stall.Seller.StallRecords[1].Add(Copy(stall.Item, r.num));
+            s.Player.StallRecords[2].Add(Copy(stall.Item, r.num));
+            s.Send(new StallGoodsResponse { type = 1, item = stall.Item });
+            Session seller = m_sessions.FirstOrDefault(o => o.Player == stall.Seller);
+            if (seller != null) SendMyStall(seller);
+        }
+
+        [Answers(MID.StallTradeRecordListReq)]
+        void StallRecords(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int type = ((StallTradeRecordListRequest)req).type;
+            var res = new StallTradeRecordListResponse { type = type };
+            res.itemList.AddRange(s.Player.StallRecords.GetValueOrDefault(type) ?? new List<StallItemAttribute>());
+            s.Send(res);
+        }
+
+        [Answers(MID.StallWithdrawInfoReq)]
+        void StallIncomeInfo(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var res = new StallWithdrawInfoResponse();
+            foreach (Currency_Type t in new[] { Currency_Type.Silver, Currency_Type.Gold, Currency_Type.Ingot })
+                res.info.Add(new StallWithdrawInfo { type = t, num = s.Player.StallIncome.GetValueOrDefault(t) });
+            s.Send(res);
+        }
+
+        /// <summary>The stall income goes into the player's currencies.</summary>
+        [Answers(MID.StallWithdrawReq)]
+        void StallWithdraw(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            foreach (var income in s.Player.StallIncome.Where(i => i.Value > 0).ToList())
+            {
+                Give(s, (int)income.Key, income.Value);
+                s.Player.StallIncome[income.Key] = 0;
+            }
+            s.Send(new StallWithdrawResponse());
         }
     }
 }

@@ -9,7 +9,8 @@
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept). "field=value" (no spaces) sets that serialized field of
-// the first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would). A ".asset" file is JSON naming its class in "m_Script".
+// the first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would; a
+// sprite array takes blank sprites named "a|b"); "m_IsActive=false" makes that object start inactive. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -127,13 +128,16 @@ namespace UnityEngine
             return go;
         }
 
-        // A serialized value set in the prefab ("field=value" after the types): the first component there with that field takes it.
+        // A serialized value set in the prefab ("field=value" after the types): the first component there with that field
+        // takes it; "m_IsActive" is the object's own active flag.
         static void SetValue(GameObject target, string field, string value)
         {
+            if (field == "m_IsActive") { target.SetActive(bool.Parse(value)); return; }
             foreach (Component c in target.GetComponents<Component>())
             {
                 FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null) continue;
+                if (f.FieldType == typeof(Sprite[])) { f.SetValue(c, Array.ConvertAll(value.Split('|'), Assets.BlankSprite)); return; }
                 f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 return;
             }
