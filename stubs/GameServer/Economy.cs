@@ -21,6 +21,12 @@ namespace GameServer
         };
     }
 
+    public partial class Player
+    {
+        /// <summary>Recharge orders made: none is ever paid here (no billing service), so none grants anything.</summary>
+        public readonly List<BillingsrResponse> Orders = new List<BillingsrResponse>();
+    }
+
     /// <summary>Goods on a market stall, and who sells them.</summary>
     public class Stall
     {
@@ -257,6 +263,54 @@ namespace GameServer
                 s.Player.StallIncome[income.Key] = 0;
             }
             s.Send(new StallWithdrawResponse());
+        }
+    
+        // 32 recharge and VIP: an order is made and stays unpaid, since there is no billing service; so nothing is
+        // recharged, the VIP level and the recharge total stay 0 and no first-charge pack is due.
+        [Answers(MID.GetRechargeDataReq)]
+        void RechargeData(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            s.Send(new GetRechargeDataResponse()); // the recharges paid: none
+        }
+
+        /// <summary>The order for a RechargeDef row: its price and an order number.</summary>
+        [Answers(MID.BillingsrReq)]
+        void CreateOrder(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var r = (BillingsrRequest)req;
+            var row = Tables.Row("RechargeDef", r.goods_id);
+            if (row == null) { Error(s, ErrorNotFound); return; }
+            var order = new BillingsrResponse
+            {
+                goods_id = r.goods_id, goodsName = GoodsName(row["getCount"]), money = (int)double.Parse(row["price"], CultureInfo.InvariantCulture),
+                orderno = s.Player.Id + "-" + (s.Player.Orders.Count + 1), roleId = s.Player.Id, roleName = s.Player.Name,
+            };
+            s.Player.Orders.Add(order);
+            s.Send(order);
+        }
+
+        /// <summary>"id,count" as "count name" (the name of the goods a recharge buys).</summary>
+        static string GoodsName(string idCount)
+        {
+            string[] p = idCount.Split(',');
+            var goods = Tables.Row("GoodsDef", long.Parse(p[0], CultureInfo.InvariantCulture));
+            return p[1] + " " + (goods == null ? p[0] : goods["name"]);
+        }
+
+        [Answers(MID.RechargeVipReq)]
+        void RechargeVip(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            s.Send(new RechargeVipResponse { vipLevel = 0, rechargeTotal = 0, ReceiveVipLevel = -1 });
+        }
+
+        [Answers(MID.VipReq)]
+        void VipCards(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            s.Send(new VipResponse()); // no month or life card bought
         }
     }
 }
