@@ -54,8 +54,10 @@ namespace UnityEngine
         public static bool isEditor => false;
         public static bool isPlaying => !EngineLoop.IsQuitting;
         public static bool isFocused => true;
-        public static bool isMobilePlatform => false;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        // The player runs as a Linux player, or as the platform UNITY_STUB_PLATFORM names (Android or IPhonePlayer: a mobile player).
+        static readonly RuntimePlatform s_Platform = Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_STUB_PLATFORM"), out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer;
+        public static bool isMobilePlatform => s_Platform == RuntimePlatform.Android || s_Platform == RuntimePlatform.IPhonePlayer;
+        public static RuntimePlatform platform => s_Platform;
         public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string version => "1.0";
