@@ -6,8 +6,10 @@ using Util.SingleInstance;
 
 /// <summary>
 /// Fills the Text once on Awake from the language table entry languageID.
+/// Runs before the default script order, as the project's script execution order set it, so a panel reads its
+/// content in its own OnEnable.
 /// </summary>
-[RequireComponent(typeof(Text))]
+[RequireComponent(typeof(Text)), DefaultExecutionOrder(-100)]
 public class LanguageByText : MonoBehaviour
 {
 	public int languageID;

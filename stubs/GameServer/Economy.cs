@@ -27,6 +27,14 @@ namespace GameServer
         public readonly List<BillingsrResponse> Orders = new List<BillingsrResponse>();
     }
 
+    public partial class Player
+    {
+        /// <summary>Life skills by type (SecondaryManager.Type 1-7): level and experience; each starts at level 1.</summary>
+        public readonly Dictionary<int, Lifeskills> LifeSkills = Enumerable.Range(1, 7).ToDictionary(t => t, t => new Lifeskills { type = t, level = 1 });
+        /// <summary>What the player bought from the dealer shop, by LifeskillsshopDef id.</summary>
+        public readonly Dictionary<int, int> DealerBought = new Dictionary<int, int>();
+    }
+
     /// <summary>Goods on a market stall, and who sells them.</summary>
     public class Stall
     {
@@ -311,6 +319,95 @@ namespace GameServer
         {
             if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
             s.Send(new VipResponse()); // no month or life card bought
+        }
+    
+        // 31 life skills: skill levels (sent at world entry, as the panel reads them before it asks), level-up for
+        // the LifeskillsDef cost, crafting for the recipe's materials, and the dealer shop's goods for their price.
+        // The dealer shop offers each LifeskillsshopDef row this many times.
+        const int DealerStock = 5;
+
+        void SendLifeSkills(Session s)
+        {
+            var res = new LifeskillsCollectResponse();
+            res.lifeskillsList.AddRange(s.Player.LifeSkills.Values);
+            s.Send(res);
+        }
+
+        [Answers(MID.LifeskillsCollectReq)]
+        void LifeSkillList(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            SendLifeSkills(s);
+        }
+
+        /// <summary>Takes "id,count;id,count" (currencies or bag goods); false, and nothing taken, when any is short.</summary>
+        bool TakeAll(Session s, string goods)
+        {
+            var need = (goods ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split(','))
+                .Select(p => (id: int.Parse(p[0], CultureInfo.InvariantCulture), count: long.Parse(p[1], CultureInfo.InvariantCulture))).ToList();
+            if (need.Any(n => s.Player.Count(n.id) < n.count)) return false;
+            foreach (var n in need) Take(s, n.id, n.count);
+            return true;
+        }
+
+        /// <summary>The skill's next level, for the cost its LifeskillsDef row (type and current level) names.</summary>
+        [Answers(MID.LifeskillsUpReq)]
+        void LifeSkillUp(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(((LifeskillsUpRequest)req).type);
+            var row = skill == null ? null : Tables.Rows("LifeskillsDef").FirstOrDefault(r => Cell(r, "type") == skill.type && Cell(r, "level") == skill.level);
+            if (row == null || Cell(row, "next_id") == 0) { Error(s, ErrorNotFound); return; }
+            if (!TakeAll(s, row["consume"])) { Error(s, ErrorNotEnough); return; }
+            skill.level++;
+            skill.experience = 0;
+            s.Send(new LifeskillsSingleResponse { lifeskill = skill });
+        }
+
+        /// <summary>Crafts a LifeskillsrefinerDef recipe: its materials and cost are taken, its goods given.</summary>
+        [Answers(MID.LifeskillsSynthesisReq)]
+        void LifeSkillCraft(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var r = (LifeskillsSynthesisRequest)req;
+            var row = Tables.Row("LifeskillsrefinerDef", r.modelId);
+            if (row == null) { Error(s, ErrorNotFound); return; }
+            string cost = row["materail"] + ";" + row["consume"] + (r.isUseHighMaterail ? ";" + row["consume_materail"] : "");
+            if (!TakeAll(s, cost)) { Error(s, ErrorNotEnough); return; }
+            Give(s, Cell(row, "targetID"), 1, Goods_Channel.LifeSkill_Compose);
+        }
+
+        void SendDealerShop(Session s)
+        {
+            var res = new LifeskillsShopResponse();
+            foreach (var row in Tables.Rows("LifeskillsshopDef"))
+            {
+                int id = Cell(row, "id");
+                res.shopList.Add(new LifeskillsShopItem { onlyID = id, shopConfigID = id, count = DealerStock - s.Player.DealerBought.GetValueOrDefault(id) });
+            }
+            s.Send(res);
+        }
+
+        [Answers(MID.LifeskillsShopReq)]
+        void DealerShop(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            SendDealerShop(s);
+        }
+
+        [Answers(MID.LifeskillsShopPurcReq)]
+        void DealerBuy(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var r = (LifeskillsShopPurcRequest)req;
+            var row = Tables.Row("LifeskillsshopDef", r.onlyID);
+            int id = (int)r.onlyID, count = Math.Max(1, r.count);
+            if (row == null || DealerStock - s.Player.DealerBought.GetValueOrDefault(id) < count) { Error(s, ErrorNotFound); return; }
+            string[] price = row["consume"].Split(',');
+            if (!Take(s, int.Parse(price[0], CultureInfo.InvariantCulture), long.Parse(price[1], CultureInfo.InvariantCulture) * count)) { Error(s, ErrorNotEnough); return; }
+            Give(s, Cell(row, "itemID"), count, Goods_Channel.Deal_Point_Shop);
+            s.Player.DealerBought[id] = s.Player.DealerBought.GetValueOrDefault(id) + count;
+            SendDealerShop(s);
         }
     }
 }

@@ -58,12 +58,21 @@ namespace UnityEngine
         }
 
         // Fires Awake/OnEnable (or OnDisable) for every behaviour below this object whose activeInHierarchy changed.
+        // As the engine does with the script execution order, scripts ordered before the default ([DefaultExecutionOrder]
+        // below 0) wake first in the whole newly active hierarchy.
         internal void HierarchyActiveChanged(bool nowActive)
+        {
+            if (nowActive)
+                foreach (Behaviour b in GetComponentsInChildren<Behaviour>())
+                    if (b.GetType().GetCustomAttributes(typeof(DefaultExecutionOrder), true) is DefaultExecutionOrder[] o && o.Length > 0 && o[0].order < 0) b.OnBecameActive();
+            HierarchyChanged(nowActive);
+        }
+        void HierarchyChanged(bool nowActive)
         {
             foreach (Component c in m_Components.ToArray())
                 if (c is Behaviour b) { if (nowActive) b.OnBecameActive(); else b.OnBecameInactive(); }
             foreach (Transform child in m_Transform.m_Children.ToArray())
-                if (child.gameObject.m_ActiveSelf) child.gameObject.HierarchyActiveChanged(nowActive);
+                if (child.gameObject.m_ActiveSelf) child.gameObject.HierarchyChanged(nowActive);
         }
 
         public Component AddComponent(Type type)
