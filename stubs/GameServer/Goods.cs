@@ -109,6 +109,17 @@ namespace GameServer
             }
         }
 
+        /// <summary>Takes a cost list "id,count;id,count" (as GiveAll reads it) when the player holds all of it; false, and
+        /// nothing taken, when any is short.</summary>
+        public bool TakeAll(Session s, string goods)
+        {
+            var need = (goods ?? "").Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split(',', ':', '_'))
+                .Where(e => e.Length >= 2).Select(e => (id: int.Parse(e[0]), count: long.Parse(e[1]))).ToList();
+            if (need.Any(n => s.Player.Count(n.id) < n.count)) return false;
+            foreach (var n in need) Take(s, n.id, n.count);
+            return true;
+        }
+
         /// <summary>Takes goods by model (a currency, or bag items of that model). False, and nothing taken, when the
         /// player holds fewer.</summary>
         public bool Take(Session s, int modelId, long count)

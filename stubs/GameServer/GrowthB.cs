@@ -76,14 +76,6 @@ namespace GameServer
             s.Send(god);
         }
 
-        /// <summary>Takes every "goods,count" of a cost list when the player holds them all; false (nothing taken) otherwise.</summary>
-        bool TakeAll(Session s, string costs)
-        {
-            var list = (costs ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(',', '_')).Select(c => (id: int.Parse(c[0]), n: long.Parse(c[1]))).ToList();
-            if (list.Any(c => s.Player.Count(c.id) < c.n)) return false;
-            foreach (var c in list) Take(s, c.id, c.n);
-            return true;
-        }
 
         // ---- Job 10: fabao ----
 

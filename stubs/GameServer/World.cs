@@ -280,6 +280,7 @@ namespace GameServer
             s.Send(res);
             SendGoods(s);
             SendGrowthB(s);
+            SendLifeSkills(s);
         }
 
         void EnterMapLoaded(Session s)
