@@ -69,7 +69,7 @@ public class ConsoleDevice : MonoBehaviour
     {
         sb.Append(' ', depth * 2).Append(t.name);
         Text text = t.GetComponent<Text>();
-        if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text).Append('"');
+        if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text).Append('"');
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)
             if (t.GetChild(i).gameObject.activeSelf) Show(t.GetChild(i), depth + 1, sb);

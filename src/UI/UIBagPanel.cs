@@ -759,7 +759,7 @@ namespace UI
                 p1_textType.text = string.Empty;
             }
 
-            p1_ButtonUse.GetComponentInChildren<Text>().text = Helper.GetLanguage(10020205);
+            p1_ButtonUse.GetComponentInChildren<Text>(true).text = Helper.GetLanguage(10020205);
             p1_textFight.text = string.Empty;
             //装备
             if (itemData.m_defInfo.m_type == 1)

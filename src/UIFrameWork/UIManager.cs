@@ -70,6 +70,8 @@ namespace UIFrameWork
         private readonly System.Collections.Generic.Dictionary<string, UIBase> m_panels = new System.Collections.Generic.Dictionary<string, UIBase>();
         private readonly System.Collections.Generic.Dictionary<string, Pending> m_loading = new System.Collections.Generic.Dictionary<string, Pending>();
         private readonly System.Collections.Generic.List<UIBase> m_shown = new System.Collections.Generic.List<UIBase>();
+        // Panels asked to hide: one that hides itself while it prepares (PreShow acted at once) is not shown.
+        private readonly System.Collections.Generic.HashSet<UIBase> m_hideAsked = new System.Collections.Generic.HashSet<UIBase>();
         private Transform[] m_layers;
         private UIBase m_top;
 
@@ -172,7 +174,13 @@ namespace UIFrameWork
         private void DoShow(UIBase panel, object[] args, Action callback)
         {
             UIBase pre = m_top;
+            m_hideAsked.Remove(panel);
             panel.PreShow(pre, args);
+            if (m_hideAsked.Remove(panel))
+            {
+                panel.gameObject.SetActive(false);
+                return;
+            }
             if (!panel.gameObject.activeSelf)
             {
                 panel.gameObject.SetActive(true);
@@ -251,6 +259,7 @@ namespace UIFrameWork
                 return;
             }
             string name = panel.UIName;
+            m_hideAsked.Add(panel);
             if (panel.IsShow)
             {
                 panel.IsShow = false;

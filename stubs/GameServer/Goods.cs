@@ -19,6 +19,10 @@ namespace GameServer
             // What a new character starts with: the currencies play earns, enough to try what costs them.
             { Currency_Type.Gold, 100000 }, { Currency_Type.Silver, 100000 },
         };
+        // The goods it starts with (goods id, count), put in the bag at its first entry: chests and potions to use
+        // or sell, and two pieces of equipment to enhance or sell.
+        public static readonly int[][] StartGoods = { new[] { 40001, 2 }, new[] { 40002, 5 }, new[] { 40101, 1 }, new[] { 40102, 1 } };
+        public bool StartGoodsGiven;
 
         public ItemAttribute Item(long id)
         {
@@ -43,6 +47,12 @@ namespace GameServer
         /// <summary>The bags and the currencies, sent when the player enters the world (the client never asks for them).</summary>
         void SendGoods(Session s)
         {
+            if (!s.Player.StartGoodsGiven)
+            {
+                s.Player.StartGoodsGiven = true;
+                foreach (int[] g in Player.StartGoods)
+                    s.Player.Bags[Bag_Type.Bag].Add(NewItem(s.Player, g[0], g[1]));
+            }
             foreach (var bag in s.Player.Bags)
             {
                 var list = new BackPackListResponse { bagType = bag.Key };
@@ -50,6 +60,18 @@ namespace GameServer
                 s.Send(list);
             }
             SendCurrencies(s, s.Player.Currencies.Keys);
+            SendGridLevels(s);
+        }
+
+        /// <summary>A new bag item; equipment gets its own attributes, so it never stacks.</summary>
+        ItemAttribute NewItem(Player p, int modelId, int count)
+        {
+            var def = Tables.Row("GoodsDef", modelId);
+            return new ItemAttribute
+            {
+                id = ++m_nextItem, modelId = modelId, count = count, playerId = p.Id,
+                equipmentAttr = def != null && def["type"] == "1" ? new EquipmentAttr() : null,
+            };
         }
 
         void SendCurrencies(Session s, IEnumerable<Currency_Type> types)
@@ -91,7 +113,7 @@ namespace GameServer
             }
             else
             {
-                item = new ItemAttribute { id = ++m_nextItem, modelId = modelId, count = (int)count, playerId = p.Id };
+                item = NewItem(p, modelId, (int)count);
                 p.Bags[Bag_Type.Bag].Add(item);
                 res.GoodList.Add(item);
             }

@@ -279,6 +279,15 @@ namespace GameServer
             Proto.Set(Proto.Child(res, "lines"), "line", 1);
             s.Send(res);
             SendGoods(s);
+            SendOpenFunctions(s);
+        }
+
+        /// <summary>The features open to the player: the OpenFunctionDef rows its level reaches.</summary>
+        void SendOpenFunctions(Session s)
+        {
+            var res = new FunctionListResponse();
+            res.ids.AddRange(Tables.Rows("OpenFunctionDef").Where(r => int.Parse(r["unLockLevel"]) <= s.Player.Level).Select(r => int.Parse(r["id"])));
+            s.Send(res);
         }
 
         void EnterMapLoaded(Session s)

@@ -1,0 +1,207 @@
+// Stand-in game server: the items group's answers (jobs 14-16: the bag and storage, equipment enhancement, compose
+// and currency exchange), built on the bags and currencies of Goods.cs. Costs and rewards come from the tables the
+// client reads too (GoodsDef sell prices, BoxDef chests, Bag_grid_numDef sizes, ...); no odds, every try succeeds.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using ProtoMessage;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        /// <summary>The Bag_grid_numDef row each bag stands at (its size).</summary>
+        public readonly Dictionary<Bag_Type, int> GridLevels = new Dictionary<Bag_Type, int> { { Bag_Type.Bag, 101 }, { Bag_Type.Store, 201 } };
+        public readonly Dictionary<Item_Quality, bool> AutoSell = new Dictionary<Item_Quality, bool>();
+    }
+
+    public partial class World
+    {
+        static int Int(string cell)
+        {
+            int v;
+            int.TryParse(cell, NumberStyles.Integer, CultureInfo.InvariantCulture, out v);
+            return v;
+        }
+
+        void SendGridLevels(Session s)
+        {
+            foreach (var grid in s.Player.GridLevels)
+                s.Send(new BackPackUnLockGridResponse { bagType = grid.Key, level = grid.Value, isLogin = true });
+        }
+
+        /// <summary>Puts an item into a bag: onto the stack of the same goods there (equipment never stacks), else
+        /// as a new entry; the client learns it by the add reply of that bag.</summary>
+        void Put(Session s, Bag_Type bag, ItemAttribute item)
+        {
+            var res = new BackPackAddResponse { bagType = bag, playerId = s.Player.Id };
+            ItemAttribute stack = item.equipmentAttr == null && item.petAttribute == null
+                ? s.Player.Bags[bag].FirstOrDefault(i => i.modelId == item.modelId && i.equipmentAttr == null && i.petAttribute == null) : null;
+            if (stack != null)
+            {
+                stack.count += item.count;
+                res.countChangeList.Add(new AmountChanged { GoodID = stack.id, Amount = stack.count });
+            }
+            else
+            {
+                s.Player.Bags[bag].Add(item);
+                res.GoodList.Add(item);
+            }
+            s.Send(res);
+        }
+
+        /// <summary>Using goods takes them; a chest (a BoxDef row of its id) gives what it holds for the
+        /// player's career.</summary>
+        [Answers(MID.BackPackUseReq)]
+        void BagUse(Session s, object req)
+        {
+            var use = (BackPackUseRequest)req;
+            ItemAttribute item = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == use.itemModelId);
+            if (item == null || use.amount <= 0 || !TakeItem(s, item.id, use.amount)) return;
+            var box = Tables.Row("BoxDef", item.modelId);
+            if (box == null) return;
+            for (int n = 0; n < use.amount; n++)
+                foreach (string part in box["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] cell = part.Split(',');
+                    if (Int(cell[0]) == 0 || Int(cell[0]) == s.Player.Job) Give(s, Int(cell[1]), Int(cell[2]), Goods_Channel.ChannelNone);
+                }
+        }
+
+        /// <summary>Selling takes the counts given and pays the goods' sell price ("x,goods id,count" parts) for each.</summary>
+        [Answers(MID.BackPackSellReq)]
+        void BagSell(Session s, object req)
+        {
+            foreach (AmountChanged sold in ((BackPackSellRequest)req).countChangeList)
+                Sell(s, s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == sold.GoodID), sold.Amount);
+            s.Send(new BackPackSellResponse());
+        }
+
+        void Sell(Session s, ItemAttribute item, int amount)
+        {
+            var def = item == null ? null : Tables.Row("GoodsDef", item.modelId);
+            if (def == null || def["canSell"] != "1" || amount <= 0 || !TakeItem(s, item.id, amount)) return;
+            foreach (string part in def["sellprice"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] cell = part.Split(',');
+                if (cell.Length > 2) Give(s, Int(cell[1]), (long)Int(cell[2]) * amount);
+            }
+        }
+
+        /// <summary>Moves an item between bag and storage, or the whole temp bag (item id 0) into the bag.</summary>
+        [Answers(MID.BackPackTransferReq)]
+        void BagTransfer(Session s, object req)
+        {
+            var move = (BackPackTransferRequest)req;
+            if (move.orgin_type == move.dest_type || !s.Player.Bags.ContainsKey(move.orgin_type) || !s.Player.Bags.ContainsKey(move.dest_type)) return;
+            foreach (ItemAttribute item in s.Player.Bags[move.orgin_type].Where(i => i.id == move.itemId || (move.itemId == 0 && move.orgin_type == Bag_Type.Bag_Temp)).ToList())
+            {
+                s.Player.Bags[move.orgin_type].Remove(item);
+                var removed = new BackPackRemoveResponse { bagType = move.orgin_type };
+                removed.GoodIDList.Add(item.id);
+                s.Send(removed);
+                Put(s, move.dest_type, item);
+            }
+        }
+
+        /// <summary>Sorting joins the stacks of the same goods; the reply lists the changed entries (count 0: gone)
+        /// when the request asks for a change list (isCheck 1), else the whole bag.</summary>
+        [Answers(MID.BackPackClearUpReq)]
+        void BagClearUp(Session s, object req)
+        {
+            var sort = (BackPackClearUpRequest)req;
+            List<ItemAttribute> bag;
+            if (!s.Player.Bags.TryGetValue(sort.bagType, out bag)) return;
+            var res = new BackPackListResponse { bagType = sort.bagType, isCheck = sort.isCheck };
+            foreach (var same in bag.Where(i => i.equipmentAttr == null && i.petAttribute == null).GroupBy(i => i.modelId).Where(g => g.Count() > 1).ToList())
+            {
+                ItemAttribute first = same.First();
+                foreach (ItemAttribute other in same.Skip(1))
+                {
+                    first.count += other.count;
+                    other.count = 0;
+                    bag.Remove(other);
+                    res.GoodList.Add(other);
+                }
+                res.GoodList.Add(first);
+            }
+            if (sort.isCheck == 0) { res.GoodList.Clear(); res.GoodList.AddRange(bag); }
+            s.Send(res);
+        }
+
+        /// <summary>Splitting moves the count given off a stack into a new stack of its own.</summary>
+        [Answers(MID.BackPackSplitReq)]
+        void BagSplit(Session s, object req)
+        {
+            foreach (AmountChanged split in ((BackPackSplitRequest)req).countChangeList)
+            {
+                ItemAttribute item = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == split.GoodID);
+                if (item == null || split.Amount <= 0 || split.Amount >= item.count || !TakeItem(s, item.id, split.Amount)) continue;
+                var part = new ItemAttribute { id = ++m_nextItem, modelId = item.modelId, count = split.Amount, bind = item.bind, playerId = s.Player.Id };
+                s.Player.Bags[Bag_Type.Bag].Add(part);
+                var res = new BackPackAddResponse { bagType = Bag_Type.Bag, playerId = s.Player.Id };
+                res.GoodList.Add(part);
+                s.Send(res);
+            }
+        }
+
+        /// <summary>Unlocking takes the silver the bag's current size row names and moves the bag to its next row.</summary>
+        [Answers(MID.BackPackUnLockGridReq)]
+        void BagUnlockGrid(Session s, object req)
+        {
+            Bag_Type type = ((BackPackUnLockGridRequest)req).bagType;
+            int level;
+            if (!s.Player.GridLevels.TryGetValue(type, out level)) return;
+            var row = Tables.Row("Bag_grid_numDef", level);
+            if (row == null || row["next_id"] == "0") return;
+            string[] cost = row["silver"].Split(',');
+            if (cost.Length == 2 && !Take(s, Int(cost[0]), Int(cost[1]))) return;
+            s.Player.GridLevels[type] = Int(row["next_id"]);
+            s.Send(new BackPackUnLockGridResponse { bagType = type, level = s.Player.GridLevels[type] });
+        }
+
+        /// <summary>A chest to choose from: takes one and gives the chosen part of its BoxDef row.</summary>
+        [Answers(MID.BackPackOptionalReq)]
+        void BagOptional(Session s, object req)
+        {
+            var pick = (BackPackOptionalRequest)req;
+            ItemAttribute box = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == pick.itemModelId);
+            var row = box == null ? null : Tables.Row("BoxDef", box.modelId);
+            string[] chosen = row == null ? null : row["reward"].Split(';').Select(p => p.Split(',')).FirstOrDefault(c => c.Length > 2 && Int(c[1]) == pick.optionalItemId);
+            if (chosen == null || !TakeItem(s, box.id, 1)) return;
+            Give(s, Int(chosen[1]), Int(chosen[2]));
+        }
+
+        [Answers(MID.BackPackQualitySellListReq)]
+        void BagQualitySellList(Session s, object req)
+        {
+            var res = new BackPackQualitySellListResponse();
+            res.sellList.AddRange(s.Player.AutoSell.Select(q => new QualitySell { quality = q.Key, isAutoSell = q.Value }));
+            s.Send(res);
+        }
+
+        [Answers(MID.BackPackQualitySellChangeReq)]
+        void BagQualitySellChange(Session s, object req)
+        {
+            var change = (BackPackQualitySellChangeRequest)req;
+            s.Player.AutoSell[change.quality] = change.isAutoSell;
+            s.Send(new BackPackQualitySellChangeResponse());
+        }
+
+        /// <summary>One-key sell: every sellable piece of equipment of that quality in the bag (status 1), or
+        /// nothing to sell (status 2).</summary>
+        [Answers(MID.BackPackQualitySellReq)]
+        void BagQualitySell(Session s, object req)
+        {
+            string quality = ((int)((BackPackQualitySellRequest)req).quality).ToString(CultureInfo.InvariantCulture);
+            var items = s.Player.Bags[Bag_Type.Bag].Where(i =>
+            {
+                var def = Tables.Row("GoodsDef", i.modelId);
+                return def != null && def["type"] == "1" && def["canSell"] == "1" && def["quality"] == quality;
+            }).ToList();
+            foreach (ItemAttribute item in items) Sell(s, item, item.count);
+            s.Send(new BackPackQualitySellResponse { status = items.Count > 0 ? 1 : 2 });
+        }
+    }
+}
