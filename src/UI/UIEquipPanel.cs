@@ -1150,7 +1150,7 @@ namespace UI
             commontListPanel.emptyView.SetActive(commontChildItems.Length == 0);
             intensifyPanel.panelEmpty.gameObject.SetActive(commontChildItems.Length == 0);
             intensifyPanel.panelContent.gameObject.SetActive(!(commontChildItems.Length == 0));
-            Text textEmpty = commontListPanel.emptyView.transform.GetComponentInChildren<Text>();
+            Text textEmpty = commontListPanel.emptyView.transform.GetComponentInChildren<Text>(true);
             if (curEquipType == EquipType.Intensify)
             {
                 textEmpty.text = Helper.GetLanguage(50010007);

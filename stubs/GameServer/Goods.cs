@@ -20,8 +20,8 @@ namespace GameServer
             { Currency_Type.Gold, 100000 }, { Currency_Type.Silver, 100000 },
         };
         // The goods it starts with (goods id, count), put in the bag at its first entry: chests and potions to use
-        // or sell, and two pieces of equipment to enhance or sell.
-        public static readonly int[][] StartGoods = { new[] { 40001, 2 }, new[] { 40002, 5 }, new[] { 40101, 1 }, new[] { 40102, 1 } };
+        // or sell, two pieces of equipment, and stones to enhance their slots.
+        public static readonly int[][] StartGoods = { new[] { 40001, 2 }, new[] { 40002, 5 }, new[] { 40101, 1 }, new[] { 40102, 1 }, new[] { 40201, 4 } };
         public bool StartGoodsGiven;
 
         public ItemAttribute Item(long id)
@@ -60,7 +60,7 @@ namespace GameServer
                 s.Send(list);
             }
             SendCurrencies(s, s.Player.Currencies.Keys);
-            SendGridLevels(s);
+            SendItemState(s);
         }
 
         /// <summary>A new bag item; equipment gets its own attributes, so it never stacks.</summary>

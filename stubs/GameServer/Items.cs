@@ -14,6 +14,8 @@ namespace GameServer
         /// <summary>The Bag_grid_numDef row each bag stands at (its size).</summary>
         public readonly Dictionary<Bag_Type, int> GridLevels = new Dictionary<Bag_Type, int> { { Bag_Type.Bag, 101 }, { Bag_Type.Store, 201 } };
         public readonly Dictionary<Item_Quality, bool> AutoSell = new Dictionary<Item_Quality, bool>();
+        /// <summary>The enhancement level of each equipment slot (enhancing raises the slot, whatever is worn there).</summary>
+        public readonly Dictionary<EquipPart, int> Intensify = Enumerable.Range(0, (int)EquipPart.Length).ToDictionary(i => (EquipPart)i, i => 0);
     }
 
     public partial class World
@@ -25,10 +27,23 @@ namespace GameServer
             return v;
         }
 
-        void SendGridLevels(Session s)
+        /// <summary>What the player enters the world with besides the bags: their sizes and the slots' enhancement.</summary>
+        void SendItemState(Session s)
         {
             foreach (var grid in s.Player.GridLevels)
                 s.Send(new BackPackUnLockGridResponse { bagType = grid.Key, level = grid.Value, isLogin = true });
+            var intensify = new IntensifyInfoResponse();
+            intensify.intensifyInfo.AddRange(s.Player.Intensify.Select(i => new IntensifyInfo { equipPosType = i.Key, intensifyLevel = i.Value }));
+            s.Send(intensify);
+        }
+
+        /// <summary>Takes every "goods id,count" part of a cost (';' parts them); nothing when one falls short.</summary>
+        bool TakeAll(Session s, params string[] costs)
+        {
+            var parts = costs.SelectMany(c => (c ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)).Select(c => c.Split(',')).Where(c => c.Length > 1).ToList();
+            if (parts.Any(c => s.Player.Count(Int(c[0])) < Int(c[1]))) return false;
+            foreach (string[] c in parts) Take(s, Int(c[0]), Int(c[1]));
+            return true;
         }
 
         /// <summary>Puts an item into a bag: onto the stack of the same goods there (equipment never stacks), else
@@ -202,6 +217,42 @@ namespace GameServer
             }).ToList();
             foreach (ItemAttribute item in items) Sell(s, item, item.count);
             s.Send(new BackPackQualitySellResponse { status = items.Count > 0 ? 1 : 2 });
+        }
+    
+        /// <summary>Enhancing a slot takes the stones and silver (and the charm, when asked) its IntensifyDef row
+        /// (id = level + 1) names, and raises it to the next row's level; one-key enhancing repeats that while the
+        /// player can pay.</summary>
+        [Answers(MID.IntensifyUpReq)]
+        void IntensifyUp(Session s, object req)
+        {
+            var up = (IntensifyUpRequest)req;
+            IntensifyOnce(s, up.equipPosType, up.is_talisman == 1);
+        }
+
+        [Answers(MID.IntensifyOnekeyUpReq)]
+        void IntensifyOnekeyUp(Session s, object req)
+        {
+            var up = (IntensifyOnekeyUpRequest)req;
+            while (IntensifyOnce(s, up.equipPosType, up.is_talisman == 1)) { }
+        }
+
+        bool IntensifyOnce(Session s, EquipPart slot, bool talisman)
+        {
+            int level;
+            if (!s.Player.Intensify.TryGetValue(slot, out level)) return false;
+            var row = Tables.Row("IntensifyDef", level + 1);
+            var next = row == null ? null : Tables.Row("IntensifyDef", Int(row["next_id"]));
+            if (next == null || !TakeAll(s, row["stone"], row["gold"], talisman ? row["talisman"] : null)) return false;
+            s.Player.Intensify[slot] = Int(next["level"]);
+            s.Send(new IntensifyUpResponse { status = 1, intensifyInfo = new IntensifyInfo { equipPosType = slot, intensifyLevel = s.Player.Intensify[slot] } });
+            return true;
+        }
+
+        /// <summary>The whole-body enhancement (awaken) value: the lowest slot level.</summary>
+        [Answers(MID.IntensifyLuckyReq)]
+        void IntensifyLucky(Session s, object req)
+        {
+            s.Send(new IntensifyLuckyResponse { intensifyAwaken = s.Player.Intensify.Values.Min() });
         }
     }
 }

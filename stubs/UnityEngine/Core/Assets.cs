@@ -208,6 +208,17 @@ namespace UnityEngine
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
                         f.SetValue(c, list);
                     }
+                    // A serialized [Serializable] plain object is never null either; its fields look below the child
+                    // named after it, or where the component's own fields look.
+                    if (!engine && ft.IsClass && ft.IsSerializable && !ft.IsArray && !ft.IsGenericType && !ft.IsAbstract && ft != typeof(string)
+                        && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft) && f.GetValue(c) == null
+                        && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        object o = Activator.CreateInstance(ft, true);
+                        FillFields(o, FindNamed(scope, f.Name) ?? scope);
+                        f.SetValue(c, o);
+                        continue;
+                    }
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
