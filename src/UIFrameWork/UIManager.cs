@@ -70,8 +70,6 @@ namespace UIFrameWork
         private readonly System.Collections.Generic.Dictionary<string, UIBase> m_panels = new System.Collections.Generic.Dictionary<string, UIBase>();
         private readonly System.Collections.Generic.Dictionary<string, Pending> m_loading = new System.Collections.Generic.Dictionary<string, Pending>();
         private readonly System.Collections.Generic.List<UIBase> m_shown = new System.Collections.Generic.List<UIBase>();
-        // Panels asked to hide: one that hides itself while it prepares (PreShow acted at once) is not shown.
-        private readonly System.Collections.Generic.HashSet<UIBase> m_hideAsked = new System.Collections.Generic.HashSet<UIBase>();
         private Transform[] m_layers;
         private UIBase m_top;
 
@@ -171,16 +169,13 @@ namespace UIFrameWork
             }, false);
         }
 
+        /// <summary>
+        /// The panel is shown before it prepares: PreShow refreshes its children, and a panel that acts at once
+        /// there may hide itself again, which ends the show.
+        /// </summary>
         private void DoShow(UIBase panel, object[] args, Action callback)
         {
             UIBase pre = m_top;
-            m_hideAsked.Remove(panel);
-            panel.PreShow(pre, args);
-            if (m_hideAsked.Remove(panel))
-            {
-                panel.gameObject.SetActive(false);
-                return;
-            }
             if (!panel.gameObject.activeSelf)
             {
                 panel.gameObject.SetActive(true);
@@ -194,6 +189,11 @@ namespace UIFrameWork
             m_shown.Add(panel);
             panel.transform.SetAsLastSibling();
             RefreshOrder(panel.uiLayer);
+            panel.PreShow(pre, args);
+            if (!panel.IsShow)
+            {
+                return;
+            }
             panel.OnShow(pre, args);
             m_top = panel;
             SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Update_UIPanel_OpenState, true, panel.UIName);
@@ -259,7 +259,6 @@ namespace UIFrameWork
                 return;
             }
             string name = panel.UIName;
-            m_hideAsked.Add(panel);
             if (panel.IsShow)
             {
                 panel.IsShow = false;

@@ -20,8 +20,8 @@ namespace GameServer
             { Currency_Type.Gold, 100000 }, { Currency_Type.Silver, 100000 },
         };
         // The goods it starts with (goods id, count), put in the bag at its first entry: chests and potions to use
-        // or sell, two pieces of equipment, and stones to enhance their slots.
-        public static readonly int[][] StartGoods = { new[] { 40001, 2 }, new[] { 40002, 5 }, new[] { 40101, 1 }, new[] { 40102, 1 }, new[] { 40201, 4 } };
+        // or sell, two pieces of equipment, stones to enhance their slots, and gem shards to compose.
+        public static readonly int[][] StartGoods = { new[] { 40001, 2 }, new[] { 40002, 5 }, new[] { 40101, 1 }, new[] { 40102, 1 }, new[] { 40201, 4 }, new[] { 40301, 4 } };
         public bool StartGoodsGiven;
 
         public ItemAttribute Item(long id)

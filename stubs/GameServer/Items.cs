@@ -16,6 +16,8 @@ namespace GameServer
         public readonly Dictionary<Item_Quality, bool> AutoSell = new Dictionary<Item_Quality, bool>();
         /// <summary>The enhancement level of each equipment slot (enhancing raises the slot, whatever is worn there).</summary>
         public readonly Dictionary<EquipPart, int> Intensify = Enumerable.Range(0, (int)EquipPart.Length).ToDictionary(i => (EquipPart)i, i => 0);
+        /// <summary>The gems set in each slot's three sockets (goods ids, 0: empty).</summary>
+        public readonly Dictionary<EquipPart, int[]> Jewels = Enumerable.Range(0, (int)EquipPart.Length).ToDictionary(i => (EquipPart)i, i => new int[3]);
     }
 
     public partial class World
@@ -27,7 +29,8 @@ namespace GameServer
             return v;
         }
 
-        /// <summary>What the player enters the world with besides the bags: their sizes and the slots' enhancement.</summary>
+        /// <summary>What the player enters the world with besides the bags: their sizes, and the slots' enhancement
+        /// and gems.</summary>
         void SendItemState(Session s)
         {
             foreach (var grid in s.Player.GridLevels)
@@ -35,6 +38,14 @@ namespace GameServer
             var intensify = new IntensifyInfoResponse();
             intensify.intensifyInfo.AddRange(s.Player.Intensify.Select(i => new IntensifyInfo { equipPosType = i.Key, intensifyLevel = i.Value }));
             s.Send(intensify);
+            var jewels = new JewelListResponse();
+            foreach (var slot in s.Player.Jewels)
+            {
+                var pos = new JewelPos { equipPosType = slot.Key };
+                pos.jewelPosItem.AddRange(slot.Value.Select((modelId, grid) => new JewelPosItem { gridId = grid, modelId = modelId }));
+                jewels.jewelPos.Add(pos);
+            }
+            s.Send(jewels);
         }
 
         /// <summary>Takes every "goods id,count" part of a cost (';' parts them); nothing when one falls short.</summary>
@@ -253,6 +264,71 @@ namespace GameServer
         void IntensifyLucky(Session s, object req)
         {
             s.Send(new IntensifyLuckyResponse { intensifyAwaken = s.Player.Intensify.Values.Min() });
+        }
+    
+        /// <summary>Composing takes the materials the target's Goods_composeDef row lists, once per batch, and gives
+        /// one target each.</summary>
+        [Answers(MID.GoodsComposeReq)]
+        void GoodsCompose(Session s, object req)
+        {
+            var compose = (GoodsComposeRequest)req;
+            var row = Tables.Row("Goods_composeDef", compose.modelId);
+            if (row == null || compose.num <= 0) return;
+            string cost = string.Join(";", row["condition_id"].Split(',').GroupBy(id => id).Select(g => g.Key + "," + g.Count() * compose.num));
+            if (!TakeAll(s, cost)) return;
+            Give(s, compose.modelId, compose.num);
+            s.Send(new GoodsComposeResponse { modelId = compose.modelId, num = compose.num });
+        }
+
+        /// <summary>Exchanging: num is the target amount; the rows named are spent in order (bound before paid),
+        /// each source unit giving its row's rate.</summary>
+        [Answers(MID.CurrencyExchangeReq)]
+        void CurrencyExchange(Session s, object req)
+        {
+            var exchange = (CurrencyExchangeRequest)req;
+            long left = exchange.num;
+            foreach (int id in exchange.ids)
+            {
+                var row = Tables.Row("Currency_exchangeDef", id);
+                int rate = row == null ? 0 : Int(row["exchangeRate"]);
+                if (rate <= 0 || left <= 0) continue;
+                long spend = Math.Min((left + rate - 1) / rate, s.Player.Count(Int(row["currencyOrgin"])));
+                if (spend <= 0 || !Take(s, Int(row["currencyOrgin"]), spend)) continue;
+                long got = Math.Min(spend * rate, left);
+                Give(s, Int(row["currencyExchange"]), got);
+                left -= got;
+            }
+        }
+    
+        /// <summary>Gems: type 1 sets the bag gem given into the socket given, 2 (an empty socket clicked) the first bag
+        /// gem that fits the slot, 4 puts the gem given in place of the lowest-level one; 3 takes a socket's gem back
+        /// to the bag. A gem fits the slots its Jewel_upDef row's pos lists.</summary>
+        [Answers(MID.JewelInLayReq)]
+        void JewelInLay(Session s, object req)
+        {
+            var inlay = (JewelInLayRequest)req;
+            int[] sockets;
+            if (!s.Player.Jewels.TryGetValue(inlay.equipPosType, out sockets)) return;
+            Func<int, Dictionary<string, string>> up = modelId => Tables.Row("Jewel_upDef", modelId);
+            Func<ItemAttribute, bool> fits = i => up(i.modelId) != null && up(i.modelId)["pos"].Split(',').Contains(((int)inlay.equipPosType).ToString(CultureInfo.InvariantCulture));
+            int grid = inlay.type == 4 ? Array.IndexOf(sockets, sockets.OrderBy(m => m == 0 ? 0 : Int(up(m)["level"])).First()) : inlay.gridId;
+            if (grid < 0 || grid >= sockets.Length) return;
+            if (inlay.type == 3)
+            {
+                if (sockets[grid] == 0) return;
+                Give(s, sockets[grid], 1);
+                s.Send(new JewelInLayResponse { gridId = grid, equipPosType = inlay.equipPosType, type = 3 });
+                sockets[grid] = 0;
+                return;
+            }
+            ItemAttribute gem = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => (inlay.type == 2 || i.id == inlay.itemId) && fits(i));
+            if (gem == null || (inlay.type != 4 && sockets[grid] != 0)) return;
+            int modelId = gem.modelId;
+            long itemId = gem.id;
+            if (!TakeItem(s, gem.id, 1)) return;
+            if (sockets[grid] != 0) Give(s, sockets[grid], 1);
+            sockets[grid] = modelId;
+            s.Send(new JewelInLayResponse { itemId = itemId, gridId = grid, modelId = modelId, equipPosType = inlay.equipPosType, type = inlay.type });
         }
     }
 }

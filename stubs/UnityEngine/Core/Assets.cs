@@ -8,7 +8,9 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it). "active=false" saves that object
+// inactive (a template its code copies). A field of a project component type that no child is named after takes
+// that component of an object above (the panel). A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -89,6 +91,7 @@ namespace UnityEngine
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
+            var inactive = new List<GameObject>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
@@ -97,6 +100,7 @@ namespace UnityEngine
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
                 foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
+                    if (tn == "active=false") { inactive.Add(target); continue; }
                     if (tn.StartsWith("onClick="))
                     {
                         var click = target.AddComponent<PersistentClick>();
@@ -121,6 +125,7 @@ namespace UnityEngine
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
                 if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
+            foreach (GameObject g in inactive) g.SetActive(false);
             return go;
         }
 
@@ -224,6 +229,11 @@ namespace UnityEngine
                     if (f.GetValue(c) is Object existing && existing) continue;
                     Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
                     if (named == null && (engine || ft.IsAbstract)) continue;
+                    // A project component the prefab holds above (its panel) is what such a field points at.
+                    Component above = null;
+                    for (Transform up = scope.parent; named == null && isComp && ft.Assembly != typeof(Object).Assembly && up != null && above == null; up = up.parent)
+                        above = up.GetComponent(ft);
+                    if (above != null) { f.SetValue(c, above); continue; }
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || scope is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(scope); GameObject.s_All.Remove(child); }
                     object value = isGo ? child : (object)(child.GetComponent(ft) ?? (ft.IsAbstract ? null : child.AddComponent(ft)));
