@@ -169,10 +169,13 @@ namespace UIFrameWork
             }, false);
         }
 
+        /// <summary>
+        /// The panel is shown before it prepares: PreShow refreshes its children, and a panel that acts at once
+        /// there may hide itself again, which ends the show.
+        /// </summary>
         private void DoShow(UIBase panel, object[] args, Action callback)
         {
             UIBase pre = m_top;
-            panel.PreShow(pre, args);
             if (!panel.gameObject.activeSelf)
             {
                 panel.gameObject.SetActive(true);
@@ -186,6 +189,11 @@ namespace UIFrameWork
             m_shown.Add(panel);
             panel.transform.SetAsLastSibling();
             RefreshOrder(panel.uiLayer);
+            panel.PreShow(pre, args);
+            if (!panel.IsShow)
+            {
+                return;
+            }
             panel.OnShow(pre, args);
             m_top = panel;
             SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Update_UIPanel_OpenState, true, panel.UIName);

@@ -12,7 +12,8 @@
 // wires a toggle there to Method(bool) with its new value. "field=value" (no spaces) sets that serialized field of the
 // first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would; a sprite
 // array takes blank sprites named "a|b"); "m_IsActive=false" saves that object inactive (a template the code clones).
-// A ".asset" file is JSON naming its class in "m_Script".
+// A field of a project component type that no child is named after takes that component of an object above (the
+// panel). A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -93,6 +94,7 @@ namespace UnityEngine
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
+            var inactive = new List<GameObject>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
@@ -102,6 +104,7 @@ namespace UnityEngine
                 foreach (string tn in System.Text.RegularExpressions.Regex.Split(colon < 0 ? n : n.Substring(colon + 1), @"[ ,]+(?![^(]*\))"))
                 {
                     if (tn.Length == 0) continue;
+                    if (tn == "m_IsActive=false") { inactive.Add(target); continue; }
                     if (tn.StartsWith("onClick=") || tn.StartsWith("onValueChanged="))
                     {
                         var click = target.AddComponent<PersistentClick>();
@@ -129,14 +132,14 @@ namespace UnityEngine
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
                 if ((p.valueChanged ? p.toggle == null : p.button == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
+            foreach (GameObject g in inactive) g.SetActive(false);
             return go;
         }
 
         // A serialized value set in the prefab ("field=value" after the types): the first component there with that field
-        // takes it; "m_IsActive" is the object's own active flag.
+        // takes it.
         static void SetValue(GameObject target, string field, string value)
         {
-            if (field == "m_IsActive") { target.SetActive(bool.Parse(value)); return; }
             foreach (Component c in target.GetComponents<Component>())
             {
                 FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -242,6 +245,17 @@ namespace UnityEngine
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
                         f.SetValue(c, list);
                     }
+                    // A serialized [Serializable] plain object is never null either; its fields look below the child
+                    // named after it, or where the component's own fields look.
+                    if (!engine && ft.IsClass && ft.IsSerializable && !ft.IsArray && !ft.IsGenericType && !ft.IsAbstract && ft != typeof(string)
+                        && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft) && f.GetValue(c) == null
+                        && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        object o = Activator.CreateInstance(ft, true);
+                        FillFields(o, FindNamed(scope, f.Name) ?? scope);
+                        f.SetValue(c, o);
+                        continue;
+                    }
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
@@ -251,6 +265,11 @@ namespace UnityEngine
                         // A toggle's group may be shared by list rows: a "Group" anywhere in the prefab.
                         ?? (ft == typeof(UI.ToggleGroup) ? FindNamed(scope.root, "Group") : null);
                     if (named == null && (engine || ft.IsAbstract)) continue;
+                    // A project component the prefab holds above (its panel) is what such a field points at.
+                    Component above = null;
+                    for (Transform up = scope.parent; named == null && isComp && ft.Assembly != typeof(Object).Assembly && up != null && above == null; up = up.parent)
+                        above = up.GetComponent(ft);
+                    if (above != null) { f.SetValue(c, above); continue; }
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || scope is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(scope); GameObject.s_All.Remove(child); }
                     object value = isGo ? child : (object)(child.GetComponent(ft) ?? (ft.IsAbstract ? null : child.AddComponent(ft)));
