@@ -25,6 +25,7 @@ namespace ProtoNetWorkMessage
         public override void process()
         {
             BaseManager<ActivityData>.Instance.UpdateSingleData(m_ProtoObj);
+            Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.OnEvent(Game.GameEventEnum.ActivityItem_Update, m_ProtoObj);
         }
     }
 

@@ -4,7 +4,8 @@
 // Prefab hook: a file "<asset name>.prefab.txt" (asset name with or without ".prefab") lists component type names,
 // one a line, for the loaded prefab's root (see PrefabHook). A line "a/b: Type1 Type2" (types optional) makes the
 // child at path a/b with those components; a serialized field takes the child named after it when there is one (an
-// engine component's "m_Content" takes a child "Content", and only a named one). List "UnityEngine.RectTransform" first
+// engine component's "m_Content" takes a child "Content", and only a named one); a serialized Sprite field (art) takes a
+// blank sprite, and a sprite list one a child of its holder. List "UnityEngine.RectTransform" first
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
@@ -196,18 +197,20 @@ namespace UnityEngine
                         Transform holder = FindNamed(scope, f.Name);
                         bool plain = et.IsSerializable && !typeof(Object).IsAssignableFrom(et) && !et.IsAbstract && et.IsClass && et != typeof(string);
                         var items = new List<object>();
-                        if (holder != null && (plain || et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
+                        if (holder != null && (plain || et == typeof(GameObject) || et == typeof(Sprite) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
                             for (int i = 0; i < holder.childCount; i++)
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
                                 if (plain) FillFields(o, e.transform);
-                                items.Add(plain ? o : et == typeof(GameObject) ? e : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
+                                items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
                             }
                         IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
                         f.SetValue(c, list);
                     }
+                    // A sprite the prefab names is art: a blank placeholder named after the field.
+                    if (ft == typeof(Sprite) && !engine && f.GetValue(c) == null) f.SetValue(c, Assets.BlankSprite(f.Name));
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;

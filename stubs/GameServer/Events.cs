@@ -1,0 +1,220 @@
+// Stand-in game server: the answers of the activity, welfare and event jobs (49-54): the activity calendar and its
+// point chests, the quizzes, check-in and the welfare gifts, the operating events, the launch events and 7-day
+// growth, and the XianWu season token. Each answer is built from the request, the table rows and what the player
+// did (kept below); rewards go through Give/GiveAll. What is bought with money goes through the unpaid payment path.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ProtoMessage;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        // Job 49: times each activity was done, the activities whose chest was claimed, the point chests bought (sort).
+        public readonly Dictionary<int, int> ActivityTimes = new Dictionary<int, int>();
+        public readonly HashSet<int> ActivityChestsClaimed = new HashSet<int>();
+        public readonly HashSet<int> PointChestsBought = new HashSet<int>();
+        // Job 51: the days the player entered the world, the check-in days (the cycle's day numbers) and the last
+        // check-in date, the gift codes used; jobs 51-53: the operating-activity rows claimed.
+        public readonly HashSet<DateTime> LoginDates = new HashSet<DateTime>();
+        public readonly List<int> SignDays = new List<int>();
+        public DateTime LastSign;
+        public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
+        public readonly HashSet<int> OperateClaimed = new HashSet<int>();
+    }
+
+    public partial class World
+    {
+        // Errors the events answers give (their texts are LanguageDef rows of the same id).
+        const int ErrorAlreadyClaimed = 80001, ErrorNotReached = 80002;
+        // The activity-point chests (sort 1-4) and the box each holds; their price is GlobalDef row 10.
+        const int PointChestCount = 4, PointChestBox = 80001;
+        // The activities other jobs count: a check-in, a world quiz, an imperial exam (ActivityDef rows).
+        const int CheckInActivity = 80001, QuizActivity = 80002, ExamActivity = 80003;
+
+        // The gift codes this server gives out (code, reward "career,goods,count"), each usable once by a player.
+        static readonly string[][] GiftCodes = { new[] { "WELCOME2024", "0,80001,5" } };
+
+        static int Int(string cell)
+        {
+            int v;
+            return int.TryParse(cell, out v) ? v : 0;
+        }
+
+        /// <summary>What the client is told at world entry (it never asks): the check-in month and the operating activities.</summary>
+        void SendEvents(Session s)
+        {
+            s.Player.LoginDates.Add(DateTime.Today);
+            SendAttendance(s);
+            var ops = new OperateActivityResponse();
+            ops.activityList.AddRange(Tables.Rows("OperateActivityDef").GroupBy(r => r["type"]).Select(g => OperateActivityOf(s.Player, g)));
+            s.Send(ops);
+        }
+
+        /// <summary>Grants a reward cell: entries "career,goods,count" (career 0: any) parted by ';', or in a row of threes.</summary>
+        void GiveReward(Session s, string cell)
+        {
+            foreach (string entry in (cell ?? "").Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] f = entry.Split(',');
+                for (int i = 0; i + 2 < f.Length; i += f.Length % 3 == 0 ? 3 : f.Length)
+                    if (Int(f[i]) == 0 || Int(f[i]) == s.Player.Job) Give(s, Int(f[i + 1]), Int(f[i + 2]));
+            }
+        }
+
+        /// <summary>The activity was done once more (the jobs that count for an activity call this).</summary>
+        void ActivityDone(Session s, int activityId)
+        {
+            s.Player.ActivityTimes[activityId] = s.Player.ActivityTimes.GetValueOrDefault(activityId) + 1;
+            var row = Tables.Row("ActivityDef", activityId);
+            if (row != null) s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
+        }
+
+        // Type 1 lists the daily activities, type 2 those with a time window (the fifth [..] of limit_time).
+        static int ActivityType(Dictionary<string, string> row)
+        {
+            string[] parts = row["limit_time"].Split('[');
+            return parts.Length > 5 && parts[5].TrimEnd(']').Length > 0 ? 2 : 1;
+        }
+
+        // Status: 0 not open (below its level), 1 can go, 2 all its times done and the chest waits, 3 chest claimed.
+        static ActivityItem ActivityItemOf(Player p, Dictionary<string, string> row)
+        {
+            int id = Int(row["id"]), number = Int(row["number"]), done = p.ActivityTimes.GetValueOrDefault(id);
+            int status = p.Level < Int(row["level"]) ? 0 : p.ActivityChestsClaimed.Contains(id) ? 3 : number > 0 && done >= number ? 2 : 1;
+            return new ActivityItem { itemModelId = id, already_frequency = Math.Min(done, number), total_frequency = number, additional_status = status };
+        }
+
+        [Answers(MID.ActivityListReq)]
+        void ActivityList(Session s, object req)
+        {
+            int type = ((ActivityListRequest)req).type;
+            var res = new ActivityListResponse { type = type };
+            res.ActivityList.AddRange(Tables.Rows("ActivityDef").Where(r => ActivityType(r) == type).Select(r => ActivityItemOf(s.Player, r)));
+            s.Send(res);
+        }
+
+        /// <summary>Claims an activity's chest: its points (point_award "kind,goods,count") and its box.</summary>
+        [Answers(MID.ActivityAdditionalReq)]
+        void ActivityChest(Session s, object req)
+        {
+            var row = Tables.Row("ActivityDef", ((ActivityAdditionalRequest)req).activityId);
+            if (row == null || ActivityItemOf(s.Player, row).additional_status != 2) { Error(s, row == null ? ErrorNotReached : ErrorAlreadyClaimed); return; }
+            s.Player.ActivityChestsClaimed.Add(Int(row["id"]));
+            string[] points = row["point_award"].Split(',');
+            if (points.Length > 2) Give(s, Int(points[1]), Int(points[2]));
+            GiveBox(s, Int(row["item_award"]));
+            s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
+        }
+
+        void GiveBox(Session s, int boxId)
+        {
+            var box = Tables.Row("BoxDef", boxId);
+            if (box != null) GiveReward(s, box["reward"]);
+        }
+
+        // A point chest: 0 to buy, 2 bought and ready to open (the stand-in opens no timer: a bought chest is ready).
+        void SendPointChests(Session s)
+        {
+            var res = new ActivityTheChestListResponse();
+            for (int sort = 1; sort <= PointChestCount; sort++)
+                res.TheChestList.Add(new TheChestItem { sort = sort, quality = PointChestBox, status = s.Player.PointChestsBought.Contains(sort) ? 2 : 0 });
+            s.Send(res);
+        }
+
+        [Answers(MID.ActivityTheChestListReq)]
+        void PointChestList(Session s, object req) { SendPointChests(s); }
+
+        [Answers(MID.PurchaseTheChestReq)]
+        void PointChestBuy(Session s, object req)
+        {
+            int sort = ((PurchaseTheChestRequest)req).sort;
+            if (sort < 1 || sort > PointChestCount || s.Player.PointChestsBought.Contains(sort)) { Error(s, ErrorAlreadyClaimed); return; }
+            if (!Take(s, (int)Currency_Type.ActiveValue, Int(Tables.Row("GlobalDef", 10)["value"]))) { Error(s, ErrorNotReached); return; }
+            s.Player.PointChestsBought.Add(sort);
+            SendPointChests(s);
+        }
+
+        [Answers(MID.OpenTheChestReq)]
+        void PointChestOpen(Session s, object req)
+        {
+            int sort = ((OpenTheChestRequest)req).sort;
+            if (!s.Player.PointChestsBought.Remove(sort)) { Error(s, ErrorNotReached); return; }
+            GiveBox(s, PointChestBox);
+            SendPointChests(s);
+        }
+    
+        // Job 51: the check-in month (the days of AttendanceDef); today counts once.
+        void SendAttendance(Session s)
+        {
+            Player p = s.Player;
+            var res = new AttendanceListResponse { maxNum = Tables.Rows("AttendanceDef").Count, isAttendance = p.LastSign == DateTime.Today };
+            res.AttendanceList.AddRange(p.SignDays.Select(d => new Attendance { day = d }));
+            s.Send(res);
+        }
+
+        /// <summary>Checks in (type 1) on the next day of the month and grants that day's row; type 2, the second claim
+        /// of a day with a recharge, is refused: nothing was paid.</summary>
+        [Answers(MID.AttendanceReq)]
+        void CheckIn(Session s, object req)
+        {
+            var r = (AttendanceRequest)req;
+            Player p = s.Player;
+            var row = Tables.Rows("AttendanceDef").FirstOrDefault(d => Int(d["day"]) == r.day);
+            if (p.LastSign == DateTime.Today || r.type != 1) { Error(s, ErrorAlreadyClaimed); return; }
+            if (row == null || r.day != p.SignDays.Count + 1) { Error(s, ErrorNotReached); return; }
+            p.SignDays.Add(r.day);
+            p.LastSign = DateTime.Today;
+            GiveReward(s, row["reward"]);
+            SendAttendance(s);
+            ActivityDone(s, CheckInActivity);
+        }
+
+        [Answers(MID.CDKEYReq)]
+        void GiftCode(Session s, object req)
+        {
+            string code = ((CDKEYRequest)req).code;
+            string[] gift = GiftCodes.FirstOrDefault(g => g[0] == code);
+            bool use = gift != null && s.Player.GiftCodesUsed.Add(code);
+            if (use) GiveReward(s, gift[1]);
+            s.Send(new CDKEYResponse { isUse = use });
+        }
+
+        // Jobs 51-53: an operating activity is the OperateActivityDef rows of one type; a row is 1 (not reached: the
+        // level, the login days or the recharge it asks for), 2 (to claim) or 3 (claimed). Nothing is recharged here.
+        OperateActivity OperateActivityOf(Player p, IEnumerable<Dictionary<string, string>> rows)
+        {
+            var act = new OperateActivity();
+            foreach (var r in rows)
+            {
+                act.smallType = Int(r["type"]);
+                act.mainType = Int(r["maintype"]);
+                int id = Int(r["id"]);
+                bool reached = p.Level >= Int(r["q_need_level"]) && p.LoginDates.Count >= Int(r["login_limit"]) && Int(r["recharge_ingot"]) <= 0;
+                act.activityList.Add(new OperateActivityDetail
+                {
+                    modelID = id, status = p.OperateClaimed.Contains(id) ? 3 : reached ? 2 : 1, name = r["name"], uiType = Int(r["uiType"]),
+                    base_type = r["base_type"], login_limit = Int(r["login_limit"]), recharge_ingot = Int(r["recharge_ingot"]),
+                    q_need_level = Int(r["q_need_level"]), reward = r["reward"], randomreward = r["randomreward"], other = r["other"],
+                    link = r["link"], banner_icon = r["banner_icon"], banner_info = r["banner_info"], banner_myinfo = r["banner_myinfo"],
+                    item_title = r["item_title"], ui_date = r["ui_date"], recharge = Int(r["recharge"]), priority = Int(r["priority"]),
+                });
+            }
+            return act;
+        }
+
+        /// <summary>Claims an operating-activity row that is reached and not claimed yet.</summary>
+        [Answers(MID.OperateActivityPackageReq)]
+        void OperateClaim(Session s, object req)
+        {
+            var row = Tables.Row("OperateActivityDef", ((OperateActivityPackageRequest)req).modelID);
+            var rows = row == null ? null : Tables.Rows("OperateActivityDef").Where(r => r["type"] == row["type"]).ToList();
+            int status = row == null ? 1 : OperateActivityOf(s.Player, rows).activityList.First(d => d.modelID == Int(row["id"])).status;
+            if (status != 2) { Error(s, status == 3 ? ErrorAlreadyClaimed : ErrorNotReached); return; }
+            s.Player.OperateClaimed.Add(Int(row["id"]));
+            GiveReward(s, row["reward"]);
+            s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, rows) });
+        }
+    }
+}
