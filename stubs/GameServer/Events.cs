@@ -22,6 +22,15 @@ namespace GameServer
         public DateTime LastSign;
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
         public readonly HashSet<int> OperateClaimed = new HashSet<int>();
+        // Job 50: the exam runs by activity (questions, how far, points, right answers), the world questions answered.
+        public readonly Dictionary<int, ExamRun> Exams = new Dictionary<int, ExamRun>();
+        public readonly HashSet<int> WorldAnswered = new HashSet<int>();
+    }
+
+    public class ExamRun
+    {
+        public List<int> Questions;
+        public int Index, Right;
     }
 
     public partial class World
@@ -31,7 +40,7 @@ namespace GameServer
         // The activity-point chests (sort 1-4) and the box each holds; their price is GlobalDef row 10.
         const int PointChestCount = 4, PointChestBox = 80001;
         // The activities other jobs count: a check-in, a world quiz, an imperial exam (ActivityDef rows).
-        const int CheckInActivity = 80001, QuizActivity = 80002, ExamActivity = 80003;
+        const int CheckInActivity = 80001, QuizActivity = 80002, LocalExamActivity = 1008;
 
         // The gift codes this server gives out (code, reward "career,goods,count"), each usable once by a player.
         static readonly string[][] GiftCodes = { new[] { "WELCOME2024", "0,80001,5" } };
@@ -50,6 +59,12 @@ namespace GameServer
             var ops = new OperateActivityResponse();
             ops.activityList.AddRange(Tables.Rows("OperateActivityDef").GroupBy(r => r["type"]).Select(g => OperateActivityOf(s.Player, g)));
             s.Send(ops);
+            // The world quiz is open (its entry shows) while its activity's time window (seconds of the day) lasts and
+            // questions remain.
+            string[] window = Tables.Row("ActivityDef", QuizActivity)?["limit_time"].Split('[').Last().TrimEnd(']').Split('-');
+            int now = (int)DateTime.Now.TimeOfDay.TotalSeconds;
+            if (window != null && window.Length == 2 && Int(window[0]) <= now && now < Int(window[1]) && WorldQuestions(s.Player).Any())
+                s.Send(new ResInhaulCableMessage { inhaulCable = InhaulCableEnum.QUESTION_WORLD, type = 1, endTime = DateTimeOffset.Now.AddSeconds(Int(window[1]) - now).ToUnixTimeMilliseconds() });
         }
 
         /// <summary>Grants a reward cell: entries "career,goods,count" (career 0: any) parted by ';', or in a row of threes.</summary>
@@ -215,6 +230,70 @@ namespace GameServer
             s.Player.OperateClaimed.Add(Int(row["id"]));
             GiveReward(s, row["reward"]);
             s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, rows) });
+        }
+    
+        // Job 50: an exam asks the first questions of the bank (Exam_questionDef row 1 gives how many); each right answer
+        // scores its share of 100 and grants the question's award. A finished exam lists no questions again.
+        [Answers(MID.ExamQuestionListReq)]
+        void ExamList(Session s, object req)
+        {
+            int activity = ((ExamQuestionListRequest)req).activityId;
+            ExamRun run;
+            if (!s.Player.Exams.TryGetValue(activity, out run))
+            {
+                int count = Int(Tables.Row("Exam_questionDef", 1)?["provincial_question_num"]);
+                run = s.Player.Exams[activity] = new ExamRun { Questions = Tables.Rows("Exam_question_bankDef").Take(count).Select(r => Int(r["id"])).ToList() };
+            }
+            var res = new ExamQuestionListResponse { index = run.Index, point = ExamPoints(run), rightCount = run.Right };
+            if (run.Index < run.Questions.Count) res.question.AddRange(run.Questions.Select(q => new ExamQuestion { modelId = q }));
+            s.Send(res);
+        }
+
+        static int ExamPoints(ExamRun run) { return run.Questions.Count == 0 ? 0 : 100 * run.Right / run.Questions.Count; }
+
+        [Answers(MID.ExamQuestionSelectReq)]
+        void ExamAnswer(Session s, object req)
+        {
+            var r = (ExamQuestionSelectRequest)req;
+            ExamRun run;
+            if (!s.Player.Exams.TryGetValue(r.activityId, out run) || run.Index >= run.Questions.Count || run.Questions[run.Index] != r.modelId) { Error(s, ErrorNotReached); return; }
+            var row = Tables.Row("Exam_question_bankDef", r.modelId);
+            if (Int(row["result"]) == r.index) { run.Right++; GiveReward(s, row["award"]); }
+            run.Index++;
+            s.Send(new ExamQuestionSelectResponse { point = ExamPoints(run), rightCount = run.Right });
+            if (run.Index == run.Questions.Count) ActivityDone(s, r.activityId);
+        }
+
+        // The world quiz: the questions of World_question_bankDef not answered yet; a right answer grants its reward box.
+        static IEnumerable<int> WorldQuestions(Player p)
+        {
+            return Tables.Rows("World_question_bankDef").Select(r => Int(r["id"])).Where(id => !p.WorldAnswered.Contains(id));
+        }
+
+        [Answers(MID.WorldQuestionListReq)]
+        void WorldQuizList(Session s, object req)
+        {
+            var res = new WorldQuestionListResponse();
+            res.question.AddRange(WorldQuestions(s.Player).Select(id => new WorldQuestion { modelId = id }));
+            s.Send(res);
+        }
+
+        [Answers(MID.WorldQuestionSelectReq)]
+        void WorldQuizAnswer(Session s, object req)
+        {
+            var r = (WorldQuestionSelectRequest)req;
+            var row = Tables.Row("World_question_bankDef", r.modelId);
+            if (row == null || !s.Player.WorldAnswered.Add(r.modelId)) { Error(s, ErrorAlreadyClaimed); return; }
+            var res = new WorldQuestionSelectResponse { modelId = r.modelId };
+            var box = Tables.Row("BoxDef", Int(row["rewardID"]));
+            if (Int(row["result"]) == r.index && box != null)
+            {
+                GiveReward(s, box["reward"]);
+                foreach (string[] f in box["reward"].Split(';').Select(e => e.Split(',')))
+                    res.reward.Add(new Reward { modelId = Int(f[1]), num = Int(f[2]) });
+            }
+            s.Send(res);
+            if (!WorldQuestions(s.Player).Any()) ActivityDone(s, QuizActivity);
         }
     }
 }
