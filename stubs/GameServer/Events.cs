@@ -25,6 +25,9 @@ namespace GameServer
         // Job 50: the exam runs by activity (questions, how far, points, right answers), the world questions answered.
         public readonly Dictionary<int, ExamRun> Exams = new Dictionary<int, ExamRun>();
         public readonly HashSet<int> WorldAnswered = new HashSet<int>();
+        // Job 53: the 7-day growth rows claimed, the point rewards claimed.
+        public readonly HashSet<int> GrowthClaimed = new HashSet<int>();
+        public readonly List<int> GrowthPointsClaimed = new List<int>();
     }
 
     public class ExamRun
@@ -121,6 +124,7 @@ namespace GameServer
             if (points.Length > 2) Give(s, Int(points[1]), Int(points[2]));
             GiveBox(s, Int(row["item_award"]));
             s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
+            GrowthChanged(s, 3);
         }
 
         void GiveBox(Session s, int boxId)
@@ -184,6 +188,7 @@ namespace GameServer
             GiveReward(s, row["reward"]);
             SendAttendance(s);
             ActivityDone(s, CheckInActivity);
+            GrowthChanged(s, 1);
         }
 
         [Answers(MID.CDKEYReq)]
@@ -294,6 +299,84 @@ namespace GameServer
             }
             s.Send(res);
             if (!WorldQuestions(s.Player).Any()) ActivityDone(s, QuizActivity);
+        }
+    
+        // Job 53: 7-day growth runs for the character's first 7 days. A row's total_count "kind,target" counts what this
+        // server keeps: 1 the days checked in, 2 the level, 3 the activity chests claimed. Status 0 under way, 1 to claim
+        // (reached, on a day that has come), 2 claimed; the points are those of the claimed rows.
+        static int GrowthProgress(Player p, string kind)
+        {
+            switch (Int(kind)) { case 1: return p.SignDays.Count; case 2: return p.Level; case 3: return p.ActivityChestsClaimed.Count; default: return 0; }
+        }
+
+        /// <summary>What a growth kind counts moved on: the rows of that kind are pushed again.</summary>
+        void GrowthChanged(Session s, int kind)
+        {
+            foreach (var row in Tables.Rows("GrowthCourseDef").Where(r => Int(r["total_count"].Split(',')[0]) == kind))
+                s.Send(new GrowthCourseOneResponse { growthCourse = GrowthOf(s.Player, row), integral = GrowthPoints(s.Player) });
+        }
+
+        static int GrowthDay(Player p) { return (int)((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - p.CreateTime) / 86400) + 1; }
+
+        static GrowthCourseUtil GrowthOf(Player p, Dictionary<string, string> row)
+        {
+            string[] count = row["total_count"].Split(',');
+            int id = Int(row["id"]), done = GrowthProgress(p, count[0]), target = Int(count.Length > 1 ? count[1] : "1");
+            int status = p.GrowthClaimed.Contains(id) ? 2 : done >= target && Int(row["day"]) <= GrowthDay(p) ? 1 : 0;
+            return new GrowthCourseUtil { modelId = id, status = status, alreadyNum = Math.Min(done, target) };
+        }
+
+        static int GrowthPoints(Player p)
+        {
+            return Tables.Rows("GrowthCourseDef").Where(r => p.GrowthClaimed.Contains(Int(r["id"]))).Sum(r => Int(r["point_award"]));
+        }
+
+        [Answers(MID.GrowthCourseListReq)]
+        void GrowthList(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new GrowthCourseListResponse
+            {
+                integral = GrowthPoints(p), openDay = GrowthDay(p), endTime = (p.CreateTime + 7 * 86400) * 1000, isOpen = GrowthDay(p) <= 7,
+            };
+            res.growthCourseList.AddRange(Tables.Rows("GrowthCourseDef").Select(r => GrowthOf(p, r)));
+            res.haveReceived.AddRange(p.GrowthPointsClaimed);
+            s.Send(res);
+        }
+
+        [Answers(MID.GrowthCourseReceiveReq)]
+        void GrowthClaim(Session s, object req)
+        {
+            var row = Tables.Row("GrowthCourseDef", ((GrowthCourseReceiveRequest)req).modelId);
+            GrowthCourseUtil g = row == null ? null : GrowthOf(s.Player, row);
+            if (g == null || g.status != 1) { Error(s, g != null && g.status == 2 ? ErrorAlreadyClaimed : ErrorNotReached); return; }
+            s.Player.GrowthClaimed.Add(g.modelId);
+            var got = new GrowthCourseReceiveResponse();
+            GiveRewardListed(s, row["award"], got.GoodList);
+            s.Send(new GrowthCourseOneResponse { growthCourse = GrowthOf(s.Player, row), integral = GrowthPoints(s.Player) });
+            s.Send(got);
+        }
+
+        [Answers(MID.integralReceiveReq)]
+        void GrowthPointClaim(Session s, object req)
+        {
+            var row = Tables.Row("GrowthCourseRewardDef", ((integralReceiveRequest)req).modelId);
+            if (row == null || s.Player.GrowthPointsClaimed.Contains(Int(row["id"])) || GrowthPoints(s.Player) < Int(row["point_seg"])) { Error(s, ErrorNotReached); return; }
+            s.Player.GrowthPointsClaimed.Add(Int(row["id"]));
+            var got = new integralReceiveResponse();
+            GiveRewardListed(s, row["award"], got.GoodList);
+            var have = new GrowthCoursehaveReceivedResponse();
+            have.haveReceived.AddRange(s.Player.GrowthPointsClaimed);
+            s.Send(have);
+            s.Send(got);
+        }
+
+        /// <summary>GiveReward, listing what was given as goods (for the answers that show it).</summary>
+        void GiveRewardListed(Session s, string cell, List<ItemAttribute> listed)
+        {
+            GiveReward(s, cell);
+            foreach (string[] f in cell.Split(';').Select(e => e.Split(',')).Where(f => f.Length > 2))
+                listed.Add(new ItemAttribute { modelId = Int(f[1]), count = Int(f[2]) });
         }
     }
 }

@@ -9,7 +9,7 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it); "inactive" saves that object inactive. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -98,6 +98,7 @@ namespace UnityEngine
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
                 foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
+                    if (tn == "inactive") { target.m_ActiveSelf = false; continue; }
                     if (tn.StartsWith("onClick="))
                     {
                         var click = target.AddComponent<PersistentClick>();
