@@ -28,6 +28,11 @@ namespace GameServer
         // Job 53: the 7-day growth rows claimed, the point rewards claimed.
         public readonly HashSet<int> GrowthClaimed = new HashSet<int>();
         public readonly List<int> GrowthPointsClaimed = new List<int>();
+        // Job 54: the XianWu token level and experience, the levels whose rewards were claimed, the tasks done.
+        public int XianWuLevel = 1;
+        public long XianWuExp;
+        public readonly List<int> XianWuClaimed = new List<int>();
+        public readonly HashSet<int> XianWuTasksDone = new HashSet<int>();
     }
 
     public class ExamRun
@@ -39,7 +44,7 @@ namespace GameServer
     public partial class World
     {
         // Errors the events answers give (their texts are LanguageDef rows of the same id).
-        const int ErrorAlreadyClaimed = 80001, ErrorNotReached = 80002;
+        const int ErrorAlreadyClaimed = 80001, ErrorNotReached = 80002, ErrorNotEnough = 80003;
         // The activity-point chests (sort 1-4) and the box each holds; their price is GlobalDef row 10.
         const int PointChestCount = 4, PointChestBox = 80001;
         // The activities other jobs count: a check-in, a world quiz, an imperial exam (ActivityDef rows).
@@ -59,6 +64,8 @@ namespace GameServer
         {
             s.Player.LoginDates.Add(DateTime.Today);
             SendAttendance(s);
+            XianWuTasks(s, false);
+            SendXianWu(s);
             var ops = new OperateActivityResponse();
             ops.activityList.AddRange(Tables.Rows("OperateActivityDef").GroupBy(r => r["type"]).Select(g => OperateActivityOf(s.Player, g)));
             s.Send(ops);
@@ -87,6 +94,7 @@ namespace GameServer
             s.Player.ActivityTimes[activityId] = s.Player.ActivityTimes.GetValueOrDefault(activityId) + 1;
             var row = Tables.Row("ActivityDef", activityId);
             if (row != null) s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
+            XianWuTasks(s, true);
         }
 
         // Type 1 lists the daily activities, type 2 those with a time window (the fifth [..] of limit_time).
@@ -377,6 +385,89 @@ namespace GameServer
             GiveReward(s, cell);
             foreach (string[] f in cell.Split(';').Select(e => e.Split(',')).Where(f => f.Length > 2))
                 listed.Add(new ItemAttribute { modelId = Int(f[1]), count = Int(f[2]) });
+        }
+    
+        // Job 54: the XianWu season token: the season is the first number of XianwutokenrewardDef, running 30 days from
+        // the character's creation; its tasks' condition "kind,count,activity" counts 1 the character level or 12 the
+        // times that activity was done; a task done gives its experience, and XianwutokenexpDef the experience a level
+        // needs. Level rewards are claimed once; the premium track is bought with money, so it is never owned here.
+        static int XianWuSeason() { return Tables.Rows("XianwutokenrewardDef").Select(r => Int(r["number"])).DefaultIfEmpty(0).Min(); }
+
+        void SendXianWu(Session s)
+        {
+            Player p = s.Player;
+            var res = new XianwuTokenListResponse
+            {
+                level = p.XianWuLevel, exp = p.XianWuExp, num = XianWuSeason(), isOpen = true,
+                startTime = p.CreateTime * 1000, endTime = (p.CreateTime + 30 * 86400) * 1000,
+            };
+            res.ordinaryRewardsList.AddRange(p.XianWuClaimed);
+            s.Send(res);
+        }
+
+        static XianwuTokenTask XianWuTaskOf(Player p, Dictionary<string, string> row)
+        {
+            string[] c = row["condition"].Split(',');
+            int done = Int(c[0]) == 1 ? p.Level : Int(c[0]) == 12 && c.Length > 2 ? p.ActivityTimes.GetValueOrDefault(Int(c[2])) : 0;
+            int id = Int(row["id"]), count = Int(c.Length > 1 ? c[1] : "1");
+            return new XianwuTokenTask { modelId = id, status = p.XianWuTasksDone.Contains(id) ? 2 : 1, alreadyNum = Math.Min(done, count) };
+        }
+
+        /// <summary>Tasks newly done give their experience (levels follow); the list, or each changed task, is sent.</summary>
+        void XianWuTasks(Session s, bool changesOnly)
+        {
+            Player p = s.Player;
+            var list = new XianwuTokenTaskListResponse();
+            bool gained = false;
+            foreach (var row in Tables.Rows("XianwutokentaskDef"))
+            {
+                XianwuTokenTask task = XianWuTaskOf(p, row);
+                string[] c = row["condition"].Split(',');
+                if (task.status == 1 && task.alreadyNum >= Int(c.Length > 1 ? c[1] : "1") && p.XianWuTasksDone.Add(task.modelId))
+                {
+                    p.XianWuExp += Int(row["exp"]);
+                    gained = true;
+                    task.status = 2;
+                    if (changesOnly) s.Send(new XianwuTokenTaskOneResponse { xianwuTokenTask = task });
+                }
+                list.taskList.Add(task);
+            }
+            if (!changesOnly) s.Send(list);
+            if (!gained) return;
+            for (var lv = Tables.Rows("XianwutokenexpDef").FirstOrDefault(r => Int(r["level"]) == p.XianWuLevel);
+                 lv != null && Int(lv["next_id"]) != 0 && p.XianWuExp >= Int(lv["next_exp"]);
+                 lv = Tables.Rows("XianwutokenexpDef").FirstOrDefault(r => Int(r["level"]) == p.XianWuLevel))
+            {
+                p.XianWuExp -= Int(lv["next_exp"]);
+                p.XianWuLevel++;
+            }
+            if (changesOnly) s.Send(new XianwuTokenOneResponse { level = p.XianWuLevel, exp = p.XianWuExp });
+        }
+
+        [Answers(MID.XianwuTokenReceiveReq)]
+        void XianWuClaim(Session s, object req)
+        {
+            var r = (XianwuTokenReceiveRequest)req;
+            Player p = s.Player;
+            if (r.advancedRewards.Count > 0) { Error(s, ErrorNotReached); return; }
+            foreach (int level in r.ordinaryRewards.Distinct())
+            {
+                var row = Tables.Rows("XianwutokenrewardDef").FirstOrDefault(d => Int(d["number"]) == XianWuSeason() && Int(d["receive_level"]) == level);
+                if (row == null || level > p.XianWuLevel || p.XianWuClaimed.Contains(level)) continue;
+                p.XianWuClaimed.Add(level);
+                GiveReward(s, row["ordinary_rewards"]);
+            }
+            SendXianWu(s);
+        }
+
+        /// <summary>A level bought for GlobalDef row 178's goods ("goods,count").</summary>
+        [Answers(MID.XianwuTokenLevelBuyReq)]
+        void XianWuBuyLevel(Session s, object req)
+        {
+            string[] cost = (Tables.Row("GlobalDef", 178)?["value"] ?? "").Split(',');
+            if (cost.Length < 2 || !Take(s, Int(cost[0]), Int(cost[1]))) { Error(s, ErrorNotEnough); return; }
+            s.Player.XianWuLevel++;
+            s.Send(new XianwuTokenOneResponse { level = s.Player.XianWuLevel, exp = s.Player.XianWuExp });
         }
     }
 }

@@ -190,9 +190,10 @@ namespace UnityEngine
                     bool engine = t.Assembly == typeof(Object).Assembly;
                     if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false) || engine)) continue;
                     Type ft = f.FieldType;
-                    // As the engine's serializer does, a serialized array or list is never null; the children of a child
+                    // As the engine's serializer does, a serialized array or list is never null (and a saved one replaces the
+                    // initial value); the children of a child
                     // named after it are its elements; a [Serializable] plain element is filled from its child.
-                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && f.GetValue(c) == null)
+                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && (f.GetValue(c) == null || FindNamed(scope, f.Name) != null))
                     {
                         Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                         Transform holder = FindNamed(scope, f.Name);
