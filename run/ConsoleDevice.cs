@@ -1,6 +1,7 @@
 // Stand-in for the screen and touch device of a local run: reads lines on standard input while the player
 // loop runs and applies them on the loop's thread, one line per frame.
-//   click PATH        a click on the object at PATH (GameObject.Find path, e.g. UIRootCanvas/ui_login_panel/btn_login; it may hold spaces)
+//   click PATH        a click on the object at PATH (GameObject.Find path, e.g. UIRootCanvas/ui_login_panel/btn_login; it may hold spaces;
+//                     "name#2" in it is the second active child of that name)
 //   type PATH TEXT    sets the text of the InputField at PATH and ends the edit
 //   show              prints the active objects (with their texts) to standard output
 //   quit              Application.Quit()
@@ -52,7 +53,24 @@ public class ConsoleDevice : MonoBehaviour
 
     static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = GameObject.Find(path.Split('#')[0]);
+        // "a/b#2/c": below the first "#", the second active child named b, and so on (children of one name).
+        int hash = path.IndexOf('#');
+        if (go != null && hash > 0)
+        {
+            Transform t = GameObject.Find(path.Substring(0, path.LastIndexOf('/', hash))).transform;
+            foreach (string part in path.Substring(path.LastIndexOf('/', hash) + 1).Split('/'))
+            {
+                string[] nameIndex = part.Split('#');
+                int n = nameIndex.Length > 1 ? int.Parse(nameIndex[1]) : 1;
+                Transform next = null;
+                for (int i = 0; i < t.childCount && next == null; i++)
+                    if (t.GetChild(i).name == nameIndex[0] && t.GetChild(i).gameObject.activeInHierarchy && --n == 0) next = t.GetChild(i);
+                t = next;
+                if (t == null) break;
+            }
+            go = t == null ? null : t.gameObject;
+        }
         if (go == null) throw new ArgumentException("no active object at " + path);
         return go;
     }

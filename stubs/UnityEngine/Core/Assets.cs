@@ -9,7 +9,8 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it); "inactive" saves that object inactive. A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it); "inactive" saves that object inactive; "field=value" (no spaces) a number, text or enum
+// value of its components or of the [Serializable] list element it holds. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,6 +100,7 @@ namespace UnityEngine
                 foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     if (tn == "inactive") { target.m_ActiveSelf = false; continue; }
+                    if (!tn.StartsWith("onClick=") && tn.IndexOf('=') > 0) { Values(target).Add(tn); continue; }
                     if (tn.StartsWith("onClick="))
                     {
                         var click = target.AddComponent<PersistentClick>();
@@ -114,7 +116,7 @@ namespace UnityEngine
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
                 }
             }
-            foreach (Component c in added) FillFields(c);
+            foreach (Component c in added) { FillFields(c); SetValues(c, c.gameObject); }
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
@@ -124,6 +126,20 @@ namespace UnityEngine
                 if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             return go;
+        }
+
+        // "field=value" saved on an object: a value of its components, or of the [Serializable] element it holds.
+        static readonly Dictionary<GameObject, List<string>> s_Values = new Dictionary<GameObject, List<string>>();
+        static List<string> Values(GameObject go) => s_Values.TryGetValue(go, out var l) ? l : (s_Values[go] = new List<string>());
+        static void SetValues(object o, GameObject go)
+        {
+            if (!s_Values.TryGetValue(go, out var list)) return;
+            foreach (string v in list)
+            {
+                FieldInfo f = o.GetType().GetField(v.Substring(0, v.IndexOf('=')), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                string value = v.Substring(v.IndexOf('=') + 1);
+                if (f != null) f.SetValue(o, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            }
         }
 
         // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`.
@@ -204,7 +220,7 @@ namespace UnityEngine
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
-                                if (plain) FillFields(o, e.transform);
+                                if (plain) { FillFields(o, e.transform); SetValues(o, e); }
                                 items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
                             }
                         IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
