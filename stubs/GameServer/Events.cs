@@ -66,6 +66,8 @@ namespace GameServer
             SendAttendance(s);
             XianWuTasks(s, false);
             SendXianWu(s);
+            // Job 53: the launch privileges are on sale for the character's first 7 days; none is bought (money).
+            s.Send(new OpenPrivilegeResponse { isOpen = GrowthDay(s.Player) <= 7, endTime = (s.Player.CreateTime + 7 * 86400) * 1000 });
             var ops = new OperateActivityResponse();
             ops.activityList.AddRange(Tables.Rows("OperateActivityDef").GroupBy(r => r["type"]).Select(g => OperateActivityOf(s.Player, g)));
             s.Send(ops);
