@@ -203,6 +203,9 @@ namespace Client.Tests
         public void WorldQuizEntryAsksAndTheAnswerOpensTheQuiz()
         {
             using var peer = new WirePeer();
+            var bank = SingleInstance<World_question_bankDefManager>.instance;
+            if (bank.GetDataByID(80001) == null) bank.LoadFile(); // as Configure does: the quiz panel shows the question's row
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return bank.GetDataByID(80001) != null; });
             peer.Reply(MID.ResInhaulCable, new ResInhaulCableMessage { inhaulCable = InhaulCableEnum.QUESTION_WORLD, type = 1, endTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 60000 });
             WirePeer.Pump(() => BattleManager.instance.GetInhaulCable(InhaulCableEnum.QUESTION_WORLD) != null);
             var go = new UnityEngine.GameObject("WorldAnswerEntry");
@@ -212,7 +215,7 @@ namespace Client.Tests
             UIEventListener.Get(button).OnClick(button);
             peer.Expect<WorldQuestionListRequest>(MID.WorldQuestionListReq);
             var list = new WorldQuestionListResponse();
-            list.question.Add(new WorldQuestion { modelId = 5 });
+            list.question.Add(new WorldQuestion { modelId = 80001 });
             peer.Reply(MID.WorldQuestionListRes, list);
             WirePeer.Pump(() => !go.activeSelf);
             Assert.Equal(2, BattleManager.instance.GetInhaulCable(InhaulCableEnum.QUESTION_WORLD).type);
