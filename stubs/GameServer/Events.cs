@@ -1,7 +1,7 @@
 // Stand-in game server: the answers of the activity, welfare and event jobs (49-54): the activity calendar and its
 // point chests, the quizzes, check-in and the welfare gifts, the operating events, the launch events and 7-day
 // growth, and the XianWu season token. Each answer is built from the request, the table rows and what the player
-// did (kept below); rewards go through Give/GiveAll. What is bought with money goes through the unpaid payment path.
+// did (kept below); rewards go through Give. What is bought with money goes through the unpaid payment path.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,8 +47,8 @@ namespace GameServer
         const int ErrorAlreadyClaimed = 80001, ErrorNotReached = 80002, ErrorNotEnough = 80003;
         // The activity-point chests (sort 1-4) and the box each holds; their price is GlobalDef row 10.
         const int PointChestCount = 4, PointChestBox = 80001;
-        // The activities other jobs count: a check-in, a world quiz, an imperial exam (ActivityDef rows).
-        const int CheckInActivity = 80001, QuizActivity = 80002, LocalExamActivity = 1008;
+        // The activities that a check-in and the world quiz count for (ActivityDef rows; an exam counts for its own).
+        const int CheckInActivity = 80001, QuizActivity = 80002;
 
         // The gift codes this server gives out (code, reward "career,goods,count"), each usable once by a player.
         static readonly string[][] GiftCodes = { new[] { "WELCOME2024", "0,80001,5" } };
@@ -59,7 +59,8 @@ namespace GameServer
             return int.TryParse(cell, out v) ? v : 0;
         }
 
-        /// <summary>What the client is told at world entry (it never asks): the check-in month and the operating activities.</summary>
+        /// <summary>What the client is told at world entry (it never asks): the check-in month, the XianWu token and its
+        /// tasks, the launch privileges, the operating activities and an open world quiz.</summary>
         void SendEvents(Session s)
         {
             s.Player.LoginDates.Add(DateTime.Today);
@@ -173,7 +174,7 @@ namespace GameServer
             GiveBox(s, PointChestBox);
             SendPointChests(s);
         }
-    
+
         // Job 51: the check-in month (the days of AttendanceDef); today counts once.
         void SendAttendance(Session s)
         {
@@ -246,7 +247,7 @@ namespace GameServer
             GiveReward(s, row["reward"]);
             s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, rows) });
         }
-    
+
         // Job 50: an exam asks the first questions of the bank (Exam_questionDef row 1 gives how many); each right answer
         // scores its share of 100 and grants the question's award. A finished exam lists no questions again.
         [Answers(MID.ExamQuestionListReq)]
@@ -310,7 +311,7 @@ namespace GameServer
             s.Send(res);
             if (!WorldQuestions(s.Player).Any()) ActivityDone(s, QuizActivity);
         }
-    
+
         // Job 53: 7-day growth runs for the character's first 7 days. A row's total_count "kind,target" counts what this
         // server keeps: 1 the days checked in, 2 the level, 3 the activity chests claimed. Status 0 under way, 1 to claim
         // (reached, on a day that has come), 2 claimed; the points are those of the claimed rows.
@@ -388,7 +389,7 @@ namespace GameServer
             foreach (string[] f in cell.Split(';').Select(e => e.Split(',')).Where(f => f.Length > 2))
                 listed.Add(new ItemAttribute { modelId = Int(f[1]), count = Int(f[2]) });
         }
-    
+
         // Job 54: the XianWu season token: the season is the first number of XianwutokenrewardDef, running 30 days from
         // the character's creation; its tasks' condition "kind,count,activity" counts 1 the character level or 12 the
         // times that activity was done; a task done gives its experience, and XianwutokenexpDef the experience a level
