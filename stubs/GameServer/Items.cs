@@ -22,12 +22,6 @@ namespace GameServer
 
     public partial class World
     {
-        static int Int(string cell)
-        {
-            int v;
-            int.TryParse(cell, NumberStyles.Integer, CultureInfo.InvariantCulture, out v);
-            return v;
-        }
 
         /// <summary>What the player enters the world with besides the bags: their sizes, and the slots' enhancement
         /// and gems.</summary>

@@ -62,6 +62,14 @@ namespace GameServer
 
         static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
 
+        /// <summary>A table cell as a number (0 when empty).</summary>
+        static int Int(string cell)
+        {
+            int v;
+            int.TryParse(cell, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out v);
+            return v;
+        }
+
         public void Leave(Session s)
         {
             m_sessions.Remove(s);
@@ -282,6 +290,7 @@ namespace GameServer
             SendOpenFunctions(s);
             SendGrowthB(s);
             SendLifeSkills(s);
+            SendEvents(s);
         }
 
         /// <summary>The features open to the player: the OpenFunctionDef rows its level reaches.</summary>

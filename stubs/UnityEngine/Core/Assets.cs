@@ -4,16 +4,18 @@
 // Prefab hook: a file "<asset name>.prefab.txt" (asset name with or without ".prefab") lists component type names,
 // one a line, for the loaded prefab's root (see PrefabHook). A line "a/b: Type1 Type2" (types optional) makes the
 // child at path a/b with those components; a serialized field takes the child named after it when there is one (an
-// engine component's "m_Content" takes a child "Content", and only a named one). List "UnityEngine.RectTransform" first
+// engine component's "m_Content" takes a child "Content", and only a named one); a serialized Sprite field (art) takes a
+// blank sprite, and a sprite list one a child of its holder. List "UnityEngine.RectTransform" first
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
 // wires a toggle there to Method(bool) with its new value. "field=value" (no spaces) sets that serialized field of the
-// first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would; a sprite
-// array takes blank sprites named "a|b"); "m_IsActive=false" saves that object inactive (a template the code clones).
-// A field of a project component type that no child is named after takes that component of an object above (the
-// panel). A ".asset" file is JSON naming its class in "m_Script".
+// components there that have it, or of the [Serializable] list element the object stands for (an int, string, bool,
+// float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b");
+// "m_IsActive=false" saves that object inactive (a template the code clones). A field of a project component type
+// that no child is named after takes that component of an object above (the panel). A ".asset" file is JSON naming
+// its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -105,6 +107,7 @@ namespace UnityEngine
                 {
                     if (tn.Length == 0) continue;
                     if (tn == "m_IsActive=false") { inactive.Add(target); continue; }
+                    if (!tn.StartsWith("onClick=") && !tn.StartsWith("onValueChanged=") && tn.IndexOf('=') > 0) { Values(target).Add(tn); continue; }
                     if (tn.StartsWith("onClick=") || tn.StartsWith("onValueChanged="))
                     {
                         var click = target.AddComponent<PersistentClick>();
@@ -116,13 +119,12 @@ namespace UnityEngine
                         clicks.Add(click);
                         continue;
                     }
-                    if (tn.IndexOf('=') > 0) { SetValue(target, tn.Substring(0, tn.IndexOf('=')), tn.Substring(tn.IndexOf('=') + 1)); continue; }
                     Type t = FindComponentType(tn);
                     if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
                 }
             }
-            foreach (Component c in added) FillFields(c);
+            foreach (Component c in added) { FillFields(c); SetValues(c, c.gameObject); }
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
@@ -136,19 +138,20 @@ namespace UnityEngine
             return go;
         }
 
-        // A serialized value set in the prefab ("field=value" after the types): the first component there with that field
-        // takes it.
-        static void SetValue(GameObject target, string field, string value)
+        // "field=value" saved on an object: a value of its components, or of the [Serializable] element it holds.
+        static readonly Dictionary<GameObject, List<string>> s_Values = new Dictionary<GameObject, List<string>>();
+        static List<string> Values(GameObject go) => s_Values.TryGetValue(go, out var l) ? l : (s_Values[go] = new List<string>());
+        static void SetValues(object o, GameObject go)
         {
-            foreach (Component c in target.GetComponents<Component>())
+            if (!s_Values.TryGetValue(go, out var list)) return;
+            foreach (string v in list)
             {
-                FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                FieldInfo f = o.GetType().GetField(v.Substring(0, v.IndexOf('=')), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                string value = v.Substring(v.IndexOf('=') + 1);
                 if (f == null) continue;
-                if (f.FieldType == typeof(Sprite[])) { f.SetValue(c, Array.ConvertAll(value.Split('|'), Assets.BlankSprite)); return; }
-                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
-                return;
+                if (f.FieldType == typeof(Sprite[])) f.SetValue(o, Array.ConvertAll(value.Split('|'), Assets.BlankSprite));
+                else f.SetValue(o, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
-            Debug.LogWarning("Prefab " + target.name + ": no field " + field);
         }
 
         // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`;
@@ -224,10 +227,10 @@ namespace UnityEngine
                     bool engine = t.Assembly == typeof(Object).Assembly;
                     if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false) || engine)) continue;
                     Type ft = f.FieldType;
-                    // As the engine's serializer does, a serialized array or list is never null; the children of a child
-                    // named after it are its elements (a sprite element: blank art named after its child); a [Serializable]
-                    // plain element is filled from its child.
-                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && !(f.GetValue(c) is IList l0 && l0.Count > 0))
+                    // As the engine's serializer does, a serialized array or list is never null (and a saved one replaces the
+                    // initial value); the children of a child named after it are its elements (a sprite element: blank art
+                    // named after its child); a [Serializable] plain element is filled from its child.
+                    if (!engine && (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && (!(f.GetValue(c) is IList l0 && l0.Count > 0) || FindNamed(scope, f.Name) != null))
                     {
                         Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                         Transform holder = FindNamed(scope, f.Name);
@@ -238,7 +241,7 @@ namespace UnityEngine
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
-                                if (plain) FillFields(o, e.transform);
+                                if (plain) { FillFields(o, e.transform); SetValues(o, e); }
                                 items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
                             }
                         IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
@@ -256,6 +259,8 @@ namespace UnityEngine
                         f.SetValue(c, o);
                         continue;
                     }
+                    // A sprite the prefab names is art: a blank placeholder named after the field.
+                    if (ft == typeof(Sprite) && !engine && f.GetValue(c) == null) f.SetValue(c, Assets.BlankSprite(f.Name));
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;

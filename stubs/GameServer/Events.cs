@@ -1,0 +1,471 @@
+// Stand-in game server: the answers of the activity, welfare and event jobs (49-54): the activity calendar and its
+// point chests, the quizzes, check-in and the welfare gifts, the operating events, the launch events and 7-day
+// growth, and the XianWu season token. Each answer is built from the request, the table rows and what the player
+// did (kept below); rewards go through Give. What is bought with money goes through the unpaid payment path.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ProtoMessage;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        // Job 49: times each activity was done, the activities whose chest was claimed, the point chests bought (sort).
+        public readonly Dictionary<int, int> ActivityTimes = new Dictionary<int, int>();
+        public readonly HashSet<int> ActivityChestsClaimed = new HashSet<int>();
+        public readonly HashSet<int> PointChestsBought = new HashSet<int>();
+        // Job 51: the days the player entered the world, the check-in days (the cycle's day numbers) and the last
+        // check-in date, the gift codes used; jobs 51-53: the operating-activity rows claimed.
+        public readonly HashSet<DateTime> LoginDates = new HashSet<DateTime>();
+        public readonly List<int> SignDays = new List<int>();
+        public DateTime LastSign;
+        public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
+        public readonly HashSet<int> OperateClaimed = new HashSet<int>();
+        // Job 50: the exam runs by activity (questions, how far, points, right answers), the world questions answered.
+        public readonly Dictionary<int, ExamRun> Exams = new Dictionary<int, ExamRun>();
+        public readonly HashSet<int> WorldAnswered = new HashSet<int>();
+        // Job 53: the 7-day growth rows claimed, the point rewards claimed.
+        public readonly HashSet<int> GrowthClaimed = new HashSet<int>();
+        public readonly List<int> GrowthPointsClaimed = new List<int>();
+        // Job 54: the XianWu token level and experience, the levels whose rewards were claimed, the tasks done.
+        public int XianWuLevel = 1;
+        public long XianWuExp;
+        public readonly List<int> XianWuClaimed = new List<int>();
+        public readonly HashSet<int> XianWuTasksDone = new HashSet<int>();
+    }
+
+    public class ExamRun
+    {
+        public List<int> Questions;
+        public int Index, Right;
+    }
+
+    public partial class World
+    {
+        // Errors the events answers give (their texts are LanguageDef rows of the same id).
+        const int ErrorAlreadyClaimed = 80001, ErrorNotReached = 80002, ErrorEventsNotEnough = 80003;
+        // The activity-point chests (sort 1-4) and the box each holds; their price is GlobalDef row 10.
+        const int PointChestCount = 4, PointChestBox = 80001;
+        // The activities that a check-in and the world quiz count for (ActivityDef rows; an exam counts for its own).
+        const int CheckInActivity = 80001, QuizActivity = 80002;
+
+        // The gift codes this server gives out (code, reward "career,goods,count"), each usable once by a player.
+        static readonly string[][] GiftCodes = { new[] { "WELCOME2024", "0,80001,5" } };
+
+
+        /// <summary>What the client is told at world entry (it never asks): the check-in month, the XianWu token and its
+        /// tasks, the launch privileges, the operating activities and an open world quiz.</summary>
+        void SendEvents(Session s)
+        {
+            s.Player.LoginDates.Add(DateTime.Today);
+            SendAttendance(s);
+            XianWuTasks(s, false);
+            SendXianWu(s);
+            // Job 53: the launch privileges are on sale for the character's first 7 days; none is bought (money).
+            s.Send(new OpenPrivilegeResponse { isOpen = GrowthDay(s.Player) <= 7, endTime = (s.Player.CreateTime + 7 * 86400) * 1000 });
+            var ops = new OperateActivityResponse();
+            ops.activityList.AddRange(Tables.Rows("OperateActivityDef").GroupBy(r => r["type"]).Select(g => OperateActivityOf(s.Player, g)));
+            s.Send(ops);
+            // The world quiz is open (its entry shows) while its activity's time window (seconds of the day) lasts and
+            // questions remain.
+            string[] window = Tables.Row("ActivityDef", QuizActivity)?["limit_time"].Split('[').Last().TrimEnd(']').Split('-');
+            int now = (int)DateTime.Now.TimeOfDay.TotalSeconds;
+            if (window != null && window.Length == 2 && Int(window[0]) <= now && now < Int(window[1]) && WorldQuestions(s.Player).Any())
+                s.Send(new ResInhaulCableMessage { inhaulCable = InhaulCableEnum.QUESTION_WORLD, type = 1, endTime = DateTimeOffset.Now.AddSeconds(Int(window[1]) - now).ToUnixTimeMilliseconds() });
+        }
+
+        /// <summary>Grants a reward cell: entries "career,goods,count" (career 0: any) parted by ';', or in a row of threes.</summary>
+        void GiveReward(Session s, string cell)
+        {
+            foreach (string entry in (cell ?? "").Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] f = entry.Split(',');
+                for (int i = 0; i + 2 < f.Length; i += f.Length % 3 == 0 ? 3 : f.Length)
+                    if (Int(f[i]) == 0 || Int(f[i]) == s.Player.Job) Give(s, Int(f[i + 1]), Int(f[i + 2]));
+            }
+        }
+
+        /// <summary>The activity was done once more (the jobs that count for an activity call this).</summary>
+        void ActivityDone(Session s, int activityId)
+        {
+            s.Player.ActivityTimes[activityId] = s.Player.ActivityTimes.GetValueOrDefault(activityId) + 1;
+            var row = Tables.Row("ActivityDef", activityId);
+            if (row != null) s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
+            XianWuTasks(s, true);
+        }
+
+        // Type 1 lists the daily activities, type 2 those with a time window (the fifth [..] of limit_time).
+        static int ActivityType(Dictionary<string, string> row)
+        {
+            string[] parts = row["limit_time"].Split('[');
+            return parts.Length > 5 && parts[5].TrimEnd(']').Length > 0 ? 2 : 1;
+        }
+
+        // Status: 0 not open (below its level), 1 can go, 2 all its times done and the chest waits, 3 chest claimed.
+        static ActivityItem ActivityItemOf(Player p, Dictionary<string, string> row)
+        {
+            int id = Int(row["id"]), number = Int(row["number"]), done = p.ActivityTimes.GetValueOrDefault(id);
+            int status = p.Level < Int(row["level"]) ? 0 : p.ActivityChestsClaimed.Contains(id) ? 3 : number > 0 && done >= number ? 2 : 1;
+            return new ActivityItem { itemModelId = id, already_frequency = Math.Min(done, number), total_frequency = number, additional_status = status };
+        }
+
+        [Answers(MID.ActivityListReq)]
+        void ActivityList(Session s, object req)
+        {
+            int type = ((ActivityListRequest)req).type;
+            var res = new ActivityListResponse { type = type };
+            res.ActivityList.AddRange(Tables.Rows("ActivityDef").Where(r => ActivityType(r) == type).Select(r => ActivityItemOf(s.Player, r)));
+            s.Send(res);
+        }
+
+        /// <summary>Claims an activity's chest: its points (point_award "kind,goods,count") and its box.</summary>
+        [Answers(MID.ActivityAdditionalReq)]
+        void ActivityChest(Session s, object req)
+        {
+            var row = Tables.Row("ActivityDef", ((ActivityAdditionalRequest)req).activityId);
+            if (row == null || ActivityItemOf(s.Player, row).additional_status != 2) { Error(s, row == null ? ErrorNotReached : ErrorAlreadyClaimed); return; }
+            s.Player.ActivityChestsClaimed.Add(Int(row["id"]));
+            string[] points = row["point_award"].Split(',');
+            if (points.Length > 2) Give(s, Int(points[1]), Int(points[2]));
+            GiveBox(s, Int(row["item_award"]));
+            s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
+            GrowthChanged(s, 3);
+        }
+
+        void GiveBox(Session s, int boxId)
+        {
+            var box = Tables.Row("BoxDef", boxId);
+            if (box != null) GiveReward(s, box["reward"]);
+        }
+
+        // A point chest: 0 to buy, 2 bought and ready to open (the stand-in opens no timer: a bought chest is ready).
+        void SendPointChests(Session s)
+        {
+            var res = new ActivityTheChestListResponse();
+            for (int sort = 1; sort <= PointChestCount; sort++)
+                res.TheChestList.Add(new TheChestItem { sort = sort, quality = PointChestBox, status = s.Player.PointChestsBought.Contains(sort) ? 2 : 0 });
+            s.Send(res);
+        }
+
+        [Answers(MID.ActivityTheChestListReq)]
+        void PointChestList(Session s, object req) { SendPointChests(s); }
+
+        [Answers(MID.PurchaseTheChestReq)]
+        void PointChestBuy(Session s, object req)
+        {
+            int sort = ((PurchaseTheChestRequest)req).sort;
+            if (sort < 1 || sort > PointChestCount || s.Player.PointChestsBought.Contains(sort)) { Error(s, ErrorAlreadyClaimed); return; }
+            if (!Take(s, (int)Currency_Type.ActiveValue, Int(Tables.Row("GlobalDef", 10)["value"]))) { Error(s, ErrorNotReached); return; }
+            s.Player.PointChestsBought.Add(sort);
+            SendPointChests(s);
+        }
+
+        [Answers(MID.OpenTheChestReq)]
+        void PointChestOpen(Session s, object req)
+        {
+            int sort = ((OpenTheChestRequest)req).sort;
+            if (!s.Player.PointChestsBought.Remove(sort)) { Error(s, ErrorNotReached); return; }
+            GiveBox(s, PointChestBox);
+            SendPointChests(s);
+        }
+
+        // Job 51: the check-in month (the days of AttendanceDef); today counts once.
+        void SendAttendance(Session s)
+        {
+            Player p = s.Player;
+            var res = new AttendanceListResponse { maxNum = Tables.Rows("AttendanceDef").Count, isAttendance = p.LastSign == DateTime.Today };
+            res.AttendanceList.AddRange(p.SignDays.Select(d => new Attendance { day = d }));
+            s.Send(res);
+        }
+
+        /// <summary>Checks in (type 1) on the next day of the month and grants that day's row; type 2, the second claim
+        /// of a day with a recharge, is refused: nothing was paid.</summary>
+        [Answers(MID.AttendanceReq)]
+        void CheckIn(Session s, object req)
+        {
+            var r = (AttendanceRequest)req;
+            Player p = s.Player;
+            var row = Tables.Rows("AttendanceDef").FirstOrDefault(d => Int(d["day"]) == r.day);
+            if (p.LastSign == DateTime.Today || r.type != 1) { Error(s, ErrorAlreadyClaimed); return; }
+            if (row == null || r.day != p.SignDays.Count + 1) { Error(s, ErrorNotReached); return; }
+            p.SignDays.Add(r.day);
+            p.LastSign = DateTime.Today;
+            GiveReward(s, row["reward"]);
+            SendAttendance(s);
+            ActivityDone(s, CheckInActivity);
+            GrowthChanged(s, 1);
+        }
+
+        [Answers(MID.CDKEYReq)]
+        void GiftCode(Session s, object req)
+        {
+            string code = ((CDKEYRequest)req).code;
+            string[] gift = GiftCodes.FirstOrDefault(g => g[0] == code);
+            bool use = gift != null && s.Player.GiftCodesUsed.Add(code);
+            if (use) GiveReward(s, gift[1]);
+            s.Send(new CDKEYResponse { isUse = use });
+        }
+
+        // Jobs 51-53: an operating activity is the OperateActivityDef rows of one type; a row is 1 (not reached: the
+        // level, the login days or the recharge it asks for), 2 (to claim) or 3 (claimed). Nothing is recharged here.
+        OperateActivity OperateActivityOf(Player p, IEnumerable<Dictionary<string, string>> rows)
+        {
+            var act = new OperateActivity();
+            foreach (var r in rows)
+            {
+                act.smallType = Int(r["type"]);
+                act.mainType = Int(r["maintype"]);
+                int id = Int(r["id"]);
+                bool reached = p.Level >= Int(r["q_need_level"]) && p.LoginDates.Count >= Int(r["login_limit"]) && Int(r["recharge_ingot"]) <= 0;
+                act.activityList.Add(new OperateActivityDetail
+                {
+                    modelID = id, status = p.OperateClaimed.Contains(id) ? 3 : reached ? 2 : 1, name = r["name"], uiType = Int(r["uiType"]),
+                    base_type = r["base_type"], login_limit = Int(r["login_limit"]), recharge_ingot = Int(r["recharge_ingot"]),
+                    q_need_level = Int(r["q_need_level"]), reward = r["reward"], randomreward = r["randomreward"], other = r["other"],
+                    link = r["link"], banner_icon = r["banner_icon"], banner_info = r["banner_info"], banner_myinfo = r["banner_myinfo"],
+                    item_title = r["item_title"], ui_date = r["ui_date"], recharge = Int(r["recharge"]), priority = Int(r["priority"]),
+                });
+            }
+            return act;
+        }
+
+        /// <summary>Claims an operating-activity row that is reached and not claimed yet.</summary>
+        [Answers(MID.OperateActivityPackageReq)]
+        void OperateClaim(Session s, object req)
+        {
+            var row = Tables.Row("OperateActivityDef", ((OperateActivityPackageRequest)req).modelID);
+            var rows = row == null ? null : Tables.Rows("OperateActivityDef").Where(r => r["type"] == row["type"]).ToList();
+            int status = row == null ? 1 : OperateActivityOf(s.Player, rows).activityList.First(d => d.modelID == Int(row["id"])).status;
+            if (status != 2) { Error(s, status == 3 ? ErrorAlreadyClaimed : ErrorNotReached); return; }
+            s.Player.OperateClaimed.Add(Int(row["id"]));
+            GiveReward(s, row["reward"]);
+            s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, rows) });
+        }
+
+        // Job 50: an exam asks the first questions of the bank (Exam_questionDef row 1 gives how many); each right answer
+        // scores its share of 100 and grants the question's award. A finished exam lists no questions again.
+        [Answers(MID.ExamQuestionListReq)]
+        void ExamList(Session s, object req)
+        {
+            int activity = ((ExamQuestionListRequest)req).activityId;
+            ExamRun run;
+            if (!s.Player.Exams.TryGetValue(activity, out run))
+            {
+                int count = Int(Tables.Row("Exam_questionDef", 1)?["provincial_question_num"]);
+                run = s.Player.Exams[activity] = new ExamRun { Questions = Tables.Rows("Exam_question_bankDef").Take(count).Select(r => Int(r["id"])).ToList() };
+            }
+            var res = new ExamQuestionListResponse { index = run.Index, point = ExamPoints(run), rightCount = run.Right };
+            if (run.Index < run.Questions.Count) res.question.AddRange(run.Questions.Select(q => new ExamQuestion { modelId = q }));
+            s.Send(res);
+        }
+
+        static int ExamPoints(ExamRun run) { return run.Questions.Count == 0 ? 0 : 100 * run.Right / run.Questions.Count; }
+
+        [Answers(MID.ExamQuestionSelectReq)]
+        void ExamAnswer(Session s, object req)
+        {
+            var r = (ExamQuestionSelectRequest)req;
+            ExamRun run;
+            if (!s.Player.Exams.TryGetValue(r.activityId, out run) || run.Index >= run.Questions.Count || run.Questions[run.Index] != r.modelId) { Error(s, ErrorNotReached); return; }
+            var row = Tables.Row("Exam_question_bankDef", r.modelId);
+            if (Int(row["result"]) == r.index) { run.Right++; GiveReward(s, row["award"]); }
+            run.Index++;
+            s.Send(new ExamQuestionSelectResponse { point = ExamPoints(run), rightCount = run.Right });
+            if (run.Index == run.Questions.Count) ActivityDone(s, r.activityId);
+        }
+
+        // The world quiz: the questions of World_question_bankDef not answered yet; a right answer grants its reward box.
+        static IEnumerable<int> WorldQuestions(Player p)
+        {
+            return Tables.Rows("World_question_bankDef").Select(r => Int(r["id"])).Where(id => !p.WorldAnswered.Contains(id));
+        }
+
+        [Answers(MID.WorldQuestionListReq)]
+        void WorldQuizList(Session s, object req)
+        {
+            var res = new WorldQuestionListResponse();
+            res.question.AddRange(WorldQuestions(s.Player).Select(id => new WorldQuestion { modelId = id }));
+            s.Send(res);
+        }
+
+        [Answers(MID.WorldQuestionSelectReq)]
+        void WorldQuizAnswer(Session s, object req)
+        {
+            var r = (WorldQuestionSelectRequest)req;
+            var row = Tables.Row("World_question_bankDef", r.modelId);
+            if (row == null || !s.Player.WorldAnswered.Add(r.modelId)) { Error(s, ErrorAlreadyClaimed); return; }
+            var res = new WorldQuestionSelectResponse { modelId = r.modelId };
+            var box = Tables.Row("BoxDef", Int(row["rewardID"]));
+            if (Int(row["result"]) == r.index && box != null)
+            {
+                GiveReward(s, box["reward"]);
+                foreach (string[] f in box["reward"].Split(';').Select(e => e.Split(',')))
+                    res.reward.Add(new Reward { modelId = Int(f[1]), num = Int(f[2]) });
+            }
+            s.Send(res);
+            if (!WorldQuestions(s.Player).Any()) ActivityDone(s, QuizActivity);
+        }
+
+        // Job 53: 7-day growth runs for the character's first 7 days. A row's total_count "kind,target" counts what this
+        // server keeps: 1 the days checked in, 2 the level, 3 the activity chests claimed. Status 0 under way, 1 to claim
+        // (reached, on a day that has come), 2 claimed; the points are those of the claimed rows.
+        static int GrowthProgress(Player p, string kind)
+        {
+            switch (Int(kind)) { case 1: return p.SignDays.Count; case 2: return p.Level; case 3: return p.ActivityChestsClaimed.Count; default: return 0; }
+        }
+
+        /// <summary>What a growth kind counts moved on: the rows of that kind are pushed again.</summary>
+        void GrowthChanged(Session s, int kind)
+        {
+            foreach (var row in Tables.Rows("GrowthCourseDef").Where(r => Int(r["total_count"].Split(',')[0]) == kind))
+                s.Send(new GrowthCourseOneResponse { growthCourse = GrowthOf(s.Player, row), integral = GrowthPoints(s.Player) });
+        }
+
+        static int GrowthDay(Player p) { return (int)((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - p.CreateTime) / 86400) + 1; }
+
+        static GrowthCourseUtil GrowthOf(Player p, Dictionary<string, string> row)
+        {
+            string[] count = row["total_count"].Split(',');
+            int id = Int(row["id"]), done = GrowthProgress(p, count[0]), target = Int(count.Length > 1 ? count[1] : "1");
+            int status = p.GrowthClaimed.Contains(id) ? 2 : done >= target && Int(row["day"]) <= GrowthDay(p) ? 1 : 0;
+            return new GrowthCourseUtil { modelId = id, status = status, alreadyNum = Math.Min(done, target) };
+        }
+
+        static int GrowthPoints(Player p)
+        {
+            return Tables.Rows("GrowthCourseDef").Where(r => p.GrowthClaimed.Contains(Int(r["id"]))).Sum(r => Int(r["point_award"]));
+        }
+
+        [Answers(MID.GrowthCourseListReq)]
+        void GrowthList(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new GrowthCourseListResponse
+            {
+                integral = GrowthPoints(p), openDay = GrowthDay(p), endTime = (p.CreateTime + 7 * 86400) * 1000, isOpen = GrowthDay(p) <= 7,
+            };
+            res.growthCourseList.AddRange(Tables.Rows("GrowthCourseDef").Select(r => GrowthOf(p, r)));
+            res.haveReceived.AddRange(p.GrowthPointsClaimed);
+            s.Send(res);
+        }
+
+        [Answers(MID.GrowthCourseReceiveReq)]
+        void GrowthClaim(Session s, object req)
+        {
+            var row = Tables.Row("GrowthCourseDef", ((GrowthCourseReceiveRequest)req).modelId);
+            GrowthCourseUtil g = row == null ? null : GrowthOf(s.Player, row);
+            if (g == null || g.status != 1) { Error(s, g != null && g.status == 2 ? ErrorAlreadyClaimed : ErrorNotReached); return; }
+            s.Player.GrowthClaimed.Add(g.modelId);
+            var got = new GrowthCourseReceiveResponse();
+            GiveRewardListed(s, row["award"], got.GoodList);
+            s.Send(new GrowthCourseOneResponse { growthCourse = GrowthOf(s.Player, row), integral = GrowthPoints(s.Player) });
+            s.Send(got);
+        }
+
+        [Answers(MID.integralReceiveReq)]
+        void GrowthPointClaim(Session s, object req)
+        {
+            var row = Tables.Row("GrowthCourseRewardDef", ((integralReceiveRequest)req).modelId);
+            if (row == null || s.Player.GrowthPointsClaimed.Contains(Int(row["id"])) || GrowthPoints(s.Player) < Int(row["point_seg"])) { Error(s, ErrorNotReached); return; }
+            s.Player.GrowthPointsClaimed.Add(Int(row["id"]));
+            var got = new integralReceiveResponse();
+            GiveRewardListed(s, row["award"], got.GoodList);
+            var have = new GrowthCoursehaveReceivedResponse();
+            have.haveReceived.AddRange(s.Player.GrowthPointsClaimed);
+            s.Send(have);
+            s.Send(got);
+        }
+
+        /// <summary>GiveReward, listing what was given as goods (for the answers that show it).</summary>
+        void GiveRewardListed(Session s, string cell, List<ItemAttribute> listed)
+        {
+            GiveReward(s, cell);
+            foreach (string[] f in cell.Split(';').Select(e => e.Split(',')).Where(f => f.Length > 2))
+                listed.Add(new ItemAttribute { modelId = Int(f[1]), count = Int(f[2]) });
+        }
+
+        // Job 54: the XianWu season token: the season is the first number of XianwutokenrewardDef, running 30 days from
+        // the character's creation; its tasks' condition "kind,count,activity" counts 1 the character level or 12 the
+        // times that activity was done; a task done gives its experience, and XianwutokenexpDef the experience a level
+        // needs. Level rewards are claimed once; the premium track is bought with money, so it is never owned here.
+        static int XianWuSeason() { return Tables.Rows("XianwutokenrewardDef").Select(r => Int(r["number"])).DefaultIfEmpty(0).Min(); }
+
+        void SendXianWu(Session s)
+        {
+            Player p = s.Player;
+            var res = new XianwuTokenListResponse
+            {
+                level = p.XianWuLevel, exp = p.XianWuExp, num = XianWuSeason(), isOpen = true,
+                startTime = p.CreateTime * 1000, endTime = (p.CreateTime + 30 * 86400) * 1000,
+            };
+            res.ordinaryRewardsList.AddRange(p.XianWuClaimed);
+            s.Send(res);
+        }
+
+        static XianwuTokenTask XianWuTaskOf(Player p, Dictionary<string, string> row)
+        {
+            string[] c = row["condition"].Split(',');
+            int done = Int(c[0]) == 1 ? p.Level : Int(c[0]) == 12 && c.Length > 2 ? p.ActivityTimes.GetValueOrDefault(Int(c[2])) : 0;
+            int id = Int(row["id"]), count = Int(c.Length > 1 ? c[1] : "1");
+            return new XianwuTokenTask { modelId = id, status = p.XianWuTasksDone.Contains(id) ? 2 : 1, alreadyNum = Math.Min(done, count) };
+        }
+
+        /// <summary>Tasks newly done give their experience (levels follow); the list, or each changed task, is sent.</summary>
+        void XianWuTasks(Session s, bool changesOnly)
+        {
+            Player p = s.Player;
+            var list = new XianwuTokenTaskListResponse();
+            bool gained = false;
+            foreach (var row in Tables.Rows("XianwutokentaskDef"))
+            {
+                XianwuTokenTask task = XianWuTaskOf(p, row);
+                string[] c = row["condition"].Split(',');
+                if (task.status == 1 && task.alreadyNum >= Int(c.Length > 1 ? c[1] : "1") && p.XianWuTasksDone.Add(task.modelId))
+                {
+                    p.XianWuExp += Int(row["exp"]);
+                    gained = true;
+                    task.status = 2;
+                    if (changesOnly) s.Send(new XianwuTokenTaskOneResponse { xianwuTokenTask = task });
+                }
+                list.taskList.Add(task);
+            }
+            if (!changesOnly) s.Send(list);
+            if (!gained) return;
+            for (var lv = Tables.Rows("XianwutokenexpDef").FirstOrDefault(r => Int(r["level"]) == p.XianWuLevel);
+                 lv != null && Int(lv["next_id"]) != 0 && p.XianWuExp >= Int(lv["next_exp"]);
+                 lv = Tables.Rows("XianwutokenexpDef").FirstOrDefault(r => Int(r["level"]) == p.XianWuLevel))
+            {
+                p.XianWuExp -= Int(lv["next_exp"]);
+                p.XianWuLevel++;
+            }
+            if (changesOnly) s.Send(new XianwuTokenOneResponse { level = p.XianWuLevel, exp = p.XianWuExp });
+        }
+
+        [Answers(MID.XianwuTokenReceiveReq)]
+        void XianWuClaim(Session s, object req)
+        {
+            var r = (XianwuTokenReceiveRequest)req;
+            Player p = s.Player;
+            if (r.advancedRewards.Count > 0) { Error(s, ErrorNotReached); return; }
+            foreach (int level in r.ordinaryRewards.Distinct())
+            {
+                var row = Tables.Rows("XianwutokenrewardDef").FirstOrDefault(d => Int(d["number"]) == XianWuSeason() && Int(d["receive_level"]) == level);
+                if (row == null || level > p.XianWuLevel || p.XianWuClaimed.Contains(level)) continue;
+                p.XianWuClaimed.Add(level);
+                GiveReward(s, row["ordinary_rewards"]);
+            }
+            SendXianWu(s);
+        }
+
+        /// <summary>A level bought for GlobalDef row 178's goods ("goods,count").</summary>
+        [Answers(MID.XianwuTokenLevelBuyReq)]
+        void XianWuBuyLevel(Session s, object req)
+        {
+            string[] cost = (Tables.Row("GlobalDef", 178)?["value"] ?? "").Split(',');
+            if (cost.Length < 2 || !Take(s, Int(cost[0]), Int(cost[1]))) { Error(s, ErrorEventsNotEnough); return; }
+            s.Player.XianWuLevel++;
+            s.Send(new XianwuTokenOneResponse { level = s.Player.XianWuLevel, exp = s.Player.XianWuExp });
+        }
+    }
+}
