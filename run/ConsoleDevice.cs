@@ -70,6 +70,8 @@ public class ConsoleDevice : MonoBehaviour
         sb.Append(' ', depth * 2).Append(t.name);
         Text text = t.GetComponent<Text>();
         if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text).Append('"');
+        TextMesh mesh = t.GetComponent<TextMesh>();
+        if (mesh != null && !string.IsNullOrEmpty(mesh.text)) sb.Append(" \"").Append(mesh.text).Append('"');
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)
             if (t.GetChild(i).gameObject.activeSelf) Show(t.GetChild(i), depth + 1, sb);

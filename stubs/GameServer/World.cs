@@ -279,6 +279,7 @@ namespace GameServer
             Proto.Set(Proto.Child(res, "lines"), "line", 1);
             s.Send(res);
             SendGoods(s);
+            EnterWorldA(s);
         }
 
         void EnterMapLoaded(Session s)
@@ -288,6 +289,7 @@ namespace GameServer
             object res = Proto.New(MID.EnterMapLoadFinshRes);
             Proto.Set(res, "mapId", s.Player.MapId);
             s.Send(res);
+            SendMapThings(s);
             // The newcomer learns who is on the map; everyone else there learns of the newcomer.
             var others = m_sessions.Where(o => o != s && o.Player != null && o.Player.InMap && o.Player.MapId == s.Player.MapId).ToList();
             if (others.Count > 0) s.Send(MapObjects(others.Select(o => o.Player)));

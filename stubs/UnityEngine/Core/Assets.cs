@@ -8,7 +8,8 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it); "onPointerDown=Method(arg)" (Up, Exit ...) is
+// such a call in the object's EventTrigger. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -97,10 +98,11 @@ namespace UnityEngine
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
                 foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    if (tn.StartsWith("onClick="))
+                    if (tn.StartsWith("onClick=") || tn.StartsWith("onPointer"))
                     {
                         var click = target.AddComponent<PersistentClick>();
-                        string call = tn.Substring(8);
+                        string call = tn.Substring(tn.IndexOf('=') + 1);
+                        click.pointerEvent = tn.StartsWith("onPointer") ? tn.Substring(2, tn.IndexOf('=') - 2) : null;
                         int open = call.IndexOf('(');
                         click.method = open < 0 ? call : call.Substring(0, open);
                         click.argument = open < 0 ? null : call.Substring(open + 1).TrimEnd(')');
@@ -113,23 +115,28 @@ namespace UnityEngine
                 }
             }
             foreach (Component c in added) FillFields(c);
+            // A model's renderer holds its (blank) material, as the art's renderer does.
+            foreach (Component c in added) if (c is Renderer r && r.sharedMaterial == null) r.sharedMaterial = new Material(Shader.Find("Standard")) { name = name };
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
+                if (p.pointerEvent != null) p.trigger = p.GetComponent<EventSystems.EventTrigger>() ?? p.gameObject.AddComponent<EventSystems.EventTrigger>();
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
-                if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+                if ((p.button == null && p.trigger == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             return go;
         }
 
-        // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`.
+        // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`;
+        // "onPointerDown=Method(arg)" (Up, Exit, ...) is an entry of the object's EventTrigger for that pointer event instead.
         internal sealed class PersistentClick : MonoBehaviour
         {
             public UI.Button button;
+            public EventSystems.EventTrigger trigger;
             public Component receiver;
-            public string method, argument;
+            public string method, argument, pointerEvent;
             internal MethodInfo Find(Type type)
             {
                 foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
@@ -138,10 +145,13 @@ namespace UnityEngine
             }
             void Awake()
             {
-                if (button == null || receiver == null) return;
+                if ((button == null && trigger == null) || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-                button.onClick.AddListener(() => m.Invoke(receiver, args));
+                if (pointerEvent == null) { button.onClick.AddListener(() => m.Invoke(receiver, args)); return; }
+                var entry = new EventSystems.EventTrigger.Entry { eventID = (EventSystems.EventTriggerType)Enum.Parse(typeof(EventSystems.EventTriggerType), pointerEvent) };
+                entry.callback.AddListener(_ => m.Invoke(receiver, args));
+                trigger.triggers.Add(entry);
             }
         }
 
@@ -208,6 +218,10 @@ namespace UnityEngine
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
                         f.SetValue(c, list);
                     }
+                    // A serialized curve, gradient or [Serializable] plain object is never null either.
+                    if (!engine && ft.IsClass && ft.IsSerializable && !ft.IsArray && !ft.IsGenericType && ft != typeof(string) && !typeof(Object).IsAssignableFrom(ft)
+                        && !typeof(Delegate).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null && f.GetValue(c) == null)
+                        f.SetValue(c, Activator.CreateInstance(ft));
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;

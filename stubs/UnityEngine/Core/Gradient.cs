@@ -4,6 +4,7 @@ namespace UnityEngine
     public struct GradientColorKey { public Color color; public float time; public GradientColorKey(Color col, float time) { color = col; this.time = time; } }
     public struct GradientAlphaKey { public float alpha; public float time; public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; } }
 
+    [System.Serializable]
     public class Gradient
     {
         // Unity's default gradient: opaque white from 0 to 1.

@@ -155,6 +155,8 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown((PointerEventData)d);
         public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp((PointerEventData)d);
         public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick((PointerEventData)d);
+        public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter((PointerEventData)d);
+        public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit((PointerEventData)d);
         public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag((PointerEventData)d);
 
         // Calls every enabled component of the active target that implements T; true when there was one.
@@ -209,13 +211,17 @@ namespace UnityEngine.EventSystems
                 eligibleForClick = true, pointerCurrentRaycast = hit, pointerPressRaycast = hit, rawPointerPress = target,
                 pressEventCamera = cam, enterEventCamera = cam
             };
+            // A tap as a touch gives it: the finger enters the object (and its parents), presses, releases, clicks and leaves.
+            for (Transform t = target.transform; t != null; t = t.parent) ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
             GameObject pressed = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
             GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
             if (pressed == null) pressed = clickHandler;
             data.pointerPress = pressed;
             if (pressed == null) return false;
             ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
-            return pressed == clickHandler && data.eligibleForClick && ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerClickHandler);
+            bool clicked = pressed == clickHandler && data.eligibleForClick && ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerClickHandler);
+            for (Transform t = target.transform; t != null; t = t.parent) ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
+            return clicked;
         }
     }
 

@@ -1,0 +1,246 @@
+// Stand-in game server: the objects of a map (monsters, NPCs, gather nodes) placed from the map's config rows
+// (config/<map>.xml, the file the client reads too), their hit points, the answers to a skill's use and hits
+// (damage, deaths) and a kill's drop. Any map the player enters gets its objects this way (an instance too).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using ProtoMessage;
+
+namespace GameServer
+{
+    /// <summary>A monster, NPC or gather node on a map; type is the client's CharacterType.</summary>
+    public class MapThing
+    {
+        public long Id;
+        public int Type, ModelId, MapId, Hp, MaxHp, Level;
+        public float X, Y, Z;
+        public bool Dead { get { return Type == 2 && Hp <= 0; } }
+    }
+
+    public partial class Player
+    {
+        public int Hp = -1;
+        /// <summary>The damage one hit of the player deals (no attribute formulas in this stand-in).</summary>
+        public int Attack = 50;
+        public int MaxHp { get { return 100 * Level; } }
+        public bool Dead { get { return Hp == 0; } }
+    }
+
+    public partial class World
+    {
+        const int TypeMonster = 2, TypeNpc = 3, TypeCollect = 4;
+        readonly Dictionary<int, List<MapThing>> m_maps = new Dictionary<int, List<MapThing>>();
+        long m_nextThing = 800000000;
+
+        /// <summary>The objects of a map, placed on first use from its config rows: each row's id (a MonsterDef,
+        /// NpcDef or CollectDef id), position and number.</summary>
+        public List<MapThing> MapThings(int mapId)
+        {
+            List<MapThing> list;
+            if (m_maps.TryGetValue(mapId, out list)) return list;
+            list = m_maps[mapId] = new List<MapThing>();
+            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
+            if (!File.Exists(file)) return list;
+            var doc = new XmlDocument();
+            doc.Load(file);
+            var types = new Dictionary<string, int> { { "monsterdef", TypeMonster }, { "npcdef", TypeNpc }, { "collectdef", TypeCollect } };
+            foreach (XmlNode section in doc.DocumentElement.FirstChild.ChildNodes)
+            {
+                int type;
+                if (!types.TryGetValue(section.Name, out type)) continue;
+                foreach (XmlNode row in section.ChildNodes)
+                {
+                    if (row.NodeType != XmlNodeType.Element) continue;
+                    int number = Math.Max(1, (int)Value(row, "number"));
+                    for (int i = 0; i < number; i++)
+                    {
+                        // The map's "y" is the ground's second axis and "z" the height, as the client reads them;
+                        // several of one row stand a step apart.
+                        var t = new MapThing { Id = ++m_nextThing, Type = type, ModelId = (int)Value(row, "id"), MapId = mapId, Level = 1,
+                            X = Value(row, "position/x") + i, Y = Value(row, "position/z"), Z = Value(row, "position/y") };
+                        if (type == TypeMonster)
+                        {
+                            var def = Tables.Row("MonsterDef", t.ModelId);
+                            t.MaxHp = t.Hp = def == null ? 1 : int.Parse(def["hp"]);
+                            t.Level = def == null ? 1 : int.Parse(def["level"]);
+                        }
+                        list.Add(t);
+                    }
+                }
+            }
+            return list;
+        }
+
+        static float Value(XmlNode row, string path)
+        {
+            XmlNode n = row.SelectSingleNode(path);
+            float v;
+            return n != null && n.Attributes["value"] != null && float.TryParse(n.Attributes["value"].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : 0;
+        }
+
+        MapThing Thing(Session s, long id)
+        {
+            return MapThings(s.Player.MapId).FirstOrDefault(t => t.Id == id);
+        }
+
+        IEnumerable<Session> OnMap(int mapId)
+        {
+            return m_sessions.Where(o => o.Player != null && o.Player.InMap && o.Player.MapId == mapId);
+        }
+
+        /// <summary>The player learns the objects of the map it entered; monsters killed before stand again.</summary>
+        void SendMapThings(Session s)
+        {
+            if (s.Player.Hp < 0) s.Player.Hp = s.Player.MaxHp;
+            var res = new MapObjectEnterMapResponse();
+            foreach (MapThing t in MapThings(s.Player.MapId))
+            {
+                if (t.Dead) t.Hp = t.MaxHp;
+                res.mapObjects.Add(MapObjectOf(t));
+            }
+            if (res.mapObjects.Count > 0) s.Send(res);
+        }
+
+        static MapObject MapObjectOf(MapThing t)
+        {
+            return new MapObject
+            {
+                type = t.Type, id = t.Id, modelID = t.ModelId,
+                absInfo = new AbsInfo { position = new Vector3 { x = t.X, y = t.Y, z = t.Z }, direction = new Vector3() },
+                person = new PersonSyncAttribute { id = t.Id, hp = t.Hp, maxHp = t.MaxHp, level = t.Level, speed = 3 },
+            };
+        }
+
+        [Answers(MID.ReqUseSkill)]
+        void UseSkill(Session s, object req)
+        {
+            var r = (ReqUseSkillMessage)req;
+            Player p = s.Player;
+            var def = Tables.Row("SkillDef", r.skillID * 100L + 1);
+            bool ok = def != null && !p.Dead;
+            var res = new ResUseSkillMessage { CasterID = p.Id, SkillID = r.skillID, targetID = r.targetID, dircetionY = r.dircetionY,
+                destination = r.destination, fire = r.fire, isUseSucceed = ok ? 1 : 2 };
+            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+            if (!ok) return;
+            if (r.destination != null && (r.destination.x != 0 || r.destination.z != 0)) { p.X = r.destination.x; p.Y = r.destination.y; p.Z = r.destination.z; }
+            // The skill's cooldown (SkillDef cd, ms) starts now; the client's bar counts it down.
+            s.Send(new ResSkillCoolingMessage { skillId = r.skillID, personId = p.Id, loseCDTime = Now() + int.Parse(def["cd"]) });
+        }
+
+        /// <summary>A skill's hit: each target in the request loses the caster's attack; a monster struck back at
+        /// hits the caster with its own attack; what reaches 0 hit points dies, and a monster's kill drops its loot.</summary>
+        [Answers(MID.ReqCountHurtResult)]
+        void CountHurt(Session s, object req)
+        {
+            var r = (ReqCountHurtResultMessage)req;
+            Player p = s.Player;
+            if (p.Dead) return;
+            var res = new ResCountHurtResultMessage { CasterID = p.Id, skillID = r.skillID };
+            var dead = new List<PersonDieInfo>();
+            var strikes = new List<MapThing>();
+            foreach (CountTarget c in r.count)
+            {
+                MapThing t = Thing(s, c.targetID);
+                if (t == null || t.Type != TypeMonster || t.Dead) continue;
+                int damage = Math.Min(t.Hp, p.Attack);
+                t.Hp -= damage;
+                res.hurtResult.Add(new HurtResultInfo { TargetID = t.Id, hurtResult = { new HurtResult { hurtType = 1, hurtValue = damage } }, repel = c.repel });
+                if (t.Dead) dead.Add(new PersonDieInfo { id = t.Id, killId = p.Id });
+                else strikes.Add(t);
+            }
+            if (res.hurtResult.Count == 0) return;
+            foreach (Session o in OnMap(p.MapId))
+            {
+                o.Send(res);
+                foreach (HurtResultInfo h in res.hurtResult) o.Send(HpChange(h.TargetID, Thing(s, h.TargetID).Hp));
+            }
+            if (dead.Count > 0) Die(s, dead, r.skillID);
+            foreach (MapThing t in strikes) StrikeBack(s, t);
+        }
+
+        static ResPersonAttributeChangeMessage HpChange(long id, int hp)
+        {
+            return new ResPersonAttributeChangeMessage { personId = id, ability = { new AttributeChanged { type = (int)Property_Type.Hp, value1 = hp } } };
+        }
+
+        void Die(Session s, List<PersonDieInfo> dead, int skillId)
+        {
+            var res = new ResPersonDieMessage { skillID = skillId };
+            res.dieInfo.AddRange(dead);
+            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+            foreach (PersonDieInfo d in dead)
+            {
+                MapThing t = Thing(s, d.id);
+                if (t != null) Drop(s, t);
+            }
+        }
+
+        /// <summary>The monster hits the player back with its attack (MonsterDef att) and its skill (useSkill).</summary>
+        void StrikeBack(Session s, MapThing t)
+        {
+            var def = Tables.Row("MonsterDef", t.ModelId);
+            int att = def == null ? 0 : int.Parse(def["att"]);
+            int skill;
+            if (att <= 0 || !int.TryParse(def["useSkill"].Split(',')[0], out skill)) return;
+            Player p = s.Player;
+            int damage = Math.Min(p.Hp, att);
+            p.Hp -= damage;
+            var res = new ResCountHurtResultMessage { CasterID = t.Id, skillID = skill };
+            res.hurtResult.Add(new HurtResultInfo { TargetID = p.Id, hurtResult = { new HurtResult { hurtType = 1, hurtValue = damage } } });
+            foreach (Session o in OnMap(p.MapId)) { o.Send(res); o.Send(HpChange(p.Id, p.Hp)); }
+            if (!p.Dead) return;
+            Die(s, new List<PersonDieInfo> { new PersonDieInfo { id = p.Id, killId = t.Id } }, skill);
+            SendStateFlag(s);
+        }
+
+        /// <summary>The player's state flags (Person_State bits; DIE while dead) to everyone on its map.</summary>
+        void SendStateFlag(Session s)
+        {
+            Player p = s.Player;
+            var res = new ResPersonAttributeChangeMessage { personId = p.Id, ability = { new AttributeChanged { type = (int)Property_Type.StateFlag, value1 = p.Dead ? 1L << (int)Person_State.DIE : 0 } } };
+            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+        }
+
+        /// <summary>A goods lying on a map after a kill, for its owner to pick up.</summary>
+        class Loot { public long DropId, OwnerId; public int GoodsId, Count, MapId; }
+        readonly Dictionary<long, Loot> m_loot = new Dictionary<long, Loot>();
+
+        /// <summary>A kill's drop: the goods of the monster's Monster_dropDef row ("id,count;...") lie where it fell,
+        /// the killer's to pick up.</summary>
+        void Drop(Session s, MapThing t)
+        {
+            var def = Tables.Row("MonsterDef", t.ModelId);
+            var drop = def == null ? null : Tables.Row("Monster_dropDef", long.Parse(def["dropId"]));
+            if (drop == null) return;
+            var res = new DropItemListResponse { dropId = ++m_nextThing, configId = int.Parse(drop["id"]), monsterId = t.Id,
+                ownerList = new DropOwnerList { dropOwner = { new DropOwner { ownerId = s.Player.Id, ownerName = s.Player.Name } } } };
+            foreach (string entry in drop["reward"].Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] idCount = entry.Split(',', ':', '_');
+                var loot = new Loot { DropId = res.dropId, OwnerId = s.Player.Id, GoodsId = int.Parse(idCount[0]), Count = int.Parse(idCount[1]), MapId = t.MapId };
+                long id = ++m_nextThing;
+                m_loot[id] = loot;
+                res.itemList.Add(new DropItem { id = id, defineId = loot.GoodsId, pickType = (int)DropPickType.Normal, pos = new Vector3 { x = t.X, y = t.Y, z = t.Z } });
+            }
+            foreach (Session o in OnMap(t.MapId)) o.Send(res);
+        }
+
+        /// <summary>The owner picks drops up: they go to its bag and off the ground for everyone on the map.</summary>
+        [Answers(MID.DropItemPickReq)]
+        void PickDrop(Session s, object req)
+        {
+            var res = new DropItemRemoveResponse { playerId = s.Player.Id, pickType = (int)DropPickType.Normal };
+            foreach (ItemPick pick in ((DropItemPickRequest)req).itemPick)
+            {
+                Loot loot;
+                if (!m_loot.TryGetValue(pick.itemId, out loot) || loot.OwnerId != s.Player.Id) continue;
+                m_loot.Remove(pick.itemId);
+                Give(s, loot.GoodsId, loot.Count, Goods_Channel.Monster_Drop);
+                res.itemId.Add(pick.itemId);
+            }
+            if (res.itemId.Count > 0) foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+        }
+    }
+}
