@@ -173,7 +173,9 @@ namespace GameServer
             foreach (PersonDieInfo d in dead)
             {
                 MapThing t = Thing(s, d.id);
-                if (t != null) Drop(s, t);
+                if (t == null) continue;
+                Drop(s, t);
+                TaskProgress(s, Task_Detai_Type.PLAYER_KILL_MONSTER, t.ModelId);
             }
         }
 

@@ -11,6 +11,9 @@ namespace GameServer
     public partial class Player
     {
         public int Revives, PkMode = (int)PK_Model.PEACE_MODEL;
+        public long Exp;
+        /// <summary>The tasks the player holds, by TaskDef id; null until the first world entry gives the first main quest.</summary>
+        public Dictionary<int, TaskRecord> Tasks;
     }
 
     public partial class World
@@ -31,6 +34,106 @@ namespace GameServer
             }
             s.Send(learned);
             s.Send(hotkeys);
+            // A new player holds the first main quest (the lowest main TaskDef row), not yet taken.
+            if (p.Tasks == null)
+            {
+                p.Tasks = new Dictionary<int, TaskRecord>();
+                var first = Tables.Rows("TaskDef").Where(r => r["type"] == "1").OrderBy(r => int.Parse(r["id"])).FirstOrDefault();
+                if (first != null) p.Tasks[int.Parse(first["id"])] = new TaskRecord { modelID = int.Parse(first["id"]), state = (int)Task_State.Unreceived };
+            }
+            var list = new ResTaskListMessage();
+            list.taskInfos.AddRange(p.Tasks.Values);
+            s.Send(list);
+        }
+
+        /// <summary>A task's condition "type,target[,number]" (Task_Detai_Type; 0 when the row gives no number: one).</summary>
+        static int[] Condition(Dictionary<string, string> def)
+        {
+            string[] c = def["conditions"].Split(',');
+            return new[] { int.Parse(c[0]), int.Parse(c[1]), c.Length > 2 ? int.Parse(c[2]) : 1 };
+        }
+
+        /// <summary>Accepting a task (job 38; the bounty list's accept): the player holds it, under way.</summary>
+        [Answers(MID.ReqAccpetTask)]
+        void AcceptTask(Session s, object req)
+        {
+            int id = ((ReqAccpetTaskMessage)req).modelID;
+            if (Tables.Row("TaskDef", id) == null || s.Player.Tasks.ContainsKey(id)) return;
+            var record = new TaskRecord { modelID = id, state = (int)Task_State.Received };
+            s.Player.Tasks[id] = record;
+            s.Send(new ResTaskChangeMessage { addTaskInfos = { record } });
+        }
+
+        /// <summary>A dialogue with the task's NPC is over (job 38): a task not yet taken is taken; a talk task under way,
+        /// or a finished task, is handed in.</summary>
+        [Answers(MID.ReqDialogueOver)]
+        void DialogueOver(Session s, object req)
+        {
+            TaskRecord record;
+            if (!s.Player.Tasks.TryGetValue(((ReqDialogueOverMessage)req).taskModelID, out record)) return;
+            var def = Tables.Row("TaskDef", record.modelID);
+            if (record.state == (int)Task_State.Unreceived)
+            {
+                record.state = (int)Task_State.Received;
+                s.Send(new ResTaskChangeMessage { taskRecord = { record } });
+            }
+            else if (record.state == (int)Task_State.Completed || (record.state == (int)Task_State.Received && Condition(def)[0] == (int)Task_Detai_Type.PLAYER_DIALOGUE))
+                HandIn(s, record);
+        }
+
+        /// <summary>Handing in a finished task that has no NPC to talk to (job 38).</summary>
+        [Answers(MID.ReqTaskFinsh)]
+        void FinishTask(Session s, object req)
+        {
+            TaskRecord record;
+            if (s.Player.Tasks.TryGetValue(((ReqTaskFinshMessage)req).taskModelID, out record) && record.state == (int)Task_State.Completed) HandIn(s, record);
+        }
+
+        /// <summary>The task's reward (exp, and the goods of its "career,goods,count,bind;..." cells for the player's career)
+        /// is given, the task is gone, and the next of its chain is held, under way.</summary>
+        void HandIn(Session s, TaskRecord record)
+        {
+            Player p = s.Player;
+            var def = Tables.Row("TaskDef", record.modelID);
+            p.Tasks.Remove(record.modelID);
+            long exp = long.Parse(def["exp"]);
+            if (exp != 0)
+            {
+                p.Exp += exp;
+                s.Send(new ResPlayerExpChangeMessage { currentExp = p.Exp });
+            }
+            foreach (string cell in def["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] c = cell.Split(',');
+                if (c[0] == "0" || c[0] == p.Job.ToString()) Give(s, int.Parse(c[1]), long.Parse(c[2]), Goods_Channel.Task_Main);
+            }
+            s.Send(new ResTaskOverMessage { taskModelID = record.modelID });
+            var change = new ResTaskChangeMessage { delTaskIDs = record.modelID };
+            int next = int.Parse(def["nextID"]);
+            if (next != 0 && Tables.Row("TaskDef", next) != null)
+            {
+                var added = new TaskRecord { modelID = next, state = (int)Task_State.Received };
+                p.Tasks[next] = added;
+                change.addTaskInfos.Add(added);
+            }
+            s.Send(change);
+        }
+
+        /// <summary>Progress of the tasks under way whose condition is this deed (Task_Detai_Type) on this target (a monster
+        /// killed, a node gathered): one more, and the task is finished at its number.</summary>
+        void TaskProgress(Session s, Task_Detai_Type deed, int target)
+        {
+            if (s.Player.Tasks == null) return;
+            var change = new ResTaskChangeMessage();
+            foreach (TaskRecord record in s.Player.Tasks.Values.Where(r => r.state == (int)Task_State.Received))
+            {
+                int[] c = Condition(Tables.Row("TaskDef", record.modelID));
+                if (c[0] != (int)deed || c[1] != target) continue;
+                record.curValue++;
+                if (record.curValue >= c[2]) record.state = (int)Task_State.Completed;
+                change.taskRecord.Add(record);
+            }
+            if (change.taskRecord.Count > 0) s.Send(change);
         }
 
         /// <summary>PK mode (job 34): the player's mode is what it asks for; everyone on the map learns it.</summary>
