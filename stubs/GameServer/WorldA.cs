@@ -81,6 +81,14 @@ namespace GameServer
                 HandIn(s, record);
         }
 
+        /// <summary>Giving a task up (job 38): the player no longer holds it.</summary>
+        [Answers(MID.ReqTaskGiveUp)]
+        void GiveUpTask(Session s, object req)
+        {
+            int id = ((ReqTaskGiveUpMessage)req).taskModelID;
+            if (s.Player.Tasks.Remove(id)) s.Send(new ResTaskChangeMessage { delTaskIDs = id });
+        }
+
         /// <summary>Handing in a finished task that has no NPC to talk to (job 38).</summary>
         [Answers(MID.ReqTaskFinsh)]
         void FinishTask(Session s, object req)

@@ -226,6 +226,10 @@ namespace UnityEngine
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
                     Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name);
+                    // A field of a project component type that names no child, where a parent carries that type, refers to that
+                    // parent (a row's panel).
+                    Component parent = named == null && isComp && ft.Assembly != typeof(Object).Assembly && scope.parent != null ? scope.parent.GetComponentInParent(ft) : null;
+                    if (parent != null) { f.SetValue(c, parent); continue; }
                     if (named == null && (engine || ft.IsAbstract)) continue;
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || scope is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(scope); GameObject.s_All.Remove(child); }
