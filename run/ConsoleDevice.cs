@@ -32,7 +32,11 @@ public class ConsoleDevice : MonoBehaviour
         {
             switch (parts[0])
             {
-                case "click": if (!SimulatedPointer.Click(Find(parts[1]))) throw new ArgumentException("nothing takes a click at " + parts[1]); break;
+                case "click":
+                    // The rest of the line is the path (an object's name may hold a space, as "Scroll View" does).
+                    string path = line.Trim().Substring(6);
+                    if (!SimulatedPointer.Click(Find(path))) throw new ArgumentException("nothing takes a click at " + path);
+                    break;
                 case "type":
                     InputField field = Find(parts[1]).GetComponent<InputField>();
                     field.text = parts.Length > 2 ? parts[2] : string.Empty;

@@ -3348,7 +3348,7 @@ namespace UI
             MapDef mapData = MapDefManager.instance.GetDataByID(curMap);
             if (mapData != null)
             {
-                prefabSceneName.GetComponentInChildren<Text>().text = mapData.m_name;
+                prefabSceneName.GetComponentInChildren<Text>(true).text = mapData.m_name;
             }
             prefabSceneName.SetActive(true);
             if (gameObject.activeSelf)

@@ -73,6 +73,23 @@ namespace GameServer
             return list;
         }
 
+        /// <summary>The arrival spot of a portal of a map (its config row's bornPosition; the first portal's for id 0), or the origin.</summary>
+        public static Vector3 PortalBorn(int mapId, int portalId)
+        {
+            var pos = new Vector3();
+            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
+            if (!File.Exists(file)) return pos;
+            var doc = new XmlDocument();
+            doc.Load(file);
+            foreach (XmlNode row in doc.SelectNodes("/*/*/portaldef/*"))
+            {
+                if (portalId != 0 && (int)Value(row, "id") != portalId) continue;
+                pos.x = Value(row, "bornPosition/x"); pos.y = Value(row, "bornPosition/z"); pos.z = Value(row, "bornPosition/y");
+                break;
+            }
+            return pos;
+        }
+
         static float Value(XmlNode row, string path)
         {
             XmlNode n = row.SelectSingleNode(path);

@@ -12,6 +12,7 @@ namespace GameServer
     {
         public int Revives, PkMode = (int)PK_Model.PEACE_MODEL;
         public long Exp;
+        public int Line = 1;
         /// <summary>The tasks the player holds, by TaskDef id; null until the first world entry gives the first main quest.</summary>
         public Dictionary<int, TaskRecord> Tasks;
     }
@@ -142,6 +143,90 @@ namespace GameServer
                 change.taskRecord.Add(record);
             }
             if (change.taskRecord.Count > 0) s.Send(change);
+        }
+
+        /// <summary>The player's moves (job 34): where it stands now; the others on its map see it walk there.</summary>
+        [Answers(MID.ModifyReq)]
+        void Modify(Session s, object req)
+        {
+            AbsInfo abs = ((ModifyRequest)req).absInfos;
+            Player p = s.Player;
+            if (abs == null || abs.position == null || !p.InMap) return;
+            p.X = abs.position.x; p.Y = abs.position.y; p.Z = abs.position.z;
+            foreach (Session o in OnMap(p.MapId).Where(o => o != s)) o.Send(new MapObjectSyncResponse { id = p.Id, absInfos = abs });
+        }
+
+        /// <summary>The lines of every map in this stand-in, all open.</summary>
+        static readonly int[] Lines = { 1, 2 };
+
+        static List<LineInfo> LineList()
+        {
+            return Lines.Select(l => new LineInfo { line = l, state = 0 }).ToList();
+        }
+
+        /// <summary>Travel (job 35): the player leaves its map (the others there see it go) and is told the map, spot and line
+        /// to load; it is back on a map once it reports the map loaded.</summary>
+        void MoveToMap(Session s, int mapId, Vector3 pos, int line)
+        {
+            Player p = s.Player;
+            LeaveMap(s);
+            p.MapId = mapId; p.X = pos.x; p.Y = pos.y; p.Z = pos.z; p.Line = line;
+            var res = new EnterMapResponse { mapModelID = mapId, position = pos, line = line };
+            res.lines.AddRange(LineList());
+            s.Send(res);
+        }
+
+        /// <summary>Walking into a portal (job 35): to its PortalDef target map, at the target portal's arrival spot.</summary>
+        [Answers(MID.ReqTransmit)]
+        void Transmit(Session s, object req)
+        {
+            var portal = Tables.Row("PortalDef", ((ReqTransmitMessage)req).transmitId);
+            if (portal == null || int.Parse(portal["map"]) != s.Player.MapId) return;
+            int target = int.Parse(portal["targetMap"]);
+            MoveToMap(s, target, PortalBorn(target, int.Parse(portal["targetportal"])), s.Player.Line);
+        }
+
+        /// <summary>Travel to a map from the world map (job 35): to its first portal's arrival spot, or its origin.</summary>
+        [Answers(MID.ReqPlayerDelivery)]
+        void Delivery(Session s, object req)
+        {
+            int map = ((PlayerDeliveryReq)req).map_id;
+            if (Tables.Row("MapDef", map) == null) return;
+            MoveToMap(s, map, PortalBorn(map, 0), 1);
+        }
+
+        /// <summary>A jump to a spot (job 35, the fly boots): to that map and spot; the boots cost what GlobalDef 177 names.</summary>
+        [Answers(MID.TransmitMapPositionReq)]
+        void TransmitToPosition(Session s, object req)
+        {
+            var r = (TransmitMapPositionRequest)req;
+            if (Tables.Row("MapDef", r.mapId) == null) return;
+            if (r.isFlyShoes)
+            {
+                string[] cost = Tables.Row("GlobalDef", 177)["value"].Split(',');
+                if (!Take(s, int.Parse(cost[0]), long.Parse(cost[1]))) return;
+                s.Send(new ModifyFlyShoesResponse { isFlyShoes = true });
+            }
+            MoveToMap(s, r.mapId, r.position, s.Player.Line);
+        }
+
+        /// <summary>The lines of the player's map (job 35).</summary>
+        [Answers(MID.MapLineInfoReq)]
+        void MapLines(Session s, object req)
+        {
+            var res = new MapLineChangeResponse();
+            res.lines.AddRange(LineList());
+            s.Send(res);
+        }
+
+        /// <summary>Changing line (job 35): the same map and spot on the other line.</summary>
+        [Answers(MID.ChangeLineReq)]
+        void ChangeLine(Session s, object req)
+        {
+            int line = ((ChangeLineRequest)req).line;
+            if (!Lines.Contains(line)) return;
+            Player p = s.Player;
+            MoveToMap(s, p.MapId, new Vector3 { x = p.X, y = p.Y, z = p.Z }, line);
         }
 
         /// <summary>PK mode (job 34): the player's mode is what it asks for; everyone on the map learns it.</summary>

@@ -9,7 +9,8 @@
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it); "onPointerDown=Method(arg)" (Up, Exit ...) is
-// such a call in the object's EventTrigger. A ".asset" file is JSON naming its class in "m_Script".
+// such a call in the object's EventTrigger; "field=value" sets a serialized field of the object's components, and
+// "active=false" leaves the object inactive. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,6 +91,7 @@ namespace UnityEngine
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
+            var values = new List<KeyValuePair<GameObject, string>>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
@@ -109,6 +111,7 @@ namespace UnityEngine
                         clicks.Add(click);
                         continue;
                     }
+                    if (tn.Contains("=")) { values.Add(new KeyValuePair<GameObject, string>(target, tn)); continue; }
                     Type t = FindComponentType(tn);
                     if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
@@ -117,6 +120,18 @@ namespace UnityEngine
             foreach (Component c in added) FillFields(c);
             // A model's renderer holds its (blank) material, as the art's renderer does.
             foreach (Component c in added) if (c is Renderer r && r.sharedMaterial == null) r.sharedMaterial = new Material(Shader.Find("Standard")) { name = name };
+            // "field=value" sets that serialized field of the object's components as the inspector would; "active=false" leaves
+            // the object inactive (a template the code clones).
+            foreach (var v in values)
+            {
+                string field = v.Value.Substring(0, v.Value.IndexOf('=')), value = v.Value.Substring(field.Length + 1);
+                if (field == "active") { v.Key.m_ActiveSelf = bool.Parse(value); continue; }
+                foreach (Component c in v.Key.GetComponents<Component>())
+                {
+                    FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (f != null) f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
