@@ -53,6 +53,9 @@ namespace GameServer
                 foreach (XmlNode row in section.ChildNodes)
                 {
                     if (row.NodeType != XmlNodeType.Element) continue;
+                    // Gather nodes of CollectDef type 0 the client places itself (Game.CollectGatherManager).
+                    var collect = type == TypeCollect ? Tables.Row("CollectDef", (long)Value(row, "id")) : null;
+                    if (type == TypeCollect && (collect == null || collect["type"] == "0")) continue;
                     int number = Math.Max(1, (int)Value(row, "number"));
                     for (int i = 0; i < number; i++)
                     {

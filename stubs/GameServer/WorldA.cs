@@ -229,6 +229,27 @@ namespace GameServer
             MoveToMap(s, p.MapId, new Vector3 { x = p.X, y = p.Y, z = p.Z }, line);
         }
 
+        /// <summary>Gathering a node begins (job 37): nothing to answer until it is done.</summary>
+        [Answers(MID.GatherStartReq)]
+        void GatherStart(Session s, object req) { }
+
+        /// <summary>Gathering broken off (job 37): the node stays.</summary>
+        [Answers(MID.GatherInterruptReq)]
+        void GatherInterrupt(Session s, object req) { }
+
+        /// <summary>A node gathered (job 37): its CollectDef reward goes to the bag and gathering tasks count it; the node stays
+        /// (a patch to gather again).</summary>
+        [Answers(MID.GatherFinshReq)]
+        void GatherFinish(Session s, object req)
+        {
+            var r = (GatherFinshRequest)req;
+            MapThing t = Thing(s, r.id);
+            if (t == null || t.Type != TypeCollect) return;
+            GiveAll(s, Tables.Row("CollectDef", t.ModelId)["reward"], Goods_Channel.LifeSkill_Gather);
+            s.Send(new GatherFinshResponse { id = t.Id, configId = t.ModelId });
+            TaskProgress(s, Task_Detai_Type.PLAYER_GATHER, t.ModelId);
+        }
+
         /// <summary>PK mode (job 34): the player's mode is what it asks for; everyone on the map learns it.</summary>
         [Answers(MID.ReqCutPkState)]
         void CutPkState(Session s, object req)
