@@ -15,6 +15,8 @@ namespace GameServer
         public int Line = 1;
         /// <summary>The tasks the player holds, by TaskDef id; null until the first world entry gives the first main quest.</summary>
         public Dictionary<int, TaskRecord> Tasks;
+        /// <summary>The tasks handed in.</summary>
+        public readonly HashSet<int> TasksDone = new HashSet<int>();
     }
 
     public partial class World
@@ -54,15 +56,38 @@ namespace GameServer
             return new[] { int.Parse(c[0]), int.Parse(c[1]), c.Length > 2 ? int.Parse(c[2]) : 1 };
         }
 
-        /// <summary>Accepting a task (job 38; the bounty list's accept): the player holds it, under way.</summary>
+        /// <summary>The tasks on offer of an activity (job 38; sub-type 1: the bounties): the TaskDef rows of that daily
+        /// sub-type, four at most, each with the state the player holds it in (done once handed in).</summary>
+        [Answers(MID.ReqAccpetActivityTask)]
+        void ActivityTasks(Session s, object req)
+        {
+            SendOffers(s, ((ReqAccpetActivityTaskMessage)req).taskType);
+        }
+
+        void SendOffers(Session s, int subType)
+        {
+            var res = new ResOfferRewardListMessage();
+            foreach (var r in Tables.Rows("TaskDef").Where(r => r["type"] == "3" && r["subType"] == subType.ToString()).Take(4))
+            {
+                TaskRecord held;
+                int id = int.Parse(r["id"]);
+                s.Player.Tasks.TryGetValue(id, out held);
+                res.taskList.Add(new TaskRecord { modelID = id, state = s.Player.TasksDone.Contains(id) ? (int)Task_State.Completed : held == null ? (int)Task_State.Unreceived : held.state });
+            }
+            s.Send(res);
+        }
+
+        /// <summary>Accepting a task (job 38; a bounty on offer): the player holds it, under way, and the offers show it taken.</summary>
         [Answers(MID.ReqAccpetTask)]
         void AcceptTask(Session s, object req)
         {
             int id = ((ReqAccpetTaskMessage)req).modelID;
-            if (Tables.Row("TaskDef", id) == null || s.Player.Tasks.ContainsKey(id)) return;
+            var def = Tables.Row("TaskDef", id);
+            if (def == null || s.Player.Tasks.ContainsKey(id) || s.Player.TasksDone.Contains(id)) return;
             var record = new TaskRecord { modelID = id, state = (int)Task_State.Received };
             s.Player.Tasks[id] = record;
             s.Send(new ResTaskChangeMessage { addTaskInfos = { record } });
+            if (def["type"] == "3") SendOffers(s, int.Parse(def["subType"]));
         }
 
         /// <summary>A dialogue with the task's NPC is over (job 38): a task not yet taken is taken; a talk task under way,
@@ -105,6 +130,7 @@ namespace GameServer
             Player p = s.Player;
             var def = Tables.Row("TaskDef", record.modelID);
             p.Tasks.Remove(record.modelID);
+            p.TasksDone.Add(record.modelID);
             long exp = long.Parse(def["exp"]);
             if (exp != 0)
             {
@@ -247,7 +273,7 @@ namespace GameServer
             if (t == null || t.Type != TypeCollect) return;
             GiveAll(s, Tables.Row("CollectDef", t.ModelId)["reward"], Goods_Channel.LifeSkill_Gather);
             s.Send(new GatherFinshResponse { id = t.Id, configId = t.ModelId });
-            TaskProgress(s, Task_Detai_Type.PLAYER_GATHER, t.ModelId);
+            TaskProgress(s, Task_Detai_Type.PLAYER_KILL_GATHER, t.ModelId); // the client reads 4 as gathering (OfferTaskNode, CollectGatherManager)
         }
 
         /// <summary>PK mode (job 34): the player's mode is what it asks for; everyone on the map learns it.</summary>
