@@ -182,6 +182,14 @@ namespace GameServer
             foreach (Session o in OnMap(p.MapId).Where(o => o != s)) o.Send(new MapObjectSyncResponse { id = p.Id, absInfos = abs });
         }
 
+        /// <summary>The player's action state (job 34: riding, flying, gathering ...): everyone on its map learns it.</summary>
+        [Answers(MID.ActionStatusReq)]
+        void ActionStatus(Session s, object req)
+        {
+            var res = new ResPersonAttributeChangeMessage { personId = s.Player.Id, ability = { new AttributeChanged { type = (int)Property_Type.ActionState, value1 = ((ActionStatusRequest)req).actionStatus } } };
+            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+        }
+
         /// <summary>The lines of every map in this stand-in, all open.</summary>
         static readonly int[] Lines = { 1, 2 };
 
