@@ -10,7 +10,7 @@
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it); "onPointerDown=Method(arg)" (Up, Exit ...) is
 // such a call in the object's EventTrigger; "field=value" sets a serialized field of the object's components, and
-// "active=false" leaves the object inactive. A ".asset" file is JSON naming its class in "m_Script".
+// "m_IsActive=false" saves the object inactive. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -120,12 +120,12 @@ namespace UnityEngine
             foreach (Component c in added) FillFields(c);
             // A model's renderer holds its (blank) material, as the art's renderer does.
             foreach (Component c in added) if (c is Renderer r && r.sharedMaterial == null) r.sharedMaterial = new Material(Shader.Find("Standard")) { name = name };
-            // "field=value" sets that serialized field of the object's components as the inspector would; "active=false" leaves
-            // the object inactive (a template the code clones).
+            // "field=value" sets that serialized field of the object's components as the inspector would; "m_IsActive=false"
+            // saves the object inactive (a template the code clones).
             foreach (var v in values)
             {
                 string field = v.Value.Substring(0, v.Value.IndexOf('=')), value = v.Value.Substring(field.Length + 1);
-                if (field == "active") { v.Key.m_ActiveSelf = bool.Parse(value); continue; }
+                if (field == "m_IsActive") { v.Key.m_ActiveSelf = bool.Parse(value); continue; }
                 foreach (Component c in v.Key.GetComponents<Component>())
                 {
                     FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
