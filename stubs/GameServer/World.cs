@@ -291,6 +291,7 @@ namespace GameServer
             SendGrowthB(s);
             SendLifeSkills(s);
             SendEvents(s);
+            EnterWorldA(s);
         }
 
         /// <summary>The features open to the player: the OpenFunctionDef rows its level reaches.</summary>
@@ -308,6 +309,7 @@ namespace GameServer
             object res = Proto.New(MID.EnterMapLoadFinshRes);
             Proto.Set(res, "mapId", s.Player.MapId);
             s.Send(res);
+            SendMapThings(s);
             // The newcomer learns who is on the map; everyone else there learns of the newcomer.
             var others = m_sessions.Where(o => o != s && o.Player != null && o.Player.InMap && o.Player.MapId == s.Player.MapId).ToList();
             if (others.Count > 0) s.Send(MapObjects(others.Select(o => o.Player)));

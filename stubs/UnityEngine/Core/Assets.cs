@@ -10,7 +10,8 @@
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
-// wires a toggle there to Method(bool) with its new value. "field=value" (no spaces) sets that serialized field of the
+// wires a toggle there to Method(bool) with its new value; "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
+// in the object's EventTrigger. "field=value" (no spaces) sets that serialized field of the
 // components there that have it, or of the [Serializable] list element the object stands for (an int, string, bool,
 // float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b");
 // "m_IsActive=false" saves that object inactive (a template the code clones). A field of a project component type
@@ -107,12 +108,13 @@ namespace UnityEngine
                 {
                     if (tn.Length == 0) continue;
                     if (tn == "m_IsActive=false") { inactive.Add(target); continue; }
-                    if (!tn.StartsWith("onClick=") && !tn.StartsWith("onValueChanged=") && tn.IndexOf('=') > 0) { Values(target).Add(tn); continue; }
-                    if (tn.StartsWith("onClick=") || tn.StartsWith("onValueChanged="))
+                    if (!tn.StartsWith("onClick=") && !tn.StartsWith("onValueChanged=") && !tn.StartsWith("onPointer") && tn.IndexOf('=') > 0) { Values(target).Add(tn); continue; }
+                    if (tn.StartsWith("onClick=") || tn.StartsWith("onValueChanged=") || tn.StartsWith("onPointer"))
                     {
                         var click = target.AddComponent<PersistentClick>();
                         click.valueChanged = tn.StartsWith("onValueChanged=");
                         string call = tn.Substring(tn.IndexOf('=') + 1);
+                        click.pointerEvent = tn.StartsWith("onPointer") ? tn.Substring(2, tn.IndexOf('=') - 2) : null;
                         int open = call.IndexOf('(');
                         click.method = open < 0 ? call : call.Substring(0, open);
                         click.argument = open < 0 ? null : call.Substring(open + 1).TrimEnd(')');
@@ -125,14 +127,17 @@ namespace UnityEngine
                 }
             }
             foreach (Component c in added) { FillFields(c); SetValues(c, c.gameObject); }
+            // A model's renderer holds its (blank) material, as the art's renderer does.
+            foreach (Component c in added) if (c is Renderer r && r.sharedMaterial == null) r.sharedMaterial = new Material(Shader.Find("Standard")) { name = name };
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
                 p.toggle = p.GetComponent<UI.Toggle>();
+                if (p.pointerEvent != null) p.trigger = p.GetComponent<EventSystems.EventTrigger>() ?? p.gameObject.AddComponent<EventSystems.EventTrigger>();
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
-                if ((p.valueChanged ? p.toggle == null : p.button == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+                if ((p.valueChanged ? p.toggle == null : p.button == null && p.trigger == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             foreach (GameObject g in inactive) g.SetActive(false);
             return go;
@@ -155,14 +160,16 @@ namespace UnityEngine
         }
 
         // A listener set in the prefab (a persistent call): once the copy wakes, a click on `button` calls `method` of `receiver`;
-        // "onValueChanged=Method" on a toggle calls Method(bool) with the toggle's new value (a dynamic call).
+        // "onValueChanged=Method" on a toggle calls Method(bool) with the toggle's new value (a dynamic call);
+        // "onPointerDown=Method(arg)" (Up, Exit, ...) is an entry of the object's EventTrigger for that pointer event.
         internal sealed class PersistentClick : MonoBehaviour
         {
             public UI.Button button;
+            public EventSystems.EventTrigger trigger;
             public UI.Toggle toggle;
             public bool valueChanged;
             public Component receiver;
-            public string method, argument;
+            public string method, argument, pointerEvent;
             internal MethodInfo Find(Type type)
             {
                 foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
@@ -177,10 +184,13 @@ namespace UnityEngine
                     toggle.onValueChanged.AddListener(on => v.Invoke(receiver, new object[] { on }));
                     return;
                 }
-                if (button == null || receiver == null) return;
+                if ((button == null && trigger == null) || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-                button.onClick.AddListener(() => m.Invoke(receiver, args));
+                if (pointerEvent == null) { button.onClick.AddListener(() => m.Invoke(receiver, args)); return; }
+                var entry = new EventSystems.EventTrigger.Entry { eventID = (EventSystems.EventTriggerType)Enum.Parse(typeof(EventSystems.EventTriggerType), pointerEvent) };
+                entry.callback.AddListener(_ => m.Invoke(receiver, args));
+                trigger.triggers.Add(entry);
             }
         }
 
