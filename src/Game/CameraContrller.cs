@@ -153,7 +153,8 @@ namespace Game
             switch (m_camera_type)
             {
                 case CameraType.ThirdPersonCamera:
-                    curDistance = defaultParams.defaultDistance;
+                    // Awake calls this before InitCameraParam's load has set defaultParams; that load sets the distance.
+                    if (defaultParams != null) curDistance = defaultParams.defaultDistance;
                     m_transform.rotation = Quaternion.AngleAxis(35, Vector3.right);
                     break;
                 case CameraType.FirstPersonCamera:
