@@ -65,6 +65,7 @@ namespace GameServer
         public void Leave(Session s)
         {
             m_sessions.Remove(s);
+            CancelWait(s);
             LeaveMap(s);
         }
 
@@ -176,6 +177,7 @@ namespace GameServer
             if (s.Account == null) { Error(s, ErrorNoSuchPlayer); return; }
             int sid = (int)Proto.Long(req, "serverID");
             if (sid != 0) s.ServerId = sid;
+            if (Queue(s)) return;
             SendPlayerList(s);
         }
 
@@ -236,6 +238,7 @@ namespace GameServer
 
         void SelectPlayer(Session s, object req)
         {
+            if (((ReqSelectPlayerMessage)req).cancelWait) { CancelWait(s); return; }
             long id = Proto.Long(req, "playerid");
             Player p = s.Account == null ? null : s.Account.Players.FirstOrDefault(x => x.Id == id);
             if (p == null) { Error(s, ErrorNoSuchPlayer); return; }
