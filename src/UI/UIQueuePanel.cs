@@ -99,7 +99,7 @@ namespace UI
         /// </summary>
         System.Collections.IEnumerator CountDown(int duration)
         {
-            WaitTime.text = UIHelp.ShowTime(duration);
+            WaitTime.text = UIHelp.ShowTime(duration * 1000L); // ShowTime takes milliseconds
             yield return new WaitForSeconds(1);
             if (duration <= 0)
             {

@@ -1,8 +1,9 @@
 // Stand-in game server: the start-up and account group's answers (jobs 1-4) and the world-entry requests no other
 // group answers. Accounts register by phone (with a verification code, which this stand-in "texts" to its log)
 // or fast (a random name); a phone account recovers its password with a code. GAMESERVER_QUEUE=N puts N players
-// ahead of each one who selects a server: the server answers with its wait message, moves the player up a place
-// every QueueStepSeconds, and sends the character list when the player's turn comes.
+// ahead of each one who enters the world with a listed character: the server answers with its wait message, moves
+// the player up a place every QueueStepSeconds, and lets the character in when the player's turn comes (the client's
+// queue panel leaves the queue with the selection message, cancelWait set).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,8 +86,8 @@ namespace GameServer
             s.Send(new ResServerLevelMessage { serverLevel = level, isExpAdd = s.Player.Level < level ? 1 : 0 });
         }
 
-        /// <summary>Queues the player when players are ahead (true); the character list follows when the turn comes.</summary>
-        bool Queue(Session s)
+        /// <summary>Queues the player when players are ahead (true); <paramref name="turn"/> runs when the turn comes.</summary>
+        bool Queue(Session s, Action turn)
         {
             if (QueueAhead <= 0) return false;
             CancelWait(s);
@@ -100,7 +101,7 @@ namespace GameServer
                     if (ahead == 0)
                     {
                         CancelWait(s);
-                        SendPlayerList(s);
+                        turn();
                         return;
                     }
                     s.Send(new ResWaitLoginMessage { index = ahead, endTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + ahead * QueueStepSeconds });

@@ -177,7 +177,6 @@ namespace GameServer
             if (s.Account == null) { Error(s, ErrorNoSuchPlayer); return; }
             int sid = (int)Proto.Long(req, "serverID");
             if (sid != 0) s.ServerId = sid;
-            if (Queue(s)) return;
             SendPlayerList(s);
         }
 
@@ -242,6 +241,7 @@ namespace GameServer
             long id = Proto.Long(req, "playerid");
             Player p = s.Account == null ? null : s.Account.Players.FirstOrDefault(x => x.Id == id);
             if (p == null) { Error(s, ErrorNoSuchPlayer); return; }
+            if (Proto.Long(req, "loginType") == 0 && Queue(s, () => Select(s, p))) return;
             Select(s, p);
         }
 
