@@ -111,7 +111,7 @@ namespace Client.Tests
                 Click(L + "RegistPanel/m_button_regist_login");
                 Pump(() => GameObject.Find("UIRootCanvas/Default/ui_poptips").GetComponentsInChildren<Text>(true).Any(t => t.text == "Enter a phone number."), "empty-account tip");
                 Assert.DoesNotContain(serverLog, l => l.Contains(" -> 301007 "));
-                if (Shown(L + "RegistPanel/m_button_back_login/back") != null) Click(L + "RegistPanel/m_button_back_login/back");
+                Click(L + "m_button_back_login/back");
 
                 // Login with a typed account, the server list, the server.
                 Type(L + "LoginPanel/m_editor_account", "tester");

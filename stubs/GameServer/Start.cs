@@ -3,9 +3,11 @@
 // or fast (a random name); a phone account recovers its password with a code. GAMESERVER_QUEUE=N puts N players
 // ahead of each one who enters the world with a listed character: the server answers with its wait message, moves
 // the player up a place every QueueStepSeconds, and lets the character in when the player's turn comes (the client's
-// queue panel leaves the queue with the selection message, cancelWait set).
+// queue panel leaves the queue with the selection message, cancelWait set). GAMESERVER_SAVE=FILE keeps the accounts and
+// their characters in FILE, so that a stopped server started again knows the players who reconnect.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using ProtoMessage;
@@ -20,6 +22,47 @@ namespace GameServer
         // The codes sent, by phone and purpose (1 register, 2 find the password).
         readonly Dictionary<string, string> m_codes = new Dictionary<string, string>();
         readonly Dictionary<Session, Timer> m_waiting = new Dictionary<Session, Timer>();
+        static readonly string SaveFile = Environment.GetEnvironmentVariable("GAMESERVER_SAVE");
+        string m_saved;
+
+        /// <summary>Reads the accounts and characters FILE holds: "account" lines (id, name, password, last career),
+        /// each followed by its "player" lines (id, career, sex, level, server, map, creation time, name), tab-separated.</summary>
+        void LoadAccounts()
+        {
+            if (SaveFile == null || !File.Exists(SaveFile)) return;
+            Account a = null;
+            foreach (string[] f in File.ReadAllLines(SaveFile).Select(l => l.Split('\t')))
+                if (f[0] == "account")
+                {
+                    a = new Account { UserId = long.Parse(f[1]), Name = f[2], Password = f[3], LastJob = int.Parse(f[4]) };
+                    m_accounts[a.Name] = a;
+                    m_nextUser = Math.Max(m_nextUser, a.UserId);
+                }
+                else if (f[0] == "player" && a != null)
+                {
+                    a.Players.Add(new Player { Id = long.Parse(f[1]), Job = int.Parse(f[2]), Sex = int.Parse(f[3]), Level = int.Parse(f[4]),
+                        ServerId = int.Parse(f[5]), MapId = int.Parse(f[6]), CreateTime = long.Parse(f[7]), Name = f[8] });
+                    m_nextPlayer = Math.Max(m_nextPlayer, a.Players.Last().Id);
+                }
+            m_saved = File.ReadAllText(SaveFile);
+            Program.Log("  accounts read from " + SaveFile + ": " + m_accounts.Count);
+        }
+
+        /// <summary>Writes the accounts and characters to FILE when they changed.</summary>
+        void SaveAccounts()
+        {
+            if (SaveFile == null) return;
+            var text = new System.Text.StringBuilder();
+            foreach (Account a in m_accounts.Values)
+            {
+                text.Append(string.Join("\t", "account", a.UserId, a.Name, a.Password, a.LastJob)).Append('\n');
+                foreach (Player p in a.Players)
+                    text.Append(string.Join("\t", "player", p.Id, p.Job, p.Sex, p.Level, p.ServerId, p.MapId, p.CreateTime, p.Name)).Append('\n');
+            }
+            if (text.ToString() == m_saved) return;
+            m_saved = text.ToString();
+            File.WriteAllText(SaveFile, m_saved);
+        }
 
         [Answers(MID.ReqSendVerificationCode)]
         void SendVerificationCode(Session s, object req)

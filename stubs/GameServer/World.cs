@@ -58,6 +58,7 @@ namespace GameServer
             foreach (MethodInfo m in typeof(World).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 foreach (AnswersAttribute a in m.GetCustomAttributes<AnswersAttribute>())
                     m_answers.Add(a.Id, (Action<Session, object>)m.CreateDelegate(typeof(Action<Session, object>), this));
+            LoadAccounts();
         }
 
         static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
@@ -110,6 +111,7 @@ namespace GameServer
                     else Program.Log("  (no handler)");
                     break;
             }
+            SaveAccounts();
         }
 
         void Error(Session s, int code)
