@@ -127,6 +127,7 @@ namespace Client.Tests
                 Click("UIRootCanvas/Default/ui_create_character_panel/m_createButton");
                 Pump(() => UIManager.Instance.IsShowPanel("ui_main_panel"), "main panel");
                 Pump(() => GameObject.Find("MainCharacterBase")?.GetComponent<MainCharacterBase>()?.mInfo?.Name == "Hero", "main character");
+                Pump(() => GameObject.Find("MainCharacterBase").GetComponentInChildren<HUDMainCharacter>() != null, "the HUD over the character");
                 Assert.Contains(serverLog, l => l.Contains("created player") && l.EndsWith(" Hero"));
             }
             finally

@@ -24,12 +24,12 @@ namespace Util
         }
 
         /// <summary>
-        /// A key that is not registered is ignored and the current state stays.
+        /// A key that is not registered, or the current state again, is ignored and the current state stays.
         /// </summary>
         public virtual void ChangeState(TEnum state, params object[] args)
         {
             TState next;
-            if (!m_dic.TryGetValue(state, out next))
+            if (!m_dic.TryGetValue(state, out next) || next == m_curState)
             {
                 return;
             }
