@@ -58,6 +58,7 @@ namespace GameServer
             foreach (MethodInfo m in typeof(World).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 foreach (AnswersAttribute a in m.GetCustomAttributes<AnswersAttribute>())
                     m_answers.Add(a.Id, (Action<Session, object>)m.CreateDelegate(typeof(Action<Session, object>), this));
+            LoadAccounts();
         }
 
         static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
@@ -73,6 +74,7 @@ namespace GameServer
         public void Leave(Session s)
         {
             m_sessions.Remove(s);
+            CancelWait(s);
             LeaveMap(s);
         }
 
@@ -117,6 +119,7 @@ namespace GameServer
                     else Program.Log("  (no handler)");
                     break;
             }
+            SaveAccounts();
         }
 
         void Error(Session s, int code)
@@ -244,9 +247,11 @@ namespace GameServer
 
         void SelectPlayer(Session s, object req)
         {
+            if (((ReqSelectPlayerMessage)req).cancelWait) { CancelWait(s); return; }
             long id = Proto.Long(req, "playerid");
             Player p = s.Account == null ? null : s.Account.Players.FirstOrDefault(x => x.Id == id);
             if (p == null) { Error(s, ErrorNoSuchPlayer); return; }
+            if (Proto.Long(req, "loginType") == 0 && Queue(s, () => Select(s, p))) return;
             Select(s, p);
         }
 
