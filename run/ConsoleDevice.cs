@@ -1,6 +1,6 @@
 // Stand-in for the screen and touch device of a local run: reads lines on standard input while the player
 // loop runs and applies them on the loop's thread, one line per frame.
-//   click PATH        a click on the object at PATH (GameObject.Find path, e.g. UIRootCanvas/ui_login_panel/btn_login)
+//   click PATH        a click on the object at PATH (GameObject.Find path, e.g. UIRootCanvas/ui_login_panel/btn_login; may hold spaces)
 //   type PATH TEXT    sets the text of the InputField at PATH and ends the edit
 //   show              prints the active objects (with their texts) to standard output
 //   quit              Application.Quit()
@@ -32,7 +32,9 @@ public class ConsoleDevice : MonoBehaviour
         {
             switch (parts[0])
             {
-                case "click": if (!SimulatedPointer.Click(Find(parts[1]))) throw new ArgumentException("nothing takes a click at " + parts[1]); break;
+                case "click": // the rest of the line is the path (a name may hold spaces, as "Scroll View")
+                    string at = line.Trim().Substring(6).Trim();
+                    if (!SimulatedPointer.Click(Find(at))) throw new ArgumentException("nothing takes a click at " + at); break;
                 case "type":
                     InputField field = Find(parts[1]).GetComponent<InputField>();
                     field.text = parts.Length > 2 ? parts[2] : string.Empty;

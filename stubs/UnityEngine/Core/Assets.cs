@@ -8,7 +8,10 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it); "onValueChanged=Method" passes a
+// toggle's or input field's new value (a dynamic call). "field=a/b" sets a field of the
+// components there to the object at path a/b (or its component of the field's type), as a serialized reference
+// to another part of the prefab; "inactive" saves that object inactive. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -89,18 +92,27 @@ namespace UnityEngine
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
+            var refs = new List<KeyValuePair<GameObject, string>>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
                 if (n.Length == 0 || n.StartsWith("#")) continue;
                 int colon = n.IndexOf(':');
                 GameObject target = colon < 0 ? go : Child(go, n.Substring(0, colon).Trim());
-                foreach (string tn in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string word in (colon < 0 ? n : n.Substring(colon + 1)).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string tn in word.StartsWith("on") ? new[] { word } : word.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    if (tn.StartsWith("onClick="))
+                    if (tn == "inactive") { target.m_ActiveSelf = false; continue; }
+                    if (!tn.StartsWith("onClick=") && !tn.StartsWith("onValueChanged=") && tn.Contains("="))
+                    {
+                        refs.Add(new KeyValuePair<GameObject, string>(target, tn));
+                        continue;
+                    }
+                    if (tn.StartsWith("onClick=") || tn.StartsWith("onValueChanged="))
                     {
                         var click = target.AddComponent<PersistentClick>();
-                        string call = tn.Substring(8);
+                        click.changed = tn.StartsWith("onValueChanged=");
+                        string call = tn.Substring(tn.IndexOf('=') + 1);
                         int open = call.IndexOf('(');
                         click.method = open < 0 ? call : call.Substring(0, open);
                         click.argument = open < 0 ? null : call.Substring(open + 1).TrimEnd(')');
@@ -112,6 +124,18 @@ namespace UnityEngine
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
                 }
             }
+            // "field=path": a serialized reference to another object of the prefab (the engine's serializer keeps any).
+            foreach (var r in refs)
+            {
+                string field = r.Value.Substring(0, r.Value.IndexOf('=')), path = r.Value.Substring(field.Length + 1);
+                foreach (Component c in r.Key.GetComponents<Component>())
+                {
+                    FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (f == null) continue;
+                    GameObject other = Child(go, path);
+                    f.SetValue(c, f.FieldType == typeof(GameObject) ? other : (object)other.GetComponent(f.FieldType));
+                }
+            }
             foreach (Component c in added) FillFields(c);
             foreach (PersistentClick p in clicks)
             {
@@ -119,7 +143,7 @@ namespace UnityEngine
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
-                if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+                if ((p.button == null && !p.changed) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             return go;
         }
@@ -130,16 +154,24 @@ namespace UnityEngine
             public UI.Button button;
             public Component receiver;
             public string method, argument;
+            public bool changed; // onValueChanged: the toggle's or input field's new value is the argument
             internal MethodInfo Find(Type type)
             {
                 foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
-                    if (m.Name == method && m.GetParameters().Length == (argument == null ? 0 : 1)) return m;
+                    if (m.Name == method && m.GetParameters().Length == (argument == null && !changed ? 0 : 1)) return m;
                 return null;
             }
             void Awake()
             {
-                if (button == null || receiver == null) return;
+                if (receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
+                if (changed)
+                {
+                    if (GetComponent<UI.Toggle>() != null) GetComponent<UI.Toggle>().onValueChanged.AddListener(v => m.Invoke(receiver, new object[] { v }));
+                    else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(v => m.Invoke(receiver, new object[] { v }));
+                    return;
+                }
+                if (button == null) return;
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
                 button.onClick.AddListener(() => m.Invoke(receiver, args));
             }
