@@ -15,9 +15,9 @@ public abstract class ChatBase : MonoBehaviour
 {
     /// <summary>
     /// One chat message as the views keep it: the server fields, then label, the text the view
-    /// built for it.
+    /// built for it. Messages sort by time (a private chat's list is kept in that order).
     /// </summary>
-    public struct MessageData
+    public struct MessageData : System.IComparable<MessageData>
     {
         public Protos_ChatType channel;
         public PersonInfo sender;
@@ -33,6 +33,11 @@ public abstract class ChatBase : MonoBehaviour
         public List<GoodsInfo> goodsInfo;
         public bool PrivateChat;
         public long time;
+
+        public int CompareTo(MessageData other)
+        {
+            return time.CompareTo(other.time);
+        }
     }
 
     /// <summary>

@@ -270,6 +270,18 @@ namespace UIFrameWork
                 }
                 SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.UIClose, name);
                 SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Update_UIPanel_OpenState, false, name);
+                if (m_shown.Count == 0 && m_hiddenByAll.Count > 0)
+                {
+                    UIBase[] back = m_hiddenByAll.ToArray();
+                    m_hiddenByAll.Clear();
+                    foreach (UIBase p in back)
+                    {
+                        if (p != null && !p.IsShow)
+                        {
+                            DoShow(p, new object[0], null);
+                        }
+                    }
+                }
             }
             if (isDestroy || panel.destroyModel == UIDestroyModel.Hide)
             {
@@ -300,7 +312,8 @@ namespace UIFrameWork
         }
 
         /// <summary>
-        /// Hides every shown panel except those named.
+        /// Hides every shown panel except those named; they show again once the panels shown after
+        /// them are all hidden (the game view comes back after a full-screen notice).
         /// </summary>
         public void HideAllActivePanel(params string[] except)
         {
@@ -309,9 +322,12 @@ namespace UIFrameWork
                 if (except == null || Array.IndexOf(except, p.UIName) < 0)
                 {
                     HidePanel(p, false);
+                    m_hiddenByAll.Add(p);
                 }
             }
         }
+
+        private readonly System.Collections.Generic.List<UIBase> m_hiddenByAll = new System.Collections.Generic.List<UIBase>();
 
         /// <summary>
         /// Hides every shown panel and drops the shows still loading.
@@ -320,6 +336,7 @@ namespace UIFrameWork
         {
             m_loading.Clear();
             HideAllActivePanel();
+            m_hiddenByAll.Clear();
         }
 
         public void EnableBackGround()

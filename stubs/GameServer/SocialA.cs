@@ -411,12 +411,13 @@ namespace GameServer
             };
         }
 
-        /// <summary>The mentor page: the partner's page when bonded (3: my master, 6: my apprentice), else the start page.</summary>
+        /// <summary>The mentor page: the partner's page when bonded (3: my master, 6: my apprentice), else the start page
+        /// of a player who may take an apprentice (4; the stand-in sets no level for it).</summary>
         void SendMentor(Player p)
         {
             Session s = SessionOf(p.Id);
             if (s == null) return;
-            var res = new MentorgRespons { type = 1, motto = p.Motto };
+            var res = new MentorgRespons { type = 4, motto = p.Motto };
             if (p.Mentor != null)
             {
                 Player apprentice = p.IsMaster ? p.Mentor : p;
@@ -470,7 +471,8 @@ namespace GameServer
         }
 
         /// <summary>Calls a listed player (type 1: to be my master, 2: to be my apprentice): the call's line reaches
-        /// that player as a private chat, and the list shows the call made.</summary>
+        /// that player as a private chat, and the list shows the call made. A call to be one's apprentice is the
+        /// invitation: both get the bond notice, which the apprentice answers.</summary>
         [Answers(MID.MentorgCallReq)]
         void MentorCall(Session s, object req)
         {
@@ -481,6 +483,7 @@ namespace GameServer
             s.Player.Calls.Add(new KeyValuePair<int, long>(r.type, to.Id));
             s.Send(new MentorgCallRespons { type = r.type, modifyMentor = MentorInfo(to, r.type, s.Player) });
             PrivateChat(s, new Chat_ReqPrivateChatMessage { chats = r.chats });
+            if (r.type == 2 && s.Player.Mentor == null && to.Mentor == null) Bond(s.Player, to);
         }
 
         /// <summary>Contacting a candidate opens a private chat with that player.</summary>
@@ -709,7 +712,7 @@ namespace GameServer
             return row == null ? 100 : int.Parse(row["value"]);
         }
 
-        /// <summary>The answer to an invitation: 2 joins the inviter's team, 1 declines.</summary>
+        /// <summary>The answer to an invitation: 1 joins the inviter's team, 2 declines (the countdown's end too).</summary>
         [Answers(MID.ReqConsentJoinTeam)]
         void ConsentJoinTeam(Session s, object req)
         {
@@ -717,7 +720,7 @@ namespace GameServer
             var r = (ReqConsentJoinTeamMessage)req;
             Player inviter = s.Player.InvitedBy;
             s.Player.InvitedBy = null;
-            if (r.reqType != 2 || inviter == null || inviter.Id != r.playerid) return;
+            if (r.reqType != 1 || inviter == null || inviter.Id != r.playerid) return;
             Join(inviter.Team ?? NewTeam(inviter, 0, 1, GameLevelCap()), s.Player);
         }
 
