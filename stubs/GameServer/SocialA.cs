@@ -29,8 +29,12 @@ namespace GameServer
         /// <summary>The mentor declaration, and the players this one called (1: as a master, 2: as an apprentice).</summary>
         public string Motto = string.Empty;
         public readonly HashSet<KeyValuePair<int, long>> Calls = new HashSet<KeyValuePair<int, long>>();
-        /// <summary>Who asked at the mentor NPC to bond with whom: the master and the apprentice.</summary>
+        /// <summary>The bond waiting for the apprentice's answer: its master and its apprentice.</summary>
         public Player BondMaster, BondApprentice;
+        /// <summary>Whether the player looks for a team by matching, and follows the captain.</summary>
+        public bool Matching, Following;
+        /// <summary>The captain whose invitation waits for this player's answer.</summary>
+        public Player InvitedBy;
 
         public bool IsFriend(long id)
         {
@@ -42,14 +46,6 @@ namespace GameServer
     {
         public string Name = string.Empty;
         public readonly List<long> Ids = new List<long>();
-    }
-
-    public partial class Player
-    {
-        /// <summary>Whether the player looks for a team by matching, and follows the captain.</summary>
-        public bool Matching, Following;
-        /// <summary>The captain whose invitation waits for this player's answer.</summary>
-        public Player InvitedBy;
     }
 
     public class Team
@@ -840,8 +836,9 @@ namespace GameServer
 
         // ---- Chat (job 19) ----
 
-        /// <summary>A channel line: the team hears TEAM, the map hears CURRENT, everyone in the game hears the rest
-        /// (a team's recruit shout too). A horn line is a LABA line of the normal horn kind.</summary>
+        /// <summary>A channel line: the team hears TEAM, the map hears CURRENT, the guild channels go back to the
+        /// sender only, everyone in the game hears the rest (a team's recruit shout too). A horn line is a LABA line
+        /// of the normal horn kind.</summary>
         [Answers(MID.Chat_ReqChat)]
         void Chat(Session s, object req)
         {
@@ -856,6 +853,8 @@ namespace GameServer
             IEnumerable<Session> hearers = m_sessions.Where(o => o.Player != null && o.Player.InMap);
             if (r.chatType == Protos_ChatType.TEAM)
                 hearers = hearers.Where(o => o == s || (s.Player.Team != null && s.Player.Team == o.Player.Team));
+            else if (r.chatType == Protos_ChatType.SECRET || r.chatType == Protos_ChatType.SECRETRECRUIT)
+                hearers = hearers.Where(o => o == s); // the guild's members: this server keeps no guilds here
             else if (r.chatType == Protos_ChatType.CURRENT)
                 hearers = hearers.Where(o => o.Player.MapId == s.Player.MapId);
             foreach (Session o in hearers.ToList()) o.Send(res);
