@@ -10,10 +10,11 @@
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
-// wires a toggle there to Method(bool) with its new value; "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
+// wires a toggle or an input field there to Method with its new value; "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
 // in the object's EventTrigger. "field=value" (no spaces) sets that serialized field of the
 // components there that have it, or of the [Serializable] list element the object stands for (an int, string, bool,
-// float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b");
+// float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b"; a GameObject or
+// component field takes the object at that path of the prefab, or its component of the field's type);
 // "m_IsActive=false" saves that object inactive (a template the code clones). A field of a project component type
 // that no child is named after takes that component of an object above (the panel). A ".asset" file is JSON naming
 // its class in "m_Script".
@@ -126,7 +127,7 @@ namespace UnityEngine
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
                 }
             }
-            foreach (Component c in added) { FillFields(c); SetValues(c, c.gameObject); }
+            foreach (Component c in added) { SetValues(c, c.gameObject); FillFields(c); }
             // A model's renderer holds its (blank) material, as the art's renderer does.
             foreach (Component c in added) if (c is Renderer r && r.sharedMaterial == null) r.sharedMaterial = new Material(Shader.Find("Standard")) { name = name };
             foreach (PersistentClick p in clicks)
@@ -137,7 +138,7 @@ namespace UnityEngine
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
-                if ((p.valueChanged ? p.toggle == null : p.button == null && p.trigger == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+                if ((p.valueChanged ? p.toggle == null && p.GetComponent<UI.InputField>() == null : p.button == null && p.trigger == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             foreach (GameObject g in inactive) g.SetActive(false);
             return go;
@@ -155,6 +156,11 @@ namespace UnityEngine
                 string value = v.Substring(v.IndexOf('=') + 1);
                 if (f == null) continue;
                 if (f.FieldType == typeof(Sprite[])) f.SetValue(o, Array.ConvertAll(value.Split('|'), Assets.BlankSprite));
+                else if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
+                {
+                    GameObject other = Child(go.transform.root.gameObject, value);
+                    f.SetValue(o, f.FieldType == typeof(GameObject) ? other : (object)(other.GetComponent(f.FieldType) ?? other.AddComponent(f.FieldType)));
+                }
                 else f.SetValue(o, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
@@ -178,16 +184,17 @@ namespace UnityEngine
             }
             void Awake()
             {
-                if (valueChanged && toggle != null && receiver != null)
+                if (valueChanged && receiver != null)
                 {
                     MethodInfo v = Find(receiver.GetType());
-                    toggle.onValueChanged.AddListener(on => v.Invoke(receiver, new object[] { on }));
+                    if (toggle != null) toggle.onValueChanged.AddListener(on => v.Invoke(receiver, new object[] { on }));
+                    else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(text => v.Invoke(receiver, new object[] { text }));
                     return;
                 }
                 if ((button == null && trigger == null) || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-                if (pointerEvent == null) { button.onClick.AddListener(() => m.Invoke(receiver, args)); return; }
+                if (pointerEvent == null) { if (button != null) button.onClick.AddListener(() => m.Invoke(receiver, args)); return; }
                 var entry = new EventSystems.EventTrigger.Entry { eventID = (EventSystems.EventTriggerType)Enum.Parse(typeof(EventSystems.EventTriggerType), pointerEvent) };
                 entry.callback.AddListener(_ => m.Invoke(receiver, args));
                 trigger.triggers.Add(entry);
