@@ -31,9 +31,9 @@ namespace ProtoMessage
             get { return _type; }
             set { _type = value; }
         }
-        private readonly List<ItemAttribute> _GoodList = new List<ItemAttribute>();
+        private readonly List<RecruitPrize> _GoodList = new List<RecruitPrize>();
         [global::ProtoBuf.ProtoMember(4, Name=@"GoodList", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        public List<ItemAttribute> GoodList
+        public List<RecruitPrize> GoodList
         {
             get { return _GoodList; }
         }

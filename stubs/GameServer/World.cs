@@ -282,6 +282,7 @@ namespace GameServer
             SendOpenFunctions(s);
             SendGrowthB(s);
             SendLifeSkills(s);
+            SendPets(s);
         }
 
         /// <summary>The features open to the player: the OpenFunctionDef rows its level reaches.</summary>

@@ -9,8 +9,9 @@
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
-// wires a toggle there to Method(bool) with its new value. "field=value" (no spaces) sets that serialized field of the
-// first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would; a sprite
+// wires a toggle there to Method(bool) with its new value; "onValueChanged=a/b" naming no method shows or hides the
+// object at path a/b with the toggle's value (a persistent call to its GameObject.SetActive). "field=value" (no
+// spaces) sets that serialized field of the first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would; a sprite
 // array takes blank sprites named "a|b"); "m_IsActive=false" saves that object inactive (a template the code clones).
 // A field of a project component type that no child is named after takes that component of an object above (the
 // panel). A ".asset" file is JSON naming its class in "m_Script".
@@ -130,6 +131,7 @@ namespace UnityEngine
                 for (Transform t = p.transform; t != null && p.receiver == null; t = t.parent)
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
+                if (p.valueChanged && p.receiver == null && p.toggle != null) { p.page = Child(go, p.method); continue; }
                 if ((p.valueChanged ? p.toggle == null : p.button == null) || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
             }
             foreach (GameObject g in inactive) g.SetActive(false);
@@ -160,6 +162,7 @@ namespace UnityEngine
             public bool valueChanged;
             public Component receiver;
             public string method, argument;
+            public GameObject page;
             internal MethodInfo Find(Type type)
             {
                 foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
@@ -168,6 +171,7 @@ namespace UnityEngine
             }
             void Awake()
             {
+                if (valueChanged && toggle != null && page != null) { toggle.onValueChanged.AddListener(page.SetActive); return; }
                 if (valueChanged && toggle != null && receiver != null)
                 {
                     MethodInfo v = Find(receiver.GetType());
@@ -262,8 +266,8 @@ namespace UnityEngine
                     // A project field may name its child in another case ("infomation" -> "Infomation").
                     Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name)
                         ?? (engine ? null : FindNamed(scope, f.Name, StringComparison.OrdinalIgnoreCase))
-                        // A toggle's group may be shared by list rows: a "Group" anywhere in the prefab.
-                        ?? (ft == typeof(UI.ToggleGroup) ? FindNamed(scope.root, "Group") : null);
+                        // A toggle's group may be shared by list rows: a "Group" anywhere in the prefab; else its parent's.
+                        ?? (ft == typeof(UI.ToggleGroup) ? FindNamed(scope.root, "Group") ?? (scope.parent != null && scope.parent.GetComponent<UI.ToggleGroup>() != null ? scope.parent : null) : null);
                     if (named == null && (engine || ft.IsAbstract)) continue;
                     // A project component the prefab holds above (its panel) is what such a field points at.
                     Component above = null;
