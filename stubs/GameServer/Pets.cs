@@ -311,14 +311,17 @@ namespace GameServer
             s.Send(res);
         }
 
-        /// <summary>Makes a pet of its shards (the book's fragmentNum).</summary>
+        /// <summary>Makes a pet of its shards (the book's fragmentNum "goods,count"); the pet comes first, so the
+        /// artifact page that redraws as the shards go lists it.</summary>
         [Answers(MID.PetSynthesisReq)]
         void PetSynthesis(Session s, object req)
         {
             var def = Tables.Row("PetDef", ((PetSynthesisRequest)req).modelId);
             if (s.Player == null || def == null) { Error(s, ErrorGrowthRefused); return; }
-            if (!TakeAll(s, def["fragmentNum"])) { Error(s, ErrorGrowthCost); return; }
+            string[] shards = def["fragmentNum"].Split(',');
+            if (s.Player.Count(int.Parse(shards[0])) < long.Parse(shards[1])) { Error(s, ErrorGrowthCost); return; }
             AddPet(s, (int)Num(def, "id"));
+            Take(s, int.Parse(shards[0]), long.Parse(shards[1]));
             s.Send(new PetSynthesisResponse());
         }
 
