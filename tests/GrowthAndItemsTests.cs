@@ -396,7 +396,8 @@ namespace Client.Tests
             Assert.DoesNotContain(pets.GetPetExploreList(), e => e.exploreId == 71);
         }
 
-        // Job 18: recruiting sends the draw type and the reply reaches the result listeners.
+        // Job 18: recruiting sends the draw type and the reply, with its prizes as the result panel reads them, reaches
+        // the result listeners.
         [Fact]
         public void PetRecruitReplyReachesTheResultListeners()
         {
@@ -408,8 +409,9 @@ namespace Client.Tests
             {
                 BaseManager<PetManager>.Instance.RequestPetRecruit(2);
                 Assert.Equal(2, peer.Expect<PetRecruitRequest>(MID.PetRecruitReq).type);
-                peer.Reply(MID.PetRecruitRes, new PetRecruitResponse { status = 1, type = 2 });
+                peer.Reply(MID.PetRecruitRes, new PetRecruitResponse { status = 1, type = 2, GoodList = { new RecruitPrize { modelId = 110002, count = 1 } } });
                 WirePeer.Pump(() => got?.type == 2);
+                Assert.Equal(110002, got.GoodList[0].modelId);
             }
             finally { SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.Pet_Recruit, onRecruit); }
         }
