@@ -12,18 +12,24 @@ namespace GameServer
     {
         // The pets as the client reads them, the battle line-up and the reserve (pet ids in order), each pet's
         // attribute points by kind and its saved default scheme, the recruits made so far (each brings the next pet
-        // of the book), the artifact level with its exp, and the explore missions with the starts left.
+        // of the book), the artifact level with its exp, and the explore missions.
         public readonly List<PetInfo> Pets = new List<PetInfo>();
         public readonly List<long> PetBattle = new List<long>(), PetPrepare = new List<long>();
         public readonly Dictionary<long, Dictionary<int, int>> PetPoints = new Dictionary<long, Dictionary<int, int>>();
         public readonly Dictionary<long, PetAbilityAttribute> PetSchemes = new Dictionary<long, PetAbilityAttribute>();
-        public int Recruits, Artifact = 110501, ArtifactExp, ExploresLeft = 3;
+        public int Recruits, Artifact = 110501, ArtifactExp;
         public List<PetExplore> Explores;
         public bool PetKitGiven;
 
         public PetInfo Pet(long id)
         {
             return Pets.FirstOrDefault(x => x.petId == id);
+        }
+
+        /// <summary>The explore missions not started yet.</summary>
+        public int ExploresLeft()
+        {
+            return Explores.Count(e => e.status == 1);
         }
     }
 
@@ -80,8 +86,8 @@ namespace GameServer
             yield return new PetAptitude { type = PetAptitudeType.Aptitude_Magic_Defense, maxValue = (int)Num(def, "magic_defense") };
         }
 
-        /// <summary>The pet's attributes: its aptitudes times its level, raised by its star's percent; the attribute
-        /// points add to the pet attribute of their kind; the fight power sums the fighting ones.</summary>
+        /// <summary>The pet's attributes: each fighting one its aptitude times its level, raised by its star's percent,
+        /// the fight power a tenth of their sum; each pet attribute ten a level and the points given to its kind.</summary>
         static PetAbilityAttribute Ability(Player p, PetInfo pet)
         {
             var star = Tables.Row("Pet_star_upDef", pet.starUpModelId);
@@ -371,7 +377,7 @@ namespace GameServer
                 p.Explores = Tables.Rows("PetexploreDef").Select(r => int.Parse(r["id"]))
                     .Select(star => new PetExplore { exploreId = star, star = star, status = 1, languageId = 110000 + star }).ToList();
             foreach (var e in p.Explores.Where(e => e.status == 2)) e.surplusTime = Math.Max(0, e.endTime - Now());
-            var res = new PetExploreResponse { totalNum = p.Explores.Count, surplusNum = p.ExploresLeft };
+            var res = new PetExploreResponse { totalNum = Tables.Rows("PetexploreDef").Count, surplusNum = p.ExploresLeft() };
             res.petExploreList.AddRange(p.Explores);
             s.Send(res);
         }
@@ -387,15 +393,14 @@ namespace GameServer
             Player p = s.Player;
             PetExplore e = p.Explores == null ? null : p.Explores.FirstOrDefault(x => x.exploreId == start.exploreId);
             var def = e == null ? null : Tables.Row("PetexploreDef", e.star);
-            if (def == null || e.status != 1 || p.ExploresLeft <= 0 || p.Explores.Any(x => x.status != 1 && x.petId == pet.petId)
+            if (def == null || e.status != 1 || p.Explores.Any(x => x.status != 1 && x.petId == pet.petId)
                 || Num(Tables.Row("PetDef", pet.modelId), "quality") < Num(def, "quality")) { Error(s, ErrorGrowthRefused); return; }
-            p.ExploresLeft--;
             e.status = 2;
             e.petId = pet.petId;
             e.petModelId = pet.modelId;
             e.surplusTime = Num(def, "time") * 1000;
             e.endTime = Now() + e.surplusTime;
-            s.Send(new PetExploreOneResponse { petExplore = e, status = 1, surplusNum = p.ExploresLeft });
+            s.Send(new PetExploreOneResponse { petExplore = e, status = 1, surplusNum = p.ExploresLeft() });
             System.Threading.Tasks.Task.Delay((int)e.surplusTime).ContinueWith(_ =>
             {
                 lock (this)
@@ -403,7 +408,7 @@ namespace GameServer
                     if (e.status != 2) return;
                     e.status = 3;
                     e.surplusTime = 0;
-                    s.Send(new PetExploreOneResponse { petExplore = e, status = 1, surplusNum = p.ExploresLeft });
+                    s.Send(new PetExploreOneResponse { petExplore = e, status = 1, surplusNum = p.ExploresLeft() });
                 }
             });
         }
@@ -419,7 +424,7 @@ namespace GameServer
             string[] reward = Tables.Row("PetexploreDef", e.star)["reward_random"].Split(',');
             Give(s, int.Parse(reward[1]), long.Parse(reward[2]));
             p.Explores.Remove(e);
-            s.Send(new PetExploreOneResponse { petExplore = new PetExplore { exploreId = id }, status = 3, surplusNum = p.ExploresLeft });
+            s.Send(new PetExploreOneResponse { petExplore = new PetExplore { exploreId = id }, status = 3, surplusNum = p.ExploresLeft() });
         }
 
         /// <summary>Raises the artifact to its next level: for the level's stones, or for its exp.</summary>
