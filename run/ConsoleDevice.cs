@@ -1,7 +1,6 @@
 // Stand-in for the screen and touch device of a local run: reads lines on standard input while the player
 // loop runs and applies them on the loop's thread, one line per frame.
-//   click PATH        a click on the object at PATH (GameObject.Find path, e.g. UIRootCanvas/ui_login_panel/btn_login; the rest of the line;
-//                     a part "name#N" is the Nth shown child of that name, as list rows copied from one template)
+//   click PATH        a click on the object at PATH (GameObject.Find path, e.g. UIRootCanvas/ui_login_panel/btn_login; the rest of the line)
 //   type PATH TEXT    sets the text of the InputField at PATH and ends the edit
 //   show              prints the active objects (with their texts) to standard output
 //   quit              Application.Quit()
@@ -55,25 +54,8 @@ public class ConsoleDevice : MonoBehaviour
 
     static GameObject Find(string path)
     {
-        GameObject go = path.Contains("#") ? FindNth(path) : GameObject.Find(path);
+        GameObject go = GameObject.Find(path);
         if (go == null) throw new ArgumentException("no active object at " + path);
-        return go;
-    }
-
-    // A path whose parts may be "name#N": the Nth shown child of that name.
-    static GameObject FindNth(string path)
-    {
-        string[] parts = path.Split('/');
-        GameObject go = GameObject.Find(parts[0]);
-        for (int p = 1; go != null && p < parts.Length; p++)
-        {
-            string[] nameAt = parts[p].Split('#');
-            int n = nameAt.Length > 1 ? int.Parse(nameAt[1]) : 1;
-            Transform t = go.transform;
-            go = null;
-            for (int i = 0; i < t.childCount && go == null; i++)
-                if (t.GetChild(i).name == nameAt[0] && t.GetChild(i).gameObject.activeSelf && --n == 0) go = t.GetChild(i).gameObject;
-        }
         return go;
     }
 
