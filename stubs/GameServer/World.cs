@@ -297,6 +297,7 @@ namespace GameServer
             SendLifeSkills(s);
             SendEvents(s);
             EnterWorldA(s);
+            SendPets(s);
         }
 
         /// <summary>The features open to the player: the OpenFunctionDef rows its level reaches.</summary>
