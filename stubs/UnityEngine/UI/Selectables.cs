@@ -149,6 +149,20 @@ namespace UnityEngine.UI
         public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value); }
         public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
+        // A press sets the value at the pointer along the slider (its own rect stands for the fill area; a rect that
+        // projects to no width on the screen is pressed in its middle).
+        public override void OnPointerDown(PointerEventData eventData)
+        {
+            base.OnPointerDown(eventData);
+            var rt = transform as RectTransform;
+            if (rt == null || !IsInteractable()) return;
+            var c = new Vector3[4];
+            rt.GetWorldCorners(c);
+            Camera cam = EventSystem.EventCamera(rt);
+            float left = EventSystem.ToScreen(c[0], cam).x, right = EventSystem.ToScreen(c[2], cam).x;
+            value = Mathf.Lerp(m_MinValue, m_MaxValue, right > left ? Mathf.Clamp01((eventData.position.x - left) / (right - left)) : 0.5f);
+        }
+
         void Set(float input)
         {
             float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
