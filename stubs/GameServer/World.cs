@@ -279,6 +279,7 @@ namespace GameServer
             Proto.Set(Proto.Child(res, "lines"), "line", 1);
             s.Send(res);
             SendGoods(s);
+            SendFunctionOpenList(s);
         }
 
         void EnterMapLoaded(Session s)
