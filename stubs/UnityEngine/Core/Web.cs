@@ -21,6 +21,8 @@ namespace UnityEngine
             {
                 u = u.Substring(5);
                 while (u.StartsWith("//")) u = u.Substring(1);
+                // "file:///d:/x" names the drive path "d:/x", as the engine reads it.
+                if (u.Length > 2 && u[0] == '/' && char.IsLetter(u[1]) && u[2] == ':') u = u.Substring(1);
                 return Uri.UnescapeDataString(u);
             }
             return u.Contains("://") ? null : u;
