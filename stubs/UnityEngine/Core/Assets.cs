@@ -177,7 +177,7 @@ namespace UnityEngine
         }
         public static GameObject Load(string hookFile, string name) => Build(name, File.ReadAllLines(hookFile, Encoding.UTF8));
 
-        static void FillFields(Component c) => FillFields(c, c.transform);
+        internal static void FillFields(Component c) => FillFields(c, c.transform);
         // `c` is a component or a [Serializable] plain object whose fields look below `scope`.
         static void FillFields(object c, Transform scope)
         {

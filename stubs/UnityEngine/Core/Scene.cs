@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine: UnityEngine.SceneManagement. A scene is just a name; a single-mode load destroys the
 // objects not marked DontDestroyOnLoad and fires sceneLoaded.
 // A scene's objects come from a plain-text scene: one hierarchy path of an empty GameObject a line ("a/b/c"; '#' starts
-// a comment; "a/b: Type1 Type2 tag=T" adds components and a tag), read from "Assets/Scenes/<name>.unity.txt" for a scene
-// of the build, else from a loaded bundle whose text starts with the line "#scene <name>" (a scene bundle). A scene with
-// neither is empty.
+// a comment; "a/b: Type1 Type2 tag=T" adds components, whose serialized fields take the children named after them as a
+// prefab's do, and a tag), read from "Assets/Scenes/<name>.unity.txt" for a scene of the build, else from a loaded
+// bundle whose text starts with the line "#scene <name>" (a scene bundle). A scene with neither is empty.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -87,6 +87,7 @@ namespace UnityEngine.SceneManagement
                 if (text == null && b.Text() is string t && t.StartsWith("#scene " + name)) text = t;
             if (text == null) return;
             var made = new Dictionary<string, GameObject>();
+            var added = new List<Component>();
             foreach (string raw in text.Split('\n'))
             {
                 string line = raw.Trim();
@@ -108,9 +109,11 @@ namespace UnityEngine.SceneManagement
                     if (tn.StartsWith("tag=")) { made[path].tag = tn.Substring(4); continue; }
                     Type t = PrefabHook.FindComponentType(tn);
                     if (t == null) Debug.LogWarning("Scene " + name + ": no component type " + tn);
-                    else made[path].AddComponent(t);
+                    else added.Add(made[path].AddComponent(t));
                 }
             }
+            // As for a prefab, a component's serialized fields take the children named after them.
+            foreach (Component c in added) PrefabHook.FillFields(c);
         }
 
         static void DoLoad(string name, LoadSceneMode mode)
