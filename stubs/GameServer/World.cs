@@ -298,6 +298,7 @@ namespace GameServer
             SendEvents(s);
             EnterWorldA(s);
             SendPets(s);
+            SendFunctionOpenList(s);
         }
 
         /// <summary>The features open to the player: the OpenFunctionDef rows its level reaches.</summary>
