@@ -252,6 +252,7 @@ namespace GameServer
             Proto.Set(attr, "hp", 100 * p.Level);
             Proto.Set(attr, "maxHp", 100 * p.Level);
             Proto.Set(attr, "speed", 5);
+            FillGrowth(attr, p);
             s.Send(res);
         }
 

@@ -8,7 +8,9 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it). "onValueChanged=a/b" on a toggle shows the
+// object at path a/b while the toggle is on (a persistent call to its GameObject.SetActive; the object is saved shown only
+// when the toggle is), and the toggle joins the ToggleGroup of its parent where there is one. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -89,6 +91,7 @@ namespace UnityEngine
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
+            var pages = new List<PersistentToggle>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
@@ -107,6 +110,13 @@ namespace UnityEngine
                         clicks.Add(click);
                         continue;
                     }
+                    if (tn.StartsWith("onValueChanged="))
+                    {
+                        var page = target.AddComponent<PersistentToggle>();
+                        page.page = Child(go, tn.Substring(15));
+                        pages.Add(page);
+                        continue;
+                    }
                     Type t = FindComponentType(tn);
                     if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
@@ -120,6 +130,13 @@ namespace UnityEngine
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
                 if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
+            }
+            foreach (PersistentToggle p in pages)
+            {
+                p.toggle = p.GetComponent<UI.Toggle>();
+                UI.ToggleGroup group = p.transform.parent.GetComponent<UI.ToggleGroup>();
+                if (group != null) p.toggle.group = group;
+                p.page.SetActive(p.toggle.isOn);
             }
             return go;
         }
@@ -141,8 +158,17 @@ namespace UnityEngine
                 if (button == null || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-                button.onClick.AddListener(() => m.Invoke(receiver, args));
+                // The listener's own exception surfaces, as the engine's persistent call gives it.
+                button.onClick.AddListener(() => { try { m.Invoke(receiver, args); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
             }
+        }
+
+        // A toggle's listener set in the prefab: once the copy wakes, the toggle's value shows or hides `page`.
+        internal sealed class PersistentToggle : MonoBehaviour
+        {
+            public UI.Toggle toggle;
+            public GameObject page;
+            void Awake() { if (toggle != null && page != null) toggle.onValueChanged.AddListener(page.SetActive); }
         }
 
         // The child at a slash-separated path below `root`, made (blank) where missing.
@@ -358,6 +384,10 @@ namespace UnityEngine
                     catch (Exception e) { Debug.LogWarning("Asset " + name + ": " + e.Message); }
                 }
                 so = so ?? ScriptableObject.CreateInstance(t);
+                // As the engine's serializer does, a serialized array or list the file leaves out is empty, never null.
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(so) == null && (f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))))
+                        f.SetValue(so, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
                 so.name = name;
                 return so;
             }
