@@ -15,10 +15,149 @@ namespace GameServer
         public Dictionary<EquipPart, ItemAttribute> Worn;
         public readonly List<int> HeadFrames = new List<int>();
         public string HeadFrame = string.Empty;
+        // Job 6: skill levels by skill id (a skill not here is at level 1), the hotkey order the player set (skill ids),
+        // the talent tree (position -> SkilltalentDef row), the talent points spent since the last reset, the free
+        // resets left and the talent points bought.
+        public readonly Dictionary<int, int> SkillLevels = new Dictionary<int, int>();
+        public List<int> Hotkeys;
+        public Dictionary<int, int> Talents;
+        public long TalentPointsSpent;
+        public int FreeTalentResets = 1, TalentPointsBought;
     }
 
     public partial class World
     {
+        const int TalentPoint = (int)Currency_Type.TalentPoint;
+
+        /// <summary>What the growth jobs hold from world entry on without asking (World.EnterMap): the learned skills with
+        /// their levels and hotkeys, and the talent tree.</summary>
+        void SendGrowth(Session s)
+        {
+            Player p = s.Player;
+            // The learned skills: the level-1 SkillDef rows of the player's career and sex (skill id = career * 10000 +
+            // sex * 1000 + slot * 10 + 1) that go on the bar, in hotkey order.
+            var skills = Tables.Rows("SkillDef").Where(r => r["level"] == "1" && int.Parse(r["skillId"]) / 1000 == p.Job * 10 + p.Sex
+                && int.Parse(r["hotkey"]) >= 0).OrderBy(r => int.Parse(r["hotkey"])).Select(r => int.Parse(r["skillId"])).ToList();
+            var learned = new ResLearnSkillMessage();
+            learned.skillInfo.AddRange(skills.Select(id => new SkillInfo { skillID = id, level = p.SkillLevels.GetValueOrDefault(id, 1) }));
+            s.Send(learned);
+            SendHotkeys(s, p.Hotkeys ?? skills);
+            if (p.Talents == null) ResetTalents(p);
+            SendTalents(s);
+        }
+
+        void SendHotkeys(Session s, List<int> skills)
+        {
+            var res = new ResPlayerHotkeyOneMessage();
+            res.hotKey.AddRange(skills.Select((id, i) => new HotKey { key = i, value = id }));
+            s.Send(res);
+        }
+
+        // ---- Job 6: skills and talents ----
+
+        /// <summary>Type 1 raises the skill one level, type 2 as many as the player's level and silver allow; each level
+        /// costs what its SkillDef row asks (needMoney "goods,count") and needs the player level it names.</summary>
+        [Answers(MID.ReqLearnSkillUpLevel)]
+        void SkillUpLevel(Session s, object req)
+        {
+            var r = (ReqLearnSkillUpLevelMessage)req;
+            Player p = s.Player;
+            int id = r.skillInfo.skillID, level = p.SkillLevels.GetValueOrDefault(id, 1), was = level;
+            for (var next = Tables.Row("SkillDef", id * 100L + level + 1); next != null; next = Tables.Row("SkillDef", id * 100L + level + 1))
+            {
+                string[] cost = next["needMoney"].Split(',');
+                if (int.Parse(next["needLevel"]) > p.Level || (cost.Length == 2 && !Take(s, int.Parse(cost[0]), long.Parse(cost[1])))) break;
+                level++;
+                if (r.type != 2) break;
+            }
+            if (level == was) return;
+            p.SkillLevels[id] = level;
+            var res = new ResLearnSkillUpLevelMessage { personId = p.Id };
+            res.skillInfo.Add(new SkillInfo { skillID = id, level = level });
+            s.Send(res);
+        }
+
+        /// <summary>The order the player set on the bar.</summary>
+        [Answers(MID.ReqPlayerHotkey)]
+        void PlayerHotkey(Session s, object req)
+        {
+            s.Player.Hotkeys = ((ReqPlayerHotkeyMessage)req).hotKey.OrderBy(k => k.key).Select(k => k.value).ToList();
+            SendHotkeys(s, s.Player.Hotkeys);
+        }
+
+        /// <summary>Every talent of the player's career back at its level-0 row.</summary>
+        static void ResetTalents(Player p)
+        {
+            p.Talents = Tables.Rows("SkilltalentDef").Where(r => r["career"] == p.Job.ToString() && r["level"] == "0")
+                .ToDictionary(r => int.Parse(r["position"]), r => int.Parse(r["id"]));
+        }
+
+        void SendTalents(Session s)
+        {
+            var res = new ResTalentNodeListMessage { skillTalentReset = s.Player.FreeTalentResets };
+            res.node_list.AddRange(s.Player.Talents.Select(t => new TalentNode { position = t.Key, configId = t.Value }));
+            s.Send(res);
+        }
+
+        /// <summary>A talent goes one level up for what its row asks (practice: talent points, money); result 0 when the
+        /// player has less.</summary>
+        [Answers(MID.ReqTalentNodeLevelup)]
+        void TalentNodeLevelup(Session s, object req)
+        {
+            Player p = s.Player;
+            int position = ((ReqTalentNodeLevelupMessage)req).position, id;
+            var row = p.Talents.TryGetValue(position, out id) ? Tables.Row("SkilltalentDef", id) : null;
+            var next = row == null ? null : Tables.Rows("SkilltalentDef").FirstOrDefault(r => r["career"] == row["career"] && r["position"] == row["position"]
+                && int.Parse(r["level"]) == int.Parse(row["level"]) + 1);
+            string[] practice = row == null ? null : row["practice"].Split(','), money = row == null ? null : row["money"].Split(',');
+            if (next == null || p.Count(int.Parse(practice[0])) < long.Parse(practice[1]) || p.Count(int.Parse(money[0])) < long.Parse(money[1]))
+            {
+                s.Send(new ResTalentNodeLevelupResultMessage { result = 0 });
+                return;
+            }
+            Take(s, int.Parse(practice[0]), long.Parse(practice[1]));
+            Take(s, int.Parse(money[0]), long.Parse(money[1]));
+            if (int.Parse(practice[0]) == TalentPoint) p.TalentPointsSpent += long.Parse(practice[1]);
+            p.Talents[position] = int.Parse(next["id"]);
+            s.Send(new ResTalentNodeLevelupMessage { node = new TalentNode { position = position, configId = p.Talents[position] } });
+        }
+
+        /// <summary>Type 1 buys a talent point for silver: the n-th purchase costs what SkilltalentpriceDef row n asks
+        /// (price_silver "goods,count"); result 0 past the last row or when the player has less.</summary>
+        [Answers(MID.ReqTalentPointBuy)]
+        void TalentPointBuy(Session s, object req)
+        {
+            Player p = s.Player;
+            var row = Tables.Row("SkilltalentpriceDef", p.TalentPointsBought + 1);
+            string[] price = row == null ? null : row[((ReqTalentPointBuyMessage)req).type == 1 ? "price_silver" : "price_item"].Split(',');
+            bool paid = price != null && price.Length == 2 && Take(s, int.Parse(price[0]), long.Parse(price[1]));
+            if (paid)
+            {
+                p.TalentPointsBought++;
+                Give(s, TalentPoint, 1);
+            }
+            s.Send(new ResTalentPointBuyResultMessage { result = paid ? 1 : 0 });
+        }
+
+        /// <summary>Every talent back to level 0 and the talent points spent on them back; free while the player has free
+        /// resets, else for the reset item GlobalDef 39 names ("goods,count").</summary>
+        [Answers(MID.ReqTalentReset)]
+        void TalentReset(Session s, object req)
+        {
+            Player p = s.Player;
+            string[] item = Tables.Row("GlobalDef", 39)["value"].Split(',');
+            bool done = p.FreeTalentResets > 0 || Take(s, int.Parse(item[0]), long.Parse(item[1]));
+            if (done)
+            {
+                if (p.FreeTalentResets > 0) p.FreeTalentResets--;
+                ResetTalents(p);
+                if (p.TalentPointsSpent > 0) Give(s, TalentPoint, p.TalentPointsSpent);
+                p.TalentPointsSpent = 0;
+                SendTalents(s);
+            }
+            s.Send(new ResTalentResetResultMessage { result = done ? 1 : 0 });
+        }
+
         // ---- Job 5: character sheet ----
 
         /// <summary>The worn gear and the head frame in the player's info (World.Select); a new character is dressed first.</summary>

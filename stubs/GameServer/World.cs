@@ -280,6 +280,7 @@ namespace GameServer
             Proto.Set(Proto.Child(res, "lines"), "line", 1);
             s.Send(res);
             SendGoods(s);
+            SendGrowth(s);
         }
 
         void EnterMapLoaded(Session s)
