@@ -23,6 +23,10 @@ namespace GameServer
         public Dictionary<int, int> Talents;
         public long TalentPointsSpent;
         public int FreeTalentResets = 1, TalentPointsBought;
+        // Job 7: the realms crossed, broken through, rewarded and bought (BoundaryDef ids), and the cultivation lines
+        // (XiuzhenDef row -> exp; null until first asked: then the first row of each line at 0).
+        public readonly HashSet<int> RealmsCrossed = new HashSet<int>(), RealmsBroken = new HashSet<int>(), RealmRewards = new HashSet<int>(), RealmRewardsBought = new HashSet<int>();
+        public Dictionary<int, int> XiuZhenLines;
     }
 
     public partial class World
@@ -156,6 +160,122 @@ namespace GameServer
                 SendTalents(s);
             }
             s.Send(new ResTalentResetResultMessage { result = done ? 1 : 0 });
+        }
+
+        // ---- Job 7: realm and cultivation path ----
+
+        /// <summary>Every realm in id order: the first is open, each next one once the one before is broken through.
+        /// Condition type 1 is the player's level.</summary>
+        [Answers(MID.BoundaryListReq)]
+        void BoundaryList(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new BoundaryListResponse();
+            foreach (var r in Tables.Rows("BoundaryDef").OrderBy(r => int.Parse(r["id"])))
+            {
+                int id = int.Parse(r["id"]);
+                var b = new Boundary
+                {
+                    id = id, isOpen = id == 1 || p.RealmsBroken.Contains(id - 1) ? 1 : 0, isCross = p.RealmsCrossed.Contains(id) ? 1 : 0,
+                    isBreak = p.RealmsBroken.Contains(id) ? 1 : 0, isGetReward = p.RealmRewards.Contains(id) ? 1 : 0, isGetRewardBuy = p.RealmRewardsBought.Contains(id) ? 1 : 0,
+                };
+                b.condition.Add(new BoundaryCondition { type = 1, num = p.Level });
+                res.boundary.Add(b);
+            }
+            s.Send(res);
+        }
+
+        /// <summary>An open realm whose conditions ("type,?,target,label;...") the player meets is crossed (id 0: not
+        /// met). The trial instance a row may name is not run here: a row names none, and meeting the conditions crosses.</summary>
+        [Answers(MID.BoundaryCrossConditionReq)]
+        void BoundaryCross(Session s, object req)
+        {
+            Player p = s.Player;
+            int id = ((BoundaryCrossConditionRequest)req).id;
+            var row = Tables.Row("BoundaryDef", id);
+            bool open = id == 1 || p.RealmsBroken.Contains(id - 1);
+            bool met = row != null && open && row["condition"].Split(';').Select(c => c.Split(',')).All(c => c[0] != "1" || p.Level >= int.Parse(c[2]));
+            s.Send(new BoundaryCrossConditionResponse { id = met ? id : 0 });
+            if (!met) return;
+            p.RealmsCrossed.Add(id);
+            s.Send(new BoundaryCrossResponse { id = id, isCross = 1 });
+        }
+
+        [Answers(MID.BoundaryBreakThroughReq)]
+        void BoundaryBreak(Session s, object req)
+        {
+            int id = ((BoundaryBreakThroughRequest)req).id;
+            if (!s.Player.RealmsCrossed.Contains(id) || !s.Player.RealmsBroken.Add(id)) return;
+            s.Send(new BoundaryBreakThroughResponse { id = id });
+        }
+
+        /// <summary>The box a realm row names ("?,box id") for breaking through, once.</summary>
+        [Answers(MID.BoundaryGetRewardReq, typeof(BoundaryBreakThroughRequest))]
+        void BoundaryReward(Session s, object req)
+        {
+            int id = ((BoundaryBreakThroughRequest)req).id;
+            if (!s.Player.RealmsBroken.Contains(id) || !s.Player.RealmRewards.Add(id)) return;
+            GiveBox(s, Tables.Row("BoundaryDef", id)["reward"]);
+            s.Send(new BoundaryGetRewardResponse { id = id });
+        }
+
+        /// <summary>The realm's bought box (rewardBuy) for its price (rewardBuyCosts "goods,count"), once, after the
+        /// breakthrough.</summary>
+        [Answers(MID.BoundaryGetRewardBuyReq)]
+        void BoundaryRewardBuy(Session s, object req)
+        {
+            int id = ((BoundaryGetRewardBuyRequest)req).id;
+            var row = Tables.Row("BoundaryDef", id);
+            string[] cost = row == null ? null : row["rewardBuyCosts"].Split(',');
+            if (cost == null || !s.Player.RealmsBroken.Contains(id) || s.Player.RealmRewardsBought.Contains(id) || !Take(s, int.Parse(cost[0]), long.Parse(cost[1]))) return;
+            s.Player.RealmRewardsBought.Add(id);
+            GiveBox(s, row["rewardBuy"]);
+            s.Send(new BoundaryGetRewardBuyResponse { id = id });
+        }
+
+        /// <summary>Grants the goods of the box named by "?,box id": its reward "?,goods,count;...".</summary>
+        void GiveBox(Session s, string boxRef)
+        {
+            var box = Tables.Row("BoxDef", int.Parse(boxRef.Split(',')[1]));
+            foreach (string[] g in box["reward"].Split(';').Select(g => g.Split(',')))
+                Give(s, int.Parse(g[1]), long.Parse(g[2]));
+        }
+
+        /// <summary>The cultivation lines: a new player is at the first row (one no row leads to) of each, with no exp.</summary>
+        [Answers(MID.XiuZhenListReq)]
+        void XiuZhenList(Session s, object req)
+        {
+            Player p = s.Player;
+            if (p.XiuZhenLines == null)
+            {
+                var rows = Tables.Rows("XiuzhenDef");
+                p.XiuZhenLines = rows.Where(r => !rows.Any(o => o["next_id"] == r["id"])).ToDictionary(r => int.Parse(r["id"]), r => 0);
+            }
+            var res = new XiuZhenListResponse();
+            res.xiuZhen.AddRange(p.XiuZhenLines.Select(x => new XiuZhen { modelId = x.Key, exp = x.Value }));
+            s.Send(res);
+        }
+
+        /// <summary>Pays the row's currency_cost for its currency_exp; full exp moves the line to its next row once the
+        /// player's realm reaches that row's boundray_level.</summary>
+        [Answers(MID.XiuZhenReq)]
+        void XiuZhenUp(Session s, object req)
+        {
+            Player p = s.Player;
+            int id = ((XiuZhenRequest)req).modelId, exp = 0;
+            var row = p.XiuZhenLines != null && p.XiuZhenLines.TryGetValue(id, out exp) ? Tables.Row("XiuzhenDef", id) : null;
+            string[] cost = row == null ? null : row["currency_cost"].Split(',');
+            if (row == null || !Take(s, int.Parse(cost[0]), long.Parse(cost[1]))) return;
+            int next = int.Parse(row["next_id"]), full = int.Parse(row["exp"]);
+            int realm = p.RealmsBroken.Select(b => int.Parse(Tables.Row("BoundaryDef", b)["level"])).DefaultIfEmpty(0).Max();
+            exp = Math.Min(exp + int.Parse(row["currency_exp"]), full);
+            p.XiuZhenLines.Remove(id);
+            if (exp >= full && next != 0 && int.Parse(Tables.Row("XiuzhenDef", next)["boundray_level"]) <= realm)
+                p.XiuZhenLines[next] = exp - full;
+            else
+                p.XiuZhenLines[id] = exp;
+            var now = p.XiuZhenLines.First(x => x.Key == id || x.Key == next);
+            s.Send(new XiuZhenResponse { modelId = id, xiuZhen = new XiuZhen { modelId = now.Key, exp = now.Value } });
         }
 
         // ---- Job 5: character sheet ----

@@ -33,6 +33,9 @@ namespace GameServer
 
         public static int Count { get { return s_byId.Count; } }
 
+        /// <summary>Decodes the requests with this id in the class the client sends them in.</summary>
+        public static void Register(int id, Type t) { s_byId[id] = t; }
+
         public static Type TypeOf(int id)
         {
             Type t;

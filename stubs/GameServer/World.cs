@@ -10,12 +10,14 @@ using ProtoMessage;
 
 namespace GameServer
 {
-    /// <summary>Marks a method of World, (Session, object request), as the answer to the request with this id.</summary>
+    /// <summary>Marks a method of World, (Session, object request), as the answer to the request with this id; a request
+    /// the client sends in the class of another id names that class.</summary>
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class AnswersAttribute : Attribute
     {
         public readonly MID Id;
-        public AnswersAttribute(MID id) { Id = id; }
+        public readonly Type Request;
+        public AnswersAttribute(MID id, Type request = null) { Id = id; Request = request; }
     }
 
     public partial class Player
@@ -57,7 +59,10 @@ namespace GameServer
         {
             foreach (MethodInfo m in typeof(World).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 foreach (AnswersAttribute a in m.GetCustomAttributes<AnswersAttribute>())
+                {
                     m_answers.Add(a.Id, (Action<Session, object>)m.CreateDelegate(typeof(Action<Session, object>), this));
+                    if (a.Request != null) Proto.Register((int)a.Id, a.Request);
+                }
         }
 
         static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
