@@ -172,11 +172,12 @@ namespace UIFrameWork
         private void DoShow(UIBase panel, object[] args, Action callback)
         {
             UIBase pre = m_top;
-            panel.PreShow(pre, args);
+            // Shown again, the panel is active before PreShow, as on its first show (a new copy is active).
             if (!panel.gameObject.activeSelf)
             {
                 panel.gameObject.SetActive(true);
             }
+            panel.PreShow(pre, args);
             if (panel.hideModel == UIHideModel.ChangeLayer)
             {
                 SetLayer(panel.transform, (int)GameDefine.LayerDefine.UILayer);

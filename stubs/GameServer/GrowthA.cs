@@ -27,6 +27,11 @@ namespace GameServer
         // (XiuzhenDef row -> exp; null until first asked: then the first row of each line at 0).
         public readonly HashSet<int> RealmsCrossed = new HashSet<int>(), RealmsBroken = new HashSet<int>(), RealmRewards = new HashSet<int>(), RealmRewardsBought = new HashSet<int>();
         public Dictionary<int, int> XiuZhenLines;
+        // Job 8: the summoned spirits on the field, the spirit pack, the element realm holes (element -> six holes, each a
+        // RealmDef row and the spirit in it; made at first ask), the summon row in use and the summons made.
+        public readonly List<FiveSpirit> SpiritField = new List<FiveSpirit>(), SpiritPack = new List<FiveSpirit>();
+        public readonly Dictionary<int, List<RealmPos>> SpiritHoles = new Dictionary<int, List<RealmPos>>();
+        public int SummonId, Summons;
     }
 
     public partial class World
@@ -276,6 +281,182 @@ namespace GameServer
                 p.XiuZhenLines[id] = exp;
             var now = p.XiuZhenLines.First(x => x.Key == id || x.Key == next);
             s.Send(new XiuZhenResponse { modelId = id, xiuZhen = new XiuZhen { modelId = now.Key, exp = now.Value } });
+        }
+
+        // ---- Job 8: five-element spirits ----
+
+        const int SpiritFragment = (int)Currency_Type.FiveSpiritFlagment;
+
+        [Answers(MID.FiveSpiritListReq)]
+        void FiveSpiritList(Session s, object req)
+        {
+            Player p = s.Player;
+            if (p.SummonId == 0) p.SummonId = Tables.Rows("SummonDef").Select(r => int.Parse(r["id"])).DefaultIfEmpty(0).Min();
+            var res = new FiveSpiritListResponse { currentModelId = p.SummonId };
+            res.spirit.AddRange(p.SpiritField);
+            s.Send(res);
+        }
+
+        /// <summary>A summon (req_type 1: for the summon row's cost_currency, 2: for its cost_ingot) puts one spirit on the
+        /// field: the summon row's first quality, the Five_spirit_stoneDef level-1 rows of that quality taken in turn; the
+        /// next summon uses the row's next_id. A stone (type 2) carries its exp_up as exp to be swallowed.</summary>
+        [Answers(MID.FiveSpiritGetReq)]
+        void FiveSpiritGet(Session s, object req)
+        {
+            Player p = s.Player;
+            int type = ((FiveSpiritGetRequest)req).req_type;
+            var row = Tables.Row("SummonDef", p.SummonId);
+            string[] cost = row == null || type > 2 ? null : row[type == 1 ? "cost_currency" : "cost_ingot"].Split(',');
+            if (cost == null || cost.Length != 2 || !Take(s, int.Parse(cost[0]), long.Parse(cost[1]))) return;
+            string quality = row["quality_probability"].Split(';')[0].Split(',')[0];
+            var stones = Tables.Rows("Five_spirit_stoneDef").Where(r => r["quality"] == quality && r["level"] == "1").ToList();
+            var stone = stones[p.Summons++ % stones.Count];
+            var spirit = new FiveSpirit { id = ++m_nextItem, modelId = int.Parse(stone["id"]), current_exp = stone["type"] == "2" ? int.Parse(stone["exp_up"]) : 0 };
+            p.SpiritField.Add(spirit);
+            if (row["next_id"] != "0") p.SummonId = int.Parse(row["next_id"]);
+            var res = new FiveSpiritGetResponse { req_type = type };
+            res.spirit.Add(spirit);
+            res.summonModelId.Add(p.SummonId);
+            s.Send(res);
+        }
+
+        [Answers(MID.FiveSpiritPickReq)]
+        void FiveSpiritPick(Session s, object req)
+        {
+            Player p = s.Player;
+            var spirit = p.SpiritField.FirstOrDefault(f => f.id == ((FiveSpiritPickRequest)req).id);
+            if (spirit == null) return;
+            p.SpiritField.Remove(spirit);
+            ToSpiritPack(s, spirit, FiveSpiritChannel.Pick);
+        }
+
+        void ToSpiritPack(Session s, FiveSpirit spirit, FiveSpiritChannel channel)
+        {
+            s.Player.SpiritPack.Add(spirit);
+            var res = new FiveSpiritPackAddResponse { channel = channel };
+            res.spirit.Add(spirit);
+            s.Send(res);
+        }
+
+        /// <summary>Takes spirits out of the pack (all or none); the client learns it on the channel given.</summary>
+        List<FiveSpirit> FromSpiritPack(Session s, IEnumerable<long> ids, FiveSpiritChannel channel)
+        {
+            var taken = ids.Select(id => s.Player.SpiritPack.FirstOrDefault(f => f.id == id)).ToList();
+            if (taken.Count == 0 || taken.Contains(null)) return null;
+            foreach (FiveSpirit f in taken) s.Player.SpiritPack.Remove(f);
+            var res = new FiveSpiritPackRemoveResponse { channel = channel };
+            res.id.AddRange(taken.Select(f => f.id));
+            s.Send(res);
+            return taken;
+        }
+
+        [Answers(MID.FiveSpiritPackListReq, typeof(FiveSpiritGetRequest))]
+        void FiveSpiritPackList(Session s, object req)
+        {
+            var res = new FiveSpiritPackListResponse();
+            res.spirit.AddRange(s.Player.SpiritPack);
+            s.Send(res);
+        }
+
+        /// <summary>The six holes of an element, each at its RealmDef row (id element * 100000 + hole * 10000 + level * 100 +
+        /// star; a new hole at level 0, star 0).</summary>
+        List<RealmPos> Holes(Player p, int element)
+        {
+            List<RealmPos> holes;
+            if (!p.SpiritHoles.TryGetValue(element, out holes))
+                p.SpiritHoles[element] = holes = Enumerable.Range(1, 6).Select(pos => new RealmPos { modelId = element * 100000 + pos * 10000 }).ToList();
+            return holes;
+        }
+
+        [Answers(MID.RealmSelectReq)]
+        void RealmSelect(Session s, object req)
+        {
+            var r = (RealmSelectRequest)req;
+            var res = new RealmSelectResponse { elementType = r.elementType, type = r.type };
+            res.pos.AddRange(Holes(s.Player, (int)r.elementType));
+            s.Send(res);
+        }
+
+        /// <summary>A pack spirit goes into the hole its row names (reaml_type) of its element, and what was there back to the
+        /// pack; id 0 takes the spirit in hole pos out.</summary>
+        [Answers(MID.FiveSpiritEquipReq)]
+        void FiveSpiritEquip(Session s, object req)
+        {
+            var r = (FiveSpiritEquipRequest)req;
+            Player p = s.Player;
+            FiveSpirit spirit = null;
+            int element = (int)r.elementType, pos = r.pos;
+            if (r.id != 0)
+            {
+                spirit = p.SpiritPack.FirstOrDefault(f => f.id == r.id);
+                var row = spirit == null ? null : Tables.Row("Five_spirit_stoneDef", spirit.modelId);
+                if (row == null || row["type"] != "1") return;
+                element = int.Parse(row["element_type"]);
+                pos = int.Parse(row["reaml_type"]);
+                FromSpiritPack(s, new[] { spirit.id }, FiveSpiritChannel.EquipChange);
+            }
+            if (pos < 1 || pos > 6) return;
+            RealmPos hole = Holes(p, element)[pos - 1];
+            FiveSpirit old = hole.spirit;
+            hole.spirit = spirit;
+            s.Send(new FiveSpiritEquipResponse { elementType = (Elements_Type)element, pos = pos, spirit = spirit });
+            if (old != null) ToSpiritPack(s, old, FiveSpiritChannel.EquipChange);
+        }
+
+        /// <summary>The spirit in a hole swallows pack spirits: it gains their exp (and the player their fragments), and
+        /// each exp_up it fills moves it to its next_id row.</summary>
+        [Answers(MID.FiveSpiritSwallowReq)]
+        void FiveSpiritSwallow(Session s, object req)
+        {
+            var r = (FiveSpiritSwallowRequest)req;
+            Player p = s.Player;
+            FiveSpirit target = r.pos >= 1 && r.pos <= 6 ? Holes(p, (int)r.type)[r.pos - 1].spirit : null;
+            var eaten = target == null ? null : FromSpiritPack(s, r.id, FiveSpiritChannel.Swallow);
+            if (eaten == null) return;
+            target.current_exp += eaten.Sum(f => f.current_exp);
+            GiveFragments(s, eaten);
+            for (var row = Tables.Row("Five_spirit_stoneDef", target.modelId); row["next_id"] != "0" && target.current_exp >= int.Parse(row["exp_up"]);
+                 row = Tables.Row("Five_spirit_stoneDef", target.modelId))
+            {
+                target.current_exp -= int.Parse(row["exp_up"]);
+                target.modelId = int.Parse(row["next_id"]);
+            }
+            s.Send(new FiveSpiritSwallowResponse { spirit = target, pos = r.pos });
+        }
+
+        void GiveFragments(Session s, List<FiveSpirit> spirits)
+        {
+            long fragments = spirits.Sum(f => long.Parse(Tables.Row("Five_spirit_stoneDef", f.modelId)["fragment"]));
+            if (fragments > 0) Give(s, SpiritFragment, fragments);
+        }
+
+        /// <summary>Pack spirits become the fragments their rows name.</summary>
+        [Answers(MID.FiveSpiritResolveReq)]
+        void FiveSpiritResolve(Session s, object req)
+        {
+            var gone = FromSpiritPack(s, ((FiveSpiritResolveRequest)req).id, FiveSpiritChannel.Resolve);
+            if (gone == null) return;
+            GiveFragments(s, gone);
+            s.Send(new FiveSpiritResolveResponse());
+        }
+
+        /// <summary>A hole's realm goes to its nextId row for the row's costTools and the next row's costCurrency, once the
+        /// player has the next row's levelLimit.</summary>
+        [Answers(MID.RealmUpReq)]
+        void SpiritRealmUp(Session s, object req)
+        {
+            var r = (RealmUpRequest)req;
+            Player p = s.Player;
+            RealmPos hole = r.pos >= 1 && r.pos <= 6 ? Holes(p, (int)r.type)[r.pos - 1] : null;
+            var row = hole == null ? null : Tables.Row("RealmDef", hole.modelId);
+            var next = row == null ? null : Tables.Row("RealmDef", int.Parse(row["nextId"]));
+            if (next == null || p.Level < int.Parse(next["levelLimit"])) return;
+            string[] tools = row["costTools"].Split(','), money = next["costCurrency"].Split(',');
+            if (p.Count(int.Parse(tools[0])) < long.Parse(tools[1]) || p.Count(int.Parse(money[0])) < long.Parse(money[1])) return;
+            Take(s, int.Parse(tools[0]), long.Parse(tools[1]));
+            Take(s, int.Parse(money[0]), long.Parse(money[1]));
+            hole.modelId = int.Parse(next["id"]);
+            s.Send(new RealmUpResponse { modelId = hole.modelId });
         }
 
         // ---- Job 5: character sheet ----

@@ -6,14 +6,16 @@
 // child at path a/b with those components; a serialized field takes the child named after it when there is one (an
 // engine component's "m_Content" takes a child "Content", and only a named one). List "UnityEngine.RectTransform" first
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
-// list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
+// list field are its elements (only those with the element's component where some have it). "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it). "onValueChanged=a/b" on a toggle shows the
 // object at path a/b while the toggle is on (a persistent call to its GameObject.SetActive; the object is saved shown only
-// when the toggle is), and the toggle joins the ToggleGroup of its parent where there is one. A ".asset" file is JSON naming its class in "m_Script".
+// when the toggle is), and the toggle joins the ToggleGroup of its parent where there is one; "active=false" saves the object
+// hidden. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -92,6 +94,7 @@ namespace UnityEngine
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
             var pages = new List<PersistentToggle>();
+            var hidden = new List<GameObject>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
@@ -110,6 +113,7 @@ namespace UnityEngine
                         clicks.Add(click);
                         continue;
                     }
+                    if (tn == "active=false") { hidden.Add(target); continue; }
                     if (tn.StartsWith("onValueChanged="))
                     {
                         var page = target.AddComponent<PersistentToggle>();
@@ -138,6 +142,7 @@ namespace UnityEngine
                 if (group != null) p.toggle.group = group;
                 p.page.SetActive(p.toggle.isOn);
             }
+            foreach (GameObject h in hidden) h.SetActive(false);
             return go;
         }
 
@@ -222,10 +227,14 @@ namespace UnityEngine
                         Transform holder = FindNamed(scope, f.Name);
                         bool plain = et.IsSerializable && !typeof(Object).IsAssignableFrom(et) && !et.IsAbstract && et.IsClass && et != typeof(string);
                         var items = new List<object>();
+                        // Where some of the holder's children carry the element's component, only those are elements (the others
+                        // are the holder's own parts).
+                        bool some = holder != null && typeof(Component).IsAssignableFrom(et) && Enumerable.Range(0, holder.childCount).Any(i => holder.GetChild(i).GetComponent(et) != null);
                         if (holder != null && (plain || et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
                             for (int i = 0; i < holder.childCount; i++)
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
+                                if (some && e.GetComponent(et) == null) continue;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
                                 if (plain) FillFields(o, e.transform);
                                 items.Add(plain ? o : et == typeof(GameObject) ? e : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
@@ -233,6 +242,16 @@ namespace UnityEngine
                         IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
                         f.SetValue(c, list);
+                    }
+                    // A [Serializable] plain field is never null either: it is filled from the child named after it.
+                    if (!engine && ft.IsClass && ft.IsSerializable && !ft.IsArray && !ft.IsGenericType && ft.Assembly != typeof(object).Assembly
+                        && !typeof(Object).IsAssignableFrom(ft) && !typeof(Events.UnityEventBase).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+                        && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null && f.GetValue(c) == null)
+                    {
+                        object plainValue = Activator.CreateInstance(ft, true);
+                        FillFields(plainValue, FindNamed(scope, f.Name) ?? Child(scope.gameObject, f.Name).transform);
+                        f.SetValue(c, plainValue);
+                        continue;
                     }
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
