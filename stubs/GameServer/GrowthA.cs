@@ -32,6 +32,12 @@ namespace GameServer
         public readonly List<FiveSpirit> SpiritField = new List<FiveSpirit>(), SpiritPack = new List<FiveSpirit>();
         public readonly Dictionary<int, List<RealmPos>> SpiritHoles = new Dictionary<int, List<RealmPos>>();
         public int SummonId, Summons;
+        // Job 9: the yuan pack, the hole exp of each element's six holes, each element's Yuan_levelDef row, and the melt
+        // (Yuan_meltDef row, exp).
+        public readonly List<LingYuan> YuanPack = new List<LingYuan>();
+        public readonly Dictionary<int, int[]> YuanHoles = Enumerable.Range(1, 5).ToDictionary(e => e, e => new int[6]);
+        public readonly Dictionary<int, int> YuanLevels = Enumerable.Range(1, 5).ToDictionary(e => e, e => e * 100000 + 1);
+        public LingYuanMelt YuanMelt = new LingYuanMelt { modelId = 100 };
     }
 
     public partial class World
@@ -457,6 +463,181 @@ namespace GameServer
             Take(s, int.Parse(money[0]), long.Parse(money[1]));
             hole.modelId = int.Parse(next["id"]);
             s.Send(new RealmUpResponse { modelId = hole.modelId });
+        }
+
+        // ---- Job 9: xiuyuan essence ----
+
+        static LingYuanHole YuanHole(Player p, int element, int pos)
+        {
+            return new LingYuanHole { type = (Elements_Type)element, pos = pos, exp = p.YuanHoles[element][pos - 1] };
+        }
+
+        static LingYuanLevel YuanLevel(Player p, int element) { return new LingYuanLevel { modelId = p.YuanLevels[element] }; }
+
+        [Answers(MID.XiuYuanPackListReq)]
+        void YuanPackList(Session s, object req)
+        {
+            var res = new XiuYuanPackListResponse();
+            res.lingYuan.AddRange(s.Player.YuanPack);
+            s.Send(res);
+        }
+
+        /// <summary>Every element's six holes (all open), levels and the melt.</summary>
+        [Answers(MID.XiuYuanHoleListReq)]
+        void YuanHoleList(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new XiuYuanHoleListResponse { lingYuanMelt = p.YuanMelt };
+            foreach (int e in p.YuanHoles.Keys)
+            {
+                res.lingYuanHole.AddRange(Enumerable.Range(1, 6).Select(pos => YuanHole(p, e, pos)));
+                res.lingYuanLevel.Add(YuanLevel(p, e));
+            }
+            s.Send(res);
+        }
+
+        /// <summary>Gathering the pool's anima (GlobalDef 200 "cost,max") gives one yuan of each type-1 YuanDef row (every hole
+        /// of every element) and one of each other row.</summary>
+        [Answers(MID.XiuYuanPickReq)]
+        void YuanPick(Session s, object req)
+        {
+            Player p = s.Player;
+            if (!Take(s, (int)Currency_Type.AnimaValue, long.Parse(Tables.Row("GlobalDef", 200)["value"].Split(',')[0]))) return;
+            var add = new XiuYuanPackAddResponse();
+            foreach (var row in Tables.Rows("YuanDef"))
+            {
+                int model = int.Parse(row["id"]);
+                LingYuan stack = p.YuanPack.FirstOrDefault(y => y.modelId == model);
+                if (stack != null)
+                {
+                    stack.num++;
+                    add.countChangeList.Add(new LingYuanCountChange { id = stack.id, modelId = model, amount = stack.num });
+                    continue;
+                }
+                stack = new LingYuan { id = ++m_nextItem, modelId = model, num = 1 };
+                p.YuanPack.Add(stack);
+                add.lingYuan.Add(stack);
+            }
+            s.Send(add);
+            s.Send(new XiuYuanPickResponse());
+        }
+
+        /// <summary>Takes one yuan of a stack (the client learns the new count or the stack's end).</summary>
+        void UseYuan(Session s, LingYuan stack, int count)
+        {
+            var res = new XiuYuanPackRemoveResponse();
+            stack.num -= count;
+            if (stack.num > 0) res.countChangeList.Add(new LingYuanCountChange { id = stack.id, modelId = stack.modelId, amount = stack.num });
+            else
+            {
+                s.Player.YuanPack.Remove(stack);
+                res.id.Add(stack.id);
+            }
+            s.Send(res);
+        }
+
+        /// <summary>Whether a yuan fits a hole: a type-1 yuan of that element and hole, or a type-2 yuan anywhere.</summary>
+        static bool Fits(Dictionary<string, string> yuan, int element, int pos)
+        {
+            return yuan["type"] == "2" || (yuan["type"] == "1" && yuan["element_type"] == element.ToString() && yuan["hole_type"] == pos.ToString());
+        }
+
+        /// <summary>A yuan of the pack gives its exp to the hole it fits.</summary>
+        [Answers(MID.XiuYuanInjectionReq)]
+        void YuanInjection(Session s, object req)
+        {
+            var r = (XiuYuanInjectionRequest)req;
+            Player p = s.Player;
+            int element = (int)r.type;
+            LingYuan stack = p.YuanPack.FirstOrDefault(y => y.id == r.id);
+            var row = stack == null ? null : Tables.Row("YuanDef", stack.modelId);
+            if (row == null || r.pos < 1 || r.pos > 6 || !p.YuanHoles.ContainsKey(element) || !Fits(row, element, r.pos)) return;
+            p.YuanHoles[element][r.pos - 1] += int.Parse(row["exp"]);
+            UseYuan(s, stack, 1);
+            s.Send(new XiuYuanInjectionResponse { lingYuanHole = YuanHole(p, element, r.pos), lingYuanMelt = p.YuanMelt, lingYuanLevel = YuanLevel(p, element) });
+        }
+
+        /// <summary>Every type-1 yuan of the element goes into its hole while the hole is short of its level's exp_up.</summary>
+        [Answers(MID.XiuYuanInjectionOneKeyReq)]
+        void YuanInjectionOneKey(Session s, object req)
+        {
+            Player p = s.Player;
+            int element = (int)((XiuYuanInjectionOneKeyRequest)req).type;
+            if (!p.YuanHoles.ContainsKey(element)) return;
+            int expUp = int.Parse(Tables.Row("Yuan_levelDef", p.YuanLevels[element])["exp_up"]);
+            var res = new XiuYuanInjectionOneKeyResponse { lingYuanMelt = p.YuanMelt, lingYuanLevel = YuanLevel(p, element) };
+            for (int pos = 1; pos <= 6; pos++)
+            {
+                int was = p.YuanHoles[element][pos - 1];
+                foreach (LingYuan stack in p.YuanPack.ToList())
+                {
+                    var row = Tables.Row("YuanDef", stack.modelId);
+                    while (row["type"] == "1" && Fits(row, element, pos) && stack.num > 0 && p.YuanHoles[element][pos - 1] < expUp)
+                    {
+                        p.YuanHoles[element][pos - 1] += int.Parse(row["exp"]);
+                        UseYuan(s, stack, 1);
+                    }
+                }
+                if (p.YuanHoles[element][pos - 1] != was) res.lingYuanHole.Add(YuanHole(p, element, pos));
+            }
+            s.Send(res);
+        }
+
+        /// <summary>An element whose six holes all reach its level's exp_up goes to the next level; the holes start over.</summary>
+        [Answers(MID.XiuYuanLevelUpReq, typeof(XiuYuanMeltYuanRequest))]
+        void YuanLevelUp(Session s, object req)
+        {
+            Player p = s.Player;
+            int element = (int)((XiuYuanMeltYuanRequest)req).type;
+            var row = p.YuanLevels.ContainsKey(element) ? Tables.Row("Yuan_levelDef", p.YuanLevels[element]) : null;
+            if (row == null || row["next_id"] == "0" || p.YuanHoles[element].Any(exp => exp < int.Parse(row["exp_up"]))) return;
+            p.YuanLevels[element] = int.Parse(row["next_id"]);
+            p.YuanHoles[element] = new int[6];
+            s.Send(new XiuYuanLevelUpResponse { lingYuanLevel = YuanLevel(p, element) });
+        }
+
+        /// <summary>Once every element's level is past the melt row's start, the melt goes to its nextId for the row's
+        /// fragments (flagment of the yuan flagment_id) and costCurrency.</summary>
+        [Answers(MID.XiuYuanMeltYuanReq)]
+        void YuanMelt(Session s, object req)
+        {
+            Player p = s.Player;
+            var row = Tables.Row("Yuan_meltDef", p.YuanMelt.modelId);
+            if (row == null || row["nextId"] == "0" || p.YuanLevels.Values.Any(l => int.Parse(Tables.Row("Yuan_levelDef", l)["level"]) <= int.Parse(row["start"]))) return;
+            int fragments = int.Parse(row["flagment"]);
+            LingYuan shards = p.YuanPack.FirstOrDefault(y => y.modelId.ToString() == row["flagment_id"]);
+            string[] cost = row["costCurrency"].Split(',');
+            if ((fragments > 0 && (shards == null || shards.num < fragments)) || !Take(s, int.Parse(cost[0]), long.Parse(cost[1]))) return;
+            if (fragments > 0) UseYuan(s, shards, fragments);
+            p.YuanMelt.modelId = int.Parse(row["nextId"]);
+            s.Send(new XiuYuanMeltYuanResponse { lingYuanMelt = p.YuanMelt });
+        }
+
+        /// <summary>Yuans dissolve into melt exp: each row's num for each one.</summary>
+        [Answers(MID.XiuYuanResolveReq)]
+        void YuanResolve(Session s, object req)
+        {
+            Player p = s.Player;
+            var stacks = ((XiuYuanResolveRequest)req).id.Select(id => p.YuanPack.FirstOrDefault(y => y.id == id)).Where(y => y != null).ToList();
+            if (stacks.Count == 0) return;
+            foreach (LingYuan stack in stacks)
+            {
+                p.YuanMelt.exp += int.Parse(Tables.Row("YuanDef", stack.modelId)["num"]) * stack.num;
+                UseYuan(s, stack, stack.num);
+            }
+            YuanHoleList(s, null);
+        }
+
+        /// <summary>Another player's element levels and melt (the profile's view).</summary>
+        [Answers(MID.XiuYuanViewReq)]
+        void YuanView(Session s, object req)
+        {
+            long id = ((XiuYuanViewRequest)req).playerId;
+            Player o = m_accounts.Values.SelectMany(a => a.Players).FirstOrDefault(x => x.Id == id);
+            if (o == null) return;
+            var res = new XiuYuanViewResponse { lingYuanMelt = o.YuanMelt };
+            res.lingYuanLevel.AddRange(o.YuanLevels.Keys.Select(e => YuanLevel(o, e)));
+            s.Send(res);
         }
 
         // ---- Job 5: character sheet ----

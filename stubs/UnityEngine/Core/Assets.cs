@@ -127,6 +127,9 @@ namespace UnityEngine
                 }
             }
             foreach (Component c in added) FillFields(c);
+            // A listed renderer holds a blank material, as the saved one's art is a placeholder.
+            foreach (Component c in added)
+                if (c is Renderer r && r.sharedMaterial == null) r.sharedMaterial = new Material(Shader.Find("Standard")) { name = r.name };
             foreach (PersistentClick p in clicks)
             {
                 p.button = p.GetComponent<UI.Button>();
