@@ -8,10 +8,8 @@
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
 // list field are its elements (only those with the element's component where some have it). "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
-// int, float or bool, as the engine's persistent call gives it; no spaces in it). "onValueChanged=a/b" on a toggle shows the
-// object at path a/b while the toggle is on (a persistent call to its GameObject.SetActive; the object is saved shown only
-// when the toggle is), and the toggle joins the ToggleGroup of its parent where there is one; "active=false" saves the object
-// hidden. A ".asset" file is JSON naming its class in "m_Script".
+// int, float or bool, as the engine's persistent call gives it; no spaces in it). "m_IsActive=false" saves the object
+// inactive. A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -93,7 +91,6 @@ namespace UnityEngine
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
-            var pages = new List<PersistentToggle>();
             var hidden = new List<GameObject>();
             foreach (string raw in componentTypeNames)
             {
@@ -113,14 +110,7 @@ namespace UnityEngine
                         clicks.Add(click);
                         continue;
                     }
-                    if (tn == "active=false") { hidden.Add(target); continue; }
-                    if (tn.StartsWith("onValueChanged="))
-                    {
-                        var page = target.AddComponent<PersistentToggle>();
-                        page.page = Child(go, tn.Substring(15));
-                        pages.Add(page);
-                        continue;
-                    }
+                    if (tn == "m_IsActive=false") { hidden.Add(target); continue; }
                     Type t = FindComponentType(tn);
                     if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
@@ -137,13 +127,6 @@ namespace UnityEngine
                     foreach (Component c in t.GetComponents<Component>())
                         if (p.Find(c.GetType()) != null) { p.receiver = c; break; }
                 if (p.button == null || p.receiver == null) Debug.LogWarning("Prefab " + name + ": no button or no method " + p.method);
-            }
-            foreach (PersistentToggle p in pages)
-            {
-                p.toggle = p.GetComponent<UI.Toggle>();
-                UI.ToggleGroup group = p.transform.parent.GetComponent<UI.ToggleGroup>();
-                if (group != null) p.toggle.group = group;
-                p.page.SetActive(p.toggle.isOn);
             }
             foreach (GameObject h in hidden) h.SetActive(false);
             return go;
@@ -169,14 +152,6 @@ namespace UnityEngine
                 // The listener's own exception surfaces, as the engine's persistent call gives it.
                 button.onClick.AddListener(() => { try { m.Invoke(receiver, args); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
             }
-        }
-
-        // A toggle's listener set in the prefab: once the copy wakes, the toggle's value shows or hides `page`.
-        internal sealed class PersistentToggle : MonoBehaviour
-        {
-            public UI.Toggle toggle;
-            public GameObject page;
-            void Awake() { if (toggle != null && page != null) toggle.onValueChanged.AddListener(page.SetActive); }
         }
 
         // The child at a slash-separated path below `root`, made (blank) where missing.
