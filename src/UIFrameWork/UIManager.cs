@@ -180,6 +180,7 @@ namespace UIFrameWork
             {
                 panel.gameObject.SetActive(true);
             }
+            panel.PreShow(pre, args);
             if (panel.hideModel == UIHideModel.ChangeLayer)
             {
                 SetLayer(panel.transform, (int)GameDefine.LayerDefine.UILayer);

@@ -273,7 +273,7 @@ namespace GameServer
             s.Send(res);
         }
 
-        /// <summary>Renames a pet (the rename request of other goods kinds is another job's).</summary>
+        /// <summary>Renames a pet (GrowthA's NameChange answers the rename request of every kind).</summary>
         bool RenamePet(Session s, GoodsNameChangeRequest r, GoodsNameChangeResponse res)
         {
             PetInfo pet = s.Player == null ? null : s.Player.Pet(r.petId);
@@ -281,15 +281,6 @@ namespace GameServer
             pet.name = r.name;
             res.status = 1;
             return true;
-        }
-
-        [Answers(MID.GoodsNameChangeReq)]
-        void GoodsNameChange(Session s, object req)
-        {
-            var r = (GoodsNameChangeRequest)req;
-            var res = new GoodsNameChangeResponse { type = r.type, name = r.name, petId = r.petId };
-            RenamePet(s, r, res);
-            s.Send(res);
         }
 
 

@@ -21,22 +21,11 @@ namespace GameServer
 
     public partial class World
     {
-        /// <summary>What the client holds from entry on without asking: its learned skills and their hotkeys (the
-        /// SkillDef level-1 rows of its career and sex, skill id = career * 10000 + sex * 1000 + slot * 10 + 1).</summary>
+        /// <summary>What the client holds from entry on without asking: its task list (the learned skills and hotkeys are
+        /// GrowthA's SendGrowth).</summary>
         void EnterWorldA(Session s)
         {
             Player p = s.Player;
-            var skills = Tables.Rows("SkillDef").Where(r => r["level"] == "1" && int.Parse(r["skillId"]) / 1000 == p.Job * 10 + p.Sex
-                && int.Parse(r["hotkey"]) >= 0).OrderBy(r => int.Parse(r["hotkey"])).ToList();
-            var learned = new ResLearnSkillMessage();
-            var hotkeys = new ResPlayerHotkeyOneMessage();
-            foreach (var r in skills)
-            {
-                learned.skillInfo.Add(new SkillInfo { skillID = int.Parse(r["skillId"]), level = 1 });
-                hotkeys.hotKey.Add(new HotKey { key = hotkeys.hotKey.Count, value = int.Parse(r["skillId"]) });
-            }
-            s.Send(learned);
-            s.Send(hotkeys);
             // A new player holds the first main quest (the lowest main TaskDef row), not yet taken.
             if (p.Tasks == null)
             {

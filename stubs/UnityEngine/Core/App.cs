@@ -114,6 +114,8 @@ namespace UnityEngine
             {
                 TextWriter w = type == LogType.Log ? Console.Out : Console.Error;
                 w.WriteLine(type == LogType.Log ? text : type + ": " + text);
+                // UNITY_STUB_STACKS=1 prints an exception's stack too, as the editor console shows it.
+                if (type == LogType.Exception && Environment.GetEnvironmentVariable("UNITY_STUB_STACKS") == "1") w.WriteLine(stack);
             }
             Application.RaiseLog(text, stack, type);
         }
@@ -127,7 +129,12 @@ namespace UnityEngine
         public static void LogError(object message, Object context) => Write(LogType.Error, message, context);
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args), null);
         public static void LogException(Exception exception) => LogException(exception, null);
-        public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, context, exception.StackTrace);
+        public static void LogException(Exception exception, Object context)
+        {
+            // A call made by reflection (a message, a persistent listener) is logged as what it threw.
+            while (exception is System.Reflection.TargetInvocationException && exception.InnerException != null) exception = exception.InnerException;
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, context, exception.StackTrace);
+        }
         public static void LogAssertion(object message) => Write(LogType.Assert, message, null);
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
         public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message, null); }

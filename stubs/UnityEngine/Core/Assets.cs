@@ -7,7 +7,7 @@
 // engine component's "m_Content" takes a child "Content", and only a named one); a serialized Sprite field (art) takes a
 // blank sprite, and a sprite list one a child of its holder. List "UnityEngine.RectTransform" first
 // for a UI prefab, so the children made after it are RectTransforms. The children of a child named after an array or
-// list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
+// list field are its elements (only those with the element's component where some have it). "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
 // wires a toggle or an input field there to Method with its new value, and "onValueChanged=a/b" naming no method shows
@@ -22,6 +22,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -185,22 +186,28 @@ namespace UnityEngine
                     if (m.Name == method && m.GetParameters().Length == (argument == null && !valueChanged ? 0 : 1)) return m;
                 return null;
             }
+            // The listener's own exception surfaces, as the engine's persistent call gives it.
+            void Call(MethodInfo m, object[] args)
+            {
+                try { m.Invoke(receiver, args); }
+                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            }
             void Awake()
             {
                 if (valueChanged && toggle != null && page != null) { toggle.onValueChanged.AddListener(page.SetActive); return; }
                 if (valueChanged && receiver != null)
                 {
                     MethodInfo v = Find(receiver.GetType());
-                    if (toggle != null) toggle.onValueChanged.AddListener(on => v.Invoke(receiver, new object[] { on }));
-                    else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(text => v.Invoke(receiver, new object[] { text }));
+                    if (toggle != null) toggle.onValueChanged.AddListener(on => Call(v, new object[] { on }));
+                    else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(text => Call(v, new object[] { text }));
                     return;
                 }
                 if ((button == null && trigger == null) || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
                 object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-                if (pointerEvent == null) { if (button != null) button.onClick.AddListener(() => m.Invoke(receiver, args)); return; }
+                if (pointerEvent == null) { if (button != null) button.onClick.AddListener(() => Call(m, args)); return; }
                 var entry = new EventSystems.EventTrigger.Entry { eventID = (EventSystems.EventTriggerType)Enum.Parse(typeof(EventSystems.EventTriggerType), pointerEvent) };
-                entry.callback.AddListener(_ => m.Invoke(receiver, args));
+                entry.callback.AddListener(_ => Call(m, args));
                 trigger.triggers.Add(entry);
             }
         }
@@ -257,10 +264,14 @@ namespace UnityEngine
                         Transform holder = FindNamed(scope, f.Name);
                         bool plain = et.IsSerializable && !typeof(Object).IsAssignableFrom(et) && !et.IsAbstract && et.IsClass && et != typeof(string);
                         var items = new List<object>();
+                        // Where some of the holder's children carry the element's component, only those are elements (the others
+                        // are the holder's own parts).
+                        bool some = holder != null && typeof(Component).IsAssignableFrom(et) && Enumerable.Range(0, holder.childCount).Any(i => holder.GetChild(i).GetComponent(et) != null);
                         if (holder != null && (plain || et == typeof(GameObject) || et == typeof(Sprite) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
                             for (int i = 0; i < holder.childCount; i++)
                             {
                                 GameObject e = holder.GetChild(i).gameObject;
+                                if (some && e.GetComponent(et) == null) continue;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
                                 if (plain) { FillFields(o, e.transform); SetValues(o, e); }
                                 items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
@@ -441,6 +452,10 @@ namespace UnityEngine
                     catch (Exception e) { Debug.LogWarning("Asset " + name + ": " + e.Message); }
                 }
                 so = so ?? ScriptableObject.CreateInstance(t);
+                // As the engine's serializer does, a serialized array or list the file leaves out is empty, never null.
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(so) == null && (f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))))
+                        f.SetValue(so, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
                 so.name = name;
                 return so;
             }
