@@ -196,6 +196,7 @@ namespace GameServer
                 if (t == null) continue;
                 Drop(s, t);
                 TaskProgress(s, Task_Detai_Type.PLAYER_KILL_MONSTER, t.ModelId);
+                MonsterKilled(s, t);
             }
         }
 
