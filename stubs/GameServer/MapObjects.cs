@@ -166,6 +166,7 @@ namespace GameServer
                 if (t == null || t.Type != TypeMonster || t.Dead) continue;
                 int damage = Math.Min(t.Hp, p.Attack);
                 t.Hp -= damage;
+                MonsterHit(s, t, damage);
                 res.hurtResult.Add(new HurtResultInfo { TargetID = t.Id, hurtResult = { new HurtResult { hurtType = 1, hurtValue = damage } }, repel = c.repel });
                 if (t.Dead) dead.Add(new PersonDieInfo { id = t.Id, killId = p.Id });
                 else strikes.Add(t);
