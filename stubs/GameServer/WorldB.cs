@@ -20,6 +20,9 @@ namespace GameServer
         /// <summary>The instance the player is in (0: none), and the map and spot it came from.</summary>
         public int Instance, ReturnMap;
         public Vector3 ReturnSpot;
+        /// <summary>The sky tower's rank award claimed (job 41), and the LianXianLu awards claimed ("type,config id").</summary>
+        public bool BabelAwardClaimed;
+        public readonly HashSet<string> LianXianLuClaimed = new HashSet<string>();
         /// <summary>The damage the player dealt on each map (the damage records; an instance's count starts at its entry).</summary>
         public readonly Dictionary<int, int> MapDamage = new Dictionary<int, int>();
     }
@@ -58,7 +61,8 @@ namespace GameServer
         InstanceRecord Record(Player p, int id)
         {
             InstanceRecord r;
-            if (!p.InstanceRecords.TryGetValue(id, out r)) p.InstanceRecords[id] = r = new InstanceRecord { configId = id };
+            // A sky tower (type 12) record's layer is the floor to climb, the first at the start.
+            if (!p.InstanceRecords.TryGetValue(id, out r)) p.InstanceRecords[id] = r = new InstanceRecord { configId = id, layer = Tables.Row("MapinstanceDef", id)?["type"] == "12" ? 1 : 0 };
             return r;
         }
 
@@ -105,7 +109,7 @@ namespace GameServer
                 InstanceRecord record = Record(p, p.Instance);
                 record.unLock = true;
                 record.star = 3;
-                record.layer = Math.Max(record.layer, 1);
+                record.layer = def["type"] == "12" ? record.layer + 1 : Math.Max(record.layer, 1);
                 foreach (string cell in def["awards"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] c = cell.Split(',');
@@ -114,6 +118,146 @@ namespace GameServer
                 }
                 foreach (var a in Tables.Rows("ActivityDef").Where(a => a["function"].StartsWith("3,") && a["function"].Split(',').Skip(1).Contains(p.Instance.ToString())))
                     ActivityDone(s, Int(a["id"]));
+            }
+            s.Send(res);
+        }
+
+        /// <summary>The sky tower's state (job 41): the floor the player climbs, and the monsters left on its map.</summary>
+        [Answers(MID.BabelBaseInfoReq)]
+        void BabelBaseInfo(Session s, object req)
+        {
+            Player p = s.Player;
+            var tower = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "12");
+            s.Send(new BabelBaseInfoResponse { layer = tower == null ? 0 : Record(p, Int(tower["id"])).layer,
+                remainMonsterCount = p.Instance == 0 ? 0 : MapThings(p.MapId).Count(m => m.Type == TypeMonster && !m.Dead) });
+        }
+
+        /// <summary>The floors the player has cleared in the sky tower (job 41).</summary>
+        int FloorsCleared(Player p)
+        {
+            var tower = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "12");
+            InstanceRecord r;
+            return tower != null && p.InstanceRecords.TryGetValue(Int(tower["id"]), out r) ? r.layer - 1 : 0;
+        }
+
+        /// <summary>The sky tower's ranking (job 41): the players by floors cleared; the rank award (the GlobalDef row of the
+        /// player's rank, as the client reads it) can be claimed (1) once a floor is cleared, and is claimed (2) once.</summary>
+        BabelRankResponse BabelRank(Player p)
+        {
+            var ranked = m_accounts.Values.SelectMany(a => a.Players).Where(o => FloorsCleared(o) > 0).OrderByDescending(FloorsCleared).ToList();
+            var res = new BabelRankResponse { myRank = ranked.IndexOf(p) + 1, status = p.BabelAwardClaimed ? 2 : FloorsCleared(p) > 0 ? 1 : 0 };
+            res.rank.AddRange(ranked.Select(o => new BableStarRankInfo { playerName = o.Name, layer = FloorsCleared(o) }));
+            res.awardCount = TowerTokens(BabelRankAward(res.myRank));
+            return res;
+        }
+
+        /// <summary>The award of a tower rank: GlobalDef 103, 104, 105 for the first three, 106 for 4-10 (UIMapInstanceRankPanel).</summary>
+        static string BabelRankAward(int rank)
+        {
+            int id = rank == 1 ? 103 : rank == 2 ? 104 : rank == 3 ? 105 : rank >= 4 && rank <= 10 ? 106 : 0;
+            return Tables.Row("GlobalDef", id)?["value"] ?? "";
+        }
+
+        /// <summary>The tower tokens (the goods GlobalDef 38 names) of an award "career,goods,count,bind;...".</summary>
+        static int TowerTokens(string award)
+        {
+            string token = Tables.Row("GlobalDef", 38)?["value"];
+            return award.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(',')).Where(c => c.Length > 2 && c[1] == token).Sum(c => Int(c[2]));
+        }
+
+        [Answers(MID.BabelRankReq)]
+        void BabelRankAnswer(Session s, object req)
+        {
+            s.Send(BabelRank(s.Player));
+        }
+
+        /// <summary>Claiming the tower's rank award (job 41): given when it can be claimed; the answer tells the state.</summary>
+        [Answers(MID.ReceiveBabelAwardReq)]
+        void ReceiveBabelAward(Session s, object req)
+        {
+            BabelRankResponse rank = BabelRank(s.Player);
+            if (rank.status == 1)
+            {
+                s.Player.BabelAwardClaimed = true;
+                GiveCareer(s, BabelRankAward(rank.myRank), Goods_Channel.ChannelNone);
+            }
+            s.Send(new ReceiveBabelAwardResponse { status = s.Player.BabelAwardClaimed ? 2 : 0, awardCount = rank.awardCount });
+        }
+
+        /// <summary>A LianXianLu stage (a LianxianluDef row) is finished once its instance is cleared (job 41).</summary>
+        bool StageFinished(Player p, Dictionary<string, string> row)
+        {
+            InstanceRecord r;
+            return p.InstanceRecords.TryGetValue(Int(row["instance_id"]), out r) && r.unLock;
+        }
+
+        /// <summary>An award's state: 0 not reached, 1 to claim, 2 claimed.</summary>
+        static int AwardState(Player p, int type, int configId, bool reached)
+        {
+            return p.LianXianLuClaimed.Contains(type + "," + configId) ? 2 : reached ? 1 : 0;
+        }
+
+        /// <summary>The LianXianLu chapters (job 41): one a map of the LianxianluDef rows, its all-pass award's state.</summary>
+        [Answers(MID.LianXianLuMapInfoReq)]
+        void LianXianLuMaps(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new LianXianLuMapInfoResponse();
+            foreach (var g in Tables.Rows("LianxianluDef").GroupBy(r => Int(r["map_id"])))
+            {
+                int status = AwardState(p, 0, Int(g.First()["id"]), g.All(r => StageFinished(p, r)));
+                res.info.Add(new LianXianLuMapInfo { mapId = g.Key, status = status, hasAward = status == 1 || g.Any(r => AwardState(p, 2, Int(r["id"]), StageFinished(p, r)) == 1) });
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A chapter's three difficulties (job 41): stages finished of all.</summary>
+        [Answers(MID.LianXianLuDifficultyInfoReq)]
+        void LianXianLuDifficulties(Session s, object req)
+        {
+            int map = ((LianXianLuDifficultyInfoRequest)req).mapId;
+            var res = new LianXianLuDifficultyInfoResponse();
+            for (int d = 1; d <= 3; d++)
+            {
+                var rows = Tables.Rows("LianxianluDef").Where(r => Int(r["map_id"]) == map && Int(r["difficulty"]) == d).ToList();
+                res.info.Add(new LianXianLuDifficultyInfo { difficulty = d, allCount = rows.Count, finshCount = rows.Count(r => StageFinished(s.Player, r)),
+                    hasAward = rows.Any(r => AwardState(s.Player, 2, Int(r["id"]), StageFinished(s.Player, r)) == 1) });
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A difficulty's stages (job 41): each stage's first-clear award state, and the difficulty award's.</summary>
+        [Answers(MID.LianXianLuDetailInfoReq)]
+        void LianXianLuDetail(Session s, object req)
+        {
+            var r0 = (LianXianLuDetailInfoRequest)req;
+            Player p = s.Player;
+            var rows = Tables.Rows("LianxianluDef").Where(r => Int(r["map_id"]) == r0.mapId && Int(r["difficulty"]) == r0.difficulty).ToList();
+            var res = new LianXianLuDetailInfoResponse { allCount = rows.Count, finshCount = rows.Count(r => StageFinished(p, r)) };
+            res.info.AddRange(rows.Select(r => new LianXianLuDetailInfo { configId = Int(r["id"]), status = AwardState(p, 2, Int(r["id"]), StageFinished(p, r)) }));
+            if (rows.Count > 0) res.difficultyAwardStatus = AwardState(p, 1, Int(rows[0]["id"]), res.finshCount == rows.Count);
+            s.Send(res);
+        }
+
+        /// <summary>Claiming a LianXianLu award (job 41): type 2 a stage's first-clear award, 1 its difficulty's, 0 its chapter's
+        /// all-pass award; given once it is reached and not yet claimed (result 0), else refused (result 1).</summary>
+        [Answers(MID.LianXianLuGetAwardReq)]
+        void LianXianLuGetAward(Session s, object req)
+        {
+            var r = (LianXianLuGetAwardRequest)req;
+            Player p = s.Player;
+            var row = Tables.Row("LianxianluDef", r.configId);
+            var res = new LianXianLuGetAwardResponse { configId = r.configId, type = r.type, result = 1 };
+            if (row != null)
+            {
+                var scope = Tables.Rows("LianxianluDef").Where(o => o["map_id"] == row["map_id"] && (r.type == 0 || o["difficulty"] == row["difficulty"]) && (r.type != 2 || o["id"] == row["id"]));
+                string award = r.type == 2 ? row["q_first_award"] : r.type == 1 ? row["difficulty_award"] : row["all_award"];
+                if (AwardState(p, r.type, r.configId, scope.All(o => StageFinished(p, o))) == 1)
+                {
+                    p.LianXianLuClaimed.Add(r.type + "," + r.configId);
+                    GiveCareer(s, award, Goods_Channel.ChannelNone);
+                    res.result = 0;
+                }
             }
             s.Send(res);
         }
