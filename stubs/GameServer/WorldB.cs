@@ -34,6 +34,8 @@ namespace GameServer
         {
             Player p = s.Player;
             p.MonsterKills++;
+            var boss = Tables.Rows("World_bossDef").FirstOrDefault(r => Int(r["boss_id"]) == t.ModelId && Int(r["id"]) == t.MapId);
+            if (boss != null) WorldBossKilled(s, t, boss);
             if (p.Instance == 0) return;
             s.Send(Navigation(p.MapId, false));
             if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)) FinishInstance(s, true);
@@ -104,6 +106,7 @@ namespace GameServer
             Player p = s.Player;
             var def = Tables.Row("MapinstanceDef", p.Instance);
             var res = new MapInstanceFinishResponse { modelID = p.Instance, success = success };
+            if (def["type"] == "17") TianMoFinished(s);
             if (success)
             {
                 InstanceRecord record = Record(p, p.Instance);
@@ -260,6 +263,69 @@ namespace GameServer
                 }
             }
             s.Send(res);
+        }
+
+        /// <summary>The last killer (name, line) of each world boss (World_bossDef id).</summary>
+        readonly Dictionary<int, WorldBossKiller> m_worldBossKillers = new Dictionary<int, WorldBossKiller>();
+
+        /// <summary>The world bosses (job 42): each World_bossDef row's boss on its map (the row id): 1 standing, 2 killed (until
+        /// someone enters its map again), its last killer.</summary>
+        [Answers(MID.WorldBossInfoReq)]
+        void WorldBossInfo(Session s, object req)
+        {
+            var res = new WorldBossInfoResponse();
+            foreach (var r in Tables.Rows("World_bossDef"))
+            {
+                int id = Int(r["id"]), bossId = Int(r["boss_id"]);
+                bool killed = MapThings(id).Any(t => t.ModelId == bossId && t.Dead);
+                var state = new WorldBossState { bossId = bossId, state = killed ? 2 : 1, killNum = killed ? 1 : 0, lineNum = 1 };
+                WorldBossKiller killer;
+                if (m_worldBossKillers.TryGetValue(id, out killer)) state.killerInfo.Add(killer);
+                res.boss.Add(state);
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A world boss killed (job 42): its killer is kept; everyone on its map who hurt it gets its participation award.</summary>
+        void WorldBossKilled(Session s, MapThing t, Dictionary<string, string> boss)
+        {
+            m_worldBossKillers[Int(boss["id"])] = new WorldBossKiller { killPlayerName = s.Player.Name, line = s.Player.Line };
+            foreach (Session o in OnMap(t.MapId).Where(o => o.Player.MapDamage.GetValueOrDefault(t.MapId) > 0).ToList())
+            {
+                GiveCareer(o, boss["participation_award"], Goods_Channel.Activity_World_Boss);
+                o.Player.MapDamage.Remove(t.MapId);
+            }
+        }
+
+        /// <summary>The players on the player's map by the damage they dealt there (the TianMo ranking, job 42).</summary>
+        List<ZhengTaoTianMoHurtRankInfo> TianMoRank(Session s)
+        {
+            int map = s.Player.MapId;
+            return OnMap(map).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
+                .Select(o => new ZhengTaoTianMoHurtRankInfo { playerId = o.Id, playerName = o.Name, level = o.Level, demage = o.MapDamage.GetValueOrDefault(map) }).ToList();
+        }
+
+        [Answers(MID.ZhengTaoTianMoRankReq)]
+        void TianMoRankAnswer(Session s, object req)
+        {
+            var res = new ZhengTaoTianMoRankResponse();
+            res.rank.AddRange(TianMoRank(s));
+            s.Send(res);
+        }
+
+        /// <summary>A TianMo instance (type 17) cleared (job 42): the damage ranking ends it, and each ranked player gets the
+        /// Tianmo_rank_awardDef award of its rank.</summary>
+        void TianMoFinished(Session s)
+        {
+            var res = new ZhengTaoTianMoInstanceFinishResponse();
+            res.rank.AddRange(TianMoRank(s));
+            for (int i = 0; i < res.rank.Count; i++)
+            {
+                var award = Tables.Rows("Tianmo_rank_awardDef").FirstOrDefault(r => i + 1 >= Int(r["rank_start"]) && i + 1 <= Int(r["rank_end"]));
+                Session o = m_sessions.FirstOrDefault(x => x.Player != null && x.Player.Id == res.rank[i].playerId);
+                if (award != null && o != null) GiveCareer(o, award["award"], Goods_Channel.ChannelNone);
+            }
+            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
         }
 
         /// <summary>Leaving an instance (job 40): back to the map and spot the player entered it from.</summary>
