@@ -162,7 +162,7 @@ namespace UI
                 // The inner Format builds a template like "{0}<min>{1}<sec>" from the two language
                 // strings, filled with bestTime in seconds: 125 gives 2 and "05".
                 textTimeRecord.text = string.Format(
-                        string.Format("{0}{1}{2}{3}", 0, Helper.GetLanguage(50020007),1, Helper.GetLanguage(50020008)), curBossInfo.bestTime / 60, (curBossInfo.bestTime % 60).ToString("00"));
+                        string.Format("{0}{1}{2}{3}", "{0}", Helper.GetLanguage(50020007), "{1}", Helper.GetLanguage(50020008)), curBossInfo.bestTime / 60, (curBossInfo.bestTime % 60).ToString("00"));
             }
             
             // A ranking of 0 means the guild is not ranked.

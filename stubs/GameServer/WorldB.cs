@@ -23,6 +23,10 @@ namespace GameServer
         /// <summary>The sky tower's rank award claimed (job 41), and the LianXianLu awards claimed ("type,config id").</summary>
         public bool BabelAwardClaimed;
         public readonly HashSet<string> LianXianLuClaimed = new HashSet<string>();
+        /// <summary>The player's guild boss (job 43; kept with the player, no guilds here): 0 not applied, 1 open, 2 killed;
+        /// the seconds its fastest kill took (0: none), and when the player entered its instance.</summary>
+        public int GuildBossStatus, GuildBossBestTime;
+        public long InstanceEntered;
         /// <summary>The damage the player dealt on each map (the damage records; an instance's count starts at its entry).</summary>
         public readonly Dictionary<int, int> MapDamage = new Dictionary<int, int>();
     }
@@ -91,6 +95,7 @@ namespace GameServer
             InstanceRecord record = Record(p, id);
             record.count++;
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            p.InstanceEntered = now;
             s.Send(new EnterMapInstanceResponse { mapInstanceInfo = new MapInstanceInfo { modelID = id, startTime = now, endTime = now + Int(def["exist_time"]),
                 layer = record.layer, count = record.count, state = 1 } });
             int map = Int(def["map_id"]);
@@ -107,6 +112,7 @@ namespace GameServer
             var def = Tables.Row("MapinstanceDef", p.Instance);
             var res = new MapInstanceFinishResponse { modelID = p.Instance, success = success };
             if (def["type"] == "17") TianMoFinished(s);
+            if (def["type"] == "6") GuildBossKilled(s);
             if (success)
             {
                 InstanceRecord record = Record(p, p.Instance);
@@ -326,6 +332,57 @@ namespace GameServer
                 if (award != null && o != null) GiveCareer(o, award["award"], Goods_Channel.ChannelNone);
             }
             foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+        }
+
+        /// <summary>The guild boss of a guild level 1 (GuildbossDef row 1 names it), the one this stand-in offers.</summary>
+        static Dictionary<string, string> GuildBossDef() { return Tables.Row("GuildbossDef", 1); }
+
+        /// <summary>The guild boss's state (job 43): the fastest kill (its player's name: no guild names are kept here), the
+        /// player's rank among the kills, and whether it is open.</summary>
+        [Answers(MID.GuildBossInfoReq)]
+        void GuildBossInfo(Session s, object req)
+        {
+            var killers = m_accounts.Values.SelectMany(a => a.Players).Where(o => o.GuildBossBestTime > 0).OrderBy(o => o.GuildBossBestTime).ToList();
+            var res = new GuildBossInfoResponse { status = s.Player.GuildBossStatus, selfRanking = killers.IndexOf(s.Player) + 1 };
+            if (killers.Count > 0) { res.bestGuildName = killers[0].Name; res.bestTime = killers[0].GuildBossBestTime; }
+            s.Send(res);
+        }
+
+        /// <summary>Applying for the guild boss (job 43): it opens (a killed one opens again).</summary>
+        [Answers(MID.GuildBossApplyReq)]
+        void GuildBossApply(Session s, object req)
+        {
+            if (s.Player.GuildBossStatus != 1) s.Player.GuildBossStatus = 1;
+            s.Send(new GuildBossApplyResponse { status = s.Player.GuildBossStatus });
+        }
+
+        /// <summary>The guild boss's damage (job 43): type 0 and 2 the damage each player dealt in its instance, type 1 that
+        /// damage as a share of the boss's hit points (%).</summary>
+        [Answers(MID.GuildBossDamageReq)]
+        void GuildBossDamage(Session s, object req)
+        {
+            int type = ((GuildBossDamageRequest)req).type;
+            var def = GuildBossDef();
+            var instance = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "6");
+            var boss = def == null ? null : Tables.Row("MonsterDef", Int(def["boss_id"]));
+            var res = new GuildBossDamageResponse { type = type };
+            if (instance != null && boss != null)
+            {
+                int map = Int(instance["map_id"]), hp = Math.Max(1, Int(boss["hp"]));
+                res.records.AddRange(m_accounts.Values.SelectMany(a => a.Players).Where(o => o.MapDamage.GetValueOrDefault(map) > 0).Select(o => new DamageRecord
+                    { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = type == 1 ? o.MapDamage[map] * 100 / hp : o.MapDamage[map] }));
+            }
+            s.Send(res);
+        }
+
+        /// <summary>The guild boss killed in its instance (type 6, job 43): its award ("career,goods,count,bind"), the kill time kept.</summary>
+        void GuildBossKilled(Session s)
+        {
+            Player p = s.Player;
+            int time = (int)Math.Max(1, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - p.InstanceEntered);
+            p.GuildBossStatus = 2;
+            if (p.GuildBossBestTime == 0 || time < p.GuildBossBestTime) p.GuildBossBestTime = time;
+            GiveCareer(s, GuildBossDef()?["award"], Goods_Channel.ChannelNone);
         }
 
         /// <summary>Leaving an instance (job 40): back to the map and spot the player entered it from.</summary>
