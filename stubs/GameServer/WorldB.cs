@@ -1,0 +1,465 @@
+// Stand-in game server: the answers of the world, quest and PvE jobs 39-43 (auto-fight and kill-count practice rewards;
+// map instances and their modes; the sky tower and LianXianLu; the world boss and TianMo; the guild boss). Monsters,
+// hits and deaths are MapObjects.cs's; a kill there reaches MonsterKilled here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ProtoMessage;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        /// <summary>The monsters the player has killed (job 39, the practice rewards count them).</summary>
+        public int MonsterKills;
+        /// <summary>The PracticerewardDef rows claimed.</summary>
+        public readonly HashSet<int> PracticeRewardsClaimed = new HashSet<int>();
+        /// <summary>The player's record of each instance (MapinstanceDef id): challenges used, layer and stars reached,
+        /// unlocked once cleared.</summary>
+        public readonly Dictionary<int, InstanceRecord> InstanceRecords = new Dictionary<int, InstanceRecord>();
+        /// <summary>The instance the player is in (0: none), and the map and spot it came from.</summary>
+        public int Instance, ReturnMap;
+        public Vector3 ReturnSpot;
+        /// <summary>The sky tower's rank award claimed (job 41), and the LianXianLu awards claimed ("type,config id").</summary>
+        public bool BabelAwardClaimed;
+        public readonly HashSet<string> LianXianLuClaimed = new HashSet<string>();
+        /// <summary>The player's guild boss (job 43; kept with the player, no guilds here): 0 not applied, 1 open, 2 killed;
+        /// the seconds its fastest kill took (0: none), and when the player entered its instance.</summary>
+        public int GuildBossStatus, GuildBossBestTime;
+        public long InstanceEntered;
+        /// <summary>The damage the player dealt on each map (the damage records; an instance's count starts at its entry).</summary>
+        public readonly Dictionary<int, int> MapDamage = new Dictionary<int, int>();
+    }
+
+    public partial class World
+    {
+        /// <summary>A monster the player killed (MapObjects.Die).</summary>
+        void MonsterKilled(Session s, MapThing t)
+        {
+            Player p = s.Player;
+            p.MonsterKills++;
+            var boss = Tables.Rows("World_bossDef").FirstOrDefault(r => Int(r["boss_id"]) == t.ModelId && Int(r["id"]) == t.MapId);
+            if (boss != null) WorldBossKilled(s, t, boss);
+            if (p.Instance == 0) return;
+            s.Send(Navigation(p.MapId, false));
+            if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)) FinishInstance(s, true);
+        }
+
+        /// <summary>An instance's goals (jobs 40-43): each monster of its map, how many of them are dead (state 1 under way,
+        /// 2 done); on entry all of them stand again.</summary>
+        MapInstanceNavigationResponse Navigation(int map, bool entry)
+        {
+            var res = new MapInstanceNavigationResponse();
+            foreach (var g in MapThings(map).Where(m => m.Type == TypeMonster).GroupBy(m => m.ModelId))
+            {
+                int dead = entry ? 0 : g.Count(m => m.Dead);
+                res.progress.Add(new ConditionInfo { key = g.Key, value = g.Count(), curValue = dead, state = dead == g.Count() ? 2 : 1 });
+            }
+            return res;
+        }
+
+        /// <summary>A hit the player dealt to a monster (MapObjects.CountHurt).</summary>
+        void MonsterHit(Session s, MapThing t, int damage)
+        {
+            s.Player.MapDamage[t.MapId] = s.Player.MapDamage.GetValueOrDefault(t.MapId) + damage;
+        }
+
+        InstanceRecord Record(Player p, int id)
+        {
+            InstanceRecord r;
+            // A sky tower (type 12) record's layer is the floor to climb, the first at the start.
+            if (!p.InstanceRecords.TryGetValue(id, out r)) p.InstanceRecords[id] = r = new InstanceRecord { configId = id, layer = Tables.Row("MapinstanceDef", id)?["type"] == "12" ? 1 : 0 };
+            return r;
+        }
+
+        /// <summary>The player's instance records (job 40): one for each MapinstanceDef row.</summary>
+        [Answers(MID.MapInstanceRecordsReq)]
+        void InstanceRecords(Session s, object req)
+        {
+            var res = new MapInstanceRecordsResponse();
+            res.records.AddRange(Tables.Rows("MapinstanceDef").Select(r => Record(s.Player, Int(r["id"]))));
+            s.Send(res);
+        }
+
+        /// <summary>Entering an instance (job 40): the player is told the instance (its time runs exist_time seconds) and
+        /// moves to its map; a challenge is used. It comes back where it left from.</summary>
+        [Answers(MID.EnterMapInstanceReq)]
+        void EnterInstance(Session s, object req)
+        {
+            int id = ((EnterMapInstanceRequest)req).modelID;
+            var def = Tables.Row("MapinstanceDef", id);
+            Player p = s.Player;
+            if (def == null) return;
+            if (p.Instance == 0) { p.ReturnMap = p.MapId; p.ReturnSpot = new Vector3 { x = p.X, y = p.Y, z = p.Z }; }
+            p.Instance = id;
+            InstanceRecord record = Record(p, id);
+            record.count++;
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            p.InstanceEntered = now;
+            s.Send(new EnterMapInstanceResponse { mapInstanceInfo = new MapInstanceInfo { modelID = id, startTime = now, endTime = now + Int(def["exist_time"]),
+                layer = record.layer, count = record.count, state = 1 } });
+            int map = Int(def["map_id"]);
+            p.MapDamage.Remove(map);
+            s.Send(Navigation(map, true));
+            MoveToMap(s, map, PortalBorn(map, 0), 1);
+        }
+
+        /// <summary>An instance is over (job 40): cleared, its awards ("goods,count;...") are given and shown, and it is unlocked
+        /// (its stars, its layer); the activity that lists it counts one more time.</summary>
+        void FinishInstance(Session s, bool success)
+        {
+            Player p = s.Player;
+            var def = Tables.Row("MapinstanceDef", p.Instance);
+            var res = new MapInstanceFinishResponse { modelID = p.Instance, success = success };
+            if (def["type"] == "17") TianMoFinished(s);
+            if (def["type"] == "6") GuildBossKilled(s);
+            if (success)
+            {
+                InstanceRecord record = Record(p, p.Instance);
+                record.unLock = true;
+                record.star = 3;
+                record.layer = def["type"] == "12" ? record.layer + 1 : Math.Max(record.layer, 1);
+                foreach (string cell in def["awards"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] c = cell.Split(',');
+                    Give(s, int.Parse(c[0]), long.Parse(c[1]), Goods_Channel.ChannelNone);
+                    res.rewardRecords.Add(new RewardRecord { modelid = int.Parse(c[0]), num = int.Parse(c[1]) });
+                }
+                foreach (var a in Tables.Rows("ActivityDef").Where(a => a["function"].StartsWith("3,") && a["function"].Split(',').Skip(1).Contains(p.Instance.ToString())))
+                    ActivityDone(s, Int(a["id"]));
+            }
+            s.Send(res);
+        }
+
+        /// <summary>The sky tower's state (job 41): the floor the player climbs, and the monsters left on its map.</summary>
+        [Answers(MID.BabelBaseInfoReq)]
+        void BabelBaseInfo(Session s, object req)
+        {
+            Player p = s.Player;
+            var tower = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "12");
+            s.Send(new BabelBaseInfoResponse { layer = tower == null ? 0 : Record(p, Int(tower["id"])).layer,
+                remainMonsterCount = p.Instance == 0 ? 0 : MapThings(p.MapId).Count(m => m.Type == TypeMonster && !m.Dead) });
+        }
+
+        /// <summary>The floors the player has cleared in the sky tower (job 41).</summary>
+        int FloorsCleared(Player p)
+        {
+            var tower = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "12");
+            InstanceRecord r;
+            return tower != null && p.InstanceRecords.TryGetValue(Int(tower["id"]), out r) ? r.layer - 1 : 0;
+        }
+
+        /// <summary>The sky tower's ranking (job 41): the players by floors cleared; the rank award (the GlobalDef row of the
+        /// player's rank, as the client reads it) can be claimed (1) once a floor is cleared, and is claimed (2) once.</summary>
+        BabelRankResponse BabelRank(Player p)
+        {
+            var ranked = m_accounts.Values.SelectMany(a => a.Players).Where(o => FloorsCleared(o) > 0).OrderByDescending(FloorsCleared).ToList();
+            var res = new BabelRankResponse { myRank = ranked.IndexOf(p) + 1, status = p.BabelAwardClaimed ? 2 : FloorsCleared(p) > 0 ? 1 : 0 };
+            res.rank.AddRange(ranked.Select(o => new BableStarRankInfo { playerName = o.Name, layer = FloorsCleared(o) }));
+            res.awardCount = TowerTokens(BabelRankAward(res.myRank));
+            return res;
+        }
+
+        /// <summary>The award of a tower rank: GlobalDef 103, 104, 105 for the first three, 106 for 4-10 (UIMapInstanceRankPanel).</summary>
+        static string BabelRankAward(int rank)
+        {
+            int id = rank == 1 ? 103 : rank == 2 ? 104 : rank == 3 ? 105 : rank >= 4 && rank <= 10 ? 106 : 0;
+            return Tables.Row("GlobalDef", id)?["value"] ?? "";
+        }
+
+        /// <summary>The tower tokens (the goods GlobalDef 38 names) of an award "career,goods,count,bind;...".</summary>
+        static int TowerTokens(string award)
+        {
+            string token = Tables.Row("GlobalDef", 38)?["value"];
+            return award.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(',')).Where(c => c.Length > 2 && c[1] == token).Sum(c => Int(c[2]));
+        }
+
+        [Answers(MID.BabelRankReq)]
+        void BabelRankAnswer(Session s, object req)
+        {
+            s.Send(BabelRank(s.Player));
+        }
+
+        /// <summary>Claiming the tower's rank award (job 41): given when it can be claimed; the answer tells the state.</summary>
+        [Answers(MID.ReceiveBabelAwardReq)]
+        void ReceiveBabelAward(Session s, object req)
+        {
+            BabelRankResponse rank = BabelRank(s.Player);
+            if (rank.status == 1)
+            {
+                s.Player.BabelAwardClaimed = true;
+                GiveCareer(s, BabelRankAward(rank.myRank), Goods_Channel.ChannelNone);
+            }
+            s.Send(new ReceiveBabelAwardResponse { status = s.Player.BabelAwardClaimed ? 2 : 0, awardCount = rank.awardCount });
+        }
+
+        /// <summary>A LianXianLu stage (a LianxianluDef row) is finished once its instance is cleared (job 41).</summary>
+        bool StageFinished(Player p, Dictionary<string, string> row)
+        {
+            InstanceRecord r;
+            return p.InstanceRecords.TryGetValue(Int(row["instance_id"]), out r) && r.unLock;
+        }
+
+        /// <summary>An award's state: 0 not reached, 1 to claim, 2 claimed.</summary>
+        static int AwardState(Player p, int type, int configId, bool reached)
+        {
+            return p.LianXianLuClaimed.Contains(type + "," + configId) ? 2 : reached ? 1 : 0;
+        }
+
+        /// <summary>The LianXianLu chapters (job 41): one a map of the LianxianluDef rows, its all-pass award's state.</summary>
+        [Answers(MID.LianXianLuMapInfoReq)]
+        void LianXianLuMaps(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new LianXianLuMapInfoResponse();
+            foreach (var g in Tables.Rows("LianxianluDef").GroupBy(r => Int(r["map_id"])))
+            {
+                int status = AwardState(p, 0, Int(g.First()["id"]), g.All(r => StageFinished(p, r)));
+                res.info.Add(new LianXianLuMapInfo { mapId = g.Key, status = status, hasAward = status == 1 || g.Any(r => AwardState(p, 2, Int(r["id"]), StageFinished(p, r)) == 1) });
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A chapter's three difficulties (job 41): stages finished of all.</summary>
+        [Answers(MID.LianXianLuDifficultyInfoReq)]
+        void LianXianLuDifficulties(Session s, object req)
+        {
+            int map = ((LianXianLuDifficultyInfoRequest)req).mapId;
+            var res = new LianXianLuDifficultyInfoResponse();
+            for (int d = 1; d <= 3; d++)
+            {
+                var rows = Tables.Rows("LianxianluDef").Where(r => Int(r["map_id"]) == map && Int(r["difficulty"]) == d).ToList();
+                res.info.Add(new LianXianLuDifficultyInfo { difficulty = d, allCount = rows.Count, finshCount = rows.Count(r => StageFinished(s.Player, r)),
+                    hasAward = rows.Any(r => AwardState(s.Player, 2, Int(r["id"]), StageFinished(s.Player, r)) == 1) });
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A difficulty's stages (job 41): each stage's first-clear award state, and the difficulty award's.</summary>
+        [Answers(MID.LianXianLuDetailInfoReq)]
+        void LianXianLuDetail(Session s, object req)
+        {
+            var r0 = (LianXianLuDetailInfoRequest)req;
+            Player p = s.Player;
+            var rows = Tables.Rows("LianxianluDef").Where(r => Int(r["map_id"]) == r0.mapId && Int(r["difficulty"]) == r0.difficulty).ToList();
+            var res = new LianXianLuDetailInfoResponse { allCount = rows.Count, finshCount = rows.Count(r => StageFinished(p, r)) };
+            res.info.AddRange(rows.Select(r => new LianXianLuDetailInfo { configId = Int(r["id"]), status = AwardState(p, 2, Int(r["id"]), StageFinished(p, r)) }));
+            if (rows.Count > 0) res.difficultyAwardStatus = AwardState(p, 1, Int(rows[0]["id"]), res.finshCount == rows.Count);
+            s.Send(res);
+        }
+
+        /// <summary>Claiming a LianXianLu award (job 41): type 2 a stage's first-clear award, 1 its difficulty's, 0 its chapter's
+        /// all-pass award; given once it is reached and not yet claimed (result 0), else refused (result 1).</summary>
+        [Answers(MID.LianXianLuGetAwardReq)]
+        void LianXianLuGetAward(Session s, object req)
+        {
+            var r = (LianXianLuGetAwardRequest)req;
+            Player p = s.Player;
+            var row = Tables.Row("LianxianluDef", r.configId);
+            var res = new LianXianLuGetAwardResponse { configId = r.configId, type = r.type, result = 1 };
+            if (row != null)
+            {
+                var scope = Tables.Rows("LianxianluDef").Where(o => o["map_id"] == row["map_id"] && (r.type == 0 || o["difficulty"] == row["difficulty"]) && (r.type != 2 || o["id"] == row["id"]));
+                string award = r.type == 2 ? row["q_first_award"] : r.type == 1 ? row["difficulty_award"] : row["all_award"];
+                if (AwardState(p, r.type, r.configId, scope.All(o => StageFinished(p, o))) == 1)
+                {
+                    p.LianXianLuClaimed.Add(r.type + "," + r.configId);
+                    GiveCareer(s, award, Goods_Channel.ChannelNone);
+                    res.result = 0;
+                }
+            }
+            s.Send(res);
+        }
+
+        /// <summary>The last killer (name, line) of each world boss (World_bossDef id).</summary>
+        readonly Dictionary<int, WorldBossKiller> m_worldBossKillers = new Dictionary<int, WorldBossKiller>();
+
+        /// <summary>The world bosses (job 42): each World_bossDef row's boss on its map (the row id): 1 standing, 2 killed (until
+        /// someone enters its map again), its last killer.</summary>
+        [Answers(MID.WorldBossInfoReq)]
+        void WorldBossInfo(Session s, object req)
+        {
+            var res = new WorldBossInfoResponse();
+            foreach (var r in Tables.Rows("World_bossDef"))
+            {
+                int id = Int(r["id"]), bossId = Int(r["boss_id"]);
+                bool killed = MapThings(id).Any(t => t.ModelId == bossId && t.Dead);
+                var state = new WorldBossState { bossId = bossId, state = killed ? 2 : 1, killNum = killed ? 1 : 0, lineNum = 1 };
+                WorldBossKiller killer;
+                if (m_worldBossKillers.TryGetValue(id, out killer)) state.killerInfo.Add(killer);
+                res.boss.Add(state);
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A world boss killed (job 42): its killer is kept; everyone on its map who hurt it gets its participation award.</summary>
+        void WorldBossKilled(Session s, MapThing t, Dictionary<string, string> boss)
+        {
+            m_worldBossKillers[Int(boss["id"])] = new WorldBossKiller { killPlayerName = s.Player.Name, line = s.Player.Line };
+            foreach (Session o in OnMap(t.MapId).Where(o => o.Player.MapDamage.GetValueOrDefault(t.MapId) > 0).ToList())
+            {
+                GiveCareer(o, boss["participation_award"], Goods_Channel.Activity_World_Boss);
+                o.Player.MapDamage.Remove(t.MapId);
+            }
+        }
+
+        /// <summary>The players on the player's map by the damage they dealt there (the TianMo ranking, job 42).</summary>
+        List<ZhengTaoTianMoHurtRankInfo> TianMoRank(Session s)
+        {
+            int map = s.Player.MapId;
+            return OnMap(map).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
+                .Select(o => new ZhengTaoTianMoHurtRankInfo { playerId = o.Id, playerName = o.Name, level = o.Level, demage = o.MapDamage.GetValueOrDefault(map) }).ToList();
+        }
+
+        [Answers(MID.ZhengTaoTianMoRankReq)]
+        void TianMoRankAnswer(Session s, object req)
+        {
+            var res = new ZhengTaoTianMoRankResponse();
+            res.rank.AddRange(TianMoRank(s));
+            s.Send(res);
+        }
+
+        /// <summary>A TianMo instance (type 17) cleared (job 42): the damage ranking ends it, and each ranked player gets the
+        /// Tianmo_rank_awardDef award of its rank.</summary>
+        void TianMoFinished(Session s)
+        {
+            var res = new ZhengTaoTianMoInstanceFinishResponse();
+            res.rank.AddRange(TianMoRank(s));
+            for (int i = 0; i < res.rank.Count; i++)
+            {
+                var award = Tables.Rows("Tianmo_rank_awardDef").FirstOrDefault(r => i + 1 >= Int(r["rank_start"]) && i + 1 <= Int(r["rank_end"]));
+                Session o = m_sessions.FirstOrDefault(x => x.Player != null && x.Player.Id == res.rank[i].playerId);
+                if (award != null && o != null) GiveCareer(o, award["award"], Goods_Channel.ChannelNone);
+            }
+            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+        }
+
+        /// <summary>The guild boss of a guild level 1 (GuildbossDef row 1 names it), the one this stand-in offers.</summary>
+        static Dictionary<string, string> GuildBossDef() { return Tables.Row("GuildbossDef", 1); }
+
+        /// <summary>The guild boss's state (job 43): the fastest kill (its player's name: no guild names are kept here), the
+        /// player's rank among the kills, and whether it is open.</summary>
+        [Answers(MID.GuildBossInfoReq)]
+        void GuildBossInfo(Session s, object req)
+        {
+            var killers = m_accounts.Values.SelectMany(a => a.Players).Where(o => o.GuildBossBestTime > 0).OrderBy(o => o.GuildBossBestTime).ToList();
+            var res = new GuildBossInfoResponse { status = s.Player.GuildBossStatus, selfRanking = killers.IndexOf(s.Player) + 1 };
+            if (killers.Count > 0) { res.bestGuildName = killers[0].Name; res.bestTime = killers[0].GuildBossBestTime; }
+            s.Send(res);
+        }
+
+        /// <summary>Applying for the guild boss (job 43): it opens (a killed one opens again).</summary>
+        [Answers(MID.GuildBossApplyReq)]
+        void GuildBossApply(Session s, object req)
+        {
+            if (s.Player.GuildBossStatus != 1) s.Player.GuildBossStatus = 1;
+            s.Send(new GuildBossApplyResponse { status = s.Player.GuildBossStatus });
+        }
+
+        /// <summary>The guild boss's damage (job 43): type 0 and 2 the damage each player dealt in its instance, type 1 that
+        /// damage as a share of the boss's hit points (%).</summary>
+        [Answers(MID.GuildBossDamageReq)]
+        void GuildBossDamage(Session s, object req)
+        {
+            int type = ((GuildBossDamageRequest)req).type;
+            var def = GuildBossDef();
+            var instance = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "6");
+            var boss = def == null ? null : Tables.Row("MonsterDef", Int(def["boss_id"]));
+            var res = new GuildBossDamageResponse { type = type };
+            if (instance != null && boss != null)
+            {
+                int map = Int(instance["map_id"]), hp = Math.Max(1, Int(boss["hp"]));
+                res.records.AddRange(m_accounts.Values.SelectMany(a => a.Players).Where(o => o.MapDamage.GetValueOrDefault(map) > 0).Select(o => new DamageRecord
+                    { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = type == 1 ? o.MapDamage[map] * 100 / hp : o.MapDamage[map] }));
+            }
+            s.Send(res);
+        }
+
+        /// <summary>The guild boss killed in its instance (type 6, job 43): its award ("career,goods,count,bind"), the kill time kept.</summary>
+        void GuildBossKilled(Session s)
+        {
+            Player p = s.Player;
+            int time = (int)Math.Max(1, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - p.InstanceEntered);
+            p.GuildBossStatus = 2;
+            if (p.GuildBossBestTime == 0 || time < p.GuildBossBestTime) p.GuildBossBestTime = time;
+            GiveCareer(s, GuildBossDef()?["award"], Goods_Channel.ChannelNone);
+        }
+
+        /// <summary>Leaving an instance (job 40): back to the map and spot the player entered it from.</summary>
+        [Answers(MID.QuitMapInstanceReq)]
+        void QuitInstance(Session s, object req)
+        {
+            Player p = s.Player;
+            if (p.Instance == 0) return;
+            p.Instance = 0;
+            s.Send(new QuitMapInstanceResponse());
+            MoveToMap(s, p.ReturnMap, p.ReturnSpot, 1);
+        }
+
+        /// <summary>The damage records of the player's map (jobs 40, 42): the players there, by the damage they dealt.</summary>
+        [Answers(MID.MapInstanceDamageRecordReq)]
+        void DamageRecords(Session s, object req)
+        {
+            var res = new MapInstanceDamageRecordResponse();
+            int map = s.Player.MapId;
+            res.damageRecords.AddRange(OnMap(map).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
+                .Select(o => new DamageRecord { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = o.MapDamage.GetValueOrDefault(map) }));
+            s.Send(res);
+        }
+
+        /// <summary>Sweeping a cleared instance (job 40): its Wipe_outDef cost is taken, a challenge used and the instance's
+        /// awards given (the client learns them from its bag).</summary>
+        [Answers(MID.WipeOutReq)]
+        void WipeOut(Session s, object req)
+        {
+            var row = Tables.Row("Wipe_outDef", ((WipeOutRequest)req).id);
+            var def = row == null ? null : Tables.Row("MapinstanceDef", Int(row["modelid"]));
+            if (def == null || !Record(s.Player, Int(def["id"])).unLock || !TakeAll(s, row["costs"])) return;
+            Record(s.Player, Int(def["id"])).count++;
+            GiveAll(s, def["awards"]);
+        }
+
+        /// <summary>The kill-count rewards (job 39): each PracticerewardDef row, 0 while the kills fall short of its number,
+        /// 1 once reached, 2 once claimed.</summary>
+        [Answers(MID.ReqPracticeReward)]
+        void PracticeRewards(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new ResPracticeRewardMessage { killMonsterNum = p.MonsterKills };
+            foreach (var r in Tables.Rows("PracticerewardDef"))
+            {
+                int id = Int(r["id"]);
+                res.pr.Add(new PracticeReward { modelId = id, getState = p.PracticeRewardsClaimed.Contains(id) ? 2 : p.MonsterKills >= Int(r["killMonsterNum"]) ? 1 : 0 });
+            }
+            s.Send(res);
+        }
+
+        /// <summary>Claiming a kill-count reward (job 39): its "career,goods,count;..." award for the player's career.</summary>
+        [Answers(MID.ReqGetReward)]
+        void PracticeRewardClaim(Session s, object req)
+        {
+            int id = ((ReqGetRewardMessage)req).modelId;
+            var row = Tables.Row("PracticerewardDef", id);
+            Player p = s.Player;
+            if (row == null || p.PracticeRewardsClaimed.Contains(id) || p.MonsterKills < Int(row["killMonsterNum"])) return;
+            p.PracticeRewardsClaimed.Add(id);
+            var res = new ResGetRewardMessage { modelId = id };
+            foreach (ItemAttribute item in GiveCareer(s, row["award"], Goods_Channel.ChannelNone)) res.item.Add(item);
+            s.Send(res);
+        }
+
+        /// <summary>Grants the cells "career,goods,count;..." of the player's career (0: every career); the bag items given.</summary>
+        List<ItemAttribute> GiveCareer(Session s, string cells, Goods_Channel channel)
+        {
+            var given = new List<ItemAttribute>();
+            foreach (string cell in (cells ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] c = cell.Split(',');
+                if (c.Length < 3 || (c[0] != "0" && c[0] != s.Player.Job.ToString())) continue;
+                ItemAttribute item = Give(s, int.Parse(c[1]), long.Parse(c[2]), channel);
+                if (item != null) given.Add(item);
+            }
+            return given;
+        }
+    }
+}
