@@ -314,6 +314,7 @@ namespace GameServer
             var others = m_sessions.Where(o => o != s && o.Player != null && o.Player.InMap && o.Player.MapId == s.Player.MapId).ToList();
             if (others.Count > 0) s.Send(MapObjects(others.Select(o => o.Player)));
             foreach (Session o in others) o.Send(MapObjects(new[] { s.Player }));
+            BattleMapLoaded(s);
         }
 
         static object MapObjects(IEnumerable<Player> players)

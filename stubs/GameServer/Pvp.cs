@@ -1,0 +1,237 @@
+// Stand-in game server: the answers of the PvP and ranking jobs 44-48: the arena (a ladder of the players and the robots
+// this server holds; a challenge is decided by the two sides' power), the battlefields (tasks, score, segments, result),
+// the flag battle, guild battles and war declarations, the rankings and worship. Battle maps are entered and left
+// through WorldA's travel; rewards go through Give.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ProtoMessage;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        /// <summary>The power a fight is decided by (no attribute formulas in this stand-in: level and attack).</summary>
+        public int Power { get { return Level * 500 + Attack * 10; } }
+        // Job 44: the day the arena counts for, challenges used and wins that day, the best rank, the reports, the
+        // rank rewards claimed.
+        public DateTime ArenaDay;
+        public int ArenaUsed, ArenaWins, ArenaTopRank;
+        public long ArenaOpponent;
+        public readonly List<BattlefieldReport> ArenaReports = new List<BattlefieldReport>();
+        public readonly HashSet<int> ArenaClaimed = new HashSet<int>();
+        // Jobs 44-47: the battle the player is in (BattleDef id, 0: none), and where it stood before it.
+        public int BattleId;
+        public int BattleReturnMap;
+        public Vector3 BattleReturnPos;
+    }
+
+    /// <summary>One on the arena ladder: a player, or a robot of this server.</summary>
+    public class ArenaFighter
+    {
+        public long Id;
+        public string Name;
+        public int Level, Job, Sex, RobotPower;
+        public Player Player;
+        public int Power { get { return Player != null ? Player.Power : RobotPower; } }
+    }
+
+    public partial class World
+    {
+        // The arena's BattleDef row (its type, Single_Arena) and the robots that hold the ladder first: name, level,
+        // career, sex, power (warriors: the model the art stand-ins hold).
+        const int ArenaBattle = 7;
+        const int ErrorPvpAlreadyClaimed = 130001, ErrorPvpNotReached = 130002, ErrorPvpNoChallenges = 130003;
+        static readonly object[][] ArenaRobots =
+        {
+            new object[] { "Iron Warden", 30, 1, 0, 4000 }, new object[] { "Jade Blade", 20, 1, 0, 3000 }, new object[] { "Cloud Monk", 12, 1, 0, 2000 },
+            new object[] { "Reed Archer", 6, 1, 0, 1200 }, new object[] { "Straw Dummy", 1, 1, 0, 800 },
+        };
+        List<ArenaFighter> m_arena;
+
+        /// <summary>The ladder, best first: the robots, then each player in the order it first came to the arena.</summary>
+        List<ArenaFighter> Arena(Player p)
+        {
+            if (m_arena == null)
+            {
+                m_arena = new List<ArenaFighter>();
+                foreach (object[] r in ArenaRobots)
+                    m_arena.Add(new ArenaFighter { Id = 130001 + m_arena.Count, Name = (string)r[0], Level = (int)r[1], Job = (int)r[2], Sex = (int)r[3], RobotPower = (int)r[4] });
+            }
+            if (p != null && !m_arena.Any(f => f.Player == p)) m_arena.Add(new ArenaFighter { Id = p.Id, Player = p });
+            return m_arena;
+        }
+
+        int ArenaRank(Player p)
+        {
+            return Arena(p).FindIndex(f => f.Player == p) + 1;
+        }
+
+        /// <summary>A new day gives the player its challenges again.</summary>
+        void ArenaDay(Player p)
+        {
+            if (p.ArenaDay == DateTime.Today) return;
+            p.ArenaDay = DateTime.Today;
+            p.ArenaUsed = p.ArenaWins = 0;
+        }
+
+        [Answers(MID.ArenaInfoReq)]
+        void ArenaInfo(Session s, object req)
+        {
+            Player p = s.Player;
+            ArenaDay(p);
+            int rank = ArenaRank(p);
+            if (p.ArenaTopRank == 0 || rank < p.ArenaTopRank) p.ArenaTopRank = rank;
+            var res = new ArenaInfoResponse { oneMaxCount = Int(Tables.Row("BattleDef", ArenaBattle)["challenge_max_count"]), oneCurrentRank = rank, oneTopRank = p.ArenaTopRank };
+            res.oneRemainCount = Math.Max(0, res.oneMaxCount - p.ArenaUsed);
+            // The win-count chests of the day: reached (1) once the day's wins come to their count.
+            foreach (var r in Tables.Rows("Battle_flag_box_awardDef").Where(r => Tables.Row("Arena_awardDef", Int(r["id"])) != null))
+                res.awardInfo.Add(new IntegralAwardInfo { configId = Int(r["id"]), status = p.ArenaWins >= Int(r["victory_count"]) ? 1 : 0 });
+            s.Send(res);
+        }
+
+        /// <summary>Those the player may challenge: the four just above it on the ladder (below it when it leads).</summary>
+        [Answers(MID.ArenaOneChallengePlayersReq)]
+        void ArenaChallengers(Session s, object req)
+        {
+            var ladder = Arena(s.Player);
+            int index = ArenaRank(s.Player) - 1;
+            var res = new ArenaOneChallengePlayersResponse();
+            var near = index > 0 ? Enumerable.Range(Math.Max(0, index - 4), Math.Min(4, index)) : Enumerable.Range(1, Math.Min(4, ladder.Count - 1));
+            foreach (int i in near)
+            {
+                ArenaFighter f = ladder[i];
+                Player o = f.Player;
+                res.player.Add(new ArenaOneChallengePlayer { id = f.Id, name = o != null ? o.Name : f.Name, level = o != null ? o.Level : f.Level, job = o != null ? o.Job : f.Job,
+                    sex = o != null ? o.Sex : f.Sex, fight = f.Power, rank = i + 1 });
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A challenge (job 44): it uses one of the day's challenges and takes the player to the arena map; there the
+        /// stronger side wins (see ArenaFight). None left is refused.</summary>
+        [Answers(MID.ArenaOneEnterReq)]
+        void ArenaEnter(Session s, object req)
+        {
+            var r = (ArenaOneEnterRequest)req;
+            Player p = s.Player;
+            ArenaDay(p);
+            ArenaFighter target = Arena(p).FirstOrDefault(f => f.Id == r.id);
+            if (target == null || target.Player == p) { Error(s, ErrorNoSuchPlayer); return; }
+            if (p.ArenaUsed >= Int(Tables.Row("BattleDef", ArenaBattle)["challenge_max_count"])) { Error(s, ErrorPvpNoChallenges); return; }
+            p.ArenaUsed++;
+            p.ArenaOpponent = target.Id;
+            EnterBattle(s, ArenaBattle, 1);
+        }
+
+        /// <summary>Into a battle (BattleDef id): the client learns the battle and its side, then travels to the battle's
+        /// map; where the player stood is kept for the way back.</summary>
+        void EnterBattle(Session s, int battleId, int side)
+        {
+            Player p = s.Player;
+            var def = Tables.Row("BattleDef", battleId);
+            if (p.BattleId == 0) { p.BattleReturnMap = p.MapId; p.BattleReturnPos = new Vector3 { x = p.X, y = p.Y, z = p.Z }; }
+            p.BattleId = battleId;
+            int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            s.Send(new EnterBattleResponse { teamSide = side, battleInfo = new BattleInfo { configId = battleId, createTime = now, startTime = now,
+                endTime = now + (Int(def["wait_time"]) + Int(def["exist_time"])) / 1000 } });
+            int map = Int(def["map_id"]);
+            MoveToMap(s, map, PortalBorn(map, 0), 1);
+        }
+
+        /// <summary>Out of the battle, back where the player stood before it.</summary>
+        void LeaveBattle(Session s)
+        {
+            Player p = s.Player;
+            if (p.BattleId == 0) return;
+            p.BattleId = 0;
+            MoveToMap(s, p.BattleReturnMap, p.BattleReturnPos, 1);
+        }
+
+        [Answers(MID.QuitBattleReq)]
+        void QuitBattle(Session s, object req)
+        {
+            s.Send(new QuitBattleResponse());
+            LeaveBattle(s);
+        }
+
+        /// <summary>What a battle does once the player has loaded its map (World.EnterMapLoaded): the arena fight.</summary>
+        void BattleMapLoaded(Session s)
+        {
+            if (s.Player.BattleId == ArenaBattle && s.Player.MapId == Int(Tables.Row("BattleDef", ArenaBattle)["map_id"])) ArenaFight(s);
+        }
+
+        /// <summary>The arena fight: after the count-in the side with more power wins; a winner placed below its opponent
+        /// takes its place. Both sides get a report; the result shows for the battle's result time, then the player is
+        /// sent back.</summary>
+        void ArenaFight(Session s)
+        {
+            Player p = s.Player;
+            PvpLater(3000, s, () =>
+            {
+                var ladder = Arena(p);
+                ArenaFighter me = ladder.First(f => f.Player == p), foe = ladder.FirstOrDefault(f => f.Id == p.ArenaOpponent);
+                if (foe == null || p.BattleId != ArenaBattle) return;
+                bool win = me.Power > foe.Power;
+                int mine = ladder.IndexOf(me), theirs = ladder.IndexOf(foe);
+                if (win && theirs < mine) { ladder[theirs] = me; ladder[mine] = foe; }
+                int rank = ladder.IndexOf(me) + 1;
+                if (win) p.ArenaWins++;
+                if (rank < p.ArenaTopRank || p.ArenaTopRank == 0) p.ArenaTopRank = rank;
+                int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                p.ArenaReports.Insert(0, new BattlefieldReport { type = win ? 1 : 2, challengeTime = now, name = foe.Player != null ? foe.Player.Name : foe.Name, rank = rank });
+                if (foe.Player != null)
+                    foe.Player.ArenaReports.Insert(0, new BattlefieldReport { type = win ? 4 : 3, challengeTime = now, name = p.Name, rank = ladder.IndexOf(foe) + 1 });
+                GiveReward(s, Tables.Rows("Arena_awardDef").FirstOrDefault(r => Int(r["type"]) == (win ? 4 : 5))?["award"]);
+                s.Send(new ArenaOneResultResponse { victory = win, rank = rank });
+                PvpLater(Int(Tables.Row("BattleDef", ArenaBattle)["result_show_time"]), s, () => { if (p.BattleId == ArenaBattle) LeaveBattle(s); });
+            });
+        }
+
+        /// <summary>Runs an answer later (a fight's time), while the session is still on.</summary>
+        void PvpLater(int ms, Session s, Action act)
+        {
+            System.Threading.Tasks.Task.Delay(ms).ContinueWith(_ => { lock (this) if (m_sessions.Contains(s) && s.Player != null) act(); });
+        }
+
+        [Answers(MID.ArenaOneBattlefieldReportReq)]
+        void ArenaReports(Session s, object req)
+        {
+            var res = new ArenaOneBattlefieldReportResponse();
+            res.report.AddRange(s.Player.ArenaReports.Take(20));
+            s.Send(res);
+        }
+
+        /// <summary>The rank rewards (Arena_awardDef types 2, daily by the current rank, and 3, by the best rank): 0 rank not
+        /// reached, 1 to claim, 2 claimed (as the battle reward lists read them).</summary>
+        [Answers(MID.ArenaOneCarerrRankReq)]
+        void ArenaRankRewards(Session s, object req)
+        {
+            var res = new ArenaOneCarerrRankResponse();
+            foreach (var r in Tables.Rows("Arena_awardDef").Where(r => r["type"] == "2" || r["type"] == "3"))
+                res.awardInfo.Add(new IntegralAwardInfo { configId = Int(r["id"]), status = ArenaRewardState(s.Player, r) });
+            s.Send(res);
+        }
+
+        int ArenaRewardState(Player p, Dictionary<string, string> r)
+        {
+            if (p.ArenaClaimed.Contains(Int(r["id"]))) return 2;
+            int rank = r["type"] == "3" ? p.ArenaTopRank : ArenaRank(p);
+            return rank > 0 && rank >= Int(r["rank_start"]) && rank <= Int(r["rank_end"]) ? 1 : 0;
+        }
+
+        /// <summary>Claiming a rank reward: given once, when the rank reaches it; the list comes again with it claimed.</summary>
+        [Answers(MID.ArenaOneGetCarerrAwardReq)]
+        void ArenaClaim(Session s, object req)
+        {
+            int id = ((ArenaOneGetCarerrAwardRequest)req).configId;
+            var r = Tables.Row("Arena_awardDef", id);
+            int state = r == null ? 0 : ArenaRewardState(s.Player, r);
+            if (state != 1) { Error(s, state == 2 ? ErrorPvpAlreadyClaimed : ErrorPvpNotReached); return; }
+            s.Player.ArenaClaimed.Add(id);
+            GiveReward(s, r["award"]);
+            s.Send(new ArenaOneGetCarerrAwardResponse());
+            ArenaRankRewards(s, null);
+        }
+    }
+}
