@@ -24,6 +24,9 @@ namespace GameServer
         public int BattleId;
         public int BattleReturnMap;
         public Vector3 BattleReturnPos;
+        // Job 48: the day the ranking rewards count for, and the rankings (sub type, career tab) claimed that day.
+        public DateTime RankingDay;
+        public readonly HashSet<string> RankingClaimed = new HashSet<string>();
     }
 
     /// <summary>One on the arena ladder: a player, or a robot of this server.</summary>
@@ -49,8 +52,8 @@ namespace GameServer
         };
         List<ArenaFighter> m_arena;
 
-        /// <summary>The ladder, best first: the robots, then each player in the order it first came to the arena.</summary>
-        List<ArenaFighter> Arena(Player p)
+        /// <summary>The ladder, best first: the robots, then the players in the order they were made.</summary>
+        List<ArenaFighter> Arena()
         {
             if (m_arena == null)
             {
@@ -58,13 +61,14 @@ namespace GameServer
                 foreach (object[] r in ArenaRobots)
                     m_arena.Add(new ArenaFighter { Id = 130001 + m_arena.Count, Name = (string)r[0], Level = (int)r[1], Job = (int)r[2], Sex = (int)r[3], RobotPower = (int)r[4] });
             }
-            if (p != null && !m_arena.Any(f => f.Player == p)) m_arena.Add(new ArenaFighter { Id = p.Id, Player = p });
+            foreach (Player o in m_accounts.Values.SelectMany(a => a.Players).OrderBy(o => o.Id).Where(o => !m_arena.Any(f => f.Player == o)))
+                m_arena.Add(new ArenaFighter { Id = o.Id, Player = o });
             return m_arena;
         }
 
         int ArenaRank(Player p)
         {
-            return Arena(p).FindIndex(f => f.Player == p) + 1;
+            return Arena().FindIndex(f => f.Player == p) + 1;
         }
 
         /// <summary>A new day gives the player its challenges again.</summary>
@@ -94,7 +98,7 @@ namespace GameServer
         [Answers(MID.ArenaOneChallengePlayersReq)]
         void ArenaChallengers(Session s, object req)
         {
-            var ladder = Arena(s.Player);
+            var ladder = Arena();
             int index = ArenaRank(s.Player) - 1;
             var res = new ArenaOneChallengePlayersResponse();
             var near = index > 0 ? Enumerable.Range(Math.Max(0, index - 4), Math.Min(4, index)) : Enumerable.Range(1, Math.Min(4, ladder.Count - 1));
@@ -116,7 +120,7 @@ namespace GameServer
             var r = (ArenaOneEnterRequest)req;
             Player p = s.Player;
             ArenaDay(p);
-            ArenaFighter target = Arena(p).FirstOrDefault(f => f.Id == r.id);
+            ArenaFighter target = Arena().FirstOrDefault(f => f.Id == r.id);
             if (target == null || target.Player == p) { Error(s, ErrorNoSuchPlayer); return; }
             if (p.ArenaUsed >= Int(Tables.Row("BattleDef", ArenaBattle)["challenge_max_count"])) { Error(s, ErrorPvpNoChallenges); return; }
             p.ArenaUsed++;
@@ -169,7 +173,7 @@ namespace GameServer
             Player p = s.Player;
             PvpLater(3000, s, () =>
             {
-                var ladder = Arena(p);
+                var ladder = Arena();
                 ArenaFighter me = ladder.First(f => f.Player == p), foe = ladder.FirstOrDefault(f => f.Id == p.ArenaOpponent);
                 if (foe == null || p.BattleId != ArenaBattle) return;
                 bool win = me.Power > foe.Power;
@@ -232,6 +236,67 @@ namespace GameServer
             GiveReward(s, r["award"]);
             s.Send(new ArenaOneGetCarerrAwardResponse());
             ArenaRankRewards(s, null);
+        }
+
+        // Job 48: the rankings by RankingDef sub type (101: power, 102: level), a page of rows at a time.
+        const int RankingPage = 20;
+
+        static long RankingValue(Player p, int subType)
+        {
+            return subType == 102 ? p.Level : p.Power;
+        }
+
+        /// <summary>The players this server knows, of the career a tab names (0: all), best first by the ranked value.</summary>
+        List<Player> RankingList(int subType, int career)
+        {
+            return m_accounts.Values.SelectMany(a => a.Players).Where(p => career == 0 || p.Job == career)
+                .OrderByDescending(p => RankingValue(p, subType)).ThenBy(p => p.Id).ToList();
+        }
+
+        static ModelPlayer ModelOf(Player p)
+        {
+            return new ModelPlayer { pid = p.Id, pname = p.Name, job = p.Job, sex = p.Sex };
+        }
+
+        /// <summary>The ranking reward of the player's place (a line of Ranking_awardDef award_goods per place, '|' between):
+        /// 1 to claim, 2 claimed today, 0 none.</summary>
+        int RankingAwardState(Player p, int subType, int tab, int sort)
+        {
+            if (p.RankingDay != DateTime.Today) { p.RankingDay = DateTime.Today; p.RankingClaimed.Clear(); }
+            if (p.RankingClaimed.Contains(subType + "," + tab)) return 2;
+            var def = Tables.Rows("Ranking_awardDef").FirstOrDefault(r => Int(r["sub_type"]) == subType && Int(r["tab_sub_type"]) == tab);
+            return def != null && sort > 0 && sort <= def["award_goods"].Split('|').Length ? 1 : 0;
+        }
+
+        /// <summary>A page of a ranking (req: type = the RankingDef sub type, typeTab = the tab's career, page = rows held).</summary>
+        [Answers(MID.ReqRanking)]
+        void Ranking(Session s, object req)
+        {
+            var r = (ReqRankingMessage)req;
+            var list = RankingList(r.type, r.typeTab);
+            var res = new ResRankingMessage { type = r.type, typeTab = r.typeTab, size = list.Count, time = DateTime.Today.ToString("yyyyMMdd") };
+            for (int i = r.page; i < list.Count && i < r.page + RankingPage; i++)
+                res.rankingList.Add(new Ranking { id = list[i].Id, sort = i + 1, data = RankingValue(list[i], r.type), playInfo = ModelOf(list[i]) });
+            int mine = list.IndexOf(s.Player) + 1;
+            res.myRanking = new Ranking { id = s.Player.Id, sort = mine, data = RankingValue(s.Player, r.type), playInfo = ModelOf(s.Player) };
+            res.myRanking.playInfo.lastAwardType = RankingAwardState(s.Player, r.type, r.typeTab, mine);
+            s.Send(res);
+        }
+
+        /// <summary>Claiming the reward of the player's place in a ranking, once a day; none to claim answers 0.</summary>
+        [Answers(MID.ReqRankingAward)]
+        void RankingAward(Session s, object req)
+        {
+            var r = (ReqRankingAwardMessage)req;
+            int sort = RankingList(r.type, r.typeTab).IndexOf(s.Player) + 1;
+            int state = RankingAwardState(s.Player, r.type, r.typeTab, sort);
+            if (state == 1)
+            {
+                var def = Tables.Rows("Ranking_awardDef").First(d => Int(d["sub_type"]) == r.type && Int(d["tab_sub_type"]) == r.typeTab);
+                GiveReward(s, def["award_goods"].Split('|')[sort - 1]);
+                s.Player.RankingClaimed.Add(r.type + "," + r.typeTab);
+            }
+            s.Send(new ResRankingAwardMessage { type = r.type, subType = r.type, typeTab = r.typeTab, lastAwardType = state == 1 ? 2 : 0 });
         }
     }
 }

@@ -13,7 +13,8 @@
 // wires a toggle there to Method(bool) with its new value; "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
 // in the object's EventTrigger. "field=value" (no spaces) sets that serialized field of the
 // components there that have it, or of the [Serializable] list element the object stands for (an int, string, bool,
-// float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b");
+// float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b"; "." a component of
+// the object itself);
 // "m_IsActive=false" saves that object inactive (a template the code clones). A field of a project component type
 // that no child is named after takes that component of an object above (the panel). A ".asset" file is JSON naming
 // its class in "m_Script".
@@ -154,7 +155,9 @@ namespace UnityEngine
                 FieldInfo f = o.GetType().GetField(v.Substring(0, v.IndexOf('=')), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 string value = v.Substring(v.IndexOf('=') + 1);
                 if (f == null) continue;
-                if (f.FieldType == typeof(Sprite[])) f.SetValue(o, Array.ConvertAll(value.Split('|'), Assets.BlankSprite));
+                // "field=." points a component field at that component of the object itself (a prefab's self reference).
+                if (value == "." && o is Component self) f.SetValue(o, self.GetComponent(f.FieldType));
+                else if (f.FieldType == typeof(Sprite[])) f.SetValue(o, Array.ConvertAll(value.Split('|'), Assets.BlankSprite));
                 else f.SetValue(o, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
@@ -274,6 +277,7 @@ namespace UnityEngine
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
+                    if (c is Component owner && s_Values.TryGetValue(owner.gameObject, out var saved) && saved.Contains(f.Name + "=.")) continue;
                     // A project field may name its child in another case ("infomation" -> "Infomation").
                     Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name)
                         ?? (engine ? null : FindNamed(scope, f.Name, StringComparison.OrdinalIgnoreCase))
