@@ -24,6 +24,11 @@ namespace GameServer
         public int BattleId;
         public int BattleReturnMap;
         public Vector3 BattleReturnPos;
+        // Job 45: the battlefield score of the season and of all time, the task held (Battle_taskDef id, 0: none) and how far
+        // it is, the score rewards claimed.
+        public int DestinyScore, DestinyAllScore, BattleTaskId;
+        public ConditionInfo BattleTask;
+        public readonly HashSet<int> ScoreRewardsClaimed = new HashSet<int>();
         // Job 48: the day the ranking rewards count for, and the rankings (sub type, career tab) claimed that day.
         public DateTime RankingDay;
         public readonly HashSet<string> RankingClaimed = new HashSet<string>();
@@ -44,7 +49,7 @@ namespace GameServer
         // The arena's BattleDef row (its type, Single_Arena) and the robots that hold the ladder first: name, level,
         // career, sex, power (warriors: the model the art stand-ins hold).
         const int ArenaBattle = 7;
-        const int ErrorPvpAlreadyClaimed = 130001, ErrorPvpNotReached = 130002, ErrorPvpNoChallenges = 130003;
+        const int ErrorPvpAlreadyClaimed = 130001, ErrorPvpNotReached = 130002, ErrorPvpNoChallenges = 130003, ErrorPvpTaskHeld = 130004, ErrorPvpNotOpen = 130005;
         static readonly object[][] ArenaRobots =
         {
             new object[] { "Iron Warden", 30, 1, 0, 4000 }, new object[] { "Jade Blade", 20, 1, 0, 3000 }, new object[] { "Cloud Monk", 12, 1, 0, 2000 },
@@ -159,10 +164,13 @@ namespace GameServer
             LeaveBattle(s);
         }
 
-        /// <summary>What a battle does once the player has loaded its map (World.EnterMapLoaded): the arena fight.</summary>
+        /// <summary>What a battle does once the player has loaded its map (World.EnterMapLoaded): the arena fight, the battlefield's.</summary>
         void BattleMapLoaded(Session s)
         {
-            if (s.Player.BattleId == ArenaBattle && s.Player.MapId == Int(Tables.Row("BattleDef", ArenaBattle)["map_id"])) ArenaFight(s);
+            Player p = s.Player;
+            if (p.BattleId == 0 || p.MapId != Int(Tables.Row("BattleDef", p.BattleId)["map_id"])) return;
+            if (p.BattleId == ArenaBattle) ArenaFight(s);
+            else if (p.BattleId == LifeBattle) LifeFight(s);
         }
 
         /// <summary>The arena fight: after the count-in the side with more power wins; a winner placed below its opponent
@@ -297,6 +305,144 @@ namespace GameServer
                 s.Player.RankingClaimed.Add(r.type + "," + r.typeTab);
             }
             s.Send(new ResRankingAwardMessage { type = r.type, subType = r.type, typeTab = r.typeTab, lastAwardType = state == 1 ? 2 : 0 });
+        }
+
+        // Job 45: the battlefield (BattleDef 1, BattleType.Life), its season (Battle_seasonDef) and the robots that fight in it.
+        const int LifeBattle = 1, LifeSeason = 130001;
+        static readonly string[] BattleRobots = { "Iron Warden", "Reed Archer", "Straw Dummy" };
+
+        /// <summary>What the client is told at world entry: the battles open now (their entries on the right of the HUD).</summary>
+        void SendPvp(Session s)
+        {
+            foreach (var b in new[] { (LifeBattle, InhaulCableEnum.DESTINY_BATTLE_BUTTON) })
+            {
+                long end = BattleOpenUntil(b.Item1);
+                if (end > 0) s.Send(new ResInhaulCableMessage { inhaulCable = b.Item2, type = 1, endTime = end });
+            }
+        }
+
+        /// <summary>The end (ms) of the time window of a battle's time_limit ("[][][][][start-end]", seconds of the day) that is open
+        /// now, 0 when none is.</summary>
+        static long BattleOpenUntil(int battleId, string column = "time_limit")
+        {
+            var def = Tables.Row("BattleDef", battleId);
+            int now = (int)DateTime.Now.TimeOfDay.TotalSeconds;
+            foreach (string window in (def == null ? "" : def[column]).Split(';'))
+            {
+                string[] w = window.Split('[').Last().TrimEnd(']').Split('-');
+                if (w.Length == 2 && Int(w[0]) <= now && now < Int(w[1]))
+                    return DateTimeOffset.Now.AddSeconds(Int(w[1]) - now).ToUnixTimeMilliseconds();
+            }
+            return 0;
+        }
+
+        [Answers(MID.DestinyBattleInfoReq)]
+        void DestinyInfo(Session s, object req)
+        {
+            Player p = s.Player;
+            s.Send(new DestinyBattleInfoResponse { destinyIntegral = p.DestinyScore, allIntegral = p.DestinyAllScore, task = p.BattleTask, taskId = p.BattleTaskId, season = LifeSeason });
+        }
+
+        /// <summary>The battlefield tasks on offer: every Battle_taskDef row.</summary>
+        [Answers(MID.DestinyBattleTaskListReq)]
+        void DestinyTasks(Session s, object req)
+        {
+            var res = new DestinyBattleTaskListResponse();
+            res.taskId.AddRange(Tables.Rows("Battle_taskDef").Select(r => Int(r["id"])));
+            s.Send(res);
+        }
+
+        /// <summary>Taking a battlefield task (its condition "type,target,count"): held until it is done; one at a time.</summary>
+        [Answers(MID.DestinyBattleTaskAcceptReq)]
+        void DestinyTaskAccept(Session s, object req)
+        {
+            int id = ((DestinyBattleTaskAcceptRequest)req).taskId;
+            var def = Tables.Row("Battle_taskDef", id);
+            if (def == null) { Error(s, ErrorPvpNotReached); return; }
+            if (s.Player.BattleTask != null && s.Player.BattleTask.state != 2) { Error(s, ErrorPvpTaskHeld); return; }
+            s.Player.BattleTaskId = id;
+            s.Player.BattleTask = new ConditionInfo { key = Int(def["conditions"].Split(',')[0]), value = Int(def["conditions"].Split(',')[2]) };
+            s.Send(new DestinyBattleTaskAcceptResponse { taskId = id });
+        }
+
+        [Answers(MID.EnterBattleReq)]
+        void EnterBattleAnswer(Session s, object req)
+        {
+            int type = ((EnterBattleRequest)req).type;
+            if (type == LifeBattle && BattleOpenUntil(LifeBattle) > 0) EnterBattle(s, LifeBattle, 1);
+            else Error(s, ErrorPvpNotOpen);
+        }
+
+        /// <summary>The battlefield's statistics while it lasts: those on its map, the player's score so far.</summary>
+        [Answers(MID.DestinyBattleStatisticsReq)]
+        void DestinyStatistics(Session s, object req)
+        {
+            s.Send(new DestinyBattleStatisticsResponse { personNumber = OnMap(s.Player.MapId).Count() + BattleRobots.Length, integral = s.Player.DestinyScore, selfRank = 1 });
+        }
+
+        /// <summary>The battlefield fight (once its map is loaded): it lasts the battle's exist_time; then each side scores by its
+        /// power (the player a tenth of its own, the robots theirs), the player's task counts the score (condition 36) or the
+        /// robots beaten (37, those weaker than it), a task done gives its award, and the result shows for the result time
+        /// before the way back.</summary>
+        void LifeFight(Session s)
+        {
+            Player p = s.Player;
+            var def = Tables.Row("BattleDef", LifeBattle);
+            PvpLater(Int(def["exist_time"]), s, () =>
+            {
+                if (p.BattleId != LifeBattle) return;
+                int gained = p.Power / 10;
+                p.DestinyScore += gained;
+                p.DestinyAllScore += gained;
+                var res = new DestinyBattleRankingResponse { type = 0, firstAward = true };
+                res.destinyPlayerInfo.Add(new DestinyPlayerInfo { name = p.Name, killIntegral = gained, member_level = p.Level, member_fight = p.Power });
+                var robots = Arena().Where(f => f.Player == null && BattleRobots.Contains(f.Name)).ToList();
+                foreach (ArenaFighter r in robots)
+                    res.destinyPlayerInfo.Add(new DestinyPlayerInfo { name = r.Name, killIntegral = r.Power / 10, member_level = r.Level, member_fight = r.Power });
+                ConditionInfo task = p.BattleTask;
+                if (task != null && task.state != 2)
+                {
+                    task.curValue = Math.Min(task.value, task.curValue + (task.key == 36 ? gained : robots.Count(r => r.Power < p.Power)));
+                    if (task.curValue >= task.value)
+                    {
+                        task.state = 2;
+                        GiveReward(s, Tables.Row("Battle_taskDef", p.BattleTaskId)["award"]);
+                    }
+                }
+                GiveReward(s, def["victor_awards"]);
+                foreach (string entry in def["victor_awards"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                    res.itemAttribute.Add(new ItemAttribute { modelId = Int(entry.Split(',')[1]), count = Int(entry.Split(',')[2]) });
+                s.Send(res);
+                DestinyInfo(s, null);
+                PvpLater(Int(def["result_show_time"]), s, () => { if (p.BattleId == LifeBattle) LeaveBattle(s); });
+            });
+        }
+
+        /// <summary>The score rewards (Battle_integral_awardDef): 0 the season's score is short, 1 to claim, 2 claimed.</summary>
+        [Answers(MID.BattleIntegralAwardInfoReq)]
+        void ScoreRewards(Session s, object req)
+        {
+            var res = new BattleIntegralAwardInfoResponse();
+            foreach (var r in Tables.Rows("Battle_integral_awardDef"))
+                res.info.Add(new IntegralAwardInfo { configId = Int(r["id"]), status = ScoreRewardState(s.Player, r) });
+            s.Send(res);
+        }
+
+        static int ScoreRewardState(Player p, Dictionary<string, string> r)
+        {
+            return p.ScoreRewardsClaimed.Contains(Int(r["id"])) ? 2 : p.DestinyScore >= Int(r["integral"]) ? 1 : 0;
+        }
+
+        [Answers(MID.BattleIntegralAwardGetReq)]
+        void ScoreRewardClaim(Session s, object req)
+        {
+            int id = ((BattleIntegralAwardGetRequest)req).configId;
+            var r = Tables.Row("Battle_integral_awardDef", id);
+            int state = r == null ? 0 : ScoreRewardState(s.Player, r);
+            if (state != 1) { Error(s, state == 2 ? ErrorPvpAlreadyClaimed : ErrorPvpNotReached); return; }
+            s.Player.ScoreRewardsClaimed.Add(id);
+            GiveReward(s, r["award"]);
+            s.Send(new BattleIntegralAwardGetResponse { configId = id });
         }
     }
 }

@@ -291,6 +291,7 @@ namespace GameServer
             SendGrowthB(s);
             SendLifeSkills(s);
             SendEvents(s);
+            SendPvp(s);
             EnterWorldA(s);
         }
 

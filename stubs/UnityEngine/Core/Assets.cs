@@ -10,7 +10,7 @@
 // list field are its elements. "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
-// wires a toggle there to Method(bool) with its new value; "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
+// wires a toggle there to Method(bool) with its new value ("onValueChanged=Method(arg)": Method(arg), a static call); "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
 // in the object's EventTrigger. "field=value" (no spaces) sets that serialized field of the
 // components there that have it, or of the [Serializable] list element the object stands for (an int, string, bool,
 // float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b"; "." a component of
@@ -184,7 +184,9 @@ namespace UnityEngine
                 if (valueChanged && toggle != null && receiver != null)
                 {
                     MethodInfo v = Find(receiver.GetType());
-                    toggle.onValueChanged.AddListener(on => v.Invoke(receiver, new object[] { on }));
+                    // "onValueChanged=Method(arg)": the call keeps its saved argument (a static call), not the new value.
+                    object[] saved = argument == null ? null : new[] { Convert.ChangeType(argument, v.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+                    toggle.onValueChanged.AddListener(on => v.Invoke(receiver, saved ?? new object[] { on }));
                     return;
                 }
                 if ((button == null && trigger == null) || receiver == null) return;
