@@ -29,6 +29,12 @@ namespace GameServer
         public int DestinyScore, DestinyAllScore, BattleTaskId;
         public ConditionInfo BattleTask;
         public readonly HashSet<int> ScoreRewardsClaimed = new HashSet<int>();
+        // Job 46: signed up for the flag battle, matched (may enter), the flag score of the season and all time, the wins,
+        // the win-count chests claimed, and the last battle's two sides (for its statistics).
+        public bool FlagApplied, FlagMatched;
+        public int FlagScore, FlagAllScore, FlagWins;
+        public readonly HashSet<int> FlagBoxesClaimed = new HashSet<int>();
+        public List<FlagTeamInfo> FlagLastBattle;
         // Job 48: the day the ranking rewards count for, and the rankings (sub type, career tab) claimed that day.
         public DateTime RankingDay;
         public readonly HashSet<string> RankingClaimed = new HashSet<string>();
@@ -171,6 +177,7 @@ namespace GameServer
             if (p.BattleId == 0 || p.MapId != Int(Tables.Row("BattleDef", p.BattleId)["map_id"])) return;
             if (p.BattleId == ArenaBattle) ArenaFight(s);
             else if (p.BattleId == LifeBattle) LifeFight(s);
+            else if (p.BattleId == FlagBattle) FlagFight(s);
         }
 
         /// <summary>The arena fight: after the count-in the side with more power wins; a winner placed below its opponent
@@ -311,13 +318,14 @@ namespace GameServer
         const int LifeBattle = 1, LifeSeason = 130001;
         static readonly string[] BattleRobots = { "Iron Warden", "Reed Archer", "Straw Dummy" };
 
-        /// <summary>What the client is told at world entry: the battles open now (their entries on the right of the HUD).</summary>
+        /// <summary>What the client is told at world entry: the battlefield and the flag battle's sign-up while open (their entries
+        /// on the right of the HUD).</summary>
         void SendPvp(Session s)
         {
-            foreach (var b in new[] { (LifeBattle, InhaulCableEnum.DESTINY_BATTLE_BUTTON) })
+            foreach (var b in new[] { (LifeBattle, "time_limit", InhaulCableEnum.DESTINY_BATTLE_BUTTON), (FlagBattle, "apply_time", InhaulCableEnum.FLAG_BATTLE_APPLY_BUTTON) })
             {
-                long end = BattleOpenUntil(b.Item1);
-                if (end > 0) s.Send(new ResInhaulCableMessage { inhaulCable = b.Item2, type = 1, endTime = end });
+                long end = BattleOpenUntil(b.Item1, b.Item2);
+                if (end > 0) s.Send(new ResInhaulCableMessage { inhaulCable = b.Item3, type = 1, endTime = end });
             }
         }
 
@@ -370,6 +378,7 @@ namespace GameServer
         {
             int type = ((EnterBattleRequest)req).type;
             if (type == LifeBattle && BattleOpenUntil(LifeBattle) > 0) EnterBattle(s, LifeBattle, 1);
+            else if (type == 2 && s.Player.FlagMatched) EnterBattle(s, FlagBattle, 1);
             else Error(s, ErrorPvpNotOpen);
         }
 
@@ -443,6 +452,104 @@ namespace GameServer
             s.Player.ScoreRewardsClaimed.Add(id);
             GiveReward(s, r["award"]);
             s.Send(new BattleIntegralAwardGetResponse { configId = id });
+        }
+
+        // Job 46: the flag battle (BattleDef 101, BattleType.Flag; UIBattlefieldPanel reads that row) and the robot side it meets.
+        const int FlagBattle = 101;
+        static readonly string[] FlagRobots = { "Straw Dummy" };
+
+        /// <summary>The flag battle's win-count chests: the Battle_flag_box_awardDef rows that are not the arena's.</summary>
+        static IEnumerable<Dictionary<string, string>> FlagBoxes()
+        {
+            return Tables.Rows("Battle_flag_box_awardDef").Where(r => Tables.Row("Arena_awardDef", Int(r["id"])) == null);
+        }
+
+        static int FlagBoxState(Player p, Dictionary<string, string> r)
+        {
+            return p.FlagBoxesClaimed.Contains(Int(r["id"])) ? 2 : p.FlagWins >= Int(r["victory_count"]) ? 1 : 0;
+        }
+
+        /// <summary>The flag battle: the player's score, those signed up, its own state (0 may sign up, 2 signed up, 3 matched:
+        /// may enter), the chests.</summary>
+        [Answers(MID.FlagBattleInfoReq)]
+        void FlagInfo(Session s, object req)
+        {
+            Player p = s.Player;
+            var res = new FlagBattleInfoResponse { flagIntergal = p.FlagScore, allIntegral = p.FlagAllScore, season = LifeSeason,
+                applyCount = m_sessions.Count(o => o.Player != null && o.Player.FlagApplied), selfStatus = p.FlagMatched ? 3 : p.FlagApplied ? 2 : 0 };
+            res.boxInfo.AddRange(FlagBoxes().Select(r => new FlagBoxInfo { configId = Int(r["id"]), status = FlagBoxState(p, r) }));
+            s.Send(res);
+        }
+
+        /// <summary>Signing up (while the apply window is open): the match is made after the battle's wait time, and the flag
+        /// battle's entry is pushed then.</summary>
+        [Answers(MID.FlagApplyReq)]
+        void FlagApply(Session s, object req)
+        {
+            Player p = s.Player;
+            if (BattleOpenUntil(FlagBattle, "apply_time") == 0) { Error(s, ErrorPvpNotOpen); return; }
+            p.FlagApplied = true;
+            s.Send(new FlagApplyResponse { applyCount = m_sessions.Count(o => o.Player != null && o.Player.FlagApplied) });
+            PvpLater(Int(Tables.Row("BattleDef", FlagBattle)["wait_time"]), s, () =>
+            {
+                if (!p.FlagApplied || p.FlagMatched) return;
+                p.FlagMatched = true;
+                long end = BattleOpenUntil(FlagBattle);
+                if (end > 0) s.Send(new ResInhaulCableMessage { inhaulCable = InhaulCableEnum.FLAG_BATTLE_BUTTON, type = 1, endTime = end });
+            });
+        }
+
+        /// <summary>The flag fight: after the count-in and the battle's time the side with more power takes the flags (3 to
+        /// the other's 1); both sides' statistics are kept, the score and a win count, the result shows before the way back.</summary>
+        void FlagFight(Session s)
+        {
+            Player p = s.Player;
+            var def = Tables.Row("BattleDef", FlagBattle);
+            PvpLater(Int(def["wait_time"]) + Int(def["exist_time"]), s, () =>
+            {
+                if (p.BattleId != FlagBattle) return;
+                var robots = Arena().Where(f => f.Player == null && FlagRobots.Contains(f.Name)).ToList();
+                bool win = p.Power > robots.Max(r => r.Power);
+                var mine = new FlagBattlePlayerInfo { playerName = p.Name, killIntegral = 10 * robots.Count(r => r.Power < p.Power), robFlagIntegral = win ? 30 : 10, protectFlagIntegral = win ? 20 : 0 };
+                var sideA = new FlagTeamInfo { teamSide = 1, statistics = { mine } };
+                var sideB = new FlagTeamInfo { teamSide = 2 };
+                sideB.statistics.AddRange(robots.Select(r => new FlagBattlePlayerInfo { playerName = r.Name, killIntegral = r.Power > p.Power ? 10 : 0, robFlagIntegral = win ? 5 : 15 }));
+                p.FlagLastBattle = new List<FlagTeamInfo> { sideA, sideB };
+                int gained = mine.killIntegral + mine.robFlagIntegral + mine.protectFlagIntegral;
+                p.FlagScore += gained;
+                p.FlagAllScore += gained;
+                if (win) p.FlagWins++;
+                p.FlagApplied = p.FlagMatched = false;
+                s.Send(new FlagBattleTeamInfoResponse { aFlagCount = win ? 3 : 1, bFlagCount = win ? 1 : 3 });
+                string award = def[win ? "victor_awards" : "fail_awards"];
+                GiveReward(s, award);
+                var res = new FlagBattleFinshRespnose { result = win ? 1 : 0, firstAward = true };
+                foreach (string entry in award.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                    res.itemAttribute.Add(new ItemAttribute { modelId = Int(entry.Split(',')[1]), count = Int(entry.Split(',')[2]) });
+                s.Send(res);
+                PvpLater(Int(def["result_show_time"]), s, () => { if (p.BattleId == FlagBattle) LeaveBattle(s); });
+            });
+        }
+
+        [Answers(MID.FlagBattleStatisticsReq)]
+        void FlagStatistics(Session s, object req)
+        {
+            var res = new FlagBattleStatisticsResponse();
+            if (s.Player.FlagLastBattle != null) res.flagTeamInfo.AddRange(s.Player.FlagLastBattle);
+            s.Send(res);
+        }
+
+        /// <summary>A win-count chest: given once its wins are reached.</summary>
+        [Answers(MID.FlagBoxAwardGetReq)]
+        void FlagBoxClaim(Session s, object req)
+        {
+            int id = ((FlagBoxAwardGetRequest)req).configId;
+            var r = FlagBoxes().FirstOrDefault(b => Int(b["id"]) == id);
+            int state = r == null ? 0 : FlagBoxState(s.Player, r);
+            if (state != 1) { Error(s, state == 2 ? ErrorPvpAlreadyClaimed : ErrorPvpNotReached); return; }
+            s.Player.FlagBoxesClaimed.Add(id);
+            GiveReward(s, r["award"]);
+            s.Send(new FlagBoxAwardGetResponse { configId = id });
         }
     }
 }
