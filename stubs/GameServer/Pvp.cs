@@ -35,6 +35,15 @@ namespace GameServer
         public int FlagScore, FlagAllScore, FlagWins;
         public readonly HashSet<int> FlagBoxesClaimed = new HashSet<int>();
         public List<FlagTeamInfo> FlagLastBattle;
+        // Job 48 (worship): the day it counts for, worships and draws done that day, the experience it gave, the worship
+        // reward claimed, the top players worshipped that day, the draws won, and the welfare others' worship left here.
+        public DateTime WorshipDay;
+        public int Worships, Draws;
+        public long WorshipExp;
+        public bool WorshipRewardClaimed;
+        public readonly HashSet<long> WorshipTargets = new HashSet<long>();
+        public readonly List<WinningRecord> WorshipWins = new List<WinningRecord>();
+        public readonly List<WorshipWelfareReward> Welfare = new List<WorshipWelfareReward>();
         // Job 48: the day the ranking rewards count for, and the rankings (sub type, career tab) claimed that day.
         public DateTime RankingDay;
         public readonly HashSet<string> RankingClaimed = new HashSet<string>();
@@ -318,10 +327,11 @@ namespace GameServer
         const int LifeBattle = 1, LifeSeason = 130001;
         static readonly string[] BattleRobots = { "Iron Warden", "Reed Archer", "Straw Dummy" };
 
-        /// <summary>What the client is told at world entry: the battlefield and the flag battle's sign-up while open (their entries
-        /// on the right of the HUD).</summary>
+        /// <summary>What the client is told at world entry: the battlefield, the flag battle's sign-up and worship while open (their
+        /// entries on the right of the HUD).</summary>
         void SendPvp(Session s)
         {
+            SendWorship(s);
             foreach (var b in new[] { (LifeBattle, "time_limit", InhaulCableEnum.DESTINY_BATTLE_BUTTON), (FlagBattle, "apply_time", InhaulCableEnum.FLAG_BATTLE_APPLY_BUTTON) })
             {
                 long end = BattleOpenUntil(b.Item1, b.Item2);
@@ -329,19 +339,24 @@ namespace GameServer
             }
         }
 
-        /// <summary>The end (ms) of the time window of a battle's time_limit ("[][][][][start-end]", seconds of the day) that is open
-        /// now, 0 when none is.</summary>
-        static long BattleOpenUntil(int battleId, string column = "time_limit")
+        /// <summary>The end (ms) of the time window of a cell "[][][][][start-end]" (seconds of the day; windows parted by ';')
+        /// that is open now, 0 when none is.</summary>
+        static long OpenUntil(string cell)
         {
-            var def = Tables.Row("BattleDef", battleId);
             int now = (int)DateTime.Now.TimeOfDay.TotalSeconds;
-            foreach (string window in (def == null ? "" : def[column]).Split(';'))
+            foreach (string window in (cell ?? "").Split(';'))
             {
                 string[] w = window.Split('[').Last().TrimEnd(']').Split('-');
                 if (w.Length == 2 && Int(w[0]) <= now && now < Int(w[1]))
                     return DateTimeOffset.Now.AddSeconds(Int(w[1]) - now).ToUnixTimeMilliseconds();
             }
             return 0;
+        }
+
+        /// <summary>The end of a battle's window open now (its time_limit, or another column), 0 when none is.</summary>
+        static long BattleOpenUntil(int battleId, string column = "time_limit")
+        {
+            return OpenUntil(Tables.Row("BattleDef", battleId)?[column]);
         }
 
         [Answers(MID.DestinyBattleInfoReq)]
@@ -550,6 +565,117 @@ namespace GameServer
             s.Player.FlagBoxesClaimed.Add(id);
             GiveReward(s, r["award"]);
             s.Send(new FlagBoxAwardGetResponse { configId = id });
+        }
+
+        // Job 48 (worship): the worship event (WorshipDef 1001, the row WorshipManager reads); the top players of the power
+        // ranking are those worshipped, and each is given a welfare gift (the goods of the event's worship reward) once a day
+        // by each worshipper.
+        const int WorshipEvent = 1001, WorshipTop = 3;
+        long m_nextWelfare = 130000;
+
+        Player WorshipDayOf(Player p)
+        {
+            if (p.WorshipDay == DateTime.Today) return p;
+            p.WorshipDay = DateTime.Today;
+            p.Worships = p.Draws = 0;
+            p.WorshipExp = 0;
+            p.WorshipRewardClaimed = false;
+            p.WorshipTargets.Clear();
+            return p;
+        }
+
+        /// <summary>The player's worship state: worships and draws (one earned a worship, up to the event's draws), the
+        /// experience, the worship reward waiting once all the day's worships are done, the draws won, the welfare held.</summary>
+        WorshipInActionResponse WorshipState(Player p)
+        {
+            var def = Tables.Row("WorshipDef", WorshipEvent);
+            WorshipDayOf(p);
+            var res = new WorshipInActionResponse { worshipAlreadyNum = p.Worships, luckDrawAlreadyNum = p.Draws, totalExp = p.WorshipExp,
+                luckDrawTotalNum = Math.Min(p.Worships, Int(def["luckDrawNum"])), endTime = (int)(OpenUntil(def["time_limit"]) / 1000),
+                isReward = p.Worships >= Int(def["worshipNum"]) && !p.WorshipRewardClaimed };
+            res.welfareRewardList.AddRange(p.Welfare);
+            res.winningRecordList.AddRange(p.WorshipWins);
+            return res;
+        }
+
+        /// <summary>At world entry, while the worship event is open: its entry on the HUD, its area, the player's state.</summary>
+        void SendWorship(Session s)
+        {
+            var def = Tables.Row("WorshipDef", WorshipEvent);
+            long end = OpenUntil(def?["time_limit"]);
+            if (end == 0) return;
+            s.Send(new ResInhaulCableMessage { inhaulCable = InhaulCableEnum.WORSHIP_BUTTON, type = 1, endTime = end });
+            s.Send(new WorshipOpenResponse());
+            s.Send(WorshipState(s.Player));
+        }
+
+        [Answers(MID.WorshipEnterReq)]
+        [Answers(MID.WorshipExitReq)]
+        void WorshipArea(Session s, object req) { s.Send(WorshipState(s.Player)); }
+
+        /// <summary>A worship (one of the day's worshipNum): experience for the worshipper; each top player it has not worshipped
+        /// today is given a welfare gift.</summary>
+        [Answers(MID.WorshipReq)]
+        void Worship(Session s, object req)
+        {
+            Player p = WorshipDayOf(s.Player);
+            var def = Tables.Row("WorshipDef", WorshipEvent);
+            if (p.Worships >= Int(def["worshipNum"])) { Error(s, ErrorPvpNoChallenges); return; }
+            p.Worships++;
+            long exp = (p.Level * 50 + 100) * 2;
+            p.WorshipExp += exp;
+            p.Exp += exp;
+            s.Send(new ResPlayerExpChangeMessage { currentExp = p.Exp });
+            string[] gift = def["worshipReward"].Split(';')[0].Split(',');
+            foreach (Player top in RankingList(101, 0).Take(WorshipTop).Where(t => t != p && p.WorshipTargets.Add(t.Id)))
+            {
+                var w = new WorshipWelfareReward { id = ++m_nextWelfare, sendName = p.Name, sendGoodsId = Int(gift[1]), sendNum = Int(gift[2]) };
+                w.goodsitem.Add(new ItemAttribute { modelId = Int(gift[1]), count = Int(gift[2]) });
+                top.Welfare.Add(w);
+                foreach (Session o in m_sessions.Where(o => o.Player == top)) o.Send(WorshipState(top));
+            }
+            s.Send(WorshipState(p));
+        }
+
+        /// <summary>A draw of the wheel (one a worship, up to the event's draws): the turntable's entries in turn (no odds here).</summary>
+        [Answers(MID.WorshipLuckDrawReq)]
+        void WorshipDraw(Session s, object req)
+        {
+            Player p = WorshipDayOf(s.Player);
+            var def = Tables.Row("WorshipDef", WorshipEvent);
+            string[] wheel = def["turntableReward"].Split(';');
+            if (p.Draws >= Math.Min(p.Worships, Int(def["luckDrawNum"]))) { s.Send(new WorshipLuckDrawResponse { status = 0 }); return; }
+            int index = p.Draws++ % wheel.Length;
+            string[] f = wheel[index].Split(',');
+            Give(s, Int(f[1]), Int(f[2]));
+            p.WorshipWins.Insert(0, new WinningRecord { name = p.Name, modelId = Int(f[1]), num = Int(f[2]) });
+            s.Send(new WorshipLuckDrawResponse { index = index, status = 1 });
+            s.Send(WorshipState(p));
+        }
+
+        /// <summary>The worship reward, once the day's worships are all done.</summary>
+        [Answers(MID.WorshipRewardReq)]
+        void WorshipReward(Session s, object req)
+        {
+            Player p = WorshipDayOf(s.Player);
+            if (!WorshipState(p).isReward) { Error(s, p.WorshipRewardClaimed ? ErrorPvpAlreadyClaimed : ErrorPvpNotReached); return; }
+            p.WorshipRewardClaimed = true;
+            GiveReward(s, Tables.Row("WorshipDef", WorshipEvent)["worshipReward"]);
+            s.Send(WorshipState(p));
+        }
+
+        /// <summary>Collecting welfare: one gift (by its id), or all of them.</summary>
+        [Answers(MID.WorshipModifyWelfareReq)]
+        [Answers(MID.WorshipCollectionWelfareReq)]
+        void WorshipWelfare(Session s, object req)
+        {
+            var one = req as WorshipModifyWelfareRequest;
+            foreach (WorshipWelfareReward w in s.Player.Welfare.Where(w => one == null || w.id == one.targetID).ToList())
+            {
+                s.Player.Welfare.Remove(w);
+                Give(s, w.sendGoodsId, w.sendNum);
+            }
+            s.Send(WorshipState(s.Player));
         }
     }
 }
