@@ -677,5 +677,104 @@ namespace GameServer
             }
             s.Send(WorshipState(s.Player));
         }
+
+        // Job 47: guild battles. The guilds themselves are the guild answers' (job 26); this part keeps its own plain state
+        // only: the war declarations between guilds (by guild id) and the guilds signed up for the city war, in order.
+        // PvpGuildOf gives the guild a player belongs to (id 0: none); the guild answers fill it in.
+        const int ErrorPvpNoGuild = 130006;
+
+        class GuildWar { public long From, To; public string FromName; public int KillLimit, PeopleLimit, EndTime; }
+        readonly List<GuildWar> m_guildWars = new List<GuildWar>();
+        readonly List<(long Id, string Name)> m_cityWar = new List<(long, string)>();
+
+        partial void PvpGuildOf(Player p, ref long guildId, ref string guildName);
+
+        long GuildIdOf(Player p, out string name)
+        {
+            long id = 0;
+            name = string.Empty;
+            PvpGuildOf(p, ref id, ref name);
+            return id;
+        }
+
+        IEnumerable<Session> GuildSessions(long guildId)
+        {
+            string name;
+            return m_sessions.Where(o => o.Player != null && GuildIdOf(o.Player, out name) == guildId);
+        }
+
+        static DeclareWarNoticeInfo NoticeOf(GuildWar w)
+        {
+            return new DeclareWarNoticeInfo { declareGuildId = w.From, guildName = w.FromName, killLimit = w.KillLimit, peopleLimit = w.PeopleLimit, endTime = w.EndTime };
+        }
+
+        /// <summary>Declaring war on a guild (with the kill and head-count limits): the target guild's members online learn
+        /// of it (their HUD entry) and may answer it for an hour.</summary>
+        [Answers(MID.DeclareGuildReq)]
+        void DeclareGuild(Session s, object req)
+        {
+            var r = (DeclareGuildRequest)req;
+            string name;
+            long mine = GuildIdOf(s.Player, out name);
+            if (mine == 0 || mine == r.declareGuildId) { Error(s, ErrorPvpNoGuild); return; }
+            var war = new GuildWar { From = mine, FromName = name, To = r.declareGuildId, KillLimit = r.killLimit, PeopleLimit = r.peopleLimit,
+                EndTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600 };
+            m_guildWars.RemoveAll(w => w.From == mine && w.To == war.To);
+            m_guildWars.Add(war);
+            s.Send(new DeclareGuildResponse { status = 0 });
+            foreach (Session o in GuildSessions(war.To)) o.Send(new DeclareGuildNoticeResponse { notice = NoticeOf(war) });
+        }
+
+        /// <summary>The declarations made on the player's guild and not yet answered.</summary>
+        [Answers(MID.DeclareGuildNoticeListReq)]
+        void DeclareGuildNotices(Session s, object req)
+        {
+            string name;
+            long mine = GuildIdOf(s.Player, out name);
+            var res = new DeclareGuildNoticeListResponse();
+            res.notices.AddRange(m_guildWars.Where(w => mine != 0 && w.To == mine).Select(NoticeOf));
+            s.Send(res);
+        }
+
+        /// <summary>Answering a declaration (type 0 accept, 1 refuse): both guilds' members online are told.</summary>
+        [Answers(MID.GuildDeclareWarNoticeHandleReq)]
+        void DeclareGuildAnswer(Session s, object req)
+        {
+            var r = (GuildDeclareWarNoticeHandleRequest)req;
+            string name;
+            long mine = GuildIdOf(s.Player, out name);
+            GuildWar war = m_guildWars.FirstOrDefault(w => mine != 0 && w.To == mine && w.From == r.declareGuildId);
+            if (war == null) { Error(s, ErrorPvpNotReached); return; }
+            m_guildWars.Remove(war);
+            foreach (Session o in GuildSessions(war.To).Concat(GuildSessions(war.From)))
+                o.Send(new GuildDeclareWarNoticeHandleResponse { type = r.type });
+        }
+
+        [Answers(MID.GuildDeclareWarInfoReq)]
+        void DeclareGuildInfo(Session s, object req) { s.Send(new GuildDeclareWarInfoResponse()); }
+
+        /// <summary>Signing the player's guild up for the city war (once).</summary>
+        [Answers(MID.GuildChallengeApplyReq)]
+        void CityWarApply(Session s, object req)
+        {
+            string name;
+            long mine = GuildIdOf(s.Player, out name);
+            if (mine == 0) { Error(s, ErrorPvpNoGuild); return; }
+            if (!m_cityWar.Any(g => g.Id == mine)) m_cityWar.Add((mine, name));
+            CityWarInfo(s, null);
+        }
+
+        /// <summary>The city war's first round: the guilds signed up, paired in the order they came (the last alone has a bye).</summary>
+        [Answers(MID.GuildChallengeBattleInfoReq)]
+        void CityWarInfo(Session s, object req)
+        {
+            var round = new ChallengeBattleInfo { round = 1 };
+            for (int i = 0; i < m_cityWar.Count; i += 2)
+                round.ChallengeInfoList.Add(new ChallengeInfo { battleAId = m_cityWar[i].Id, battleAName = m_cityWar[i].Name,
+                    battleBId = i + 1 < m_cityWar.Count ? m_cityWar[i + 1].Id : 0, battleBName = i + 1 < m_cityWar.Count ? m_cityWar[i + 1].Name : string.Empty });
+            var res = new GuildChallengeBattleInfoResponse();
+            if (round.ChallengeInfoList.Count > 0) res.ChallengeBattleInfo.Add(round);
+            s.Send(res);
+        }
     }
 }
