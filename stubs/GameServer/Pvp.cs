@@ -406,7 +406,7 @@ namespace GameServer
 
         /// <summary>The battlefield fight (once its map is loaded): it lasts the battle's exist_time; then each side scores by its
         /// power (the player a tenth of its own, the robots theirs), the player's task counts the score (condition 36) or the
-        /// robots beaten (37, those weaker than it), a task done gives its award, and the result shows for the result time
+        /// robots beaten (37, those weaker than it), a task done gives its award, and the standings (best score first) show for the result time
         /// before the way back.</summary>
         void LifeFight(Session s)
         {
@@ -419,10 +419,9 @@ namespace GameServer
                 p.DestinyScore += gained;
                 p.DestinyAllScore += gained;
                 var res = new DestinyBattleRankingResponse { type = 0, firstAward = true };
-                res.destinyPlayerInfo.Add(new DestinyPlayerInfo { name = p.Name, killIntegral = gained, member_level = p.Level, member_fight = p.Power });
                 var robots = Arena().Where(f => f.Player == null && BattleRobots.Contains(f.Name)).ToList();
-                foreach (ArenaFighter r in robots)
-                    res.destinyPlayerInfo.Add(new DestinyPlayerInfo { name = r.Name, killIntegral = r.Power / 10, member_level = r.Level, member_fight = r.Power });
+                res.destinyPlayerInfo.AddRange(robots.Select(r => new DestinyPlayerInfo { name = r.Name, killIntegral = r.Power / 10, member_level = r.Level, member_fight = r.Power })
+                    .Append(new DestinyPlayerInfo { name = p.Name, killIntegral = gained, member_level = p.Level, member_fight = p.Power }).OrderByDescending(i => i.killIntegral));
                 ConditionInfo task = p.BattleTask;
                 if (task != null && task.state != 2)
                 {
