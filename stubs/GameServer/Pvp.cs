@@ -64,7 +64,7 @@ namespace GameServer
         // The arena's BattleDef row (its type, Single_Arena) and the robots that hold the ladder first: name, level,
         // career, sex, power (warriors: the model the art stand-ins hold).
         const int ArenaBattle = 7;
-        const int ErrorPvpAlreadyClaimed = 130001, ErrorPvpNotReached = 130002, ErrorPvpNoChallenges = 130003, ErrorPvpTaskHeld = 130004, ErrorPvpNotOpen = 130005;
+        const int ErrorPvpAlreadyClaimed = 130001, ErrorPvpNotReached = 130002, ErrorPvpNoChallenges = 130003, ErrorPvpTaskHeld = 130004, ErrorPvpNotOpen = 130005, ErrorPvpNoWorships = 130007;
         static readonly object[][] ArenaRobots =
         {
             new object[] { "Iron Warden", 30, 1, 0, 4000 }, new object[] { "Jade Blade", 20, 1, 0, 3000 }, new object[] { "Cloud Monk", 12, 1, 0, 2000 },
@@ -619,7 +619,7 @@ namespace GameServer
         {
             Player p = WorshipDayOf(s.Player);
             var def = Tables.Row("WorshipDef", WorshipEvent);
-            if (p.Worships >= Int(def["worshipNum"])) { Error(s, ErrorPvpNoChallenges); return; }
+            if (p.Worships >= Int(def["worshipNum"])) { Error(s, ErrorPvpNoWorships); return; }
             p.Worships++;
             long exp = (p.Level * 50 + 100) * 2;
             p.WorshipExp += exp;
