@@ -10,12 +10,14 @@
 // list field are its elements (only those with the element's component where some have it). "onClick=Method" wires the button there to Method() of the nearest component (itself or
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
-// wires a toggle or an input field there to Method with its new value, and "onValueChanged=a/b" naming no method shows
+// wires a toggle or an input field there to Method with its new value ("onValueChanged=Method(arg)": Method(arg), a
+// static call), and "onValueChanged=a/b" naming no method shows
 // or hides the object at path a/b with the toggle's value (a persistent call to its GameObject.SetActive); "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
 // in the object's EventTrigger. "field=value" (no spaces) sets that serialized field of the
 // components there that have it, or of the [Serializable] list element the object stands for (an int, string, bool,
 // float or enum, as the engine's deserializer would; a sprite array takes blank sprites named "a|b"; a GameObject or
-// component field takes the object at that path of the prefab, or its component of the field's type);
+// component field takes the object at that path of the prefab, or its component of the field's type; "." a component
+// of the object itself);
 // "m_IsActive=false" saves that object inactive (a template the code clones). A field of a project component type
 // that no child is named after takes that component of an object above (the panel). A ".asset" file is JSON naming
 // its class in "m_Script".
@@ -158,7 +160,9 @@ namespace UnityEngine
                 FieldInfo f = o.GetType().GetField(v.Substring(0, v.IndexOf('=')), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 string value = v.Substring(v.IndexOf('=') + 1);
                 if (f == null) continue;
-                if (f.FieldType == typeof(Sprite[])) f.SetValue(o, Array.ConvertAll(value.Split('|'), Assets.BlankSprite));
+                // "field=." points a component field at that component of the object itself (a prefab's self reference).
+                if (value == "." && o is Component self) f.SetValue(o, self.GetComponent(f.FieldType));
+                else if (f.FieldType == typeof(Sprite[])) f.SetValue(o, Array.ConvertAll(value.Split('|'), Assets.BlankSprite));
                 else if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
                 {
                     GameObject other = Child(go.transform.root.gameObject, value);
@@ -198,8 +202,10 @@ namespace UnityEngine
                 if (valueChanged && receiver != null)
                 {
                     MethodInfo v = Find(receiver.GetType());
-                    if (toggle != null) toggle.onValueChanged.AddListener(on => Call(v, new object[] { on }));
-                    else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(text => Call(v, new object[] { text }));
+                    // "onValueChanged=Method(arg)": the call keeps its saved argument (a static call), not the new value.
+                    object[] saved = argument == null ? null : new[] { Convert.ChangeType(argument, v.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+                    if (toggle != null) toggle.onValueChanged.AddListener(on => Call(v, saved ?? new object[] { on }));
+                    else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(text => Call(v, saved ?? new object[] { text }));
                     return;
                 }
                 if ((button == null && trigger == null) || receiver == null) return;
@@ -296,6 +302,7 @@ namespace UnityEngine
                     bool isGo = ft == typeof(GameObject), isComp = typeof(Component).IsAssignableFrom(ft);
                     if (!isGo && !isComp) continue;
                     if (f.GetValue(c) is Object existing && existing) continue;
+                    if (c is Component owner && s_Values.TryGetValue(owner.gameObject, out var saved) && saved.Contains(f.Name + "=.")) continue;
                     // A project field may name its child in another case ("infomation" -> "Infomation").
                     Transform named = FindNamed(scope, engine && f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name)
                         ?? (engine ? null : FindNamed(scope, f.Name, StringComparison.OrdinalIgnoreCase))
