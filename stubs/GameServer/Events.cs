@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using ProtoMessage;
 
 namespace GameServer
@@ -22,6 +23,21 @@ namespace GameServer
         public DateTime LastSign;
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
         public readonly HashSet<int> OperateClaimed = new HashSet<int>();
+        // Job 51: the double-reward activity picked (0: none), the resets, the times it was done since and the rewards
+        // gathered so, and whether they were claimed.
+        public int DoubleActivity, DoubleResets, DoubleDone;
+        public readonly List<AwardGoods> DoubleGoods = new List<AwardGoods>();
+        public bool DoubleClaimed;
+        // Job 51: when the player last left the world, the offline experience waiting, and the ExpRetrieveDef rows
+        // retrieved today (the day they were).
+        public DateTime LeftWorld;
+        public long OfflineExp;
+        public readonly HashSet<int> Retrieved = new HashSet<int>();
+        public DateTime RetrievedDay;
+        // Job 51: when the player entered the world (the online gifts count from there) and the timers that tell it
+        // when each gift is reached.
+        public DateTime EnteredWorld;
+        public readonly List<Timer> OnlineGiftTimers = new List<Timer>();
         // Job 50: the exam runs by activity (questions, how far, points, right answers), the world questions answered.
         public readonly Dictionary<int, ExamRun> Exams = new Dictionary<int, ExamRun>();
         public readonly HashSet<int> WorldAnswered = new HashSet<int>();
@@ -59,7 +75,10 @@ namespace GameServer
         void SendEvents(Session s)
         {
             s.Player.LoginDates.Add(DateTime.Today);
+            s.Player.EnteredWorld = DateTime.UtcNow;
             SendAttendance(s);
+            OfflineGathered(s.Player);
+            s.Send(Retrievals(s.Player));
             XianWuTasks(s, false);
             SendXianWu(s);
             // Job 53: the launch privileges are on sale for the character's first 7 days; none is bought (money).
@@ -67,6 +86,7 @@ namespace GameServer
             var ops = new OperateActivityResponse();
             ops.activityList.AddRange(Tables.Rows("OperateActivityDef").GroupBy(r => r["type"]).Select(g => OperateActivityOf(s.Player, g)));
             s.Send(ops);
+            OnlineGiftTimers(s);
             // The world quiz is open (its entry shows) while its activity's time window (seconds of the day) lasts and
             // questions remain.
             string[] window = Tables.Row("ActivityDef", QuizActivity)?["limit_time"].Split('[').Last().TrimEnd(']').Split('-');
@@ -93,6 +113,7 @@ namespace GameServer
             var row = Tables.Row("ActivityDef", activityId);
             if (row != null) s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
             XianWuTasks(s, true);
+            if (row != null) DoubleDone(s, row);
         }
 
         // Type 1 lists the daily activities, type 2 those with a time window (the fifth [..] of limit_time).
@@ -207,8 +228,150 @@ namespace GameServer
             s.Send(new CDKEYResponse { isUse = use });
         }
 
+        // Job 51: double rewards for the activities of GlobalDef 141 (ActivityDef ids). A reset (its cost: the
+        // Award_double_resetDef row whose times hold the resets done) picks the next of them open at the player's level;
+        // each time the picked one is done after that gathers its reward once more, and when it was done
+        // Award_doubleDef's award_add_num times the gathered rewards are claimed, once. An award's status: 0 not picked,
+        // 1 picked, 2 done (to claim), 3 claimed.
+        static List<int> DoubleActivities()
+        {
+            return (Tables.Row("GlobalDef", 141)?["value"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(Int).ToList();
+        }
+
+        static int DoubleTarget(int activityId) { return Math.Max(1, Int(Tables.Row("Award_doubleDef", activityId)?["award_add_num"])); }
+
+        static AwardDoubleListResponse DoubleList(Player p)
+        {
+            var res = new AwardDoubleListResponse { activityId = p.DoubleActivity, resetNum = p.DoubleResets, isGet = p.DoubleClaimed };
+            foreach (int id in DoubleActivities())
+            {
+                var award = new Award { activityId = id };
+                if (id == p.DoubleActivity)
+                {
+                    award.status = p.DoubleClaimed ? 3 : p.DoubleDone >= DoubleTarget(id) ? 2 : 1;
+                    award.addNum = p.DoubleDone;
+                    award.awardGoods.AddRange(p.DoubleGoods);
+                }
+                res.award.Add(award);
+            }
+            return res;
+        }
+
+        [Answers(MID.AwardDoubleListReq)]
+        void DoubleListAnswer(Session s, object req) { s.Send(DoubleList(s.Player)); }
+
+        [Answers(MID.AwardDoubleResetReq)]
+        void DoubleReset(Session s, object req)
+        {
+            Player p = s.Player;
+            var open = DoubleActivities().Where(id => Int(Tables.Row("ActivityDef", id)?["level"]) <= p.Level).ToList();
+            if (p.DoubleClaimed || open.Count == 0) { Error(s, ErrorAlreadyClaimed); return; }
+            var cost = Tables.Rows("Award_double_resetDef").FirstOrDefault(r => Int(r["times_start"]) <= p.DoubleResets && p.DoubleResets <= Int(r["times_end"]));
+            if (cost == null || !TakeAll(s, cost["costs"])) { Error(s, ErrorEventsNotEnough); return; }
+            p.DoubleActivity = open[(open.IndexOf(p.DoubleActivity) + 1) % open.Count];
+            p.DoubleResets++;
+            p.DoubleDone = 0;
+            p.DoubleGoods.Clear();
+            s.Send(new AwardDoubleResetResponse { activityId = p.DoubleActivity });
+        }
+
+        /// <summary>The picked double activity was done: its reward ("career,goods,count,.." entries) is gathered again.</summary>
+        void DoubleDone(Session s, Dictionary<string, string> activity)
+        {
+            Player p = s.Player;
+            if (Int(activity["id"]) != p.DoubleActivity || p.DoubleClaimed || p.DoubleDone >= DoubleTarget(p.DoubleActivity)) return;
+            p.DoubleDone++;
+            foreach (string[] f in activity["reward"].Split(';').Select(e => e.Split(',')).Where(f => f.Length > 2 && (Int(f[0]) == 0 || Int(f[0]) == p.Job)))
+            {
+                AwardGoods had = p.DoubleGoods.FirstOrDefault(g => g.modelId == Int(f[1]));
+                if (had != null) had.num += Int(f[2]);
+                else p.DoubleGoods.Add(new AwardGoods { modelId = Int(f[1]), num = Int(f[2]) });
+            }
+            s.Send(DoubleList(p));
+        }
+
+        [Answers(MID.AwardDoubleAwardGetReq)]
+        void DoubleClaim(Session s, object req)
+        {
+            Player p = s.Player;
+            int id = ((AwardDoubleAwardGetRequest)req).activityId;
+            if (p.DoubleClaimed || id != p.DoubleActivity || p.DoubleDone < DoubleTarget(id)) { Error(s, p.DoubleClaimed ? ErrorAlreadyClaimed : ErrorNotReached); return; }
+            p.DoubleClaimed = true;
+            foreach (AwardGoods g in p.DoubleGoods) Give(s, g.modelId, g.num);
+            s.Send(new AwardDoubleAwardGetResponse { award = DoubleList(p).award.First(a => a.activityId == id), isGet = true });
+        }
+
+        // Job 51: reward retrieval. Offline experience: OfflineExpPerMinute for each minute the player was away from the
+        // world, claimed free or, for the cost GlobalDef 175 names for the level, twice over. Missed activities: each
+        // ExpRetrieveDef row whose activity (remarks) the player has not done today is offered until the day ends, bought
+        // back with activity points (active) for 70% of its reward (random_award, rounded up, as the client shows it) or
+        // with the goods of ingot for all of it.
+        const int OfflineExpPerMinute = 10;
+
+        static void OfflineGathered(Player p)
+        {
+            if (p.LeftWorld != default) p.OfflineExp += (long)(DateTime.UtcNow - p.LeftWorld).TotalMinutes * OfflineExpPerMinute;
+            p.LeftWorld = default;
+        }
+
+        static List<Dictionary<string, string>> RetrievableRows(Player p)
+        {
+            if (p.RetrievedDay != DateTime.Today) { p.Retrieved.Clear(); p.RetrievedDay = DateTime.Today; }
+            return Tables.Rows("ExpRetrieveDef").Where(r => !p.Retrieved.Contains(Int(r["id"])) && p.ActivityTimes.GetValueOrDefault(Int(r["m_remarks"])) == 0).ToList();
+        }
+
+        static OffLineRetrieveResponse Retrievals(Player p)
+        {
+            var res = new OffLineRetrieveResponse { offLineExp = p.OfflineExp };
+            long dayEnd = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds();
+            res.offLineRetrieve.AddRange(RetrievableRows(p).Select(r => new OffLineRetrieve { id = Int(r["id"]), modelId = Int(r["id"]), endTime = dayEnd }));
+            return res;
+        }
+
+        [Answers(MID.OffLineRetrieveExpReq)]
+        void RetrieveExp(Session s, object req)
+        {
+            Player p = s.Player;
+            bool paid = ((OffLineRetrieveExpRequest)req).type == 2;
+            string cost = (Tables.Row("GlobalDef", 175)?["value"] ?? "").Split(';').Select(c => c.Split('@'))
+                .Where(c => c.Length == 2 && Int(c[0].Split('-')[0]) <= p.Level && p.Level <= Int(c[0].Split('-').Last())).Select(c => c[1]).FirstOrDefault();
+            if (p.OfflineExp <= 0) { Error(s, ErrorNotReached); return; }
+            if (paid && (cost == null || !TakeAll(s, cost))) { Error(s, ErrorEventsNotEnough); return; }
+            p.Exp += p.OfflineExp * (paid ? 2 : 1);
+            p.OfflineExp = 0;
+            s.Send(new ResPlayerExpChangeMessage { currentExp = p.Exp });
+            s.Send(Retrievals(p));
+        }
+
+        [Answers(MID.OffLineRetrieveRewardReq)]
+        void RetrieveOne(Session s, object req)
+        {
+            var r = (OffLineRetrieveRewardRequest)req;
+            Retrieve(s, RetrievableRows(s.Player).Where(row => Int(row["id"]) == r.id).ToList(), r.type);
+        }
+
+        [Answers(MID.OffLineRetrieveRewardAllReq)]
+        void RetrieveAll(Session s, object req) { Retrieve(s, RetrievableRows(s.Player), ((OffLineRetrieveRewardAllRequest)req).type); }
+
+        /// <summary>Buys back the rows: type 1 with activity points (70% of the rewards), 2 with the ingot goods.</summary>
+        void Retrieve(Session s, List<Dictionary<string, string>> rows, int type)
+        {
+            string cost = string.Join(";", rows.Select(r => r[type == 1 ? "m_active" : "m_ingot"]));
+            if (rows.Count == 0) { Error(s, ErrorAlreadyClaimed); return; }
+            if (!TakeAll(s, cost)) { Error(s, ErrorEventsNotEnough); return; }
+            foreach (var row in rows)
+            {
+                s.Player.Retrieved.Add(Int(row["id"]));
+                foreach (string[] f in row["m_random_award"].Split(';').Select(e => e.Split(',')).Where(f => f.Length > 2 && (Int(f[0]) == 0 || Int(f[0]) == s.Player.Job)))
+                    Give(s, Int(f[1]), type == 1 ? (long)Math.Ceiling(Int(f[2]) * 0.7) : Int(f[2]));
+            }
+            s.Send(Retrievals(s.Player));
+        }
+
         // Jobs 51-53: an operating activity is the OperateActivityDef rows of one type; a row is 1 (not reached: the
         // level, the login days or the recharge it asks for), 2 (to claim) or 3 (claimed). Nothing is recharged here.
+        // The online gifts (main type 6) ask for minutes online since the world entry (other, which also orders them);
+        // value is when that is reached (ms).
         OperateActivity OperateActivityOf(Player p, IEnumerable<Dictionary<string, string>> rows)
         {
             var act = new OperateActivity();
@@ -217,7 +380,9 @@ namespace GameServer
                 act.smallType = Int(r["type"]);
                 act.mainType = Int(r["maintype"]);
                 int id = Int(r["id"]);
-                bool reached = p.Level >= Int(r["q_need_level"]) && p.LoginDates.Count >= Int(r["login_limit"]) && Int(r["recharge_ingot"]) <= 0;
+                DateTime online = p.EnteredWorld.AddMinutes(act.mainType == OnlineGiftMainType ? Int(r["other"]) : 0);
+                bool reached = p.Level >= Int(r["q_need_level"]) && p.LoginDates.Count >= Int(r["login_limit"]) && Int(r["recharge_ingot"]) <= 0
+                    && online <= DateTime.UtcNow;
                 act.activityList.Add(new OperateActivityDetail
                 {
                     modelID = id, status = p.OperateClaimed.Contains(id) ? 3 : reached ? 2 : 1, name = r["name"], uiType = Int(r["uiType"]),
@@ -225,9 +390,29 @@ namespace GameServer
                     q_need_level = Int(r["q_need_level"]), reward = r["reward"], randomreward = r["randomreward"], other = r["other"],
                     link = r["link"], banner_icon = r["banner_icon"], banner_info = r["banner_info"], banner_myinfo = r["banner_myinfo"],
                     item_title = r["item_title"], ui_date = r["ui_date"], recharge = Int(r["recharge"]), priority = Int(r["priority"]),
+                    value = act.mainType == OnlineGiftMainType ? new DateTimeOffset(online).ToUnixTimeMilliseconds().ToString() : null,
                 });
             }
             return act;
+        }
+
+        const int OnlineGiftMainType = 6;
+
+        /// <summary>The online gifts not reached yet are told to the player when they are (the client only counts down).</summary>
+        void OnlineGiftTimers(Session s)
+        {
+            Player p = s.Player;
+            p.OnlineGiftTimers.ForEach(t => t.Dispose());
+            p.OnlineGiftTimers.Clear();
+            DateTime entered = p.EnteredWorld;
+            foreach (var group in Tables.Rows("OperateActivityDef").Where(r => Int(r["maintype"]) == OnlineGiftMainType).GroupBy(r => r["type"]))
+                foreach (int minutes in group.Select(r => Int(r["other"])).Where(m => m > 0).Distinct())
+                    p.OnlineGiftTimers.Add(new Timer(_ =>
+                    {
+                        lock (this)
+                            if (s.Player == p && p.EnteredWorld == entered && m_sessions.Contains(s))
+                                s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(p, group) });
+                    }, null, TimeSpan.FromMinutes(minutes), Timeout.InfiniteTimeSpan));
         }
 
         /// <summary>Claims an operating-activity row that is reached and not claimed yet.</summary>

@@ -74,6 +74,7 @@ namespace GameServer
         public void Leave(Session s)
         {
             m_sessions.Remove(s);
+            if (s.Player != null) s.Player.LeftWorld = DateTime.UtcNow;
             CancelWait(s);
             LeaveMap(s);
         }
