@@ -38,6 +38,8 @@ namespace GameServer
         // when each gift is reached.
         public DateTime EnteredWorld;
         public readonly List<Timer> OnlineGiftTimers = new List<Timer>();
+        // Job 51: the fortune draw's days: when it was last opened (its tip), drawn and read.
+        public DateTime DrawOpenedDay, DrawnDay, DrawReadDay;
         // Job 50: the exam runs by activity (questions, how far, points, right answers), the world questions answered.
         public readonly Dictionary<int, ExamRun> Exams = new Dictionary<int, ExamRun>();
         public readonly HashSet<int> WorldAnswered = new HashSet<int>();
@@ -87,6 +89,7 @@ namespace GameServer
             ops.activityList.AddRange(Tables.Rows("OperateActivityDef").GroupBy(r => r["type"]).Select(g => OperateActivityOf(s.Player, g)));
             s.Send(ops);
             OnlineGiftTimers(s);
+            s.Send(DrawPush(s.Player, DrawState(s.Player)));
             // The world quiz is open (its entry shows) while its activity's time window (seconds of the day) lasts and
             // questions remain.
             string[] window = Tables.Row("ActivityDef", QuizActivity)?["limit_time"].Split('[').Last().TrimEnd(']').Split('-');
@@ -367,6 +370,71 @@ namespace GameServer
             }
             s.Send(Retrievals(s.Player));
         }
+
+        // Job 51: the daily fortune draw. Today's fortune is a DrawDef row (by the day of the year); reading it (the
+        // solution) grants its reward (DrawRewards), once a day. The states pushed: 1 not drawn, 2 drawn, 3 read; 0 when
+        // the draw opens (the first map the player loads in a day: its tip shows); closed, 4, or 5 after reading (its
+        // button goes). The count-down runs to the day's end.
+        static readonly int[][] DrawRewards =
+        {
+            // DrawDef id, reward kind (DrawRewardType: 2 gold, 4 goods), goods, count
+            new[] { 150001, 4, 80001, 3 }, new[] { 150002, 2, 2000002, 300 }, new[] { 150003, 4, 80001, 1 },
+        };
+
+        static int DrawState(Player p) { return p.DrawReadDay == DateTime.Today ? 3 : p.DrawnDay == DateTime.Today ? 2 : 1; }
+
+        static int TodaysFortune()
+        {
+            var rows = Tables.Rows("DrawDef");
+            return rows.Count == 0 ? 0 : Int(rows[DateTime.Today.DayOfYear % rows.Count]["id"]);
+        }
+
+        static int DrawCountDown() { return (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds; }
+
+        static DrawReward DrawRewardOf(int fortune)
+        {
+            int[] r = DrawRewards.FirstOrDefault(d => d[0] == fortune);
+            return r == null ? new DrawReward() : new DrawReward { key = r[1], modelId = r[2], num = r[3] };
+        }
+
+        static DrawPushResponse DrawPush(Player p, int state)
+        {
+            int fortune = TodaysFortune();
+            return new DrawPushResponse
+            {
+                status = state, modelId = state == 2 || state == 3 ? fortune : 0, reward = state == 3 ? DrawRewardOf(fortune) : null, countDown = DrawCountDown(),
+            };
+        }
+
+        /// <summary>A map was loaded: the first time in a day the draw opens (the client shows its tip).</summary>
+        void DrawOpened(Session s)
+        {
+            if (s.Player.DrawOpenedDay == DateTime.Today || DrawState(s.Player) != 1) return;
+            s.Player.DrawOpenedDay = DateTime.Today;
+            s.Send(DrawPush(s.Player, 0));
+        }
+
+        [Answers(MID.DrawDivinationReq)]
+        void DrawFortune(Session s, object req)
+        {
+            if (DrawState(s.Player) == 3 || TodaysFortune() == 0) { Error(s, ErrorAlreadyClaimed); return; }
+            s.Player.DrawnDay = DateTime.Today;
+            s.Send(new DrawDivinationResponse { modelId = TodaysFortune(), countDown = DrawCountDown() });
+        }
+
+        [Answers(MID.DrawSolutionReq)]
+        void DrawRead(Session s, object req)
+        {
+            int fortune = ((DrawSolutionRequest)req).modelId;
+            if (DrawState(s.Player) != 2 || fortune != TodaysFortune()) { Error(s, DrawState(s.Player) == 3 ? ErrorAlreadyClaimed : ErrorNotReached); return; }
+            s.Player.DrawReadDay = DateTime.Today;
+            DrawReward reward = DrawRewardOf(fortune);
+            if (reward.modelId != 0) Give(s, reward.modelId, reward.num);
+            s.Send(new DrawSolutionResponse { reward = reward });
+        }
+
+        [Answers(MID.DrawCloseReq)]
+        void DrawClose(Session s, object req) { s.Send(new DrawCloseResponse { status = DrawState(s.Player) == 3 ? 5 : 4 }); }
 
         // Jobs 51-53: an operating activity is the OperateActivityDef rows of one type; a row is 1 (not reached: the
         // level, the login days or the recharge it asks for), 2 (to claim) or 3 (claimed). Nothing is recharged here.

@@ -316,6 +316,7 @@ namespace GameServer
             Proto.Set(res, "mapId", s.Player.MapId);
             s.Send(res);
             SendMapThings(s);
+            DrawOpened(s);
             // The newcomer learns who is on the map; everyone else there learns of the newcomer.
             var others = m_sessions.Where(o => o != s && o.Player != null && o.Player.InMap && o.Player.MapId == s.Player.MapId).ToList();
             if (others.Count > 0) s.Send(MapObjects(others.Select(o => o.Player)));
