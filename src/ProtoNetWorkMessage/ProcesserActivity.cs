@@ -38,4 +38,28 @@ namespace ProtoNetWorkMessage
             BaseManager<ActivityData>.Instance.ReceiveChestList(m_ProtoObj);
         }
     }
+
+    /// <summary>The eight-diagrams wheel's state (draws left, multiplier, times, lit slots): kept by ActivityManager, and the
+    /// wheel and its red point redraw.</summary>
+    public class ProcesserActivity_EightDiagramsResponse : ProcesserBase<EightDiagramsResponse, ProcesserActivity_EightDiagramsResponse>
+    {
+        public const int ID = 220012;
+
+        public override void process()
+        {
+            BaseManager<Game.ActivityManager>.Instance.ReceiveEightDiagrams(m_ProtoObj);
+            Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.OnEvent(Game.GameEventEnum.Activity_EightDiagrams);
+        }
+    }
+
+    /// <summary>A draw of the wheel: the slot it stops on and what it gives, handed to the spinning wheel.</summary>
+    public class ProcesserActivity_EightDiagramsLuckDrawResponse : ProcesserBase<EightDiagramsLuckDrawResponse, ProcesserActivity_EightDiagramsLuckDrawResponse>
+    {
+        public const int ID = 220014;
+
+        public override void process()
+        {
+            Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.OnEvent(Game.GameEventEnum.Activity_EightDiagrams_LuckDraw, m_ProtoObj);
+        }
+    }
 }

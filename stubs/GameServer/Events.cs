@@ -40,6 +40,11 @@ namespace GameServer
         public readonly List<Timer> OnlineGiftTimers = new List<Timer>();
         // Job 51: the fortune draw's days: when it was last opened (its tip), drawn and read.
         public DateTime DrawOpenedDay, DrawnDay, DrawReadDay;
+        // Job 51: the eight-diagrams wheel today: its day, the draws made, the slots lit (1-8, the last one last), the
+        // multiplier of its rewards.
+        public DateTime DiagramsDay;
+        public int DiagramsDraws, DiagramsMultiplier = 1;
+        public readonly List<int> DiagramsLit = new List<int>();
         // Job 50: the exam runs by activity (questions, how far, points, right answers), the world questions answered.
         public readonly Dictionary<int, ExamRun> Exams = new Dictionary<int, ExamRun>();
         public readonly HashSet<int> WorldAnswered = new HashSet<int>();
@@ -435,6 +440,63 @@ namespace GameServer
 
         [Answers(MID.DrawCloseReq)]
         void DrawClose(Session s, object req) { s.Send(new DrawCloseResponse { status = DrawState(s.Player) == 3 ? 5 : 4 }); }
+
+        // Job 51: the eight-diagrams wheel. GlobalDef 71 draws a day; a draw stops on a slot not lit yet (by chance, as
+        // a wheel does) and gives the day's goods (GlobalDef 74 "weekday,goods;..") times the multiplier; a refresh (its
+        // cost GlobalDef 70 "goods,count") rolls the multiplier again from GlobalDef 72's list. All of it restarts with
+        // the day; the times count down to the day's end.
+        static readonly Random DiagramsChance = new Random();
+
+        static void DiagramsToday(Player p)
+        {
+            if (p.DiagramsDay == DateTime.Today) return;
+            p.DiagramsDay = DateTime.Today;
+            p.DiagramsDraws = 0;
+            p.DiagramsMultiplier = 1;
+            p.DiagramsLit.Clear();
+        }
+
+        static EightDiagramsResponse DiagramsState(Player p)
+        {
+            DiagramsToday(p);
+            int left = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMilliseconds;
+            var res = new EightDiagramsResponse
+            {
+                surplusNum = Math.Max(0, Int(Tables.Row("GlobalDef", 71)?["value"]) - p.DiagramsDraws), basicsNum = p.DiagramsMultiplier,
+                wholeTime = left, nextTime = left, lastLuckNum = p.DiagramsLit.LastOrDefault(),
+            };
+            res.indexList.AddRange(p.DiagramsLit);
+            return res;
+        }
+
+        [Answers(MID.EightDiagramsReq)]
+        void DiagramsList(Session s, object req) { s.Send(DiagramsState(s.Player)); }
+
+        [Answers(MID.EightDiagramsLuckDrawReq)]
+        void DiagramsDraw(Session s, object req)
+        {
+            Player p = s.Player;
+            var unlit = Enumerable.Range(1, 8).Where(i => !p.DiagramsLit.Contains(i)).ToList();
+            string goods = (Tables.Row("GlobalDef", 74)?["value"] ?? "").Split(';').Select(e => e.Split(','))
+                .Where(e => e.Length > 1 && Int(e[0]) == ((int)DateTime.Today.DayOfWeek + 6) % 7 + 1).Select(e => e[1]).FirstOrDefault();
+            if (DiagramsState(p).surplusNum <= 0 || unlit.Count == 0 || goods == null) { Error(s, ErrorNotReached); return; }
+            int slot = unlit[DiagramsChance.Next(unlit.Count)];
+            p.DiagramsDraws++;
+            p.DiagramsLit.Add(slot);
+            Give(s, Int(goods), p.DiagramsMultiplier);
+            s.Send(new EightDiagramsLuckDrawResponse { index = slot, number = p.DiagramsMultiplier });
+        }
+
+        [Answers(MID.EightDiagramsRefreshReq)]
+        void DiagramsRefresh(Session s, object req)
+        {
+            Player p = s.Player;
+            var multipliers = (Tables.Row("GlobalDef", 72)?["value"] ?? "").Split(';').Select(e => Int(e.Split(',')[0])).Where(m => m > 0).ToList();
+            if (multipliers.Count == 0 || !TakeAll(s, Tables.Row("GlobalDef", 70)?["value"])) { Error(s, ErrorEventsNotEnough); return; }
+            DiagramsToday(p);
+            p.DiagramsMultiplier = multipliers[DiagramsChance.Next(multipliers.Count)];
+            s.Send(DiagramsState(p));
+        }
 
         // Jobs 51-53: an operating activity is the OperateActivityDef rows of one type; a row is 1 (not reached: the
         // level, the login days or the recharge it asks for), 2 (to claim) or 3 (claimed). Nothing is recharged here.
