@@ -48,6 +48,8 @@ namespace GameServer
         // Job 50: the exam runs by activity (questions, how far, points, right answers), the world questions answered.
         public readonly Dictionary<int, ExamRun> Exams = new Dictionary<int, ExamRun>();
         public readonly HashSet<int> WorldAnswered = new HashSet<int>();
+        // Job 50: when the player joined the palace exam (at its examiner; default: not joined).
+        public DateTime PalaceJoined;
         // Job 53: the 7-day growth rows claimed, the point rewards claimed.
         public readonly HashSet<int> GrowthClaimed = new HashSet<int>();
         public readonly List<int> GrowthPointsClaimed = new List<int>();
@@ -588,6 +590,24 @@ namespace GameServer
             run.Index++;
             s.Send(new ExamQuestionSelectResponse { point = ExamPoints(run), rightCount = run.Right });
             if (run.Index == run.Questions.Count) ActivityDone(s, r.activityId);
+        }
+
+        // The palace exam (activity 1010) is joined at its examiner (an NPC function); the client asks at world entry
+        // (activity 0) whether the player is in it. The answer names the examiner to visit (the first of Exam_questionDef
+        // row 1's npc list) and the time since joining; a player not in it, or done with it, is told nothing.
+        const int PalaceExam = 1010;
+
+        [Answers(MID.ExamQuestionJoinReq)]
+        void ExamJoin(Session s, object req)
+        {
+            Player p = s.Player;
+            bool joining = ((ExamQuestionJoinRequest)req).activityId == PalaceExam;
+            ExamRun run;
+            bool done = p.Exams.TryGetValue(PalaceExam, out run) && run.Index >= run.Questions.Count;
+            if (joining && p.PalaceJoined == default && !done) p.PalaceJoined = DateTime.UtcNow;
+            if (p.PalaceJoined == default || done) { if (joining) Error(s, ErrorAlreadyClaimed); return; }
+            int examiner = Int((Tables.Row("Exam_questionDef", 1)?["npc"] ?? "").Split(',')[0]);
+            s.Send(new ExamQuestionJoinResponse { activityId = PalaceExam, npcId = examiner, time = (long)(DateTime.UtcNow - p.PalaceJoined).TotalMilliseconds });
         }
 
         // The world quiz: the questions of World_question_bankDef not answered yet; a right answer grants its reward box.
