@@ -515,6 +515,12 @@ namespace GameServer
                 DateTime online = p.EnteredWorld.AddMinutes(act.mainType == OnlineGiftMainType ? Int(r["other"]) : 0);
                 bool reached = p.Level >= Int(r["q_need_level"]) && p.LoginDates.Count >= Int(r["login_limit"]) && Int(r["recharge_ingot"]) <= 0
                     && online <= DateTime.UtcNow;
+                if (RushTypes.Contains(act.smallType))
+                {
+                    act.valueI = RushRank(p);
+                    act.value = p.Level.ToString();
+                    act.activityState = GrowthDay(p) <= 7 ? 1 : 2;
+                }
                 act.activityList.Add(new OperateActivityDetail
                 {
                     modelID = id, status = p.OperateClaimed.Contains(id) ? 3 : reached ? 2 : 1, name = r["name"], uiType = Int(r["uiType"]),
@@ -545,6 +551,40 @@ namespace GameServer
                             if (s.Player == p && p.EnteredWorld == entered && m_sessions.Contains(s))
                                 s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(p, group) });
                     }, null, TimeSpan.FromMinutes(minutes), Timeout.InfiniteTimeSpan));
+        }
+
+        // Job 53: the server-launch races are the small types 15-21 (15, the level race, whose rows are the level gifts);
+        // they run the character's first 7 days and rank the characters of its server (by level: the earlier made first
+        // at a tie).
+        static readonly int[] RushTypes = { 15, 16, 17, 18, 19, 20, 21 };
+        const int RushLevelType = 15;
+
+        List<Player> RushRanking(Player p)
+        {
+            return m_accounts.Values.SelectMany(a => a.Players).Where(o => o.ServerId == p.ServerId).OrderByDescending(o => o.Level).ThenBy(o => o.CreateTime).ToList();
+        }
+
+        int RushRank(Player p) { return RushRanking(p).IndexOf(p) + 1; }
+
+        /// <summary>One operating activity (a small type) again.</summary>
+        [Answers(MID.OperateActivityOneReq)]
+        void OperateOne(Session s, object req)
+        {
+            int type = ((OperateActivityOneRequest)req).smallType;
+            var rows = Tables.Rows("OperateActivityDef").Where(r => Int(r["type"]) == type).ToList();
+            if (rows.Count > 0) s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, rows) });
+        }
+
+        /// <summary>A page (50 places) of the level race; the request is the answer's own class.</summary>
+        [Answers(MID.ReqOpenServiceRanking)]
+        void RushRankingPage(Session s, object req)
+        {
+            var r = (ResOpenServiceRankingMessage)req;
+            var res = new ResOpenServiceRankingMessage { type = r.type, page = r.page };
+            if (r.type == RushLevelType)
+                res.rankingList.AddRange(RushRanking(s.Player).Select((o, i) => new OpenServiceRanking { sort = i + 1, name = o.Name, rankingVaule = o.Level })
+                    .Skip((Math.Max(1, r.page) - 1) * 50).Take(50));
+            s.Send(res);
         }
 
         /// <summary>Claims an operating-activity row that is reached and not claimed yet.</summary>

@@ -29,6 +29,8 @@ namespace GameServer
                 }
                 catch (Exception) { }
             }
+            // The launch-race ranking is asked for in its answer's class (RankNotice.RequestRank).
+            s_byId[(int)MID.ReqOpenServiceRanking] = typeof(ResOpenServiceRankingMessage);
         }
 
         public static int Count { get { return s_byId.Count; } }
