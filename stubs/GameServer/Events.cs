@@ -53,6 +53,8 @@ namespace GameServer
         // Job 53: the 7-day growth rows claimed, the point rewards claimed.
         public readonly HashSet<int> GrowthClaimed = new HashSet<int>();
         public readonly List<int> GrowthPointsClaimed = new List<int>();
+        // Job 53: the public-test reward was claimed.
+        public bool PublicTestClaimed;
         // Job 54: the XianWu token level and experience, the levels whose rewards were claimed, the tasks done.
         public int XianWuLevel = 1;
         public long XianWuExp;
@@ -74,6 +76,10 @@ namespace GameServer
         const int PointChestCount = 4, PointChestBox = 80001;
         // The activities that a check-in and the world quiz count for (ActivityDef rows; an exam counts for its own).
         const int CheckInActivity = 80001, QuizActivity = 80002;
+
+        // The public-test reward (entries "career,goods,count"): every player took part in this server's public test; nothing
+        // was paid in it.
+        const string PublicTestReward = "0,80001,10;0,2000002,1000";
 
         // The gift codes this server gives out (code, reward "career,goods,count"), each usable once by a player.
         static readonly string[][] GiftCodes = { new[] { "WELCOME2024", "0,80001,5" } };
@@ -750,6 +756,25 @@ namespace GameServer
             have.haveReceived.AddRange(s.Player.GrowthPointsClaimed);
             s.Send(have);
             s.Send(got);
+        }
+
+        // Job 53: the public-test reward: asked for at its envoy (an NPC function), shown, and claimed once.
+        [Answers(MID.QualificationEnquiryReq)]
+        void PublicTestEnquiry(Session s, object req)
+        {
+            if (s.Player.PublicTestClaimed) { Error(s, ErrorAlreadyClaimed); return; }
+            var res = new QualificationEnquiryResponse { payAmount = 0 };
+            foreach (string[] f in PublicTestReward.Split(';').Select(e => e.Split(',')).Where(f => Int(f[0]) == 0 || Int(f[0]) == s.Player.Job))
+                res.GoodList.Add(new ItemAttribute { modelId = Int(f[1]), count = Int(f[2]) });
+            s.Send(res);
+        }
+
+        [Answers(MID.PublicSurveyRewardReq)]
+        void PublicTestClaim(Session s, object req)
+        {
+            if (s.Player.PublicTestClaimed) { Error(s, ErrorAlreadyClaimed); return; }
+            s.Player.PublicTestClaimed = true;
+            GiveReward(s, PublicTestReward);
         }
 
         /// <summary>GiveReward, listing what was given as goods (for the answers that show it).</summary>
