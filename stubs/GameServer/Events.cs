@@ -55,6 +55,16 @@ namespace GameServer
         public readonly List<int> GrowthPointsClaimed = new List<int>();
         // Job 53: the public-test reward was claimed.
         public bool PublicTestClaimed;
+        // Job 52: the limited-sale goods bought ("row,goods" -> count), the lucky-wheel draws made (by row), the days the
+        // game was shared and the last of them, the bingo targets and lines claimed and the exchanges made, the
+        // encounter packs offered (pack -> end, ms).
+        public readonly Dictionary<string, int> SaleBought = new Dictionary<string, int>();
+        public readonly Dictionary<int, int> WheelDraws = new Dictionary<int, int>();
+        public int ShareDays;
+        public DateTime LastShare;
+        public readonly HashSet<int> BingoTargetsClaimed = new HashSet<int>(), BingoLinesClaimed = new HashSet<int>();
+        public readonly Dictionary<int, int> BingoExchanges = new Dictionary<int, int>();
+        public readonly Dictionary<int, long> EncounterPacks = new Dictionary<int, long>();
         // Job 54: the XianWu token level and experience, the levels whose rewards were claimed, the tasks done.
         public int XianWuLevel = 1;
         public long XianWuExp;
@@ -103,6 +113,8 @@ namespace GameServer
             s.Send(ops);
             OnlineGiftTimers(s);
             s.Send(DrawPush(s.Player, DrawState(s.Player)));
+            SendBingo(s);
+            s.Send(EncounterPacks(s.Player));
             // The world quiz is open (its entry shows) while its activity's time window (seconds of the day) lasts and
             // questions remain.
             string[] window = Tables.Row("ActivityDef", QuizActivity)?["limit_time"].Split('[').Last().TrimEnd(']').Split('-');
@@ -130,6 +142,7 @@ namespace GameServer
             if (row != null) s.Send(new ActivityResponse { type = ActivityType(row), Activity = ActivityItemOf(s.Player, row) });
             XianWuTasks(s, true);
             if (row != null) DoubleDone(s, row);
+            SendBingo(s);
         }
 
         // Type 1 lists the daily activities, type 2 those with a time window (the fifth [..] of limit_time).
@@ -527,7 +540,7 @@ namespace GameServer
                     act.value = p.Level.ToString();
                     act.activityState = GrowthDay(p) <= 7 ? 1 : 2;
                 }
-                act.activityList.Add(new OperateActivityDetail
+                var detail = new OperateActivityDetail
                 {
                     modelID = id, status = p.OperateClaimed.Contains(id) ? 3 : reached ? 2 : 1, name = r["name"], uiType = Int(r["uiType"]),
                     base_type = r["base_type"], login_limit = Int(r["login_limit"]), recharge_ingot = Int(r["recharge_ingot"]),
@@ -535,7 +548,9 @@ namespace GameServer
                     link = r["link"], banner_icon = r["banner_icon"], banner_info = r["banner_info"], banner_myinfo = r["banner_myinfo"],
                     item_title = r["item_title"], ui_date = r["ui_date"], recharge = Int(r["recharge"]), priority = Int(r["priority"]),
                     value = act.mainType == OnlineGiftMainType ? new DateTimeOffset(online).ToUnixTimeMilliseconds().ToString() : null,
-                });
+                };
+                act.activityList.Add(detail);
+                OperateDetailOf(p, r, detail, act);
             }
             return act;
         }
@@ -593,13 +608,236 @@ namespace GameServer
             s.Send(res);
         }
 
+        // Job 52: the operating events with a panel of their own. What each shows beside the common fields:
+        // - the limited sale (main type 8): a tier (recharge_ingot, reached with none) sells the goods of its randomreward,
+        //   entries "career,goods,count,player limit,server limit,price goods,price,original price,discount";
+        // - the login gift (small type 41) counts the login days; the free-return buy (42): bought (2) once paid;
+        // - the lucky wheel (main type 9): its draws by recharge thresholds (other "thresholds@draw_goods,cost;..", none
+        //   recharged here: the thresholds of 0), link "used_remaining", the slots' multipliers (randomreward), the wins;
+        // - sharing (small type 32): row 0 the day's share reward (value "days:reward"; 2 shared today; modelID 0, first
+        //   as the client sorts), the others the rewards for the days shared (other; value "days:reward"; modelID the days
+        //   shared, which the client shows).
+        const int SaleMainType = 8, WheelMainType = 9, LoginGiftType = 41, FreeReturnType = 42, ShareType = 32;
+        readonly Dictionary<string, int> m_eventsSold = new Dictionary<string, int>();
+        readonly List<WinningRecord> m_wheelWins = new List<WinningRecord>();
+        static readonly Random EventsChance = new Random();
+
+        void OperateDetailOf(Player p, Dictionary<string, string> r, OperateActivityDetail detail, OperateActivity act)
+        {
+            int id = detail.modelID;
+            if (act.mainType == SaleMainType)
+            {
+                act.value = "0";
+                foreach (string[] f in r["randomreward"].Split(';').Select(e => e.Split(',')).Where(f => f.Length > 8))
+                    detail.itemLimitList.Add(new ItemLimit
+                    {
+                        job = Int(f[0]), modelId = Int(f[1]), num = Int(f[2]), playerLimit = Int(f[3]), serverLimit = Int(f[4]), consume = f[5] + "," + f[6],
+                        originalPrice = f[7], scale = float.Parse(f[8], System.Globalization.CultureInfo.InvariantCulture),
+                        playerPurchased = p.SaleBought.GetValueOrDefault(id + "," + f[1]), serverSold = m_eventsSold.GetValueOrDefault(id + "," + f[1]),
+                    });
+            }
+            if (act.smallType == LoginGiftType) act.value = p.LoginDates.Count.ToString();
+            if (act.smallType == FreeReturnType && detail.status == 3) detail.status = 2;
+            if (act.mainType == WheelMainType)
+            {
+                int used = p.WheelDraws.GetValueOrDefault(id);
+                int draws = r["other"].Split('@')[0].Split(',').Count(t => Int(t) <= 0);
+                act.value = "0";
+                detail.link = used + "_" + Math.Max(0, draws - used);
+                detail.winningRecordList.AddRange(m_wheelWins.Where(w => w.name == p.Name));
+                act.winningRecordList.Clear();
+                act.winningRecordList.AddRange(m_wheelWins);
+            }
+            if (act.smallType == ShareType)
+            {
+                bool daily = act.activityList.Count == 1;
+                detail.value = (daily ? p.ShareDays : Int(r["other"])) + ":" + r["reward"];
+                detail.status = daily ? (p.LastShare == DateTime.Today ? 2 : 1) : p.OperateClaimed.Contains(id) ? 3 : p.ShareDays >= Int(r["other"]) ? 2 : 1;
+                detail.modelID = daily ? 0 : p.ShareDays;
+            }
+        }
+
+        /// <summary>The OperateActivityDef rows of a row's small type.</summary>
+        static List<Dictionary<string, string>> OperateGroup(Dictionary<string, string> row)
+        {
+            return Tables.Rows("OperateActivityDef").Where(r => r["type"] == row["type"]).ToList();
+        }
+
+        [Answers(MID.KuangHuanDaLeGouBuyReq)]
+        void SaleBuy(Session s, object req)
+        {
+            var r = (KuangHuanDaLeGouBuyRequest)req;
+            var row = Tables.Row("OperateActivityDef", r.modelId);
+            var detail = row == null ? null : OperateActivityOf(s.Player, OperateGroup(row)).activityList.First(d => d.modelID == r.modelId);
+            ItemLimit limit = detail?.itemLimitList.FirstOrDefault(l => l.modelId == r.itemModelId);
+            if (limit == null || detail.status != 2 || limit.playerPurchased >= limit.playerLimit || limit.serverSold >= limit.serverLimit) { Error(s, ErrorNotReached); return; }
+            if (!TakeAll(s, limit.consume)) { Error(s, ErrorEventsNotEnough); return; }
+            string key = r.modelId + "," + r.itemModelId;
+            s.Player.SaleBought[key] = limit.playerPurchased + 1;
+            m_eventsSold[key] = limit.serverSold + 1;
+            Give(s, limit.modelId, limit.num);
+            s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, OperateGroup(row)) });
+        }
+
+        /// <summary>The free-return buy: its price in ingots (recharge_ingot) for its reward, once.</summary>
+        [Answers(MID.FreeReturnBuyReq)]
+        void FreeReturnBuy(Session s, object req)
+        {
+            var row = Tables.Row("OperateActivityDef", ((FreeReturnBuyRequest)req).modelId);
+            if (row == null || Int(row["type"]) != FreeReturnType || s.Player.OperateClaimed.Contains(Int(row["id"]))) { Error(s, ErrorAlreadyClaimed); return; }
+            if (!Take(s, (int)Currency_Type.Ingot, Int(row["recharge_ingot"]))) { Error(s, ErrorEventsNotEnough); return; }
+            s.Player.OperateClaimed.Add(Int(row["id"]));
+            GiveReward(s, row["reward"]);
+            s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, OperateGroup(row)) });
+        }
+
+        /// <summary>A lucky-wheel draw: its cost (the draw's entry "n_goods,cost") back times the multiplier of a slot the wheel
+        /// stops on by chance.</summary>
+        [Answers(MID.LuckTurntableDrawReq)]
+        void WheelDraw(Session s, object req)
+        {
+            Player p = s.Player;
+            var row = Tables.Rows("OperateActivityDef").FirstOrDefault(r => Int(r["maintype"]) == WheelMainType);
+            var detail = row == null ? null : OperateActivityOf(p, OperateGroup(row)).activityList[0];
+            string[] costs = row == null ? new string[0] : row["other"].Split('@').Last().Split(';');
+            int used = p.WheelDraws.GetValueOrDefault(detail?.modelID ?? 0);
+            string[] cost = used < costs.Length ? costs[used].Split('_').Last().Split(',') : null;
+            string[] slots = row == null ? new string[0] : row["randomreward"].Split(';');
+            if (detail == null || detail.link.Split('_')[1] == "0" || cost == null || cost.Length < 2 || !Take(s, Int(cost[0]), Int(cost[1])))
+            {
+                s.Send(new LuckTurntableDrawResponse { status = 0 });
+                return;
+            }
+            int slot = EventsChance.Next(slots.Length);
+            decimal multiplier = decimal.Parse(slots[slot].Split(',')[0], System.Globalization.CultureInfo.InvariantCulture);
+            int won = (int)Math.Ceiling(multiplier * Int(cost[1]));
+            p.WheelDraws[detail.modelID] = used + 1;
+            Give(s, Int(cost[0]), won);
+            m_wheelWins.Add(new WinningRecord { name = p.Name, scale = (float)multiplier, modelId = Int(cost[0]), num = won });
+            var res = new LuckTurntableDrawResponse { status = 1 };
+            res.index.Add(slot);
+            s.Send(res);
+            s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(p, OperateGroup(row)) });
+        }
+
+        /// <summary>The game was shared: the first share of a day counts a day and gives the day's reward (row 0).</summary>
+        [Answers(MID.ReqShare)]
+        void Share(Session s, object req)
+        {
+            Player p = s.Player;
+            var rows = Tables.Rows("OperateActivityDef").Where(r => Int(r["type"]) == ShareType).ToList();
+            if (rows.Count == 0) return;
+            if (p.LastShare != DateTime.Today)
+            {
+                p.LastShare = DateTime.Today;
+                p.ShareDays++;
+                GiveReward(s, rows[0]["reward"]);
+            }
+            var res = new ResShareMessage();
+            res.shareList.Add(OperateActivityOf(p, rows));
+            s.Send(res);
+        }
+
+        /// <summary>A festival pack is bought with money: its RechargeDef row (recharge) is ordered, and stays unpaid.</summary>
+        [Answers(MID.FestivalPackageBuyReq)]
+        void FestivalBuy(Session s, object req)
+        {
+            var row = Tables.Row("OperateActivityDef", ((FestivalPackageBuyRequest)req).modelId);
+            if (row == null || Int(row["recharge"]) == 0) { Error(s, ErrorNotReached); return; }
+            CreateOrder(s, new BillingsrRequest { goods_id = Int(row["recharge"]) });
+        }
+
+        // Job 52: the XXDZZ bingo: a 4x4 card of targets (XiuXianBigBattleTargetDef 1001-, condition "kind,count,activity":
+        // kind 1 the level, 12 the times that activity was done) whose rewards are claimed when reached; a line's reward
+        // (XiuXianBigBattleRewardDef, condition: its target ids) once all of them are claimed; exchanges of the goods won
+        // (XiuXianBigBattleExchangeDef: cost "goods,count;..", reward, num times). It runs 7 days from the character's making.
+        static int BingoProgress(Player p, string condition)
+        {
+            string[] c = condition.Split(',');
+            return Int(c[0]) == 1 ? p.Level : Int(c[0]) == 12 && c.Length > 2 ? p.ActivityTimes.GetValueOrDefault(Int(c[2])) : 0;
+        }
+
+        static XiuXianBigBattleTarget BingoTarget(Player p, Dictionary<string, string> row)
+        {
+            int id = Int(row["id"]), done = BingoProgress(p, row["condition"]), need = Int(row["condition"].Split(',').ElementAtOrDefault(1));
+            return new XiuXianBigBattleTarget { modelId = id, alreadyTarget = Math.Min(done, need), status = p.BingoTargetsClaimed.Contains(id) ? 2 : done >= need ? 1 : 0 };
+        }
+
+        void SendBingo(Session s)
+        {
+            Player p = s.Player;
+            if (Tables.Rows("XiuXianBigBattleTargetDef").Count == 0) return;
+            var res = new XiuXianBigBattleListResponse { isOpen = GrowthDay(p) <= 7, endTime = (p.CreateTime + 7 * 86400) * 1000 };
+            res.XiuXianBigBattleTargetList.AddRange(Tables.Rows("XiuXianBigBattleTargetDef").Select(r => BingoTarget(p, r)));
+            foreach (var line in Tables.Rows("XiuXianBigBattleRewardDef"))
+            {
+                var targets = line["condition"].Split(',').Select(Int).ToList();
+                var reward = new XiuXianBigBattleReward { modelId = Int(line["id"]) };
+                reward.completedTargetIdList.AddRange(targets.Where(p.BingoTargetsClaimed.Contains));
+                reward.status = p.BingoLinesClaimed.Contains(reward.modelId) ? 2 : reward.completedTargetIdList.Count == targets.Count ? 1 : 0;
+                res.XiuXianBigBattleRewardList.Add(reward);
+            }
+            res.XiuXianBigBattleExchangeList.AddRange(p.BingoExchanges.Select(e => new XiuXianBigBattleExchange { modelId = e.Key, num = e.Value }));
+            s.Send(res);
+        }
+
+        [Answers(MID.XiuXianBigBattleTargetReq)]
+        void BingoTargetClaim(Session s, object req)
+        {
+            var row = Tables.Row("XiuXianBigBattleTargetDef", ((XiuXianBigBattleTargetRequest)req).modelId);
+            if (row == null || BingoTarget(s.Player, row).status != 1) { Error(s, ErrorNotReached); return; }
+            s.Player.BingoTargetsClaimed.Add(Int(row["id"]));
+            GiveReward(s, row["reward"]);
+            SendBingo(s);
+        }
+
+        [Answers(MID.XiuXianBigBattleRewardReq)]
+        void BingoLineClaim(Session s, object req)
+        {
+            var row = Tables.Row("XiuXianBigBattleRewardDef", ((XiuXianBigBattleRewardRequest)req).modelId);
+            if (row == null || s.Player.BingoLinesClaimed.Contains(Int(row["id"])) || !row["condition"].Split(',').Select(Int).All(s.Player.BingoTargetsClaimed.Contains)) { Error(s, ErrorNotReached); return; }
+            s.Player.BingoLinesClaimed.Add(Int(row["id"]));
+            GiveReward(s, row["reward"]);
+            SendBingo(s);
+        }
+
+        [Answers(MID.XiuXianBigBattleExchangeReq)]
+        void BingoExchange(Session s, object req)
+        {
+            var row = Tables.Row("XiuXianBigBattleExchangeDef", ((XiuXianBigBattleExchangeRequest)req).modelId);
+            int id = row == null ? 0 : Int(row["id"]);
+            if (row == null || s.Player.BingoExchanges.GetValueOrDefault(id) >= Int(row["num"])) { Error(s, ErrorAlreadyClaimed); return; }
+            if (!TakeAll(s, row["cost"])) { Error(s, ErrorEventsNotEnough); return; }
+            s.Player.BingoExchanges[id] = s.Player.BingoExchanges.GetValueOrDefault(id) + 1;
+            GiveReward(s, row["reward"]);
+            SendBingo(s);
+        }
+
+        // Job 52: the encounter packs: each TriggerPacksDef row is offered for a day from the day's first world entry; it is
+        // bought with money (its RechargeDef row, through the payment path), so none is bought here.
+        static TriggerPacksListResponse EncounterPacks(Player p)
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            foreach (var row in Tables.Rows("TriggerPacksDef"))
+                if (p.EncounterPacks.GetValueOrDefault(Int(row["id"])) <= now) p.EncounterPacks[Int(row["id"])] = now + 86400000L;
+            var res = new TriggerPacksListResponse();
+            res.triggerPacksList.AddRange(p.EncounterPacks.Select(e => new TriggerPacks { modelId = e.Key, endTime = e.Value }));
+            return res;
+        }
+
+        [Answers(MID.TriggerPacksListReq)]
+        void EncounterList(Session s, object req) { s.Send(EncounterPacks(s.Player)); }
+
         /// <summary>Claims an operating-activity row that is reached and not claimed yet.</summary>
         [Answers(MID.OperateActivityPackageReq)]
         void OperateClaim(Session s, object req)
         {
-            var row = Tables.Row("OperateActivityDef", ((OperateActivityPackageRequest)req).modelID);
-            var rows = row == null ? null : Tables.Rows("OperateActivityDef").Where(r => r["type"] == row["type"]).ToList();
-            int status = row == null ? 1 : OperateActivityOf(s.Player, rows).activityList.First(d => d.modelID == Int(row["id"])).status;
+            var claim = (OperateActivityPackageRequest)req;
+            var row = Tables.Row("OperateActivityDef", claim.modelID);
+            // A share reward is asked for by the share activity and the days it wants (ShareGameDayItem).
+            if (row != null && Int(row["type"]) == ShareType) row = OperateGroup(row).Skip(1).FirstOrDefault(r => Int(r["other"]) == claim.value);
+            var rows = row == null ? null : OperateGroup(row);
+            int status = row == null ? 1 : OperateActivityOf(s.Player, rows).activityList[rows.FindIndex(r => r["id"] == row["id"])].status;
             if (status != 2) { Error(s, status == 3 ? ErrorAlreadyClaimed : ErrorNotReached); return; }
             s.Player.OperateClaimed.Add(Int(row["id"]));
             GiveReward(s, row["reward"]);
