@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Game;
 using ProtoMessage;
 using Util;
@@ -30,6 +31,26 @@ namespace Client.Tests
             }
             finally { SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.ActivityItem_Update, onItem); }
             Assert.Equal((4242, 2), (heard.Activity.itemModelId, heard.Activity.additional_status));
+        }
+
+        // Job 51: the retrieval state reaches AwardBackManager (the list leads with the retrieve-all entry) and the page redraws.
+        [Fact]
+        public void RetrievalStateReachesTheRetrievalPage()
+        {
+            using var peer = new WirePeer();
+            bool redraw = false;
+            Action onBack = () => redraw = true;
+            SingleInstance<GameEventManager>.Instance.AddEvent(GameEventEnum.AwardBack, onBack);
+            try
+            {
+                var res = new OffLineRetrieveResponse { offLineExp = 30 };
+                res.offLineRetrieve.Add(new OffLineRetrieve { id = 7, modelId = 7 });
+                peer.Reply(MID.OffLineRetrieveRes, res);
+                WirePeer.Pump(() => redraw);
+            }
+            finally { SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.AwardBack, onBack); }
+            var back = BaseManager<AwardBackManager>.Instance;
+            Assert.Equal((30L, "-1,7"), (back.OffLineExp, string.Join(",", back.GetShowList().Select(r => r.modelId))));
         }
     }
 }
