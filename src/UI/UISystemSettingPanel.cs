@@ -142,7 +142,7 @@ namespace UI
 
             foreach (var v in dic.Keys)
             {
-                SkillDef def = SingleInstance<SkillDefManager>.instance.GetDataByID(v);
+                SkillDef def = SingleInstance<SkillDefManager>.instance.GetDataByID(v, 1);
 
                 //将可以自动使用的技能过滤掉
                 if (def != null && def.m_hotkey <= 0)
@@ -165,7 +165,7 @@ namespace UI
                 // At most eight skills are shown; any further eligible skills get no slot.
                 if (count >= p3_useSkillItemList.Length)
                     break;
-                SkillDef def = SkillDefManager.Instance.GetDataByID(tmpIDs[i]);
+                SkillDef def = SkillDefManager.Instance.GetDataByID(tmpIDs[i], 1);
                 //过滤掉不可自动释放的技能
                 if (SingleInstance<SkillDefManager>.instance.IsAutoSkillForbidden(def.m_skillId))
                     continue;
