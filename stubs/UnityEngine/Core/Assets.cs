@@ -11,7 +11,9 @@
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
 // wires a toggle there to Method(bool) with its new value. "field=value" (no spaces) sets that serialized field of the
 // first component there that has it (an int, string, bool, float or enum, as the engine's deserializer would; a sprite
-// array takes blank sprites named "a|b"); "m_IsActive=false" saves that object inactive (a template the code clones).
+// array takes blank sprites named "a|b"; a field of an object type takes the object at that path below the root, or its
+// component of the field's type, as a reference to another part of the prefab); "m_IsActive=false" saves that object
+// inactive (a template the code clones).
 // A ".asset" file is JSON naming its class in "m_Script".
 using System;
 using System.Collections;
@@ -93,6 +95,7 @@ namespace UnityEngine
             GameObject go = GameObject.CreateAsset(name);
             var added = new List<Component>();
             var clicks = new List<PersistentClick>();
+            var refs = new List<(GameObject target, string value)>();
             foreach (string raw in componentTypeNames)
             {
                 string n = raw.Trim();
@@ -113,12 +116,13 @@ namespace UnityEngine
                         clicks.Add(click);
                         continue;
                     }
-                    if (tn.IndexOf('=') > 0) { SetValue(target, tn.Substring(0, tn.IndexOf('=')), tn.Substring(tn.IndexOf('=') + 1)); continue; }
+                    if (tn.IndexOf('=') > 0) { refs.Add((target, tn)); continue; }
                     Type t = FindComponentType(tn);
                     if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + tn); continue; }
                     added.Add(target.GetComponent(t) ?? target.AddComponent(t));
                 }
             }
+            foreach (var r in refs) SetValue(go, r.target, r.value.Substring(0, r.value.IndexOf('=')), r.value.Substring(r.value.IndexOf('=') + 1));
             foreach (Component c in added) FillFields(c);
             foreach (PersistentClick p in clicks)
             {
@@ -134,7 +138,7 @@ namespace UnityEngine
 
         // A serialized value set in the prefab ("field=value" after the types): the first component there with that field
         // takes it; "m_IsActive" is the object's own active flag.
-        static void SetValue(GameObject target, string field, string value)
+        static void SetValue(GameObject root, GameObject target, string field, string value)
         {
             if (field == "m_IsActive") { target.SetActive(bool.Parse(value)); return; }
             foreach (Component c in target.GetComponents<Component>())
@@ -142,6 +146,7 @@ namespace UnityEngine
                 FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null) continue;
                 if (f.FieldType == typeof(Sprite[])) { f.SetValue(c, Array.ConvertAll(value.Split('|'), Assets.BlankSprite)); return; }
+                if (typeof(Object).IsAssignableFrom(f.FieldType)) { GameObject o = Child(root, value); f.SetValue(c, f.FieldType == typeof(GameObject) ? o : (object)o.GetComponent(f.FieldType)); return; }
                 f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 return;
             }
