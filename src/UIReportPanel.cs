@@ -107,6 +107,6 @@ public class UIReportPanel : UIBase
 		playerId = (long) _args[0];
 		// The inner Format builds a template with the name slot still open; the outer Format then
 		// fills that slot with the player name.
-		name.text = string.Format(string.Format("<color=#1c2a3aff>{0}</color><color=#2b5b9eff>{1}{2}:</color>", Helper.GetLanguage(50010423), 0, Helper.GetLanguage(50010424)), _args[1]);
+		name.text = string.Format(string.Format("<color=#1c2a3aff>{0}</color><color=#2b5b9eff>{1}{2}:</color>", Helper.GetLanguage(50010423), "{0}", Helper.GetLanguage(50010424)), _args[1]);
 	}
 }

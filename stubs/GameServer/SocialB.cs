@@ -260,7 +260,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>A side's offer (goods of its bag, gold and silver it holds), locked or not; a change unlocks the other side.</summary>
+        /// <summary>A side's offer (goods of its bag, gold and silver it holds) until that side locks it.</summary>
         [Answers(MID.TradeP2PListUpgradeRequest)]
         void TradeOffer(Session s, object req)
         {
@@ -277,7 +277,7 @@ namespace GameServer
             trade.Offers[s.Player] = offer;
             trade.Confirmed.Clear();
             if (r.flag) trade.Locked.Add(s.Player);
-            else trade.Locked.Remove(trade.Other(s.Player));
+            if (r.flag) Program.Log("  " + s.Player.Name + " locks the trade");
             SendTrade(trade);
         }
 
@@ -288,6 +288,7 @@ namespace GameServer
             Trade trade = s.Player.Trade;
             if (trade == null || trade.Locked.Count < 2) return;
             trade.Confirmed.Add(s.Player);
+            Program.Log("  " + s.Player.Name + " confirms the trade");
             if (trade.Confirmed.Count < 2) return;
             var sessions = trade.Offers.Keys.ToDictionary(p => p, p => OnlineSession(p.Id));
             foreach (var offer in trade.Offers)
