@@ -885,13 +885,6 @@ namespace GameServer
             if (other != null && other != s) other.Send(res);
         }
 
-        /// <summary>Voice chat is not offered by this server.</summary>
-        [Answers(MID.Chat_ReqVoiceControl)]
-        void VoiceControl(Session s, object req)
-        {
-            s.Send(new Chat_ResVoiceControlMessage { isOpenVoice = false, isOpenVoiceRoom = false });
-        }
-
         /// <summary>A linked item, looked up in its owner's bags.</summary>
         [Answers(MID.BackPackViewItemReq)]
         void ViewItem(Session s, object req)
