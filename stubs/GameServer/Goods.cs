@@ -93,7 +93,8 @@ namespace GameServer
         }
 
         /// <summary>Grants goods: a currency's value grows; other goods go to the bag, onto the stack of the same
-        /// goods where there is one. Returns the bag item (null for a currency).</summary>
+        /// goods where there is one (a new entry goes to the temp bag once the bag is full). Returns the bag item
+        /// (null for a currency).</summary>
         public ItemAttribute Give(Session s, int modelId, long count, Goods_Channel channel = Goods_Channel.ChannelNone)
         {
             Player p = s.Player;
@@ -114,7 +115,8 @@ namespace GameServer
             else
             {
                 item = NewItem(p, modelId, (int)count);
-                p.Bags[Bag_Type.Bag].Add(item);
+                res.bagType = BagWithRoom(p);
+                p.Bags[res.bagType].Add(item);
                 res.GoodList.Add(item);
             }
             s.Send(res);

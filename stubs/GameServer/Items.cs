@@ -109,7 +109,24 @@ namespace GameServer
             }
         }
 
-        /// <summary>Moves an item between bag and storage, or the whole temp bag (item id 0) into the bag.</summary>
+        /// <summary>The bag a new entry goes to: the bag, or the temp bag once the bag's entries fill its size.</summary>
+        Bag_Type BagWithRoom(Player p)
+        {
+            return HasRoom(p, Bag_Type.Bag, null) ? Bag_Type.Bag : Bag_Type.Bag_Temp;
+        }
+
+        /// <summary>Whether an item fits a bag: onto a stack of the same goods there, or into a free place of its size.</summary>
+        bool HasRoom(Player p, Bag_Type bag, ItemAttribute item)
+        {
+            int level;
+            if (!p.GridLevels.TryGetValue(bag, out level)) return true;
+            bool stacks = item != null && item.equipmentAttr == null && item.petAttribute == null
+                && p.Bags[bag].Any(i => i.modelId == item.modelId && i.equipmentAttr == null && i.petAttribute == null);
+            return stacks || p.Bags[bag].Count < Int(Tables.Row("Bag_grid_numDef", level)?["num"]);
+        }
+
+        /// <summary>Moves an item between bag and storage, or the whole temp bag (item id 0) into the bag, as far as
+        /// the destination has room.</summary>
         [Answers(MID.BackPackTransferReq)]
         void BagTransfer(Session s, object req)
         {
@@ -117,6 +134,7 @@ namespace GameServer
             if (move.orgin_type == move.dest_type || !s.Player.Bags.ContainsKey(move.orgin_type) || !s.Player.Bags.ContainsKey(move.dest_type)) return;
             foreach (ItemAttribute item in s.Player.Bags[move.orgin_type].Where(i => i.id == move.itemId || (move.itemId == 0 && move.orgin_type == Bag_Type.Bag_Temp)).ToList())
             {
+                if (!HasRoom(s.Player, move.dest_type, item)) break;
                 s.Player.Bags[move.orgin_type].Remove(item);
                 var removed = new BackPackRemoveResponse { bagType = move.orgin_type };
                 removed.GoodIDList.Add(item.id);
