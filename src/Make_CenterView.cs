@@ -132,7 +132,7 @@ public class Make_CenterView : MonoBehaviour {
 		string[] split = def.m_consume.Split(',');
 		// The inner Format builds a pattern like "<label>{0}:", and the outer Format fills {0}
 		// with the currency name.
-		consumeDesc.text = string.Format(string.Format("{0}{1}:",Helper.GetLanguage(840),0), GameDefine.GetCurrencyName(int.Parse(split[0])));
+		consumeDesc.text = string.Format(string.Format("{0}{1}:",Helper.GetLanguage(840),"{0}"), GameDefine.GetCurrencyName(int.Parse(split[0])));
 		consume.text = split[1];
 		GoodsDef cItem = SingleInstance<GoodsDefManager>.Instance.GetDataByID(int.Parse(split[0]));
 		SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(cItem.m_icon, (s) => { consumeIcon.sprite = s; }); //消耗道具icon
