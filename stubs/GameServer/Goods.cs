@@ -70,7 +70,7 @@ namespace GameServer
             return new ItemAttribute
             {
                 id = ++m_nextItem, modelId = modelId, count = count, playerId = p.Id,
-                equipmentAttr = def != null && def["type"] == "1" ? new EquipmentAttr() : null,
+                equipmentAttr = def != null && def["type"] == "1" ? NewEquipmentAttr(modelId) : null,
             };
         }
 

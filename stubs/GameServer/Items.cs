@@ -1,6 +1,7 @@
-// Stand-in game server: the items group's answers (jobs 14-16: the bag and storage, equipment enhancement, compose
-// and currency exchange), built on the bags and currencies of Goods.cs. Costs and rewards come from the tables the
-// client reads too (GoodsDef sell prices, BoxDef chests, Bag_grid_numDef sizes, ...); no odds, every try succeeds.
+// Stand-in game server: the items group's answers (jobs 14-16: the bag and storage, equipment enhancement, re-roll,
+// recast, refine and polish, gems, compose and currency exchange), built on the bags and currencies of Goods.cs. Costs
+// and rewards come from the tables the client reads too (GoodsDef sell prices, BoxDef chests, Bag_grid_numDef sizes,
+// ...); no odds, every try succeeds; a re-roll draws its values within the table's ranges.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,6 +50,47 @@ namespace GameServer
             if (parts.Any(c => s.Player.Count(Int(c[0])) < Int(c[1]))) return false;
             foreach (string[] c in parts) Take(s, Int(c[0]), Int(c[1]));
             return true;
+        }
+
+        // The attributes a table row's "min,max" cells give, by column (Equip_base_attributeDef, Equip_attributeDef and
+        // Equip_nirvana_attributeDef name them so).
+        static readonly Dictionary<string, AttributeType> ItemsAttrColumns = new Dictionary<string, AttributeType>
+        {
+            { "hp", AttributeType.HP }, { "phy_attack", AttributeType.PHY_ATTACK }, { "magic_attack", AttributeType.MAGIC_ATTACK },
+            { "phy_defence", AttributeType.PHY_DEFENCE }, { "phy_defense", AttributeType.PHY_DEFENCE },
+            { "magic_defence", AttributeType.MAGIC_DEFENCE }, { "magic_defense", AttributeType.MAGIC_DEFENCE }, { "hit", AttributeType.HIT },
+            { "dodge", AttributeType.DODGE }, { "crit", AttributeType.CRIT }, { "resist", AttributeType.RESIST }, { "hurt_add", AttributeType.HURT_ADD },
+        };
+
+        /// <summary>Draws a value in each "min,max" attribute cell of a table row (type, value, max).</summary>
+        static List<Tuple<AttributeType, int, int>> ItemsRoll(string table, int id)
+        {
+            var row = Tables.Row(table, id);
+            var rolled = new List<Tuple<AttributeType, int, int>>();
+            if (row == null) return rolled;
+            foreach (var column in ItemsAttrColumns.Where(c => row.ContainsKey(c.Key)))
+            {
+                string[] range = row[column.Key].Split(',');
+                if (range.Length == 2) rolled.Add(Tuple.Create(column.Value, Random.Shared.Next(Int(range[0]), Int(range[1]) + 1), Int(range[1])));
+            }
+            return rolled;
+        }
+
+        /// <summary>A new piece of equipment: its base attributes drawn from its Equip_base_attributeDef row, its extra
+        /// (recast) attributes from its Equip_attributeDef row.</summary>
+        static EquipmentAttr NewEquipmentAttr(int modelId)
+        {
+            var attr = new EquipmentAttr();
+            attr.baseAttr.AddRange(ItemsRoll("Equip_base_attributeDef", modelId).Select(a => new BaseAttr { type = a.Item1, attrValue = a.Item2 }));
+            attr.additiveAttr.AddRange(ItemsRoll("Equip_attributeDef", modelId).Select(a => new AdditiveAttr { type = a.Item1, attrValue = a.Item2, attrMaxValue = a.Item3 }));
+            return attr;
+        }
+
+        /// <summary>A piece of equipment the player holds (in a bag), or null.</summary>
+        static ItemAttribute ItemsEquipment(Player p, long itemId)
+        {
+            ItemAttribute item = p.Item(itemId);
+            return item != null && item.equipmentAttr != null ? item : null;
         }
 
         /// <summary>Puts an item into a bag: onto the stack of the same goods there (equipment never stacks), else
@@ -341,6 +383,139 @@ namespace GameServer
             if (sockets[grid] != 0) Give(s, sockets[grid], 1);
             sockets[grid] = modelId;
             s.Send(new JewelInLayResponse { itemId = itemId, gridId = grid, modelId = modelId, equipPosType = inlay.equipPosType, type = inlay.type });
+        }
+
+        /// <summary>Re-roll: takes the re-roll material and currency of the item's Equip_base_attributeDef row and draws
+        /// new base attributes, kept unsaved until saved.</summary>
+        [Answers(MID.EquipmentClearReq)]
+        void EquipmentClear(Session s, object req)
+        {
+            ItemAttribute item = ItemsEquipment(s.Player, ((EquipmentClearRequest)req).itemId);
+            var row = item == null ? null : Tables.Row("Equip_base_attributeDef", item.modelId);
+            if (row == null || !TakeAll(s, row["clear_stuff"], row["clear_currency"])) return;
+            item.equipmentAttr.baseAttrNotSave.Clear();
+            item.equipmentAttr.baseAttrNotSave.AddRange(ItemsRoll("Equip_base_attributeDef", item.modelId).Select(a => new BaseAttr { type = a.Item1, attrValue = a.Item2 }));
+            var res = new EquipmentClearResponse { itemId = item.id, modelId = item.modelId };
+            res.baseAttrNotSave.AddRange(item.equipmentAttr.baseAttrNotSave);
+            s.Send(res);
+        }
+
+        [Answers(MID.EquipmentClearSaveReq)]
+        void EquipmentClearSave(Session s, object req)
+        {
+            ItemAttribute item = ItemsEquipment(s.Player, ((EquipmentClearSaveRequest)req).itemId);
+            if (item == null || item.equipmentAttr.baseAttrNotSave.Count == 0) return;
+            item.equipmentAttr.baseAttr.Clear();
+            item.equipmentAttr.baseAttr.AddRange(item.equipmentAttr.baseAttrNotSave);
+            item.equipmentAttr.baseAttrNotSave.Clear();
+            s.Send(new EquipmentClearSaveResponse { itemId = item.id, modelId = item.modelId });
+        }
+
+        /// <summary>Recast: takes the GlobalDef 21 material of the tier its locked extra attributes count ("kind,goods
+        /// id,count" per tier) and the GlobalDef 24 currency, and draws new values (up to each one's maximum) for the
+        /// unlocked extra attributes; the locked ones stay. Unsaved until saved.</summary>
+        [Answers(MID.EquipmentRecastReq)]
+        void EquipmentRecast(Session s, object req)
+        {
+            ItemAttribute item = ItemsEquipment(s.Player, ((EquipmentRecastRequest)req).itemId);
+            if (item == null || item.equipmentAttr.additiveAttr.Count == 0) return;
+            string[] tiers = (Tables.Row("GlobalDef", 21)?["value"] ?? "").Split(';');
+            string[] tier = tiers[Math.Min(item.equipmentAttr.additiveAttr.Count(a => a.isLock == 1), tiers.Length - 1)].Split(',');
+            if (tier.Length < 3 || !TakeAll(s, tier[1] + "," + tier[2], Tables.Row("GlobalDef", 24)?["value"])) return;
+            item.equipmentAttr.additiveAttrNotSave.Clear();
+            item.equipmentAttr.additiveAttrNotSave.AddRange(item.equipmentAttr.additiveAttr.Select(a => new AdditiveAttr
+            {
+                type = a.type, isLock = a.isLock, attrMaxValue = a.attrMaxValue, attrValue = a.isLock == 1 ? a.attrValue : Random.Shared.Next(1, a.attrMaxValue + 1),
+            }));
+            var res = new EquipmentRecastResponse { itemId = item.id, modelId = item.modelId };
+            res.additiveAttrNotSave.AddRange(item.equipmentAttr.additiveAttrNotSave);
+            s.Send(res);
+        }
+
+        [Answers(MID.EquipmentRecastSaveReq)]
+        void EquipmentRecastSave(Session s, object req)
+        {
+            ItemAttribute item = ItemsEquipment(s.Player, ((EquipmentRecastSaveRequest)req).itemId);
+            if (item == null || item.equipmentAttr.additiveAttrNotSave.Count == 0) return;
+            item.equipmentAttr.additiveAttr.Clear();
+            item.equipmentAttr.additiveAttr.AddRange(item.equipmentAttr.additiveAttrNotSave);
+            item.equipmentAttr.additiveAttrNotSave.Clear();
+            s.Send(new EquipmentRecastSaveResponse { itemId = item.id, modelId = item.modelId });
+        }
+
+        /// <summary>Locks (type 1) or unlocks (0) an extra attribute, so a recast keeps it.</summary>
+        [Answers(MID.EquipmentRecastLockReq)]
+        void EquipmentRecastLock(Session s, object req)
+        {
+            var lockReq = (EquipmentRecastLockRequest)req;
+            ItemAttribute item = ItemsEquipment(s.Player, lockReq.itemId);
+            if (item == null || lockReq.attrIndex < 0 || lockReq.attrIndex >= item.equipmentAttr.additiveAttr.Count) return;
+            item.equipmentAttr.additiveAttr[lockReq.attrIndex].isLock = lockReq.type;
+            s.Send(new EquipmentRecastLockResponse { itemId = item.id, modelId = item.modelId, attrIndex = lockReq.attrIndex, type = lockReq.type });
+        }
+
+        /// <summary>Refine: the material equipment is used up, with the GlobalDef 50 currency (and the GlobalDef 51 stones
+        /// when asked), and the item goes one refine level up, to the last level GlobalDef 48 names.</summary>
+        [Answers(MID.EquipmentRefineReq)]
+        void EquipmentRefine(Session s, object req)
+        {
+            var refine = (EquipmentRefineRequest)req;
+            ItemAttribute item = ItemsEquipment(s.Player, refine.itemId), material = ItemsEquipment(s.Player, refine.denseItemId);
+            int top = (Tables.Row("GlobalDef", 48)?["value"] ?? "").Split(';').Max(l => Int(l.Split(',')[0]));
+            string stones = refine.isDense == 1 ? (Tables.Row("GlobalDef", 51)?["value"] ?? "").Split(';').Last() : null;
+            if (item == null || material == null || material == item || item.equipmentAttr.refineLevel >= top
+                || !TakeAll(s, Tables.Row("GlobalDef", 50)?["value"], stones) || !TakeItem(s, material.id, 1)) return;
+            int old = item.equipmentAttr.refineLevel++;
+            s.Send(new EquipmentRefineResponse { itemId = item.id, modelId = item.modelId, refineLevel = item.equipmentAttr.refineLevel, refineLevelOld = old });
+        }
+
+        /// <summary>Polish (nirvana): takes the Equip_nirvana_costDef costs of the item's level and draws its polish
+        /// attributes from its Equip_nirvana_attributeDef row, kept unsaved until saved.</summary>
+        [Answers(MID.EquipmentNirvanaReq)]
+        void EquipmentNirvana(Session s, object req)
+        {
+            ItemAttribute item = ItemsEquipment(s.Player, ((EquipmentNirvanaRequest)req).itemId);
+            int level = item == null ? 0 : Int(Tables.Row("GoodsDef", item.modelId)?["uselevel"]);
+            var cost = Tables.Rows("Equip_nirvana_costDef")
+                .FirstOrDefault(r => Int(r["equip_level_floor"]) <= level && level <= Int(r["equip_level_up"])) ?? Tables.Row("Equip_nirvana_costDef", 1);
+            if (item == null || cost == null || !TakeAll(s, cost["cost_stuff"], cost["cost_currency"])) return;
+            item.equipmentAttr.nirvanaAttrNotSave.Clear();
+            item.equipmentAttr.nirvanaAttrNotSave.AddRange(ItemsRoll("Equip_nirvana_attributeDef", item.modelId).Select(a => new NirvanaAttr { type = a.Item1, attrValue = a.Item2 }));
+            var res = new EquipmentNirvanaResponse { status = 1, itemId = item.id, modelId = item.modelId };
+            res.nirvanaAttr.AddRange(item.equipmentAttr.nirvanaAttrNotSave);
+            s.Send(res);
+        }
+
+        [Answers(MID.EquipmentNirvanaSaveReq)]
+        void EquipmentNirvanaSave(Session s, object req)
+        {
+            ItemAttribute item = ItemsEquipment(s.Player, ((EquipmentNirvanaSaveRequest)req).itemId);
+            if (item == null || item.equipmentAttr.nirvanaAttrNotSave.Count == 0) return;
+            item.equipmentAttr.nirvanaAttr.Clear();
+            item.equipmentAttr.nirvanaAttr.AddRange(item.equipmentAttr.nirvanaAttrNotSave);
+            item.equipmentAttr.nirvanaAttrNotSave.Clear();
+            s.Send(new EquipmentNirvanaSaveResponse { itemId = item.id, modelId = item.modelId });
+        }
+
+        /// <summary>Gem level-up: the socket's gem becomes its Jewel_upDef next level; the bag gems named are used up and
+        /// the units bought are paid at their shop price (Shop_scoreDef of the goods' shop_goods_id).</summary>
+        [Answers(MID.JewelUpReq)]
+        void JewelUp(Session s, object req)
+        {
+            var up = (JewelUpRequest)req;
+            int[] sockets;
+            if (!s.Player.Jewels.TryGetValue(up.equipPosType, out sockets) || up.gridId < 0 || up.gridId >= sockets.Length || sockets[up.gridId] != up.modelId) return;
+            int next = Int(Tables.Row("Jewel_upDef", up.modelId)?["nextid"]);
+            var costs = up.goodsIdNum.Select(g => g.modelId + "," + g.num).ToList();
+            foreach (GoodsIdNum buy in up.goodsIdNumBuy)
+            {
+                var shop = Tables.Row("Shop_scoreDef", Int(Tables.Row("GoodsDef", buy.modelId)?["shop_goods_id"]));
+                if (shop == null) return;
+                costs.Add(shop["cost_itemID"] + "," + (long)Int(shop["goods_price_current"]) * buy.num);
+            }
+            if (next == 0 || !TakeAll(s, string.Join(";", costs))) return;
+            sockets[up.gridId] = next;
+            s.Send(new JewelUpResponse { equipPosType = (int)up.equipPosType, gridId = up.gridId, modelId = next });
         }
     }
 }
