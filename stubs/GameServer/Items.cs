@@ -43,14 +43,6 @@ namespace GameServer
             s.Send(jewels);
         }
 
-        /// <summary>Takes every "goods id,count" part of a cost (';' parts them); nothing when one falls short.</summary>
-        bool TakeAll(Session s, params string[] costs)
-        {
-            var parts = costs.SelectMany(c => (c ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)).Select(c => c.Split(',')).Where(c => c.Length > 1).ToList();
-            if (parts.Any(c => s.Player.Count(Int(c[0])) < Int(c[1]))) return false;
-            foreach (string[] c in parts) Take(s, Int(c[0]), Int(c[1]));
-            return true;
-        }
 
         // The attributes a table row's "min,max" cells give, by column (Equip_base_attributeDef, Equip_attributeDef and
         // Equip_nirvana_attributeDef name them so).
@@ -307,7 +299,7 @@ namespace GameServer
             if (!s.Player.Intensify.TryGetValue(slot, out level)) return false;
             var row = Tables.Row("IntensifyDef", level + 1);
             var next = row == null ? null : Tables.Row("IntensifyDef", Int(row["next_id"]));
-            if (next == null || !TakeAll(s, row["stone"], row["gold"], talisman ? row["talisman"] : null)) return false;
+            if (next == null || !TakeAll(s, row["stone"] + ";" + row["gold"] + ";" + (talisman ? row["talisman"] : null))) return false;
             s.Player.Intensify[slot] = Int(next["level"]);
             s.Send(new IntensifyUpResponse { status = 1, intensifyInfo = new IntensifyInfo { equipPosType = slot, intensifyLevel = s.Player.Intensify[slot] } });
             return true;
@@ -392,7 +384,7 @@ namespace GameServer
         {
             ItemAttribute item = ItemsEquipment(s.Player, ((EquipmentClearRequest)req).itemId);
             var row = item == null ? null : Tables.Row("Equip_base_attributeDef", item.modelId);
-            if (row == null || !TakeAll(s, row["clear_stuff"], row["clear_currency"])) return;
+            if (row == null || !TakeAll(s, row["clear_stuff"] + ";" + row["clear_currency"])) return;
             item.equipmentAttr.baseAttrNotSave.Clear();
             item.equipmentAttr.baseAttrNotSave.AddRange(ItemsRoll("Equip_base_attributeDef", item.modelId).Select(a => new BaseAttr { type = a.Item1, attrValue = a.Item2 }));
             var res = new EquipmentClearResponse { itemId = item.id, modelId = item.modelId };
@@ -421,7 +413,7 @@ namespace GameServer
             if (item == null || item.equipmentAttr.additiveAttr.Count == 0) return;
             string[] tiers = (Tables.Row("GlobalDef", 21)?["value"] ?? "").Split(';');
             string[] tier = tiers[Math.Min(item.equipmentAttr.additiveAttr.Count(a => a.isLock == 1), tiers.Length - 1)].Split(',');
-            if (tier.Length < 3 || !TakeAll(s, tier[1] + "," + tier[2], Tables.Row("GlobalDef", 24)?["value"])) return;
+            if (tier.Length < 3 || !TakeAll(s, tier[1] + "," + tier[2] + ";" + Tables.Row("GlobalDef", 24)?["value"])) return;
             item.equipmentAttr.additiveAttrNotSave.Clear();
             item.equipmentAttr.additiveAttrNotSave.AddRange(item.equipmentAttr.additiveAttr.Select(a => new AdditiveAttr
             {
@@ -464,7 +456,7 @@ namespace GameServer
             int top = (Tables.Row("GlobalDef", 48)?["value"] ?? "").Split(';').Max(l => Int(l.Split(',')[0]));
             string stones = refine.isDense == 1 ? (Tables.Row("GlobalDef", 51)?["value"] ?? "").Split(';').Last() : null;
             if (item == null || material == null || material == item || item.equipmentAttr.refineLevel >= top
-                || !TakeAll(s, Tables.Row("GlobalDef", 50)?["value"], stones) || !TakeItem(s, material.id, 1)) return;
+                || !TakeAll(s, Tables.Row("GlobalDef", 50)?["value"] + ";" + stones) || !TakeItem(s, material.id, 1)) return;
             int old = item.equipmentAttr.refineLevel++;
             s.Send(new EquipmentRefineResponse { itemId = item.id, modelId = item.modelId, refineLevel = item.equipmentAttr.refineLevel, refineLevelOld = old });
         }
@@ -478,7 +470,7 @@ namespace GameServer
             int level = item == null ? 0 : Int(Tables.Row("GoodsDef", item.modelId)?["uselevel"]);
             var cost = Tables.Rows("Equip_nirvana_costDef")
                 .FirstOrDefault(r => Int(r["equip_level_floor"]) <= level && level <= Int(r["equip_level_up"])) ?? Tables.Row("Equip_nirvana_costDef", 1);
-            if (item == null || cost == null || !TakeAll(s, cost["cost_stuff"], cost["cost_currency"])) return;
+            if (item == null || cost == null || !TakeAll(s, cost["cost_stuff"] + ";" + cost["cost_currency"])) return;
             item.equipmentAttr.nirvanaAttrNotSave.Clear();
             item.equipmentAttr.nirvanaAttrNotSave.AddRange(ItemsRoll("Equip_nirvana_attributeDef", item.modelId).Select(a => new NirvanaAttr { type = a.Item1, attrValue = a.Item2 }));
             var res = new EquipmentNirvanaResponse { status = 1, itemId = item.id, modelId = item.modelId };
