@@ -113,6 +113,7 @@ namespace GameServer
             var use = (BackPackUseRequest)req;
             ItemAttribute item = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == use.itemModelId);
             if (item == null || use.amount <= 0 || !TakeItem(s, item.id, use.amount)) return;
+            UseInWorld(s, item.modelId);
             var box = Tables.Row("BoxDef", item.modelId);
             if (box == null) return;
             for (int n = 0; n < use.amount; n++)

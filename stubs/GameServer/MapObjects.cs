@@ -238,6 +238,7 @@ namespace GameServer
             var def = Tables.Row("MonsterDef", t.ModelId);
             var drop = def == null ? null : Tables.Row("Monster_dropDef", long.Parse(def["dropId"]));
             if (drop == null) return;
+            if (drop["drop_item_onbody_must_owner"] == "0") { StartRoll(s, t, drop); return; }
             var res = new DropItemListResponse { dropId = ++m_nextThing, configId = int.Parse(drop["id"]), monsterId = t.Id,
                 ownerList = new DropOwnerList { dropOwner = { new DropOwner { ownerId = s.Player.Id, ownerName = s.Player.Name } } } };
             foreach (string entry in drop["reward"].Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries))

@@ -17,15 +17,36 @@ namespace GameServer
         public Dictionary<int, TaskRecord> Tasks;
         /// <summary>The tasks handed in.</summary>
         public readonly HashSet<int> TasksDone = new HashSet<int>();
+        public bool WorldKitGiven;
     }
 
     public partial class World
     {
+        /// <summary>What a new character starts with to try these jobs: the wings' feather token (job 34; the fashion
+        /// panel unlocks the wings with it) and a treasure map (job 37).</summary>
+        const string WorldKit = "30033,1;160101,1";
+
+        /// <summary>Goods used from the bag that act in the world (Items.BagUse hands each use on, the goods taken): a
+        /// potion GlobalDef 40 lists ("level,goods,cd;...") heals to full (job 34); a treasure map (GoodsDef type 11,
+        /// its value the TreasureDef id) starts a dig (job 37).</summary>
+        void UseInWorld(Session s, int modelId)
+        {
+            Player p = s.Player;
+            if (Tables.Row("GlobalDef", 40)["value"].Split(';').Any(pair => pair.Split(',').Length == 3 && pair.Split(',')[1] == modelId.ToString()))
+            {
+                p.Hp = p.MaxHp;
+                foreach (Session o in OnMap(p.MapId)) o.Send(HpChange(p.Id, p.Hp));
+            }
+            var goods = Tables.Row("GoodsDef", modelId);
+            if (goods != null && goods["type"] == ((int)Item_MainType.TREASURE).ToString()) ShowTreasure(s, Int(goods["value"]));
+        }
+
         /// <summary>What the client holds from entry on without asking: its task list (the learned skills and hotkeys are
-        /// GrowthA's SendGrowth).</summary>
+        /// GrowthA's SendGrowth); a new character's kit for these jobs.</summary>
         void EnterWorldA(Session s)
         {
             Player p = s.Player;
+            if (!p.WorldKitGiven) { p.WorldKitGiven = true; GiveAll(s, WorldKit); }
             // A new player holds the first main quest (the lowest main TaskDef row), not yet taken.
             if (p.Tasks == null)
             {
@@ -271,6 +292,105 @@ namespace GameServer
             GiveAll(s, Tables.Row("CollectDef", t.ModelId)["reward"], Goods_Channel.LifeSkill_Gather);
             s.Send(new GatherFinshResponse { id = t.Id, configId = t.ModelId });
             TaskProgress(s, Task_Detai_Type.PLAYER_KILL_GATHER, t.ModelId); // the client reads 4 as gathering (OfferTaskNode, CollectGatherManager)
+        }
+
+        /// <summary>A need/greed roll on a kill's drop (job 36): the goods rolled for (item id -> goods id, count), the
+        /// players who roll and the choices each has sent (item id -> 2 need, 1 greed, 0 pass, with the number rolled).</summary>
+        class Roll
+        {
+            public long Id;
+            public readonly Dictionary<long, int[]> Items = new Dictionary<long, int[]>();
+            public List<Player> Rollers;
+            public readonly Dictionary<Player, Dictionary<long, int[]>> Choices = new Dictionary<Player, Dictionary<long, int[]>>();
+        }
+        readonly Dictionary<long, Roll> m_rolls = new Dictionary<long, Roll>();
+
+        /// <summary>A drop whose Monster_dropDef row does not bind it to the killer (drop_item_onbody_must_owner 0) is
+        /// rolled for (job 36): the killer and its team members on the map each get its goods to choose need, greed or
+        /// pass for (need is offered where the goods' career is the player's), with the row's duration to choose.</summary>
+        void StartRoll(Session s, MapThing t, Dictionary<string, string> drop)
+        {
+            Team team = s.Player.Team;
+            var roll = new Roll { Id = ++m_nextThing, Rollers = team == null ? new List<Player> { s.Player } : team.Members.Where(p => p.InMap && p.MapId == t.MapId).ToList() };
+            var res = new DropShakeNumberListResponse { id = roll.Id, countDown = Int(drop["draution"]) };
+            foreach (string entry in drop["reward"].Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] idCount = entry.Split(',');
+                long itemId = ++m_nextThing;
+                roll.Items[itemId] = new[] { Int(idCount[0]), Int(idCount[1]) };
+                var goods = Tables.Row("GoodsDef", Int(idCount[0]));
+                res.info.Add(new DropShakeNumberInfo { itemId = itemId, defineId = Int(idCount[0]), job = goods == null ? 0 : Int(goods["career"]) });
+            }
+            m_rolls[roll.Id] = roll;
+            foreach (Player p in roll.Rollers) SessionOf(p.Id)?.Send(res);
+        }
+
+        /// <summary>A player's choices for a roll (job 36): each need or greed rolls a number from 1 to 100. Once every
+        /// roller has chosen, each goods goes to the highest need, else the highest greed, and every roller sees who
+        /// won what (a goods all passed shows as passed).</summary>
+        [Answers(MID.DropShakeNumberReq)]
+        void RollChoice(Session s, object req)
+        {
+            var r = (DropShakeNumberRequest)req;
+            Roll roll;
+            if (!m_rolls.TryGetValue(r.id, out roll) || !roll.Rollers.Contains(s.Player) || roll.Choices.ContainsKey(s.Player)) return;
+            roll.Choices[s.Player] = r.number.Where(n => roll.Items.ContainsKey(n.itemId))
+                .ToDictionary(n => n.itemId, n => new[] { n.isNeed, n.isNeed > 0 ? Random.Shared.Next(1, 101) : 0 });
+            if (roll.Choices.Count < roll.Rollers.Count) return;
+            m_rolls.Remove(roll.Id);
+            var res = new DropShakeNumberResultListResponse();
+            foreach (var item in roll.Items)
+            {
+                var best = roll.Choices.Where(c => c.Value.ContainsKey(item.Key) && c.Value[item.Key][0] > 0)
+                    .OrderByDescending(c => c.Value[item.Key][0]).ThenByDescending(c => c.Value[item.Key][1]).FirstOrDefault();
+                if (best.Key == null) { res.result.Add(new DropShakeNumberResult { defindId = item.Value[0] }); continue; }
+                Session winner = SessionOf(best.Key.Id);
+                if (winner != null) Give(winner, item.Value[0], item.Value[1], Goods_Channel.Monster_Drop);
+                res.result.Add(new DropShakeNumberResult { defindId = item.Value[0], playerName = best.Key.Name, isNeed = best.Value[item.Key][0], number = best.Value[item.Key][1] });
+            }
+            foreach (Player p in roll.Rollers) SessionOf(p.Id)?.Send(res);
+        }
+
+        /// <summary>A player closed the roll's result (job 36): nothing to answer.</summary>
+        [Answers(MID.DropShakeNumberResultCloseReq)]
+        void RollResultClosed(Session s, object req) { }
+
+        /// <summary>The treasure a player's map shows, until it is dug (job 37).</summary>
+        readonly Dictionary<Player, int> m_treasures = new Dictionary<Player, int>();
+
+        /// <summary>A treasure map used (job 37): the player learns the treasure its goods' value names and the spot to
+        /// dig, eight steps east of where it stands; the client walks there when it is on the treasure's map.</summary>
+        void ShowTreasure(Session s, int treasureId)
+        {
+            Player p = s.Player;
+            if (Tables.Row("TreasureDef", treasureId) == null) return;
+            m_treasures[p] = treasureId;
+            s.Send(new TreasureResponse { treasureId = treasureId, vector3 = new Vector3 { x = p.X + 8, y = p.Y, z = p.Z } });
+        }
+
+        /// <summary>The treasure dug (job 37): the chest of its BoxDef row (the TreasureDef id) goes to the bag and the
+        /// treasure is gone.</summary>
+        [Answers(MID.TreasureDigReq)]
+        void TreasureDig(Session s, object req)
+        {
+            int treasureId;
+            if (!m_treasures.TryGetValue(s.Player, out treasureId)) return;
+            m_treasures.Remove(s.Player);
+            s.Send(new TreasureDigResponse());
+            var box = Tables.Row("BoxDef", treasureId);
+            if (box == null) return;
+            foreach (string part in box["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] cell = part.Split(',');
+                if (Int(cell[0]) == 0 || Int(cell[0]) == s.Player.Job) Give(s, Int(cell[1]), Int(cell[2]), Goods_Channel.ChannelNone);
+            }
+        }
+
+        /// <summary>A treasure given up (job 37): the player no longer holds it.</summary>
+        [Answers(MID.TreasureRemoveReq)]
+        void TreasureRemove(Session s, object req)
+        {
+            if (m_treasures.Remove(s.Player)) s.Send(new TreasureRemoveResponse());
         }
 
         /// <summary>PK mode (job 34): the player's mode is what it asks for; everyone on the map learns it.</summary>
