@@ -124,6 +124,15 @@ namespace GameServer
             return item;
         }
 
+        /// <summary>Puts an item into the bag as an entry of its own (no stacking) and tells the client.</summary>
+        void ToBag(Session s, ItemAttribute item)
+        {
+            s.Player.Bags[Bag_Type.Bag].Add(item);
+            var res = new BackPackAddResponse { bagType = Bag_Type.Bag, playerId = s.Player.Id };
+            res.GoodList.Add(item);
+            s.Send(res);
+        }
+
         /// <summary>Grants a list "id,count;id,count" (the reward cells of most tables; '|' also parts entries).</summary>
         public void GiveAll(Session s, string goods, Goods_Channel channel = Goods_Channel.ChannelNone)
         {

@@ -694,14 +694,6 @@ namespace GameServer
             }
         }
 
-        void ToBag(Session s, ItemAttribute item)
-        {
-            s.Player.Bags[Bag_Type.Bag].Add(item);
-            var res = new BackPackAddResponse { bagType = Bag_Type.Bag, playerId = s.Player.Id };
-            res.GoodList.Add(item);
-            s.Send(res);
-        }
-
         /// <summary>The player's new name (status 1), unless another character on the server has it (status 0); a pet's
         /// new name (RenamePet).</summary>
         [Answers(MID.GoodsNameChangeReq)]

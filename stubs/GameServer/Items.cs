@@ -211,11 +211,7 @@ namespace GameServer
             {
                 ItemAttribute item = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == split.GoodID);
                 if (item == null || split.Amount <= 0 || split.Amount >= item.count || !TakeItem(s, item.id, split.Amount)) continue;
-                var part = new ItemAttribute { id = ++m_nextItem, modelId = item.modelId, count = split.Amount, bind = item.bind, playerId = s.Player.Id };
-                s.Player.Bags[Bag_Type.Bag].Add(part);
-                var res = new BackPackAddResponse { bagType = Bag_Type.Bag, playerId = s.Player.Id };
-                res.GoodList.Add(part);
-                s.Send(res);
+                ToBag(s, new ItemAttribute { id = ++m_nextItem, modelId = item.modelId, count = split.Amount, bind = item.bind, playerId = s.Player.Id });
             }
         }
 
