@@ -752,7 +752,7 @@ namespace GameServer
         [Answers(MID.GuildDeclareWarInfoReq)]
         void DeclareGuildInfo(Session s, object req) { s.Send(new GuildDeclareWarInfoResponse()); }
 
-        /// <summary>Signing the player's guild up for the city war (once).</summary>
+        /// <summary>Signing the player's guild up for the city war (once): its members learn the guild's new challenge status.</summary>
         [Answers(MID.GuildChallengeApplyReq)]
         void CityWarApply(Session s, object req)
         {
@@ -760,6 +760,7 @@ namespace GameServer
             long mine = GuildIdOf(s.Player, out name);
             if (mine == 0) { Error(s, ErrorPvpNoGuild); return; }
             if (!m_cityWar.Any(g => g.Id == mine)) m_cityWar.Add((mine, name));
+            foreach (Session o in GuildSessions(mine)) o.Send(MyGuild(o.Player));
             CityWarInfo(s, null);
         }
 
