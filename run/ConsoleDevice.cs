@@ -3,6 +3,8 @@
 //   click PATH        a click on the object at PATH (GameObject.Find path, e.g. UIRootCanvas/ui_login_panel/btn_login; the rest of the line;
 //                     "name#2" in it is the second active child of that name)
 //   type PATH TEXT    sets the text of the InputField at PATH and ends the edit
+//   drag PATH DX DY   a finger pressed on the object at PATH and moved DX, DY pixels from its centre, held there (a joystick)
+//   release PATH      lifts that finger
 //   show              prints the active objects (with their texts) to standard output
 //   quit              Application.Quit()
 // End of input leaves the game running.
@@ -36,6 +38,13 @@ public class ConsoleDevice : MonoBehaviour
                 case "click": // the path is the rest of the line (a name may hold a space: "Scroll View")
                     string path = line.Trim().Substring(parts[0].Length + 1);
                     if (!SimulatedPointer.Click(Find(path))) throw new ArgumentException("nothing takes a click at " + path); break;
+                case "drag": // the path is the line less its two last words
+                    string[] words = line.Trim().Split(' ');
+                    string dragged = string.Join(" ", words, 1, words.Length - 3);
+                    var offset = new Vector2(float.Parse(words[words.Length - 2]), float.Parse(words[words.Length - 1]));
+                    if (!SimulatedPointer.Drag(Find(dragged), offset)) throw new ArgumentException("nothing takes a drag at " + dragged); break;
+                case "release":
+                    if (!SimulatedPointer.Release(Find(line.Trim().Substring(8)))) throw new ArgumentException("nothing takes a drag at " + line.Trim().Substring(8)); break;
                 case "type":
                     InputField field = Find(parts[1]).GetComponent<InputField>();
                     field.text = parts.Length > 2 ? parts[2] : string.Empty;

@@ -151,14 +151,22 @@ namespace UnityEngine
 
         // "field=value" saved on an object: a value of its components, or of the [Serializable] element it holds.
         static readonly Dictionary<GameObject, List<string>> s_Values = new Dictionary<GameObject, List<string>>();
-        static List<string> Values(GameObject go) => s_Values.TryGetValue(go, out var l) ? l : (s_Values[go] = new List<string>());
-        static void SetValues(object o, GameObject go)
+        internal static List<string> Values(GameObject go) => s_Values.TryGetValue(go, out var l) ? l : (s_Values[go] = new List<string>());
+        internal static void SetValues(object o, GameObject go)
         {
             if (!s_Values.TryGetValue(go, out var list)) return;
             foreach (string v in list)
             {
                 FieldInfo f = o.GetType().GetField(v.Substring(0, v.IndexOf('=')), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 string value = v.Substring(v.IndexOf('=') + 1);
+                // An engine component's setting is a property (a collider's isTrigger, size); a vector is "(x,y,z)".
+                PropertyInfo p = f == null ? o.GetType().GetProperty(v.Substring(0, v.IndexOf('='))) : null;
+                if (p != null && p.CanWrite && p.PropertyType == typeof(Vector3))
+                {
+                    float[] xyz = Array.ConvertAll(value.Trim('(', ')').Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+                    p.SetValue(o, new Vector3(xyz[0], xyz[1], xyz[2]));
+                }
+                else if (p != null && p.CanWrite) p.SetValue(o, Convert.ChangeType(value, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
                 if (f == null) continue;
                 // "field=." points a component field at that component of the object itself (a prefab's self reference).
                 if (value == "." && o is Component self) f.SetValue(o, self.GetComponent(f.FieldType));

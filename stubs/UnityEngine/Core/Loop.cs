@@ -53,6 +53,7 @@ namespace UnityEngine
                 s_FixedAccumulator -= Time.fixedDeltaTime; fixedSteps++;
                 Time.fixedTime += Time.fixedDeltaTime;
                 Phase("FixedUpdate");
+                Physics.Simulate();
                 Coroutines.Resume(Coroutines.WaitPhase.FixedUpdate);
             }
             Phase("Update");

@@ -1,6 +1,10 @@
 // Stand-in for the Unity engine: colliders, rigidbodies, character controller and physics queries. There is no physics
-// simulation here: bodies keep their state, queries hit nothing, CharacterController.Move moves the transform.
+// simulation here: bodies keep their state and CharacterController.Move moves the transform. A collider is its axis-aligned
+// bounds: after each fixed step a trigger and a collider on a moving body (a Rigidbody or a CharacterController) whose
+// bounds overlap get OnTriggerEnter, OnTriggerStay while they overlap and OnTriggerExit when they part; Physics.Raycast
+// and RaycastAll hit the bounds of the colliders in the layer mask. The other queries hit nothing.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -54,11 +58,25 @@ namespace UnityEngine
 
     public class Collider : Component
     {
+        public Collider() { Physics.s_Colliders.Add(this); }
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
-        public Bounds bounds => new Bounds(transform.position, Vector3.Scale(transform.lossyScale, LocalSize));
+        // The world box around the local box (center, size) as the transform places, turns and scales it.
+        public Bounds bounds
+        {
+            get
+            {
+                Vector3 c = LocalCenter, e = LocalSize * 0.5f;
+                var b = new Bounds(transform.TransformPoint(c), Vector3.zero);
+                for (int i = 0; i < 8; i++)
+                    b.Encapsulate(transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+                return b;
+            }
+        }
         internal virtual Vector3 LocalSize => Vector3.one;
+        internal virtual Vector3 LocalCenter => Vector3.zero;
+        internal bool Live => !m_Destroyed && enabled && gameObject.activeInHierarchy;
         public Vector3 ClosestPoint(Vector3 position) => bounds.ClosestPoint(position);
         public Vector3 ClosestPointOnBounds(Vector3 position) => bounds.ClosestPoint(position);
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
@@ -68,12 +86,14 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
         internal override Vector3 LocalSize => size;
+        internal override Vector3 LocalCenter => center;
     }
     public class SphereCollider : Collider
     {
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         internal override Vector3 LocalSize => Vector3.one * radius * 2f;
+        internal override Vector3 LocalCenter => center;
     }
     public class CapsuleCollider : Collider
     {
@@ -82,6 +102,7 @@ namespace UnityEngine
         public float height { get; set; } = 2f;
         public int direction { get; set; } = 1;
         internal override Vector3 LocalSize => new Vector3(radius * 2f, height, radius * 2f);
+        internal override Vector3 LocalCenter => center;
     }
     public class MeshCollider : Collider
     {
@@ -103,6 +124,7 @@ namespace UnityEngine
         public Vector3 velocity { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
         internal override Vector3 LocalSize => new Vector3(radius * 2f, height, radius * 2f);
+        internal override Vector3 LocalCenter => center;
         public CollisionFlags Move(Vector3 motion)
         {
             if (motion.magnitude >= minMoveDistance) transform.position += motion;
@@ -159,14 +181,43 @@ namespace UnityEngine
         public const int IgnoreRaycastLayer = 4;
         public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
         public static bool queriesHitTriggers { get; set; } = true;
-        public static bool Raycast(Vector3 origin, Vector3 direction) => false;
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => false;
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray) => false;
-        public static bool Raycast(Ray ray, float maxDistance, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => false;
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) { hitInfo = default; return false; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => new RaycastHit[0];
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => new RaycastHit[0];
+        public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction));
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(new Ray(origin, direction), maxDistance, layerMask, q);
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, q);
+        public static bool Raycast(Ray ray) => Raycast(ray, float.PositiveInfinity);
+        public static bool Raycast(Ray ray, float maxDistance, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(ray, out _, maxDistance, layerMask, q);
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
+        {
+            hitInfo = default;
+            foreach (RaycastHit h in RaycastAll(ray, maxDistance, layerMask, q)) if (hitInfo.collider == null || h.distance < hitInfo.distance) hitInfo = h;
+            return hitInfo.collider != null;
+        }
+        // Every live collider in the mask whose bounds the ray enters within maxDistance (slab test), with the entry point.
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
+        {
+            var hits = new List<RaycastHit>();
+            foreach (Collider c in s_Colliders.ToArray())
+            {
+                if (!c.Live || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                if (c.isTrigger && (q == QueryTriggerInteraction.Ignore || q == QueryTriggerInteraction.UseGlobal && !queriesHitTriggers)) continue;
+                Bounds b = c.bounds;
+                float near = 0f, far = maxDistance;
+                Vector3 normal = -ray.direction;
+                bool missed = false;
+                for (int a = 0; a < 3 && !missed; a++)
+                {
+                    float o = ray.origin[a], d = ray.direction[a], lo = b.min[a], hi = b.max[a];
+                    if (Mathf.Abs(d) < 1e-8f) { missed = o < lo || o > hi; continue; }
+                    float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                    if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+                    if (t1 > near) { near = t1; normal = Vector3.zero; normal[a] = d > 0 ? -1f : 1f; }
+                    far = Mathf.Min(far, t2);
+                    missed = near > far;
+                }
+                if (!missed) hits.Add(new RaycastHit { collider = c, distance = near, point = ray.GetPoint(near), normal = normal });
+            }
+            return hits.ToArray();
+        }
         public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => 0;
         public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => false;
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) { hitInfo = default; return false; }
@@ -174,5 +225,31 @@ namespace UnityEngine
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => new Collider[0];
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
         public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
+
+        internal static readonly List<Collider> s_Colliders = new List<Collider>();
+        static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+        // After each fixed step: the trigger messages of the pairs whose bounds overlap now or did at the last step.
+        internal static void Simulate()
+        {
+            s_Colliders.RemoveAll(c => c.m_Destroyed);
+            List<Collider> live = s_Colliders.FindAll(c => c.Live);
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < live.Count; i++)
+                for (int j = i + 1; j < live.Count; j++)
+                {
+                    Collider a = live[i], b = live[j];
+                    if ((a.isTrigger || b.isTrigger) && (Moves(a) || Moves(b)) && a.gameObject != b.gameObject && a.bounds.Intersects(b.bounds)) now.Add((a, b));
+                }
+            HashSet<(Collider, Collider)> was = s_Touching;
+            s_Touching = now;
+            foreach (var p in now) Send(p, was.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var p in was) if (!now.Contains(p) && p.Item1.Live && p.Item2.Live) Send(p, "OnTriggerExit");
+        }
+        static bool Moves(Collider c) => c is CharacterController || c.attachedRigidbody != null;
+        static void Send((Collider a, Collider b) p, string message)
+        {
+            p.a.gameObject.SendMessage(message, p.b, SendMessageOptions.DontRequireReceiver);
+            if (!p.b.m_Destroyed) p.b.gameObject.SendMessage(message, p.a, SendMessageOptions.DontRequireReceiver);
+        }
     }
 }

@@ -2,7 +2,8 @@
 // objects not marked DontDestroyOnLoad and fires sceneLoaded.
 // A scene's objects come from a plain-text scene: one hierarchy path of an empty GameObject a line ("a/b/c"; '#' starts
 // a comment; "a/b: Type1 Type2 tag=T" adds components, whose serialized fields take the children named after them as a
-// prefab's do, and a tag), read from "Assets/Scenes/<name>.unity.txt" for a scene of the build, else from a loaded
+// prefab's do, and a tag; "name=value" there sets that field or setting of the object's components or transform as in a
+// prefab, e.g. "eventType=1 isTrigger=true size=(8,4,8) localPosition=(11,5,56)"; "m_IsActive=false" saves it inactive), read from "Assets/Scenes/<name>.unity.txt" for a scene of the build, else from a loaded
 // bundle whose text starts with the line "#scene <name>" (a scene bundle). A scene with neither is empty.
 using System;
 using System.Collections.Generic;
@@ -88,6 +89,7 @@ namespace UnityEngine.SceneManagement
             if (text == null) return;
             var made = new Dictionary<string, GameObject>();
             var added = new List<Component>();
+            var inactive = new List<GameObject>();
             foreach (string raw in text.Split('\n'))
             {
                 string line = raw.Trim();
@@ -107,13 +109,17 @@ namespace UnityEngine.SceneManagement
                 foreach (string tn in line.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     if (tn.StartsWith("tag=")) { made[path].tag = tn.Substring(4); continue; }
+                    if (tn == "m_IsActive=false") { inactive.Add(made[path]); continue; }
+                    if (tn.IndexOf('=') > 0) { PrefabHook.Values(made[path]).Add(tn); continue; }
                     Type t = PrefabHook.FindComponentType(tn);
                     if (t == null) Debug.LogWarning("Scene " + name + ": no component type " + tn);
                     else added.Add(made[path].AddComponent(t));
                 }
             }
             // As for a prefab, a component's serialized fields take the children named after them.
-            foreach (Component c in added) PrefabHook.FillFields(c);
+            foreach (GameObject go in made.Values) PrefabHook.SetValues(go.transform, go);
+            foreach (Component c in added) { PrefabHook.SetValues(c, c.gameObject); PrefabHook.FillFields(c); }
+            foreach (GameObject go in inactive) go.SetActive(false);
         }
 
         static void DoLoad(string name, LoadSceneMode mode)

@@ -158,6 +158,8 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter((PointerEventData)d);
         public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit((PointerEventData)d);
         public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag((PointerEventData)d);
+        public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag((PointerEventData)d);
+        public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag((PointerEventData)d);
 
         // Calls every enabled component of the active target that implements T; true when there was one.
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
@@ -225,6 +227,26 @@ namespace UnityEngine.EventSystems
             bool clicked = pressed == clickHandler && data.eligibleForClick && ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerClickHandler);
             for (Transform t = target.transform; t != null; t = t.parent) ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
             return clicked;
+        }
+
+        // A finger on the target dragged offset pixels from its centre and held there (a joystick): BeginDrag and Drag;
+        // Release lifts it (EndDrag). False when nothing there takes a drag.
+        public static bool Drag(GameObject target, Vector2 offset) => Dragged(target, offset, ExecuteEvents.beginDragHandler) && Dragged(target, offset, ExecuteEvents.dragHandler);
+        public static bool Release(GameObject target) => Dragged(target, Vector2.zero, ExecuteEvents.endDragHandler);
+        static bool Dragged<T>(GameObject target, Vector2 offset, ExecuteEvents.EventFunction<T> f) where T : IEventSystemHandler
+        {
+            GameObject handler = target != null && target.activeInHierarchy ? ExecuteEvents.GetEventHandler<T>(target) : null;
+            if (handler == null) return false;
+            var rt = target.transform as RectTransform;
+            Vector2 centre = rt != null ? EventSystem.ScreenCenter(rt) : Vector2.zero;
+            Camera cam = EventSystem.EventCamera(target.transform);
+            var hit = new RaycastResult { gameObject = target, screenPosition = centre };
+            var data = new PointerEventData(EventSystem.current)
+            {
+                pointerId = -1, button = PointerEventData.InputButton.Left, position = centre + offset, pressPosition = centre, delta = offset,
+                pointerCurrentRaycast = hit, pointerPressRaycast = hit, rawPointerPress = target, pointerPress = handler, pressEventCamera = cam, enterEventCamera = cam
+            };
+            return ExecuteEvents.Execute(handler, data, f);
         }
     }
 
