@@ -180,7 +180,6 @@ namespace UIFrameWork
             {
                 panel.gameObject.SetActive(true);
             }
-            panel.PreShow(pre, args);
             if (panel.hideModel == UIHideModel.ChangeLayer)
             {
                 SetLayer(panel.transform, (int)GameDefine.LayerDefine.UILayer);
