@@ -15,13 +15,14 @@ public class CharacterHeadPack : MonoBehaviour
     /// </summary>
     public void SetInfo(LoginCharacterInfo info,bool select,Sex_Type sex)
     {
-        var toggleArray = m_sex.GetComponentsInChildren<Toggle>();
-        // Only the selected head shows the sex toggles, and the bound sex is switched on.
+        // Only the selected head shows the sex toggles, and the bound sex is switched on. The toggles are
+        // looked up once they are active (an inactive object's children are not found).
         if (select == true)
         {
             m_normalHead.gameObject.SetActive(false);
             m_selectHead.gameObject.SetActive(true);
             m_sex.SetActive(true);
+            var toggleArray = m_sex.GetComponentsInChildren<Toggle>();
 
             if (sex == Sex_Type.Woman)
             {
