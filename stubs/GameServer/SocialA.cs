@@ -836,8 +836,8 @@ namespace GameServer
 
         // ---- Chat (job 19) ----
 
-        /// <summary>A channel line: the team hears TEAM, the map hears CURRENT, the guild channels go back to the
-        /// sender only, everyone in the game hears the rest (a team's recruit shout too). A horn line is a LABA line
+        /// <summary>A channel line: the team hears TEAM, the map hears CURRENT, the guild hears its channels (SECRET
+        /// and its recruit line), everyone in the game hears the rest (a team's recruit shout too). A horn line is a LABA line
         /// of the normal horn kind.</summary>
         [Answers(MID.Chat_ReqChat)]
         void Chat(Session s, object req)
@@ -854,7 +854,7 @@ namespace GameServer
             if (r.chatType == Protos_ChatType.TEAM)
                 hearers = hearers.Where(o => o == s || (s.Player.Team != null && s.Player.Team == o.Player.Team));
             else if (r.chatType == Protos_ChatType.SECRET || r.chatType == Protos_ChatType.SECRETRECRUIT)
-                hearers = hearers.Where(o => o == s); // the guild's members: this server keeps no guilds here
+                hearers = hearers.Where(o => o == s || (s.Player.Guild != null && s.Player.Guild == o.Player.Guild));
             else if (r.chatType == Protos_ChatType.CURRENT)
                 hearers = hearers.Where(o => o.Player.MapId == s.Player.MapId);
             foreach (Session o in hearers.ToList()) o.Send(res);

@@ -752,8 +752,10 @@ namespace GameServer
             var r = (ReqGuildPracticeUpMessage)req;
             Guild g = s.Player.Guild;
             GuildPractice practice = s.Player.Practice.GetValueOrDefault(r.type);
-            var row = practice == null ? null : Tables.Row("GuildpracticeDef", r.type * 10000 + practice.level);
-            var next = practice == null ? null : Tables.Row("GuildpracticeDef", r.type * 10000 + practice.level + 1);
+            // The table's first column ("ignore") is its key, as GuildpracticeDefManager reads it.
+            Func<int, Dictionary<string, string>> practiceRow = id => Tables.Rows("GuildpracticeDef").FirstOrDefault(x => x["ignore"] == id.ToString());
+            var row = practice == null ? null : practiceRow(r.type * 10000 + practice.level);
+            var next = practice == null ? null : practiceRow(r.type * 10000 + practice.level + 1);
             int building = g == null || !g.Buildings.ContainsKey(4) ? 0 : Cell(Tables.Row("GuildarchitectureDef", g.Buildings[4]), "level");
             if (row == null || next == null || practice.level >= building * 10 || !TakeAll(s, r.operation_type == 2 ? row["consume"] : row["coin_cost"]))
             {
