@@ -23,9 +23,7 @@ namespace GameServer
         /// <summary>The sky tower's rank award claimed (job 41), and the LianXianLu awards claimed ("type,config id").</summary>
         public bool BabelAwardClaimed;
         public readonly HashSet<string> LianXianLuClaimed = new HashSet<string>();
-        /// <summary>The player's guild boss (job 43; kept with the player, no guilds here): 0 not applied, 1 open, 2 killed;
-        /// the seconds its fastest kill took (0: none), and when the player entered its instance.</summary>
-        public int GuildBossStatus, GuildBossBestTime;
+        /// <summary>When the player entered its instance (the guild boss's kill time counts from it).</summary>
         public long InstanceEntered;
         /// <summary>The damage the player dealt on each map (the damage records; an instance's count starts at its entry).</summary>
         public readonly Dictionary<int, int> MapDamage = new Dictionary<int, int>();
@@ -337,27 +335,42 @@ namespace GameServer
         /// <summary>The guild boss of a guild level 1 (GuildbossDef row 1 names it), the one this stand-in offers.</summary>
         static Dictionary<string, string> GuildBossDef() { return Tables.Row("GuildbossDef", 1); }
 
-        /// <summary>The guild boss's state (job 43): the fastest kill (its player's name: no guild names are kept here), the
-        /// player's rank among the kills, and whether it is open.</summary>
+        /// <summary>A guild's boss (job 43): 0 not applied, 1 open, 2 killed; the seconds its fastest kill took (0: none).</summary>
+        class GuildBossState { public int Status, BestTime; }
+        readonly Dictionary<Guild, GuildBossState> m_guildBosses = new Dictionary<Guild, GuildBossState>();
+
+        /// <summary>The boss of the player's guild (null without a guild).</summary>
+        GuildBossState GuildBossOf(Player p)
+        {
+            GuildBossState b;
+            if (p.Guild == null) return null;
+            if (!m_guildBosses.TryGetValue(p.Guild, out b)) m_guildBosses[p.Guild] = b = new GuildBossState();
+            return b;
+        }
+
+        /// <summary>The guild boss's state (job 43): the fastest guild's name and kill time, the rank of the player's guild
+        /// among the kills, and whether its boss is open.</summary>
         [Answers(MID.GuildBossInfoReq)]
         void GuildBossInfo(Session s, object req)
         {
-            var killers = m_accounts.Values.SelectMany(a => a.Players).Where(o => o.GuildBossBestTime > 0).OrderBy(o => o.GuildBossBestTime).ToList();
-            var res = new GuildBossInfoResponse { status = s.Player.GuildBossStatus, selfRanking = killers.IndexOf(s.Player) + 1 };
-            if (killers.Count > 0) { res.bestGuildName = killers[0].Name; res.bestTime = killers[0].GuildBossBestTime; }
+            var killers = m_guildBosses.Where(g => g.Value.BestTime > 0).OrderBy(g => g.Value.BestTime).Select(g => g.Key).ToList();
+            var res = new GuildBossInfoResponse { status = GuildBossOf(s.Player)?.Status ?? 0, selfRanking = killers.IndexOf(s.Player.Guild) + 1 };
+            if (killers.Count > 0) { res.bestGuildName = killers[0].Name; res.bestTime = m_guildBosses[killers[0]].BestTime; }
             s.Send(res);
         }
 
-        /// <summary>Applying for the guild boss (job 43): it opens (a killed one opens again).</summary>
+        /// <summary>Applying for the guild boss (job 43): the guild's boss opens (a killed one opens again).</summary>
         [Answers(MID.GuildBossApplyReq)]
         void GuildBossApply(Session s, object req)
         {
-            if (s.Player.GuildBossStatus != 1) s.Player.GuildBossStatus = 1;
-            s.Send(new GuildBossApplyResponse { status = s.Player.GuildBossStatus });
+            GuildBossState b = GuildBossOf(s.Player);
+            if (b == null) return;
+            b.Status = 1;
+            s.Send(new GuildBossApplyResponse { status = b.Status });
         }
 
-        /// <summary>The guild boss's damage (job 43): type 0 and 2 the damage each player dealt in its instance, type 1 that
-        /// damage as a share of the boss's hit points (%).</summary>
+        /// <summary>The guild boss's damage (job 43): type 0 and 2 the damage each member of the player's guild dealt in its
+        /// instance, type 1 each guild's damage as a share of the boss's hit points (%).</summary>
         [Answers(MID.GuildBossDamageReq)]
         void GuildBossDamage(Session s, object req)
         {
@@ -366,22 +379,31 @@ namespace GameServer
             var instance = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "6");
             var boss = def == null ? null : Tables.Row("MonsterDef", Int(def["boss_id"]));
             var res = new GuildBossDamageResponse { type = type };
-            if (instance != null && boss != null)
+            if (instance != null && boss != null && s.Player.Guild != null)
             {
                 int map = Int(instance["map_id"]), hp = Math.Max(1, Int(boss["hp"]));
-                res.records.AddRange(m_accounts.Values.SelectMany(a => a.Players).Where(o => o.MapDamage.GetValueOrDefault(map) > 0).Select(o => new DamageRecord
-                    { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = type == 1 ? o.MapDamage[map] * 100 / hp : o.MapDamage[map] }));
+                if (type == 1)
+                    res.records.AddRange(m_guildBosses.Keys.Select(g => new DamageRecord { playerId = g.Id, name = g.Name,
+                        releaseDamage = g.Members.Sum(o => o.MapDamage.GetValueOrDefault(map)) * 100 / hp }).Where(r => r.releaseDamage > 0));
+                else
+                    res.records.AddRange(s.Player.Guild.Members.Where(o => o.MapDamage.GetValueOrDefault(map) > 0).Select(o => new DamageRecord
+                        { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = o.MapDamage[map] }));
             }
             s.Send(res);
         }
 
-        /// <summary>The guild boss killed in its instance (type 6, job 43): its award ("career,goods,count,bind"), the kill time kept.</summary>
+        /// <summary>The guild boss killed in its instance (type 6, job 43): its award ("career,goods,count,bind") to the killer,
+        /// the guild's kill time kept.</summary>
         void GuildBossKilled(Session s)
         {
             Player p = s.Player;
             int time = (int)Math.Max(1, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - p.InstanceEntered);
-            p.GuildBossStatus = 2;
-            if (p.GuildBossBestTime == 0 || time < p.GuildBossBestTime) p.GuildBossBestTime = time;
+            GuildBossState b = GuildBossOf(p);
+            if (b != null)
+            {
+                b.Status = 2;
+                if (b.BestTime == 0 || time < b.BestTime) b.BestTime = time;
+            }
             GiveCareer(s, GuildBossDef()?["award"], Goods_Channel.ChannelNone);
         }
 
