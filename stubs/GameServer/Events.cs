@@ -878,13 +878,15 @@ namespace GameServer
 
         // The palace exam (activity 1010) is joined at its examiner (an NPC function); the client asks at world entry
         // (activity 0) whether the player is in it. The answer names the examiner to visit (the first of Exam_questionDef
-        // row 1's npc list) and the time since joining; a player not in it, or done with it, is told nothing.
+        // row 1's npc list) and the time since joining; a player not in it, or done with it, is told nothing, and so is a
+        // session with no player (the client also asks after a log-out).
         const int PalaceExam = 1010;
 
         [Answers(MID.ExamQuestionJoinReq)]
         void ExamJoin(Session s, object req)
         {
             Player p = s.Player;
+            if (p == null) return;
             bool joining = ((ExamQuestionJoinRequest)req).activityId == PalaceExam;
             ExamRun run;
             bool done = p.Exams.TryGetValue(PalaceExam, out run) && run.Index >= run.Questions.Count;
