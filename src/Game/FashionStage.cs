@@ -81,7 +81,7 @@ namespace Game
                     posCameraMount.transform.localPosition = startMountPos;
                 }
             }
-            else if (type == 2)
+            else if (type == 3)
             {
                 targetCamera.transform.SetParent(posCameraFashion);
                 if (!string.IsNullOrEmpty(_fashionDef.m_position))
@@ -93,7 +93,7 @@ namespace Game
                     posCameraFashion.transform.localPosition = startFashionPos;
                 }
             }
-            else if (type == 3)
+            else if (type == 2)
             {
                 targetCamera.transform.SetParent(posCameraWings);
                 if (!string.IsNullOrEmpty(_fashionDef.m_position))

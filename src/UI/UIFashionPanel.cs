@@ -16,8 +16,8 @@ namespace UI
         private int curPageType = FASHION_TYPE_MOUNT;
         
         public const int FASHION_TYPE_MOUNT = 1;
-        public const int FASHION_TYPE_FASHION = 2;
-        public const int FASHION_TYPE_WINGS = 3;
+        public const int FASHION_TYPE_FASHION = 3;
+        public const int FASHION_TYPE_WINGS = 2;
         private const float SLIDE_IN_X = -640f;
         private const float SLIDE_OUT_X = -280f;
 
