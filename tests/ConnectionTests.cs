@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Job 4: the connection keeps itself alive with heartbeats over the client's own framing.</summary>
+    /// <summary>Job 4: the connection keeps itself alive with heartbeats over the client's own framing; job 3: the create screen's career heads.</summary>
     public class ConnectionTests
     {
         [Fact]
@@ -21,6 +21,39 @@ namespace Client.Tests
 
             // GetServerTime works in float seconds, so it is exact to about a minute only
             WirePeer.Pump(() => Math.Abs(TimeHelper.GetServerTime() - serverMs / 1000) < 300);
+        }
+    
+        // Job 3: a career head whose sex toggles were hidden while another head was selected finds them again
+        // when it is selected, and switches on the bound sex (the first toggle is the woman).
+        [Fact]
+        public void SelectedCareerHeadShowsItsSexTogglesAgain()
+        {
+            var head = new UnityEngine.GameObject("2");
+            UnityEngine.GameObject Part(string name)
+            {
+                var go = new UnityEngine.GameObject(name);
+                go.transform.SetParent(head.transform);
+                return go;
+            }
+            var pack = head.AddComponent<CharacterHeadPack>();
+            var sex = Part("m_sex");
+            foreach (string name in new[] { "Toggle_woman", "Toggle_man" })
+            {
+                var t = new UnityEngine.GameObject(name);
+                t.transform.SetParent(sex.transform);
+                t.AddComponent<UnityEngine.UI.Toggle>();
+            }
+            foreach (var f in new[] { "m_normalHead", "m_selectHead", "m_sex" })
+                typeof(CharacterHeadPack).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(pack, f == "m_sex" ? sex : Part(f));
+            var info = new Game.LoginCharacterInfo { m_career = Career_Type.Assassin };
+
+            pack.SetInfo(info, false, Sex_Type.Man);
+            Assert.False(sex.activeSelf);
+            pack.SetInfo(info, true, Sex_Type.Woman);
+
+            Assert.True(sex.activeSelf);
+            Assert.True(sex.transform.GetChild(0).GetComponent<UnityEngine.UI.Toggle>().isOn);
         }
     }
 }
