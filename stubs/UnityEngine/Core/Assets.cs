@@ -11,7 +11,8 @@
 // up) that has it, as a listener set in the prefab; "onClick=Method(arg)" calls Method with that one argument (string,
 // int, float or bool, as the engine's persistent call gives it; no spaces in it, commas kept); "onValueChanged=Method"
 // wires a toggle or an input field there to Method with its new value ("onValueChanged=Method(arg)": Method(arg), a
-// static call), and "onValueChanged=a/b" naming no method shows
+// static call; an argument "." is the object's own component of the parameter's type, the persistent call's object
+// argument), and "onValueChanged=a/b" naming no method shows
 // or hides the object at path a/b with the toggle's value (a persistent call to its GameObject.SetActive); "onPointerDown=Method(arg)" (Up, Exit ...) is such a call
 // in the object's EventTrigger. "field=value" (no spaces) sets that serialized field of the
 // components there that have it, or of the [Serializable] list element the object stands for (an int, string, bool,
@@ -204,6 +205,13 @@ namespace UnityEngine
                 try { m.Invoke(receiver, args); }
                 catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
             }
+            // The saved argument: "." is the object argument naming this object (its component of the parameter's type).
+            object Saved(MethodInfo m)
+            {
+                Type t = m.GetParameters()[0].ParameterType;
+                if (argument == ".") return t == typeof(GameObject) ? gameObject : (object)GetComponent(t);
+                return Convert.ChangeType(argument, t, System.Globalization.CultureInfo.InvariantCulture);
+            }
             void Awake()
             {
                 if (valueChanged && toggle != null && page != null) { toggle.onValueChanged.AddListener(page.SetActive); return; }
@@ -211,14 +219,14 @@ namespace UnityEngine
                 {
                     MethodInfo v = Find(receiver.GetType());
                     // "onValueChanged=Method(arg)": the call keeps its saved argument (a static call), not the new value.
-                    object[] saved = argument == null ? null : new[] { Convert.ChangeType(argument, v.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+                    object[] saved = argument == null ? null : new[] { Saved(v) };
                     if (toggle != null) toggle.onValueChanged.AddListener(on => Call(v, saved ?? new object[] { on }));
                     else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(text => Call(v, saved ?? new object[] { text }));
                     return;
                 }
                 if ((button == null && trigger == null) || receiver == null) return;
                 MethodInfo m = Find(receiver.GetType());
-                object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+                object[] args = argument == null ? null : new[] { Saved(m) };
                 if (pointerEvent == null) { if (button != null) button.onClick.AddListener(() => Call(m, args)); return; }
                 var entry = new EventSystems.EventTrigger.Entry { eventID = (EventSystems.EventTriggerType)Enum.Parse(typeof(EventSystems.EventTriggerType), pointerEvent) };
                 entry.callback.AddListener(_ => Call(m, args));
