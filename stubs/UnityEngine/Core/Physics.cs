@@ -233,12 +233,13 @@ namespace UnityEngine
         {
             s_Colliders.RemoveAll(c => c.m_Destroyed);
             List<Collider> live = s_Colliders.FindAll(c => c.Live);
+            Bounds[] box = live.ConvertAll(c => c.bounds).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     Collider a = live[i], b = live[j];
-                    if ((a.isTrigger || b.isTrigger) && (Moves(a) || Moves(b)) && a.gameObject != b.gameObject && a.bounds.Intersects(b.bounds)) now.Add((a, b));
+                    if ((a.isTrigger || b.isTrigger) && (Moves(a) || Moves(b)) && a.gameObject != b.gameObject && box[i].Intersects(box[j])) now.Add((a, b));
                 }
             HashSet<(Collider, Collider)> was = s_Touching;
             s_Touching = now;
