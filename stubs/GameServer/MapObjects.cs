@@ -160,9 +160,19 @@ namespace GameServer
             var res = new ResCountHurtResultMessage { CasterID = p.Id, skillID = r.skillID };
             var dead = new List<PersonDieInfo>();
             var strikes = new List<MapThing>();
+            var foes = new List<Session>();
             foreach (CountTarget c in r.count)
             {
                 MapThing t = Thing(s, c.targetID);
+                Session foe = t == null ? Foe(s, c.targetID) : null;
+                if (foe != null)
+                {
+                    int hit = Math.Min(foe.Player.Hp, p.Attack);
+                    foe.Player.Hp -= hit;
+                    res.hurtResult.Add(new HurtResultInfo { TargetID = foe.Player.Id, hurtResult = { new HurtResult { hurtType = 1, hurtValue = hit } }, repel = c.repel });
+                    foes.Add(foe);
+                    continue;
+                }
                 if (t == null || t.Type != TypeMonster || t.Dead) continue;
                 int damage = Math.Min(t.Hp, p.Attack);
                 t.Hp -= damage;
@@ -175,10 +185,38 @@ namespace GameServer
             foreach (Session o in OnMap(p.MapId))
             {
                 o.Send(res);
-                foreach (HurtResultInfo h in res.hurtResult) o.Send(HpChange(h.TargetID, Thing(s, h.TargetID).Hp));
+                foreach (HurtResultInfo h in res.hurtResult)
+                {
+                    MapThing t = Thing(s, h.TargetID);
+                    o.Send(HpChange(h.TargetID, t != null ? t.Hp : SessionOf(h.TargetID).Player.Hp));
+                }
             }
             if (dead.Count > 0) Die(s, dead, r.skillID);
             foreach (MapThing t in strikes) StrikeBack(s, t);
+            foreach (Session foe in foes.Where(o => o.Player.Dead)) Killed(foe, p, r.skillID);
+        }
+
+        /// <summary>Another player on the caster's map whom its PK mode lets it hurt (OtherPlayer.GetBattleTargetType:
+        /// any mode but peace, teammates spared), alive; else null.</summary>
+        Session Foe(Session s, long id)
+        {
+            Session o = SessionOf(id);
+            Player p = s.Player;
+            if (o == null || o == s || !o.Player.InMap || o.Player.MapId != p.MapId || o.Player.Dead) return null;
+            if (p.PkMode == (int)PK_Model.PEACE_MODEL || (p.Team != null && p.Team == o.Player.Team)) return null;
+            return o;
+        }
+
+        /// <summary>A player killed by another: its death and state to the map, and the killer into its enemies
+        /// (contact group 3), as the friends panel lists them.</summary>
+        void Killed(Session s, Player killer, int skillId)
+        {
+            Die(s, new List<PersonDieInfo> { new PersonDieInfo { id = s.Player.Id, killId = killer.Id } }, skillId);
+            SendStateFlag(s);
+            killer.Kills.Add(s.Player.Id);
+            List<long> enemies = s.Player.Groups[3].Ids;
+            if (!enemies.Contains(killer.Id)) enemies.Add(killer.Id);
+            SendContacts(s.Player);
         }
 
         static ResPersonAttributeChangeMessage HpChange(long id, int hp)

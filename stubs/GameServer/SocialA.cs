@@ -23,6 +23,8 @@ namespace GameServer
         };
         /// <summary>The players who asked to be this one's friend.</summary>
         public readonly List<long> ApplyIds = new List<long>();
+        /// <summary>The players this one killed, once a kill.</summary>
+        public readonly List<long> Kills = new List<long>();
         /// <summary>The player's master or apprentice, and which of the two this player is.</summary>
         public Player Mentor;
         public bool IsMaster;
@@ -170,6 +172,7 @@ namespace GameServer
             {
                 playerId = p.Id, userNickName = p.Name, job = p.Job, sex = p.Sex, level = p.Level, online_state = SessionOf(p.Id) != null,
                 mapId = p.MapId, relationship = viewer.Mentor == p ? (viewer.IsMaster ? 2 : 1) : 0,
+                killNum = viewer.Kills.Count(id => id == p.Id), beKilledNum = p.Kills.Count(id => id == viewer.Id), hatred = p.Kills.Count(id => id == viewer.Id),
             };
         }
 

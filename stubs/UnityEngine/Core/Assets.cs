@@ -166,7 +166,9 @@ namespace UnityEngine
                     float[] xyz = Array.ConvertAll(value.Trim('(', ')').Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
                     p.SetValue(o, new Vector3(xyz[0], xyz[1], xyz[2]));
                 }
-                else if (p != null && p.CanWrite) p.SetValue(o, Convert.ChangeType(value, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                // A value that is no such setting is another component's field of that name (ToggleChange's isOn beside Toggle.isOn).
+                else if (p != null && p.CanWrite)
+                    try { p.SetValue(o, Convert.ChangeType(value, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture)); } catch (FormatException) { }
                 if (f == null) continue;
                 // "field=." points a component field at that component of the object itself (a prefab's self reference).
                 if (value == "." && o is Component self) f.SetValue(o, self.GetComponent(f.FieldType));
