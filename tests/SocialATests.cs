@@ -32,5 +32,19 @@ namespace Client.Tests
             List<ChatBase.MessageData> lines = chat.GetFriendChatByPlayerId(8101);
             Assert.Equal(new[] { "first", "second" }, lines.ConvertAll(m => m.content).ToArray());
         }
+
+        // 21 enemies: the player's PK mode decides whether another player is a skill's target (and so can kill and
+        // become an enemy): any other player in fight mode, none in peace mode
+        [Fact]
+        public void FightModeMakesAnotherPlayerAnEnemyAndPeaceModeLeavesItNeutral()
+        {
+            var other = new UnityEngine.GameObject("Sage").AddComponent<OtherPlayer>();
+            other.m_info.id = 8102;
+            var me = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance;
+            me.mInfo.PKState = PK_Model.FIGHT_MODEL;
+            Assert.Equal(BattleTargetType.Enemy, other.GetBattleTargetType());
+            me.mInfo.PKState = PK_Model.PEACE_MODEL;
+            Assert.Equal(BattleTargetType.Neutral, other.GetBattleTargetType());
+        }
     }
 }
