@@ -838,12 +838,13 @@ namespace GameServer
 
         /// <summary>A channel line: the team hears TEAM, the map hears CURRENT, the guild hears its channels (SECRET
         /// and its recruit line), everyone in the game hears the rest (a team's recruit shout too). A horn line is a LABA line
-        /// of the normal horn kind.</summary>
+        /// of the normal horn kind, and costs one horn (goods 3002001, as the client counts them).</summary>
         [Answers(MID.Chat_ReqChat)]
         void Chat(Session s, object req)
         {
             if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
             var r = (Chat_ReqChatMessage)req;
+            if (r.chatType == Protos_ChatType.LABA && !Take(s, 3002001, 1)) { Error(s, ErrorNotEnough); return; }
             var res = new Chat_ResChatMessage
             {
                 chatType = r.chatType, sender = Person(s.Player), content = r.content, json = r.json, voice = r.voice,

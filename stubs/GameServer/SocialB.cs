@@ -65,6 +65,10 @@ namespace GameServer
         public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
         /// <summary>The sciences: type -> level and experience.</summary>
         public readonly Dictionary<int, GuildScience> Science = new Dictionary<int, GuildScience>();
+        /// <summary>The auction house: the guild's lots (price is the bid that marks a lot), who bid, and the deals.</summary>
+        public readonly List<GuildAuctionItem> Lots = new List<GuildAuctionItem>();
+        public readonly Dictionary<long, long> Bidders = new Dictionary<long, long>();
+        public readonly List<GuildAuctionHouseDeal> Deals = new List<GuildAuctionHouseDeal>();
     }
 
     public partial class World
@@ -415,6 +419,8 @@ namespace GameServer
                 guild.Buildings[Cell(row, "type")] = Cell(row, "id");
             foreach (var row in Tables.Rows("GuildscienceDef").Where(row => Cell(row, "level") == 1))
                 guild.Science[Cell(row, "type")] = new GuildScience { type = Cell(row, "type"), level = 1 };
+            foreach (int[] lot in GuildLots)
+                guild.Lots.Add(new GuildAuctionItem { item = new ItemAttribute { id = ++m_nextItem, modelId = lot[0], count = lot[1] } });
             m_guilds.Add(guild);
             s.Player.Guild = guild;
             s.Player.Post = GuildPost.UNIONBADGE;
@@ -802,6 +808,47 @@ namespace GameServer
                 Session o = OnlineSession(p.Id);
                 if (o != null) o.Send(new ResGuildMoveChatJurisdictionMessage { chatJurisdiction = mode, status = 1 });
             }
+        }
+
+        // ---- Guild auction (job 27) ----
+
+        /// <summary>The lots a new guild's auction house holds (goods id, count): the hides and stones its hunts bring in.</summary>
+        static readonly int[][] GuildLots = { new[] { 70001, 2 }, new[] { 40201, 4 } };
+
+        [Answers(MID.ReqGuildAuctionHouse)]
+        void GuildAuctionHouse(Session s, object req)
+        {
+            var res = new ResGuildAuctionHouseMessage();
+            if (s.Player.Guild != null) res.auctionHouseList.AddRange(s.Player.Guild.Lots);
+            s.Send(res);
+        }
+
+        /// <summary>A bid on an unmarked lot, at least its floor (GoodsDef auction_price times the count): the guild
+        /// contribution taken, the lot marked with the price, the deal recorded. Refused (status 0) otherwise.</summary>
+        [Answers(MID.ReqGuildAuctionHouseBidders)]
+        void GuildAuctionBid(Session s, object req)
+        {
+            var r = (ReqGuildAuctionHouseBiddersMessage)req;
+            Guild g = s.Player.Guild;
+            GuildAuctionItem lot = g?.Lots.FirstOrDefault(l => l.item.id == r.goodsId);
+            int floor = lot == null ? 0 : Cell(Tables.Row("GoodsDef", lot.item.modelId), "auction_price") * lot.item.count;
+            if (lot == null || g.Bidders.ContainsKey(lot.item.id) || r.price < floor || !Take(s, (int)Currency_Type.GuildValue, r.price))
+            {
+                s.Send(new ResGuildAuctionHouseBiddersMessage { status = 0, item = lot });
+                return;
+            }
+            lot.price = r.price;
+            g.Bidders[lot.item.id] = s.Player.Id;
+            g.Deals.Add(new GuildAuctionHouseDeal { goodsId = lot.item.modelId, number = lot.item.count, playerName = s.Player.Name, price = r.price });
+            s.Send(new ResGuildAuctionHouseBiddersMessage { status = 1, item = lot });
+        }
+
+        [Answers(MID.ReqGuildAuctionHouseDeal)]
+        void GuildAuctionDeals(Session s, object req)
+        {
+            var res = new ResGuildAuctionHouseDealMessage();
+            if (s.Player.Guild != null) res.AuctionHouseDeal.AddRange(s.Player.Guild.Deals);
+            s.Send(res);
         }
     }
 }
