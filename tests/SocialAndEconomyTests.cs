@@ -237,6 +237,28 @@ namespace Client.Tests
         }
 
         // 27 guild development
+        [Fact]
+        public void AuctionBidReplyUpdatesTheListedAndPickedLotOnly()
+        {
+            using var peer = new WirePeer();
+            var guild = BaseManager<GuildInfoManager>.instance;
+            guild.RequestAuctionItemList();
+            peer.Expect<ReqGuildAuctionHouseMessage>(MID.ReqGuildAuctionHouse);
+            var list = new ResGuildAuctionHouseMessage();
+            list.auctionHouseList.Add(new GuildAuctionItem { item = new ItemAttribute { id = 61, modelId = 70001, count = 2 } });
+            peer.Reply(MID.ResGuildAuctionHouse, list);
+            WirePeer.Pump(() => guild.GetAuctionItemList().ContainsKey(61));
+            guild.SetAuctionItemSelect(guild.GetAuctionItemList()[61]);
+            guild.RequestAuctionItemBid(61, 30);
+            var bid = peer.Expect<ReqGuildAuctionHouseBiddersMessage>(MID.ReqGuildAuctionHouseBidders);
+            Assert.Equal((61L, 30), (bid.goodsId, bid.price));
+            peer.Reply(MID.ResGuildAuctionHouseBidders, new ResGuildAuctionHouseBiddersMessage { status = 1, item = new GuildAuctionItem { item = new ItemAttribute { id = 62, modelId = 70001 }, price = 9 } });
+            peer.Reply(MID.ResGuildAuctionHouseBidders, new ResGuildAuctionHouseBiddersMessage { status = 1, item = new GuildAuctionItem { item = new ItemAttribute { id = 61, modelId = 70001, count = 2 }, price = 30 } });
+            WirePeer.Pump(() => guild.GetAuctionItemCurrentSelect()?.price == 30);
+            Assert.Equal(30, guild.GetAuctionItemList()[61].price);
+            Assert.False(guild.GetAuctionItemList().ContainsKey(62));
+        }
+
         static void Practice(WirePeer peer, int type, int attack, int defence)
         {
             peer.Reply(MID.ResGuildPractice, new ResGuildPracticeMessage { source_type = type, attackPractice = new GuildPractice { level = attack }, defensePractice = new GuildPractice { level = defence } });
