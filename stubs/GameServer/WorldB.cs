@@ -3,7 +3,9 @@
 // hits and deaths are MapObjects.cs's; a kill there reaches MonsterKilled here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using ProtoMessage;
 
 namespace GameServer
@@ -27,6 +29,9 @@ namespace GameServer
         public long InstanceEntered;
         /// <summary>The damage the player dealt on each map (the damage records; an instance's count starts at its entry).</summary>
         public readonly Dictionary<int, int> MapDamage = new Dictionary<int, int>();
+        /// <summary>The trigger events of the player's instance that have run, and what they brought onto its map.</summary>
+        public readonly List<int> InstanceEvents = new List<int>();
+        public readonly List<MapThing> EventSpawns = new List<MapThing>();
     }
 
     public partial class World
@@ -40,7 +45,54 @@ namespace GameServer
             if (boss != null) WorldBossKilled(s, t, boss);
             if (p.Instance == 0) return;
             s.Send(Navigation(p.MapId, false));
-            if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)) FinishInstance(s, true);
+            if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)
+                && (p.InstanceEvents.Count == 0 || TriggerEvents(p.MapId).Where(e => Value(e, "type") == 2).All(e => p.InstanceEvents.Contains((int)Value(e, "id")))))
+                FinishInstance(s, true);
+        }
+
+        /// <summary>The trigger events of a map (its config's triggereventdef rows, which TriggerManager reads too).</summary>
+        static List<XmlNode> TriggerEvents(int mapId)
+        {
+            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
+            if (!File.Exists(file)) return new List<XmlNode>();
+            var doc = new XmlDocument();
+            doc.Load(file);
+            return doc.SelectNodes("/*/*/triggereventdef/*").Cast<XmlNode>().ToList();
+        }
+
+        /// <summary>An event of the player's instance reached (job 40, TriggerManager.ReqMapInstanceEvent: the first on entry,
+        /// then those an event hands on): the server keeps it and has the client run it.</summary>
+        [Answers(MID.MapInstanceEventReq)]
+        void InstanceEvent(Session s, object req)
+        {
+            int id = ((MapInstanceEventRequest)req).evenId;
+            Player p = s.Player;
+            if (p.Instance == 0 || !TriggerEvents(p.MapId).Any(e => (int)Value(e, "id") == id)) return;
+            if (!p.InstanceEvents.Contains(id)) p.InstanceEvents.Add(id);
+            s.Send(new MapInstanceServerEventResponse { evenId = id });
+        }
+
+        /// <summary>An event brings its monster, NPC or gather node (job 40, TriggerManager.ReqMapInstanceRefresh; type 2, 3, 4
+        /// as the client's CharacterType) to the event's spot, once; the client walks on to it.</summary>
+        [Answers(MID.MapInstanceRefreshReq)]
+        void InstanceRefresh(Session s, object req)
+        {
+            var r = (MapInstanceRefreshRequest)req;
+            Player p = s.Player;
+            XmlNode e = TriggerEvents(p.MapId).FirstOrDefault(n => (int)Value(n, "id") == r.evenId);
+            if (p.Instance == 0 || e == null || r.type < TypeMonster || r.type > TypeCollect || p.InstanceEvents.Contains(r.evenId) && p.EventSpawns.Any(t => t.ModelId == r.modelID)) return;
+            if (!p.InstanceEvents.Contains(r.evenId)) p.InstanceEvents.Add(r.evenId);
+            var thing = new MapThing { Id = ++m_nextThing, Type = r.type, ModelId = r.modelID, MapId = p.MapId, Level = 1,
+                X = Value(e, "position/x"), Y = Value(e, "position/z"), Z = Value(e, "position/y"), MaxHp = 1, Hp = 1 };
+            var def = r.type == TypeMonster ? Tables.Row("MonsterDef", r.modelID) : null;
+            if (def != null) { thing.MaxHp = thing.Hp = int.Parse(def["hp"]); thing.Level = int.Parse(def["level"]); }
+            MapThings(p.MapId).Add(thing);
+            p.EventSpawns.Add(thing);
+            var res = new MapObjectEnterMapResponse();
+            res.mapObjects.Add(MapObjectOf(thing));
+            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+            s.Send(Navigation(p.MapId, false));
+            s.Send(new MapInstanceRefreshResponse { evenId = r.evenId });
         }
 
         /// <summary>An instance's goals (jobs 40-43): each monster of its map, how many of them are dead (state 1 under way,
@@ -94,6 +146,9 @@ namespace GameServer
             record.count++;
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             p.InstanceEntered = now;
+            foreach (MapThing t in p.EventSpawns) MapThings(t.MapId).Remove(t);
+            p.EventSpawns.Clear();
+            p.InstanceEvents.Clear();
             s.Send(new EnterMapInstanceResponse { mapInstanceInfo = new MapInstanceInfo { modelID = id, startTime = now, endTime = now + Int(def["exist_time"]),
                 layer = record.layer, count = record.count, state = 1 } });
             int map = Int(def["map_id"]);
