@@ -47,7 +47,7 @@ namespace GameServer
             s.Send(Navigation(p.MapId, false));
             if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)
                 && (p.InstanceEvents.Count == 0 || TriggerEvents(p.MapId).Where(e => Value(e, "type") == 2).All(e => p.InstanceEvents.Contains((int)Value(e, "id")))))
-                FinishInstance(s, true);
+                foreach (Session o in OnMap(p.MapId).Where(o => o.Player.Instance == p.Instance).ToList()) FinishInstance(o, true);
         }
 
         /// <summary>The trigger events of a map (its config's triggereventdef rows, which TriggerManager reads too).</summary>
@@ -137,6 +137,49 @@ namespace GameServer
         void EnterInstance(Session s, object req)
         {
             int id = ((EnterMapInstanceRequest)req).modelID;
+            var def = Tables.Row("MapinstanceDef", id);
+            Team team = s.Player.Team;
+            if (def != null && def["team_confirm"] == "1" && Int(def["max_players"]) > 1 && team != null && team.Members.Count > 1)
+            {
+                // A team instance asks every member first (the ready panel); all ready, all enter.
+                m_readyChecks[team] = (id, new List<long>());
+                foreach (Player m in team.Members) SessionOf(m.Id)?.Send(new EnterMapInstanceConfirmResponse { modelID = id });
+                return;
+            }
+            EnterInstanceNow(s, id);
+        }
+
+        /// <summary>A team's ready check (job 40): the instance its member asked for, the members who are ready.</summary>
+        readonly Dictionary<Team, (int Instance, List<long> Ready)> m_readyChecks = new Dictionary<Team, (int, List<long>)>();
+
+        /// <summary>A member is ready (TeamReadyPanel.OnReady): every member learns who is; once all are, they all enter.</summary>
+        [Answers(MID.EnterMapInstanceConfirmReq)]
+        void ConfirmInstance(Session s, object req)
+        {
+            Team t = s.Player.Team;
+            (int Instance, List<long> Ready) check;
+            if (t == null || !m_readyChecks.TryGetValue(t, out check) || check.Instance != ((EnterMapInstanceConfirmRequest)req).modelID) return;
+            if (!check.Ready.Contains(s.Player.Id)) check.Ready.Add(s.Player.Id);
+            var res = new EnterMapInstanceConfirmResponse { modelID = check.Instance };
+            res.playerId.AddRange(check.Ready);
+            var sessions = t.Members.Select(m => SessionOf(m.Id)).Where(o => o != null).ToList();
+            foreach (Session o in sessions) o.Send(res);
+            if (!t.Members.All(m => check.Ready.Contains(m.Id))) return;
+            m_readyChecks.Remove(t);
+            foreach (Session o in sessions) EnterInstanceNow(o, check.Instance);
+        }
+
+        /// <summary>A member gives up (TeamReadyPanel.OnClose): the check ends and every member's panel closes.</summary>
+        [Answers(MID.EnterMapInstanceCancelReq)]
+        void CancelInstance(Session s, object req)
+        {
+            Team t = s.Player.Team;
+            if (t == null || !m_readyChecks.Remove(t)) return;
+            foreach (Player m in t.Members) SessionOf(m.Id)?.Send(new EnterMapInstanceCancelResponse());
+        }
+
+        void EnterInstanceNow(Session s, int id)
+        {
             var def = Tables.Row("MapinstanceDef", id);
             Player p = s.Player;
             if (def == null) return;
