@@ -139,6 +139,11 @@ namespace GameServer
             int id = ((EnterMapInstanceRequest)req).modelID;
             var def = Tables.Row("MapinstanceDef", id);
             Team team = s.Player.Team;
+            if (def != null && team != null && ((EnterMapInstanceRequest)req).fightType == 2 && team.Members.Count + m_hiredBots.GetValueOrDefault(team) < Int(def["min_players"]))
+            {
+                Error(s, ErrorTeamTooSmall);
+                return;
+            }
             if (def != null && def["team_confirm"] == "1" && Int(def["max_players"]) > 1 && team != null && team.Members.Count > 1)
             {
                 // A team instance asks every member first (the ready panel); all ready, all enter.
@@ -147,6 +152,23 @@ namespace GameServer
                 return;
             }
             EnterInstanceNow(s, id);
+        }
+
+        const int ErrorTeamTooSmall = 93001;
+
+        /// <summary>The helper bots a team hired for its next team instance (job 40), each in a member's place.</summary>
+        readonly Dictionary<Team, int> m_hiredBots = new Dictionary<Team, int>();
+
+        /// <summary>Hiring helper bots (TeamInfoManager.RecruitMercenary: the team's shortfall below the instance's min_players),
+        /// as many as the team has room for; the client then enters.</summary>
+        [Answers(MID.HireRobotReq)]
+        void HireRobots(Session s, object req)
+        {
+            Team t = s.Player.Team;
+            int num = ((HireRobotRequest)req).num;
+            if (t == null || num <= 0 || t.Members.Count + num > TeamSize) return;
+            m_hiredBots[t] = num;
+            s.Send(new HireRobotResponse());
         }
 
         /// <summary>A team's ready check (job 40): the instance its member asked for, the members who are ready.</summary>
@@ -189,6 +211,7 @@ namespace GameServer
             record.count++;
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             p.InstanceEntered = now;
+            if (p.Team != null) m_hiredBots.Remove(p.Team);
             foreach (MapThing t in p.EventSpawns) MapThings(t.MapId).Remove(t);
             p.EventSpawns.Clear();
             p.InstanceEvents.Clear();
