@@ -204,6 +204,28 @@ namespace Client.Tests
             Assert.Equal(2, Assert.Single(data.mapInstanceRecordDic).Value.count);
         }
 
+        // Job 40: a dungeon event the server pushes runs once (a repeat sends nothing before the next event's report); a solo
+        // player takes the first of its "captain;member" groups, whose light wall reports itself done.
+        [Fact]
+        public void ServerEventRunsOnceAndASoloPlayerTakesTheCaptainsGroup()
+        {
+            using var peer = new WirePeer();
+            var triggers = MonoSingleInstanceDontDestroy<TriggerManager>.instance;
+            triggers.Clear();
+            triggers.triggeredIdList.Clear();
+            triggers.RecieveTriggerData(new TriggerEventInfo { id = 10, type = (int)Trigger_Type.None, triggerid = "11;12" });
+            triggers.RecieveTriggerData(new TriggerEventInfo { id = 11, type = (int)Trigger_Type.Light_Wall });
+            triggers.RecieveTriggerData(new TriggerEventInfo { id = 12, type = (int)Trigger_Type.Light_Wall });
+            peer.Reply(MID.MapInstanceServerEventRes, new MapInstanceServerEventResponse { evenId = 10 });
+            WirePeer.Pump(() => triggers.triggeredIdList.Contains(10));
+            Assert.Equal(11, peer.Expect<MapInstanceEventRequest>(MID.MapInstanceEventReq).evenId);
+            peer.Reply(MID.MapInstanceServerEventRes, new MapInstanceServerEventResponse { evenId = 10 });
+            peer.Reply(MID.MapInstanceServerEventRes, new MapInstanceServerEventResponse { evenId = 12 });
+            WirePeer.Pump(() => triggers.triggeredIdList.Contains(12));
+            Assert.Equal(12, peer.Expect<MapInstanceEventRequest>(MID.MapInstanceEventReq).evenId);
+            triggers.Clear();
+        }
+
         // Job 41: sky tower info and award, LianXianLu single claim marks only a successful claim.
         [Fact]
         public void LadderAwardsMarkOnlySuccessfulClaims()
