@@ -47,7 +47,8 @@ namespace GameServer
             s.Send(Navigation(p.MapId, false));
             if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)
                 && (p.InstanceEvents.Count == 0 || TriggerEvents(p.MapId).Where(e => Value(e, "type") == 2).All(e => p.InstanceEvents.Contains((int)Value(e, "id")))))
-                foreach (Session o in OnMap(p.MapId).Where(o => o.Player.Instance == p.Instance).ToList()) FinishInstance(o, true);
+                foreach (Session o in OnMap(p.MapId).Where(o => o == s || p.Team != null && o.Player.Team == p.Team && o.Player.Instance == p.Instance).ToList())
+                    FinishInstance(o, true);
         }
 
         /// <summary>The trigger events of a map (its config's triggereventdef rows, which TriggerManager reads too).</summary>
