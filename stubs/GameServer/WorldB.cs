@@ -3,7 +3,9 @@
 // hits and deaths are MapObjects.cs's; a kill there reaches MonsterKilled here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using ProtoMessage;
 
 namespace GameServer
@@ -27,6 +29,9 @@ namespace GameServer
         public long InstanceEntered;
         /// <summary>The damage the player dealt on each map (the damage records; an instance's count starts at its entry).</summary>
         public readonly Dictionary<int, int> MapDamage = new Dictionary<int, int>();
+        /// <summary>The trigger events of the player's instance that have run, and what they brought onto its map.</summary>
+        public readonly List<int> InstanceEvents = new List<int>();
+        public readonly List<MapThing> EventSpawns = new List<MapThing>();
     }
 
     public partial class World
@@ -40,7 +45,55 @@ namespace GameServer
             if (boss != null) WorldBossKilled(s, t, boss);
             if (p.Instance == 0) return;
             s.Send(Navigation(p.MapId, false));
-            if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)) FinishInstance(s, true);
+            if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)
+                && (p.InstanceEvents.Count == 0 || TriggerEvents(p.MapId).Where(e => Value(e, "type") == 2).All(e => p.InstanceEvents.Contains((int)Value(e, "id")))))
+                foreach (Session o in OnMap(p.MapId).Where(o => o == s || p.Team != null && o.Player.Team == p.Team && o.Player.Instance == p.Instance).ToList())
+                    FinishInstance(o, true);
+        }
+
+        /// <summary>The trigger events of a map (its config's triggereventdef rows, which TriggerManager reads too).</summary>
+        static List<XmlNode> TriggerEvents(int mapId)
+        {
+            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
+            if (!File.Exists(file)) return new List<XmlNode>();
+            var doc = new XmlDocument();
+            doc.Load(file);
+            return doc.SelectNodes("/*/*/triggereventdef/*").Cast<XmlNode>().ToList();
+        }
+
+        /// <summary>An event of the player's instance reached (job 40, TriggerManager.ReqMapInstanceEvent: the first on entry,
+        /// then those an event hands on): the server keeps it and has the client run it.</summary>
+        [Answers(MID.MapInstanceEventReq)]
+        void InstanceEvent(Session s, object req)
+        {
+            int id = ((MapInstanceEventRequest)req).evenId;
+            Player p = s.Player;
+            if (p.Instance == 0 || !TriggerEvents(p.MapId).Any(e => (int)Value(e, "id") == id)) return;
+            if (!p.InstanceEvents.Contains(id)) p.InstanceEvents.Add(id);
+            s.Send(new MapInstanceServerEventResponse { evenId = id });
+        }
+
+        /// <summary>An event brings its monster, NPC or gather node (job 40, TriggerManager.ReqMapInstanceRefresh; type 2, 3, 4
+        /// as the client's CharacterType) to the event's spot, once; the client walks on to it.</summary>
+        [Answers(MID.MapInstanceRefreshReq)]
+        void InstanceRefresh(Session s, object req)
+        {
+            var r = (MapInstanceRefreshRequest)req;
+            Player p = s.Player;
+            XmlNode e = TriggerEvents(p.MapId).FirstOrDefault(n => (int)Value(n, "id") == r.evenId);
+            if (p.Instance == 0 || e == null || r.type < TypeMonster || r.type > TypeCollect || p.InstanceEvents.Contains(r.evenId) && p.EventSpawns.Any(t => t.ModelId == r.modelID)) return;
+            if (!p.InstanceEvents.Contains(r.evenId)) p.InstanceEvents.Add(r.evenId);
+            var thing = new MapThing { Id = ++m_nextThing, Type = r.type, ModelId = r.modelID, MapId = p.MapId, Level = 1,
+                X = Value(e, "position/x"), Y = Value(e, "position/z"), Z = Value(e, "position/y"), MaxHp = 1, Hp = 1 };
+            var def = r.type == TypeMonster ? Tables.Row("MonsterDef", r.modelID) : null;
+            if (def != null) { thing.MaxHp = thing.Hp = int.Parse(def["hp"]); thing.Level = int.Parse(def["level"]); }
+            MapThings(p.MapId).Add(thing);
+            p.EventSpawns.Add(thing);
+            var res = new MapObjectEnterMapResponse();
+            res.mapObjects.Add(MapObjectOf(thing));
+            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+            s.Send(Navigation(p.MapId, false));
+            s.Send(new MapInstanceRefreshResponse { evenId = r.evenId });
         }
 
         /// <summary>An instance's goals (jobs 40-43): each monster of its map, how many of them are dead (state 1 under way,
@@ -86,6 +139,71 @@ namespace GameServer
         {
             int id = ((EnterMapInstanceRequest)req).modelID;
             var def = Tables.Row("MapinstanceDef", id);
+            Team team = s.Player.Team;
+            if (def != null && team != null && ((EnterMapInstanceRequest)req).fightType == 2 && team.Members.Count + m_hiredBots.GetValueOrDefault(team) < Int(def["min_players"]))
+            {
+                Error(s, ErrorTeamTooSmall);
+                return;
+            }
+            if (def != null && def["team_confirm"] == "1" && Int(def["max_players"]) > 1 && team != null && team.Members.Count > 1)
+            {
+                // A team instance asks every member first (the ready panel); all ready, all enter.
+                m_readyChecks[team] = (id, new List<long>());
+                foreach (Player m in team.Members) SessionOf(m.Id)?.Send(new EnterMapInstanceConfirmResponse { modelID = id });
+                return;
+            }
+            EnterInstanceNow(s, id);
+        }
+
+        const int ErrorTeamTooSmall = 93001;
+
+        /// <summary>The helper bots a team hired for its next team instance (job 40), each in a member's place.</summary>
+        readonly Dictionary<Team, int> m_hiredBots = new Dictionary<Team, int>();
+
+        /// <summary>Hiring helper bots (TeamInfoManager.RecruitMercenary: the team's shortfall below the instance's min_players),
+        /// as many as the team has room for; the client then enters.</summary>
+        [Answers(MID.HireRobotReq)]
+        void HireRobots(Session s, object req)
+        {
+            Team t = s.Player.Team;
+            int num = ((HireRobotRequest)req).num;
+            if (t == null || num <= 0 || t.Members.Count + num > TeamSize) return;
+            m_hiredBots[t] = num;
+            s.Send(new HireRobotResponse());
+        }
+
+        /// <summary>A team's ready check (job 40): the instance its member asked for, the members who are ready.</summary>
+        readonly Dictionary<Team, (int Instance, List<long> Ready)> m_readyChecks = new Dictionary<Team, (int, List<long>)>();
+
+        /// <summary>A member is ready (TeamReadyPanel.OnReady): every member learns who is; once all are, they all enter.</summary>
+        [Answers(MID.EnterMapInstanceConfirmReq)]
+        void ConfirmInstance(Session s, object req)
+        {
+            Team t = s.Player.Team;
+            (int Instance, List<long> Ready) check;
+            if (t == null || !m_readyChecks.TryGetValue(t, out check) || check.Instance != ((EnterMapInstanceConfirmRequest)req).modelID) return;
+            if (!check.Ready.Contains(s.Player.Id)) check.Ready.Add(s.Player.Id);
+            var res = new EnterMapInstanceConfirmResponse { modelID = check.Instance };
+            res.playerId.AddRange(check.Ready);
+            var sessions = t.Members.Select(m => SessionOf(m.Id)).Where(o => o != null).ToList();
+            foreach (Session o in sessions) o.Send(res);
+            if (!t.Members.All(m => check.Ready.Contains(m.Id))) return;
+            m_readyChecks.Remove(t);
+            foreach (Session o in sessions) EnterInstanceNow(o, check.Instance);
+        }
+
+        /// <summary>A member gives up (TeamReadyPanel.OnClose): the check ends and every member's panel closes.</summary>
+        [Answers(MID.EnterMapInstanceCancelReq)]
+        void CancelInstance(Session s, object req)
+        {
+            Team t = s.Player.Team;
+            if (t == null || !m_readyChecks.Remove(t)) return;
+            foreach (Player m in t.Members) SessionOf(m.Id)?.Send(new EnterMapInstanceCancelResponse());
+        }
+
+        void EnterInstanceNow(Session s, int id)
+        {
+            var def = Tables.Row("MapinstanceDef", id);
             Player p = s.Player;
             if (def == null) return;
             if (p.Instance == 0) { p.ReturnMap = p.MapId; p.ReturnSpot = new Vector3 { x = p.X, y = p.Y, z = p.Z }; }
@@ -94,6 +212,10 @@ namespace GameServer
             record.count++;
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             p.InstanceEntered = now;
+            if (p.Team != null) m_hiredBots.Remove(p.Team);
+            foreach (MapThing t in p.EventSpawns) MapThings(t.MapId).Remove(t);
+            p.EventSpawns.Clear();
+            p.InstanceEvents.Clear();
             s.Send(new EnterMapInstanceResponse { mapInstanceInfo = new MapInstanceInfo { modelID = id, startTime = now, endTime = now + Int(def["exist_time"]),
                 layer = record.layer, count = record.count, state = 1 } });
             int map = Int(def["map_id"]);
