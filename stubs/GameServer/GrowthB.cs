@@ -16,6 +16,8 @@ namespace GameServer
         public bool FabaoHide, GrowthKitGiven;
         public readonly List<int> FabaoOpened = new List<int> { 30001 };
         public readonly Dictionary<int, int> FabaoBeads = new Dictionary<int, int>();
+        // Job 10: the fabao skills opened (SkillDef row of their level, skill id, level) and those set in its slots (grid).
+        public readonly List<FaBaoSkillInfo> FabaoSkills = new List<FaBaoSkillInfo>(), FabaoSkillGrid = new List<FaBaoSkillInfo>();
         // Job 11: the divine weapon's slot (the panel shows slot 0): level id, exp, star id.
         public readonly GodPosInfo Weapon = new GodPosInfo { pos = 0, levelId = 30001, starId = 0 };
         // Job 12: the unlocked looks (FashionDef ids), the worn mount, wings and fashion (0: none), the fashion shop.
@@ -63,7 +65,7 @@ namespace GameServer
         }
 
         /// <summary>What a new character of these jobs starts with: the materials their panels ask for, to try them.</summary>
-        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1;30035,3";
+        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1;30035,3;95001,3";
 
         /// <summary>At world entry (World.EnterMap): the starting materials once, then the fabao and the divine weapon,
         /// which the client never asks for.</summary>
@@ -84,7 +86,60 @@ namespace GameServer
             var res = new FaBaoInfoResponse { levelExp = p.FabaoLevel, starId = p.FabaoStar, transformId = p.FabaoTransform, isHide = p.FabaoHide };
             res.faBaoTransform.AddRange(p.FabaoOpened.Select(id => new FaBaoTransform { itemModelId = id, status = 1, isPut = id == p.FabaoTransform }));
             res.faBaoSoulBead.AddRange(p.FabaoBeads.Select(b => new FaBaoSoulBead { itemModelId = b.Key, num = b.Value }));
+            res.faBaoSkillInfosOpen.AddRange(p.FabaoSkills);
+            res.faBaoSkillInfosGrid.AddRange(p.FabaoSkillGrid);
             return res;
+        }
+
+        /// <summary>The SkillDef row of a fabao skill (skill_user 1) at a level.</summary>
+        static Dictionary<string, string> FabaoSkillRow(int skillId, int level)
+        {
+            return Tables.Rows("SkillDef").FirstOrDefault(r => Num(r, "skill_user") == 1 && Num(r, "skillId") == skillId && Num(r, "level") == level);
+        }
+
+        /// <summary>Opens a fabao skill at level 1, taking its learnConsume.</summary>
+        [Answers(MID.FaBaoSkillUnLockReq)]
+        void FabaoSkillUnLock(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int skillId = ((FaBaoSkillUnLockRequest)req).skillId;
+            var row = FabaoSkillRow(skillId, 1);
+            if (row == null || s.Player.FabaoSkills.Any(k => k.skillId == skillId)) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, row["learnConsume"])) { Error(s, ErrorGrowthCost); return; }
+            var info = new FaBaoSkillInfo { id = (int)Num(row, "id"), skillId = skillId, level = 1 };
+            s.Player.FabaoSkills.Add(info);
+            s.Send(new FaBaoSkillUnLockResponse { faBaoSkillInfo = info });
+        }
+
+        /// <summary>Raises an opened fabao skill a level, taking its level's petAddLearnProConsume (none: the top).</summary>
+        [Answers(MID.FaBaoSkillUpReq)]
+        void FabaoSkillUp(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int skillId = ((FaBaoSkillUpRequest)req).skillId;
+            var info = s.Player.FabaoSkills.FirstOrDefault(k => k.skillId == skillId);
+            var next = info == null ? null : FabaoSkillRow(skillId, info.level + 1);
+            var row = next == null ? null : Tables.Row("SkillDef", info.id);
+            if (row == null || string.IsNullOrEmpty(row["petAddLearnProConsume"])) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, row["petAddLearnProConsume"])) { Error(s, ErrorGrowthCost); return; }
+            info.id = (int)Num(next, "id");
+            info.level++;
+            foreach (var slot in s.Player.FabaoSkillGrid.Where(k => k.skillId == skillId)) { slot.id = info.id; slot.level = info.level; }
+            s.Send(new FaBaoSkillUpResponse { faBaoSkillInfo = info });
+        }
+
+        /// <summary>Sets an opened fabao skill (by skill id) into a slot of the fabao, in place of what the slot held;
+        /// answers its SkillDef row and the slot.</summary>
+        [Answers(MID.FaBaoSkillUpdateReq)]
+        void FabaoSkillUpdate(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            var put = (FaBaoSkillUpdateRequest)req;
+            var info = s.Player.FabaoSkills.FirstOrDefault(k => k.skillId == put.skillIdPut);
+            if (info == null) { Error(s, ErrorGrowthRefused); return; }
+            s.Player.FabaoSkillGrid.RemoveAll(k => k.grid == put.grid);
+            s.Player.FabaoSkillGrid.Add(new FaBaoSkillInfo { id = info.id, skillId = info.skillId, level = info.level, grid = put.grid });
+            s.Send(new FaBaoSkillUpdateResponse { skillIdPut = info.id, grid = put.grid });
         }
 
         /// <summary>Feeds one pill (type 1) or all held (type 2) of a level-up goods; each gives its GoodsDef value as

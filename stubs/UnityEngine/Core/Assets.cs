@@ -196,6 +196,9 @@ namespace UnityEngine
             {
                 foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
                     if (m.Name == method && m.GetParameters().Length == (argument == null && !valueChanged ? 0 : 1)) return m;
+                // "onValueChanged=Method" naming a method with no parameter: the engine's void persistent call.
+                foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
+                    if (m.Name == method && valueChanged && argument == null && m.GetParameters().Length == 0) return m;
                 return null;
             }
             // The listener's own exception surfaces, as the engine's persistent call gives it.
@@ -212,7 +215,7 @@ namespace UnityEngine
                     MethodInfo v = Find(receiver.GetType());
                     // "onValueChanged=Method(arg)": the call keeps its saved argument (a static call), not the new value.
                     object[] saved = argument == null ? null : new[] { Convert.ChangeType(argument, v.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-                    if (toggle != null) toggle.onValueChanged.AddListener(on => Call(v, saved ?? new object[] { on }));
+                    if (toggle != null) toggle.onValueChanged.AddListener(on => Call(v, saved ?? (v.GetParameters().Length == 0 ? null : new object[] { on })));
                     else if (GetComponent<UI.InputField>() != null) GetComponent<UI.InputField>().onValueChanged.AddListener(text => Call(v, saved ?? new object[] { text }));
                     return;
                 }
