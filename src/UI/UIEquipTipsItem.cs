@@ -204,7 +204,7 @@ namespace UI
             // inside buttonMenus and stay inactive there; new buttons are activated below.
             newButton.transform.SetParent(buttonMenuItem.transform.parent);
             newButton.transform.localScale = Vector3.one;
-            Text text = newButton.GetComponentInChildren<Text>();
+            Text text = newButton.GetComponentInChildren<Text>(true);
             text.text = name;
             newButton.name = name;
             newButton.gameObject.SetActive(true);
