@@ -22,6 +22,8 @@ namespace GameServer
         public readonly GodPosInfo Weapon = new GodPosInfo { pos = 0, levelId = 30001, starId = 0 };
         // Job 12: the unlocked looks (FashionDef ids), the worn mount, wings and fashion (0: none), the fashion shop.
         public readonly HashSet<int> FashionUnlocked = new HashSet<int>();
+        /// <summary>The stars of each look raised (job 12).</summary>
+        public readonly Dictionary<int, int> FashionStars = new Dictionary<int, int>();
         public int Mount, Wings, Fashion;
         public readonly FashionShop FashionShop = new FashionShop { level = 1 };
         // Job 12: the culture of mounts (type 1) and wings (type 2): its level row (0: not activated), rank row, exp.
@@ -271,7 +273,8 @@ namespace GameServer
             if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
             var res = new FashionInfoResponse();
             res.info.AddRange(Tables.Rows("FashionDef").Select(r => (int)Num(r, "id"))
-                .Select(id => new FashionInfo { modelId = id, isLock = s.Player.FashionUnlocked.Contains(id) ? 1 : 0 }));
+                .Select(id => new FashionInfo { modelId = id, isLock = s.Player.FashionUnlocked.Contains(id) ? 1 : 0,
+                    stars = s.Player.FashionStars.TryGetValue(id, out int stars) ? stars : 0 }));
             s.Send(res);
         }
 
@@ -285,11 +288,27 @@ namespace GameServer
             var row = Tables.Row("FashionDef", id);
             if (row == null || s.Player.FashionUnlocked.Contains(id)) { Error(s, ErrorGrowthRefused); return; }
             var conditions = row["cost"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(',').Select(int.Parse).ToArray()).ToList();
-            if (!conditions.All(c => c[0] == 4 ? s.Player.FashionUnlocked.Contains(c[1]) : new[] { 2, 3, 6, 7 }.Contains(c[0]))) { Error(s, ErrorGrowthRefused); return; }
+            // A look with no conditions is only given (the first-charge mount: paid), never unlocked here.
+            if (conditions.Count == 0 || !conditions.All(c => c[0] == 4 ? s.Player.FashionUnlocked.Contains(c[1]) : new[] { 2, 3, 6, 7 }.Contains(c[0]))) { Error(s, ErrorGrowthRefused); return; }
             if (!TakeAll(s, string.Join(";", conditions.Where(c => c[0] != 4).Select(c => c[1] + "," + c[2])))) { Error(s, ErrorGrowthCost); return; }
             s.Player.FashionUnlocked.Add(id);
             s.Player.FashionShop.exp += (int)Num(row, "exp");
             s.Send(new FashionUnLockResponse { modelId = id, shop = s.Player.FashionShop });
+        }
+
+        /// <summary>Raises an unlocked look's stars by one, below its FashionstarsDef row's most, taking the row's cost.</summary>
+        [Answers(MID.FashionUpStarsReq)]
+        void FashionUpStars(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            int id = ((FashionUpStarsRequest)req).modelId;
+            var row = Tables.Row("FashionDef", id);
+            var stars = row == null ? null : Tables.Row("FashionstarsDef", Num(row, "starsId"));
+            s.Player.FashionStars.TryGetValue(id, out int now);
+            if (stars == null || !s.Player.FashionUnlocked.Contains(id) || now >= Num(stars, "maxStarsNum")) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, stars["cost"])) { Error(s, ErrorGrowthCost); return; }
+            s.Player.FashionStars[id] = now + 1;
+            s.Send(new FashionUpStarsResponse { modelId = id, stars = now + 1 });
         }
 
         /// <summary>Wears or takes off an unlocked look; the client learns its worn mount, wings or fashion as an attribute change.</summary>
