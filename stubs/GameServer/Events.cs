@@ -183,6 +183,7 @@ namespace GameServer
             GrowthChanged(s, 3);
         }
 
+        /// <summary>A chest's goods (its BoxDef row) for the player's career; the bag's chests and a dug treasure use it too.</summary>
         void GiveBox(Session s, int boxId)
         {
             var box = Tables.Row("BoxDef", boxId);

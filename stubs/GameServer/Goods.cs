@@ -162,7 +162,7 @@ namespace GameServer
             if (p.Count(modelId) < count) return false;
             if (Player.IsCurrency(modelId))
             {
-                p.Currencies[(Currency_Type)modelId] -= count;
+                p.Currencies[(Currency_Type)modelId] = p.Count(modelId) - count;
                 SendCurrencies(s, new[] { (Currency_Type)modelId });
                 return true;
             }

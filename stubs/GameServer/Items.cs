@@ -114,14 +114,7 @@ namespace GameServer
             ItemAttribute item = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => i.id == use.itemModelId);
             if (item == null || use.amount <= 0 || !TakeItem(s, item.id, use.amount)) return;
             UseInWorld(s, item.modelId);
-            var box = Tables.Row("BoxDef", item.modelId);
-            if (box == null) return;
-            for (int n = 0; n < use.amount; n++)
-                foreach (string part in box["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    string[] cell = part.Split(',');
-                    if (Int(cell[0]) == 0 || Int(cell[0]) == s.Player.Job) Give(s, Int(cell[1]), Int(cell[2]), Goods_Channel.ChannelNone);
-                }
+            for (int n = 0; n < use.amount; n++) GiveBox(s, item.modelId);
         }
 
         /// <summary>Selling takes the counts given and pays the goods' sell price ("x,goods id,count" parts) for each.</summary>

@@ -41,10 +41,8 @@ namespace GameServer
             List<MapThing> list;
             if (m_maps.TryGetValue(mapId, out list)) return list;
             list = m_maps[mapId] = new List<MapThing>();
-            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
-            if (!File.Exists(file)) return list;
-            var doc = new XmlDocument();
-            doc.Load(file);
+            XmlDocument doc = MapConfig(mapId);
+            if (doc == null) return list;
             var types = new Dictionary<string, int> { { "monsterdef", TypeMonster }, { "npcdef", TypeNpc }, { "collectdef", TypeCollect } };
             foreach (XmlNode section in doc.DocumentElement.FirstChild.ChildNodes)
             {
@@ -63,12 +61,7 @@ namespace GameServer
                         // several of one row stand a step apart.
                         var t = new MapThing { Id = ++m_nextThing, Type = type, ModelId = (int)Value(row, "id"), MapId = mapId, Level = 1,
                             X = Value(row, "position/x") + i, Y = Value(row, "position/z"), Z = Value(row, "position/y") };
-                        if (type == TypeMonster)
-                        {
-                            var def = Tables.Row("MonsterDef", t.ModelId);
-                            t.MaxHp = t.Hp = def == null ? 1 : int.Parse(def["hp"]);
-                            t.Level = def == null ? 1 : int.Parse(def["level"]);
-                        }
+                        MonsterStats(t);
                         list.Add(t);
                     }
                 }
@@ -76,14 +69,32 @@ namespace GameServer
             return list;
         }
 
+        /// <summary>A monster's hit points and level from its MonsterDef row (1 where it has none).</summary>
+        static void MonsterStats(MapThing t)
+        {
+            if (t.Type != TypeMonster) return;
+            var def = Tables.Row("MonsterDef", t.ModelId);
+            t.MaxHp = t.Hp = def == null ? 1 : int.Parse(def["hp"]);
+            t.Level = def == null ? 1 : int.Parse(def["level"]);
+        }
+
+        /// <summary>A map's config (config/<map>.xml, the file the client reads too), read once; null where it has none.</summary>
+        static readonly Dictionary<int, XmlDocument> s_mapConfigs = new Dictionary<int, XmlDocument>();
+        static XmlDocument MapConfig(int mapId)
+        {
+            XmlDocument doc;
+            if (s_mapConfigs.TryGetValue(mapId, out doc)) return doc;
+            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
+            if (File.Exists(file)) { doc = new XmlDocument(); doc.Load(file); }
+            return s_mapConfigs[mapId] = doc;
+        }
+
         /// <summary>The arrival spot of a portal of a map (its config row's bornPosition; the first portal's for id 0), or the origin.</summary>
         public static Vector3 PortalBorn(int mapId, int portalId)
         {
             var pos = new Vector3();
-            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
-            if (!File.Exists(file)) return pos;
-            var doc = new XmlDocument();
-            doc.Load(file);
+            XmlDocument doc = MapConfig(mapId);
+            if (doc == null) return pos;
             foreach (XmlNode row in doc.SelectNodes("/*/*/portaldef/*"))
             {
                 if (portalId != 0 && (int)Value(row, "id") != portalId) continue;

@@ -832,7 +832,7 @@ namespace GameServer
             Guild g = s.Player.Guild;
             GuildAuctionItem lot = g?.Lots.FirstOrDefault(l => l.item.id == r.goodsId);
             int floor = lot == null ? 0 : Cell(Tables.Row("GoodsDef", lot.item.modelId), "auction_price") * lot.item.count;
-            if (lot == null || g.Bidders.ContainsKey(lot.item.id) || r.price < floor || (r.price > 0 && !Take(s, (int)Currency_Type.GuildValue, r.price)))
+            if (lot == null || g.Bidders.ContainsKey(lot.item.id) || r.price < floor || !Take(s, (int)Currency_Type.GuildValue, r.price))
             {
                 s.Send(new ResGuildAuctionHouseBiddersMessage { status = 0, item = lot });
                 return;

@@ -377,13 +377,7 @@ namespace GameServer
             if (!m_treasures.TryGetValue(s.Player, out treasureId)) return;
             m_treasures.Remove(s.Player);
             s.Send(new TreasureDigResponse());
-            var box = Tables.Row("BoxDef", treasureId);
-            if (box == null) return;
-            foreach (string part in box["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] cell = part.Split(',');
-                if (Int(cell[0]) == 0 || Int(cell[0]) == s.Player.Job) Give(s, Int(cell[1]), Int(cell[2]), Goods_Channel.ChannelNone);
-            }
+            GiveBox(s, treasureId);
         }
 
         /// <summary>A treasure given up (job 37): the player no longer holds it.</summary>

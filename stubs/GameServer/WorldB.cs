@@ -3,7 +3,6 @@
 // hits and deaths are MapObjects.cs's; a kill there reaches MonsterKilled here.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml;
 using ProtoMessage;
@@ -54,11 +53,8 @@ namespace GameServer
         /// <summary>The trigger events of a map (its config's triggereventdef rows, which TriggerManager reads too).</summary>
         static List<XmlNode> TriggerEvents(int mapId)
         {
-            string file = Path.Combine(Tables.Source, "..", "..", "..", "Assets", "StreamingAssets", "config", mapId + ".xml");
-            if (!File.Exists(file)) return new List<XmlNode>();
-            var doc = new XmlDocument();
-            doc.Load(file);
-            return doc.SelectNodes("/*/*/triggereventdef/*").Cast<XmlNode>().ToList();
+            XmlDocument doc = MapConfig(mapId);
+            return doc == null ? new List<XmlNode>() : doc.SelectNodes("/*/*/triggereventdef/*").Cast<XmlNode>().ToList();
         }
 
         /// <summary>An event of the player's instance reached (job 40, TriggerManager.ReqMapInstanceEvent: the first on entry,
@@ -85,8 +81,7 @@ namespace GameServer
             if (!p.InstanceEvents.Contains(r.evenId)) p.InstanceEvents.Add(r.evenId);
             var thing = new MapThing { Id = ++m_nextThing, Type = r.type, ModelId = r.modelID, MapId = p.MapId, Level = 1,
                 X = Value(e, "position/x"), Y = Value(e, "position/z"), Z = Value(e, "position/y"), MaxHp = 1, Hp = 1 };
-            var def = r.type == TypeMonster ? Tables.Row("MonsterDef", r.modelID) : null;
-            if (def != null) { thing.MaxHp = thing.Hp = int.Parse(def["hp"]); thing.Level = int.Parse(def["level"]); }
+            MonsterStats(thing);
             MapThings(p.MapId).Add(thing);
             p.EventSpawns.Add(thing);
             var res = new MapObjectEnterMapResponse();
