@@ -148,6 +148,7 @@ namespace GameServer
         void UseSkill(Session s, object req)
         {
             var r = (ReqUseSkillMessage)req;
+            if (r.robotId != 0) { BotUseSkill(s, r); return; }
             Player p = s.Player;
             var def = Tables.Row("SkillDef", r.skillID * 100L + 1);
             bool ok = def != null && !p.Dead;
@@ -166,6 +167,7 @@ namespace GameServer
         void CountHurt(Session s, object req)
         {
             var r = (ReqCountHurtResultMessage)req;
+            if (r.robotId != 0) { BotHurt(s, r); return; }
             Player p = s.Player;
             if (p.Dead) return;
             var res = new ResCountHurtResultMessage { CasterID = p.Id, skillID = r.skillID };

@@ -584,6 +584,7 @@ namespace GameServer
         {
             var info = new TeamInfo { teamId = t.Id, captainId = t.Captain.Id, target = t.Target, minLevel = t.MinLevel, maxLevel = t.MaxLevel, isAutoAgree = t.AutoAgree };
             info.relationObjects.AddRange(t.Members.Select(Relation));
+            info.relationObjects.AddRange(BotRelations(t));
             info.candidateObjects.AddRange(t.Candidates.Select(Relation));
             return info;
         }

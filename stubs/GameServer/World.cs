@@ -332,6 +332,7 @@ namespace GameServer
             if (others.Count > 0) s.Send(MapObjects(others.Select(o => o.Player)));
             foreach (Session o in others) o.Send(MapObjects(new[] { s.Player }));
             BattleMapLoaded(s);
+            BotsOnMap(s);
         }
 
         static object MapObjects(IEnumerable<Player> players)

@@ -185,6 +185,7 @@ namespace GameServer
         [Answers(MID.ModifyReq)]
         void Modify(Session s, object req)
         {
+            if (((ModifyRequest)req).robotId != 0) { BotMoved(s, (ModifyRequest)req); return; }
             AbsInfo abs = ((ModifyRequest)req).absInfos;
             Player p = s.Player;
             if (abs == null || abs.position == null || !p.InMap) return;

@@ -46,8 +46,14 @@ namespace GameServer
             s.Send(Navigation(p.MapId, false));
             if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)
                 && (p.InstanceEvents.Count == 0 || TriggerEvents(p.MapId).Where(e => Value(e, "type") == 2).All(e => p.InstanceEvents.Contains((int)Value(e, "id")))))
-                foreach (Session o in OnMap(p.MapId).Where(o => o == s || p.Team != null && o.Player.Team == p.Team && o.Player.Instance == p.Instance).ToList())
-                    FinishInstance(o, true);
+                foreach (Session o in InstanceMates(s)) FinishInstance(o, true);
+        }
+
+        /// <summary>The player and its team's members in its instance on its map: they share its end and its events (the server's push,
+        /// whose trigger list TriggerManager.OnTriggers splits into the captain's and the members' part).</summary>
+        List<Session> InstanceMates(Session s)
+        {
+            return OnMap(s.Player.MapId).Where(o => o == s || s.Player.Team != null && o.Player.Team == s.Player.Team && o.Player.Instance == s.Player.Instance).ToList();
         }
 
         /// <summary>The trigger events of a map (its config's triggereventdef rows, which TriggerManager reads too).</summary>
@@ -65,8 +71,11 @@ namespace GameServer
             int id = ((MapInstanceEventRequest)req).evenId;
             Player p = s.Player;
             if (p.Instance == 0 || !TriggerEvents(p.MapId).Any(e => (int)Value(e, "id") == id)) return;
-            if (!p.InstanceEvents.Contains(id)) p.InstanceEvents.Add(id);
-            s.Send(new MapInstanceServerEventResponse { evenId = id });
+            foreach (Session o in InstanceMates(s))
+            {
+                if (!o.Player.InstanceEvents.Contains(id)) o.Player.InstanceEvents.Add(id);
+                o.Send(new MapInstanceServerEventResponse { evenId = id });
+            }
         }
 
         /// <summary>An event brings its monster, NPC or gather node (job 40, TriggerManager.ReqMapInstanceRefresh; type 2, 3, 4
@@ -78,17 +87,20 @@ namespace GameServer
             Player p = s.Player;
             XmlNode e = TriggerEvents(p.MapId).FirstOrDefault(n => (int)Value(n, "id") == r.evenId);
             if (p.Instance == 0 || e == null || r.type < TypeMonster || r.type > TypeCollect || p.InstanceEvents.Contains(r.evenId) && p.EventSpawns.Any(t => t.ModelId == r.modelID)) return;
-            if (!p.InstanceEvents.Contains(r.evenId)) p.InstanceEvents.Add(r.evenId);
             var thing = new MapThing { Id = ++m_nextThing, Type = r.type, ModelId = r.modelID, MapId = p.MapId, Level = 1,
                 X = Value(e, "position/x"), Y = Value(e, "position/z"), Z = Value(e, "position/y"), MaxHp = 1, Hp = 1 };
             MonsterStats(thing);
             MapThings(p.MapId).Add(thing);
-            p.EventSpawns.Add(thing);
             var res = new MapObjectEnterMapResponse();
             res.mapObjects.Add(MapObjectOf(thing));
             foreach (Session o in OnMap(p.MapId)) o.Send(res);
-            s.Send(Navigation(p.MapId, false));
-            s.Send(new MapInstanceRefreshResponse { evenId = r.evenId });
+            foreach (Session o in InstanceMates(s))
+            {
+                if (!o.Player.InstanceEvents.Contains(r.evenId)) o.Player.InstanceEvents.Add(r.evenId);
+                o.Player.EventSpawns.Add(thing);
+                o.Send(Navigation(p.MapId, false));
+                o.Send(new MapInstanceRefreshResponse { evenId = r.evenId });
+            }
         }
 
         /// <summary>An instance's goals (jobs 40-43): each monster of its map, how many of them are dead (state 1 under way,
@@ -135,7 +147,7 @@ namespace GameServer
             int id = ((EnterMapInstanceRequest)req).modelID;
             var def = Tables.Row("MapinstanceDef", id);
             Team team = s.Player.Team;
-            if (def != null && team != null && ((EnterMapInstanceRequest)req).fightType == 2 && team.Members.Count + m_hiredBots.GetValueOrDefault(team) < Int(def["min_players"]))
+            if (def != null && team != null && ((EnterMapInstanceRequest)req).fightType == 2 && team.Members.Count + BotsOf(team).Count < Int(def["min_players"]))
             {
                 Error(s, ErrorTeamTooSmall);
                 return;
@@ -151,21 +163,6 @@ namespace GameServer
         }
 
         const int ErrorTeamTooSmall = 93001;
-
-        /// <summary>The helper bots a team hired for its next team instance (job 40), each in a member's place.</summary>
-        readonly Dictionary<Team, int> m_hiredBots = new Dictionary<Team, int>();
-
-        /// <summary>Hiring helper bots (TeamInfoManager.RecruitMercenary: the team's shortfall below the instance's min_players),
-        /// as many as the team has room for; the client then enters.</summary>
-        [Answers(MID.HireRobotReq)]
-        void HireRobots(Session s, object req)
-        {
-            Team t = s.Player.Team;
-            int num = ((HireRobotRequest)req).num;
-            if (t == null || num <= 0 || t.Members.Count + num > TeamSize) return;
-            m_hiredBots[t] = num;
-            s.Send(new HireRobotResponse());
-        }
 
         /// <summary>A team's ready check (job 40): the instance its member asked for, the members who are ready.</summary>
         readonly Dictionary<Team, (int Instance, List<long> Ready)> m_readyChecks = new Dictionary<Team, (int, List<long>)>();
@@ -207,7 +204,6 @@ namespace GameServer
             record.count++;
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             p.InstanceEntered = now;
-            if (p.Team != null) m_hiredBots.Remove(p.Team);
             foreach (MapThing t in p.EventSpawns) MapThings(t.MapId).Remove(t);
             p.EventSpawns.Clear();
             p.InstanceEvents.Clear();
