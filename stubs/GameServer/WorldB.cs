@@ -64,7 +64,7 @@ namespace GameServer
         }
 
         /// <summary>An event of the player's instance reached (job 40, TriggerManager.ReqMapInstanceEvent: the first on entry,
-        /// then those an event hands on): the server keeps it and has the client run it.</summary>
+        /// then those an event hands on): the server keeps it and has the clients of the team's members there run it.</summary>
         [Answers(MID.MapInstanceEventReq)]
         void InstanceEvent(Session s, object req)
         {
@@ -79,7 +79,7 @@ namespace GameServer
         }
 
         /// <summary>An event brings its monster, NPC or gather node (job 40, TriggerManager.ReqMapInstanceRefresh; type 2, 3, 4
-        /// as the client's CharacterType) to the event's spot, once; the client walks on to it.</summary>
+        /// as the client's CharacterType) to the event's spot, once for the team's members there; their clients walk on to it.</summary>
         [Answers(MID.MapInstanceRefreshReq)]
         void InstanceRefresh(Session s, object req)
         {
