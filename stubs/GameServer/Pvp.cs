@@ -394,6 +394,7 @@ namespace GameServer
             int type = ((EnterBattleRequest)req).type;
             if (type == LifeBattle && BattleOpenUntil(LifeBattle) > 0) EnterBattle(s, LifeBattle, 1);
             else if (type == 2 && s.Player.FlagMatched) EnterBattle(s, FlagBattle, 1);
+            else if (type == 4) CityWarEnter(s);
             else Error(s, ErrorPvpNotOpen);
         }
 
@@ -759,6 +760,7 @@ namespace GameServer
             string name;
             long mine = GuildIdOf(s.Player, out name);
             if (mine == 0) { Error(s, ErrorPvpNoGuild); return; }
+            if (CityWarApplied(s)) return;
             if (!m_cityWar.Any(g => g.Id == mine)) m_cityWar.Add((mine, name));
             foreach (Session o in GuildSessions(mine)) o.Send(MyGuild(o.Player));
             CityWarInfo(s, null);

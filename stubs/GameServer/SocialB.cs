@@ -337,7 +337,7 @@ namespace GameServer
                 guildEntutyId = g.Id, guildName = g.Name, guildIcon = g.Icon, declaration = g.Declaration, guildNotice = g.Notice,
                 guildLevel = g.Level, guildBadgeName = leader.Name, guildBadgeLevel = leader.Level, guildPerson = g.Members.Count,
                 guildPersonNumUp = GuildSeats(g), money = g.Money, wood = g.Wood, stone = g.Stone, bullion = g.Bullion, chatJurisdiction = g.ChatJurisdiction,
-                challengeStatus = m_cityWar.Any(c => c.Id == g.Id) ? 1 : 0,
+                challengeStatus = CityWarOn(g.Id) ? 2 : m_cityWar.Any(c => c.Id == g.Id) ? 1 : 0,
             };
         }
 
