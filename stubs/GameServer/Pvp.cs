@@ -776,6 +776,7 @@ namespace GameServer
                     battleBId = i + 1 < m_cityWar.Count ? m_cityWar[i + 1].Id : 0, battleBName = i + 1 < m_cityWar.Count ? m_cityWar[i + 1].Name : string.Empty });
             var res = new GuildChallengeBattleInfoResponse();
             if (round.ChallengeInfoList.Count > 0) res.ChallengeBattleInfo.Add(round);
+            CityWarPodium(res);
             s.Send(res);
         }
     }

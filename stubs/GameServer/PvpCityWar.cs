@@ -196,6 +196,16 @@ namespace GameServer
                 }
         }
 
+        /// <summary>The rounds' podium: where the first round was a single pairing its war decided the final (the winner first,
+        /// the other second); with more pairings no later round is played here, so none is named.</summary>
+        void CityWarPodium(GuildChallengeBattleInfoResponse res)
+        {
+            CityWar war = m_cityWar.Count == 2 ? CityWarOf(m_cityWar[0].Id) : null;
+            if (war == null || !war.Over) return;
+            res.championName = (war.Winner == 1 ? war.A : war.B).Name;
+            res.runnerUpName = (war.Winner == 1 ? war.B : war.A).Name;
+        }
+
         /// <summary>The report (polled each second while it shows): each side's guild, points and fighters, from the player's
         /// guild's war (open or last fought).</summary>
         [Answers(MID.GuildChallengeResultReq)]
