@@ -125,7 +125,7 @@ namespace GameServer
         IEnumerable<Session> CityWarIn(CityWar war)
         {
             int map = Int(Tables.Row("BattleDef", CityWarBattle)["map_id"]);
-            return m_sessions.Where(o => o.Player != null && o.Player.BattleId == CityWarBattle && o.Player.InMap && o.Player.MapId == map && war.Fighters.ContainsKey(o.Player));
+            return m_sessions.Where(o => o.Player != null && o.Player.BattleId == CityWarBattle && o.Player.InMap && o.Player.MapId == map && war.Fighters.ContainsKey(o.Player) && o.Player.Guild != null && war.SideOf(o.Player.Guild.Id) != null);
         }
 
         /// <summary>A fighter's kills of the other guild's fighters since it came in, and its deaths by their hands.</summary>
