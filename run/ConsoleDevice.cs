@@ -5,6 +5,7 @@
 //   type PATH TEXT    sets the text of the InputField at PATH and ends the edit
 //   drag PATH DX DY   a finger pressed on the object at PATH and moved DX, DY pixels from its centre, held there (a joystick)
 //   release PATH      lifts that finger
+//   tap PATH          a finger tapping the screen where the main camera shows the world object at PATH (the game's touch)
 //   show              prints the active objects (with their texts) to standard output
 //   quit              Application.Quit()
 // End of input leaves the game running.
@@ -45,6 +46,8 @@ public class ConsoleDevice : MonoBehaviour
                     if (!SimulatedPointer.Drag(Find(dragged), offset)) throw new ArgumentException("nothing takes a drag at " + dragged); break;
                 case "release":
                     if (!SimulatedPointer.Release(Find(line.Trim().Substring(8)))) throw new ArgumentException("nothing takes a drag at " + line.Trim().Substring(8)); break;
+                case "tap":
+                    if (!SimulatedPointer.Tap(Find(line.Trim().Substring(4)))) throw new ArgumentException("no camera shows " + line.Trim().Substring(4)); break;
                 case "type":
                     InputField field = Find(parts[1]).GetComponent<InputField>();
                     field.text = parts.Length > 2 ? parts[2] : string.Empty;

@@ -513,38 +513,6 @@ namespace GameServer
             });
         }
 
-        /// <summary>The flag fight: after the count-in and the battle's time the side with more power takes the flags (3 to
-        /// the other's 1); both sides' statistics are kept, the score and a win count, the result shows before the way back.</summary>
-        void FlagFight(Session s)
-        {
-            Player p = s.Player;
-            var def = Tables.Row("BattleDef", FlagBattle);
-            PvpLater(Int(def["wait_time"]) + Int(def["exist_time"]), s, () =>
-            {
-                if (p.BattleId != FlagBattle) return;
-                var robots = Arena().Where(f => f.Player == null && FlagRobots.Contains(f.Name)).ToList();
-                bool win = p.Power > robots.Max(r => r.Power);
-                var mine = new FlagBattlePlayerInfo { playerName = p.Name, killIntegral = 10 * robots.Count(r => r.Power < p.Power), robFlagIntegral = win ? 30 : 10, protectFlagIntegral = win ? 20 : 0 };
-                var sideA = new FlagTeamInfo { teamSide = 1, statistics = { mine } };
-                var sideB = new FlagTeamInfo { teamSide = 2 };
-                sideB.statistics.AddRange(robots.Select(r => new FlagBattlePlayerInfo { playerName = r.Name, killIntegral = r.Power > p.Power ? 10 : 0, robFlagIntegral = win ? 5 : 15 }));
-                p.FlagLastBattle = new List<FlagTeamInfo> { sideA, sideB };
-                int gained = mine.killIntegral + mine.robFlagIntegral + mine.protectFlagIntegral;
-                p.FlagScore += gained;
-                p.FlagAllScore += gained;
-                if (win) p.FlagWins++;
-                p.FlagApplied = p.FlagMatched = false;
-                s.Send(new FlagBattleTeamInfoResponse { aFlagCount = win ? 3 : 1, bFlagCount = win ? 1 : 3 });
-                string award = def[win ? "victor_awards" : "fail_awards"];
-                GiveReward(s, award);
-                var res = new FlagBattleFinshRespnose { result = win ? 1 : 0, firstAward = true };
-                foreach (string entry in award.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                    res.itemAttribute.Add(new ItemAttribute { modelId = Int(entry.Split(',')[1]), count = Int(entry.Split(',')[2]) });
-                s.Send(res);
-                PvpLater(Int(def["result_show_time"]), s, () => { if (p.BattleId == FlagBattle) LeaveBattle(s); });
-            });
-        }
-
         [Answers(MID.FlagBattleStatisticsReq)]
         void FlagStatistics(Session s, object req)
         {

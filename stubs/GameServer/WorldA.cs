@@ -288,7 +288,7 @@ namespace GameServer
         {
             var r = (GatherFinshRequest)req;
             MapThing t = Thing(s, r.id);
-            if (t == null || t.Type != TypeCollect) return;
+            if (t == null || t.Type != TypeCollect || FlagGathered(s, t)) return;
             GiveAll(s, Tables.Row("CollectDef", t.ModelId)["reward"], Goods_Channel.LifeSkill_Gather);
             s.Send(new GatherFinshResponse { id = t.Id, configId = t.ModelId });
             TaskProgress(s, Task_Detai_Type.PLAYER_KILL_GATHER, t.ModelId); // the client reads 4 as gathering (OfferTaskNode, CollectGatherManager)

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: input and immediate-mode GUI. There is no input device: nothing is pressed, no touches,
-// axes read 0. GUI calls draw nothing and report no clicks.
+// Stand-in for the Unity engine: input and immediate-mode GUI. There is no input device: nothing is pressed, axes read 0;
+// a touch is only the device's tap (SimulatedPointer.Tap), a finger that begins on the screen for one frame. GUI calls draw nothing and report no clicks.
 using System;
 
 namespace UnityEngine
@@ -39,9 +39,11 @@ namespace UnityEngine
         public static bool mousePresent => false;
         public static bool touchSupported => false;
         public static bool multiTouchEnabled { get; set; } = true;
-        public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
-        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
+        internal static Touch s_tap;
+        internal static int s_tapFrame = -1;
+        public static int touchCount => Time.frameCount == s_tapFrame ? 1 : 0;
+        public static Touch[] touches => touchCount == 1 ? new[] { s_tap } : new Touch[0];
+        public static Touch GetTouch(int index) => index < touchCount ? s_tap : throw new ArgumentException("Index out of bounds.");
         public static string inputString => "";
         public static string compositionString => "";
         public static IMECompositionMode imeCompositionMode { get; set; }

@@ -229,6 +229,16 @@ namespace UnityEngine.EventSystems
             return clicked;
         }
 
+        // A finger tapping the screen where the main camera shows a world object (Input's touch, this frame): the game's own
+        // touch handling takes it. False when there is no main camera.
+        public static bool Tap(GameObject target)
+        {
+            if (target == null || Camera.main == null) return false;
+            Input.s_tap = new Touch { fingerId = 0, phase = TouchPhase.Began, tapCount = 1, position = Camera.main.WorldToScreenPoint(target.transform.position) };
+            Input.s_tapFrame = Time.frameCount;
+            return true;
+        }
+
         // A finger on the target dragged offset pixels from its centre and held there (a joystick): BeginDrag and Drag;
         // Release lifts it (EndDrag). False when nothing there takes a drag.
         public static bool Drag(GameObject target, Vector2 offset) => Dragged(target, offset, ExecuteEvents.beginDragHandler) && Dragged(target, offset, ExecuteEvents.dragHandler);
