@@ -319,6 +319,27 @@ namespace Client.Tests
             Raises(peer, MID.FlagApplyRes, new FlagApplyResponse(), GameEventEnum.Update_FlagApply);
         }
 
+        // Job 46: a pushed pick-up marks the player as carrying the enemy flag; a flag stand brings it home only while he
+        // stands in his own area (the stand of another area sends nothing).
+        [Fact]
+        public void CarriedFlagIsBroughtHomeOnlyInsideTheOwnArea()
+        {
+            using var peer = new WirePeer();
+            var me = Me();
+            peer.Reply(MID.FlagStatusRes, new FlagStatusResponse { playerId = 7001, status = (int)Flag_Status.Flag_Picked });
+            WirePeer.Pump(() => me.flagStatus == Flag_Status.Flag_Picked);
+            var enter = typeof(TriggerFlag).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            var enemyStand = new UnityEngine.GameObject("FlagB").AddComponent<TriggerFlag>();
+            enemyStand.curTeam = Team.TeamB;
+            BaseManager<BattleManager>.instance.curFlagArea = Trigger_Flag_Area.Enemy_Area;
+            enter.Invoke(enemyStand, new object[] { null });
+            BaseManager<BattleManager>.instance.curFlagArea = Trigger_Flag_Area.Self_Area;
+            enter.Invoke(new UnityEngine.GameObject("FlagA").AddComponent<TriggerFlag>(), new object[] { null });
+            var req = peer.Expect<FlagStatusRequest>(MID.FlagStatusReq);
+            Assert.Equal((1, (int)Flag_Status.Suceess_Back), (req.teamSide, req.status));
+            me.flagStatus = Flag_Status.Self;
+        }
+
         // Job 47: declaring war carries the limits; the city-war table keeps rounds in order and finds who went on.
         [Fact]
         public void DeclareWarAndChallengeRounds()
