@@ -39,11 +39,13 @@ namespace UnityEngine
         public static bool mousePresent => false;
         public static bool touchSupported => false;
         public static bool multiTouchEnabled { get; set; } = true;
-        internal static Touch s_tap;
+        // The tapped object's place on the screen is taken when the touch is read (the camera may have moved since the tap).
+        internal static Transform s_tapped;
         internal static int s_tapFrame = -1;
-        public static int touchCount => Time.frameCount == s_tapFrame ? 1 : 0;
-        public static Touch[] touches => touchCount == 1 ? new[] { s_tap } : new Touch[0];
-        public static Touch GetTouch(int index) => index < touchCount ? s_tap : throw new ArgumentException("Index out of bounds.");
+        static Touch Tap => new Touch { fingerId = 0, phase = TouchPhase.Began, tapCount = 1, position = Camera.main.WorldToScreenPoint(s_tapped.position) };
+        public static int touchCount => Time.frameCount == s_tapFrame && s_tapped != null && Camera.main != null ? 1 : 0;
+        public static Touch[] touches => touchCount == 1 ? new[] { Tap } : new Touch[0];
+        public static Touch GetTouch(int index) => index < touchCount ? Tap : throw new ArgumentException("Index out of bounds.");
         public static string inputString => "";
         public static string compositionString => "";
         public static IMECompositionMode imeCompositionMode { get; set; }

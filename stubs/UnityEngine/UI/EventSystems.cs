@@ -234,7 +234,7 @@ namespace UnityEngine.EventSystems
         public static bool Tap(GameObject target)
         {
             if (target == null || Camera.main == null) return false;
-            Input.s_tap = new Touch { fingerId = 0, phase = TouchPhase.Began, tapCount = 1, position = Camera.main.WorldToScreenPoint(target.transform.position) };
+            Input.s_tapped = target.transform;
             Input.s_tapFrame = Time.frameCount;
             return true;
         }
