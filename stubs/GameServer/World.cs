@@ -304,6 +304,7 @@ namespace GameServer
             SendLifeSkills(s);
             SendEvents(s);
             SendPvp(s);
+            SendModesB(s);
             EnterWorldA(s);
             SendPets(s);
             SendFunctionOpenList(s);

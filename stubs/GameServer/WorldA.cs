@@ -39,6 +39,7 @@ namespace GameServer
             }
             var goods = Tables.Row("GoodsDef", modelId);
             if (goods != null && goods["type"] == ((int)Item_MainType.TREASURE).ToString()) ShowTreasure(s, Int(goods["value"]));
+            JuLingPillUsed(s, modelId);
         }
 
         /// <summary>What the client holds from entry on without asking: its task list (the learned skills and hotkeys are
@@ -71,7 +72,7 @@ namespace GameServer
         [Answers(MID.ReqAccpetActivityTask)]
         void ActivityTasks(Session s, object req)
         {
-            SendOffers(s, ((ReqAccpetActivityTaskMessage)req).taskType);
+            if (!JuLingAccept(s, ((ReqAccpetActivityTaskMessage)req).taskType)) SendOffers(s, ((ReqAccpetActivityTaskMessage)req).taskType);
         }
 
         void SendOffers(Session s, int subType)
