@@ -21,6 +21,14 @@ namespace Util
 
         private readonly Dictionary<int, Wait> m_waits = new Dictionary<int, Wait>();
 
+        // A wait may outlive the scene it began in (the JuLing task waits for the normal map after its instance), so the
+        // object stays across scene loads.
+        protected override void Awake()
+        {
+            base.Awake();
+            DontDestroyOnLoad(gameObject);
+        }
+
         public void AddWaitForCondition(int uuid, Action onComplete, Action onFailed, CheckDelegate check, float maxTime)
         {
             m_waits[uuid] = new Wait { onComplete = onComplete, onFailed = onFailed, check = check, endTime = Time.time + maxTime };
