@@ -226,6 +226,24 @@ namespace Client.Tests
             triggers.Clear();
         }
 
+        // Job 40, JuLing: the server's spot (npcId 0) is where the JuLing task's AI goes; a gatherer's id replaces it; the
+        // pill's time is kept for the buff list and counts down.
+        [Fact]
+        public void JuLingSpotAndGathererAreKeptAndThePillTimeStored()
+        {
+            using var peer = new WirePeer();
+            var data = BaseManager<MapInstanceData>.instance;
+            peer.Reply(MID.JuLingNpcRefreshRes, new JuLingNpcRefreshResponse { mapId = 1002, position = new ProtoMessage.Vector3 { x = -4, z = 8 }, taskId = 95001 });
+            WirePeer.Pump(() => data.julingTask.mapid == 1002);
+            Assert.Equal((0L, -4f, 8f), (data.julingTask.npcid, data.julingTask.pos.x, data.julingTask.pos.z));
+            peer.Reply(MID.JuLingNpcRefreshRes, new JuLingNpcRefreshResponse { npcId = 800000012, mapId = 1002 });
+            WirePeer.Pump(() => data.julingTask.npcid == 800000012);
+            Raises(peer, MID.JuLingPillTimeRes, new JuLingPillTimeResponse { modelId = 95002, endTime = 3600, addRate = 50 }, GameEventEnum.Update_JuLingPillTime);
+            Assert.Equal(95002, data.GetJuLingPillTimeResponse().modelId);
+            Assert.InRange(data.GetJulingTime(), 3590, 3600);
+            data.SetJuLingPillTimeResponse(null);
+        }
+
         // Job 41: sky tower info and award, LianXianLu single claim marks only a successful claim.
         [Fact]
         public void LadderAwardsMarkOnlySuccessfulClaims()
