@@ -238,6 +238,9 @@ namespace Client.Tests
             Assert.Equal((0L, -4f, 8f), (data.julingTask.npcid, data.julingTask.pos.x, data.julingTask.pos.z));
             peer.Reply(MID.JuLingNpcRefreshRes, new JuLingNpcRefreshResponse { npcId = 800000012, mapId = 1002 });
             WirePeer.Pump(() => data.julingTask.npcid == 800000012);
+            // The pill's countdown runs on the UI root's EffectQueuePlay, as in the game.
+            var root = UnityEngine.GameObject.Find("UIRootCanvas") ?? new UnityEngine.GameObject("UIRootCanvas");
+            if (root.GetComponent<EffectQueuePlay>() == null) root.AddComponent<EffectQueuePlay>();
             Raises(peer, MID.JuLingPillTimeRes, new JuLingPillTimeResponse { modelId = 95002, endTime = 3600, addRate = 50 }, GameEventEnum.Update_JuLingPillTime);
             Assert.Equal(95002, data.GetJuLingPillTimeResponse().modelId);
             Assert.InRange(data.GetJulingTime(), 3590, 3600);
