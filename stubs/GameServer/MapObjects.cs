@@ -140,7 +140,7 @@ namespace GameServer
             {
                 type = t.Type, id = t.Id, modelID = t.ModelId,
                 absInfo = new AbsInfo { position = new Vector3 { x = t.X, y = t.Y, z = t.Z }, direction = new Vector3() },
-                person = new PersonSyncAttribute { id = t.Id, hp = t.Hp, maxHp = t.MaxHp, level = t.Level, speed = 3 },
+                person = new PersonSyncAttribute { id = t.Id, hp = t.Hp, maxHp = t.MaxHp, level = t.Level, speed = 3, limitTime = ChiefLimit(t.Id) },
             };
         }
 

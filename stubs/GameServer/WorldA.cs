@@ -71,6 +71,7 @@ namespace GameServer
         [Answers(MID.ReqAccpetActivityTask)]
         void ActivityTasks(Session s, object req)
         {
+            if (ModeTask(s, ((ReqAccpetActivityTaskMessage)req).taskType)) return;
             SendOffers(s, ((ReqAccpetActivityTaskMessage)req).taskType);
         }
 

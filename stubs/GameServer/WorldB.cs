@@ -135,6 +135,7 @@ namespace GameServer
             int id = ((EnterMapInstanceRequest)req).modelID;
             var def = Tables.Row("MapinstanceDef", id);
             Team team = s.Player.Team;
+            if (!ModeEntry(s, (EnterMapInstanceRequest)req, def)) return;
             if (def != null && team != null && ((EnterMapInstanceRequest)req).fightType == 2 && team.Members.Count + m_hiredBots.GetValueOrDefault(team) < Int(def["min_players"]))
             {
                 Error(s, ErrorTeamTooSmall);
@@ -243,6 +244,7 @@ namespace GameServer
                 foreach (var a in Tables.Rows("ActivityDef").Where(a => a["function"].StartsWith("3,") && a["function"].Split(',').Skip(1).Contains(p.Instance.ToString())))
                     ActivityDone(s, Int(a["id"]));
             }
+            ModeFinished(s, def, success);
             s.Send(res);
         }
 
@@ -531,6 +533,7 @@ namespace GameServer
             Player p = s.Player;
             if (p.Instance == 0) return;
             p.Instance = 0;
+            ChiefFreed(s);
             s.Send(new QuitMapInstanceResponse());
             MoveToMap(s, p.ReturnMap, p.ReturnSpot, 1);
         }
