@@ -1,6 +1,6 @@
 // Stand-in game server: the answers of job 40's XianMoJie (MapInstanceType 2) and demon chief (MapInstanceType 5, MoZu_Chief)
 // modes. XianMoJie: the team task taken at its envoy (each member holds it), the venerable's talk handed to the team, the XianMo
-// counts, the task done once its instance is cleared. The demon chief: a challenge at the chief (an NPC of type 10) takes it
+// counts, the task done once its cleared instance is left. The demon chief: a challenge at the chief (an NPC of type 10) takes it
 // for the lair's time (the chief's label counts it down for everyone on its map) until its challenger clears or leaves the lair.
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,8 @@ namespace GameServer
     {
         /// <summary>The demon chief (its map object) the player challenges (0: none).</summary>
         public long Chief;
+        /// <summary>The XianMoJie instance the player cleared and has not yet left (0: none).</summary>
+        public int XianMoJieCleared;
     }
 
     public partial class World
@@ -106,23 +108,32 @@ namespace GameServer
         }
 
         /// <summary>An instance of a mode of this file is over (WorldB.FinishInstance, after its awards): a cleared XianMoJie
-        /// (type 2) finishes the player's task that enters it (conditionsTarget "9,instance") and counts its activity, and the
-        /// XianMo counts are told again; a chief's lair frees its chief.</summary>
+        /// (type 2) counts its activity and the XianMo counts are told again; a chief's lair frees its chief.</summary>
         void ModeFinished(Session s, Dictionary<string, string> def, bool success)
         {
-            Player p = s.Player;
             if (def["type"] == TypeMoZuChief) ChiefFreed(s);
             if (def["type"] != TypeXianMoJie || !success) return;
+            s.Player.XianMoJieCleared = Int(def["id"]);
+            ActivityDone(s, XianMoJieActivity);
+            XianMoJieInfo(s, null);
+        }
+
+        /// <summary>The player left its instance (WorldB.QuitInstance, on its way back): a chief it challenged is free again; a
+        /// cleared XianMoJie finishes the player's task that enters it (conditionsTarget "9,instance"), to be handed in.</summary>
+        void ModeLeft(Session s)
+        {
+            Player p = s.Player;
+            ChiefFreed(s);
+            if (p.XianMoJieCleared == 0) return;
             var change = new ResTaskChangeMessage();
-            foreach (TaskRecord t in p.Tasks.Values.Where(t => t.state == (int)Task_State.Received && Tables.Row("TaskDef", t.modelID)?["conditionsTarget"] == "9," + def["id"]))
+            foreach (TaskRecord t in p.Tasks.Values.Where(t => t.state == (int)Task_State.Received && Tables.Row("TaskDef", t.modelID)?["conditionsTarget"] == "9," + p.XianMoJieCleared))
             {
                 t.state = (int)Task_State.Completed;
                 t.curValue = 1;
                 change.taskRecord.Add(t);
             }
+            p.XianMoJieCleared = 0;
             if (change.taskRecord.Count > 0) s.Send(change);
-            ActivityDone(s, XianMoJieActivity);
-            XianMoJieInfo(s, null);
         }
     }
 }

@@ -533,9 +533,9 @@ namespace GameServer
             Player p = s.Player;
             if (p.Instance == 0) return;
             p.Instance = 0;
-            ChiefFreed(s);
             s.Send(new QuitMapInstanceResponse());
             MoveToMap(s, p.ReturnMap, p.ReturnSpot, 1);
+            ModeLeft(s);
         }
 
         /// <summary>The damage records of the player's map (jobs 40, 42): the players there, by the damage they dealt.</summary>
