@@ -107,8 +107,9 @@ namespace GameServer
             if (t != null) ChiefLabel(chief, t.MapId);
         }
 
-        /// <summary>An instance of a mode of this file is over (WorldB.FinishInstance, after its awards): a cleared XianMoJie
-        /// (type 2) counts its activity and the XianMo counts are told again; a chief's lair frees its chief.</summary>
+        /// <summary>An instance of a mode of this file is over (WorldB.FinishInstance, after its result): a chief's lair frees its
+        /// chief; a cleared XianMoJie (type 2) counts its activity, the XianMo counts are told again, and the player is sent back
+        /// (the client offers no leave button and no result panel for this type).</summary>
         void ModeFinished(Session s, Dictionary<string, string> def, bool success)
         {
             if (def["type"] == TypeMoZuChief) ChiefFreed(s);
@@ -116,6 +117,7 @@ namespace GameServer
             s.Player.XianMoJieCleared = Int(def["id"]);
             ActivityDone(s, XianMoJieActivity);
             XianMoJieInfo(s, null);
+            QuitInstance(s, null);
         }
 
         /// <summary>The player left its instance (WorldB.QuitInstance, on its way back): a chief it challenged is free again; a

@@ -244,8 +244,8 @@ namespace GameServer
                 foreach (var a in Tables.Rows("ActivityDef").Where(a => a["function"].StartsWith("3,") && a["function"].Split(',').Skip(1).Contains(p.Instance.ToString())))
                     ActivityDone(s, Int(a["id"]));
             }
-            ModeFinished(s, def, success);
             s.Send(res);
+            ModeFinished(s, def, success);
         }
 
         /// <summary>The sky tower's state (job 41): the floor the player climbs, and the monsters left on its map.</summary>
