@@ -72,6 +72,7 @@ namespace GameServer
         [Answers(MID.ReqAccpetActivityTask)]
         void ActivityTasks(Session s, object req)
         {
+            if (ModeTask(s, ((ReqAccpetActivityTaskMessage)req).taskType)) return;
             if (!JuLingAccept(s, ((ReqAccpetActivityTaskMessage)req).taskType)) SendOffers(s, ((ReqAccpetActivityTaskMessage)req).taskType);
         }
 

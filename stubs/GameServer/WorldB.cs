@@ -147,6 +147,7 @@ namespace GameServer
             int id = ((EnterMapInstanceRequest)req).modelID;
             var def = Tables.Row("MapinstanceDef", id);
             Team team = s.Player.Team;
+            if (!ModeEntry(s, (EnterMapInstanceRequest)req, def)) return;
             if (def != null && team != null && ((EnterMapInstanceRequest)req).fightType == 2 && team.Members.Count + BotsOf(team).Count < Int(def["min_players"]))
             {
                 Error(s, ErrorTeamTooSmall);
@@ -242,6 +243,7 @@ namespace GameServer
                     ActivityDone(s, Int(a["id"]));
             }
             s.Send(res);
+            ModeFinished(s, def, success);
         }
 
         /// <summary>The sky tower's state (job 41): the floor the player climbs, and the monsters left on its map.</summary>
@@ -531,6 +533,7 @@ namespace GameServer
             p.Instance = 0;
             s.Send(new QuitMapInstanceResponse());
             MoveToMap(s, p.ReturnMap, p.ReturnSpot, 1);
+            ModeLeft(s);
         }
 
         /// <summary>The damage records of the player's map (jobs 40, 42): the players there, by the damage they dealt.</summary>
