@@ -255,19 +255,27 @@ namespace GameServer
         /// <summary>The monster hits the player back with its attack (MonsterDef att) and its skill (useSkill).</summary>
         void StrikeBack(Session s, MapThing t)
         {
-            var def = Tables.Row("MonsterDef", t.ModelId);
-            int att = def == null ? 0 : int.Parse(def["att"]);
-            int skill;
-            if (att <= 0 || !int.TryParse(def["useSkill"].Split(',')[0], out skill)) return;
             Player p = s.Player;
-            int damage = Math.Min(p.Hp, att);
-            p.Hp -= damage;
-            var res = new ResCountHurtResultMessage { CasterID = t.Id, skillID = skill };
-            res.hurtResult.Add(new HurtResultInfo { TargetID = p.Id, hurtResult = { new HurtResult { hurtType = 1, hurtValue = damage } } });
-            foreach (Session o in OnMap(p.MapId)) { o.Send(res); o.Send(HpChange(p.Id, p.Hp)); }
-            if (!p.Dead) return;
+            int skill;
+            if (!MonsterStrike(s, t, p.Id, ref p.Hp, out skill) || !p.Dead) return;
             Die(s, new List<PersonDieInfo> { new PersonDieInfo { id = p.Id, killId = t.Id } }, skill);
             SendStateFlag(s);
+        }
+
+        /// <summary>The monster strikes a target of the player's map (the player, or its bot) with its attack (MonsterDef att)
+        /// and its skill (useSkill): the hit and the target's hit points to the map. False where the monster has no strike.</summary>
+        bool MonsterStrike(Session s, MapThing t, long targetId, ref int hp, out int skill)
+        {
+            var def = Tables.Row("MonsterDef", t.ModelId);
+            int att = def == null ? 0 : int.Parse(def["att"]);
+            skill = 0;
+            if (att <= 0 || !int.TryParse(def["useSkill"].Split(',')[0], out skill)) return false;
+            int damage = Math.Min(hp, att);
+            hp -= damage;
+            var res = new ResCountHurtResultMessage { CasterID = t.Id, skillID = skill };
+            res.hurtResult.Add(new HurtResultInfo { TargetID = targetId, hurtResult = { new HurtResult { hurtType = 1, hurtValue = damage } } });
+            foreach (Session o in OnMap(s.Player.MapId)) { o.Send(res); o.Send(HpChange(targetId, hp)); }
+            return true;
         }
 
         /// <summary>The player's state flags (Person_State bits; DIE while dead) to everyone on its map.</summary>

@@ -142,15 +142,9 @@ namespace GameServer
             if (dead.Count > 0) Die(s, dead, r.skillID);
             foreach (MapThing t in strikes)
             {
-                var def = Tables.Row("MonsterDef", t.ModelId);
                 int skill;
-                if (def == null || Int(def["att"]) <= 0 || b.Dead || !int.TryParse(def["useSkill"].Split(',')[0], out skill)) continue;
-                int damage = Math.Min(b.Hp, Int(def["att"]));
-                b.Hp -= damage;
-                var back = new ResCountHurtResultMessage { CasterID = t.Id, skillID = skill };
-                back.hurtResult.Add(new HurtResultInfo { TargetID = b.Id, hurtResult = { new HurtResult { hurtType = 1, hurtValue = damage } } });
-                foreach (Session o in OnMap(s.Player.MapId)) { o.Send(back); o.Send(HpChange(b.Id, b.Hp)); }
-                if (b.Dead) Die(s, new List<PersonDieInfo> { new PersonDieInfo { id = b.Id, killId = t.Id } }, skill);
+                if (!b.Dead && MonsterStrike(s, t, b.Id, ref b.Hp, out skill) && b.Dead)
+                    Die(s, new List<PersonDieInfo> { new PersonDieInfo { id = b.Id, killId = t.Id } }, skill);
             }
         }
     }

@@ -127,7 +127,7 @@ namespace GameServer
         }
 
         /// <summary>The player entered instance `id` (WorldB.EnterInstanceNow): QianKunLian starts at its first wave.</summary>
-        void ModeEntered(Session s, int id)
+        void QianKunLianEntered(Session s, int id)
         {
             Player p = s.Player;
             p.QianKunLianLayer = 0;
@@ -137,7 +137,7 @@ namespace GameServer
         /// <summary>A monster of the player's instance killed (WorldB.MonsterKilled): in QianKunLian, once its wave is down the
         /// next one comes, the map's monsters standing again; after the last the instance is cleared as any other. True
         /// where the kill is the mode's (a next wave, or a run whose time ran out).</summary>
-        bool ModeKill(Session s)
+        bool QianKunLianKill(Session s)
         {
             Player p = s.Player;
             if (Tables.Row("MapinstanceDef", p.Instance)?["type"] != "16") return false;
@@ -183,7 +183,7 @@ namespace GameServer
 
         /// <summary>An instance of the player is over (WorldB.FinishInstance): a cleared JuLing completes the JuLing task, and
         /// its gatherer leaves; the client, back on a normal map, runs the task on to its hand-in (npcId 0: the spot again).</summary>
-        void ModeFinished(Session s, bool success)
+        void JuLingFinished(Session s, bool success)
         {
             Player p = s.Player;
             var def = JuLingTaskDef();

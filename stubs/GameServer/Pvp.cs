@@ -150,14 +150,14 @@ namespace GameServer
 
         /// <summary>Into a battle (BattleDef id): the client learns the battle and its side, then travels to the battle's
         /// map; where the player stood is kept for the way back.</summary>
-        void EnterBattle(Session s, int battleId, int side)
+        void EnterBattle(Session s, int battleId, int side, BattleInfo times = null)
         {
             Player p = s.Player;
             var def = Tables.Row("BattleDef", battleId);
             if (p.BattleId == 0) { p.BattleReturnMap = p.MapId; p.BattleReturnPos = new Vector3 { x = p.X, y = p.Y, z = p.Z }; }
             p.BattleId = battleId;
             int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            s.Send(new EnterBattleResponse { teamSide = side, battleInfo = new BattleInfo { configId = battleId, createTime = now, startTime = now,
+            s.Send(new EnterBattleResponse { teamSide = side, battleInfo = times ?? new BattleInfo { configId = battleId, createTime = now, startTime = now,
                 endTime = now + (Int(def["wait_time"]) + Int(def["exist_time"])) / 1000 } });
             int map = Int(def["map_id"]);
             MoveToMap(s, map, PortalBorn(map, 0), 1);
@@ -433,9 +433,7 @@ namespace GameServer
                         GiveReward(s, Tables.Row("Battle_taskDef", p.BattleTaskId)["award"]);
                     }
                 }
-                GiveReward(s, def["victor_awards"]);
-                foreach (string entry in def["victor_awards"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                    res.itemAttribute.Add(new ItemAttribute { modelId = Int(entry.Split(',')[1]), count = Int(entry.Split(',')[2]) });
+                GiveRewardListed(s, def["victor_awards"], res.itemAttribute);
                 s.Send(res);
                 DestinyInfo(s, null);
                 PvpLater(Int(def["result_show_time"]), s, () => { if (p.BattleId == LifeBattle) LeaveBattle(s); });

@@ -113,12 +113,8 @@ namespace GameServer
             CityWarSide side = war.SideOf(mine);
             if (!side.Roster.Contains(p.Id)) { Error(s, ErrorCityWarReserve); return; }
             if (!war.Fighters.ContainsKey(p)) war.Fighters[p] = p.Kills.Count;
-            if (p.BattleId == 0) { p.BattleReturnMap = p.MapId; p.BattleReturnPos = new Vector3 { x = p.X, y = p.Y, z = p.Z }; }
-            p.BattleId = CityWarBattle;
             s.Send(new GuildChallengeEnterResponse { guildAName = war.A.Name, guildBName = war.B.Name, teamSide = side.Side });
-            s.Send(new EnterBattleResponse { teamSide = side.Side, battleInfo = new BattleInfo { configId = CityWarBattle, createTime = war.Created, startTime = war.Start, endTime = war.End } });
-            int map = Int(Tables.Row("BattleDef", CityWarBattle)["map_id"]);
-            MoveToMap(s, map, PortalBorn(map, 0), 1);
+            EnterBattle(s, CityWarBattle, side.Side, new BattleInfo { configId = CityWarBattle, createTime = war.Created, startTime = war.Start, endTime = war.End });
         }
 
         /// <summary>The sessions in the war's battle now.</summary>
@@ -185,7 +181,7 @@ namespace GameServer
                 bool won = war.SideOf(p.Guild.Id).Side == war.Winner;
                 GiveReward(o, def[won ? "victor_awards" : "fail_awards"]);
                 o.Send(new GuildChallengeFinshResponse { victory = won });
-                CityWarLater(Int(def["result_show_time"]), () => { if (m_sessions.Contains(o) && p.BattleId == CityWarBattle) LeaveBattle(o); });
+                PvpLater(Int(def["result_show_time"]), o, () => { if (p.BattleId == CityWarBattle) LeaveBattle(o); });
             }
             foreach (CityWarSide side in new[] { war.A, war.B })
                 foreach (Session o in GuildSessions(side.GuildId))

@@ -115,10 +115,8 @@ namespace GameServer
             p.FlagCarried = 0;
             s.Send(new FlagBattleTeamInfoResponse { aFlagCount = p.FlagsHome, bFlagCount = theirs });
             string award = def[win ? "victor_awards" : "fail_awards"];
-            GiveReward(s, award);
             var res = new FlagBattleFinshRespnose { result = win ? 1 : 0, firstAward = true };
-            foreach (string entry in award.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                res.itemAttribute.Add(new ItemAttribute { modelId = Int(entry.Split(',')[1]), count = Int(entry.Split(',')[2]) });
+            GiveRewardListed(s, award, res.itemAttribute);
             s.Send(res);
             PvpLater(Int(def["result_show_time"]), s, () => { if (p.BattleId == FlagBattle) LeaveBattle(s); });
         }

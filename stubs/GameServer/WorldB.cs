@@ -42,7 +42,7 @@ namespace GameServer
             p.MonsterKills++;
             var boss = Tables.Rows("World_bossDef").FirstOrDefault(r => Int(r["boss_id"]) == t.ModelId && Int(r["id"]) == t.MapId);
             if (boss != null) WorldBossKilled(s, t, boss);
-            if (p.Instance == 0 || ModeKill(s)) return;
+            if (p.Instance == 0 || QianKunLianKill(s)) return;
             s.Send(Navigation(p.MapId, false));
             if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)
                 && (p.InstanceEvents.Count == 0 || TriggerEvents(p.MapId).Where(e => Value(e, "type") == 2).All(e => p.InstanceEvents.Contains((int)Value(e, "id")))))
@@ -178,7 +178,7 @@ namespace GameServer
             if (!check.Ready.Contains(s.Player.Id)) check.Ready.Add(s.Player.Id);
             var res = new EnterMapInstanceConfirmResponse { modelID = check.Instance };
             res.playerId.AddRange(check.Ready);
-            var sessions = t.Members.Select(m => SessionOf(m.Id)).Where(o => o != null).ToList();
+            List<Session> sessions = TeamOf(s);
             foreach (Session o in sessions) o.Send(res);
             if (!t.Members.All(m => check.Ready.Contains(m.Id))) return;
             m_readyChecks.Remove(t);
@@ -214,7 +214,7 @@ namespace GameServer
             p.MapDamage.Remove(map);
             s.Send(Navigation(map, true));
             MoveToMap(s, map, PortalBorn(map, 0), 1);
-            ModeEntered(s, id);
+            QianKunLianEntered(s, id);
         }
 
         /// <summary>An instance is over (job 40): cleared, its awards ("goods,count;...") are given and shown, and it is unlocked
@@ -226,7 +226,7 @@ namespace GameServer
             var res = new MapInstanceFinishResponse { modelID = p.Instance, success = success };
             if (def["type"] == "17") TianMoFinished(s);
             if (def["type"] == "6") GuildBossKilled(s);
-            ModeFinished(s, success);
+            JuLingFinished(s, success);
             if (success)
             {
                 InstanceRecord record = Record(p, p.Instance);
