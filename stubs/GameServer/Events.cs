@@ -367,9 +367,9 @@ namespace GameServer
                 .Where(c => c.Length == 2 && Int(c[0].Split('-')[0]) <= p.Level && p.Level <= Int(c[0].Split('-').Last())).Select(c => c[1]).FirstOrDefault();
             if (p.OfflineExp <= 0) { Error(s, ErrorNotReached); return; }
             if (paid && (cost == null || !TakeAll(s, cost))) { Error(s, ErrorEventsNotEnough); return; }
-            p.Exp += p.OfflineExp * (paid ? 2 : 1);
+            long exp = p.OfflineExp * (paid ? 2 : 1);
             p.OfflineExp = 0;
-            s.Send(new ResPlayerExpChangeMessage { currentExp = p.Exp });
+            GiveExp(s, exp);
             s.Send(Retrievals(p));
         }
 

@@ -38,6 +38,13 @@ namespace GameServer
         public readonly Dictionary<int, int[]> YuanHoles = Enumerable.Range(1, 5).ToDictionary(e => e, e => new int[6]);
         public readonly Dictionary<int, int> YuanLevels = Enumerable.Range(1, 5).ToDictionary(e => e, e => e * 100000 + 1);
         public LingYuanMelt YuanMelt = new LingYuanMelt { modelId = 100 };
+
+        /// <summary>The saved attributes of the worn gear (base and extra), type and value.</summary>
+        public IEnumerable<Tuple<AttributeType, int>> WornAttributes()
+        {
+            return (Worn ?? new Dictionary<EquipPart, ItemAttribute>()).Values.Where(w => w.equipmentAttr != null).SelectMany(w =>
+                w.equipmentAttr.baseAttr.Select(a => Tuple.Create(a.type, a.attrValue)).Concat(w.equipmentAttr.additiveAttr.Select(a => Tuple.Create(a.type, a.attrValue))));
+        }
     }
 
     public partial class World
@@ -59,6 +66,7 @@ namespace GameServer
             SendHotkeys(s, p.Hotkeys ?? skills);
             if (p.Talents == null) ResetTalents(p);
             SendTalents(s);
+            SendAttributes(s);
         }
 
         void SendHotkeys(Session s, List<int> skills)
@@ -650,12 +658,13 @@ namespace GameServer
                 p.Worn = new Dictionary<EquipPart, ItemAttribute>();
                 var weapon = Tables.Rows("GoodsDef").FirstOrDefault(r => r["type"] == "1" && r["subType"] == "0" && r["uselevel"] == "1" && r["career"] == p.Job.ToString());
                 if (weapon != null)
-                    p.Worn[EquipPart.Weapon] = new ItemAttribute { id = ++m_nextItem, modelId = int.Parse(weapon["id"]), count = 1, playerId = p.Id, equipmentAttr = new EquipmentAttr() };
+                    p.Worn[EquipPart.Weapon] = new ItemAttribute { id = ++m_nextItem, modelId = int.Parse(weapon["id"]), count = 1, playerId = p.Id, equipmentAttr = NewEquipmentAttr(int.Parse(weapon["id"])) };
                 var frame = Tables.Rows("HeadborderDef").FirstOrDefault();
                 if (frame != null) p.HeadFrames.Add(int.Parse(frame["id"]));
             }
             var a = (PlayerAttribute)attr;
             a.headFrame = p.HeadFrame;
+            a.exp = p.Exp;
             foreach (var w in p.Worn)
                 a.equipment.Add(new Equipment { itemId = w.Value.id, playerId = p.Id, modelId = w.Value.modelId, equipPosType = w.Key, equipmentAttr = w.Value.equipmentAttr });
         }
@@ -692,6 +701,53 @@ namespace GameServer
                 s.Send(new EquipmentChangeResponse { Status = 3, EquipID = worn.Value.id, EquipPosType = worn.Key });
                 ToBag(s, worn.Value);
             }
+            SendAttributes(s);
+        }
+
+        /// <summary>The player's attributes: the first-level ones of its CharactersDef row (career * 1000 + level), the hp
+        /// and attack it fights with here (MapObjects) and the saved attributes of its worn gear; FIGHT is its power
+        /// (Player.Power).</summary>
+        void SendAttributes(Session s)
+        {
+            Player p = s.Player;
+            var values = new Dictionary<AttributeType, int> { { AttributeType.HP, p.MaxHp }, { AttributeType.PHY_ATTACK, p.Attack },
+                { AttributeType.MAGIC_ATTACK, p.Attack }, { AttributeType.FIGHT, p.Power } };
+            var row = Tables.Row("CharactersDef", p.Job * 1000 + p.Level);
+            if (row != null)
+            {
+                values[AttributeType.POWER] = Int(row["neili"]);
+                values[AttributeType.WIT] = Int(row["zhili"]);
+                values[AttributeType.AGILITY] = Int(row["naili"]);
+                values[AttributeType.YILI] = Int(row["yili"]);
+                values[AttributeType.TILI] = Int(row["tili"]);
+            }
+            foreach (var a in p.WornAttributes()) values[a.Item1] = values.GetValueOrDefault(a.Item1) + a.Item2;
+            var res = new ResPlayerAttributeMessage { ability = new PlayerAbilityAttribute() };
+            res.ability.attr.AddRange(values.Select(v => new BaseAttribute { basetype = v.Key, attrValue = v.Value }));
+            s.Send(res);
+        }
+
+        /// <summary>Exp the player gains: past its PlayerexpDef row's next_exp the level rises (the rest carried on) while
+        /// a row for the next level ships; then the client learns the level with the full hp, the attributes and the
+        /// features the level opens.</summary>
+        void GiveExp(Session s, long exp)
+        {
+            Player p = s.Player;
+            int level = p.Level;
+            p.Exp += exp;
+            for (var row = Tables.Row("PlayerexpDef", p.Level); row != null && Tables.Row("PlayerexpDef", p.Level + 1) != null
+                && p.Exp >= long.Parse(row["next_exp"]); row = Tables.Row("PlayerexpDef", p.Level))
+            {
+                p.Exp -= long.Parse(row["next_exp"]);
+                p.Level++;
+            }
+            s.Send(new ResPlayerExpChangeMessage { currentExp = p.Exp });
+            if (p.Level == level) return;
+            p.Hp = p.MaxHp;
+            s.Send(new ResPersonAttributeChangeMessage { personId = p.Id, ability = { new AttributeChanged { type = (int)Property_Type.Level, value1 = p.Level },
+                new AttributeChanged { type = (int)Property_Type.HpMax, value1 = p.MaxHp }, new AttributeChanged { type = (int)Property_Type.Hp, value1 = p.Hp } } });
+            SendAttributes(s);
+            SendOpenFunctions(s);
         }
 
         /// <summary>The player's new name (status 1), unless another character on the server has it (status 0); a pet's
@@ -717,6 +773,13 @@ namespace GameServer
             var res = new ResHeadFrameListMessage();
             res.headFrameID.AddRange(s.Player.HeadFrames);
             s.Send(res);
+        }
+
+        /// <summary>A red point seen (a head frame clicked): this server keeps no red points, so the type's list is empty.</summary>
+        [Answers(MID.ReqClickTrackPointEnd)]
+        void ClickTrackPoint(Session s, object req)
+        {
+            s.Send(new ResUpdateTrackPointMessage { list = new TrackPoint { type = ((ReqClickTrackPointEndMessage)req).type } });
         }
 
         /// <summary>Shows an owned frame, named by its icon.</summary>

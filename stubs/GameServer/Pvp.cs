@@ -11,8 +11,9 @@ namespace GameServer
 {
     public partial class Player
     {
-        /// <summary>The power a fight is decided by (no attribute formulas in this stand-in: level and attack).</summary>
-        public int Power { get { return Level * 500 + Attack * 10; } }
+        /// <summary>The power a fight is decided by (no attribute formulas in this stand-in: level, attack and the worn
+        /// gear's attributes).</summary>
+        public int Power { get { return Level * 500 + (Attack + WornAttributes().Sum(a => a.Item2)) * 10; } }
         // Job 44: the day the arena counts for, challenges used and wins that day, the best rank, the reports, the
         // rank rewards claimed.
         public DateTime ArenaDay;
@@ -590,8 +591,7 @@ namespace GameServer
             p.Worships++;
             long exp = (p.Level * 50 + 100) * 2;
             p.WorshipExp += exp;
-            p.Exp += exp;
-            s.Send(new ResPlayerExpChangeMessage { currentExp = p.Exp });
+            GiveExp(s, exp);
             string[] gift = def["worshipReward"].Split(';')[0].Split(',');
             foreach (Player top in RankingList(101, 0).Take(WorshipTop).Where(t => t != p && p.WorshipTargets.Add(t.Id)))
             {

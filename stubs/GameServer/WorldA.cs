@@ -146,8 +146,7 @@ namespace GameServer
             long exp = long.Parse(def["exp"]);
             if (exp != 0)
             {
-                p.Exp += exp;
-                s.Send(new ResPlayerExpChangeMessage { currentExp = p.Exp });
+                GiveExp(s, exp);
             }
             foreach (string cell in def["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
