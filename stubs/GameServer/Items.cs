@@ -54,8 +54,7 @@ namespace GameServer
             { "dodge", AttributeType.DODGE }, { "crit", AttributeType.CRIT }, { "resist", AttributeType.RESIST }, { "hurt_add", AttributeType.HURT_ADD },
         };
 
-        /// <summary>Draws a value in each "min,max" attribute cell of a table row (type, value, max); a cell of one number
-        /// is that value.</summary>
+        /// <summary>Draws a value in each "min,max" attribute cell of a table row (type, value, max).</summary>
         static List<Tuple<AttributeType, int, int>> ItemsRoll(string table, int id)
         {
             var row = Tables.Row(table, id);
@@ -64,8 +63,7 @@ namespace GameServer
             foreach (var column in ItemsAttrColumns.Where(c => row.ContainsKey(c.Key)))
             {
                 string[] range = row[column.Key].Split(',');
-                int max = Int(range[range.Length - 1]);
-                if (max != 0) rolled.Add(Tuple.Create(column.Value, Random.Shared.Next(Int(range[0]), max + 1), max));
+                if (range.Length == 2) rolled.Add(Tuple.Create(column.Value, Random.Shared.Next(Int(range[0]), Int(range[1]) + 1), Int(range[1])));
             }
             return rolled;
         }
