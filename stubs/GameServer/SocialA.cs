@@ -54,7 +54,7 @@ namespace GameServer
     {
         public long Id;
         public Player Captain;
-        public int Target, MinLevel, MaxLevel;
+        public int Target, MinLevel, MaxLevel, TeamLevel, TeamPower;
         public bool AutoAgree, Matching;
         public readonly List<Player> Members = new List<Player>();
         /// <summary>The players who asked to join, for the captain to accept.</summary>
@@ -577,12 +577,13 @@ namespace GameServer
             {
                 mapModelId = p.MapId, id = p.Id, name = p.Name, job = p.Job, sex = p.Sex, level = p.Level,
                 hp = 100 * p.Level, maxHp = 100 * p.Level, isOnline = SessionOf(p.Id) != null, circuit = 1,
+                position = new Vector3 { x = p.X, y = p.Y, z = p.Z },
             };
         }
 
         TeamInfo Info(Team t)
         {
-            var info = new TeamInfo { teamId = t.Id, captainId = t.Captain.Id, target = t.Target, minLevel = t.MinLevel, maxLevel = t.MaxLevel, isAutoAgree = t.AutoAgree };
+            var info = new TeamInfo { teamId = t.Id, captainId = t.Captain.Id, target = t.Target, minLevel = t.MinLevel, maxLevel = t.MaxLevel, isAutoAgree = t.AutoAgree, teamLevel = t.TeamLevel, teamPower = t.TeamPower };
             info.relationObjects.AddRange(t.Members.Select(Relation));
             info.relationObjects.AddRange(BotRelations(t));
             info.candidateObjects.AddRange(t.Candidates.Select(Relation));
@@ -635,7 +636,8 @@ namespace GameServer
             SendTeam(t);
         }
 
-        /// <summary>1 creates a team led by the player; 2 sets its target, levels and automatic approval (the captain).</summary>
+        /// <summary>1 creates a team led by the player; 2 sets its target, levels, automatic approval and the level and
+        /// power it asks of members (the captain).</summary>
         [Answers(MID.ReqCreateOrganization)]
         void CreateTeam(Session s, object req)
         {
@@ -649,6 +651,8 @@ namespace GameServer
                 t.MinLevel = r.minLevel;
                 t.MaxLevel = r.maxLevel;
                 t.AutoAgree = r.isAutoAgree;
+                t.TeamLevel = r.teamLevel;
+                t.TeamPower = r.teamPower;
             }
             if (t != null) SendTeam(t);
         }
