@@ -689,18 +689,26 @@ namespace GameServer
             GuildChanged(g);
         }
 
-        /// <summary>A donation: ingots (type 3, as many as asked) go to the guild's funds and come back as the member's
-        /// guild contribution.</summary>
+        /// <summary>Silver taken by one donation (type 1; type 2 gives every such step held): each step is worth
+        /// <see cref="SilverStepValue"/> to the guild's funds and the member's contribution.</summary>
+        const int SilverStep = 1000, SilverStepValue = 10;
+
+        /// <summary>A donation: ingots (type 3, as many as asked) or silver (1: one step, 2: all steps held) go to the
+        /// guild's funds and come back as the member's guild contribution.</summary>
         [Answers(MID.ReqGuildDonate)]
         void GuildDonate(Session s, object req)
         {
             var r = (ReqGuildDonateMessage)req;
             Guild g = s.Player.Guild;
             if (g == null) { Error(s, ErrorSocialAbsent); return; }
-            if (r.donateType != 3 || r.number <= 0 || !Take(s, (int)Currency_Type.Ingot, r.number)) { Error(s, ErrorSocialCost); return; }
-            g.Money += r.number;
-            s.Player.Contribute += r.number;
-            Give(s, (int)Currency_Type.GuildValue, r.number);
+            long steps = r.donateType == 1 ? 1 : s.Player.Count((int)Currency_Type.Silver) / SilverStep;
+            int value = r.donateType == 3 ? r.number : (int)steps * SilverStepValue;
+            bool paid = r.donateType == 3 ? r.number > 0 && Take(s, (int)Currency_Type.Ingot, r.number)
+                : (r.donateType == 1 || r.donateType == 2) && steps > 0 && Take(s, (int)Currency_Type.Silver, steps * SilverStep);
+            if (!paid) { Error(s, ErrorSocialCost); return; }
+            g.Money += value;
+            s.Player.Contribute += value;
+            Give(s, (int)Currency_Type.GuildValue, value);
             GuildChanged(g);
         }
 
