@@ -226,6 +226,11 @@ namespace GameServer
         {
             Die(s, new List<PersonDieInfo> { new PersonDieInfo { id = s.Player.Id, killId = killer.Id } }, skillId);
             SendStateFlag(s);
+            // On a fight map everyone there learns who struck down whom (the kill notices, ui_pvp_poptips).
+            if (killer.BattleId != 0)
+                foreach (Session o in OnMap(s.Player.MapId))
+                    o.Send(new BattleBeatResponse { killPlayerId = killer.Id, killPlayerName = killer.Name, killPlayerJob = killer.Job, killPlayerSex = killer.Sex,
+                        killedPlayerId = s.Player.Id, killedPlayerName = s.Player.Name, killedPlayerJob = s.Player.Job, killedPlayerSex = s.Player.Sex });
             killer.Kills.Add(s.Player.Id);
             List<long> enemies = s.Player.Groups[3].Ids;
             if (!enemies.Contains(killer.Id)) enemies.Add(killer.Id);
