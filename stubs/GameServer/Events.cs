@@ -540,6 +540,8 @@ namespace GameServer
                     act.valueI = RushRank(p);
                     act.value = p.Level.ToString();
                     act.activityState = GrowthDay(p) <= 7 ? 1 : 2;
+                    // The other races' rows reward the places their other names ("from,to").
+                    if (act.smallType != RushLevelType) reached &= act.valueI >= Int(r["other"].Split(',')[0]) && act.valueI <= Int(r["other"].Split(',').Last());
                 }
                 var detail = new OperateActivityDetail
                 {

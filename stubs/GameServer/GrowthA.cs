@@ -364,6 +364,30 @@ namespace GameServer
             s.Send(res);
         }
 
+        /// <summary>The spirits to exchange by quality: the level-1 Five_spirit_stoneDef rows of each.</summary>
+        [Answers(MID.FiveSpiritQualityListReq)]
+        void FiveSpiritQualityList(Session s, object req)
+        {
+            var res = new FiveSpiritQualityListResponse();
+            foreach (var quality in Tables.Rows("Five_spirit_stoneDef").Where(r => r["level"] == "1").GroupBy(r => int.Parse(r["quality"])))
+            {
+                var q = new FiveSpiritQuality { quality = (Item_Quality)quality.Key };
+                q.modelId.AddRange(quality.Select(r => int.Parse(r["id"])));
+                res.quality.Add(q);
+            }
+            s.Send(res);
+        }
+
+        /// <summary>A spirit of a row with a cost_fragment to the pack for that cost.</summary>
+        [Answers(MID.FiveSpiritExchangeReq)]
+        void FiveSpiritExchange(Session s, object req)
+        {
+            var row = Tables.Row("Five_spirit_stoneDef", ((FiveSpiritExchangeRequest)req).modelId);
+            if (row == null || row["cost_fragment"] == "") { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, row["cost_fragment"])) { Error(s, ErrorGrowthCost); return; }
+            ToSpiritPack(s, new FiveSpirit { id = ++m_nextItem, modelId = int.Parse(row["id"]), current_exp = row["type"] == "2" ? int.Parse(row["exp_up"]) : 0 }, FiveSpiritChannel.Exchange);
+        }
+
         /// <summary>The six holes of an element, each at its RealmDef row (id element * 100000 + hole * 10000 + level * 100 +
         /// star; a new hole at level 0, star 0).</summary>
         List<RealmPos> Holes(Player p, int element)
@@ -447,7 +471,7 @@ namespace GameServer
         }
 
         /// <summary>A hole's realm goes to its nextId row for the row's costTools and the next row's costCurrency, once the
-        /// player has the next row's levelLimit.</summary>
+        /// player has the next row's levelLimit; at the top row, below the level or short of them it is refused.</summary>
         [Answers(MID.RealmUpReq)]
         void SpiritRealmUp(Session s, object req)
         {
@@ -456,9 +480,9 @@ namespace GameServer
             RealmPos hole = r.pos >= 1 && r.pos <= 6 ? Holes(p, (int)r.type)[r.pos - 1] : null;
             var row = hole == null ? null : Tables.Row("RealmDef", hole.modelId);
             var next = row == null ? null : Tables.Row("RealmDef", int.Parse(row["nextId"]));
-            if (next == null || p.Level < int.Parse(next["levelLimit"])) return;
+            if (next == null || p.Level < int.Parse(next["levelLimit"])) { Error(s, ErrorGrowthRefused); return; }
             string[] tools = row["costTools"].Split(','), money = next["costCurrency"].Split(',');
-            if (p.Count(int.Parse(tools[0])) < long.Parse(tools[1]) || p.Count(int.Parse(money[0])) < long.Parse(money[1])) return;
+            if (p.Count(int.Parse(tools[0])) < long.Parse(tools[1]) || p.Count(int.Parse(money[0])) < long.Parse(money[1])) { Error(s, ErrorGrowthCost); return; }
             Take(s, int.Parse(tools[0]), long.Parse(tools[1]));
             Take(s, int.Parse(money[0]), long.Parse(money[1]));
             hole.modelId = int.Parse(next["id"]);

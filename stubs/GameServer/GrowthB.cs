@@ -296,6 +296,21 @@ namespace GameServer
             s.Send(new FashionUnLockResponse { modelId = id, shop = s.Player.FashionShop });
         }
 
+        /// <summary>The fashion shop rises a level (below its last Fashion_shopDef row) once its exp reaches the level's row
+        /// (exp, which is spent), for that row's costCurrency.</summary>
+        [Answers(MID.FashionShopUpReq)]
+        void FashionShopUp(Session s, object req)
+        {
+            if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
+            FashionShop shop = s.Player.FashionShop;
+            var row = Tables.Rows("Fashion_shopDef").FirstOrDefault(r => Num(r, "level") == shop.level);
+            if (row == null || !Tables.Rows("Fashion_shopDef").Any(r => Num(r, "level") == shop.level + 1) || shop.exp < Num(row, "exp")) { Error(s, ErrorGrowthRefused); return; }
+            if (!TakeAll(s, row["costCurrency"])) { Error(s, ErrorGrowthCost); return; }
+            shop.exp -= (int)Num(row, "exp");
+            shop.level++;
+            s.Send(new FashionShopUpResponse { shop = shop });
+        }
+
         /// <summary>Raises an unlocked look's stars by one, below its FashionstarsDef row's most, taking the row's cost.</summary>
         [Answers(MID.FashionUpStarsReq)]
         void FashionUpStars(Session s, object req)
