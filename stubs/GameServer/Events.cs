@@ -65,6 +65,8 @@ namespace GameServer
         public readonly HashSet<int> BingoTargetsClaimed = new HashSet<int>(), BingoLinesClaimed = new HashSet<int>();
         public readonly Dictionary<int, int> BingoExchanges = new Dictionary<int, int>();
         public readonly Dictionary<int, long> EncounterPacks = new Dictionary<int, long>();
+        // Job 52: the prize draws made.
+        public int PrizeDraws;
         // Job 54: the XianWu token level and experience, the levels whose rewards were claimed, the tasks done.
         public int XianWuLevel = 1;
         public long XianWuExp;
@@ -651,6 +653,16 @@ namespace GameServer
                 act.winningRecordList.Clear();
                 act.winningRecordList.AddRange(m_wheelWins);
             }
+            if (r["base_type"].StartsWith(PrizeDrawType + "_"))
+            {
+                act.value = p.PrizeDraws.ToString();
+                detail.status = p.OperateClaimed.Contains(id) ? 3 : p.PrizeDraws >= Int(r["other"].Split(',').Last()) ? 2 : 1;
+            }
+            if (act.smallType == PrizeDrawType)
+            {
+                act.winningRecordList.Clear();
+                act.winningRecordList.AddRange(m_prizeWins);
+            }
             if (act.smallType == ShareType)
             {
                 bool daily = act.activityList.Count == 1;
@@ -721,6 +733,34 @@ namespace GameServer
             res.index.Add(slot);
             s.Send(res);
             s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(p, OperateGroup(row)) });
+        }
+
+        // Job 52: the prize draw (small type 9, ItemInfoType4): a draw of n costs its entry "n,goods,cost" of the row's other
+        // and wins the next n slots of its randomreward in turn; its child activities ("9_0" the chests, "9_1" the reward
+        // list) are reached by the draws made.
+        const int PrizeDrawType = 9;
+        readonly List<WinningRecord> m_prizeWins = new List<WinningRecord>();
+
+        [Answers(MID.LuckDrawReq)]
+        void PrizeDraw(Session s, object req)
+        {
+            Player p = s.Player;
+            int count = ((LuckDrawRequest)req).frequency;
+            var row = Tables.Rows("OperateActivityDef").FirstOrDefault(r => Int(r["type"]) == PrizeDrawType);
+            string[] cost = row?["other"].Split(';').Select(e => e.Split(',')).FirstOrDefault(e => e.Length > 2 && Int(e[0]) == count);
+            if (cost == null || !Take(s, Int(cost[1]), Int(cost[2]))) { s.Send(new LuckDrawResponse { status = 0 }); return; }
+            string[] slots = row["randomreward"].Split(';');
+            var res = new LuckDrawResponse { status = 1 };
+            for (int i = 0; i < count; i++, p.PrizeDraws++)
+            {
+                string[] slot = slots[p.PrizeDraws % slots.Length].Split(',');
+                Give(s, Int(slot[1]), Int(slot[2]));
+                m_prizeWins.Add(new WinningRecord { name = p.Name, modelId = Int(slot[1]), num = Int(slot[2]) });
+                res.index.Add(p.PrizeDraws % slots.Length);
+            }
+            s.Send(res);
+            foreach (var group in Tables.Rows("OperateActivityDef").Where(r => Int(r["type"]) == PrizeDrawType || r["base_type"].StartsWith(PrizeDrawType + "_")).GroupBy(r => r["type"]))
+                s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(p, group) });
         }
 
         /// <summary>The game was shared: the first share of a day counts a day and gives the day's reward (row 0).</summary>
