@@ -650,7 +650,7 @@ namespace GameServer
                 p.Worn = new Dictionary<EquipPart, ItemAttribute>();
                 var weapon = Tables.Rows("GoodsDef").FirstOrDefault(r => r["type"] == "1" && r["subType"] == "0" && r["uselevel"] == "1" && r["career"] == p.Job.ToString());
                 if (weapon != null)
-                    p.Worn[EquipPart.Weapon] = new ItemAttribute { id = ++m_nextItem, modelId = int.Parse(weapon["id"]), count = 1, playerId = p.Id, equipmentAttr = new EquipmentAttr() };
+                    p.Worn[EquipPart.Weapon] = new ItemAttribute { id = ++m_nextItem, modelId = int.Parse(weapon["id"]), count = 1, playerId = p.Id, equipmentAttr = NewEquipmentAttr(int.Parse(weapon["id"])) };
                 var frame = Tables.Rows("HeadborderDef").FirstOrDefault();
                 if (frame != null) p.HeadFrames.Add(int.Parse(frame["id"]));
             }

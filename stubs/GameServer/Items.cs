@@ -23,6 +23,7 @@ namespace GameServer
 
     public partial class World
     {
+        const int ErrorItemsCost = 15001;
 
         /// <summary>What the player enters the world with besides the bags: their sizes, and the slots' enhancement
         /// and gems.</summary>
@@ -78,10 +79,10 @@ namespace GameServer
             return attr;
         }
 
-        /// <summary>A piece of equipment the player holds (in a bag), or null.</summary>
+        /// <summary>A piece of equipment the player holds (in a bag or worn), or null.</summary>
         static ItemAttribute ItemsEquipment(Player p, long itemId)
         {
-            ItemAttribute item = p.Item(itemId);
+            ItemAttribute item = p.Item(itemId) ?? p.Worn?.Values.FirstOrDefault(w => w.id == itemId);
             return item != null && item.equipmentAttr != null ? item : null;
         }
 
@@ -268,19 +269,22 @@ namespace GameServer
     
         /// <summary>Enhancing a slot takes the stones and silver (and the charm, when asked) its IntensifyDef row
         /// (id = level + 1) names, and raises it to the next row's level; one-key enhancing repeats that while the
-        /// player can pay.</summary>
+        /// player can pay. What the player cannot pay (the charm of a lucky enhancement: the client checks the rest) is
+        /// refused.</summary>
         [Answers(MID.IntensifyUpReq)]
         void IntensifyUp(Session s, object req)
         {
             var up = (IntensifyUpRequest)req;
-            IntensifyOnce(s, up.equipPosType, up.is_talisman == 1);
+            if (!IntensifyOnce(s, up.equipPosType, up.is_talisman == 1)) Error(s, ErrorItemsCost);
         }
 
         [Answers(MID.IntensifyOnekeyUpReq)]
         void IntensifyOnekeyUp(Session s, object req)
         {
             var up = (IntensifyOnekeyUpRequest)req;
-            while (IntensifyOnce(s, up.equipPosType, up.is_talisman == 1)) { }
+            int times = 0;
+            while (IntensifyOnce(s, up.equipPosType, up.is_talisman == 1)) times++;
+            if (times == 0) Error(s, ErrorItemsCost);
         }
 
         bool IntensifyOnce(Session s, EquipPart slot, bool talisman)
