@@ -333,6 +333,19 @@ namespace GameServer
             s.Send(new PetBattleAddResponse { petId = pet.petId });
         }
 
+        /// <summary>The pets a pet instance takes (the embattle panel): the player's own of those named, as many as the
+        /// instance row's petCount; the client then enters the instance.</summary>
+        [Answers(MID.PetBattleInstanceAddReq)]
+        void PetBattleInstanceAdd(Session s, object req)
+        {
+            var add = (PetBattleInstanceAddRequest)req;
+            var def = Tables.Row("MapinstanceDef", add.instanceModelId);
+            if (s.Player == null || def == null) { Error(s, ErrorGrowthRefused); return; }
+            var res = new PetBattleInstanceAddResponse();
+            res.petId.AddRange(add.petId.Distinct().Where(id => s.Player.Pet(id) != null).Take(Int(def["petCount"])));
+            s.Send(res);
+        }
+
         /// <summary>A battle pet goes back to the reserve.</summary>
         [Answers(MID.PetBattleRemoveReq)]
         void PetBattleRemove(Session s, object req)
