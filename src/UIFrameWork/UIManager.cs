@@ -325,14 +325,16 @@ namespace UIFrameWork
         /// </summary>
         public void HideAllActivePanel(params string[] except)
         {
+            System.Collections.Generic.List<UIBase> hidden = new System.Collections.Generic.List<UIBase>();
             foreach (UIBase p in m_shown.ToArray())
             {
                 if (except == null || Array.IndexOf(except, p.UIName) < 0)
                 {
                     HidePanel(p, false);
-                    m_hiddenByAll.Add(p);
+                    hidden.Add(p);
                 }
             }
+            m_hiddenByAll.AddRange(hidden);
         }
 
         private readonly System.Collections.Generic.List<UIBase> m_hiddenByAll = new System.Collections.Generic.List<UIBase>();

@@ -133,6 +133,7 @@ namespace UnityEngine
                 }
             }
             foreach (Component c in added) { SetValues(c, c.gameObject); FillFields(c); }
+            foreach (Component c in go.GetComponentsInChildren<Component>(true)) EmptyLists(c);
             // A model's renderer holds its (blank) material, as the art's renderer does.
             foreach (Component c in added) if (c is Renderer r && r.sharedMaterial == null) r.sharedMaterial = new Material(Shader.Find("Standard")) { name = name };
             foreach (PersistentClick p in clicks)
@@ -270,6 +271,17 @@ namespace UnityEngine
             return null;
         }
         public static GameObject Load(string hookFile, string name) => Build(name, File.ReadAllLines(hookFile, Encoding.UTF8));
+
+        // As the engine's serializer does, a serialized array or list of a project class that nothing set (a component the
+        // prefab or scene makes, a blank child's, an asset) is empty, never null.
+        internal static void EmptyLists(object o)
+        {
+            for (Type t = o.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(o) == null
+                        && (f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))))
+                        f.SetValue(o, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+        }
 
         internal static void FillFields(Component c) => FillFields(c, c.transform);
         // `c` is a component or a [Serializable] plain object whose fields look below `scope`.
@@ -480,10 +492,8 @@ namespace UnityEngine
                     catch (Exception e) { Debug.LogWarning("Asset " + name + ": " + e.Message); }
                 }
                 so = so ?? ScriptableObject.CreateInstance(t);
-                // As the engine's serializer does, a serialized array or list the file leaves out is empty, never null.
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && f.GetValue(so) == null && (f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))))
-                        f.SetValue(so, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+                // A serialized array or list the file leaves out is empty, never null.
+                PrefabHook.EmptyLists(so);
                 so.name = name;
                 return so;
             }

@@ -119,6 +119,7 @@ namespace UnityEngine.SceneManagement
             // As for a prefab, a component's serialized fields take the children named after them.
             foreach (GameObject go in made.Values) PrefabHook.SetValues(go.transform, go);
             foreach (Component c in added) { PrefabHook.SetValues(c, c.gameObject); PrefabHook.FillFields(c); }
+            foreach (GameObject go in made.Values) foreach (Component c in go.GetComponents<Component>()) PrefabHook.EmptyLists(c);
             foreach (GameObject go in inactive) go.SetActive(false);
         }
 
