@@ -47,7 +47,8 @@ namespace GameServer
         static readonly int StartMap = int.Parse(Environment.GetEnvironmentVariable("GAMESERVER_START_MAP") ?? "1001");
         // Notices shown at login: channel (0: every channel), title, content.
         static readonly string[][] Notices = { new[] { "0", "Notice", "This is the local test server." } };
-        const int ErrorWrongPassword = 1, ErrorNameTaken = 2, ErrorNoSuchPlayer = 3;
+        // The client names no codes for these: 10001-10003 are chosen, each with its LanguageDef row (the notice's text).
+        const int ErrorWrongPassword = 10001, ErrorNameTaken = 10002, ErrorNoSuchPlayer = 10003;
 
         readonly Dictionary<string, Account> m_accounts = new Dictionary<string, Account>();
         readonly List<Session> m_sessions = new List<Session>();
