@@ -365,9 +365,9 @@ namespace GameServer
         {
             LeaveMap(s);
             s.Player = null;
-            object res = Proto.New(MID.Login_ResLoginOutGame);
-            Proto.Set(res, "type", Proto.Long(req, "type"));
-            s.Send(res);
+            // Type 2 goes back to role choice, which the answer starts (the client then asks for its roles); type 1 leaves
+            // the account, and the client's own log-out goes to the login page.
+            if (Proto.Long(req, "type") == 2) s.Send(Proto.New(MID.Login_ResLoginOutGame));
         }
 
         void Notice(Session s, object req)
