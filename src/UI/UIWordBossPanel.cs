@@ -129,6 +129,8 @@ namespace UI
             // The old data is cleared first, so a response with no boss list leaves every boss
             // without server info.
             wordBossInfo.Clear();
+            bossInfoJalvonor = jalvonor;
+            isHaveRankInfo = jalvonor.boss != null && jalvonor.boss.Exists(b => b.killerInfo.Count > 0);
             if (jalvonor.boss == null)
                 return;
             foreach (var info in jalvonor.boss)

@@ -353,6 +353,7 @@ namespace GameServer
             skill.level++;
             skill.experience = 0;
             s.Send(new LifeskillsSingleResponse { lifeskill = skill });
+            SendLifeSkills(s); // the page redraws from the list (SecondaryExp)
         }
 
         /// <summary>Crafts a LifeskillsrefinerDef recipe: its materials and cost are taken, its goods given.</summary>

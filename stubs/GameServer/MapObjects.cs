@@ -246,6 +246,8 @@ namespace GameServer
             {
                 MapThing t = Thing(s, d.id);
                 if (t == null) continue;
+                // The dead monster's DIE state to the map, as a player's (SendStateFlag): the client's AIs read it (isDead).
+                foreach (Session o in OnMap(s.Player.MapId)) o.Send(StateFlag(t.Id, true));
                 Drop(s, t);
                 TaskProgress(s, Task_Detai_Type.PLAYER_KILL_MONSTER, t.ModelId);
                 MonsterKilled(s, t);
@@ -282,8 +284,12 @@ namespace GameServer
         void SendStateFlag(Session s)
         {
             Player p = s.Player;
-            var res = new ResPersonAttributeChangeMessage { personId = p.Id, ability = { new AttributeChanged { type = (int)Property_Type.StateFlag, value1 = p.Dead ? 1L << (int)Person_State.DIE : 0 } } };
-            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+            foreach (Session o in OnMap(p.MapId)) o.Send(StateFlag(p.Id, p.Dead));
+        }
+
+        static ResPersonAttributeChangeMessage StateFlag(long id, bool dead)
+        {
+            return new ResPersonAttributeChangeMessage { personId = id, ability = { new AttributeChanged { type = (int)Property_Type.StateFlag, value1 = dead ? 1L << (int)Person_State.DIE : 0 } } };
         }
 
         /// <summary>A goods lying on a map after a kill, for its owner to pick up.</summary>

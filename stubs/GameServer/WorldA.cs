@@ -18,6 +18,8 @@ namespace GameServer
         /// <summary>The tasks handed in.</summary>
         public readonly HashSet<int> TasksDone = new HashSet<int>();
         public bool WorldKitGiven;
+        /// <summary>How many times the bounties on offer were refreshed (job 38): the offers start that far down the rows.</summary>
+        public int OfferRefreshes;
     }
 
     public partial class World
@@ -48,12 +50,15 @@ namespace GameServer
         {
             Player p = s.Player;
             if (!p.WorldKitGiven) { p.WorldKitGiven = true; GiveAll(s, WorldKit); }
-            // A new player holds the first main quest (the lowest main TaskDef row), not yet taken.
+            // A new player holds the first main quest (the lowest main TaskDef row) and the first of each branch quest chain
+            // (type 2, no row's next), not yet taken.
             if (p.Tasks == null)
             {
                 p.Tasks = new Dictionary<int, TaskRecord>();
-                var first = Tables.Rows("TaskDef").Where(r => r["type"] == "1").OrderBy(r => int.Parse(r["id"])).FirstOrDefault();
-                if (first != null) p.Tasks[int.Parse(first["id"])] = new TaskRecord { modelID = int.Parse(first["id"]), state = (int)Task_State.Unreceived };
+                var rows = Tables.Rows("TaskDef");
+                var first = rows.Where(r => r["type"] == "1").OrderBy(r => int.Parse(r["id"])).FirstOrDefault();
+                foreach (var r in rows.Where(r => r == first || r["type"] == "2" && !rows.Any(o => o["nextID"] == r["id"])))
+                    p.Tasks[int.Parse(r["id"])] = new TaskRecord { modelID = int.Parse(r["id"]), state = (int)Task_State.Unreceived };
             }
             var list = new ResTaskListMessage();
             list.taskInfos.AddRange(p.Tasks.Values);
@@ -67,19 +72,44 @@ namespace GameServer
             return new[] { int.Parse(c[0]), int.Parse(c[1]), c.Length > 2 ? int.Parse(c[2]) : 1 };
         }
 
-        /// <summary>The tasks on offer of an activity (job 38; sub-type 1: the bounties): the TaskDef rows of that daily
-        /// sub-type, four at most, each with the state the player holds it in (done once handed in).</summary>
+        /// <summary>The tasks on offer of an activity (job 38; sub-type 1: the bounties).</summary>
         [Answers(MID.ReqAccpetActivityTask)]
         void ActivityTasks(Session s, object req)
         {
-            if (ModeTask(s, ((ReqAccpetActivityTaskMessage)req).taskType)) return;
+            if (ModeTask(s, ((ReqAccpetActivityTaskMessage)req).taskType) || HuangBangTask(s, ((ReqAccpetActivityTaskMessage)req).taskType)) return;
             if (!JuLingAccept(s, ((ReqAccpetActivityTaskMessage)req).taskType)) SendOffers(s, ((ReqAccpetActivityTaskMessage)req).taskType);
         }
 
+        /// <summary>The guild bounty (sub-type 2, HANGBANG: its herald's function 2): the player holds the first such row it
+        /// has not handed in, under way; its count is the round. Other sub-types are not this one's (false).</summary>
+        bool HuangBangTask(Session s, int subType)
+        {
+            if (subType != (int)Sub_Task_Type.HANGBANG) return false;
+            var rows = Tables.Rows("TaskDef").Where(r => r["type"] == "3" && r["subType"] == subType.ToString()).ToList();
+            var def = rows.FirstOrDefault(r => !s.Player.TasksDone.Contains(int.Parse(r["id"])));
+            if (def == null || s.Player.Tasks.ContainsKey(int.Parse(def["id"]))) return true;
+            var record = new TaskRecord { modelID = int.Parse(def["id"]), state = (int)Task_State.Received, count = rows.IndexOf(def) + 1 };
+            s.Player.Tasks[record.modelID] = record;
+            s.Send(new ResTaskChangeMessage { addTaskInfos = { record } });
+            return true;
+        }
+
+        /// <summary>The offer panel's refresh (ReqRefresh of the bounties' sub-type): the next rows are on offer.</summary>
+        [Answers(MID.ReqRefresh)]
+        void RefreshOffers(Session s, object req)
+        {
+            s.Player.OfferRefreshes++;
+            SendOffers(s, ((ReqRefreshMessage)req).taskType);
+        }
+
+        /// <summary>The TaskDef rows of a daily sub-type on offer, four at most, from the row the refreshes have reached on
+        /// (round to the first), each with the state the player holds it in (done once handed in).</summary>
         void SendOffers(Session s, int subType)
         {
             var res = new ResOfferRewardListMessage();
-            foreach (var r in Tables.Rows("TaskDef").Where(r => r["type"] == "3" && r["subType"] == subType.ToString()).Take(4))
+            var rows = Tables.Rows("TaskDef").Where(r => r["type"] == "3" && r["subType"] == subType.ToString()).ToList();
+            int from = rows.Count == 0 ? 0 : s.Player.OfferRefreshes * 4 % rows.Count;
+            foreach (var r in rows.Skip(from).Concat(rows.Take(from)).Take(4))
             {
                 TaskRecord held;
                 int id = int.Parse(r["id"]);
