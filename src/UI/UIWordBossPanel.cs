@@ -130,9 +130,9 @@ namespace UI
             // without server info.
             wordBossInfo.Clear();
             bossInfoJalvonor = jalvonor;
-            isHaveRankInfo = jalvonor.boss != null && jalvonor.boss.Exists(b => b.killerInfo.Count > 0);
             if (jalvonor.boss == null)
                 return;
+            isHaveRankInfo = jalvonor.boss.Exists(b => b.killerInfo.Count > 0);
             foreach (var info in jalvonor.boss)
             {
                 var item = new WorldBossInfo();

@@ -103,7 +103,7 @@ namespace GameServer
         }
 
         /// <summary>The TaskDef rows of a daily sub-type on offer, four at most, from the row the refreshes have reached on
-        /// (round to the first), each with the state the player holds it in (done once handed in).</summary>
+        /// (wrapping round to the first), each with the state the player holds it in (done once handed in).</summary>
         void SendOffers(Session s, int subType)
         {
             var res = new ResOfferRewardListMessage();
