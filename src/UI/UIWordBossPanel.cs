@@ -129,8 +129,10 @@ namespace UI
             // The old data is cleared first, so a response with no boss list leaves every boss
             // without server info.
             wordBossInfo.Clear();
+            bossInfoJalvonor = jalvonor;
             if (jalvonor.boss == null)
                 return;
+            isHaveRankInfo = jalvonor.boss.Exists(b => b.killerInfo.Count > 0);
             foreach (var info in jalvonor.boss)
             {
                 var item = new WorldBossInfo();
