@@ -239,16 +239,10 @@ namespace Game
                         Transform tran;
                         if (meshControl != null && meshControl.GetBoneByName("up", out tran))
                             tran.AddChild(hudPopTalk.transform);
+                        hudPopTalk.showDuration = GameDefine.POPTALK_DURATION_BY_PLAYER;
+                        hudPopTalk.Show(content, GameDefine.POPTALK_HEIGHT_BY_PLAYER);
                     }
                 }, true);
-
-                // On the first call hudPopTalk is set only if the load callback has already run,
-                // so the first message can be dropped while the prefab loads asynchronously.
-                if (hudPopTalk != null)
-                {
-                    hudPopTalk.showDuration = GameDefine.POPTALK_DURATION_BY_PLAYER;
-                    hudPopTalk.Show(content, GameDefine.POPTALK_HEIGHT_BY_PLAYER);
-                }
             }
         }
     }
