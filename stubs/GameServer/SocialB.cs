@@ -480,6 +480,7 @@ namespace GameServer
             if (taken) Join(g, p);
             s.Send(new ResAuditJoinGuildMessage { status = taken || !r.isAgree ? 1 : 0 });
             GuildApplicants(s, null);
+            if (taken) GuildMembers(s, null);
         }
 
         /// <summary>A leader's invitation goes to the other player; accepting it joins the inviter's guild.</summary>
