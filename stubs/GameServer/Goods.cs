@@ -22,7 +22,7 @@ namespace GameServer
         };
         // The goods it starts with (goods id, count), put in the bag at its first entry: chests and potions to use
         // or sell, two pieces of equipment, stones to enhance their slots, and gem shards to compose.
-        public static readonly int[][] StartGoods = { new[] { 40001, 2 }, new[] { 40002, 5 }, new[] { 40101, 1 }, new[] { 40102, 1 }, new[] { 40201, 4 }, new[] { 40301, 4 }, new[] { 3002001, 5 } };
+        public static readonly int[][] StartGoods = { new[] { 40001, 2 }, new[] { 40002, 5 }, new[] { 40101, 1 }, new[] { 40102, 1 }, new[] { 40201, 6 }, new[] { 40301, 4 }, new[] { 3002001, 5 } };
         public bool StartGoodsGiven;
 
         public ItemAttribute Item(long id)
