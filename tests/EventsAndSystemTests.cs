@@ -300,5 +300,18 @@ namespace Client.Tests
             peer.Expect<OperateActivityRequest>(MID.OperateActivityReq);
             Assert.True(peer.Silent(MID.VipReq));
         }
+
+        // Job 55: the log-out hides every panel (HideAllOpenPanel); hiding the last one brings none of them back.
+        [Fact]
+        public void HidingEveryPanelLeavesNoneShown()
+        {
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.HideAllOpenPanel();
+            ui.ShowUI("ui_notice_panel", 400);
+            ui.ShowUI("ui_announce_panel");
+            Assert.True(ui.IsShowPanel("ui_notice_panel") && ui.IsShowPanel("ui_announce_panel"));
+            ui.HideAllOpenPanel();
+            Assert.False(ui.IsShowPanel("ui_notice_panel") || ui.IsShowPanel("ui_announce_panel"));
+        }
     }
 }
