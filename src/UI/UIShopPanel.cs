@@ -175,12 +175,12 @@ namespace UI
             }
             if (!GuildInfoManager.instance.HasJoinedGuild())
             {
-                shopTypeGuild.GetComponentInChildren<Text>().text = Helper.GetLanguage(50020020);
+                shopTypeGuild.GetComponentInChildren<Text>(true).text = Helper.GetLanguage(50020020);
             }
             else
             {
                 var guild = GuildInfoManager.instance.GetSelfGuildEntity();
-                shopTypeGuild.GetComponentInChildren<Text>().text = string.Format(Helper.GetLanguage(60001222),guild.guildLevel);
+                shopTypeGuild.GetComponentInChildren<Text>(true).text = string.Format(Helper.GetLanguage(60001222),guild.guildLevel);
             }
             int targetConfigId = 0;
             if (_args.Length > 1)
