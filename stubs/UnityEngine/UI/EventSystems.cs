@@ -197,7 +197,7 @@ namespace UnityEngine.EventSystems
 
     // Clicks a GameObject as a left mouse press and release over it would: pointer down goes up the parents to the first
     // handler, pointer up goes to the pressed object, and the click goes to it when it is also the click handler of target.
-    // Returns true when a click handler ran.
+    // Returns true when a click handler ran, or when a press handler took it and nothing there takes a click (a long-press trigger).
     public static class SimulatedPointer
     {
         public static bool Click(GameObject target)
@@ -226,7 +226,7 @@ namespace UnityEngine.EventSystems
             ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
             bool clicked = pressed == clickHandler && data.eligibleForClick && ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerClickHandler);
             for (Transform t = target.transform; t != null; t = t.parent) ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
-            return clicked;
+            return clicked || clickHandler == null;
         }
 
         // A finger tapping the screen where the main camera shows a world object (Input's touch, this frame): the game's own
