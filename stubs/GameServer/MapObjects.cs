@@ -252,7 +252,8 @@ namespace GameServer
                 MapThing t = Thing(s, d.id);
                 if (t == null) continue;
                 // The dead monster's DIE state to the map, as a player's (SendStateFlag): the client's AIs read it (isDead).
-                foreach (Session o in OnMap(s.Player.MapId)) o.Send(StateFlag(t.Id, true));
+                var dieState = StateFlag(t.Id, true);
+                foreach (Session o in OnMap(s.Player.MapId)) o.Send(dieState);
                 Drop(s, t);
                 TaskProgress(s, Task_Detai_Type.PLAYER_KILL_MONSTER, t.ModelId);
                 MonsterKilled(s, t);
@@ -289,7 +290,8 @@ namespace GameServer
         void SendStateFlag(Session s)
         {
             Player p = s.Player;
-            foreach (Session o in OnMap(p.MapId)) o.Send(StateFlag(p.Id, p.Dead));
+            var res = StateFlag(p.Id, p.Dead);
+            foreach (Session o in OnMap(p.MapId)) o.Send(res);
         }
 
         static ResPersonAttributeChangeMessage StateFlag(long id, bool dead)
