@@ -23,7 +23,7 @@ namespace GameServer
 
     public partial class World
     {
-        const int ErrorItemsCost = 15001;
+        const int ErrorItemsCost = 15001, ErrorBagFull = 50010414;
 
         /// <summary>What the player enters the world with besides the bags: their sizes, and the slots' enhancement
         /// and gems.</summary>
@@ -155,21 +155,23 @@ namespace GameServer
         }
 
         /// <summary>Moves an item between bag and storage, or the whole temp bag (item id 0) into the bag, as far as
-        /// the destination has room.</summary>
+        /// the destination has room; what finds none stays, and the player is told the bag is full.</summary>
         [Answers(MID.BackPackTransferReq)]
         void BagTransfer(Session s, object req)
         {
             var move = (BackPackTransferRequest)req;
             if (move.orgin_type == move.dest_type || !s.Player.Bags.ContainsKey(move.orgin_type) || !s.Player.Bags.ContainsKey(move.dest_type)) return;
+            bool full = false;
             foreach (ItemAttribute item in s.Player.Bags[move.orgin_type].Where(i => i.id == move.itemId || (move.itemId == 0 && move.orgin_type == Bag_Type.Bag_Temp)).ToList())
             {
-                if (!HasRoom(s.Player, move.dest_type, item)) break;
+                if (!HasRoom(s.Player, move.dest_type, item)) { full = true; continue; }
                 s.Player.Bags[move.orgin_type].Remove(item);
                 var removed = new BackPackRemoveResponse { bagType = move.orgin_type };
                 removed.GoodIDList.Add(item.id);
                 s.Send(removed);
                 Put(s, move.dest_type, item);
             }
+            if (full) Error(s, ErrorBagFull);
         }
 
         /// <summary>Sorting joins the stacks of the same goods; the reply lists the changed entries (count 0: gone)
