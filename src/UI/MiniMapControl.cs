@@ -39,6 +39,7 @@ namespace UI
         const long NETWORK_LEVEL_3 = 50;
 
         private int curTimeShowMode = 0;
+        private bool hasStarted;
 
         public void OpenBigMap()
         {
@@ -73,6 +74,7 @@ namespace UI
             // Fills the title, map and line for the current scene; afterwards SceneLoadOver and
             // ChangeLineSuccess keep them current.
             OnSceneChanged();
+            hasStarted = true;
 
             curTimeShowMode = PlayerPrefs.GetInt("TimeShowMode", 0);
             UpdateMiniMapContent();
@@ -82,6 +84,8 @@ namespace UI
         {
             GameEventManager.instance.AddEvent(GameEventEnum.SceneLoadOver, OnSceneChanged);
             GameEventManager.instance.AddEvent(GameEventEnum.ChangeLineSuccess, UpdateLineInfo);
+            // Shown again after an instance, which hides it: the map change it missed while hidden is caught up.
+            if (hasStarted) OnSceneChanged();
         }
         /// <summary>
         /// Removes exactly what OnEnable added, so a disabled minimap gets no scene or line events.

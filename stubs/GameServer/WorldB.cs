@@ -423,7 +423,7 @@ namespace GameServer
         {
             int map = s.Player.MapId;
             return OnMap(map).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
-                .Select(o => new ZhengTaoTianMoHurtRankInfo { playerId = o.Id, playerName = o.Name, level = o.Level, demage = o.MapDamage.GetValueOrDefault(map) }).ToList();
+                .Select(o => new ZhengTaoTianMoHurtRankInfo { playerId = o.Id, playerName = o.Name, level = o.Level, fight = o.Power, demage = o.MapDamage.GetValueOrDefault(map) }).ToList();
         }
 
         [Answers(MID.ZhengTaoTianMoRankReq)]
