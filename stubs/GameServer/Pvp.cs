@@ -170,6 +170,8 @@ namespace GameServer
             Player p = s.Player;
             if (p.BattleId == 0) return;
             p.BattleId = 0;
+            // One struck down there comes back alive (as the city war's end revives its fallen).
+            if (p.Dead) Relive(s, new ReqPlayerReliveMessage { type = 4 });
             MoveToMap(s, p.BattleReturnMap, p.BattleReturnPos, 1);
         }
 
@@ -293,14 +295,18 @@ namespace GameServer
             return def != null && sort > 0 && sort <= def["award_goods"].Split('|').Length ? 1 : 0;
         }
 
-        /// <summary>A page of a ranking (req: type = the RankingDef sub type, typeTab = the tab's career, page = rows held).</summary>
+        /// <summary>A page of a ranking (req: type = the RankingDef sub type, typeTab = the tab's career, page = rows held,
+        /// time = the stamp of the rows held). The stamp is the day and the list's order and values: rows held under another
+        /// stamp are stale, so the first page comes again (RankingManager replaces its rows on a page that starts at 1).</summary>
         [Answers(MID.ReqRanking)]
         void Ranking(Session s, object req)
         {
             var r = (ReqRankingMessage)req;
             var list = RankingList(r.type, r.typeTab);
-            var res = new ResRankingMessage { type = r.type, typeTab = r.typeTab, size = list.Count, time = DateTime.Today.ToString("yyyyMMdd") };
-            for (int i = r.page; i < list.Count && i < r.page + RankingPage; i++)
+            long stamp = list.Aggregate(17L, (h, o) => unchecked(h * 31 + o.Id * 7 + RankingValue(o, r.type)));
+            var res = new ResRankingMessage { type = r.type, typeTab = r.typeTab, size = list.Count, time = DateTime.Today.ToString("yyyyMMdd") + "." + stamp };
+            int page = r.time == res.time ? r.page : 0;
+            for (int i = page; i < list.Count && i < page + RankingPage; i++)
                 res.rankingList.Add(new Ranking { id = list[i].Id, sort = i + 1, data = RankingValue(list[i], r.type), playInfo = ModelOf(list[i]) });
             int mine = list.IndexOf(s.Player) + 1;
             res.myRanking = new Ranking { id = s.Player.Id, sort = mine, data = RankingValue(s.Player, r.type), playInfo = ModelOf(s.Player) };

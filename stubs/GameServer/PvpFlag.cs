@@ -5,6 +5,8 @@
 // he scores for it, the flag stands again and both sides' flags home are pushed. The fight ends when a side has three
 // flags home (the HUD's "n/3") or when its time is up: the side with more flags home wins; where both have as many (no
 // flag taken), the side with more power, as before. The other side is this server's robots: they stand and take no flag.
+// A player there struck down by another (MapObjects' hurt, out of peace mode) counts for the striker's kill score, and
+// the report lists every player who was in the fight with his scores.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,15 +17,18 @@ namespace GameServer
     public partial class Player
     {
         // Job 46: the flag fight under way (its number: a later one voids an earlier one's timer), the flag carried (CollectDef
-        // id, 0: none), the flags the player's side has brought home, and the score for them.
-        public int FlagFightNo, FlagCarried, FlagsHome, FlagRob;
+        // id, 0: none), the flags the player's side has brought home, the score for them, the kills (Kills) made before the
+        // fight, and the other players who were in it.
+        public int FlagFightNo, FlagCarried, FlagsHome, FlagRob, FlagKillsBefore;
+        public readonly List<Player> FlagMates = new List<Player>();
     }
 
     public partial class World
     {
         // The side EnterBattleAnswer gives a player in the flag battle, the flags home that end it, the score a flag brought
-        // home gives (FlagBattlePlayerInfo.robFlagIntegral), and the client's Flag_Status values sent.
-        const int FlagPlayerSide = 1, FlagsToWin = 3, FlagRobScore = 10;
+        // home gives (FlagBattlePlayerInfo.robFlagIntegral), the score a player struck down there gives (killIntegral), and
+        // the client's Flag_Status values sent.
+        const int FlagPlayerSide = 1, FlagsToWin = 3, FlagRobScore = 10, FlagKillScore = 10;
         const int FlagPicked = 1, FlagBack = 4, FlagAtStand = 7;
 
         /// <summary>The side a flag belongs to (1, 2), by its CollectDef mesh; 0: not a flag.</summary>
@@ -40,14 +45,22 @@ namespace GameServer
             foreach (Session o in OnMap(p.MapId)) o.Send(new FlagStatusResponse { playerId = playerId, status = status });
         }
 
-        /// <summary>The flag fight, once its map is loaded: no flag carried or home yet; after the count-in and the battle's
-        /// time it ends, unless three flags home ended it before.</summary>
+        /// <summary>The flag fight, once its map is loaded: no flag carried, home or kill yet; the players in the fight already
+        /// and this one know each other (their report rows); after the count-in and the battle's time it ends, unless three
+        /// flags home ended it before.</summary>
         void FlagFight(Session s)
         {
             Player p = s.Player;
             var def = Tables.Row("BattleDef", FlagBattle);
             int no = ++p.FlagFightNo;
             p.FlagCarried = p.FlagsHome = p.FlagRob = 0;
+            p.FlagKillsBefore = p.Kills.Count;
+            p.FlagMates.Clear();
+            foreach (Player o in OnMap(p.MapId).Select(o => o.Player).Where(o => o != p && o.BattleId == FlagBattle))
+            {
+                p.FlagMates.Add(o);
+                if (!o.FlagMates.Contains(p)) o.FlagMates.Add(p);
+            }
             s.Send(new FlagBattleTeamInfoResponse());
             PvpLater(Int(def["wait_time"]) + Int(def["exist_time"]), s, () => { if (p.FlagFightNo == no) FlagEnd(s); });
         }
@@ -84,12 +97,17 @@ namespace GameServer
             if (p.FlagsHome >= FlagsToWin) FlagEnd(s);
         }
 
-        /// <summary>The player's own score in the fight (the battle HUD asks every 3 s): flags brought home; no kills or guards
-        /// happen against the standing robots.</summary>
+        /// <summary>The player's own score in the fight (the battle HUD asks every 3 s): flags brought home and players struck
+        /// down; no guards happen against the standing robots.</summary>
         [Answers(MID.FlagBattleSingleReq)]
         void FlagSingle(Session s, object req)
         {
-            s.Send(new FlagBattleSingleResponse { statistics = new FlagBattlePlayerInfo { playerName = s.Player.Name, robFlagIntegral = s.Player.FlagRob } });
+            s.Send(new FlagBattleSingleResponse { statistics = FlagScoreOf(s.Player) });
+        }
+
+        static FlagBattlePlayerInfo FlagScoreOf(Player p)
+        {
+            return new FlagBattlePlayerInfo { playerName = p.Name, robFlagIntegral = p.FlagRob, killIntegral = (p.Kills.Count - p.FlagKillsBefore) * FlagKillScore };
         }
 
         /// <summary>The end of the flag fight: the result from the flags home (from power where both sides have as many), both
@@ -103,13 +121,14 @@ namespace GameServer
             var robots = Arena().Where(f => f.Player == null && FlagRobots.Contains(f.Name)).ToList();
             int theirs = 0;
             bool win = p.FlagsHome != theirs ? p.FlagsHome > theirs : p.Power > robots.Max(r => r.Power);
-            var mine = new FlagBattlePlayerInfo { playerName = p.Name, robFlagIntegral = p.FlagRob };
+            var mine = FlagScoreOf(p);
             var sideA = new FlagTeamInfo { teamSide = 1, statistics = { mine } };
+            sideA.statistics.AddRange(p.FlagMates.Select(FlagScoreOf));
             var sideB = new FlagTeamInfo { teamSide = 2 };
             sideB.statistics.AddRange(robots.Select(r => new FlagBattlePlayerInfo { playerName = r.Name }));
             p.FlagLastBattle = new List<FlagTeamInfo> { sideA, sideB };
-            p.FlagScore += p.FlagRob;
-            p.FlagAllScore += p.FlagRob;
+            p.FlagScore += mine.robFlagIntegral + mine.killIntegral;
+            p.FlagAllScore += mine.robFlagIntegral + mine.killIntegral;
             if (win) p.FlagWins++;
             p.FlagApplied = p.FlagMatched = false;
             p.FlagCarried = 0;
