@@ -52,5 +52,20 @@ namespace Client.Tests
             var back = BaseManager<AwardBackManager>.Instance;
             Assert.Equal((30L, "-1,7"), (back.OffLineExp, string.Join(",", back.GetShowList().Select(r => r.modelId))));
         }
+
+        // Job 52: a closed operate panel leaves the list event (a share's answer raises it) to the panels shown; it threw
+        // rebuilding its hidden tabs, and the answer failed every frame.
+        [Fact]
+        public void ClosedOperatePanelLetsTheListEventPass()
+        {
+            var list = new OperateActivityResponse();
+            list.activityList.Add(new OperateActivity { smallType = 41, mainType = 2 });
+            list.activityList[0].activityList.Add(new OperateActivityDetail { modelID = 1, uiType = 1, name = "Log in today", banner_info = "", reward = "" });
+            VipManager.Instance.ReceiveOperateActivityList(list);
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_operate_activity_panel");
+            ui.HideUI("ui_operate_activity_panel");
+            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.OperateActivity_List);
+        }
     }
 }

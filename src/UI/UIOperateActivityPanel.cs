@@ -41,12 +41,11 @@ namespace UI
 		private int openSmallType;
 
 		/// <summary>
-		/// Handlers are added once at load and never removed in this class.
+		/// The update-one handler is added once at load; the list handler only while the panel is shown.
 		/// </summary>
 		public override void OnLoaded()
 		{
 			base.OnLoaded();
-			SingleInstance<GameEventManager>.Instance.AddEvent(GameEventEnum.OperateActivity_List, UpdateToggles);
 			SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, (operateActivity) =>
 			{
 				if (operateActivity.activityList.Count > 0)
@@ -154,6 +153,20 @@ namespace UI
 			}
 
 			UpdateToggles();
+		}
+
+		public override void OnShow(UIBase _pre_ui, params object[] _args)
+		{
+			base.OnShow(_pre_ui, _args);
+			// A show of the panel already shown adds the handler once.
+			SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.OperateActivity_List, UpdateToggles);
+			SingleInstance<GameEventManager>.Instance.AddEvent(GameEventEnum.OperateActivity_List, UpdateToggles);
+		}
+
+		public override void OnHide(UIBase _next_ui)
+		{
+			base.OnHide(_next_ui);
+			SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.OperateActivity_List, UpdateToggles);
 		}
 
 		private void UpdateItemPanel(OperateActivity operateActivity)

@@ -539,8 +539,8 @@ namespace GameServer
                     && online <= DateTime.UtcNow;
                 if (RushTypes.Contains(act.smallType))
                 {
-                    act.valueI = RushRank(p);
-                    act.value = p.Level.ToString();
+                    act.valueI = RushRank(p, act.smallType);
+                    act.value = RushValue(p, act.smallType).ToString();
                     act.activityState = GrowthDay(p) <= 7 ? 1 : 2;
                     // The other races' rows reward the places their other names ("from,to").
                     if (act.smallType != RushLevelType) reached &= act.valueI >= Int(r["other"].Split(',')[0]) && act.valueI <= Int(r["other"].Split(',').Last());
@@ -580,17 +580,32 @@ namespace GameServer
         }
 
         // Job 53: the server-launch races are the small types 15-21 (15, the level race, whose rows are the level gifts);
-        // they run the character's first 7 days and rank the characters of its server (by level: the earlier made first
-        // at a tie).
+        // they run the character's first 7 days and rank the characters of its server by the race's measure (the earlier
+        // made first at a tie): 15 the level, 16 the worn gear's attributes, 17 the best pet's level, 18 and 19 the mount's
+        // and the wings' culture level (its level row's place, 0 not activated), 20 the fabao's level, 21 the power.
         static readonly int[] RushTypes = { 15, 16, 17, 18, 19, 20, 21 };
         const int RushLevelType = 15;
 
-        List<Player> RushRanking(Player p)
+        static long RushValue(Player p, int type)
         {
-            return m_accounts.Values.SelectMany(a => a.Players).Where(o => o.ServerId == p.ServerId).OrderByDescending(o => o.Level).ThenBy(o => o.CreateTime).ToList();
+            FashionCultureInfoResponse culture;
+            switch (type)
+            {
+                case 16: return p.WornAttributes().Sum(a => (long)a.Item2);
+                case 17: return p.Pets.Select(o => o.level).DefaultIfEmpty().Max();
+                case 18: case 19: return p.Culture.TryGetValue(type - 17, out culture) ? culture.modelId % 10000 : 0;
+                case 20: return p.FabaoLevel.id;
+                case 21: return p.Power;
+                default: return p.Level;
+            }
         }
 
-        int RushRank(Player p) { return RushRanking(p).IndexOf(p) + 1; }
+        List<Player> RushRanking(Player p, int type)
+        {
+            return m_accounts.Values.SelectMany(a => a.Players).Where(o => o.ServerId == p.ServerId).OrderByDescending(o => RushValue(o, type)).ThenBy(o => o.CreateTime).ToList();
+        }
+
+        int RushRank(Player p, int type) { return RushRanking(p, type).IndexOf(p) + 1; }
 
         /// <summary>One operating activity (a small type) again.</summary>
         [Answers(MID.OperateActivityOneReq)]
@@ -601,14 +616,14 @@ namespace GameServer
             if (rows.Count > 0) s.Send(new OperateActivityOneResponse { operateActivity = OperateActivityOf(s.Player, rows) });
         }
 
-        /// <summary>A page (50 places) of the level race; the request is the answer's own class.</summary>
+        /// <summary>A page (50 places) of a race; the request is the answer's own class.</summary>
         [Answers(MID.ReqOpenServiceRanking)]
         void RushRankingPage(Session s, object req)
         {
             var r = (ResOpenServiceRankingMessage)req;
             var res = new ResOpenServiceRankingMessage { type = r.type, page = r.page };
-            if (r.type == RushLevelType)
-                res.rankingList.AddRange(RushRanking(s.Player).Select((o, i) => new OpenServiceRanking { sort = i + 1, name = o.Name, rankingVaule = o.Level })
+            if (RushTypes.Contains(r.type))
+                res.rankingList.AddRange(RushRanking(s.Player, r.type).Select((o, i) => new OpenServiceRanking { sort = i + 1, name = o.Name, rankingVaule = RushValue(o, r.type) })
                     .Skip((Math.Max(1, r.page) - 1) * 50).Take(50));
             s.Send(res);
         }
