@@ -465,8 +465,9 @@ namespace UI
             }
 
             // Destroy is deferred, so the old entries remain children until the end of the frame.
-            // The new entries are added alongside them in the meantime.
-            TextAttributeValue[] items = fightGroup.GetComponentsInChildren<TextAttributeValue>();
+            // The new entries are added alongside them in the meantime. Inactive entries count too:
+            // the sheet also refreshes while the panel is hidden.
+            TextAttributeValue[] items = fightGroup.GetComponentsInChildren<TextAttributeValue>(true);
             foreach (var item in items)
             {
                 UnityEngine.Object.Destroy(item.gameObject);

@@ -61,6 +61,9 @@ namespace UI
         /// </summary>
         private void OnSourceUpdate()
         {
+            // What the player holds of each source: its silver, and the talent point items in its bag.
+            textSilverOwner.text = BaseManager<CurrencyManager>.Instance.GetCurrencyByType(ProtoMessage.Currency_Type.Silver).ToString();
+            textItemCount.text = BaseManager<ItemBagPack>.Instance.GetItemNumber(TARGET_ITEM_ID).ToString();
         }
 
         /// <summary>

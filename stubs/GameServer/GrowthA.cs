@@ -122,8 +122,8 @@ namespace GameServer
             s.Send(res);
         }
 
-        /// <summary>A talent goes one level up for what its row asks (practice: talent points, money); result 0 when the
-        /// player has less.</summary>
+        /// <summary>A talent goes one level up for what its row asks (practice: talent points, money); result 0 with a
+        /// refusal notice when the player has less, or the talent is at its top.</summary>
         [Answers(MID.ReqTalentNodeLevelup)]
         void TalentNodeLevelup(Session s, object req)
         {
@@ -135,6 +135,7 @@ namespace GameServer
             string[] practice = row == null ? null : row["practice"].Split(','), money = row == null ? null : row["money"].Split(',');
             if (next == null || p.Count(int.Parse(practice[0])) < long.Parse(practice[1]) || p.Count(int.Parse(money[0])) < long.Parse(money[1]))
             {
+                Error(s, next == null ? ErrorGrowthRefused : ErrorGrowthCost);
                 s.Send(new ResTalentNodeLevelupResultMessage { result = 0 });
                 return;
             }

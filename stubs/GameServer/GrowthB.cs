@@ -67,7 +67,7 @@ namespace GameServer
         }
 
         /// <summary>What a new character of these jobs starts with: the materials their panels ask for, to try them.</summary>
-        const string GrowthKit = "30011,5;30012,1;30013,1;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1;30035,9;95001,3";
+        const string GrowthKit = "30011,5;30012,1;30013,4;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1;30035,9;95001,3";
 
         /// <summary>At world entry (World.EnterMap): the starting materials once, then the fabao and the divine weapon,
         /// which the client never asks for.</summary>
