@@ -565,7 +565,7 @@ public class Chat_Mini : ChatBase
                 string content = string.Empty;
                 try
                 {
-                    jalvonor.label = string.Format("/{0}{2}\u00A0<link value={3} color={4}>{5}:\u00A0</link>{1}", channel, string.IsNullOrEmpty(jalvonor.json) ? jalvonor.content : jalvonor.json,
+                    jalvonor.label = string.Format("/{0}{2}\u00A0<link value={3} color={4}>{5}:\u00A0</link>{1}", channel, string.IsNullOrEmpty(jalvonor.json) ? jalvonor.content : string.Format(jalvonor.json, jalvonor.content.Split(',')),
                          content, jalvonor.sender != null ? jalvonor.sender.id + "|player" : string.Empty, ChatBase._Colors["RoleName"],
                         jalvonor.sender != null ? jalvonor.sender.name : string.Empty);
                 }

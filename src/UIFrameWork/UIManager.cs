@@ -185,6 +185,7 @@ namespace UIFrameWork
                 SetLayer(panel.transform, (int)GameDefine.LayerDefine.UILayer);
             }
             panel.IsShow = true;
+            m_args[panel] = args;
             m_shown.Remove(panel);
             m_shown.Add(panel);
             panel.transform.SetAsLastSibling();
@@ -284,9 +285,9 @@ namespace UIFrameWork
                     m_hiddenByAll.Clear();
                     foreach (UIBase p in back)
                     {
-                        if (p != null && !p.IsShow)
+                        if (p != null && p != panel && !p.IsShow)
                         {
-                            DoShow(p, new object[0], null);
+                            DoShow(p, m_args[p], null);
                         }
                     }
                 }
@@ -320,8 +321,9 @@ namespace UIFrameWork
         }
 
         /// <summary>
-        /// Hides every shown panel except those named; they show again once the panels shown after
-        /// them are all hidden (the game view comes back after a full-screen notice).
+        /// Hides every shown panel except those named; they show again, with the args they were shown with, once the panels shown after
+        /// them are all hidden (the game view comes back after a full-screen notice; the panel whose hiding ends it stays
+        /// hidden).
         /// </summary>
         public void HideAllActivePanel(params string[] except)
         {
@@ -338,6 +340,11 @@ namespace UIFrameWork
         }
 
         private readonly System.Collections.Generic.List<UIBase> m_hiddenByAll = new System.Collections.Generic.List<UIBase>();
+
+        /// <summary>
+        /// The args each panel was last shown with, to show it again as it was.
+        /// </summary>
+        private readonly System.Collections.Generic.Dictionary<UIBase, object[]> m_args = new System.Collections.Generic.Dictionary<UIBase, object[]>();
 
         /// <summary>
         /// Hides every shown panel and drops the shows still loading.

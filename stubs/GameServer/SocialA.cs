@@ -518,13 +518,16 @@ namespace GameServer
         }
 
         /// <summary>The apprentice's answer to the bond notice. Agreed, the two are bonded and each gets the bond gift
-        /// (GlobalDef 31 for the master, 32 for the apprentice) by mail; either way both notices close.</summary>
+        /// (GlobalDef 31 for the master, 32 for the apprentice) by mail; either way both notices close and the master's call is answered. A notice with no bond waiting (answered
+        /// already) just closes.</summary>
         [Answers(MID.MentorgConfirmApprenticeReq)]
         void MentorConfirm(Session s, object req)
         {
-            if (s.Player == null || s.Player.BondMaster == null) return;
+            if (s.Player == null) return;
+            if (s.Player.BondMaster == null) { s.Send(new MentorgApprenticeCloseRespons()); return; }
             Player master = s.Player.BondMaster, apprentice = s.Player.BondApprentice;
             master.BondMaster = master.BondApprentice = apprentice.BondMaster = apprentice.BondApprentice = null;
+            master.Calls.Remove(new KeyValuePair<int, long>(2, apprentice.Id));
             bool agreed = ((MentorgConfirmApprenticeRequest)req).isAgree && s.Player == apprentice && master.Mentor == null && apprentice.Mentor == null;
             if (agreed)
             {
