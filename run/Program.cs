@@ -1,6 +1,7 @@
 // The start of a local run (stand-in for the engine's player start): builds the objects of the boot scene that
 // Launcher, the update step and the UI look up, points every address the client uses at the stand-in game
-// server on 127.0.0.1 (stubs/GameServer), then runs the stand-in engine's player loop until the game quits.
+// server on 127.0.0.1 (stubs/GameServer), then runs the stand-in engine's player loop until the game quits, and
+// ends the process with it.
 // Standard input drives the screen (see ConsoleDevice). Options: --http PORT or GAMESERVER_HTTP_PORT (8680);
 // --work DIR, the scratch folder (default client-run-<port> in the temp folder; a second program beside the first
 // takes its own), which also holds the device's persistent data (PlayerPrefs); --set FIELD=VALUE sets a field of
@@ -36,6 +37,9 @@ public static class Run
         });
         new GameObject("ConsoleDevice").AddComponent<ConsoleDevice>();
         EngineLoop.Run();
+        // The player's process ends with its loop, as Application.Quit() ends the engine's, whatever
+        // threads the game left running (the connection's send and receive threads are foreground).
+        Environment.Exit(0);
         return 0;
     }
 

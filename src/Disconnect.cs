@@ -72,6 +72,11 @@ public class Disconnect
 
     public void Reconnect(System.Action call = null)
     {
+        // The flags are cleared before the socket connects: the connect callback reads the server's
+        // encryption reply before the main thread hears of the connection, so only an earlier
+        // socket's reply is dropped, and this one's satisfies the wait.
+        SingleInstance<TCPConnection>.Instance.isEncryption = false;
+        SingleInstance<TCPConnection>.Instance.EncryptionRes = false;
         SingleInstance<TCPConnection>.Instance.OnReconnect(delegate ()
         {
             SingleInstance<GameGlobalData>.instance.m_reconnection = true;
@@ -113,12 +118,10 @@ public class Disconnect
 
     /// <summary>
     /// Waits until the socket is working and the encryption reply has arrived before running
-    /// action. The flags are cleared first so an earlier reply cannot satisfy the wait.
+    /// action. Reconnect clears the flags first so an earlier reply cannot satisfy the wait.
     /// </summary>
     private System.Collections.IEnumerator WaitCryption(System.Action action)
     {
-        SingleInstance<TCPConnection>.Instance.isEncryption = false;
-        SingleInstance<TCPConnection>.Instance.EncryptionRes = false;
         SingleInstance<TCPConnection>.Instance.Work();
         yield return new WaitForEndOfFrame();
         while (!SingleInstance<TCPConnection>.Instance.CheckNetwork() || SingleInstance<TCPConnection>.Instance.m_state != TCPConnection.ConnectState.Working)

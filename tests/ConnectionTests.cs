@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Job 4: the connection keeps itself alive with heartbeats over the client's own framing; job 3: the create screen's career heads.</summary>
+    /// <summary>Job 4: the connection keeps itself alive with heartbeats over the client's own framing and logs in again on a new socket; job 3: the create screen's career heads.</summary>
     public class ConnectionTests
     {
         [Fact]
@@ -21,6 +21,28 @@ namespace Client.Tests
 
             // GetServerTime works in float seconds, so it is exact to about a minute only
             WirePeer.Pump(() => Math.Abs(TimeHelper.GetServerTime() - serverMs / 1000) < 300);
+        }
+
+        // Job 4: a reconnect logs in again on the first socket that connects. That socket reads the server's
+        // first frame (the encryption answer) as it connects, before the loop hears of it, and the wait takes it.
+        [Fact]
+        public void ReconnectLogsInAgainOnTheFirstSocketThatConnects()
+        {
+            Launch.Prepare();
+            using var peer = new WirePeer();
+            var root = UnityEngine.GameObject.Find("UIRootCanvas") ?? new UnityEngine.GameObject("UIRootCanvas");
+            if (root.GetComponent<EffectQueuePlay>() == null) root.AddComponent<EffectQueuePlay>();
+            Game.LoginSystem.instance.CurAccount = "alice";
+            DisconnectHelper.Instance.isTimeouting = false;
+
+            var accepted = peer.Accept();
+            DisconnectHelper.Instance.Disconnect.Reconnect();
+            accepted.Join();
+            // the login's answer is awaited (its 5 s time-out runs) once the login is sent
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return DisconnectHelper.Instance.isTimeouting; });
+            Assert.Equal("alice", peer.Expect<Login_ReqTokenLoginMessage>(MID.Login_ReqTokenLogin).username);
+            DisconnectHelper.Instance.isTimeouting = false;
+            DisconnectHelper.Instance.Reset();
         }
     
         // Job 3: a career head whose sex toggles were hidden while another head was selected finds them again

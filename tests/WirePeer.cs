@@ -45,8 +45,8 @@ namespace Client.Tests
     public sealed class WirePeer : IDisposable
     {
         readonly TcpListener listener;
-        readonly Socket socket;
-        readonly NetworkStream stream;
+        Socket socket;
+        NetworkStream stream;
 
         public WirePeer()
         {
@@ -61,9 +61,21 @@ namespace Client.Tests
             new SingleInstance<TCPConnection>().Destroy();
             SingleInstance<MessageProcesser>.Instance.Destroy();
             bool? connected = null;
-            // accept and send the unencrypted handshake (id 100000, no body) on another thread: the
-            // client's connect callback may run at once and waits 500 ms for that first frame
-            Socket accepted = null;
+            var acceptor = Accept();
+            SingleInstance<TCPConnection>.Instance.Connection("127.0.0.1", port, ok => connected = ok);
+            acceptor.Join();
+            Pump(() => connected.HasValue);
+            if (connected != true) throw new InvalidOperationException("client did not connect");
+            SingleInstance<TCPConnection>.Instance.Work();
+        }
+
+        /// <summary>
+        /// Accepts the client's next connection and sends the unencrypted handshake (id 100000, no body) on
+        /// another thread: the client's connect callback may run at once and waits 500 ms for that first frame.
+        /// The frames after are read from and written to that connection.
+        /// </summary>
+        public Thread Accept()
+        {
             var acceptor = new Thread(() =>
             {
                 var s = listener.AcceptSocket();
@@ -71,16 +83,12 @@ namespace Client.Tests
                 TCPConnection.IntToBytes(4).CopyTo(frame, 0);
                 TCPConnection.IntToBytes(100000).CopyTo(frame, 4);
                 s.Send(frame);
-                accepted = s;
+                socket?.Close();
+                socket = s;
+                stream = new NetworkStream(s);
             });
             acceptor.Start();
-            SingleInstance<TCPConnection>.Instance.Connection("127.0.0.1", port, ok => connected = ok);
-            acceptor.Join();
-            socket = accepted;
-            stream = new NetworkStream(socket);
-            Pump(() => connected.HasValue);
-            if (connected != true) throw new InvalidOperationException("client did not connect");
-            SingleInstance<TCPConnection>.Instance.Work();
+            return acceptor;
         }
 
         /// <summary>Runs the client's network step (connection and message handlers) until done holds.</summary>

@@ -864,6 +864,13 @@ namespace Util.Network
         /// </summary>
         public void OnReconnect(Action callback)
         {
+            // The threads of the socket before end first: one that has not yet seen it close would
+            // go on beside the new threads, on the same buffers and lengths that are reset below.
+            m_state = ConnectState.Close;
+            Thread sendThread = m_sendThread, recvThread = m_recvThread;
+            if (sendThread != null) sendThread.Join();
+            if (recvThread != null) recvThread.Join();
+
             #region 创建新的socket
             try
             {
