@@ -85,6 +85,22 @@ namespace Client.Tests
             Assert.Equal((7101L, 5, 2), (req.equipSkill.itemSkillId, req.equipSkill.itemModelid, req.equipSkill.position));
         }
 
+        // Job 6: a talent point purchase's answer tells the open talent point panel to show the silver and items held anew.
+        [Fact]
+        public void TalentPointBuyAnswerRefreshesTheHeldSources()
+        {
+            using var peer = new WirePeer();
+            int updates = 0;
+            System.Action onUpdate = () => updates++;
+            SingleInstance<GameEventManager>.Instance.AddEvent(GameEventEnum.Talent_PointSource_Update, onUpdate);
+            try
+            {
+                peer.Reply(MID.ResTalentPointBuyResult, new ResTalentPointBuyResultMessage { result = 1 });
+                WirePeer.Pump(() => updates == 1);
+            }
+            finally { SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.Talent_PointSource_Update, onUpdate); }
+        }
+
         // Job 7: break through a listed realm, then claim its reward.
         [Fact]
         public void RealmBreakThroughAndRewardMarkTheListedRealm()

@@ -20,6 +20,7 @@ namespace ProtoNetWorkMessage
         public override void process()
         {
             SingleInstance<GameEventManager>.instance.OnEvent<int>(GameEventEnum.Talent_PointBuy_Result, m_ProtoObj.result);
+            SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Talent_PointSource_Update);
         }
     }
 }
