@@ -27,6 +27,21 @@ namespace Client.Tests
             ui.HideAllOpenPanel();
         }
 
+        // Job 22: a panel hidden for the notice and destroyed meanwhile (a scene change) does not come back after it.
+        [Fact]
+        public void APanelDestroyedForTheNoticeStaysGone()
+        {
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.HideAllOpenPanel();
+            ui.ShowUI("ui_horse_race_lamp_panel");
+            ui.HideAllActivePanel();
+            ui.RecoverToDefault();
+            ui.ShowUI("ui_friend_panel", 4);
+            ui.HideUI("ui_friend_panel");
+            Assert.False(ui.IsShowPanel("ui_horse_race_lamp_panel"));
+            ui.HideAllOpenPanel();
+        }
+
         // Job 23: a team's recruit line reaches a player outside a team filled in, not as its raw template.
         [Fact]
         public void ARecruitLineIsFilledInForAPlayerOutsideATeam()

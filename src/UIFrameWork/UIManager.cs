@@ -305,6 +305,7 @@ namespace UIFrameWork
                 m_panels.Remove(panel.UIName);
             }
             m_shown.Remove(panel);
+            m_hiddenByAll.Remove(panel);
             m_args.Remove(panel);
             Destroy(panel.gameObject);
         }
