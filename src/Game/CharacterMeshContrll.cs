@@ -1280,7 +1280,7 @@ namespace Game
 
         public void SetSpiritState(bool state)
         {
-            // defaultParams is read without a null check here, unlike SetCruelState.
+            if (defaultParams == null) return;
             ChangeCharacterMat(state, defaultParams.mat_Spirit);
         }
 
@@ -1288,7 +1288,7 @@ namespace Game
         {
             // The parameter shadows the field of the same name, so the field's value is not used
             // here.
-            if (!isMaincharacter) return;
+            if (!isMaincharacter || defaultParams == null) return;
             ChangeCharacterMat(state, defaultParams.mat_Hiding);
         }
 
