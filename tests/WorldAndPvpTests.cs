@@ -36,6 +36,17 @@ namespace Client.Tests
             return got;
         }
 
+        // Two players on a map: another player's model asks for the hiding and spirit looks while the role defaults
+        // are still loading; those calls wait for them instead of throwing out of the player's entry.
+        [Fact]
+        public void HidingAndSpiritLooksWaitForTheRoleDefaults()
+        {
+            var mesh = new UnityEngine.GameObject("OtherPlayer").AddComponent<CharacterMeshContrll>();
+            typeof(CharacterMeshContrll).GetField("defaultParams", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            mesh.SetHidingState(true, true);
+            mesh.SetSpiritState(true);
+        }
+
         // Job 34: the HUD PK button asks for a mode; the server's attribute change sets the manager's current mode.
         [Fact]
         public void PkModeRequestAndAttributeChangeSetTheCurrentMode()
