@@ -74,8 +74,9 @@ namespace GameServer
     public partial class World
     {
         // Refusal codes (their LanguageDef rows): the player is not there; not allowed to the player's post; too few
-        // goods or resources; the name is taken; the player is busy (already in a trade, a duel or a guild).
-        const int ErrorSocialAbsent = 100001, ErrorSocialPost = 100002, ErrorSocialCost = 100003, ErrorSocialName = 100004, ErrorSocialBusy = 100005;
+        // goods or resources; the name is taken; the player is busy (already in a trade, a duel or a guild); the invited
+        // player declined the trade.
+        const int ErrorSocialAbsent = 100001, ErrorSocialPost = 100002, ErrorSocialCost = 100003, ErrorSocialName = 100004, ErrorSocialBusy = 100005, ErrorSocialDeclined = 100006;
         // How long a duel lasts (seconds): the client counts 120 down.
         const int DuelSeconds = 120;
         readonly List<Guild> m_guilds = new List<Guild>();
@@ -100,7 +101,7 @@ namespace GameServer
             Player p = o.Player;
             res.info = new PersonPanelInfo
             {
-                sex = p.Sex, job = p.Job, level = p.Level, playerName = p.Name,
+                sex = p.Sex, job = p.Job, level = p.Level, fight = p.Power, playerName = p.Name,
                 guildId = p.Guild == null ? 0 : p.Guild.Id, guildName = p.Guild == null ? string.Empty : p.Guild.Name,
             };
             var types = new List<Person_Button_Type>
@@ -223,7 +224,7 @@ namespace GameServer
             o.Send(new ResTradeP2PInviteTips { playerId = s.Player.Id, userNickName = s.Player.Name });
         }
 
-        /// <summary>The invited player's answer: yes opens the trade for both.</summary>
+        /// <summary>The invited player's answer: yes opens the trade for both, no is told to the inviter.</summary>
         [Answers(MID.TradeP2PInviteReplyRequest)]
         void TradeInviteReply(Session s, object req)
         {
@@ -231,7 +232,7 @@ namespace GameServer
             Session o = OnlineSession(r.playerId);
             if (o == null || s.Player.TradeInvitedBy != r.playerId) { Error(s, ErrorSocialAbsent); return; }
             s.Player.TradeInvitedBy = 0;
-            if (!r.replyType) return;
+            if (!r.replyType) { Error(o, ErrorSocialDeclined); return; }
             if (o.Player.Trade != null || s.Player.Trade != null) { Error(s, ErrorSocialBusy); return; }
             var trade = new Trade();
             trade.Offers[s.Player] = new TradeP2PUpgradeObject();
@@ -348,7 +349,7 @@ namespace GameServer
         {
             return new GuildMember
             {
-                member_id = p.Id, member_name = p.Name, member_post = p.Post, member_level = p.Level, member_job = p.Job, sex = p.Sex,
+                member_id = p.Id, member_name = p.Name, member_post = p.Post, member_level = p.Level, member_job = p.Job, sex = p.Sex, member_fight = p.Power,
                 contribute = p.Contribute, goIntoDay = (NowSeconds() - p.GuildJoined) / 86400, online_state = OnlineSession(p.Id) != null,
             };
         }
@@ -561,7 +562,12 @@ namespace GameServer
             Session o = OnlineSession(p.Id);
             if (o != null && p != s.Player) o.Send(new ResGuildDissMessage { type = 2 });
             GuildChanged(g, p);
-            if (p != s.Player) GuildMembers(s, null);
+            // The members left in the game get the list without the one who went (an open Members page).
+            foreach (Player m in g.Members)
+            {
+                Session ms = OnlineSession(m.Id);
+                if (ms != null) GuildMembers(ms, null);
+            }
         }
 
         /// <summary>The leader dissolves the guild: every member is out, and those in the game are told.</summary>
