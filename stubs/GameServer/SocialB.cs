@@ -773,8 +773,11 @@ namespace GameServer
             var row = practice == null ? null : practiceRow(r.type * 10000 + practice.level);
             var next = practice == null ? null : practiceRow(r.type * 10000 + practice.level + 1);
             int building = g == null || !g.Buildings.ContainsKey(4) ? 0 : Cell(Tables.Row("GuildarchitectureDef", g.Buildings[4]), "level");
-            if (row == null || next == null || practice.level >= building * 10 || !TakeAll(s, r.operation_type == 2 ? row["consume"] : row["coin_cost"]))
+            bool capped = row == null || next == null || practice.level >= building * 10;
+            if (capped || !TakeAll(s, r.operation_type == 2 ? row["consume"] : row["coin_cost"]))
             {
+                // The tip: at the cap the practice hall's description (LanguageDef 100014, ten levels a level), else too few goods.
+                Error(s, capped ? 100014 : ErrorSocialCost);
                 s.Send(new ResGuildPracticeUpMessage { status = 0 });
                 return;
             }
