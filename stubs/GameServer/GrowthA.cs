@@ -45,6 +45,16 @@ namespace GameServer
             return (Worn ?? new Dictionary<EquipPart, ItemAttribute>()).Values.Where(w => w.equipmentAttr != null).SelectMany(w =>
                 w.equipmentAttr.baseAttr.Select(a => Tuple.Create(a.type, a.attrValue)).Concat(w.equipmentAttr.additiveAttr.Select(a => Tuple.Create(a.type, a.attrValue))));
         }
+
+        /// <summary>The attributes of the realm and the cultivation lines ("type_value,..."): the row of the highest realm
+        /// broken through (the current realm) and the row each line is at (its panel's bonus).</summary>
+        public IEnumerable<Tuple<AttributeType, int>> GrowthAttributes()
+        {
+            var realm = RealmsBroken.Select(id => Tables.Row("BoundaryDef", id)).OrderBy(r => int.Parse(r["level"])).LastOrDefault();
+            var attrs = (XiuZhenLines ?? new Dictionary<int, int>()).Keys.Select(id => Tables.Row("XiuzhenDef", id)["attr"]);
+            return attrs.Concat(realm == null ? new string[0] : new[] { realm["attr"] }).SelectMany(a => a.Split(','))
+                .Select(a => a.Split('_')).Select(a => Tuple.Create((AttributeType)int.Parse(a[0]), int.Parse(a[1])));
+        }
     }
 
     public partial class World
@@ -227,6 +237,7 @@ namespace GameServer
             int id = ((BoundaryBreakThroughRequest)req).id;
             if (!s.Player.RealmsCrossed.Contains(id) || !s.Player.RealmsBroken.Add(id)) return;
             s.Send(new BoundaryBreakThroughResponse { id = id });
+            SendAttributes(s);
         }
 
         /// <summary>The box a realm row names ("?,box id") for breaking through, once.</summary>
@@ -296,6 +307,7 @@ namespace GameServer
                 p.XiuZhenLines[id] = exp;
             var now = p.XiuZhenLines.First(x => x.Key == id || x.Key == next);
             s.Send(new XiuZhenResponse { modelId = id, xiuZhen = new XiuZhen { modelId = now.Key, exp = now.Value } });
+            SendAttributes(s);
         }
 
         // ---- Job 8: five-element spirits ----
@@ -353,12 +365,14 @@ namespace GameServer
             s.Send(res);
         }
 
-        /// <summary>Takes spirits out of the pack (all or none); the client learns it on the channel given.</summary>
-        List<FiveSpirit> FromSpiritPack(Session s, IEnumerable<long> ids, FiveSpiritChannel channel)
+        /// <summary>Takes spirits out of the pack (all or none); the client learns it on the channel given, after what
+        /// `before` sends for them.</summary>
+        List<FiveSpirit> FromSpiritPack(Session s, IEnumerable<long> ids, FiveSpiritChannel channel, Action<List<FiveSpirit>> before = null)
         {
             var taken = ids.Select(id => s.Player.SpiritPack.FirstOrDefault(f => f.id == id)).ToList();
             if (taken.Count == 0 || taken.Contains(null)) return null;
             foreach (FiveSpirit f in taken) s.Player.SpiritPack.Remove(f);
+            if (before != null) before(taken);
             var res = new FiveSpiritPackRemoveResponse { channel = channel };
             res.id.AddRange(taken.Select(f => f.id));
             s.Send(res);
@@ -473,9 +487,8 @@ namespace GameServer
         [Answers(MID.FiveSpiritResolveReq)]
         void FiveSpiritResolve(Session s, object req)
         {
-            var gone = FromSpiritPack(s, ((FiveSpiritResolveRequest)req).id, FiveSpiritChannel.Resolve);
-            if (gone == null) return;
-            GiveFragments(s, gone);
+            // The fragments come first: the pack's removal redraws the spirit array's fragment count.
+            if (FromSpiritPack(s, ((FiveSpiritResolveRequest)req).id, FiveSpiritChannel.Resolve, gone => GiveFragments(s, gone)) == null) return;
             s.Send(new FiveSpiritResolveResponse());
         }
 
@@ -730,7 +743,8 @@ namespace GameServer
         }
 
         /// <summary>The player's attributes: the first-level ones of its CharactersDef row (career * 1000 + level), the hp
-        /// and attack it fights with here (MapObjects) and the saved attributes of its worn gear; FIGHT is its power
+        /// and attack it fights with here (MapObjects), the saved attributes of its worn gear and those of its realm and
+        /// cultivation lines; FIGHT is its power
         /// (Player.Power).</summary>
         void SendAttributes(Session s)
         {
@@ -746,7 +760,7 @@ namespace GameServer
                 values[AttributeType.YILI] = Int(row["yili"]);
                 values[AttributeType.TILI] = Int(row["tili"]);
             }
-            foreach (var a in p.WornAttributes()) values[a.Item1] = values.GetValueOrDefault(a.Item1) + a.Item2;
+            foreach (var a in p.WornAttributes().Concat(p.GrowthAttributes())) values[a.Item1] = values.GetValueOrDefault(a.Item1) + a.Item2;
             var res = new ResPlayerAttributeMessage { ability = new PlayerAbilityAttribute() };
             res.ability.attr.AddRange(values.Select(v => new BaseAttribute { basetype = v.Key, attrValue = v.Value }));
             s.Send(res);

@@ -12,8 +12,8 @@ namespace GameServer
     public partial class Player
     {
         /// <summary>The power a fight is decided by (no attribute formulas in this stand-in: level, attack and the worn
-        /// gear's attributes).</summary>
-        public int Power { get { return Level * 500 + (Attack + WornAttributes().Sum(a => a.Item2)) * 10; } }
+        /// gear's, the realm's and the cultivation lines' attributes).</summary>
+        public int Power { get { return Level * 500 + (Attack + WornAttributes().Concat(GrowthAttributes()).Sum(a => a.Item2)) * 10; } }
         // Job 44: the day the arena counts for, challenges used and wins that day, the best rank, the reports, the
         // rank rewards claimed.
         public DateTime ArenaDay;
