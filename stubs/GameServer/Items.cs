@@ -136,6 +136,13 @@ namespace GameServer
                 string[] cell = part.Split(',');
                 if (cell.Length > 2) Give(s, Int(cell[1]), (long)Int(cell[2]) * amount);
             }
+            // A polished piece pays GlobalDef 136's reward for its use level on top ("from,to_kind,goods id,count;...").
+            if (item.equipmentAttr == null || item.equipmentAttr.nirvanaAttr.Count == 0) return;
+            foreach (string[] band in (Tables.Row("GlobalDef", 136)?["value"] ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(b => b.Split('_')))
+            {
+                string[] levels = band[0].Split(','), cell = band[1].Split(',');
+                if (Int(levels[0]) <= Int(def["uselevel"]) && Int(def["uselevel"]) <= Int(levels[1])) { Give(s, Int(cell[1]), Int(cell[2])); break; }
+            }
         }
 
         /// <summary>The bag a new entry goes to: the bag, or the temp bag once the bag's entries fill its size.</summary>
