@@ -325,6 +325,8 @@ namespace GameServer
         // the LifeskillsDef cost, crafting for the recipe's materials, and the dealer shop's goods for their price.
         // The dealer shop offers each LifeskillsshopDef row this many times.
         const int DealerStock = 5;
+        // The life skill experience one craft gives.
+        const int CraftExp = 10;
 
         void SendLifeSkills(Session s)
         {
@@ -367,6 +369,13 @@ namespace GameServer
             string cost = row["materail"] + ";" + row["consume"] + (r.isUseHighMaterail ? ";" + row["consume_materail"] : "");
             if (!TakeAll(s, cost)) { Error(s, ErrorNotEnough); return; }
             Give(s, Cell(row, "targetID"), 1, Goods_Channel.LifeSkill_Compose);
+            // The craft raises the recipe's skill experience (no row names how much: a gather's CollectDef exp, 10),
+            // up to its level's LifeskillsDef expMax; the page redraws from the list (SecondaryExp).
+            Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(Cell(row, "type"));
+            var level = skill == null ? null : Tables.Rows("LifeskillsDef").FirstOrDefault(l => Cell(l, "type") == skill.type && Cell(l, "level") == skill.level);
+            if (level == null) return;
+            skill.experience = Math.Min(skill.experience + CraftExp, Cell(level, "expMax"));
+            SendLifeSkills(s);
         }
 
         void SendDealerShop(Session s)
