@@ -288,7 +288,7 @@ namespace UnityEngine
                 if (value) CallOnEnable(); else CallOnDisable();
             }
         }
-        public bool isActiveAndEnabled => m_Enabled && !m_Destroyed && m_GameObject != null && m_GameObject.activeInHierarchy;
+        public bool isActiveAndEnabled => m_Enabled && m_OnEnableCalled && !m_Destroyed && m_GameObject != null && m_GameObject.activeInHierarchy;
 
         internal void OnAdded()
         {
