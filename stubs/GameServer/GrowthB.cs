@@ -67,7 +67,7 @@ namespace GameServer
         }
 
         /// <summary>What a new character of these jobs starts with: the materials their panels ask for, to try them.</summary>
-        const string GrowthKit = "30011,5;30012,1;30013,4;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1;30035,9;95001,3";
+        const string GrowthKit = "30011,5;30012,1;30013,4;30014,1;30015,1;30021,1;30022,1;30023,1;30031,1;30035,9;30037,9;95001,3";
 
         /// <summary>At world entry (World.EnterMap): the starting materials once, then the fabao and the divine weapon,
         /// which the client never asks for.</summary>
@@ -90,7 +90,23 @@ namespace GameServer
             res.faBaoSoulBead.AddRange(p.FabaoBeads.Select(b => new FaBaoSoulBead { itemModelId = b.Key, num = b.Value }));
             res.faBaoSkillInfosOpen.AddRange(p.FabaoSkills);
             res.faBaoSkillInfosGrid.AddRange(p.FabaoSkillGrid);
+            res.ability = FabaoAbility(p);
             return res;
+        }
+
+        /// <summary>The fabao's attributes: the opened illusions' transform_ability summed (as the illusion page sums them),
+        /// times the level, raised by the star's star_ability_percent (hundredths of a percent); sent again on each change.</summary>
+        static FaBaoAbilityAttribute FabaoAbility(Player p)
+        {
+            Func<string, IEnumerable<string[]>> pairs = v => (v ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.Split('_'));
+            var percent = pairs(Tables.Row("Fa_bao_starDef", p.FabaoStar)?["star_ability_percent"]).ToDictionary(a => a[0], a => long.Parse(a[1]));
+            var values = new Dictionary<string, long>();
+            foreach (int id in p.FabaoOpened)
+                foreach (string[] a in pairs(Tables.Row("Fa_bao_transformDef", id)?["transform_ability"])) values[a[0]] = values.GetValueOrDefault(a[0]) + long.Parse(a[1]);
+            var ability = new FaBaoAbilityAttribute();
+            ability.attr.AddRange(values.Select(v => new BaseAttribute { basetype = (AttributeType)int.Parse(v.Key),
+                attrValue = (int)(v.Value * p.FabaoLevel.id * (10000 + percent.GetValueOrDefault(v.Key)) / 10000) }));
+            return ability;
         }
 
         /// <summary>The SkillDef row of a fabao skill (skill_user 1) at a level.</summary>
@@ -164,6 +180,7 @@ namespace GameServer
                 p.FabaoLevel.id = (int)Num(level, "next_id");
             }
             s.Send(new FaBaoUpLevelResponse { levelExp = p.FabaoLevel });
+            s.Send(new FaBaoAttributeResponse { ability = FabaoAbility(p) });
         }
 
         /// <summary>Raises the star once the level reaches what the star needs, taking its costs.</summary>
@@ -177,6 +194,7 @@ namespace GameServer
             if (!TakeAll(s, star["costs"])) { Error(s, ErrorGrowthCost); return; }
             p.FabaoStar = (int)Num(star, "next_id");
             s.Send(new FaBaoUpStarResponse { starId = p.FabaoStar, levelExp = p.FabaoLevel });
+            s.Send(new FaBaoAttributeResponse { ability = FabaoAbility(p) });
         }
 
         /// <summary>Opens the illusion whose cost is the goods the request names, taking that cost.</summary>
@@ -190,6 +208,7 @@ namespace GameServer
             if (!TakeAll(s, row["cost"])) { Error(s, ErrorGrowthCost); return; }
             s.Player.FabaoOpened.Add((int)Num(row, "id"));
             s.Send(new FaBaoTransformOpenResponse { itemModelId = (int)Num(row, "id") });
+            s.Send(new FaBaoAttributeResponse { ability = FabaoAbility(s.Player) });
         }
 
         /// <summary>Wears an opened illusion.</summary>
