@@ -414,7 +414,7 @@ namespace GameServer
 
         /// <summary>The battlefield fight (once its map is loaded): it lasts the battle's exist_time; then each side scores by its
         /// power (the player a tenth of its own, the robots theirs), the player's task counts the score (condition 36) or the
-        /// robots beaten (37, those weaker than it), a task done gives its award, and the standings (best score first) show for the result time
+        /// robots beaten (37, those weaker than it), a task done gives its award, and the standings (the robots and the fight's players, best score first) show for the result time
         /// before the way back.</summary>
         void LifeFight(Session s)
         {
@@ -428,8 +428,10 @@ namespace GameServer
                 p.DestinyAllScore += gained;
                 var res = new DestinyBattleRankingResponse { type = 0, firstAward = true };
                 var robots = Arena().Where(f => f.Player == null && BattleRobots.Contains(f.Name)).ToList();
+                // The players of this fight (those on its map in the battle), each with the score its power gives.
+                var players = OnMap(p.MapId).Select(o => o.Player).Where(o => o.BattleId == LifeBattle && o != p).Append(p);
                 res.destinyPlayerInfo.AddRange(robots.Select(r => new DestinyPlayerInfo { name = r.Name, killIntegral = r.Power / 10, member_level = r.Level, member_fight = r.Power })
-                    .Append(new DestinyPlayerInfo { name = p.Name, killIntegral = gained, member_level = p.Level, member_fight = p.Power }).OrderByDescending(i => i.killIntegral));
+                    .Concat(players.Select(o => new DestinyPlayerInfo { name = o.Name, killIntegral = o.Power / 10, member_level = o.Level, member_fight = o.Power })).OrderByDescending(i => i.killIntegral));
                 ConditionInfo task = p.BattleTask;
                 if (task != null && task.state != 2)
                 {
