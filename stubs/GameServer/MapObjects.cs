@@ -10,11 +10,12 @@ using ProtoMessage;
 
 namespace GameServer
 {
-    /// <summary>A monster, NPC or gather node on a map; type is the client's CharacterType.</summary>
+    /// <summary>A monster, NPC or gather node on a map (in an instance's copy of it: Copy, 0 on a shared map); type is the
+    /// client's CharacterType.</summary>
     public class MapThing
     {
         public long Id;
-        public int Type, ModelId, MapId, Hp, MaxHp, Level;
+        public int Type, ModelId, MapId, Copy, Hp, MaxHp, Level;
         public float X, Y, Z;
         public bool Dead { get { return Type == 2 && Hp <= 0; } }
     }
@@ -31,16 +32,16 @@ namespace GameServer
     public partial class World
     {
         const int TypeMonster = 2, TypeNpc = 3, TypeCollect = 4;
-        readonly Dictionary<int, List<MapThing>> m_maps = new Dictionary<int, List<MapThing>>();
+        readonly Dictionary<(int, int), List<MapThing>> m_maps = new Dictionary<(int, int), List<MapThing>>();
         long m_nextThing = 800000000;
 
-        /// <summary>The objects of a map, placed on first use from its config rows: each row's id (a MonsterDef,
-        /// NpcDef or CollectDef id), position and number.</summary>
-        public List<MapThing> MapThings(int mapId)
+        /// <summary>The objects of a map (or of an instance's copy of it), placed on first use from its config rows: each
+        /// row's id (a MonsterDef, NpcDef or CollectDef id), position and number.</summary>
+        public List<MapThing> MapThings(int mapId, int copy = 0)
         {
             List<MapThing> list;
-            if (m_maps.TryGetValue(mapId, out list)) return list;
-            list = m_maps[mapId] = new List<MapThing>();
+            if (m_maps.TryGetValue((mapId, copy), out list)) return list;
+            list = m_maps[(mapId, copy)] = new List<MapThing>();
             XmlDocument doc = MapConfig(mapId);
             if (doc == null) return list;
             var types = new Dictionary<string, int> { { "monsterdef", TypeMonster }, { "npcdef", TypeNpc }, { "collectdef", TypeCollect } };
@@ -59,7 +60,7 @@ namespace GameServer
                     {
                         // The map's "y" is the ground's second axis and "z" the height, as the client reads them;
                         // several of one row stand a step apart.
-                        var t = new MapThing { Id = ++m_nextThing, Type = type, ModelId = (int)Value(row, "id"), MapId = mapId, Level = 1,
+                        var t = new MapThing { Id = ++m_nextThing, Type = type, ModelId = (int)Value(row, "id"), MapId = mapId, Copy = copy, Level = 1,
                             X = Value(row, "position/x") + i, Y = Value(row, "position/z"), Z = Value(row, "position/y") };
                         MonsterStats(t);
                         list.Add(t);
@@ -113,12 +114,13 @@ namespace GameServer
 
         MapThing Thing(Session s, long id)
         {
-            return MapThings(s.Player.MapId).FirstOrDefault(t => t.Id == id);
+            return MapThings(s.Player.MapId, s.Player.Copy).FirstOrDefault(t => t.Id == id);
         }
 
-        IEnumerable<Session> OnMap(int mapId)
+        /// <summary>The players on a map, or in an instance's copy of it.</summary>
+        IEnumerable<Session> OnMap(int mapId, int copy = 0)
         {
-            return m_sessions.Where(o => o.Player != null && o.Player.InMap && o.Player.MapId == mapId);
+            return m_sessions.Where(o => o.Player != null && o.Player.InMap && o.Player.MapId == mapId && o.Player.Copy == copy);
         }
 
         /// <summary>The player learns the objects of the map it entered; monsters killed before stand again.</summary>
@@ -126,7 +128,7 @@ namespace GameServer
         {
             if (s.Player.Hp < 0) s.Player.Hp = s.Player.MaxHp;
             var res = new MapObjectEnterMapResponse();
-            foreach (MapThing t in MapThings(s.Player.MapId))
+            foreach (MapThing t in MapThings(s.Player.MapId, s.Player.Copy))
             {
                 if (t.Dead) t.Hp = t.MaxHp;
                 res.mapObjects.Add(MapObjectOf(t));
@@ -154,7 +156,7 @@ namespace GameServer
             bool ok = def != null && !p.Dead;
             var res = new ResUseSkillMessage { CasterID = p.Id, SkillID = r.skillID, targetID = r.targetID, dircetionY = r.dircetionY,
                 destination = r.destination, fire = r.fire, isUseSucceed = ok ? 1 : 2 };
-            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+            foreach (Session o in OnMap(p.MapId, p.Copy)) o.Send(res);
             if (!ok) return;
             if (r.destination != null && (r.destination.x != 0 || r.destination.z != 0)) { p.X = r.destination.x; p.Y = r.destination.y; p.Z = r.destination.z; }
             // The skill's cooldown (SkillDef cd, ms) starts now; the client's bar counts it down.
@@ -195,7 +197,7 @@ namespace GameServer
                 else strikes.Add(t);
             }
             if (res.hurtResult.Count == 0) return;
-            foreach (Session o in OnMap(p.MapId))
+            foreach (Session o in OnMap(p.MapId, p.Copy))
             {
                 o.Send(res);
                 foreach (HurtResultInfo h in res.hurtResult)
@@ -228,7 +230,7 @@ namespace GameServer
             SendStateFlag(s);
             // On a fight map everyone there learns who struck down whom (the kill notices, ui_pvp_poptips).
             if (killer.BattleId != 0)
-                foreach (Session o in OnMap(s.Player.MapId))
+                foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy))
                     o.Send(new BattleBeatResponse { killPlayerId = killer.Id, killPlayerName = killer.Name, killPlayerJob = killer.Job, killPlayerSex = killer.Sex,
                         killedPlayerId = s.Player.Id, killedPlayerName = s.Player.Name, killedPlayerJob = s.Player.Job, killedPlayerSex = s.Player.Sex });
             killer.Kills.Add(s.Player.Id);
@@ -246,14 +248,14 @@ namespace GameServer
         {
             var res = new ResPersonDieMessage { skillID = skillId };
             res.dieInfo.AddRange(dead);
-            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) o.Send(res);
             foreach (PersonDieInfo d in dead)
             {
                 MapThing t = Thing(s, d.id);
                 if (t == null) continue;
                 // The dead monster's DIE state to the map, as a player's (SendStateFlag): the client's AIs read it (isDead).
                 var dieState = StateFlag(t.Id, true);
-                foreach (Session o in OnMap(s.Player.MapId)) o.Send(dieState);
+                foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) o.Send(dieState);
                 Drop(s, t);
                 TaskProgress(s, Task_Detai_Type.PLAYER_KILL_MONSTER, t.ModelId);
                 MonsterKilled(s, t);
@@ -282,7 +284,7 @@ namespace GameServer
             hp -= damage;
             var res = new ResCountHurtResultMessage { CasterID = t.Id, skillID = skill };
             res.hurtResult.Add(new HurtResultInfo { TargetID = targetId, hurtResult = { new HurtResult { hurtType = 1, hurtValue = damage } } });
-            foreach (Session o in OnMap(s.Player.MapId)) { o.Send(res); o.Send(HpChange(targetId, hp)); }
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) { o.Send(res); o.Send(HpChange(targetId, hp)); }
             return true;
         }
 
@@ -291,7 +293,7 @@ namespace GameServer
         {
             Player p = s.Player;
             var res = StateFlag(p.Id, p.Dead);
-            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+            foreach (Session o in OnMap(p.MapId, p.Copy)) o.Send(res);
         }
 
         static ResPersonAttributeChangeMessage StateFlag(long id, bool dead)
@@ -321,7 +323,7 @@ namespace GameServer
                 m_loot[id] = loot;
                 res.itemList.Add(new DropItem { id = id, defineId = loot.GoodsId, pickType = (int)DropPickType.Normal, pos = new Vector3 { x = t.X, y = t.Y, z = t.Z } });
             }
-            foreach (Session o in OnMap(t.MapId)) o.Send(res);
+            foreach (Session o in OnMap(t.MapId, t.Copy)) o.Send(res);
         }
 
         /// <summary>The owner picks drops up: they go to its bag and off the ground for everyone on the map.</summary>
@@ -337,7 +339,7 @@ namespace GameServer
                 Give(s, loot.GoodsId, loot.Count, Goods_Channel.Monster_Drop);
                 res.itemId.Add(pick.itemId);
             }
-            if (res.itemId.Count > 0) foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+            if (res.itemId.Count > 0) foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) o.Send(res);
         }
     }
 }

@@ -100,7 +100,7 @@ namespace GameServer
             Bot b = BotOf(s, r.robotId);
             if (b == null || r.absInfos == null || r.absInfos.position == null) return;
             b.X = r.absInfos.position.x; b.Y = r.absInfos.position.y; b.Z = r.absInfos.position.z;
-            foreach (Session o in OnMap(s.Player.MapId).Where(o => o != s)) o.Send(new MapObjectSyncResponse { id = b.Id, absInfos = r.absInfos });
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy).Where(o => o != s)) o.Send(new MapObjectSyncResponse { id = b.Id, absInfos = r.absInfos });
         }
 
         /// <summary>A bot's skill (MercenaryAutoAI.SendUseSkillMessage): everyone on the map sees it cast.</summary>
@@ -111,7 +111,7 @@ namespace GameServer
             bool ok = Tables.Row("SkillDef", r.skillID * 100L + 1) != null && !b.Dead;
             var res = new ResUseSkillMessage { CasterID = b.Id, SkillID = r.skillID, targetID = r.targetID, dircetionY = r.dircetionY,
                 destination = r.destination, fire = r.fire, isUseSucceed = ok ? 1 : 2 };
-            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) o.Send(res);
         }
 
         /// <summary>A bot's hit (MercenaryAutoAI.SendSkillDamageMessage): as a player's (MapObjects.CountHurt), the monster loses the
@@ -134,7 +134,7 @@ namespace GameServer
                 else strikes.Add(t);
             }
             if (res.hurtResult.Count == 0) return;
-            foreach (Session o in OnMap(s.Player.MapId))
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy))
             {
                 o.Send(res);
                 foreach (HurtResultInfo h in res.hurtResult) o.Send(HpChange(h.TargetID, Thing(s, h.TargetID).Hp));

@@ -142,7 +142,7 @@ namespace GameServer
             Player p = s.Player;
             if (Tables.Row("MapinstanceDef", p.Instance)?["type"] != "16") return false;
             if (p.QianKunLianLayer < 0) return true;
-            var monsters = MapThings(p.MapId).Where(m => m.Type == TypeMonster).ToList();
+            var monsters = MapThings(p.MapId, p.Copy).Where(m => m.Type == TypeMonster).ToList();
             if (monsters.Any(m => !m.Dead) || Tables.Row("Mapinstance_layerDef", p.Instance * 1000L + p.QianKunLianLayer + 1) == null) return false;
             var wave = new MapObjectEnterMapResponse();
             foreach (MapThing m in monsters)
@@ -150,8 +150,8 @@ namespace GameServer
                 m.Hp = m.MaxHp;
                 wave.mapObjects.Add(MapObjectOf(m));
             }
-            foreach (Session o in OnMap(p.MapId)) o.Send(wave);
-            s.Send(Navigation(p.MapId, false));
+            foreach (Session o in OnMap(p.MapId, p.Copy)) o.Send(wave);
+            s.Send(Navigation(p.MapId, p.Copy, false));
             QianKunLianWave(s, p.QianKunLianLayer + 1);
             return true;
         }
@@ -174,7 +174,7 @@ namespace GameServer
                 lock (this)
                 {
                     if (!m_sessions.Contains(s) || p.Instance != id || p.InstanceEntered != entered || p.QianKunLianLayer != layer) return;
-                    if (!MapThings(p.MapId).Any(m => m.Type == TypeMonster && !m.Dead)) return;
+                    if (!MapThings(p.MapId, p.Copy).Any(m => m.Type == TypeMonster && !m.Dead)) return;
                     p.QianKunLianLayer = -1;
                     FinishInstance(s, false);
                 }

@@ -37,7 +37,7 @@ namespace GameServer
             if (Tables.Row("GlobalDef", 40)["value"].Split(';').Any(pair => pair.Split(',').Length == 3 && pair.Split(',')[1] == modelId.ToString()))
             {
                 p.Hp = p.MaxHp;
-                foreach (Session o in OnMap(p.MapId)) o.Send(HpChange(p.Id, p.Hp));
+                foreach (Session o in OnMap(p.MapId, p.Copy)) o.Send(HpChange(p.Id, p.Hp));
             }
             var goods = Tables.Row("GoodsDef", modelId);
             if (goods != null && goods["type"] == ((int)Item_MainType.TREASURE).ToString()) ShowTreasure(s, Int(goods["value"]));
@@ -165,24 +165,15 @@ namespace GameServer
             if (s.Player.Tasks.TryGetValue(((ReqTaskFinshMessage)req).taskModelID, out record) && record.state == (int)Task_State.Completed) HandIn(s, record);
         }
 
-        /// <summary>The task's reward (exp, and the goods of its "career,goods,count,bind;..." cells for the player's career)
-        /// is given, the task is gone, and the next of its chain is held, under way.</summary>
+        /// <summary>The task is gone and the next of its chain is held, under way; then the task's reward (exp, and the goods of
+        /// its "career,goods,count,bind;..." cells for the player's career) is given, so a level it brings finds the task list
+        /// already changed (the client's level-up rebuilds the task list and restarts the current task).</summary>
         void HandIn(Session s, TaskRecord record)
         {
             Player p = s.Player;
             var def = Tables.Row("TaskDef", record.modelID);
             p.Tasks.Remove(record.modelID);
             p.TasksDone.Add(record.modelID);
-            long exp = long.Parse(def["exp"]);
-            if (exp != 0)
-            {
-                GiveExp(s, exp);
-            }
-            foreach (string cell in def["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] c = cell.Split(',');
-                if (c[0] == "0" || c[0] == p.Job.ToString()) Give(s, int.Parse(c[1]), long.Parse(c[2]), Goods_Channel.Task_Main);
-            }
             s.Send(new ResTaskOverMessage { taskModelID = record.modelID });
             var change = new ResTaskChangeMessage { delTaskIDs = record.modelID };
             int next = int.Parse(def["nextID"]);
@@ -193,6 +184,16 @@ namespace GameServer
                 change.addTaskInfos.Add(added);
             }
             s.Send(change);
+            long exp = long.Parse(def["exp"]);
+            if (exp != 0)
+            {
+                GiveExp(s, exp);
+            }
+            foreach (string cell in def["reward"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] c = cell.Split(',');
+                if (c[0] == "0" || c[0] == p.Job.ToString()) Give(s, int.Parse(c[1]), long.Parse(c[2]), Goods_Channel.Task_Main);
+            }
         }
 
         /// <summary>Progress of the tasks under way whose condition is this deed (Task_Detai_Type) on this target (a monster
@@ -221,7 +222,7 @@ namespace GameServer
             Player p = s.Player;
             if (abs == null || abs.position == null || !p.InMap) return;
             p.X = abs.position.x; p.Y = abs.position.y; p.Z = abs.position.z;
-            foreach (Session o in OnMap(p.MapId).Where(o => o != s)) o.Send(new MapObjectSyncResponse { id = p.Id, absInfos = abs });
+            foreach (Session o in OnMap(p.MapId, p.Copy).Where(o => o != s)) o.Send(new MapObjectSyncResponse { id = p.Id, absInfos = abs });
         }
 
         /// <summary>The player's action state (job 34: riding, flying, gathering ...): everyone on its map learns it.</summary>
@@ -229,7 +230,7 @@ namespace GameServer
         void ActionStatus(Session s, object req)
         {
             var res = new ResPersonAttributeChangeMessage { personId = s.Player.Id, ability = { new AttributeChanged { type = (int)Property_Type.ActionState, value1 = ((ActionStatusRequest)req).actionStatus } } };
-            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) o.Send(res);
         }
 
         /// <summary>The lines of every map in this stand-in, all open.</summary>
@@ -241,12 +242,13 @@ namespace GameServer
         }
 
         /// <summary>Travel (job 35): the player leaves its map (the others there see it go) and is told the map, spot and line
-        /// to load; it is back on a map once it reports the map loaded.</summary>
-        void MoveToMap(Session s, int mapId, Vector3 pos, int line)
+        /// to load (copy: the instance's copy of the map it enters, 0 for a shared map); it is back on a map once it reports
+        /// the map loaded.</summary>
+        void MoveToMap(Session s, int mapId, Vector3 pos, int line, int copy = 0)
         {
             Player p = s.Player;
             LeaveMap(s);
-            p.MapId = mapId; p.X = pos.x; p.Y = pos.y; p.Z = pos.z; p.Line = line;
+            p.MapId = mapId; p.Copy = copy; p.X = pos.x; p.Y = pos.y; p.Z = pos.z; p.Line = line;
             var res = new EnterMapResponse { mapModelID = mapId, position = pos, line = line };
             res.lines.AddRange(LineList());
             s.Send(res);
@@ -302,7 +304,7 @@ namespace GameServer
             int line = ((ChangeLineRequest)req).line;
             if (!Lines.Contains(line)) return;
             Player p = s.Player;
-            MoveToMap(s, p.MapId, new Vector3 { x = p.X, y = p.Y, z = p.Z }, line);
+            MoveToMap(s, p.MapId, new Vector3 { x = p.X, y = p.Y, z = p.Z }, line, p.Copy);
         }
 
         /// <summary>Gathering a node begins (job 37): nothing to answer until it is done.</summary>
@@ -425,7 +427,7 @@ namespace GameServer
         {
             s.Player.PkMode = (int)((ReqCutPkStateMessage)req).pktype;
             var res = new ResPersonAttributeChangeMessage { personId = s.Player.Id, ability = { new AttributeChanged { type = (int)Property_Type.PkState, value1 = s.Player.PkMode } } };
-            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) o.Send(res);
         }
 
         /// <summary>Revive (job 34): back to full hit points where the player fell; with a revive item (type 3, the goods
@@ -438,7 +440,7 @@ namespace GameServer
             if (((ReqPlayerReliveMessage)req).type == 3 && !Take(s, int.Parse(Tables.Row("GlobalDef", 53)["value"].Split(',')[0]), 1)) return;
             p.Hp = p.MaxHp;
             p.Revives++;
-            foreach (Session o in OnMap(p.MapId))
+            foreach (Session o in OnMap(p.MapId, p.Copy))
             {
                 o.Send(new ResPlayerReliveMessage { reliveInfo = new ReliveInfo { targetID = p.Id, hp = p.Hp, alreadySesurrectionCount = p.Revives } });
                 o.Send(HpChange(p.Id, p.Hp));

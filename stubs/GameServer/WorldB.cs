@@ -18,8 +18,8 @@ namespace GameServer
         /// <summary>The player's record of each instance (MapinstanceDef id): challenges used, layer and stars reached,
         /// unlocked once cleared.</summary>
         public readonly Dictionary<int, InstanceRecord> InstanceRecords = new Dictionary<int, InstanceRecord>();
-        /// <summary>The instance the player is in (0: none), and the map and spot it came from.</summary>
-        public int Instance, ReturnMap;
+        /// <summary>The instance the player is in (0: none), its copy of the instance's map, and the map and spot it came from.</summary>
+        public int Instance, Copy, ReturnMap;
         public Vector3 ReturnSpot;
         /// <summary>The sky tower's rank award claimed (job 41), and the LianXianLu awards claimed ("type,config id").</summary>
         public bool BabelAwardClaimed;
@@ -43,8 +43,8 @@ namespace GameServer
             var boss = Tables.Rows("World_bossDef").FirstOrDefault(r => Int(r["boss_id"]) == t.ModelId && Int(r["id"]) == t.MapId);
             if (boss != null) WorldBossKilled(s, t, boss);
             if (p.Instance == 0 || QianKunLianKill(s)) return;
-            s.Send(Navigation(p.MapId, false));
-            if (MapThings(p.MapId).Where(m => m.Type == TypeMonster).All(m => m.Dead)
+            s.Send(Navigation(p.MapId, p.Copy, false));
+            if (MapThings(p.MapId, p.Copy).Where(m => m.Type == TypeMonster).All(m => m.Dead)
                 && (p.InstanceEvents.Count == 0 || TriggerEvents(p.MapId).Where(e => Value(e, "type") == 2).All(e => p.InstanceEvents.Contains((int)Value(e, "id")))))
                 foreach (Session o in InstanceMates(s)) FinishInstance(o, true);
         }
@@ -53,7 +53,7 @@ namespace GameServer
         /// whose trigger list TriggerManager.OnTriggers splits into the captain's and the members' part).</summary>
         List<Session> InstanceMates(Session s)
         {
-            return OnMap(s.Player.MapId).Where(o => o == s || s.Player.Team != null && o.Player.Team == s.Player.Team && o.Player.Instance == s.Player.Instance).ToList();
+            return OnMap(s.Player.MapId, s.Player.Copy).Where(o => o == s || s.Player.Team != null && o.Player.Team == s.Player.Team && o.Player.Instance == s.Player.Instance).ToList();
         }
 
         /// <summary>The trigger events of a map (its config's triggereventdef rows, which TriggerManager reads too).</summary>
@@ -87,28 +87,28 @@ namespace GameServer
             Player p = s.Player;
             XmlNode e = TriggerEvents(p.MapId).FirstOrDefault(n => (int)Value(n, "id") == r.evenId);
             if (p.Instance == 0 || e == null || r.type < TypeMonster || r.type > TypeCollect || p.InstanceEvents.Contains(r.evenId) && p.EventSpawns.Any(t => t.ModelId == r.modelID)) return;
-            var thing = new MapThing { Id = ++m_nextThing, Type = r.type, ModelId = r.modelID, MapId = p.MapId, Level = 1,
+            var thing = new MapThing { Id = ++m_nextThing, Type = r.type, ModelId = r.modelID, MapId = p.MapId, Copy = p.Copy, Level = 1,
                 X = Value(e, "position/x"), Y = Value(e, "position/z"), Z = Value(e, "position/y"), MaxHp = 1, Hp = 1 };
             MonsterStats(thing);
-            MapThings(p.MapId).Add(thing);
+            MapThings(p.MapId, p.Copy).Add(thing);
             var res = new MapObjectEnterMapResponse();
             res.mapObjects.Add(MapObjectOf(thing));
-            foreach (Session o in OnMap(p.MapId)) o.Send(res);
+            foreach (Session o in OnMap(p.MapId, p.Copy)) o.Send(res);
             foreach (Session o in InstanceMates(s))
             {
                 if (!o.Player.InstanceEvents.Contains(r.evenId)) o.Player.InstanceEvents.Add(r.evenId);
                 o.Player.EventSpawns.Add(thing);
-                o.Send(Navigation(p.MapId, false));
+                o.Send(Navigation(p.MapId, p.Copy, false));
                 o.Send(new MapInstanceRefreshResponse { evenId = r.evenId });
             }
         }
 
         /// <summary>An instance's goals (jobs 40-43): each monster of its map, how many of them are dead (state 1 under way,
         /// 2 done); on entry all of them stand again.</summary>
-        MapInstanceNavigationResponse Navigation(int map, bool entry)
+        MapInstanceNavigationResponse Navigation(int map, int copy, bool entry)
         {
             var res = new MapInstanceNavigationResponse();
-            foreach (var g in MapThings(map).Where(m => m.Type == TypeMonster).GroupBy(m => m.ModelId))
+            foreach (var g in MapThings(map, copy).Where(m => m.Type == TypeMonster).GroupBy(m => m.ModelId))
             {
                 int dead = entry ? 0 : g.Count(m => m.Dead);
                 res.progress.Add(new ConditionInfo { key = g.Key, value = g.Count(), curValue = dead, state = dead == g.Count() ? 2 : 1 });
@@ -194,6 +194,9 @@ namespace GameServer
             foreach (Player m in t.Members) SessionOf(m.Id)?.Send(new EnterMapInstanceCancelResponse());
         }
 
+        /// <summary>The number of the last copy of an instance's map made.</summary>
+        int m_copies;
+
         void EnterInstanceNow(Session s, int id)
         {
             var def = Tables.Row("MapinstanceDef", id);
@@ -205,15 +208,20 @@ namespace GameServer
             record.count++;
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             p.InstanceEntered = now;
-            foreach (MapThing t in p.EventSpawns) MapThings(t.MapId).Remove(t);
+            foreach (MapThing t in p.EventSpawns) MapThings(t.MapId, t.Copy).Remove(t);
             p.EventSpawns.Clear();
             p.InstanceEvents.Clear();
             s.Send(new EnterMapInstanceResponse { mapInstanceInfo = new MapInstanceInfo { modelID = id, startTime = now, endTime = now + Int(def["exist_time"]),
                 layer = record.layer, count = record.count, state = 1 } });
             int map = Int(def["map_id"]);
+            // The instance's map is a copy of its own (its objects and their news), shared by the team's members in the same
+            // instance, a guild's members in its guild arena (type 6) and everyone in the TianMo rift (type 17).
+            Session mate = m_sessions.FirstOrDefault(o => o != s && o.Player != null && o.Player.Copy != 0 && o.Player.Instance == id
+                && (def["type"] == "17" || (def["type"] == "6" ? o.Player.Guild == p.Guild : p.Team != null && o.Player.Team == p.Team)));
+            int copy = mate != null ? mate.Player.Copy : ++m_copies;
             p.MapDamage.Remove(map);
-            s.Send(Navigation(map, true));
-            MoveToMap(s, map, PortalBorn(map, 0), 1);
+            s.Send(Navigation(map, copy, true));
+            MoveToMap(s, map, PortalBorn(map, 0), 1, copy);
             QianKunLianEntered(s, id);
         }
 
@@ -253,7 +261,7 @@ namespace GameServer
             Player p = s.Player;
             var tower = Tables.Rows("MapinstanceDef").FirstOrDefault(r => r["type"] == "12");
             s.Send(new BabelBaseInfoResponse { layer = tower == null ? 0 : Record(p, Int(tower["id"])).layer,
-                remainMonsterCount = p.Instance == 0 ? 0 : MapThings(p.MapId).Count(m => m.Type == TypeMonster && !m.Dead) });
+                remainMonsterCount = p.Instance == 0 ? 0 : MapThings(p.MapId, p.Copy).Count(m => m.Type == TypeMonster && !m.Dead) });
         }
 
         /// <summary>The floors the player has cleared in the sky tower (job 41).</summary>
@@ -411,7 +419,7 @@ namespace GameServer
         void WorldBossKilled(Session s, MapThing t, Dictionary<string, string> boss)
         {
             m_worldBossKillers[Int(boss["id"])] = new WorldBossKiller { killPlayerName = s.Player.Name, line = s.Player.Line };
-            foreach (Session o in OnMap(t.MapId).Where(o => o.Player.MapDamage.GetValueOrDefault(t.MapId) > 0).ToList())
+            foreach (Session o in OnMap(t.MapId, t.Copy).Where(o => o.Player.MapDamage.GetValueOrDefault(t.MapId) > 0).ToList())
             {
                 GiveCareer(o, boss["participation_award"], Goods_Channel.Activity_World_Boss);
                 o.Player.MapDamage.Remove(t.MapId);
@@ -422,7 +430,7 @@ namespace GameServer
         List<ZhengTaoTianMoHurtRankInfo> TianMoRank(Session s)
         {
             int map = s.Player.MapId;
-            return OnMap(map).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
+            return OnMap(map, s.Player.Copy).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
                 .Select(o => new ZhengTaoTianMoHurtRankInfo { playerId = o.Id, playerName = o.Name, level = o.Level, fight = o.Power, demage = o.MapDamage.GetValueOrDefault(map) }).ToList();
         }
 
@@ -446,7 +454,7 @@ namespace GameServer
                 Session o = m_sessions.FirstOrDefault(x => x.Player != null && x.Player.Id == res.rank[i].playerId);
                 if (award != null && o != null) GiveCareer(o, award["award"], Goods_Channel.ChannelNone);
             }
-            foreach (Session o in OnMap(s.Player.MapId)) o.Send(res);
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy)) o.Send(res);
         }
 
         /// <summary>The guild boss of a guild level 1 (GuildbossDef row 1 names it), the one this stand-in offers.</summary>
@@ -542,7 +550,7 @@ namespace GameServer
         {
             var res = new MapInstanceDamageRecordResponse();
             int map = s.Player.MapId;
-            res.damageRecords.AddRange(OnMap(map).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
+            res.damageRecords.AddRange(OnMap(map, s.Player.Copy).Select(o => o.Player).OrderByDescending(o => o.MapDamage.GetValueOrDefault(map))
                 .Select(o => new DamageRecord { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = o.MapDamage.GetValueOrDefault(map) }));
             s.Send(res);
         }
