@@ -716,6 +716,9 @@ namespace UI
 					// order, selecting the first talent shown.
 					if (_skillTalentItem == null)
 						uiTalentItems[i].toggle.isOn = true;
+					// A new list (a reset) brings new items: the selected node's side shows its own.
+					else if (_skillTalentItem.def.m_panel_index == i + 1)
+						UpdateSkillTalentRight(tempItem);
 				}
 				else
 				{
