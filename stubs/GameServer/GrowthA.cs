@@ -588,7 +588,7 @@ namespace GameServer
             return yuan["type"] == "2" || (yuan["type"] == "1" && yuan["element_type"] == element.ToString() && yuan["hole_type"] == pos.ToString());
         }
 
-        /// <summary>A yuan of the pack gives its exp to the hole it fits.</summary>
+        /// <summary>A yuan of the pack gives its exp to the hole it fits (another hole is refused).</summary>
         [Answers(MID.XiuYuanInjectionReq)]
         void YuanInjection(Session s, object req)
         {
@@ -597,7 +597,7 @@ namespace GameServer
             int element = (int)r.type;
             LingYuan stack = p.YuanPack.FirstOrDefault(y => y.id == r.id);
             var row = stack == null ? null : Tables.Row("YuanDef", stack.modelId);
-            if (row == null || r.pos < 1 || r.pos > 6 || !p.YuanHoles.ContainsKey(element) || !Fits(row, element, r.pos)) return;
+            if (row == null || r.pos < 1 || r.pos > 6 || !p.YuanHoles.ContainsKey(element) || !Fits(row, element, r.pos)) { Error(s, ErrorGrowthRefused); return; }
             p.YuanHoles[element][r.pos - 1] += int.Parse(row["exp"]);
             UseYuan(s, stack, 1);
             s.Send(new XiuYuanInjectionResponse { lingYuanHole = YuanHole(p, element, r.pos), lingYuanMelt = p.YuanMelt, lingYuanLevel = YuanLevel(p, element) });
