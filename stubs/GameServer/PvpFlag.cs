@@ -2,7 +2,7 @@
 // gather node there (CollectDef type 7; its side is told by its mesh name, as BattleManager.CheckFlagIsCurTeamByName reads
 // it). One who gathers the enemy's flag carries it (FlagStatusResponse Flag_Picked, to those on the map); brought to his
 // own flag stand inside his own area (the client's TriggerFlag sends FlagStatusReq Suceess_Back) it counts for his side:
-// he scores for it, the flag stands again and both sides' flags home are pushed. The fight ends when a side has three
+// he scores for it, the flag stands again and the side's flags home are pushed to each player of it. The fight ends when a side has three
 // flags home (the HUD's "n/3") or when its time is up: the side with more flags home wins; where both have as many (no
 // flag taken), the side with more power, as before. The other side is this server's robots: they stand and take no flag.
 // A player there struck down by another (MapObjects' hurt, out of peace mode) counts for the striker's kill score, and
@@ -79,8 +79,9 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>A flag brought to a stand: counted when the player carries the enemy's flag to his own side's stand; the
-        /// flag stands again, the flags home of both sides and the player's score are sent, and three flags home end the fight.</summary>
+        /// <summary>A flag brought to a stand: counted when the player carries the enemy's flag to his own side's stand, for
+        /// every player of his side in the fight; the flag stands again, the side's flags home go to each of them and the
+        /// player's score to him, and three flags home end the fight for them all.</summary>
         [Answers(MID.FlagStatusReq)]
         void FlagStatusAnswer(Session s, object req)
         {
@@ -88,13 +89,13 @@ namespace GameServer
             Player p = s.Player;
             if (p.BattleId != FlagBattle || p.FlagCarried == 0 || r.status != FlagBack || r.teamSide != FlagPlayerSide) return;
             p.FlagCarried = 0;
-            p.FlagsHome++;
             p.FlagRob += FlagRobScore;
             FlagStatus(p, p.Id, FlagBack);
             FlagStatus(p, 0, FlagAtStand);
-            s.Send(new FlagBattleTeamInfoResponse { aFlagCount = p.FlagsHome });
+            var side = OnMap(p.MapId).Where(o => o.Player.BattleId == FlagBattle).ToList();
+            foreach (Session o in side) o.Send(new FlagBattleTeamInfoResponse { aFlagCount = ++o.Player.FlagsHome });
             FlagSingle(s, null);
-            if (p.FlagsHome >= FlagsToWin) FlagEnd(s);
+            if (p.FlagsHome >= FlagsToWin) foreach (Session o in side) FlagEnd(o);
         }
 
         /// <summary>The player's own score in the fight (the battle HUD asks every 3 s): flags brought home and players struck
