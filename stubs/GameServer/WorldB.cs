@@ -596,7 +596,8 @@ namespace GameServer
             s.Send(res);
         }
 
-        /// <summary>Grants the cells "career,goods,count;..." of the player's career (0: every career); the bag items given.</summary>
+        /// <summary>Grants the cells "career,goods,count;..." of the player's career (0: every career); what was given (a bag
+        /// item, or a currency's id and count).</summary>
         List<ItemAttribute> GiveCareer(Session s, string cells, Goods_Channel channel)
         {
             var given = new List<ItemAttribute>();
@@ -605,7 +606,7 @@ namespace GameServer
                 string[] c = cell.Split(',');
                 if (c.Length < 3 || (c[0] != "0" && c[0] != s.Player.Job.ToString())) continue;
                 ItemAttribute item = Give(s, int.Parse(c[1]), long.Parse(c[2]), channel);
-                if (item != null) given.Add(item);
+                given.Add(item ?? new ItemAttribute { modelId = int.Parse(c[1]), count = int.Parse(c[2]) });
             }
             return given;
         }
