@@ -343,13 +343,19 @@ namespace GameServer
         }
 
 
+        /// <summary>The LifeskillsDef row of a skill's type at its current level (null: no skill, no row).</summary>
+        static Dictionary<string, string> LifeSkillRow(Lifeskills skill)
+        {
+            return skill == null ? null : Tables.Rows("LifeskillsDef").FirstOrDefault(r => Cell(r, "type") == skill.type && Cell(r, "level") == skill.level);
+        }
+
         /// <summary>The skill's next level, for the cost its LifeskillsDef row (type and current level) names.</summary>
         [Answers(MID.LifeskillsUpReq)]
         void LifeSkillUp(Session s, object req)
         {
             if (s.Player == null) { Error(s, ErrorNoSuchPlayer); return; }
             Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(((LifeskillsUpRequest)req).type);
-            var row = skill == null ? null : Tables.Rows("LifeskillsDef").FirstOrDefault(r => Cell(r, "type") == skill.type && Cell(r, "level") == skill.level);
+            var row = LifeSkillRow(skill);
             if (row == null || Cell(row, "next_id") == 0) { Error(s, ErrorNotFound); return; }
             if (!TakeAll(s, row["consume"])) { Error(s, ErrorNotEnough); return; }
             skill.level++;
@@ -372,7 +378,7 @@ namespace GameServer
             // The craft raises the recipe's skill experience (no row names how much: a gather's CollectDef exp, 10),
             // up to its level's LifeskillsDef expMax; the page redraws from the list (SecondaryExp).
             Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(Cell(row, "type"));
-            var level = skill == null ? null : Tables.Rows("LifeskillsDef").FirstOrDefault(l => Cell(l, "type") == skill.type && Cell(l, "level") == skill.level);
+            var level = LifeSkillRow(skill);
             if (level == null) return;
             skill.experience = Math.Min(skill.experience + CraftExp, Cell(level, "expMax"));
             SendLifeSkills(s);

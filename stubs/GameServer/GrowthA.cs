@@ -52,8 +52,14 @@ namespace GameServer
         {
             var realm = RealmsBroken.Select(id => Tables.Row("BoundaryDef", id)).OrderBy(r => int.Parse(r["level"])).LastOrDefault();
             var attrs = (XiuZhenLines ?? new Dictionary<int, int>()).Keys.Select(id => Tables.Row("XiuzhenDef", id)["attr"]);
-            return attrs.Concat(realm == null ? new string[0] : new[] { realm["attr"] }).SelectMany(a => a.Split(','))
-                .Select(a => a.Split('_')).Select(a => Tuple.Create((AttributeType)int.Parse(a[0]), int.Parse(a[1])));
+            return attrs.Concat(realm == null ? new string[0] : new[] { realm["attr"] }).SelectMany(Attributes);
+        }
+
+        /// <summary>The attributes of a table cell "type_value,...", type and value.</summary>
+        public static IEnumerable<Tuple<AttributeType, int>> Attributes(string cell)
+        {
+            return (cell ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.Split('_'))
+                .Select(a => Tuple.Create((AttributeType)int.Parse(a[0]), int.Parse(a[1])));
         }
     }
 

@@ -98,13 +98,12 @@ namespace GameServer
         /// times the level, raised by the star's star_ability_percent (hundredths of a percent); sent again on each change.</summary>
         static FaBaoAbilityAttribute FabaoAbility(Player p)
         {
-            Func<string, IEnumerable<string[]>> pairs = v => (v ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.Split('_'));
-            var percent = pairs(Tables.Row("Fa_bao_starDef", p.FabaoStar)?["star_ability_percent"]).ToDictionary(a => a[0], a => long.Parse(a[1]));
-            var values = new Dictionary<string, long>();
+            var percent = Player.Attributes(Tables.Row("Fa_bao_starDef", p.FabaoStar)?["star_ability_percent"]).ToDictionary(a => a.Item1, a => (long)a.Item2);
+            var values = new Dictionary<AttributeType, long>();
             foreach (int id in p.FabaoOpened)
-                foreach (string[] a in pairs(Tables.Row("Fa_bao_transformDef", id)?["transform_ability"])) values[a[0]] = values.GetValueOrDefault(a[0]) + long.Parse(a[1]);
+                foreach (var a in Player.Attributes(Tables.Row("Fa_bao_transformDef", id)?["transform_ability"])) values[a.Item1] = values.GetValueOrDefault(a.Item1) + a.Item2;
             var ability = new FaBaoAbilityAttribute();
-            ability.attr.AddRange(values.Select(v => new BaseAttribute { basetype = (AttributeType)int.Parse(v.Key),
+            ability.attr.AddRange(values.Select(v => new BaseAttribute { basetype = v.Key,
                 attrValue = (int)(v.Value * p.FabaoLevel.id * (10000 + percent.GetValueOrDefault(v.Key)) / 10000) }));
             return ability;
         }
