@@ -106,9 +106,14 @@ namespace GameServer
             };
             var types = new List<Person_Button_Type>
             {
-                Person_Button_Type.Common_View_Equip, Person_Button_Type.Common_Send_Message, Person_Button_Type.Friend_Add,
-                Person_Button_Type.Team_Join, Person_Button_Type.Deal_Target, Person_Button_Type.Common_Player_Report, Person_Button_Type.Duel_Target,
+                Person_Button_Type.Common_View_Equip, Person_Button_Type.Common_Send_Message,
+                s.Player.IsFriend(p.Id) ? Person_Button_Type.Friend_Delete : Person_Button_Type.Friend_Add,
+                Person_Button_Type.Deal_Target, Person_Button_Type.Common_Player_Report, Person_Button_Type.Duel_Target,
             };
+            // The team actions follow the two players' teams: a player with no team is invited; the captain may
+            // remove a member or hand him the lead.
+            if (p.Team == null) types.Add(Person_Button_Type.Team_Join);
+            else if (p.Team == s.Player.Team && p.Team.Captain == s.Player) types.AddRange(new[] { Person_Button_Type.Team_Ban, Person_Button_Type.Team_Leader_Change });
             if (s.Player.Guild != null && p.Guild == null) types.Add(Person_Button_Type.Guild_Invite);
             if (s.Player.Guild == null && p.Guild != null) types.Add(Person_Button_Type.Guild_Apply);
             res.buttonType.type.AddRange(types);
