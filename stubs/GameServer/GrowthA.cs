@@ -751,7 +751,7 @@ namespace GameServer
         /// <summary>The player's attributes: the first-level ones of its CharactersDef row (career * 1000 + level), the hp
         /// and attack it fights with here (MapObjects), the saved attributes of its worn gear and those of its realm and
         /// cultivation lines; FIGHT is its power
-        /// (Player.Power).</summary>
+        /// (Player.Power). Every other attribute goes as 0, as the client keeps a value until it is sent again.</summary>
         void SendAttributes(Session s)
         {
             Player p = s.Player;
@@ -767,6 +767,7 @@ namespace GameServer
                 values[AttributeType.TILI] = Int(row["tili"]);
             }
             foreach (var a in p.WornAttributes().Concat(p.GrowthAttributes())) values[a.Item1] = values.GetValueOrDefault(a.Item1) + a.Item2;
+            foreach (AttributeType t in Enum.GetValues<AttributeType>()) values.TryAdd(t, 0);
             var res = new ResPlayerAttributeMessage { ability = new PlayerAbilityAttribute() };
             res.ability.attr.AddRange(values.Select(v => new BaseAttribute { basetype = v.Key, attrValue = v.Value }));
             s.Send(res);
