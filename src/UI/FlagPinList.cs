@@ -33,6 +33,10 @@ namespace UI
             flagBStartPos = flagB.GetComponent<RectTransform>().anchoredPosition;
             GameEventManager.instance.AddEvent<FlagStatusResponse>(GameEventEnum.Update_FlagStatus,UpdateFlagStatus);
         }
+        private void OnDestroy()
+        {
+            GameEventManager.instance.RemoveEvent<FlagStatusResponse>(GameEventEnum.Update_FlagStatus, UpdateFlagStatus);
+        }
         /// <summary>
         /// Puts the own side's pin back on its start position only when BattleManager marks that
         /// flag as returned, so a flag still out in the field keeps its pin where it was.

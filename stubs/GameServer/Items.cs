@@ -322,9 +322,9 @@ namespace GameServer
         {
             var compose = (GoodsComposeRequest)req;
             var row = Tables.Row("Goods_composeDef", compose.modelId);
-            if (row == null || compose.num <= 0) return;
+            if (row == null) return;
             string cost = string.Join(";", row["condition_id"].Split(',').GroupBy(id => id).Select(g => g.Key + "," + g.Count() * compose.num));
-            if (!TakeAll(s, cost)) return;
+            if (compose.num <= 0 || !TakeAll(s, cost)) { Error(s, ErrorGrowthCost); return; }
             Give(s, compose.modelId, compose.num);
             s.Send(new GoodsComposeResponse { modelId = compose.modelId, num = compose.num });
         }

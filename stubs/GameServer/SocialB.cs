@@ -744,8 +744,11 @@ namespace GameServer
             if (science == null) { Error(s, ErrorSocialAbsent); return; }
             var row = Tables.Row("GuildscienceDef", 100000 + 10000 * type + science.level);
             var next = Tables.Row("GuildscienceDef", 100000 + 10000 * type + science.level + 1);
-            if (row == null || next == null || g.Level < Cell(next, "building_level") || !Take(s, (int)Currency_Type.Silver, Cell(row, "silver")))
+            bool capped = row == null || next == null || g.Level < Cell(next, "building_level");
+            if (capped || !Take(s, (int)Currency_Type.Silver, Cell(row, "silver")))
             {
+                // The tip: at the guild's cap "Highest level" (LanguageDef 50010290, as the science row shows it), else too little silver.
+                Error(s, capped ? 50010290 : ErrorSocialCost);
                 s.Send(new ResGuildScienceUpMessage { status = 0 });
                 return;
             }
@@ -850,8 +853,11 @@ namespace GameServer
             Guild g = s.Player.Guild;
             GuildAuctionItem lot = g?.Lots.FirstOrDefault(l => l.item.id == r.goodsId);
             int floor = lot == null ? 0 : Cell(Tables.Row("GoodsDef", lot.item.modelId), "auction_price") * lot.item.count;
-            if (lot == null || g.Bidders.ContainsKey(lot.item.id) || r.price < floor || !Take(s, (int)Currency_Type.GuildValue, r.price))
+            bool taken = lot == null || g.Bidders.ContainsKey(lot.item.id);
+            if (taken || r.price < floor || !Take(s, (int)Currency_Type.GuildValue, r.price))
             {
+                // The tip: a lot already bid on (LanguageDef 100007), else too little contribution for the bid.
+                Error(s, taken ? 100007 : ErrorSocialCost);
                 s.Send(new ResGuildAuctionHouseBiddersMessage { status = 0, item = lot });
                 return;
             }

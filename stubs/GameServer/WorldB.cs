@@ -562,7 +562,8 @@ namespace GameServer
         {
             var row = Tables.Row("Wipe_outDef", ((WipeOutRequest)req).id);
             var def = row == null ? null : Tables.Row("MapinstanceDef", Int(row["modelid"]));
-            if (def == null || !Record(s.Player, Int(def["id"])).unLock || !TakeAll(s, row["costs"])) return;
+            if (def == null || !Record(s.Player, Int(def["id"])).unLock) return;
+            if (!TakeAll(s, row["costs"])) { Error(s, ErrorGrowthCost); return; }
             Record(s.Player, Int(def["id"])).count++;
             GiveAll(s, def["awards"]);
         }

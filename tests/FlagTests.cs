@@ -1,0 +1,36 @@
+using Game;
+using ProtoMessage;
+using Util.SingleInstance;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>Job 46 after job 35: the flag battle's messages once the big map has been opened and closed.</summary>
+    public class FlagTests
+    {
+        public FlagTests()
+        {
+            Launch.Prepare();
+        }
+
+        // Job 46: the map panel is destroyed when hidden; its flag pins leave the flag status event with it (they threw on
+        // every flag brought home, and the message batch stalled).
+        [Fact]
+        public void ClosedMapPanelLetsTheFlagStatusPass()
+        {
+            MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID = 7001;
+            var maps = SingleInstance<MapDefManager>.instance;
+            if (maps.GetDataByID(1001) == null) maps.LoadFile(); // as Configure does
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return maps.GetDataByID(1001) != null; });
+            var scene = new Scene();
+            scene.Load(1001);
+            object scenes = typeof(SingleInstance<>).MakeGenericType(typeof(Scene).Assembly.GetType("Game.SceneManager")).GetProperty("instance").GetValue(null);
+            scenes.GetType().GetProperty("CurScene").SetValue(scenes, scene);
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_map_panel");
+            ui.HideUI("ui_map_panel");
+            UnityEngine.EngineLoop.Tick();
+            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.Update_FlagStatus, new FlagStatusResponse { playerId = 0 });
+        }
+    }
+}
