@@ -18,19 +18,24 @@ namespace Client.Tests
         [Fact]
         public void ClosedMapPanelLetsTheFlagStatusPass()
         {
-            MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID = 7001;
+            var info = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo;
+            long me = info.ID;
+            info.ID = 7001;
             var maps = SingleInstance<MapDefManager>.instance;
             if (maps.GetDataByID(1001) == null) maps.LoadFile(); // as Configure does
             WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return maps.GetDataByID(1001) != null; });
             var scene = new Scene();
             scene.Load(1001);
             object scenes = typeof(SingleInstance<>).MakeGenericType(typeof(Scene).Assembly.GetType("Game.SceneManager")).GetProperty("instance").GetValue(null);
-            scenes.GetType().GetProperty("CurScene").SetValue(scenes, scene);
+            var curScene = scenes.GetType().GetProperty("CurScene");
+            object before = curScene.GetValue(scenes);
+            curScene.SetValue(scenes, scene);
             UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
             ui.ShowUI("ui_map_panel");
             ui.HideUI("ui_map_panel");
             UnityEngine.EngineLoop.Tick();
-            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.Update_FlagStatus, new FlagStatusResponse { playerId = 0 });
+            try { SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.Update_FlagStatus, new FlagStatusResponse { playerId = 0 }); }
+            finally { curScene.SetValue(scenes, before); info.ID = me; } // the other tests run outside a scene
         }
     }
 }
