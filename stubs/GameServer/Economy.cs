@@ -384,6 +384,21 @@ namespace GameServer
             SendLifeSkills(s);
         }
 
+        /// <summary>A gather at a node the client places itself (a life skill's CollectDef row; its finish names no node): the
+        /// row's consume_power is taken, its reward ("career,goods,count") given and its exp added to the skill of its type, up
+        /// to the level's expMax. Short of the cost, the gather ends (the answer with no ids, CollectionProgress.OnFinish).</summary>
+        void LifeSkillGathered(Session s, int configId)
+        {
+            var row = Tables.Row("CollectDef", configId);
+            if (row == null) return;
+            if (!TakeAll(s, row["consume_power"])) { s.Send(new GatherFinshResponse()); return; }
+            GiveCareer(s, row["reward"], Goods_Channel.LifeSkill_Gather);
+            Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(Cell(row, "type"));
+            var level = LifeSkillRow(skill);
+            if (level != null) skill.experience = Math.Min(skill.experience + Cell(row, "exp"), Cell(level, "expMax"));
+            SendLifeSkills(s);
+        }
+
         void SendDealerShop(Session s)
         {
             var res = new LifeskillsShopResponse();

@@ -18,7 +18,7 @@ namespace GameServer
         {
             // What a new character starts with: the currencies play earns, enough to try what costs them.
             { Currency_Type.Gold, 100000 }, { Currency_Type.Silver, 100000 },
-            { Currency_Type.ExperienceValue, 1000 }, { Currency_Type.AnimaValue, 1000 },
+            { Currency_Type.ExperienceValue, 1000 }, { Currency_Type.AnimaValue, 1000 }, { Currency_Type.VIT, 100 },
         };
         // The goods it starts with (goods id, count), put in the bag at its first entry: chests and potions to use
         // or sell, two pieces of equipment, stones to enhance their slots, and gem shards to compose.

@@ -321,6 +321,7 @@ namespace GameServer
         void GatherFinish(Session s, object req)
         {
             var r = (GatherFinshRequest)req;
+            if (r.id == 0) { LifeSkillGathered(s, r.configId); return; }
             MapThing t = Thing(s, r.id);
             if (t == null || t.Type != TypeCollect || FlagGathered(s, t)) return;
             GiveAll(s, Tables.Row("CollectDef", t.ModelId)["reward"], Goods_Channel.LifeSkill_Gather);

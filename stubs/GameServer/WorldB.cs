@@ -28,6 +28,8 @@ namespace GameServer
         public long InstanceEntered;
         /// <summary>The damage the player dealt on each map (the damage records; an instance's count starts at its entry).</summary>
         public readonly Dictionary<int, int> MapDamage = new Dictionary<int, int>();
+        /// <summary>The damage the player dealt in each instance (by MapinstanceDef id; instances may share a map), since its entry.</summary>
+        public readonly Dictionary<int, int> InstanceDamage = new Dictionary<int, int>();
         /// <summary>The trigger events of the player's instance that have run, and what they brought onto its map.</summary>
         public readonly List<int> InstanceEvents = new List<int>();
         public readonly List<MapThing> EventSpawns = new List<MapThing>();
@@ -120,6 +122,7 @@ namespace GameServer
         void MonsterHit(Session s, MapThing t, int damage)
         {
             s.Player.MapDamage[t.MapId] = s.Player.MapDamage.GetValueOrDefault(t.MapId) + damage;
+            if (s.Player.Instance != 0) s.Player.InstanceDamage[s.Player.Instance] = s.Player.InstanceDamage.GetValueOrDefault(s.Player.Instance) + damage;
         }
 
         InstanceRecord Record(Player p, int id)
@@ -220,6 +223,7 @@ namespace GameServer
                 && (def["type"] == "17" || (def["type"] == "6" ? o.Player.Guild == p.Guild : p.Team != null && o.Player.Team == p.Team)));
             int copy = mate != null ? mate.Player.Copy : ++m_copies;
             p.MapDamage.Remove(map);
+            p.InstanceDamage.Remove(id);
             s.Send(Navigation(map, copy, true));
             MoveToMap(s, map, PortalBorn(map, 0), 1, copy);
             QianKunLianEntered(s, id);
@@ -506,13 +510,13 @@ namespace GameServer
             var res = new GuildBossDamageResponse { type = type };
             if (instance != null && boss != null && s.Player.Guild != null)
             {
-                int map = Int(instance["map_id"]), hp = Math.Max(1, Int(boss["hp"]));
+                int id = Int(instance["id"]), hp = Math.Max(1, Int(boss["hp"]));
                 if (type == 1)
                     res.records.AddRange(m_guildBosses.Keys.Select(g => new DamageRecord { playerId = g.Id, name = g.Name,
-                        releaseDamage = g.Members.Sum(o => o.MapDamage.GetValueOrDefault(map)) * 100 / hp }).Where(r => r.releaseDamage > 0));
+                        releaseDamage = g.Members.Sum(o => o.InstanceDamage.GetValueOrDefault(id)) * 100 / hp }).Where(r => r.releaseDamage > 0));
                 else
-                    res.records.AddRange(s.Player.Guild.Members.Where(o => o.MapDamage.GetValueOrDefault(map) > 0).Select(o => new DamageRecord
-                        { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = o.MapDamage[map] }));
+                    res.records.AddRange(s.Player.Guild.Members.Where(o => o.InstanceDamage.GetValueOrDefault(id) > 0).Select(o => new DamageRecord
+                        { playerId = o.Id, name = o.Name, job = o.Job, releaseDamage = o.InstanceDamage[id] }));
             }
             s.Send(res);
         }
