@@ -375,12 +375,18 @@ namespace GameServer
             string cost = row["materail"] + ";" + row["consume"] + (r.isUseHighMaterail ? ";" + row["consume_materail"] : "");
             if (!TakeAll(s, cost)) { Error(s, ErrorNotEnough); return; }
             Give(s, Cell(row, "targetID"), 1, Goods_Channel.LifeSkill_Compose);
-            // The craft raises the recipe's skill experience (no row names how much: a gather's CollectDef exp, 10),
-            // up to its level's LifeskillsDef expMax; the page redraws from the list (SecondaryExp).
-            Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(Cell(row, "type"));
+            // The craft raises the recipe's skill experience (no row names how much: a gather's CollectDef exp, 10).
+            LifeSkillExp(s, Cell(row, "type"), CraftExp);
+        }
+
+        /// <summary>Adds experience to the skill of a type, up to its level's LifeskillsDef expMax; the page redraws from the
+        /// list (SecondaryExp).</summary>
+        void LifeSkillExp(Session s, int type, int exp)
+        {
+            Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(type);
             var level = LifeSkillRow(skill);
             if (level == null) return;
-            skill.experience = Math.Min(skill.experience + CraftExp, Cell(level, "expMax"));
+            skill.experience = Math.Min(skill.experience + exp, Cell(level, "expMax"));
             SendLifeSkills(s);
         }
 
@@ -393,10 +399,7 @@ namespace GameServer
             if (row == null) return;
             if (!TakeAll(s, row["consume_power"])) { s.Send(new GatherFinshResponse()); return; }
             GiveCareer(s, row["reward"], Goods_Channel.LifeSkill_Gather);
-            Lifeskills skill = s.Player.LifeSkills.GetValueOrDefault(Cell(row, "type"));
-            var level = LifeSkillRow(skill);
-            if (level != null) skill.experience = Math.Min(skill.experience + Cell(row, "exp"), Cell(level, "expMax"));
-            SendLifeSkills(s);
+            LifeSkillExp(s, Cell(row, "type"), Cell(row, "exp"));
         }
 
         void SendDealerShop(Session s)

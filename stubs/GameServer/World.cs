@@ -90,7 +90,7 @@ namespace GameServer
         {
             if (s.Player == null || !s.Player.InMap) return;
             s.Player.InMap = false;
-            foreach (Session o in m_sessions.Where(o => o != s && o.Player != null && o.Player.InMap && o.Player.MapId == s.Player.MapId && o.Player.Copy == s.Player.Copy))
+            foreach (Session o in OnMap(s.Player.MapId, s.Player.Copy).Where(o => o != s))
             {
                 object res = Proto.New(MID.MapObjectExitMapRes);
                 Proto.Set(res, "id", new List<long> { s.Player.Id });
@@ -330,7 +330,7 @@ namespace GameServer
             SendMapThings(s);
             DrawOpened(s);
             // The newcomer learns who is on the map; everyone else there learns of the newcomer.
-            var others = m_sessions.Where(o => o != s && o.Player != null && o.Player.InMap && o.Player.MapId == s.Player.MapId && o.Player.Copy == s.Player.Copy).ToList();
+            var others = OnMap(s.Player.MapId, s.Player.Copy).Where(o => o != s).ToList();
             if (others.Count > 0) s.Send(MapObjects(others.Select(o => o.Player)));
             foreach (Session o in others) o.Send(MapObjects(new[] { s.Player }));
             BattleMapLoaded(s);
