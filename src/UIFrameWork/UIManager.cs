@@ -387,14 +387,15 @@ namespace UIFrameWork
         }
 
         /// <summary>
-        /// On leaving the game: hides and destroys every panel whose destroy model is not Never.
+        /// On leaving the game: hides and destroys every panel, whatever its destroy model, as the listeners a panel
+        /// adds when loaded are dropped with all others (LoginSystem.ReturnClear); each loads again when next shown.
         /// </summary>
         public void DisposeGameUI()
         {
             m_loading.Clear();
             foreach (UIBase p in new System.Collections.Generic.List<UIBase>(m_panels.Values))
             {
-                if (p != null && p.destroyModel != UIDestroyModel.Never)
+                if (p != null)
                 {
                     HidePanel(p, true);
                 }
