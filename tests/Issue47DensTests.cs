@@ -1,0 +1,43 @@
+using System.Linq;
+using System.Reflection;
+using Game;
+using ProtoMessage;
+using Util.SingleInstance;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>Issue 47: LianXianLu's difficulties (job 41).</summary>
+    public class Issue47DensTests
+    {
+        public Issue47DensTests()
+        {
+            Launch.Prepare();
+        }
+
+        // Job 41: a LianXianLu row's Go walks to the row's NPC, and his tip's button enters the row's own instance (the
+        // second difficulty's row named Elder Wen, whose one button entered the first difficulty's den).
+        [Fact]
+        public void EachLianXianLuRowsNpcEntersTheRowsInstance()
+        {
+            using var peer = new WirePeer();
+            var rows = SingleInstance<LianxianluDefManager>.instance;
+            var npcs = SingleInstance<NpcDefManager>.instance;
+            var instances = SingleInstance<MapinstanceDefManager>.instance;
+            // as Configure does
+            if (rows.GetDataByID(120002) == null) rows.LoadFile();
+            if (npcs.GetDataByID(70001) == null) npcs.LoadFile();
+            if (instances.GetDataByID(120002) == null) instances.LoadFile();
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return rows.GetDataByID(120002) != null && npcs.GetDataByID(70001) != null && instances.GetDataByID(120002) != null; });
+            foreach (LianxianluDef row in rows.data.Values.Where(r => r.m_map_id == 1001))
+            {
+                var npc = new UnityEngine.GameObject("npc").AddComponent<NPC>();
+                var info = (Game.NpcInfo)typeof(NPC).GetField("m_info", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(npc);
+                info.SetInfoByConfig(row.m_npcid);
+                foreach (NPCFunction f in npc.GetFunction()) f.m_action();
+                Assert.Equal(row.m_instance_id, peer.Expect<EnterMapInstanceRequest>(MID.EnterMapInstanceReq).modelID);
+                Assert.True(peer.Silent(MID.EnterMapInstanceReq));
+            }
+        }
+    }
+}
