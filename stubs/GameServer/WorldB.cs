@@ -587,14 +587,20 @@ namespace GameServer
             s.Send(res);
         }
 
-        /// <summary>Claiming a kill-count reward (job 39): its "career,goods,count;..." award for the player's career.</summary>
+        /// <summary>The refusals of a kill-count reward: the rows the auto-play panel's own refusals show (UIAutoPlayAwardItem).</summary>
+        const int ErrorPracticeKills = 2222201, ErrorPracticeClaimed = 2222202;
+
+        /// <summary>Claiming a kill-count reward (job 39): its "career,goods,count;..." award for the player's career; one claimed
+        /// or not yet reached is refused.</summary>
         [Answers(MID.ReqGetReward)]
         void PracticeRewardClaim(Session s, object req)
         {
             int id = ((ReqGetRewardMessage)req).modelId;
             var row = Tables.Row("PracticerewardDef", id);
             Player p = s.Player;
-            if (row == null || p.PracticeRewardsClaimed.Contains(id) || p.MonsterKills < Int(row["killMonsterNum"])) return;
+            if (row == null) return;
+            if (p.PracticeRewardsClaimed.Contains(id)) { Error(s, ErrorPracticeClaimed); return; }
+            if (p.MonsterKills < Int(row["killMonsterNum"])) { Error(s, ErrorPracticeKills); return; }
             p.PracticeRewardsClaimed.Add(id);
             var res = new ResGetRewardMessage { modelId = id };
             foreach (ItemAttribute item in GiveCareer(s, row["award"], Goods_Channel.ChannelNone)) res.item.Add(item);
