@@ -181,13 +181,15 @@ namespace GameServer
             });
         }
 
-        /// <summary>An instance of the player is over (WorldB.FinishInstance): a cleared JuLing completes the JuLing task, and
-        /// its gatherer leaves; the client, back on a normal map, runs the task on to its hand-in (npcId 0: the spot again).</summary>
+        /// <summary>An instance of the player is over (WorldB.FinishInstance): a cleared JuLing counts its activity and completes
+        /// the JuLing task, and its gatherer leaves; the client, back on a normal map, runs the task on to its hand-in (npcId 0:
+        /// the spot again).</summary>
         void JuLingFinished(Session s, bool success)
         {
             Player p = s.Player;
             var def = JuLingTaskDef();
             if (!success || def == null || Tables.Row("MapinstanceDef", p.Instance)?["type"] != "15") return;
+            ActivityDone(s, JuLingActivity);
             TaskProgress(s, Task_Detai_Type.PLAYER_FINISH_INSTANCE_COUNT, p.Instance);
             MapThing npc = p.JuLingNpc;
             if (npc != null && MapThings(npc.MapId).Remove(npc))
