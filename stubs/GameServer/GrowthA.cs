@@ -3,6 +3,7 @@
 // here. Costs are taken from the goods of Goods.cs; the client's own checks refuse what it can tell is short.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ProtoMessage;
 
@@ -39,11 +40,28 @@ namespace GameServer
         public readonly Dictionary<int, int> YuanLevels = Enumerable.Range(1, 5).ToDictionary(e => e, e => e * 100000 + 1);
         public LingYuanMelt YuanMelt = new LingYuanMelt { modelId = 100 };
 
-        /// <summary>The saved attributes of the worn gear (base and extra), type and value.</summary>
+        /// <summary>The attributes of the worn gear, type and value: each piece's saved ones (base and extra), what its
+        /// slot's enhancement level gives it and the gems in its slot (Jewel_upDef jewel_attr), as the enhance and stone
+        /// pages show them.</summary>
         public IEnumerable<Tuple<AttributeType, int>> WornAttributes()
         {
-            return (Worn ?? new Dictionary<EquipPart, ItemAttribute>()).Values.Where(w => w.equipmentAttr != null).SelectMany(w =>
-                w.equipmentAttr.baseAttr.Select(a => Tuple.Create(a.type, a.attrValue)).Concat(w.equipmentAttr.additiveAttr.Select(a => Tuple.Create(a.type, a.attrValue))));
+            return (Worn ?? new Dictionary<EquipPart, ItemAttribute>()).Where(w => w.Value.equipmentAttr != null).SelectMany(w =>
+                w.Value.equipmentAttr.baseAttr.Select(a => Tuple.Create(a.type, a.attrValue)).Concat(w.Value.equipmentAttr.additiveAttr.Select(a => Tuple.Create(a.type, a.attrValue)))
+                .Concat(IntensifyAttributes(w.Value.modelId, Intensify[w.Key])).Concat(Jewels[w.Key].Where(m => m != 0).SelectMany(m => Attributes(Tables.Row("Jewel_upDef", m)?["jewel_attr"]))));
+        }
+
+        /// <summary>What an enhancement level gives a piece, as the enhance page reckons it: for each "type_ratio" of the
+        /// IntensifyRatioDef row of its career and sub type (career * 1000 + subType), the GlobalDef 168 base of the type
+        /// (its first) times the ratio times the level's IntensifyDef addition (ten-thousandths), rounded up.</summary>
+        static IEnumerable<Tuple<AttributeType, int>> IntensifyAttributes(int modelId, int level)
+        {
+            var goods = Tables.Row("GoodsDef", modelId);
+            var ratio = goods == null ? null : Tables.Row("IntensifyRatioDef", int.Parse(goods["career"]) * 1000 + int.Parse(goods["subType"]));
+            var intensify = Tables.Row("IntensifyDef", level + 1);
+            if (level <= 0 || ratio == null || intensify == null) return new Tuple<AttributeType, int>[0];
+            var bases = Attributes(Tables.Row("GlobalDef", 168)?["value"]).GroupBy(a => a.Item1).ToDictionary(g => g.Key, g => g.First().Item2);
+            return ratio["attribute"].Split(',').Select(a => a.Split('_')).Where(a => bases.ContainsKey((AttributeType)int.Parse(a[0]))).Select(a =>
+                Tuple.Create((AttributeType)int.Parse(a[0]), (int)Math.Ceiling(bases[(AttributeType)int.Parse(a[0])] * float.Parse(a[1], CultureInfo.InvariantCulture) * (int.Parse(intensify["addition"]) / 10000.0f))));
         }
 
         /// <summary>The attributes of the realm and the cultivation lines ("type_value,..."): the row of the highest realm
@@ -749,9 +767,8 @@ namespace GameServer
         }
 
         /// <summary>The player's attributes: the first-level ones of its CharactersDef row (career * 1000 + level), the hp
-        /// and attack it fights with here (MapObjects), the saved attributes of its worn gear and those of its realm and
-        /// cultivation lines; FIGHT is its power
-        /// (Player.Power). Every other attribute goes as 0, as the client keeps a value until it is sent again.</summary>
+        /// and attack it fights with here (MapObjects), the attributes of its worn gear (WornAttributes) and those of its
+        /// realm and cultivation lines; FIGHT is its power (Player.Power). Every other attribute goes as 0, as the client keeps a value until it is sent again.</summary>
         void SendAttributes(Session s)
         {
             Player p = s.Player;

@@ -278,8 +278,8 @@ namespace GameServer
     
         /// <summary>Enhancing a slot takes the stones and silver (and the charm, when asked) its IntensifyDef row
         /// (id = level + 1) names, and raises it to the next row's level; one-key enhancing repeats that while the
-        /// player can pay. What the player cannot pay (the charm of a lucky enhancement: the client checks the rest) is
-        /// refused.</summary>
+        /// player can pay; each level sends the attributes again (the worn piece's share rises). What the player cannot
+        /// pay (the charm of a lucky enhancement: the client checks the rest) is refused.</summary>
         [Answers(MID.IntensifyUpReq)]
         void IntensifyUp(Session s, object req)
         {
@@ -305,6 +305,7 @@ namespace GameServer
             if (next == null || !TakeAll(s, row["stone"] + ";" + row["gold"] + ";" + (talisman ? row["talisman"] : null))) return false;
             s.Player.Intensify[slot] = Int(next["level"]);
             s.Send(new IntensifyUpResponse { status = 1, intensifyInfo = new IntensifyInfo { equipPosType = slot, intensifyLevel = s.Player.Intensify[slot] } });
+            SendAttributes(s);
             return true;
         }
 
@@ -351,7 +352,7 @@ namespace GameServer
     
         /// <summary>Gems: type 1 sets the bag gem given into the socket given, 2 (an empty socket clicked) the first bag
         /// gem that fits the slot, 4 puts the gem given in place of the lowest-level one; 3 takes a socket's gem back
-        /// to the bag. A gem fits the slots its Jewel_upDef row's pos lists.</summary>
+        /// to the bag. A gem fits the slots its Jewel_upDef row's pos lists. A change sends the attributes again.</summary>
         [Answers(MID.JewelInLayReq)]
         void JewelInLay(Session s, object req)
         {
@@ -368,6 +369,7 @@ namespace GameServer
                 Give(s, sockets[grid], 1);
                 s.Send(new JewelInLayResponse { gridId = grid, equipPosType = inlay.equipPosType, type = 3 });
                 sockets[grid] = 0;
+                SendAttributes(s);
                 return;
             }
             ItemAttribute gem = s.Player.Bags[Bag_Type.Bag].FirstOrDefault(i => (inlay.type == 2 || i.id == inlay.itemId) && fits(i));
@@ -378,6 +380,7 @@ namespace GameServer
             if (sockets[grid] != 0) Give(s, sockets[grid], 1);
             sockets[grid] = modelId;
             s.Send(new JewelInLayResponse { itemId = itemId, gridId = grid, modelId = modelId, equipPosType = inlay.equipPosType, type = inlay.type });
+            SendAttributes(s);
         }
 
         /// <summary>Re-roll: takes the re-roll material and currency of the item's Equip_base_attributeDef row and draws
@@ -493,7 +496,8 @@ namespace GameServer
         }
 
         /// <summary>Gem level-up: the socket's gem becomes its Jewel_upDef next level; the bag gems named are used up and
-        /// the units bought are paid at their shop price (Shop_scoreDef of the goods' shop_goods_id).</summary>
+        /// the units bought are paid at their shop price (Shop_scoreDef of the goods' shop_goods_id). The attributes
+        /// follow.</summary>
         [Answers(MID.JewelUpReq)]
         void JewelUp(Session s, object req)
         {
@@ -511,6 +515,7 @@ namespace GameServer
             if (next == 0 || !TakeAll(s, string.Join(";", costs))) return;
             sockets[up.gridId] = next;
             s.Send(new JewelUpResponse { equipPosType = (int)up.equipPosType, gridId = up.gridId, modelId = next });
+            SendAttributes(s);
         }
     }
 }
