@@ -994,6 +994,10 @@ namespace UI
         /// </summary>
         private void P2_OnSelfGuildShow()
         {
+            foreach (Toggle item in p2_toggles)
+            {
+                item.gameObject.SetActive(true);
+            }
             Part2_ToggleSelect(1);
             p2_toggles[0].isOn = true;
             p2_anchorBillboardEdit.SetActive(false);
