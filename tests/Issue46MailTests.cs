@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using Game;
+using ProtoMessage;
+using UI;
+using UnityEngine;
+using Util;
+using Util.SingleInstance;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>Issues 46 and 47: the mail page with a friend group (job 20 after 21); the guild panel's tabs after
+    /// the war page (job 26 after 47); the declarer's tip on a declaration (job 47).</summary>
+    public class Issue46MailTests : IDisposable
+    {
+        public Issue46MailTests()
+        {
+            Launch.Prepare();
+            // as Configure does: the guild panel reads GlobalDef and GoodsDef rows when loaded
+            var global = SingleInstance<GlobalDefManager>.instance;
+            var goods = SingleInstance<GoodsDefManager>.instance;
+            var language = SingleInstance<LanguageDefManager>.instance;
+            if (global.GetDataByID(37) == null) global.LoadFile();
+            if (goods.GetDataByID(100001) == null) goods.LoadFile();
+            if (language.GetDataByID(50010210) == null) language.LoadFile();
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return global.GetDataByID(37) != null && goods.GetDataByID(100001) != null && language.GetDataByID(50010210) != null; });
+            Launch.Prepare();
+        }
+
+        // The guild panel no other test loads: its listeners go with it (they would answer the other tests' guild replies).
+        public void Dispose()
+        {
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            UIFrameWork.UIBase panel = ui.GetPanel("ui_guild_panel");
+            if (panel == null) return;
+            var events = (IDictionary)typeof(Util.EventSystem.EventControler<GameEventEnum>).GetField("m_events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameEventManager.instance);
+            foreach (IList list in events.Values)
+                for (int i = list.Count - 1; i >= 0; i--)
+                    if (((Delegate)list[i]).Target is Component c && c != null && c.transform.IsChildOf(panel.transform)) list.RemoveAt(i);
+            ui.HideUI("ui_guild_panel", true);
+        }
+
+        // Job 20 after 21: the mail page (the friend panel's class) lists a friend group from the contacts reply, as the
+        // friend panel does, instead of failing on the group row it instantiates.
+        [Fact]
+        public void TheMailPageListsAFriendGroup()
+        {
+            using var peer = new WirePeer();
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_email_panel", 3);
+            var list = ui.GetPanel("ui_email_panel").GetComponentInChildren<UIFriendExpandList>(true);
+            var res = new ResFriendsContactsMessage();
+            var group = new FriendsContacts { groupID = 9, groupingName = "Hunters" };
+            group.friendsList.Add(new Friends { playerId = 8002, userNickName = "Sage" });
+            res.FriendsContactsList.Add(group);
+            peer.Reply(MID.ResFriendsContacts, res);
+            WirePeer.Pump(() => Array.Exists(list.anchorOtherContactContainer.GetComponentsInChildren<UIFriendExpandListItem>(true),
+                i => i.textGroupName.text == "Hunters"));
+            ui.HideAllOpenPanel();
+        }
+
+        // Job 26 after 47: the war page (three arguments) hides every side tab but War; the guild panel opened after
+        // it shows them all again.
+        [Fact]
+        public void TheGuildPanelShowsEveryTabAfterTheWarPage()
+        {
+            using var peer = new WirePeer();
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            peer.Reply(MID.ResMyGuild, new ResMyGuildMessage { status = true, guildEntity = new GuildEntity { guildEntutyId = 31, guildName = "Oak" }, guildMember = new GuildMember { member_post = GuildPost.UNIONBADGE } });
+            WirePeer.Pump(() => BaseManager<GuildInfoManager>.instance.HasJoinedGuild());
+            ui.ShowUI("ui_guild_panel", 0, 0, 0);
+            var panel = (UIGuildPanel)ui.GetPanel("ui_guild_panel");
+            Assert.False(panel.p2_toggles[0].gameObject.activeSelf);
+            ui.HideUI("ui_guild_panel");
+            ui.ShowUI("ui_guild_panel", "2");
+            Assert.All(panel.p2_toggles, t => Assert.True(t.gameObject.activeSelf));
+            ui.HideAllOpenPanel();
+        }
+
+        // Job 47: a declaration's reply (status 0, before the other guild answers) tells the declarer it was made,
+        // not that the war is on.
+        [Fact]
+        public void TheDeclarersTipSaysTheWarIsDeclared()
+        {
+            using var peer = new WirePeer();
+            var tips = new List<string>();
+            Action<string> h = tips.Add;
+            GameEventManager.instance.AddEvent(GameEventEnum.MoveTips, h);
+            try
+            {
+                UIFrameWork.UIManager.Instance.ShowUI("ui_guild_panel", 0, 0, 0);
+                peer.Reply(MID.DeclareGuildRes, new DeclareGuildResponse { status = 0 });
+                WirePeer.Pump(() => tips.Count > 0);
+            }
+            finally { GameEventManager.instance.RemoveEvent(GameEventEnum.MoveTips, h); }
+            Assert.Equal("War declared.", tips[0]);
+            UIFrameWork.UIManager.Instance.HideAllOpenPanel();
+        }
+    }
+}
