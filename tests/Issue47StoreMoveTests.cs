@@ -1,0 +1,42 @@
+using Game;
+using ProtoMessage;
+using UIFrameWork;
+using Util;
+using Util.SingleInstance;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>Job 14: a bag piece of equipment goes to the storage from its tip, not from the goods' store tip.</summary>
+    public class Issue47StoreMoveTests
+    {
+        public Issue47StoreMoveTests()
+        {
+            Launch.Prepare();
+        }
+
+        // The bag panel shows a bag piece's tip beside the storage (3); its move button says where it goes and moves it there.
+        [Fact]
+        public void BagPieceTipBesideTheStorageNamesAndMakesTheMove()
+        {
+            if (SingleInstance<GoodsDefManager>.instance.GetDataByID(140013) == null) SingleInstance<GoodsDefManager>.instance.LoadFile(); // as Configure does
+            if (SingleInstance<LanguageDefManager>.instance.GetDataByID(60000088) == null) SingleInstance<LanguageDefManager>.instance.LoadFile();
+            if (SingleInstance<GlobalDefManager>.instance.GetDataByID(48) == null) SingleInstance<GlobalDefManager>.instance.LoadFile(); // the tip's refine names
+            if (SingleInstance<FightDefManager>.instance.GetDataByID(1) == null) SingleInstance<FightDefManager>.instance.LoadFile(); // and fight value
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<GoodsDefManager>.instance.GetDataByID(140013) != null
+                && SingleInstance<LanguageDefManager>.instance.GetDataByID(60000088) != null && SingleInstance<GlobalDefManager>.instance.GetDataByID(48) != null
+                && SingleInstance<FightDefManager>.instance.GetDataByID(1) != null; });
+            using var peer = new WirePeer();
+            var bag = BaseManager<ItemBagPack>.Instance;
+            bag.SetInfoByMessage(new BackPackListResponse { bagType = Bag_Type.Bag, isCheck = 1, GoodList = { new ItemAttribute { id = 8471, modelId = 140013, count = 1 } } });
+            UIManager ui = UIManager.Instance;
+            ui.HideAllOpenPanel();
+            ui.ShowUI("ui_equip_tips2_panel", 3, bag.FindItem(8471));
+            var move = UITools.RecursionSearch(ui.GetPanel("ui_equip_tips2_panel").transform, "buttonMove").GetComponent<UnityEngine.UI.Button>();
+            Assert.NotEqual("", move.GetComponentInChildren<UnityEngine.UI.Text>().text);
+            move.onClick.Invoke();
+            var req = peer.Expect<BackPackTransferRequest>(MID.BackPackTransferReq);
+            Assert.Equal((8471L, Bag_Type.Store), (req.itemId, req.dest_type));
+        }
+    }
+}
