@@ -370,13 +370,19 @@ namespace GameServer
             return res;
         }
 
-        /// <summary>Every member of the guild in the game learns the guild as it is now (and a player who left, that there is none).</summary>
+        /// <summary>Every member of the guild in the game learns the guild as it is now (and a player who left, that there is none),
+        /// and his own guild name, emblem and post (the head's label).</summary>
         void GuildChanged(Guild g, params Player[] others)
         {
             foreach (Player p in g.Members.Concat(others))
             {
                 Session o = OnlineSession(p.Id);
-                if (o != null) o.Send(MyGuild(p));
+                if (o == null) continue;
+                o.Send(MyGuild(p));
+                o.Send(new ResPersonAttributeChangeMessage { personId = p.Id, ability = {
+                    new AttributeChanged { type = (int)Property_Type.GuildName, value = p.Guild == null ? string.Empty : p.Guild.Name },
+                    new AttributeChanged { type = (int)Property_Type.GuildIcon, value = p.Guild == null ? string.Empty : p.Guild.Icon },
+                    new AttributeChanged { type = (int)Property_Type.guildPost, value1 = p.Guild == null ? 0 : (long)p.Post } } });
             }
         }
 
