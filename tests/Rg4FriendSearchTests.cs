@@ -1,0 +1,35 @@
+using ProtoMessage;
+using UI;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>Regression pass of jobs 19-25 (rg4): job 21's refused search.</summary>
+    public class Rg4FriendSearchTests
+    {
+        public Rg4FriendSearchTests()
+        {
+            Launch.Prepare();
+        }
+
+        // Job 21: a search that finds nobody (one's own name) tells the player so: the friend panel's not-found line
+        // shows with its text (it showed empty).
+        [Fact]
+        public void ASearchThatFindsNobodySaysSo()
+        {
+            using var peer = new WirePeer();
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_friend_panel", 1);
+            var panel = ui.GetPanel("ui_friend_panel").transform;
+            panel.Find("Root/panel_friend/ChildTabs/childToggleAudit").GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+            var search = panel.GetComponentInChildren<UIFriendSearchList>();
+            search.inputFindPlayerName.text = "Hero";
+            search.buttonSearch.onClick.Invoke();
+            Assert.Equal("Hero", peer.Expect<ReqSearchPlayerMessage>(MID.ReqSearchPlayer).searchName);
+            peer.Reply(MID.ResSearchPlayer, new ResSearchPlayerMessage());
+            WirePeer.Pump(() => search.textNotFound.gameObject.activeSelf);
+            Assert.Equal("Nobody.", search.textNotFound.text);
+            ui.HideAllOpenPanel();
+        }
+    }
+}
