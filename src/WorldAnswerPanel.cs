@@ -55,7 +55,7 @@ public partial class WorldAnswerPanel : AnswerQuestion
     {
         base.Show();
         // Index is shown 1-based and zero-padded, e.g. index 0 of 5 shows "01/05".
-        progress.text =string.Format(Helper.GetLanguage(50010524), string.Format("<color=F0DC58FF>{0:00}/{1:00}</color>", currentIndex+1, questions.Count));
+        progress.text =string.Format(Helper.GetLanguage(50010524), string.Format("<color=#F0DC58FF>{0:00}/{1:00}</color>", currentIndex+1, questions.Count));
     }
 
     /// <summary>
