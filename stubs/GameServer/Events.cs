@@ -77,7 +77,7 @@ namespace GameServer
     public class ExamRun
     {
         public List<int> Questions;
-        public int Index, Right;
+        public int Index, Right, Exp;
     }
 
     public partial class World
@@ -903,7 +903,8 @@ namespace GameServer
         }
 
         // Job 50: an exam asks the first questions of the bank (Exam_questionDef row 1 gives how many); each right answer
-        // scores its share of 100 and grants the question's award. A finished exam lists no questions again.
+        // scores its share of 100 and grants the question's award and exp (the exam's total exp goes with each answer).
+        // A finished exam lists no questions again.
         [Answers(MID.ExamQuestionListReq)]
         void ExamList(Session s, object req)
         {
@@ -914,7 +915,7 @@ namespace GameServer
                 int count = Int(Tables.Row("Exam_questionDef", 1)?["provincial_question_num"]);
                 run = s.Player.Exams[activity] = new ExamRun { Questions = Tables.Rows("Exam_question_bankDef").Take(count).Select(r => Int(r["id"])).ToList() };
             }
-            var res = new ExamQuestionListResponse { index = run.Index, point = ExamPoints(run), rightCount = run.Right };
+            var res = new ExamQuestionListResponse { index = run.Index, point = ExamPoints(run), rightCount = run.Right, exp = run.Exp };
             if (run.Index < run.Questions.Count) res.question.AddRange(run.Questions.Select(q => new ExamQuestion { modelId = q }));
             s.Send(res);
         }
@@ -928,9 +929,9 @@ namespace GameServer
             ExamRun run;
             if (!s.Player.Exams.TryGetValue(r.activityId, out run) || run.Index >= run.Questions.Count || run.Questions[run.Index] != r.modelId) { Error(s, ErrorNotReached); return; }
             var row = Tables.Row("Exam_question_bankDef", r.modelId);
-            if (Int(row["result"]) == r.index) { run.Right++; GiveReward(s, row["award"]); }
+            if (Int(row["result"]) == r.index) { run.Right++; run.Exp += Int(row["exp"]); GiveReward(s, row["award"]); GiveExp(s, Int(row["exp"])); }
             run.Index++;
-            s.Send(new ExamQuestionSelectResponse { point = ExamPoints(run), rightCount = run.Right });
+            s.Send(new ExamQuestionSelectResponse { point = ExamPoints(run), rightCount = run.Right, exp = run.Exp });
             if (run.Index == run.Questions.Count) ActivityDone(s, r.activityId);
         }
 
