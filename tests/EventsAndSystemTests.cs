@@ -182,8 +182,7 @@ namespace Client.Tests
         public void GuideStepIsRecorded()
         {
             using var peer = new WirePeer();
-            if (SingleInstance<GlobalDefManager>.instance.GetDataByID(201) == null) SingleInstance<GlobalDefManager>.instance.LoadFile(); // as Configure does
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<GlobalDefManager>.instance.GetDataByID(201) != null; });
+            WirePeer.Tables((SingleInstance<GlobalDefManager>.instance, 201));
             var wizard = BaseManager<WizardInfoManager>.instance;
             wizard.isPlaying = true;
             wizard.RequestRecordGuideStep(5);
@@ -203,9 +202,7 @@ namespace Client.Tests
         public void WorldQuizEntryAsksAndTheAnswerOpensTheQuiz()
         {
             using var peer = new WirePeer();
-            var bank = SingleInstance<World_question_bankDefManager>.instance;
-            if (bank.GetDataByID(80001) == null) bank.LoadFile(); // as Configure does: the quiz panel shows the question's row
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return bank.GetDataByID(80001) != null; });
+            WirePeer.Tables((SingleInstance<World_question_bankDefManager>.instance, 80001)); // the quiz panel shows the question's row
             peer.Reply(MID.ResInhaulCable, new ResInhaulCableMessage { inhaulCable = InhaulCableEnum.QUESTION_WORLD, type = 1, endTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 60000 });
             WirePeer.Pump(() => BattleManager.instance.GetInhaulCable(InhaulCableEnum.QUESTION_WORLD) != null);
             var go = new UnityEngine.GameObject("WorldAnswerEntry");

@@ -21,9 +21,7 @@ namespace Client.Tests
             var info = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo;
             long me = info.ID;
             info.ID = 7001;
-            var maps = SingleInstance<MapDefManager>.instance;
-            if (maps.GetDataByID(1001) == null) maps.LoadFile(); // as Configure does
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return maps.GetDataByID(1001) != null; });
+            WirePeer.Tables((SingleInstance<MapDefManager>.instance, 1001));
             var scene = new Scene();
             scene.Load(1001);
             object scenes = typeof(SingleInstance<>).MakeGenericType(typeof(Scene).Assembly.GetType("Game.SceneManager")).GetProperty("instance").GetValue(null);

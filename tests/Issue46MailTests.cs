@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using Game;
 using ProtoMessage;
 using UI;
@@ -19,28 +17,16 @@ namespace Client.Tests
         public Issue46MailTests()
         {
             Launch.Prepare();
-            // as Configure does: the guild panel reads GlobalDef and GoodsDef rows when loaded
-            var global = SingleInstance<GlobalDefManager>.instance;
-            var goods = SingleInstance<GoodsDefManager>.instance;
-            var language = SingleInstance<LanguageDefManager>.instance;
-            if (global.GetDataByID(37) == null) global.LoadFile();
-            if (goods.GetDataByID(100001) == null) goods.LoadFile();
-            if (language.GetDataByID(50010210) == null) language.LoadFile();
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return global.GetDataByID(37) != null && goods.GetDataByID(100001) != null && language.GetDataByID(50010210) != null; });
+            // the guild panel reads GlobalDef and GoodsDef rows when loaded
+            WirePeer.Tables((SingleInstance<GlobalDefManager>.instance, 37), (SingleInstance<GoodsDefManager>.instance, 100001),
+                (SingleInstance<LanguageDefManager>.instance, 50010210));
             Launch.Prepare();
         }
 
         // The guild panel no other test loads: its listeners go with it (they would answer the other tests' guild replies).
         public void Dispose()
         {
-            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
-            UIFrameWork.UIBase panel = ui.GetPanel("ui_guild_panel");
-            if (panel == null) return;
-            var events = (IDictionary)typeof(Util.EventSystem.EventControler<GameEventEnum>).GetField("m_events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameEventManager.instance);
-            foreach (IList list in events.Values)
-                for (int i = list.Count - 1; i >= 0; i--)
-                    if (((Delegate)list[i]).Target is Component c && c != null && c.transform.IsChildOf(panel.transform)) list.RemoveAt(i);
-            ui.HideUI("ui_guild_panel", true);
+            WirePeer.Unload("ui_guild_panel");
         }
 
         // Job 20 after 21: the mail page (the friend panel's class) lists a friend group from the contacts reply, as the

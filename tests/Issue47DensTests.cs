@@ -24,11 +24,7 @@ namespace Client.Tests
             var rows = SingleInstance<LianxianluDefManager>.instance;
             var npcs = SingleInstance<NpcDefManager>.instance;
             var instances = SingleInstance<MapinstanceDefManager>.instance;
-            // as Configure does
-            if (rows.GetDataByID(120002) == null) rows.LoadFile();
-            if (npcs.GetDataByID(70001) == null) npcs.LoadFile();
-            if (instances.GetDataByID(120002) == null) instances.LoadFile();
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return rows.GetDataByID(120002) != null && npcs.GetDataByID(70001) != null && instances.GetDataByID(120002) != null; });
+            WirePeer.Tables((rows, 120002), (npcs, 70001), (instances, 120002));
             foreach (LianxianluDef row in rows.data.Values.Where(r => r.m_map_id == 1001))
             {
                 var npc = new UnityEngine.GameObject("npc").AddComponent<NPC>();

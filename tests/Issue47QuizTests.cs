@@ -13,11 +13,8 @@ namespace Client.Tests
         public void TheWorldQuizProgressTagIsAColour()
         {
             Launch.Prepare();
-            var bank = SingleInstance<World_question_bankDefManager>.instance;
-            var language = SingleInstance<LanguageDefManager>.instance;
-            if (bank.GetDataByID(80001) == null) bank.LoadFile(); // as Configure does: the panel shows the question's row
-            if (language.GetDataByID(50010524) == null) language.LoadFile();
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return bank.GetDataByID(80001) != null && language.GetDataByID(50010524) != null; });
+            // the panel shows the question's row
+            WirePeer.Tables((SingleInstance<World_question_bankDefManager>.instance, 80001), (SingleInstance<LanguageDefManager>.instance, 50010524));
             UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
             ui.ShowUI("ui_world_answer_panel", new List<int> { 80001, 80002 });
             var progress = UITools.RecursionSearch(ui.GetPanel("ui_world_answer_panel").transform, "Title_Progress").GetComponent<Text>();

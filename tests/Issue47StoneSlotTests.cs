@@ -21,11 +21,8 @@ namespace Client.Tests
         [Fact]
         public void EachSlotClickedPicksItsSlot()
         {
-            if (SingleInstance<GoodsDefManager>.instance.GetDataByID(40321) == null) SingleInstance<GoodsDefManager>.instance.LoadFile(); // as Configure does
-            if (SingleInstance<LanguageDefManager>.instance.GetDataByID(50010252) == null) SingleInstance<LanguageDefManager>.instance.LoadFile();
-            if (SingleInstance<GlobalDefManager>.instance.GetDataByID(76) == null) SingleInstance<GlobalDefManager>.instance.LoadFile();
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<GoodsDefManager>.instance.GetDataByID(40321) != null
-                && SingleInstance<LanguageDefManager>.instance.GetDataByID(50010252) != null && SingleInstance<GlobalDefManager>.instance.GetDataByID(76) != null; });
+            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 40321), (SingleInstance<LanguageDefManager>.instance, 50010252),
+                (SingleInstance<GlobalDefManager>.instance, 76));
             using var peer = new WirePeer();
             UIManager ui = UIManager.Instance;
             ui.HideAllOpenPanel();
@@ -38,6 +35,7 @@ namespace Client.Tests
                 Assert.Equal(part, BaseManager<JewelManager>.instance.curEqPart);
             }
             ui.HideAllOpenPanel();
+            WirePeer.Unload("ui_equip_panel"); // its listeners would draw other tests' equipment
         }
     }
 }

@@ -19,13 +19,9 @@ namespace Client.Tests
         [Fact]
         public void BagPieceTipBesideTheStorageNamesAndMakesTheMove()
         {
-            if (SingleInstance<GoodsDefManager>.instance.GetDataByID(140013) == null) SingleInstance<GoodsDefManager>.instance.LoadFile(); // as Configure does
-            if (SingleInstance<LanguageDefManager>.instance.GetDataByID(60000088) == null) SingleInstance<LanguageDefManager>.instance.LoadFile();
-            if (SingleInstance<GlobalDefManager>.instance.GetDataByID(48) == null) SingleInstance<GlobalDefManager>.instance.LoadFile(); // the tip's refine names
-            if (SingleInstance<FightDefManager>.instance.GetDataByID(1) == null) SingleInstance<FightDefManager>.instance.LoadFile(); // and fight value
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<GoodsDefManager>.instance.GetDataByID(140013) != null
-                && SingleInstance<LanguageDefManager>.instance.GetDataByID(60000088) != null && SingleInstance<GlobalDefManager>.instance.GetDataByID(48) != null
-                && SingleInstance<FightDefManager>.instance.GetDataByID(1) != null; });
+            // the tip's names, refine names (GlobalDef 48) and fight value
+            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 140013), (SingleInstance<LanguageDefManager>.instance, 60000088),
+                (SingleInstance<GlobalDefManager>.instance, 48), (SingleInstance<FightDefManager>.instance, 1));
             using var peer = new WirePeer();
             var bag = BaseManager<ItemBagPack>.Instance;
             bag.SetInfoByMessage(new BackPackListResponse { bagType = Bag_Type.Bag, isCheck = 1, GoodList = { new ItemAttribute { id = 8471, modelId = 140013, count = 1 } } });

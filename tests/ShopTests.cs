@@ -19,10 +19,7 @@ namespace Client.Tests
         [Fact]
         public void QuickBuyAsksTheItemsShopRowAndBuysIt()
         {
-            if (SingleInstance<GoodsDefManager>.instance.GetDataByID(40321) == null) SingleInstance<GoodsDefManager>.instance.LoadFile(); // as Configure does
-            if (SingleInstance<Shop_scoreDefManager>.instance.GetDataByID(290301) == null) SingleInstance<Shop_scoreDefManager>.instance.LoadFile();
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<Shop_scoreDefManager>.instance.GetDataByID(290301) != null
-                && SingleInstance<GoodsDefManager>.instance.GetDataByID(40321) != null; });
+            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 40321), (SingleInstance<Shop_scoreDefManager>.instance, 290301));
             using var peer = new WirePeer();
             UIManager ui = UIManager.Instance;
             ui.HideAllOpenPanel();

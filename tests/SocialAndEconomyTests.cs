@@ -477,8 +477,7 @@ namespace Client.Tests
         [Fact]
         public void TheShopOpensAgainAfterItIsClosed()
         {
-            if (SingleInstance<GlobalDefManager>.instance.GetDataByID(41) == null) SingleInstance<GlobalDefManager>.instance.LoadFile(); // as Configure does
-            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return SingleInstance<GlobalDefManager>.instance.GetDataByID(41) != null; });
+            WirePeer.Tables((SingleInstance<GlobalDefManager>.instance, 41));
             UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
             ui.HideAllOpenPanel();
             ui.ShowUI("ui_shop_panel");

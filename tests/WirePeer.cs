@@ -104,6 +104,29 @@ namespace Client.Tests
             }
         }
 
+        /// <summary>Loads the config tables a test reads, as Configure does (each a Def manager and a row it holds once
+        /// loaded), and runs the engine until every row is there.</summary>
+        public static void Tables(params (dynamic table, int row)[] tables)
+        {
+            foreach (var t in tables) if (t.table.GetDataByID(t.row) == null) t.table.LoadFile();
+            Pump(() => { UnityEngine.EngineLoop.Tick(); return Array.TrueForAll(tables, t => t.table.GetDataByID(t.row) != null); });
+        }
+
+        /// <summary>Destroys a loaded panel with the listeners it added when loaded (a panel keeps them for the session),
+        /// so that it does not answer other tests' replies.</summary>
+        public static void Unload(string name)
+        {
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            UIFrameWork.UIBase panel = ui.GetPanel(name);
+            if (panel == null) return;
+            var events = (System.Collections.IDictionary)typeof(Util.EventSystem.EventControler<Game.GameEventEnum>).GetField("m_events",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.GameEventManager.instance);
+            foreach (System.Collections.IList list in events.Values)
+                for (int i = list.Count - 1; i >= 0; i--)
+                    if (((Delegate)list[i]).Target is UnityEngine.Component c && c != null && c.transform.IsChildOf(panel.transform)) list.RemoveAt(i);
+            ui.HideUI(name, true);
+        }
+
         /// <summary>Reads frames until one with the given id arrives and decodes it as T.</summary>
         public T Expect<T>(MID id, int timeoutMs = 5000)
         {
