@@ -4,10 +4,10 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Regression pass of jobs 19-25 (rg4): job 21's refused search.</summary>
-    public class Rg4FriendSearchTests
+    /// <summary>Job 21: the refused search.</summary>
+    public class FriendSearchTests
     {
-        public Rg4FriendSearchTests()
+        public FriendSearchTests()
         {
             Launch.Prepare();
         }

@@ -7,10 +7,10 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Issue 47: LianXianLu's difficulties (job 41).</summary>
-    public class Issue47DensTests
+    /// <summary>LianXianLu's difficulties (job 41).</summary>
+    public class DensTests
     {
-        public Issue47DensTests()
+        public DensTests()
         {
             Launch.Prepare();
         }

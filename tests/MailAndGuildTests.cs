@@ -10,11 +10,11 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Issues 46 and 47: the mail page with a friend group (job 20 after 21); the guild panel's tabs after
+    /// <summary>The mail page with a friend group (job 20 after 21); the guild panel's tabs after
     /// the war page (job 26 after 47); the declarer's tip on a declaration (job 47).</summary>
-    public class Issue46MailTests : IDisposable
+    public class MailAndGuildTests : IDisposable
     {
-        public Issue46MailTests()
+        public MailAndGuildTests()
         {
             Launch.Prepare();
             // the guild panel reads GlobalDef and GoodsDef rows when loaded

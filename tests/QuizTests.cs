@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Issue 47, job 50: the world quiz's progress label.</summary>
-    public class Issue47QuizTests
+    /// <summary>Job 50: the world quiz's progress label.</summary>
+    public class QuizTests
     {
         // The world quiz colours its "01/02" progress with a rich-text tag the engine reads (a hex colour takes '#').
         [Fact]

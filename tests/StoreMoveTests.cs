@@ -8,9 +8,9 @@ using Xunit;
 namespace Client.Tests
 {
     /// <summary>Job 14: a bag piece of equipment goes to the storage from its tip, not from the goods' store tip.</summary>
-    public class Issue47StoreMoveTests
+    public class StoreMoveTests
     {
-        public Issue47StoreMoveTests()
+        public StoreMoveTests()
         {
             Launch.Prepare();
         }

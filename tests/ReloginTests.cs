@@ -7,10 +7,10 @@ using Xunit;
 
 namespace Client.Tests
 {
-    /// <summary>Issue 46, job 55: panels loaded before a log-out after the re-entry.</summary>
-    public class Issue46ReloginTests
+    /// <summary>Job 55: panels loaded before a log-out after the re-entry.</summary>
+    public class ReloginTests
     {
-        public Issue46ReloginTests()
+        public ReloginTests()
         {
             Launch.Prepare();
         }

@@ -9,9 +9,9 @@ using Xunit;
 namespace Client.Tests
 {
     /// <summary>Job 15: the gems page's slots, one picked at a time.</summary>
-    public class Issue47StoneSlotTests
+    public class StoneSlotTests
     {
-        public Issue47StoneSlotTests()
+        public StoneSlotTests()
         {
             Launch.Prepare();
         }
