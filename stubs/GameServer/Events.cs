@@ -929,7 +929,7 @@ namespace GameServer
             ExamRun run;
             if (!s.Player.Exams.TryGetValue(r.activityId, out run) || run.Index >= run.Questions.Count || run.Questions[run.Index] != r.modelId) { Error(s, ErrorNotReached); return; }
             var row = Tables.Row("Exam_question_bankDef", r.modelId);
-            if (Int(row["result"]) == r.index) { run.Right++; run.Exp += Int(row["exp"]); GiveReward(s, row["award"]); GiveExp(s, Int(row["exp"])); }
+            if (Int(row["result"]) == r.index) { int exp = Int(row["exp"]); run.Right++; run.Exp += exp; GiveReward(s, row["award"]); GiveExp(s, exp); }
             run.Index++;
             s.Send(new ExamQuestionSelectResponse { point = ExamPoints(run), rightCount = run.Right, exp = run.Exp });
             if (run.Index == run.Questions.Count) ActivityDone(s, r.activityId);

@@ -60,8 +60,9 @@ namespace GameServer
             var intensify = Tables.Row("IntensifyDef", level + 1);
             if (level <= 0 || ratio == null || intensify == null) return new Tuple<AttributeType, int>[0];
             var bases = Attributes(Tables.Row("GlobalDef", 168)?["value"]).GroupBy(a => a.Item1).ToDictionary(g => g.Key, g => g.First().Item2);
-            return ratio["attribute"].Split(',').Select(a => a.Split('_')).Where(a => bases.ContainsKey((AttributeType)int.Parse(a[0]))).Select(a =>
-                Tuple.Create((AttributeType)int.Parse(a[0]), (int)Math.Ceiling(bases[(AttributeType)int.Parse(a[0])] * float.Parse(a[1], CultureInfo.InvariantCulture) * (int.Parse(intensify["addition"]) / 10000.0f))));
+            float addition = int.Parse(intensify["addition"]) / 10000.0f;
+            return ratio["attribute"].Split(',').Select(a => a.Split('_')).Select(a => Tuple.Create((AttributeType)int.Parse(a[0]), float.Parse(a[1], CultureInfo.InvariantCulture)))
+                .Where(a => bases.ContainsKey(a.Item1)).Select(a => Tuple.Create(a.Item1, (int)Math.Ceiling(bases[a.Item1] * a.Item2 * addition)));
         }
 
         /// <summary>The attributes of the realm and the cultivation lines ("type_value,..."): the row of the highest realm

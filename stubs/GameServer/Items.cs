@@ -278,13 +278,14 @@ namespace GameServer
     
         /// <summary>Enhancing a slot takes the stones and silver (and the charm, when asked) its IntensifyDef row
         /// (id = level + 1) names, and raises it to the next row's level; one-key enhancing repeats that while the
-        /// player can pay; each level sends the attributes again (the worn piece's share rises). What the player cannot
-        /// pay (the charm of a lucky enhancement: the client checks the rest) is refused.</summary>
+        /// player can pay; then the attributes go again (the worn piece's share rises). What the player cannot pay (the
+        /// charm of a lucky enhancement: the client checks the rest) is refused.</summary>
         [Answers(MID.IntensifyUpReq)]
         void IntensifyUp(Session s, object req)
         {
             var up = (IntensifyUpRequest)req;
             if (!IntensifyOnce(s, up.equipPosType, up.is_talisman == 1)) Error(s, ErrorItemsCost);
+            else SendAttributes(s);
         }
 
         [Answers(MID.IntensifyOnekeyUpReq)]
@@ -294,6 +295,7 @@ namespace GameServer
             int times = 0;
             while (IntensifyOnce(s, up.equipPosType, up.is_talisman == 1)) times++;
             if (times == 0) Error(s, ErrorItemsCost);
+            else SendAttributes(s);
         }
 
         bool IntensifyOnce(Session s, EquipPart slot, bool talisman)
@@ -305,7 +307,6 @@ namespace GameServer
             if (next == null || !TakeAll(s, row["stone"] + ";" + row["gold"] + ";" + (talisman ? row["talisman"] : null))) return false;
             s.Player.Intensify[slot] = Int(next["level"]);
             s.Send(new IntensifyUpResponse { status = 1, intensifyInfo = new IntensifyInfo { equipPosType = slot, intensifyLevel = s.Player.Intensify[slot] } });
-            SendAttributes(s);
             return true;
         }
 
