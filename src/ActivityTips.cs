@@ -71,7 +71,7 @@ public class ActivityTips : MonoBehaviour
         btnWipeout = UITools.RecursionSearch(transform, "Wipeout").GetComponent<Button>();
         btnWipeout.onClick.AddListener(OnClickWipeout);
 
-        // These listeners are added in Awake with no matching removal in this class, so they stay
+        // These listeners are added in Awake and removed in OnDestroy, so they stay
         // registered across hide and show.
         Util.SingleInstance.SingleInstance<Game.GameEventManager>.instance.AddEvent<ProtoMessage.XianMoJieInfoResponse>(Game.GameEventEnum.Update_XianMoJieInfo, UpdateXianMoJieInfo);
         Util.SingleInstance.SingleInstance<Game.GameEventManager>.instance.AddEvent<ProtoMessage.JuLingPillTimeResponse>(Game.GameEventEnum.Update_JuLingPillTime, UpdateJuLingPillTime);
@@ -121,6 +121,12 @@ public class ActivityTips : MonoBehaviour
         xianMo.SetActive(true);
         desc4.text = jalvonor.xianMoCount.ToString();
         desc5.text = jalvonor.blastCount.ToString();
+    }
+
+    void OnDestroy()
+    {
+        Util.SingleInstance.SingleInstance<Game.GameEventManager>.instance.RemoveEvent<ProtoMessage.XianMoJieInfoResponse>(Game.GameEventEnum.Update_XianMoJieInfo, UpdateXianMoJieInfo);
+        Util.SingleInstance.SingleInstance<Game.GameEventManager>.instance.RemoveEvent<ProtoMessage.JuLingPillTimeResponse>(Game.GameEventEnum.Update_JuLingPillTime, UpdateJuLingPillTime);
     }
 
     void Start()
