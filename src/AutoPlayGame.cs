@@ -180,9 +180,9 @@ namespace Src
         {
             if (isStart)
             {
-                // Losing the main character, for example on logout, ends the run instead of
-                // clicking into a scene that has no player.
-                if (MainCharacterBase.instance==null)
+                // Once quest tracking has begun, losing the main character, for example on logout,
+                // ends the run instead of clicking into a scene that has no player.
+                if (isStartTask && MainCharacterBase.instance==null)
                 {
                     StopAutoRun();
                     return;
