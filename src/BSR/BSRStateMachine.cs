@@ -55,16 +55,16 @@ namespace BSR
                         dicState.Add(stateName, state);
                     }
 
-                    if (loadCount >= stateList.Count && loadover != null)
+                    if (loadCount >= stateList.Count)
                     {
-                        loadover();
+                        ChangeState("Idle");
+                        if (loadover != null)
+                        {
+                            loadover();
+                        }
                     }
                 }, true);
             }
-
-            // This runs before the asynchronous loads finish, so if Idle is not yet in the
-            // dictionary only the not-found message is logged and curState stays null.
-            ChangeState("Idle");
         }
 
         /// <summary>
