@@ -448,9 +448,10 @@ public class Chat_Big : ChatBase
                 {
                     Pooling.Recover("Big", lastObj);
                 }
-                if (newJalvonorObj.GetHeadIconId() != 0)
+                Message_Big lastMessage = lastObj.GetComponent<Message_Big>();
+                if (lastMessage != null && lastMessage.GetHeadIconId() != 0)
                 {
-                    AsyncImageDownload.GetInstance().StopLoadImage(newJalvonorObj.GetHeadIconId());
+                    AsyncImageDownload.GetInstance().StopLoadImage(lastMessage.GetHeadIconId());
                 }
                 ResetUpdatePosition(Scroll);
                 isForceSet = true;
@@ -811,23 +812,6 @@ public class Chat_Big : ChatBase
             lastInputMessage.currentJson = value;
             lastInputMessage.contents = contentList;
             lastInputMessage.insertGoods = goodsList;
-            var label = value;
-            foreach (var item in lastInputMessage.insertGoods)//所有要插入消息的物品
-            {
-                var result = string.Format("/item{0}", item.id);
-                label = label.Replace(result, "|");//转化为统一标识
-            }
-            var itemString = label.Split(new char[] { '|' });
-            int index = 0;
-            foreach (var str in itemString)
-            {
-                if (!string.IsNullOrEmpty(str))
-                {
-                    inputMessage.currentJson = inputMessage.currentJson.Replace(str, "c" + index);
-                    inputMessage.contents.Add(str);
-                    index++;
-                }
-            }
             if (goodsList.Count > 0)
             {
                 SetGoodsInfo(lastInputMessage, req, inputField);
@@ -1149,6 +1133,7 @@ public class Chat_Big : ChatBase
         {
             if (currentTag != jalvonor.channel)
             {
+                CacheMessage(message);
                 return;
             }
             unreadCount++;
