@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -98,12 +99,18 @@ public class Chat_HotWords : MonoBehaviour
             if (data.contents !=null)
             {
                 int index = 0;
+                string pattern = string.Empty;
                 foreach (string context in data.contents)
                 {
-                    // Placeholders are replaced in order c0, c1, ...; a plain Replace of "c1" also
+                    // Placeholders c0, c1, ... are replaced in one pass, lower index first; "c1" also
                     // matches the start of "c10", so eleven or more pieces would be garbled.
-                    data.json = data.json.Replace(string.Format("c{0}", index), context);
+                    pattern += (index == 0 ? string.Empty : "|") + string.Format("c{0}", index);
                     index++;
+                }
+                List<string> contents = data.contents;
+                if (index > 0)
+                {
+                    data.json = Regex.Replace(data.json, pattern, m => contents[int.Parse(m.Value.Substring(1))]);
                 }
             }
             Text text = item.Find("Text").GetComponent<Text>();
