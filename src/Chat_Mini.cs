@@ -704,9 +704,8 @@ public class Chat_Mini : ChatBase
             {
                 if (jalvonor.sender.campId == -1)
                 {
-                    // addStr is always empty here, so this removes every "/" in the label when the
-                    // sender's campId is -1.
-                    jalvonor.label = jalvonor.label.Replace("/" + addStr, string.Empty);
+                    // A campId of -1 removes the channel prefix.
+                    jalvonor.label = jalvonor.label.Replace("/" + channel + addStr, string.Empty);
                 }
             }
         }
