@@ -53,7 +53,7 @@ namespace CloudVoiceVideoTroops
             catch (Exception ex)
             {
                 Debug.Log("keyName = " + keyName + ", Exception = " + ex.ToString());
-                numValue = (int)data[keyName];
+                numValue = getIntValue(data, keyName);
                 if (numValue == 0)
                 {
                     value = false;
