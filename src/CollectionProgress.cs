@@ -126,9 +126,9 @@ public class CollectionProgress : MonoBehaviour
     }
     private void Working(CollectionManager.CollectionData data)
     {
-        // m_duration is in milliseconds and integer division truncates, so 2500 gives 2 seconds
-        // and anything under 1000 gives 0.
-        int duration = data.def.m_duration / 1000;
+        // m_duration is in milliseconds and is converted to fractional seconds, so 2500 gives 2.5 seconds
+        // and 500 gives 0.5.
+        float duration = data.def.m_duration / 1000f;
         progress.fillAmount = 0;
         if (t != null)
         {
