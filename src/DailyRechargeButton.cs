@@ -24,6 +24,12 @@ public class DailyRechargeButton : MonoBehaviour
         CheckActive();
     }
 
+    private void OnDestroy()
+    {
+        GameEventManager.instance.RemoveEvent(Game.GameEventEnum.DailyRechargeGetAward, OnGetAward);
+        GameEventManager.instance.RemoveEvent(Game.GameEventEnum.OperateActivity_List, CheckActive);
+    }
+
     private void OnGetAward()
     {
         gameObject.SetActive(false);
