@@ -89,6 +89,10 @@ public class DayPlayWithPanel : MonoBehaviour
         {
             activityData = data;
         }
+        if (activityData == null)
+        {
+            return;
+        }
         childActivity = BaseManager<VipManager>.Instance.GetChildOperateActivityByType(activityData.smallType, 0);
         bool isShow = BaseManager<VipManager>.instance.GetCanGetActivity(childActivity) == null ? false : true;
         redPoint.gameObject.SetActive(isShow);
@@ -105,7 +109,7 @@ public class DayPlayWithPanel : MonoBehaviour
         int count = mContent.transform.childCount;
         // Loops over whichever is larger, entries or existing children, so leftover children
         // beyond the entry count are hidden.
-        if (activityData.activityList.Count > lengthIndex)
+        if (activityData.activityList.Count > count)
         {
             lengthIndex = activityData.activityList.Count;
         }
