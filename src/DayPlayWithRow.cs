@@ -96,6 +96,7 @@ public class DayPlayWithRow : MonoBehaviour
         }
         data = cur;
         mButtonGet.gameObject.SetActive(true);
+        mButtonGet.interactable = true;
         mImageLingqu.gameObject.SetActive(false);
         mOriginTxt.gameObject.SetActive(true);
         // The first value in "other" is the original price and the second is the current price, so
@@ -149,6 +150,8 @@ public class DayPlayWithRow : MonoBehaviour
             
             UIEventListener.Get(border.gameObject).OnClick = OnClickTips;
         }
+        for (int i = content.Length; i < childCount; i++)
+            mGridlayout.transform.GetChild(i).gameObject.SetActive(false);
         var redPoint = mButtonGet.transform.Find("RedPoint");
         if (redPoint != null)
             redPoint.gameObject.SetActive(false);
