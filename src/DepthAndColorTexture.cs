@@ -30,6 +30,8 @@ public class DepthAndColorTexture : MonoBehaviour
     /// </summary>
     void UpdateGlobalTexture()
     {
+        if (colorbuffer != null) colorbuffer.Release();
+        if (depthbuffer != null) depthbuffer.Release();
         colorbuffer = new RenderTexture(Screen.width, Screen.height, 16, RenderTextureFormat.ARGB32);
         depthbuffer = new RenderTexture(Screen.width, Screen.height, 32, RenderTextureFormat.Depth);
 
