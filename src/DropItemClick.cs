@@ -95,11 +95,11 @@ public class DropItemClick : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            // Every DropItemClick casts on each click, and OnClick runs with whatever drop was
-            // hit, not only this one. So one click can fire once per live click item.
+            // Every DropItemClick casts on each click, and OnClick runs only on the item
+            // whose own collider was hit.
             if ((Physics.Raycast(ray, out hit, 1000, 1 << LayerMask.NameToLayer("DropItem")) && hit.collider != null))
             {
-                if (item != null && item.pickType == DropPickType.Click)
+                if (item != null && item.pickType == DropPickType.Click && hit.collider.transform.IsChildOf(transform))
                 {
                     OnClick(item, hit.collider.transform);
                 }
