@@ -84,6 +84,7 @@ public class DynamicOptionPanel : UIBase
         // Each removal must match an AddEvent in OnEnable with the same type arguments and
         // handler. A missing pair leaves the handler firing on a disabled panel and doubles it on
         // every re-enable.
+        Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.RemoveEvent(GameEventEnum.Update_Inhaul_Cable, OnBattlePush);
         Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.RemoveEvent<ProtoMessage.WorldQuestionPushResponse>(Game.GameEventEnum.WorldQuestionPushResponse, OnMessageWorldAnswer);
         Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.RemoveEvent<ProtoMessage.ExamQuestionPushResponse>(Game.GameEventEnum.ExamQuestionEntry, OnMessageAnswer);
         Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.RemoveEvent<ProtoMessage.ExamQuestionJoinResponse>(Game.GameEventEnum.ExamQuestionJoinRes, OnMessageExamination);
