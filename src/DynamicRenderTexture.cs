@@ -36,7 +36,17 @@ public class DynamicRenderTexture : MonoBehaviour
 
 	void OnEnable()
 	{
+		DisposeEvent -= OnDispose;
 		DisposeEvent += OnDispose;
+	}
+
+	void OnDestroy()
+	{
+		if(_renderTexture != null)
+		{
+			Dispose();
+		}
+		DisposeEvent -= OnDispose;
 	}
 
 	void OnDisable()
