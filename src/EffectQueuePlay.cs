@@ -138,9 +138,17 @@ public class EffectQueuePlay : MonoBehaviour
         {
             if(currentEffect.anim == null)
             {
-                // A destroyed animator stops the run but leaves its entry queued.
-                play_Coroutine = null;
-                yield break;
+                // A destroyed animator is dropped from the queue and the run moves on.
+                _eff_Queue.Dequeue();
+                if (_eff_Queue.Count == 0)
+                {
+                    play_Coroutine = null;
+                    yield break;
+                }
+                currentEffect = _eff_Queue.Peek();
+                currentEffect.onEvent.ExOnBegin();
+                frameTime = 0;
+                continue;
             }
 
             AnimatorStateInfo info = currentEffect.anim.GetCurrentAnimatorStateInfo(currentEffect.targetLayer);
@@ -157,10 +165,11 @@ public class EffectQueuePlay : MonoBehaviour
                 }
                 currentEffect = _eff_Queue.Peek();
                 currentEffect.onEvent.ExOnBegin();
+                frameTime = 0;
             }
             yield return new WaitForFixedUpdate();
             frameTime += Time.fixedDeltaTime;
-            // The timer is never reset, so overTime bounds the whole queue, not each effect; on
+            // The timer restarts for each effect, so overTime bounds each effect; on
             // timeout all remaining effects are dropped and only the current one gets OnComplete.
             if(frameTime >= overTime)
             {
