@@ -68,17 +68,20 @@ public class FaBaoIllusionRow : MonoBehaviour
             iconName = goods.m_icon;
         }
         ResourceManager.Instance.LoadSpriteAsset(iconName, (Sprite x) => { mItemIcon.sprite = x; }, true);
-        ResourceManager.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(goods.m_quality), (Sprite _sprite) =>
+        if (goods != null)
         {
-            mGridItem.GetComponent<Image>().sprite = _sprite;
-        }, false);
+            ResourceManager.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(goods.m_quality), (Sprite _sprite) =>
+            {
+                mGridItem.GetComponent<Image>().sprite = _sprite;
+            }, false);
+        }
         int has = ItemBagPack.instance.GetItemNumber(itemID,Bag_Type.Bag);
         bool isActive = FaBaoManager.Instance.IsTransformActivity(def.m_id);//是否已经激活
         // Red point marks a transformation that is still locked but affordable now.
         mRedPoint.gameObject.SetActive(has >= needNum && isActive == false);
-        // The row shows the cost item's name, not the transformation's name, and goods is assumed
-        // non-null.
-        mItemName.text = goods.m_name;
+        // The row shows the cost item's name, not the transformation's name, or nothing when goods
+        // is null.
+        mItemName.text = goods != null ? goods.m_name : string.Empty;
         mItemNum.text = string.Empty;
 
     }
