@@ -160,12 +160,12 @@ public class FireController : GameObjectUnit
         List<int> nList = Helper.RandomSortList(list);
         // The int overload excludes the max, so the defaults give 3 to 5 spots.
         int count = UnityEngine.Random.Range(randomMin, randomMax);
-        // Removing the values count and above keeps indices 0..count-1 in shuffled order. With 8
-        // spots and count 4, four of spots 0-3 remain. With fewer spots than count, all of them
+        // Removing entries from the end keeps the first count indices of the shuffled list. With 8
+        // spots and count 4, four random spots remain. With fewer spots than count, all of them
         // are kept.
         for (int i = count; i < triggerBuffs.Length; i++)
         {
-            nList.Remove(i);
+            nList.RemoveAt(nList.Count - 1);
         }
         UnityEngine.Debug.Log("当前个数：" + nList.Count);
         foreach (int i in nList)
