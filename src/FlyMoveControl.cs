@@ -87,7 +87,7 @@ public class FlyMoveControl : MonoBehaviour {
 
             // Bank is levelled by stepping the local z angle toward 0 at speedPilot * attenPilot
             // degrees per second.
-            float z = Mathf.MoveTowards(craft.transform.localEulerAngles.z, 0, speedPilot * Time.deltaTime * attenPilot);
+            float z = Mathf.MoveTowardsAngle(craft.transform.localEulerAngles.z, 0, speedPilot * Time.deltaTime * attenPilot);
             craft.transform.localEulerAngles = new Vector3(craft.transform.localEulerAngles.x, craft.transform.localEulerAngles.y, z);
         }
         if (isVerticalButtonUp)
