@@ -37,6 +37,11 @@ namespace Game
             var p = NavPathControl.FindPath(startPos, curData.targetPos, 1);
             curPaths = p.ToList();
             GameGlobalData.curAutoMovePath = curPaths;
+            if (curPaths.Count == 0)
+            {
+                moveState = 1;
+                FallToLand();
+            }
         }
 
         public override bool KindOf(MoveStateEnum e)
