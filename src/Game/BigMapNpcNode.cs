@@ -19,14 +19,15 @@ namespace Game
         }
 
         /// <summary>
-        /// Adds a listener on every call and never removes the old ones, so a reused row would fire
-        /// every action it was ever given. The action runs only when the toggle turns on.
+        /// Replaces the listener added by any earlier call, so a reused row fires only its
+        /// current action. The action runs only when the toggle turns on.
         /// </summary>
         public void Set(string name, bool show, System.Action action)
         {
             m_name.text = name;
             m_image.enabled = show;
             Toggle toggle = GetComponent<Toggle>();
+            toggle.onValueChanged.RemoveAllListeners();
             toggle.onValueChanged.AddListener((bool value) =>
             {
                 if (value)
