@@ -93,7 +93,7 @@ namespace Game
                 if (skillDef != null
                     && skillDef.skillEffectInfo != null
                     && skillDef.skillEffectInfo.m_hitDeadEffectType != null
-                    && index <= skillDef.skillEffectInfo.m_hitDeadEffectType.Count)
+                    && Math.Max(index, 1) <= skillDef.skillEffectInfo.m_hitDeadEffectType.Count)
                 {
                     // The hit index is 1-based, and 0 is treated as the first entry. For example,
                     // index 2 reads m_hitDeadEffectType[1].
