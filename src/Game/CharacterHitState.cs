@@ -24,10 +24,10 @@ namespace Game
                 data.meshControl.SetState(AnimatorStateEnum.Animator_HIT);
             }
 
-            // Unlike HitBack, this dereferences meshControl without a null check. If no hit clip
+            // This checks meshControl for null before reading its clips. If no hit clip
             // is found, m_time stays at 0 or its previous value, so the state ends on the next
             // frame.
-            if (data.meshControl.RunningAnimatorController?.animationClips != null)
+            if (data.meshControl?.RunningAnimatorController?.animationClips != null)
             {
                 var animes = data.meshControl.RunningAnimatorController.animationClips;
                 for (int j = 0; j < animes.Length; j++)
