@@ -453,7 +453,6 @@ namespace Game
                 if (pair.Value.mInfoBase.ConfigID == config && pair.Value.gatherEnable)
                 {
                     ++count;
-                    break;
                 }
             }
             return count;
