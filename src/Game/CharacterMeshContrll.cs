@@ -67,9 +67,9 @@ namespace Game
         public CharacterMeshType priorityUpNode = CharacterMeshType.Human;
 
         /// <summary>
-        /// Lazily filled from the renderer the first time it is read, and overwritten each time a
-        /// material swap begins, so it holds the materials in place just before the most recent
-        /// swap.
+        /// Lazily filled from the renderer the first time it is read, filled when a material swap
+        /// begins with nothing saved, and cleared on restore, so it holds the materials in place
+        /// just before the first swap since the last restore.
         /// </summary>
         private Material[] m_originBodyMats;
         private Material[] originBodyMats
@@ -1528,6 +1528,7 @@ namespace Game
         {
             if (m_render == null || m_render.materials == null)
                 return;
+            bool swapped = m_originBodyMats != null;
 
             if (state)
             {
@@ -1535,12 +1536,16 @@ namespace Game
                 // below is not guarded this way and reads defaultParams directly.
                 if (defaultParams != null)
                 {
-                    // A second swap without a restore in between saves the swapped materials. A
-                    // later restore then brings back the swapped look.
-                    originBodyMats = new Material[m_render.materials.Length];
-                    for (int i = 0; i < m_render.materials.Length; i++)
+                    // The materials, and below the weapons' and the wing's, are saved only on the
+                    // first swap since the last restore, so a second swap keeps the real look for
+                    // the later restore.
+                    if (!swapped)
                     {
-                        originBodyMats[i] = m_render.materials[i];
+                        originBodyMats = new Material[m_render.materials.Length];
+                        for (int i = 0; i < m_render.materials.Length; i++)
+                        {
+                            originBodyMats[i] = m_render.materials[i];
+                        }
                     }
                     Material[] mats = new Material[m_render.materials.Length];
                     for (int i = 0; i < m_render.materials.Length; i++)
@@ -1556,6 +1561,7 @@ namespace Game
                 // If no swap ever happened, the getter's lazy capture makes this reassign the
                 // current materials.
                 m_render.materials = originBodyMats;
+                m_originBodyMats = null;
             }
 
             if (state)
@@ -1579,7 +1585,8 @@ namespace Game
                         // The weapon materials saved here are restored on the off call only when
                         // they are not null. Weapons that were replaced in between get the old
                         // weapon's material.
-                        originWeaponMatM = mru.material;
+                        if (!swapped)
+                            originWeaponMatM = mru.material;
                         mru.material = targetMat;
                         if (mru.transform.childCount > 0 && mru.transform.GetChild(0) != null)
                         {
@@ -1588,7 +1595,8 @@ namespace Game
                     }
                     if (mrd != null)
                     {
-                        originWeaponMatL = mrd.material;
+                        if (!swapped)
+                            originWeaponMatL = mrd.material;
                         mrd.material = targetMat;
                         if (mrd.transform.childCount > 0 && mrd.transform.GetChild(0) != null)
                         {
@@ -1642,7 +1650,8 @@ namespace Game
                     SkinnedMeshRenderer skw = m_wingBone.GetComponentInChildren<SkinnedMeshRenderer>();
                     if (skw != null)
                     {
-                        originWingMat = skw.material;
+                        if (!swapped)
+                            originWingMat = skw.material;
                         skw.material = defaultParams.mat_Hiding;
                     }
                 }
