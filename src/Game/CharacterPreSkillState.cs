@@ -33,14 +33,17 @@ namespace Game
             int skillId = (int)args[0];
             Vector3 selectPos = (Vector3)args[1];
 
-            // The skill definition is not null-checked, so an unknown skill ID throws once a mesh
-            // exists.
+            // With an unknown skill ID only the default wind-up animation is set.
             SkillDef skillDef = SkillDefManager.instance.GetDataByID(skillId);
 
             if (character.meshControl != null)
             {
                 // 设置角色前摇动画 来默认播放前摇动画
                 character.meshControl.SetState(AnimatorStateEnum.Animator_PreSkill);
+                if (skillDef == null)
+                {
+                    return;
+                }
                 // The default wind-up animation is set first, and the skill's own clip then
                 // overrides it when it exists.
                 character.meshControl.Play(skillDef.skillEffectInfo.m_preSkillName);
