@@ -83,7 +83,7 @@ namespace Game
                 {
                     if (!dir.Equals(Vector3.zero))
                     {
-                        if (skillUseInfo.SkillInfo.skillEffectInfo == null || !skillUseInfo.SkillInfo.skillEffectInfo.m_isMonsterDontRotate)
+                        if (skillUseInfo.SkillInfo?.skillEffectInfo == null || !skillUseInfo.SkillInfo.skillEffectInfo.m_isMonsterDontRotate)
                         {
                             character.m_transform.DOLookAt(character.m_transform.position + dir, GameDefine.COMMON_CHARACTER_ROTATE_DURATION);
                         }
@@ -328,7 +328,7 @@ namespace Game
         {
             character.meshControl.SetState(AnimatorStateEnum.Animator_SKILL, false);
             var def = m_def.skillEffectInfo;
-            character.meshControl.SetSkill(def.m_skillAnimationID);
+            character.meshControl.SetSkill(def == null ? 11 : def.m_skillAnimationID);
         }
 
         public override void Update(MessageCharacter data)
@@ -425,7 +425,10 @@ namespace Game
             if (character.GetCharacterType() == CharacterType.OtherPlayer)
             {
                 var other = character as OtherPlayer;
-                other.meshControl.SetState(AnimatorStateEnum.Animator_WingCharge, false);
+                if (other.meshControl != null)
+                {
+                    other.meshControl.SetState(AnimatorStateEnum.Animator_WingCharge, false);
+                }
             }
         }
 
