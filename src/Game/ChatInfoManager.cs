@@ -81,9 +81,16 @@ namespace Game
                                         col, temp.m_defInfo.m_name);
                                 }
                             }
-                            // Throws FormatException if the content braces do not match the item
-                            // count, because this call is not guarded.
-                            his.boardContent = string.Format(content, itemArray as object[]);
+                            // Falls back to the typed text if the content braces do not match the item
+                            // count.
+                            try
+                            {
+                                his.boardContent = string.Format(content, itemArray as object[]);
+                            }
+                            catch (FormatException)
+                            {
+                                his.boardContent = content;
+                            }
                         }
                         else
                         {
