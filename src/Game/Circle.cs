@@ -25,7 +25,7 @@ namespace Game
 
         public Vector3 Eval(float t)
         {
-            return new Vector3(Center.x + Radius * Mathf.Cos(t), Center.y + Radius * Mathf.Sin(t), Center.z + Radius * Mathf.Tan(t));
+            return new Vector3(Center.x + Radius * Mathf.Cos(t), Center.y + Radius * Mathf.Sin(t), Center.z);
         }
 
     }
