@@ -52,7 +52,7 @@ namespace Game
         public EffectUnit PlayHitEffect(SkillUseInfo info)
         {
             EffectUnit effectUnityBase = null ;
-            if (info.m_skillInfo.skillEffectInfo == null)
+            if (info.m_skillInfo.skillEffectInfo == null || info.m_skillInfo.skillEffectInfo.m_hitEffect == null)
             {
                 return effectUnityBase;
             }
@@ -593,8 +593,8 @@ namespace Game
                 return null;
             }
 
-            // The pool key is built from the config id, for example id 12 gives "EffectId12".
-            string effName = string.Format("EffectId{0}", def.m_id);
+            // The pool key is the config's resource name, the same key RecycleEffect uses.
+            string effName = def.m_res;
             GameObject effect = ResourcePoolManager.instance.GetGameObject(effName);
             if (effect == null)
             {
