@@ -402,7 +402,7 @@ namespace Game
             // already gone.
             ResourceManager.GetInstance().LoadGameObject(m_resName, (go) =>
             {
-                if (go == null || transform == null)
+                if (go == null || this == null)
                 {
                     return;
                 }
@@ -412,12 +412,9 @@ namespace Game
                 {
                     m_controller = gInst.AddComponent<EffectParticleControl>();
                 }
-                // The effect root is re-zeroed after parenting, as is the child, so its transform
-                // is reset to identity.
+                // The child is re-zeroed after parenting, so its transform is reset to identity
+                // relative to the effect root.
                 Helper.AddChild(m_transform, m_controller.transform);
-                transform.localPosition = Vector3.zero;
-                transform.localScale = Vector3.one;
-                transform.localRotation = Quaternion.identity;
                 if (m_controller.m_transform == null)
                 {
                     m_controller.m_transform = m_controller.transform;
