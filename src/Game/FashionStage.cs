@@ -22,6 +22,7 @@ namespace Game
 
         public float rotateSpeed = 1f;
         float deltaTime = 0.0f;
+        bool startPosSaved = false;
 
         public bool MountState
         {
@@ -53,9 +54,13 @@ namespace Game
             targetCamera.transform.rotation = Camera.main.transform.rotation;
             targetCamera.enabled = true;
 
-            startMountPos = posCameraMount.transform.localPosition;
-            startFashionPos = posCameraFashion.transform.localPosition;
-            startWingsPos = posCameraWings.transform.localPosition;
+            if (!startPosSaved)
+            {
+                startMountPos = posCameraMount.transform.localPosition;
+                startFashionPos = posCameraFashion.transform.localPosition;
+                startWingsPos = posCameraWings.transform.localPosition;
+                startPosSaved = true;
+            }
         }
         public void Close()
         {
