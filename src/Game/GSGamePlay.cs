@@ -17,8 +17,9 @@ namespace  Game
     {
         public override void Enter(GameStateData data, params object[] args)
         {
-            // Adds a new CameraChangeSys every time this state is entered.
-            EffectQueuePlay.Instance.gameObject.AddComponent<CameraChangeSys>();
+            // Adds a CameraChangeSys when this state is entered, unless one is already attached.
+            if (EffectQueuePlay.Instance.gameObject.GetComponent<CameraChangeSys>() == null)
+                EffectQueuePlay.Instance.gameObject.AddComponent<CameraChangeSys>();
 
             if (!SingleInstance<GameGlobalData>.instance.m_reconnection)
             {
