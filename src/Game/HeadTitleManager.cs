@@ -67,6 +67,7 @@ namespace Game
                 {
                     HeadTitleBase title = m_idle_title[index];
                     m_idle_title.RemoveAt(index);
+                    title.gameObject.SetActive(true);
                     return title;
                 }
             }
