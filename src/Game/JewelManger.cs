@@ -327,8 +327,9 @@ namespace Game
                     bool bo = MatchJewInlayPos(i, item.configID);
                     if (bo)
                     {
-                        // Throws if the received table lacks part i.
-                        List<int> curModelid = jewelListDic[i].modelidList;
+                        // Skipped when the received table lacks part i.
+                        if (!jewelListDic.TryGetValue(i, out JewelInfoItem curInfo)) continue;
+                        List<int> curModelid = curInfo.modelidList;
                         for (int j = 0; j < curModelid.Count; j++)
                         {
                             int level = GetJewelLevelLimit(i, j);
