@@ -469,9 +469,10 @@ namespace Game
             {
                 hudCreateLock = true;
                 SingleInstance<ResourceManager>.instance.LoadGameObject("HUDMainCharacter", delegate (GameObject obj) {
-                    GameObject HUD = Instantiate(obj);
+                    GameObject HUD = obj != null ? Instantiate(obj) : null;
                     if (HUD == null)
                     {
+                        hudCreateLock = false;
                         return;
                     }
                     hudControl = HUD.GetComponent<HUDMainCharacter>();
