@@ -29,8 +29,8 @@ namespace Game
                 return;
             }
             curInfo = args[0] as CollectionManager.CollectionStateInfo;
-            // A null info passes this check, and then curInfo.type below needs a non-null info.
-            if (null != curInfo && !curInfo.isWorking)
+            // A null info fails this check, so curInfo.type below always has a non-null info.
+            if (null == curInfo || !curInfo.isWorking)
             {
                 MainCharacterBase.instance.ChangeStateIdle();
                 return;
