@@ -25,11 +25,12 @@ namespace Game
         public override void Enter(MainCharacterBase character,params object[] args)
         {
             deltaTime = 0;
-            // The dead check does not return, so the fight-idle animation below still plays after
+            // The dead check returns, so the fight-idle animation below does not play after
             // the change to death.
             if (MainCharacterBase.instance.mInfo.isDead)
             {
                 MainCharacterBase.instance.ChangeState(CharacterStateType.DEAD_STATE);
+                return;
             }
             if (null != character.meshControl)
             {
