@@ -46,6 +46,7 @@ namespace Game
                 if (collisoinFlag == CollisionFlags.None)
                 {
                     character.ChangeState(CharacterStateType.IDLE_STATE);
+                    return;
                 }
             }
 
