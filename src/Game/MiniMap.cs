@@ -70,6 +70,7 @@ namespace Game
 
         private void OnDestroy()
         {
+            SingleInstance<GameEventManager>.instance.RemoveEvent(GameEventEnum.SceneLoadOver, OnSceneChange);
             SingleInstance<GameEventManager>.instance.RemoveEvent<CharacterUnitBase>(GameEventEnum.MiniMap_AddCharacter, AddCharacter);
             SingleInstance<GameEventManager>.instance.RemoveEvent<CharacterUnitBase>(GameEventEnum.MiniMap_RemoveCharacter, RemoveCharacter);
         }
