@@ -146,6 +146,7 @@ namespace Game
             if (meshControl != null && m_resName != meshControl.name)
             {
                 Debug.Log("当前加载名字:" + m_resName + "|重复错误加载模型资源:" + meshControl.name);
+                meshControl.transform.SetParent(null, false);
                 GameObject.Destroy(meshControl.gameObject);
                 meshControl = null;
             }
@@ -272,9 +273,10 @@ namespace Game
                     eff.m_transform.localScale = new Vector3(skillUseInfo_agent.m_skillInfo.m_range_and_degree * 0.5f, 1.0f, skillUseInfo_agent.m_skillInfo.m_rangedis) * 2f;
                     break;
             }
-            // This dereferences target even for Self-cast skills, where the check above does not
-            // return on a null target.
-            var dir = target.m_transform.position - m_transform.position;
+            // For Self-cast skills the check above does not return on a null target, so the skill
+            // position is used instead.
+            var lookPos = target != null ? target.m_transform.position : Helper.NetV3ToV3(info.position);
+            var dir = lookPos - m_transform.position;
             dir.y = 0;
             dir.Normalize();
             eff.m_transform.forward = dir;
