@@ -65,9 +65,9 @@ namespace Game
                 
             }
             // If the loading panel shows up, the text is re-raised as a new MoveTips event so it
-            // reappears after loading instead of being lost. This runs even when the node is idle.
+            // reappears after loading instead of being lost. This runs only while the node is working.
             var isSHow = UIManager.Instance.IsShowPanel("ui_loading_panel");
-            if (isSHow)
+            if (m_isWorking && isSHow)
             {
                 SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MoveTips, m_text.text);
                 m_transform.gameObject.SetActive(false);
