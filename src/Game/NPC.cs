@@ -56,6 +56,7 @@ namespace Game
             base.OnRelease();
             SingleInstance<GameEventManager>.instance.RemoveEvent(GameEventEnum.Task_Update, OnTaskChange);
             SingleInstance<GameEventManager>.Instance.RemoveEvent<bool>(GameEventEnum.OnBackgroundEnabled, OnBackGroundEnable);
+            SingleInstance<GameEventManager>.instance.RemoveEvent<int>(GameEventEnum.Task_Over, TaskOver);
         }
 
         public override CharacterBaseInfo mInfoBase
@@ -245,6 +246,7 @@ namespace Game
             base.PoolUnInitObject();
             SingleInstance<GameEventManager>.instance.RemoveEvent(GameEventEnum.Task_Update, OnTaskChange);
             SingleInstance<GameEventManager>.Instance.RemoveEvent<bool>(GameEventEnum.OnBackgroundEnabled, OnBackGroundEnable);
+            SingleInstance<GameEventManager>.instance.RemoveEvent<int>(GameEventEnum.Task_Over, TaskOver);
             if (m_hud != null)
             {
                 m_hud.transform.SetParent(null);
@@ -485,14 +487,13 @@ namespace Game
         }
 
         /// <summary>
-        /// Entry fields: 0 type, 1 parameter, 2 name language id. Fewer than 2 fields gives null,
-        /// and exactly 2 still throws on field 2.
+        /// Entry fields: 0 type, 1 parameter, 2 name language id. Fewer than 3 fields gives null.
         /// </summary>
         NPCFunction ConfigFunction(string str)
         {
 
             string[] value = Helper.SplitConfigStringByComma(str);//0:功能标识1：配置 2:功能名称  3：功能高亮状态 4：功能结束时间
-            if (value.Length < 2)
+            if (value.Length < 3)
             {
                 DebugHelper.LogError("npc 功能按钮功能配置有误！");
                 return null;
