@@ -158,6 +158,7 @@ namespace Game
                 if (NavMesh.CalculatePath(endHit.position, endPos, NavMesh.AllAreas, path))
                 {
                     int pathIndex = 0;
+                    var tailCorners = path.corners;
                     if (path.corners.Length > 1)
                     {
                         //寻找完整区域的点
@@ -176,19 +177,19 @@ namespace Game
                         
                         // Inner corners closer than radius to an edge are pushed out along the
                         // edge normal. The last two corners are never moved.
-                        for (int i = 1; i < path.corners.Length - 2; i++)
+                        for (int i = 1; i < tailCorners.Length - 2; i++)
                         {
-                            var closedEdge = NavMesh.FindClosestEdge(path.corners[i], out hit, NavMesh.AllAreas);
+                            var closedEdge = NavMesh.FindClosestEdge(tailCorners[i], out hit, NavMesh.AllAreas);
                             if (closedEdge && hit.distance < radius)
                             {
-                                path.corners[i] = hit.position + hit.normal * radius;
+                                tailCorners[i] = hit.position + hit.normal * radius;
                             }
                         }
                     }
 
                     for(int i = pathIndex + 1; i < path.corners.Length; i++)
                     {
-                        findPathToEnd.Add(path.corners[i]);
+                        findPathToEnd.Add(tailCorners[i]);
                     }
                 }
                 
@@ -201,6 +202,7 @@ namespace Game
                     // If no corner qualifies, every corner except the final anchor goes into the
                     // head.
                     var startIndex = path.corners.Length - 1;
+                    var headCorners = path.corners;
 
                     if (path.corners.Length > 1)
                     {
@@ -217,19 +219,19 @@ namespace Game
                             }
                         }
                         
-                        for (int i = 1; i < path.corners.Length - 2; i++)
+                        for (int i = 1; i < headCorners.Length - 2; i++)
                         {
-                            var closedEdge = NavMesh.FindClosestEdge(path.corners[i], out hit, NavMesh.AllAreas);
+                            var closedEdge = NavMesh.FindClosestEdge(headCorners[i], out hit, NavMesh.AllAreas);
                             if (closedEdge && hit.distance < radius)
                             {
-                                path.corners[i] = hit.position + hit.normal * radius;
+                                headCorners[i] = hit.position + hit.normal * radius;
                             }
                         }
                     }
 
                     for (int i = 0; i < startIndex; i++)
                     {
-                        findPathFromStart.Add(path.corners[i]);
+                        findPathFromStart.Add(headCorners[i]);
                     }
                 }
                 #endregion
@@ -291,14 +293,16 @@ namespace Game
 
             if (NavMesh.CalculatePath(startPos, endPos, NavMesh.AllAreas, path) && path.corners.Length > 1)
             {
-                for (int i = 1; i < path.corners.Length - 2; i++)
+                var fallbackCorners = path.corners;
+                for (int i = 1; i < fallbackCorners.Length - 2; i++)
                 {
-                    var closedEdge = NavMesh.FindClosestEdge(path.corners[i], out hit, NavMesh.AllAreas);
+                    var closedEdge = NavMesh.FindClosestEdge(fallbackCorners[i], out hit, NavMesh.AllAreas);
                     if (closedEdge && hit.distance < radius)
                     {
-                        path.corners[i] = hit.position + hit.normal * radius;
+                        fallbackCorners[i] = hit.position + hit.normal * radius;
                     }
                 }
+                return fallbackCorners;
             }
 
             // May return an empty array when no path is found.
