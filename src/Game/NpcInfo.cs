@@ -60,6 +60,7 @@ namespace Game
             switch (type)
             {
                 case Property_Type.LimitTime:
+                    m_limitTime = (int)info.value1;
                     if (mHud != null)
                         mHud.SetMoZu((int)info.value1);
                     break;
