@@ -139,7 +139,7 @@ namespace Game
                 };
 
                 // When not on land, finished runs here at once. On land it is passed to
-                // MountChanged instead, which calls it only if MountUp is reached.
+                // MountChanged instead, which calls it once the mount step is done.
                 if (m_info.ActionState != CharacterMountStateType.Land_Idle && m_info.ActionState != CharacterMountStateType.Land_Move)
                 {
                     finished();
@@ -193,6 +193,10 @@ namespace Game
                 if ((m_info.Mount != 0 && !meshControl.IsMountNow) || changeMount)
                 {
                     meshControl.MountUp(m_info.Mount, UnityEngine.Rendering.ShadowCastingMode.On, LayerMask.NameToLayer("otherplayer"), action);
+                }
+                else
+                {
+                    action?.Invoke();
                 }
             }
             else
