@@ -56,6 +56,10 @@ namespace Game
                         t = dis / character.mInfoBase.Speed;
                     }
 
+                    if (tweener != null)
+                    {
+                        tweener.Kill();
+                    }
                     // Farther than 10 is a teleport, not a walk.
                     if (dis > 10f)
                     {
@@ -96,6 +100,10 @@ namespace Game
                 }
                 else
                 {
+                    if (tweener != null)
+                    {
+                        tweener.Kill();
+                    }
                     float Y = 0.0f;
                     if (curMoveInfo.absInfos.direction != null)
                         Y = curMoveInfo.absInfos.direction.y;
