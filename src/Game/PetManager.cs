@@ -1012,6 +1012,7 @@ namespace Game
                     var level_def = SingleInstance<Pet_levelDefManager>.Instance.GetDataByID(pet_level_def);
                     if (level_def == null) Debug.Log("找不到 " + pet_level_def + " 品质" + def.m_quality + " 等级" + pet.level);
                     if (level_def == null) Debug.Log("");
+                    if (level_def == null) continue;
                     long exp = pet.exp;
 
                     // Item exp adds up one item type at a time, and the loop stops as soon as the
