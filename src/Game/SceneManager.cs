@@ -304,8 +304,9 @@ namespace Game
             if (mapData.m_type == (int)ProtoMessage.Map_Type.Point_Map)
             {
                 PortalXmlConfig portalInfo = xmlConfig.Get<PortalXmlConfig>();
-                // Portal data is read only on Point_Map. A point map with no portal config would
-                // make portalInfo null here.
+                // Portal data is read only on Point_Map. A point map with no portal config gives
+                // a null portalInfo and no portals.
+                if (portalInfo != null)
                 foreach (var item in portalInfo.m_data)
                 {
                     string name = "Portal_" + item.Key;
