@@ -95,9 +95,9 @@ namespace Game
 
             set
             {
-                // bCloseBgAudio starts false and is never loaded, so if storage says closed,
-                // setting false here is skipped and the music stays as InitSetting left it.
-                if (value != bCloseBgAudio)
+                // Compared against the stored flag, since bCloseBgAudio starts false and is never
+                // loaded.
+                if (value != IsCloseBgAudio)
                 {
                     bCloseBgAudio = value;
                     // The stored flag means "closed", so the player is told the opposite: true
@@ -117,7 +117,7 @@ namespace Game
 
             set
             {
-                if (value != bCloseAudio)
+                if (value != IsCloseAudio)
                 {
                     bCloseAudio = value;
                     // Same inverted meaning as background music: closed means SFX off.
@@ -137,7 +137,7 @@ namespace Game
 
             set
             {
-                if (value != bCloseTalkAudio)
+                if (value != IsCloseTalkAudio)
                 {
                     bCloseTalkAudio = value;
                     // Inverted as with the other audio switches.
@@ -156,9 +156,9 @@ namespace Game
 
             set
             {
-                // audioBgVolume starts at 0 and is not loaded, so the first set of 0 is skipped
-                // even when the stored volume is 100.
-                if (value != audioBgVolume)
+                // Compared against the stored volume, since audioBgVolume starts at 0 and is not
+                // loaded.
+                if (value != AudioBgVolume)
                 {
                     audioBgVolume = value;
                     // Volume is passed in the same 0 to 100 units that are stored; the default in
@@ -177,7 +177,7 @@ namespace Game
 
             set
             {
-                if (value != audioVolume)
+                if (value != AudioVolume)
                 {
                     audioVolume = value;
                     AudioHelper.SetSFXVol(value);
@@ -195,7 +195,7 @@ namespace Game
 
             set
             {
-                if (value != audioTalkVolume)
+                if (value != AudioTalkVolume)
                 {
                     audioTalkVolume = value;
                     AudioHelper.SetTalkVol(value);
@@ -213,7 +213,7 @@ namespace Game
 
             set
             {
-                if (value != bFriendLetter)
+                if (value != IsFriendLetter)
                 {
                     bFriendLetter = value;
 
@@ -231,7 +231,7 @@ namespace Game
 
             set
             {
-                if (value != bSystemInfo)
+                if (value != IsSystemInfo)
                 {
                     bSystemInfo = value;
 
@@ -253,7 +253,7 @@ namespace Game
 
             set
             {
-                if (value != bFarSight)
+                if (value != IsLockSight)
                 {
                     bFarSight = value;
 
@@ -271,7 +271,7 @@ namespace Game
 
             set
             {
-                if (value != bAutoSight)
+                if (value != IsAutoSight)
                 {
                     bAutoSight = value;
 
@@ -289,7 +289,7 @@ namespace Game
 
             set
             {
-                if (value != bWingSight)
+                if (value != IsWingSight)
                 {
                     bWingSight = value;
 
@@ -308,7 +308,7 @@ namespace Game
 
             set
             {
-                if (value != cameraMoveSpeed)
+                if (value != CameraMoveSpeed)
                 {
                     cameraMoveSpeed = value;
                     SetSys(Setting_Type.CameraMoveSpeed, value);
