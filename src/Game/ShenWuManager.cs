@@ -147,11 +147,11 @@ namespace Game
             int career = (int)MainCharacterBase.instance.mInfo.m_career;
             result.Sort((Item x, Item y) =>
             {
-                // The comparer is not symmetric: whenever x's career differs from the player's it
-                // returns -1, whatever y is. The ordering of mixed careers therefore depends on
-                // the order of comparisons.
-                if (x.m_defInfo.m_career != career) return -1;
-                if (x.m_defInfo.m_career != y.m_defInfo.m_career) return 0;
+                // Items whose career differs from the player's come first; other careers are
+                // ordered by career value.
+                if ((x.m_defInfo.m_career != career) != (y.m_defInfo.m_career != career))
+                    return x.m_defInfo.m_career != career ? -1 : 1;
+                if (x.m_defInfo.m_career != y.m_defInfo.m_career) return x.m_defInfo.m_career.CompareTo(y.m_defInfo.m_career);
                 if (x.m_defInfo.m_quality.CompareTo(y.m_defInfo.m_quality) != 0)
                     return x.m_defInfo.m_quality.CompareTo(y.m_defInfo.m_quality);
                 if (x.m_defInfo.m_uselevel.CompareTo(y.m_defInfo.m_uselevel) != 0)
@@ -160,10 +160,9 @@ namespace Game
                 // log n times.
                 int xFight = FightUtils.Instance.GetFight(x);
                 int yFight = FightUtils.Instance.GetFight(y);
-                if (xFight < yFight) return -1;
-                if (xFight == yFight) return 0;
-                if (x.bind) return -1;
+                if (xFight != yFight) return xFight < yFight ? -1 : 1;
                 if (x.bind == y.bind) return 0;
+                if (x.bind) return -1;
                 return 1;
             });
             // Each item in useItemsId hides one unit. Stacks of 1 are removed, and larger stacks
