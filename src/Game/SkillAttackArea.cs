@@ -90,11 +90,11 @@ namespace Game
             //其他的逻辑，现针对技能位置性质去添加
             if(m_skillInfo.isPositionBy)
             {
-                m_area = SkillAttackAreaCreater.CreateArea(m_caster, m_attackPostion, m_skillInfo);
+                m_area = SkillAttackAreaCreater.CreateArea(m_target, m_attackPostion, m_skillInfo);
             }
             else
             {
-                m_area = SkillAttackAreaCreater.CreateArea(m_caster, m_dir, m_skillInfo);
+                m_area = SkillAttackAreaCreater.CreateArea(m_target, m_dir, m_skillInfo);
             }
             return m_area.FindTarget();
         }
@@ -414,9 +414,10 @@ namespace Game
             if (skillinfo.isPositionBy)
             {
                 area.m_center = attackPos;
-                // The direction here is the normalized attack position itself, taken from the
-                // world origin rather than from the caster.
-                area.m_dir = attackPos.normalized;
+                // The direction runs flat from the caster toward the attack position.
+                Vector3 dir = attackPos - caster.m_transform.position;
+                dir.y = 0;
+                area.m_dir = dir.normalized;
             }
             else
             {
