@@ -406,8 +406,6 @@ namespace Game
                 if (v.Value.m_skill_user == (int)AttackType.FaBao)
                 {
                     ids.Add(v.Key);
-                    // Returns after the first match, so the list holds at most one key.
-                    return ids;
                 }
             }
             return ids;
