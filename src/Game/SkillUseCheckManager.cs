@@ -34,6 +34,7 @@ namespace Game
                         ClassPool<DamageInfo>.Recycle(m_hitList[i].m_info[j]);
                     }
 
+                    m_hitList[i].m_info.Clear();
                     ClassPool<SkillHitInfo>.Recycle(m_hitList[i]);
                 }
 
