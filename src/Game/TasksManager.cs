@@ -207,7 +207,7 @@ namespace Game
 
                 if (oldNpcid != task.NpcID)
                 {
-                    RemoveNpcTask(task.NpcID, task);
+                    RemoveNpcTask(oldNpcid, task);
 
                     AddNpcTask(task);
                 }
