@@ -847,11 +847,11 @@ namespace Game
             var info = jalvonor.inviteObject;
             var name = info.name;
             var def = SingleInstance<TeamTargetDefManager>.Instance.GetDataByID(jalvonor.target);
-            // def is dereferenced without a null check, so an invitation target with no definition
-            // throws here. For a non-zero target, the sender's level range replaces the range from
+            // With no definition for the target, the name is left empty and the sender's level
+            // range is shown. For a non-zero target, the sender's level range replaces the range from
             // the definition.
-            string tips = string.Format(Helper.GetLanguage(1393003), name, def.m_name, def.m_levelMin, def.m_levelMax);
-            if (jalvonor.target != 0)
+            string tips = def == null ? string.Format(Helper.GetLanguage(1393003), name, "", jalvonor.minLevel, jalvonor.maxLevel) : string.Format(Helper.GetLanguage(1393003), name, def.m_name, def.m_levelMin, def.m_levelMax);
+            if (jalvonor.target != 0 && def != null)
                 tips = string.Format(Helper.GetLanguage(1393003), name, def.m_name, jalvonor.minLevel, jalvonor.maxLevel);
             // The countdown runs for 10 s. On timeout and on the "agree" button the reply uses
             // reqType 2, and on the other button it uses reqType 1.
