@@ -19,11 +19,13 @@ namespace Game
             this.info = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo;
         }
         /// <summary>
-        /// Any collider entering sets the area, and leaving any trigger resets it to the common
-        /// area, so overlapping triggers share one value.
+        /// Only the main character entering sets the area, and the main character leaving resets it
+        /// to the common area.
         /// </summary>
         private void OnTriggerEnter(Collider col)
         {
+            if (!col.transform.IsChildOf(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform))
+                return;
             // Compares the main character's team with this zone's team to decide whether this
             // counts as the home area.
             if(info.TeamSide == (int)curTeam)
@@ -40,6 +42,8 @@ namespace Game
         }
         private void OnTriggerExit(Collider col)
         {
+            if (!col.transform.IsChildOf(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform))
+                return;
             BattleManager.instance.curFlagArea = Trigger_Flag_Area.Common_Area;
         }
 
