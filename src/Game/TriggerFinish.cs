@@ -14,9 +14,10 @@ namespace Game
         }
         void OnTriggerEnter(Collider col)
         {
-            // Any collider entering while the player is alive asks the server to finish the level;
+            // The player entering while alive asks the server to finish the level;
             // the level finishes when the finish event arrives.
-            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().GetState() != CharacterStateType.DEAD_STATE)
+            MainCharacterBase player = MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance();
+            if (col.transform.IsChildOf(player.transform) && player.GetState() != CharacterStateType.DEAD_STATE)
             {
 
                 Util.BaseManager<MapInstanceData>.instance.ReqMapInstanceFinish(1);//地宫 关卡类型为1
