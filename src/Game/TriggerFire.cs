@@ -32,7 +32,7 @@ namespace Game
         }
 		void OnTriggerEnter(Collider col)
 		{
-            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().GetState() != CharacterStateType.DEAD_STATE)
+            if (col.transform.IsChildOf(MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().transform) && MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().GetState() != CharacterStateType.DEAD_STATE)
             {
                 bInFire = true;
                 // Stopping coroutines first keeps a second entry from starting a second timer and
@@ -80,6 +80,8 @@ namespace Game
 		}
 		void OnTriggerExit(Collider col)
 		{
+            if (!col.transform.IsChildOf(MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().transform))
+                return;
 
             bInFire = false;
            
