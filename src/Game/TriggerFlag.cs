@@ -20,6 +20,10 @@ namespace Game
         /// </summary>
         private void OnTriggerEnter(Collider col)
         {
+            if (!col.transform.IsChildOf(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform))
+            {
+                return;
+            }
             if(curTeam == Team.TeamA)
             {
                 BattleManager.instance.IsSelfA = true;
@@ -41,6 +45,10 @@ namespace Game
         }
         private void OnTriggerExit(Collider col)
         {
+            if (!col.transform.IsChildOf(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform))
+            {
+                return;
+            }
             if (curTeam == Team.TeamA)
             {
                 BattleManager.instance.IsSelfA = false;
