@@ -9,8 +9,8 @@ namespace Game
     {
         private void OnTriggerEnter(Collider col)
         {
-            // Only colliders on layer 8 count as entering; exit below has no such layer check, so
-            // any collider leaving clears the flag.
+            // Only colliders on layer 8 count as entering; exit below applies the same layer check,
+            // so only such a collider leaving clears the flag.
             if (col.gameObject.layer == 8)
             {
                 if(BattleManager.instance.GetInhaulCable(InhaulCableEnum.WORSHIP_BUTTON) != null)
@@ -29,7 +29,7 @@ namespace Game
 
         private void OnTriggerExit(Collider col)
         {
-            if(BattleManager.instance.GetInhaulCable(InhaulCableEnum.WORSHIP_BUTTON) != null)
+            if(col.gameObject.layer == 8 && BattleManager.instance.GetInhaulCable(InhaulCableEnum.WORSHIP_BUTTON) != null)
             {
                 if (WorshipManager.instance.isEnterExpArea)
                 {
