@@ -182,8 +182,8 @@ namespace Game
             int count = Mathf.Min(list.Count, 4);
             if (bGuide)
             {
-                // Sorting in guide mode reorders the shared OfferList in place, by descending
-                // quality.
+                // Guide mode sorts a copy of OfferList by descending quality.
+                list = new List<TaskDef>(list);
                 list.Sort((TaskDef x, TaskDef y) =>
                 {
                     return -x.m_qualitys.CompareTo(y.m_qualitys);
@@ -191,7 +191,7 @@ namespace Game
             }
             for (int i = 0; i < count; i++)
             {
-                m_nodes[i].SetInfo(list[i], jalvonor.taskList[i].state);
+                m_nodes[i].SetInfo(list[i], jalvonor.taskList[TasksManager.instance.OfferList.IndexOf(list[i])].state);
             }
 
 
@@ -222,12 +222,13 @@ namespace Game
                 {
                     return;
                 }
-                // idx is captured by the callback and advanced only inside it, so several loads
-                // that start before any finish all target the same point; each load clears that
+                // Each load is given its own preview point before it starts; each load clears that
                 // point's old children first.
+                int point = idx;
+                idx++;
                 SingleInstance<ResourceManager>.Instance.LoadGameObject(modelname, (go) =>
                 {
-                    List<Transform> transChildList = Helper.GetChildTransform(modelPoints[idx]);
+                    List<Transform> transChildList = Helper.GetChildTransform(modelPoints[point]);
                     foreach (Transform target in transChildList)
                     {
                         DestroyImmediate(target.gameObject);
@@ -239,12 +240,12 @@ namespace Game
                         return;
                     }
                     // Guards against fewer model points than previews.
-                    if (idx >= modelPoints.Length || modelPoints[idx] == null)
+                    if (point >= modelPoints.Length || modelPoints[point] == null)
                     {
                         return;
                     }
 
-                    model.transform.SetParent(modelPoints[idx]);
+                    model.transform.SetParent(modelPoints[point]);
                     // The per-target placement table gives rotation, position and scale; without
                     // an entry the model sits at the origin with unit scale.
                     OfferuimodelDef md = SingleInstance<OfferuimodelDefManager>.instance.GetDataByID(configid);
@@ -269,7 +270,6 @@ namespace Game
                         // models by layer.
                         target.gameObject.layer = 29;
                     }
-                    idx++;
                 },true);
             }
         }
@@ -319,7 +319,7 @@ namespace Game
                         }
                         else
                         {
-                            string content2 = string.Format(Helper.GetLanguage(1310012), alertValue2);
+                            string content2 = string.Format(Helper.GetLanguage(1310012), alertValue);
                             UITipsPanel.DoSimple(content2, true, (bool b) =>
                             {
                                 m_jalvonor.taskType = 1;
