@@ -46,8 +46,8 @@ namespace Game
                 }
                 return;
             }
-            // This task type shows the max count and the next task's name, and returns before the
-            // rewards and progress are updated.
+            // This task type shows the max count and the next task's name, and returns with the
+            // progress cleared and the reward slots hidden.
             if (task.miniTaskType == (int)MiniTaskType.YouSuoTaskType)
             {
                 TaskDef taskDef = Util.SingleInstance.SingleInstance<TaskDefManager>.instance.GetDataByID(task.Info.m_nextID);
@@ -56,6 +56,11 @@ namespace Game
                     string name = Util.Helper.GetLanguage(taskDef.m_name);
                     m_taskName.text = string.Format(Util.Helper.GetLanguage(50010463), task.MaxNumber);
                     m_taskDes.text = string.Format(Util.Helper.GetLanguage(11000001), task.MaxNumber, name);
+                    m_taskComplete.text = string.Empty;
+                    for (int i = 0; i < 6; i++)
+                    {
+                        m_items[i].gameObject.SetActive(false);
+                    }
                     return;
                 }
             }
