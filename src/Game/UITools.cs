@@ -219,9 +219,8 @@ namespace Game
                         m_transform.anchoredPosition = pos;
                     }
                     break;
-                // In this case m_type is always Npc, so the offset comes from m_character, which
-                // SetNpc never assigns; the marker depends on m_character having been set
-                // elsewhere.
+                // In this case m_type is always Npc, so the offset comes from m_npc, which SetNpc
+                // assigns.
                 case MiniMapPosType.Npc:
 
                     Vector3 offset2;
@@ -231,7 +230,7 @@ namespace Game
                     }
                     else
                     {
-                        offset2 = m_character.m_transform.position - MainCharacterBase.instance.m_transform.position;
+                        offset2 = m_npc.position - MainCharacterBase.instance.m_transform.position;
                     }
 
                     var pos2 = SingleInstance<SceneManager>.instance.CurScene.GetScenePos(offset2);
