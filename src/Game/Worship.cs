@@ -105,9 +105,10 @@ public class Worship : MessageCharacter
                 }
             };
 
-            // On land states, the finish action is passed to MountUp to run after the mount loads;
-            // in other states it runs now. MountChanged is called either way.
-            if (m_info.ActionState != CharacterMountStateType.Land_Idle && m_info.ActionState != CharacterMountStateType.Land_Move)
+            // On land states where a mount will be loaded, the finish action is passed to MountUp to
+            // run after the mount loads; otherwise it runs now. MountChanged is called either way.
+            if ((m_info.ActionState != CharacterMountStateType.Land_Idle && m_info.ActionState != CharacterMountStateType.Land_Move)
+                || meshControl == null || m_info.Mount == 0 || meshControl.IsMountNow)
             {
                 action();
             }
@@ -350,9 +351,9 @@ public class Worship : MessageCharacter
                      hudPopTalk = popTalkGo.GetComponent<HUDPopTalk>();
                      if (meshControl == null) Debug.Log("meshControl null");
                      Transform parent;
-                     // The line above only logs a null meshControl; this call still dereferences
-                     // it.
-                     if (meshControl.GetBoneByName("up", out parent))
+                     // The line above only logs a null meshControl; the bone lookup is skipped in
+                     // that case.
+                     if (meshControl != null && meshControl.GetBoneByName("up", out parent))
                          Helper.AddChild(parent, hudPopTalk.transform);
                      if(hudPopTalk!=null){
                          hudPopTalk.showDuration = poptalk_duration;
