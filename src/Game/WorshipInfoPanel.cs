@@ -39,6 +39,7 @@ namespace Game
             SingleInstance<GameEventManager>.instance.AddEvent(GameEventEnum.WorshipUpdate, UpdateUI);
             SingleInstance<GameEventManager>.instance.AddEvent(GameEventEnum.MainCharacterLevelUp, LevelUp);
 
+            countTime = 0f;
             UpdateUI();
             LevelUp();
         }
