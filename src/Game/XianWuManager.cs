@@ -100,9 +100,9 @@ namespace Game
                     {
                         task.exp = item.Value.m_exp;
                         task.name = item.Value.m_name;
-                        // type takes the third condition value and level takes m_level from the
+                        // type takes the first condition value and level takes m_level from the
                         // definition, as assigned here.
-                        task.type = level;
+                        task.type = type;
                         task.level = item.Value.m_level;
                         task.numMax = num;
                         task.functionUI = item.Value.m_function;
