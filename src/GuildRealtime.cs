@@ -53,14 +53,14 @@ public class GuildRealtime : MonoBehaviour {
     private void OnClickClose(GameObject obj)
     {
         // The button is dimmed and made unclickable until the quit callback restores it; when not
-        // in a team it returns early and stays disabled.
-        Image closeImage = obj.GetComponent<Image>();
-        closeImage.color = Color.black;
-        closeImage.raycastTarget = false;
+        // in a team it returns early without dimming.
         if (!BaseManager<TeamInfoManager>.instance.HasJoinedTeam())
         {
             return;
         }
+        Image closeImage = obj.GetComponent<Image>();
+        closeImage.color = Color.black;
+        closeImage.raycastTarget = false;
         // The callback passed with the event resets the voice state and redraws once the guild
         // voice quit completes.
         SingleInstance<GameEventManager>.instance.OnEvent<Action>(GameEventEnum.QuitGuildVoice,()=> 
@@ -136,6 +136,7 @@ public class GuildRealtime : MonoBehaviour {
         SingleInstance<GameEventManager>.instance.AddEvent<ResGuildMoveChatJurisdictionMessage>(GameEventEnum.ResGuildMoveChatJurisdiction, OnModifyType);
         // Removed in OnDestroy rather than OnDisable, so the voice state still updates while this
         // object is inactive.
+        SingleInstance<GameEventManager>.instance.RemoveEvent<string>(GameEventEnum.Chat_RealtimeVoice, OnRealtimeVoiceChanged);
         SingleInstance<GameEventManager>.instance.AddEvent<string>(GameEventEnum.Chat_RealtimeVoice, OnRealtimeVoiceChanged);
     }
 
