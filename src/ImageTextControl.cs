@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -27,7 +29,7 @@ public class ImageTextControl : MonoBehaviour
 
     public void UpdateValue()
     {
-        foreach (var sprite in _Sprites)
+        foreach (var sprite in _Sprites.OrderByDescending(s => s == null ? 0 : s.name.Length))
         {
             if (sprite == null)
             {
@@ -48,14 +50,11 @@ public class ImageTextControl : MonoBehaviour
                         // Each sized tag becomes a quad whose width is the sprite's aspect ratio,
                         // letting Image_Text size the icon as size by size times ratio.
                         _ImageText.text = _ImageText.text.Replace("</" + sprite.name + "=" + size + "/>",
-                                                                string.Format(@"<quad name={0} size={1} width={2} />", sprite.name, size, sprite.rect.width / sprite.rect.height));
+                                                                string.Format(CultureInfo.InvariantCulture, @"<quad name={0} size={1} width={2} />", sprite.name, size, sprite.rect.width / sprite.rect.height));
                     }
                 }
-                else
-                {
-                    _ImageText.text = _ImageText.text.Replace("/" + sprite.name,
-                                                            string.Format(@"<quad name={0} size={1} width={2} />", sprite.name, sprite.rect.height, sprite.textureRect.width / sprite.textureRect.height));
-                }
+                _ImageText.text = _ImageText.text.Replace("/" + sprite.name,
+                                                        string.Format(CultureInfo.InvariantCulture, @"<quad name={0} size={1} width={2} />", sprite.name, sprite.rect.height, sprite.textureRect.width / sprite.textureRect.height));
             }
         }
     }
