@@ -69,8 +69,8 @@ public class Image_Text : Text, IPointerClickHandler
             int endIndex = index * 4 + 3;
             _ImagesVertexIndex.Add(endIndex);
             string value = match.Groups[1].Value;
-            float size = float.Parse(match.Groups[2].Value);
-            float scale = float.Parse(match.Groups[3].Value);
+            float size = ParseTagValue(match.Groups[2].Value, fontSize);
+            float scale = ParseTagValue(match.Groups[3].Value, 1f);
             SetImage(value, size, scale);
         }
 
@@ -81,6 +81,14 @@ public class Image_Text : Text, IPointerClickHandler
             if (_ImagesPool[i])
                 _ImagesPool[i].enabled = false;
         }
+    }
+
+    // A value ending in a percent sign is taken as that percentage of the given whole.
+    private static float ParseTagValue(string value, float whole)
+    {
+        if (value.EndsWith("%"))
+            return float.Parse(value.Substring(0, value.Length - 1), System.Globalization.CultureInfo.InvariantCulture) * whole / 100f;
+        return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private void SetImage(string spriteName, float size, float scale)
