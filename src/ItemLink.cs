@@ -81,8 +81,8 @@ public class ItemLink : MonoBehaviour
     public void Show(long id)
     {
         item = Util.BaseManager<Game.ItemBagPack>.Instance.GetItemById(ProtoMessage.Bag_Type.Bag, id);
-        // A missing bag item leaves the slot as it was, and the item field is left null.
-        if (item == null) return;
+        // A missing bag item hides the slot, and the item field is left null.
+        if (item == null) { active.SetActive(false); return; }
         active.SetActive(true);
 
         Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.instance.LoadSpriteAsset(Game.ItemBagPack.GetItemQualityRes((item.m_defInfo.m_quality)), (Sprite sprite) =>
