@@ -265,6 +265,15 @@ public class Launcher : MonoBehaviour
                 else
                 {
                     Debug.Log("网关连接失败");
+                    this.ShowUpdatePanel = true;
+                    UIUpdatePanel.instance.ShowTips(Util.Helper.GetLanguage(60001195), Util.Helper.GetLanguage(14), Util.Helper.GetLanguage(60000080), () => {
+                        StartCoroutine(GetTextIP(call));
+                    }, () => {
+                        if (!Application.isEditor)
+                        {
+                            Application.Quit();
+                        }
+                    }, "提示");
                 }
             });
         }
@@ -376,7 +385,8 @@ public class Launcher : MonoBehaviour
             Debug.Log(string.Format("URL:{0} Connected Error!!!,[Error Infomation:{1}]:", url,  www.error));
 
             UIUpdatePanel.instance.ShowTips(Util.Helper.GetLanguage(60001195), Util.Helper.GetLanguage(14), Util.Helper.GetLanguage(60000080), () => {
-                // Retry starts a fresh coroutine and takes Retain again each time.
+                // Retry releases this attempt's Retain; the fresh coroutine takes its own.
+                WaitForResponse.Release();
                 StartCoroutine(WWWParseURL(url, call));
             }, () => {
 
@@ -400,10 +410,14 @@ public class Launcher : MonoBehaviour
             foreach (var addr in addrList)
             {
                 string[] ipAndPort = addr.Split(':');
+                int port;
+                // An entry without ":" or with a non-numeric port is skipped.
+                if (ipAndPort.Length < 2 || !int.TryParse(ipAndPort[1], out port))
+                {
+                    continue;
+                }
                 bool isWait = true;
-                // An entry without ":" or with a non-numeric port throws here and ends the
-                // coroutine, skipping the remaining entries.
-                m_game.Init(ipAndPort[0], int.Parse(ipAndPort[1]), (bool r) => {
+                m_game.Init(ipAndPort[0], port, (bool r) => {
                     if (r)
                     {
                         hasInitSuccess = true;
@@ -435,6 +449,7 @@ public class Launcher : MonoBehaviour
                 Debug.Log(string.Format("URL:{0} Connected Error!!!,[Error Infomation:{1}]:", url, "域名内容的字符串解析错误"));
 
                 UIUpdatePanel.instance.ShowTips(Util.Helper.GetLanguage( 60001195), Util.Helper.GetLanguage(14), Util.Helper.GetLanguage(60000080), () => {
+                    WaitForResponse.Release();
                     StartCoroutine(WWWParseURL(url, call));
                 }, () => {
 
