@@ -51,17 +51,29 @@ public class LoadAssetBundleMgr : MonoSingleInstanceDontDestroy<LoadAssetBundleM
             var request = AssetBundle.LoadFromFileAsync(filePath);
             yield return request;
             var localAssetBundle = request.assetBundle;
-            loadEnd(localAssetBundle);
-            if (!assetBundleDic.ContainsKey(url))
+            if (localAssetBundle == null)
             {
-                assetBundleDic.Add(url, localAssetBundle);
+                File.Delete(filePath);
             }
-            yield break;
+            else
+            {
+                loadEnd(localAssetBundle);
+                if (!assetBundleDic.ContainsKey(url))
+                {
+                    assetBundleDic.Add(url, localAssetBundle);
+                }
+                yield break;
+            }
         }
 
         yield return DownloadAssetBundle(url, (downloadBytes) =>
         {
             var assetBundle = AssetBundle.LoadFromMemory(downloadBytes);
+            if (assetBundle == null)
+            {
+                loadError();
+                return;
+            }
             loadEnd(assetBundle);
             if (!assetBundleDic.ContainsKey(url))
             {
