@@ -891,9 +891,9 @@ public class MapInstanceData : BaseManager<MapInstanceData>
             foreach (var item in LianXianLuDifficultyInfoResponse.info)
             {
                 // This clears the red dot for this difficulty once there are no single claims left
-                // and the difficulty award is not waiting (status 1). lianXianLuDetailInfo is read
-                // without a null check here.
-                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && flag1 && lianXianLuDetailInfo.difficultyAwardStatus != 1)
+                // and the difficulty award is not waiting (status 1). Nothing is cleared while
+                // lianXianLuDetailInfo is null.
+                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && flag1 && lianXianLuDetailInfo != null && lianXianLuDetailInfo.difficultyAwardStatus != 1)
                 {
                     item.hasAward = false;
                     break;
@@ -903,7 +903,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
             //检查该副本是否有新的红点状态
             foreach (var item in LianXianLuDifficultyInfoResponse.info)
             {
-                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && lianXianLuDetailInfo.finshCount == lianXianLuDetailInfo.allCount && lianXianLuDetailInfo.difficultyAwardStatus == 1)
+                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && lianXianLuDetailInfo != null && lianXianLuDetailInfo.finshCount == lianXianLuDetailInfo.allCount && lianXianLuDetailInfo.difficultyAwardStatus == 1)
                 {
                     flag2 = false;
                     break;
