@@ -250,9 +250,9 @@ public class MentorManager : BaseManager<MentorManager>
     public int GetEvaluate(int evaluate)
     {
         // Reads thresholds from the '_'-prefixed fields of config 31, checking them from the last
-        // one back. Values at or above the last give 2 and at or above the second-last give 1; at
-        // or below the third-last give 0. -1 is returned for anything else, including too few
-        // entries.
+        // one back. Values at or above the last give 2 and at or above the second-last give 1; any
+        // lower value gives 0 once the third-last is reached. -1 is returned for anything else,
+        // that is, when there are too few entries.
         string[] cons = SingleInstance<GlobalDefManager>.instance.GetDataByID(31).m_value.Split('|');
         for (int i = cons.Length-1; i >=0 ; i--)
         {
@@ -267,7 +267,7 @@ public class MentorManager : BaseManager<MentorManager>
             {
                 return 1;
             }
-            if (evaluate <= value && i == cons.Length-3)
+            if (i == cons.Length-3)
             {
                 return 0;
             }
