@@ -183,6 +183,7 @@ public class Mentor_Register : MonoBehaviour
     private void OnDisable()
     {
         root.SetActive(true);
+        wait = null;
         SingleInstance<GameEventManager>.instance.RemoveEvent<MentorgRespons>(GameEventEnum.Mentor, OnEntryMentor);
     }
 
