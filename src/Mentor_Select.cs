@@ -160,17 +160,23 @@ public class Mentor_Select : MonoBehaviour {
                 }
                 else
                 {
-                    // Loading is asynchronous: idx is shared with the callback, so a model that
-                    // finishes after the loop ends takes the final idx instead of its own index.
+                    // Loading is asynchronous: the callback uses its own copy of the index, so a
+                    // model that finishes after the loop ends still takes its own slot.
+                    int slot = idx;
                     GameDefine.GetCharacterMesh((Career_Type)data.job, (Sex_Type)data.sex, data.weaponUpLevel,
                             data.IntensifyAwaken, LayerMask.NameToLayer("UIModelLayer"), data.fashionId, data.WeaponId, 0, delegate (GameObject go)
                             {
+                                // A pid that repeats before its load finishes keeps only the
+                                // first loaded model, because the key is only added here.
+                                if (dic.ContainsKey(data.pid))
+                                {
+                                    Destroy(go);
+                                    return;
+                                }
                                 UITools.AddChild(go, modelPoint);
-                                go.transform.localPosition = Vector3.left * (idx * 1.37f);
+                                go.transform.localPosition = Vector3.left * (slot * 1.37f);
                                 go.SetActive(true);
                                 UITools.AddModelShaderAdapter(go);
-                                // A pid that repeats before its load finishes makes Add throw,
-                                // because the key is only added inside the callback.
                                 dic.Add(data.pid, go);
                             });
                     idx++;
