@@ -84,7 +84,7 @@ public class NpcXmlConfig : IXmlCofig
                         }
                         _info.position = pos;
                     }
-                    else if (childNode.Name == "disableOnMap")
+                    else if (childNode.Name == "disableOnMap" && childNode.Attributes["value"] != null)
                     {
                         bool.TryParse(childNode.Attributes["value"].Value, out _info.disableOnMap);
                     }
