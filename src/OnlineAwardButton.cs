@@ -22,8 +22,8 @@ public class OnlineAwardButton : MonoBehaviour
 
         Btn.onClick.AddListener(OnBtnClick);
 
-        // Subscribed in Awake and never removed, so list refreshes still reach the button while it
-        // is inactive and can re-enable it.
+        // Subscribed in Awake and removed only in OnDestroy, so list refreshes still reach the button
+        // while it is inactive and can re-enable it.
         GameEventManager.instance.AddEvent(GameEventEnum.OperateActivity_List, CheckActive);
     }
     private void OnEnable()
@@ -36,6 +36,10 @@ public class OnlineAwardButton : MonoBehaviour
     {
         StopAllCoroutines();
         GameEventManager.Instance.RemoveEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, SetCountDown);
+    }
+    private void OnDestroy()
+    {
+        GameEventManager.instance.RemoveEvent(GameEventEnum.OperateActivity_List, CheckActive);
     }
 
     /// <summary>
