@@ -329,7 +329,7 @@ public class Pet : MessageCharacter
     }
     private void OnAttackMonster(long id)
     {
-        if (auto != null)
+        if (auto != null && !isSelfHurt)
             return;
         // An owner attack order overrides a counterattack the pet started itself.
         if(isSelfHurt)
