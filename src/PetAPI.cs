@@ -182,9 +182,12 @@ public class PetAPI : BaseManager<PetAPI>
     //预加载宠物对象池
     public void PreloadPooling<T>(T mono, Action<float> loadOver) where T : MonoBehaviour
     {
-        // A new pool root is made on every call; Dispose finds it by the name "PetPooling".
-        poolingRoot = new GameObject("PetPooling").transform;
-        GameObject.DontDestroyOnLoad(poolingRoot);
+        // The pool root is made once and kept until Dispose, which finds it by the name "PetPooling".
+        if (poolingRoot == null)
+        {
+            poolingRoot = new GameObject("PetPooling").transform;
+            GameObject.DontDestroyOnLoad(poolingRoot);
+        }
 
         foreach (var item in SingleInstance<PetDefManager>.instance.data)
         {
@@ -405,6 +408,7 @@ public class PetAPI : BaseManager<PetAPI>
         GameObject obj = GameObject.Find("PetPooling");
         if(obj != null)
             GameObject.Destroy(obj);
+        poolingRoot = null;
         pooling.Clear();
         prefabs.Clear();
         outShowDic.Clear();
