@@ -94,10 +94,10 @@ public class PetStarPanel : MonoBehaviour
 
     public void OnRef(PetInfo petInfo)
     {
-        // A null pet clears every display and returns before petInfo is stored, so the last
-        // selected pet stays in petInfo.
+        // A null pet clears every display and the stored petInfo, then returns.
         if (petInfo == null)
         {
+            this.petInfo = null;
             mQua.gameObject.SetActive(false);
             RefreshJieShi(0);
             mFightTxt.text = string.Empty;
