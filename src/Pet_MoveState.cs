@@ -58,10 +58,13 @@ public class Pet_MoveState : MessageCharacterStateBase
             targetPos = (Vector3)args[1];
             GetPath(character.transform, targetPos);
         }
-        // On re-entry only the path is refreshed; the running Move coroutine reads curPaths, so it
-        // continues along the new route.
+        // On re-entry the path is refreshed and the Move coroutine restarts from the first
+        // waypoint of the new route.
         if (isEnter)
         {
+            if (move != null)
+                character.StopCoroutine(move);
+            move = character.StartCoroutine(Move(character));
             return;
         }
         isEnter = true;
