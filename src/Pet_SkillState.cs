@@ -24,6 +24,7 @@ public class Pet_SkillState : CharacterSkillStateBase
     //攻击的目标
     private SkillUseInfo skillUseInfo;
     private MessageCharacter pet;
+    private Coroutine damageCoroutine;
 
     //枚举类,两种参数含义
     private ArgType currentType = ArgType.None;
@@ -48,6 +49,8 @@ public class Pet_SkillState : CharacterSkillStateBase
 
         isEnter = true;
 
+        if (damageCoroutine != null)
+            character.StopCoroutine(damageCoroutine);
         pet = character;
         // args[0] must be a SkillUseInfo; a two-argument call must also pass an ArgType as
         // args[1], or the cast throws.
@@ -70,7 +73,7 @@ public class Pet_SkillState : CharacterSkillStateBase
                             Debug.Log(string.Format("{0}没有配置伤害点,可能会导致技能BUFF不触发", skillUseInfo.m_skillInfo.m_id));
                         // Damage requests are timed from the configured hit points, so an empty
                         // list sends no damage at all.
-                        character.StartCoroutine(WaitDamagePoint(list));
+                        damageCoroutine = character.StartCoroutine(WaitDamagePoint(list));
                     }
                     break;
                 case ArgType.Arrived:
