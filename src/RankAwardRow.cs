@@ -139,10 +139,13 @@ public class RankAwardRow : MonoBehaviour
                 }
 
                 ResourceManager.Instance.LoadSpriteAsset(icon, x => { itemIcon.sprite = x; });
-                ResourceManager.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(goodsDef.m_quality),
-                    _sprite => { border.sprite = _sprite; }, false);
+                if (goodsDef != null)
+                {
+                    ResourceManager.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(goodsDef.m_quality),
+                        _sprite => { border.sprite = _sprite; }, false);
+                }
                 itemNum.text = Helper.FormatCopper(num);
-                border.name = goodsDef.m_id.ToString();
+                border.name = itemId.ToString();
                 UIEventListener.Get(border.gameObject).OnClick = this.OnClickTips;
             }
         }
