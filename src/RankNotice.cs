@@ -74,6 +74,7 @@ public class RankNotice : MonoBehaviour
         // throws.
         mRank.text = Helper.GetLanguage(50010097).Split(',')[index];
         rankList.Clear();
+        page = 1;
         GameEventManager.instance.AddEvent<ResOpenServiceRankingMessage>(GameEventEnum.Ranking_Rush_Server,
             OnActivity);
         RequestRank();
