@@ -136,6 +136,9 @@ public class RechargeRow:MonoBehaviour {
 
             UIEventListener.Get(border.gameObject).OnClick = this.OnClickTips;
         }
+        for (int i = allreward.Length; i < mGridlayout.transform.childCount; i++) {
+            mGridlayout.transform.GetChild(i).gameObject.SetActive(false);
+        }
     }
     private void OnClickTips(GameObject obj)
     {
