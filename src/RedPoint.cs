@@ -31,6 +31,7 @@ public abstract class RedPoint
     {
         if (isDynamic)
         {
+            if (dynamicObjects == null) return null;
             foreach (var item in dynamicObjects)
             {
                 if (item.name == name)
