@@ -350,6 +350,10 @@ public class SecondaryManager : BaseManager<SecondaryManager>
             }
             main++;
         }
+        if (filterDic.ContainsKey((Type)def.m_type))
+        {
+            filterDic[(Type)def.m_type].job = -1;
+        }
         OnFilter((Type)def.m_type, def.m_level, -1);
         child = 0;
         
