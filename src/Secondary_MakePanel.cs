@@ -217,7 +217,7 @@ public class Secondary_MakePanel : MonoBehaviour
 
         foreach (var t in allList)
         {
-            if (t.name == "Main" && (type == 0 || type == 2))
+            if (t.name == "Main" && (type == 0 || type == 2) && !mainItemList.Contains(t.gameObject))
                 mainItemList.Add(t.gameObject);
             if (t.name == "Child" && (type == 0 || type == 1))
             {
