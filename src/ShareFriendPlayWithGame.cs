@@ -89,9 +89,9 @@ public class ShareFriendPlayWithGame:MonoBehaviour {
             aggregateAwardIndex = activityData.activityList.Count;
         }
 
-        // Reads element 0 with no count check, so an empty activityList throws here.
-        ProtoMessage.OperateActivityDetail cur = activityData.activityList[0];
-        mDescribe.text = cur.banner_info;
+        // Reads element 0 for the description, or clears it when activityList is empty.
+        ProtoMessage.OperateActivityDetail cur = activityData.activityList.Count > 0 ? activityData.activityList[0] : null;
+        mDescribe.text = cur != null ? cur.banner_info : string.Empty;
         mTime.text = string.Empty;
 
         for (int aggregate = 0; aggregate < aggregateAwardIndex; aggregate++)
