@@ -106,6 +106,7 @@ public class ShareFriendPlayWithRow : MonoBehaviour
                 itemIcon = mItemIcon2;
                 itemNum = mItemNum2;
                 itemBorder = mItemBorder2;
+                itemBorder.gameObject.SetActive(true);
 
             }
 
