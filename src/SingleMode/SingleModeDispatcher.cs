@@ -72,8 +72,8 @@ namespace SingleMode
             }
             SkillDef tdef = Util.SingleInstance.SingleInstance<SkillDefManager>.instance.GetDataByID(jalvonor.skillID, 1);
 
-            // Changes from earlier targets stay in ability, because it is cleared only once per
-            // call. For a second target, the list holds both HP entries.
+            // ability is also cleared before each target's HP entry is added, so it holds only
+            // that target's entry.
             personJalvonor.ability.Clear();
 
             foreach (var itemJalvonor in jalvonor.hurtResult)
@@ -112,6 +112,7 @@ namespace SingleMode
                     AttributeChanged changed = new AttributeChanged();
                     changed.type = (int)Property_Type.Hp;
                     changed.value1 = hpValue;
+                    personJalvonor.ability.Clear();
                     personJalvonor.ability.Add(changed);
 
                     personJalvonor.personId = target.mInfoBase.ID;
