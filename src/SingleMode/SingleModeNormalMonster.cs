@@ -110,10 +110,10 @@ namespace SingleMode
                 deltaTimeAttack = 0;
                 int skId;
                 // The skill ID is the text before the first '_' of m_useSkill. A parsed 0 becomes
-                // 1000001. If parsing fails, skId stays 0.
-                if (int.TryParse(monster.m_info?.m_baseInfo?.m_useSkill?.Split('_')[0], out skId))
+                // 1000001. If parsing fails, skId also becomes 1000001.
+                if (!int.TryParse(monster.m_info?.m_baseInfo?.m_useSkill?.Split('_')[0], out skId) || skId == 0)
                 {
-                    skId = skId == 0 ? 1000001 : skId;
+                    skId = 1000001;
                 }
                 attackJalvonor.CasterID = monster.m_info.id;
                 attackJalvonor.targetID = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
