@@ -702,6 +702,7 @@ namespace SingleMode
 			if (levelStep == 52)
 			{
 				levelStep = 999;
+				bossAppear = false;
 				UIFrameWork.UIManager.Instance.ShowUI("ui_mask_panel", 0, 0.5f);
 
 				Helper.AddDelayAction(0.5f, () =>
@@ -744,7 +745,7 @@ namespace SingleMode
 			}
 
 			// Runs every tick once the boss spawns, regardless of step: the nearest monster within
-			// 100 units below 30% HP forces step 52, and below 10% HP it calls Passed directly.
+			// 100 units below 30% HP forces step 52, and step 52 then turns this check off.
 			if (bossAppear)
 			{
 				MessageCharacter _monster = BaseManager<CharacterManager>.instance.GetMonsterByDis(MainCharacterBase.instance.transform.position, 100f);
@@ -757,7 +758,7 @@ namespace SingleMode
 						levelStep = 52;
 					}
 
-					if ((float)monster.m_info.HP / (float)monster.m_info.MaxHP < 0.1f || monster.GetState() == CharacterStateType.DEAD_STATE)
+					else if ((float)monster.m_info.HP / (float)monster.m_info.MaxHP < 0.1f || monster.GetState() == CharacterStateType.DEAD_STATE)
 					{
 						Passed();
 					}
