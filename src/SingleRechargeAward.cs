@@ -45,7 +45,7 @@ public class SingleRechargeAward : MonoBehaviour
         // max is the larger of the list count and the child count (it starts at 0), so surplus
         // rows from a longer earlier list get visited and hidden. Example: 5 children and 3
         // entries loop 5 times and hide two.
-        if (activityData.activityList.Count > max)
+        if (activityData.activityList.Count > currentChildCount)
         {
             max = activityData.activityList.Count;
         }
