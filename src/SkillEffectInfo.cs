@@ -153,8 +153,8 @@ public class SkillEffectInfo : System.ICloneable
 
     /// <summary>
     /// Deep copy of the effect lists, curves and shake settings. m_name, additive,
-    /// m_findTargetDist, m_penaltyTime, m_isMonsterDontRotate and m_impactRange are not copied and
-    /// keep their default values.
+    /// m_findTargetDist, m_penaltyTime, m_isMonsterDontRotate and m_impactRange are copied
+    /// directly.
     /// </summary>
     public object Clone()//实现克隆方法 
     {
@@ -214,6 +214,12 @@ public class SkillEffectInfo : System.ICloneable
         clone.m_preSkillName = this.m_preSkillName;
         clone.m_preSkillTime = this.m_preSkillTime;
         clone.m_isImpect = this.m_isImpect;
+        clone.m_name = this.m_name;
+        clone.additive = this.additive;
+        clone.m_findTargetDist = this.m_findTargetDist;
+        clone.m_penaltyTime = this.m_penaltyTime;
+        clone.m_isMonsterDontRotate = this.m_isMonsterDontRotate;
+        clone.m_impactRange = this.m_impactRange;
 
         return clone;
     }
