@@ -82,8 +82,9 @@ public class Stall_Display : MonoBehaviour
         SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(data.def.m_quality), (sprite) => { this.quality.sprite = sprite; });
         SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(data.def.m_icon, (sprite) => { this.icon.sprite = sprite; });
         name.text = data.def.m_name;
-        // Each Show starts a new countdown without stopping the last; coroutines stop when the
+        // Each Show stops the last countdown before starting a new one; coroutines also stop when the
         // panel is deactivated, which every close path does.
+        StopAllCoroutines();
         StartCoroutine(CountDownWorld(data.countdown));
         unitPrice.text = data.price.ToString("N0");
         count.text = data.count.ToString();
