@@ -89,7 +89,8 @@ public class Stall_InStall : MonoBehaviour
         GoodsDef def = SingleInstance<GoodsDefManager>.Instance.GetDataByID(data.currencyType);
         SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(def.m_icon, (sprite) => { this.unitPriceType.sprite = sprite; });
         // Started last, after all fields are filled; a new countdown starts on each Show, and the
-        // previous one ends only when the panel is deactivated.
+        // previous one is stopped first.
+        StopAllCoroutines();
         StartCoroutine(CountDownWorld(data.countdown));
     }
 
