@@ -182,13 +182,13 @@ public class Stall_Overdue : MonoBehaviour
             inputUnitPrice.Count = 100;
             // In the custom branch data.price is overwritten here, so the value sent on relist is
             // whatever the player last entered, not the old listing price.
-            data.price = data.count * inputUnitPrice.Count;
-            totalPrice.text = data.price.ToString("N0");
+            data.price = inputUnitPrice.Count;
+            totalPrice.text = (data.count * inputUnitPrice.Count).ToString("N0");
             consume.text = (data.count * inputUnitPrice.Count * 0.01f * 100).ToString("N0");
             inputUnitPrice.ValueChange = (count) =>
             {
-                // Later edits store the raw unit price in data.price, while the initial assignment
-                // above stored count times price.
+                // Later edits store the raw unit price in data.price, the same as the initial
+                // assignment above.
                 data.price = count;
                 totalPrice.text = (data.count * inputUnitPrice.Count).ToString("N0");
                 consume.text = (data.count * inputUnitPrice.Count * 0.01f * 100).ToString("N0");
