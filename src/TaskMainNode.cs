@@ -86,7 +86,7 @@ public class TaskMainNode : MonoBehaviour
         // Task must be IComparable, or the sort throws. The array passed in is sorted in place.
         Array.Sort<Task>(tasks);
 
-        m_showNumber = tasks.Length;
+        m_showNumber = Math.Min(tasks.Length, m_max);
 
         // Only m_max (6) sub-nodes exist; tasks beyond the sixth are never shown.
         for (int i = 0; i < m_max; i++)
