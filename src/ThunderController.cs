@@ -126,18 +126,18 @@ public class ThunderController : Util.GameObjectUnit
         {
             ids.Add(i);
         }
-       // The indices are shuffled, and then every index at or above count is removed, so the same
-       // strike points 0 to count-1 always remain, only their order changes. Random.Range on ints
+       // The indices are shuffled, and then every entry after the first count is removed, so a
+       // random set of count strike points remains. Random.Range on ints
        // excludes randomMax, so with 3 and 6 the count is 3, 4 or 5.
        var randomId= Util.Helper.RandomSortList(ids);
         var count = UnityEngine.Random.Range(randomMin, randomMax);
         for (int i = count; i <triggerBuffs.Length; i++)
         {
-           randomId.Remove(i);
+           randomId.RemoveAt(randomId.Count - 1);
         }
         Debug.Log("当前个数："+randomId.Count);
-        // The callback passed in runs once for each chosen point, not just once, so WaitEmission
-        // sets up the warning and schedules strikes several times.
+        // The callback passed in runs once after all chosen points are set up, so WaitEmission
+        // sets up the warning and schedules strikes once.
         Util.Helper.AddDelayAction(0.5f, () =>
         {
             foreach(int id in randomId)
@@ -150,9 +150,9 @@ public class ThunderController : Util.GameObjectUnit
                 thunder.transform.localScale = Vector3.one;
                 thunder.transform.localRotation = Quaternion.identity;
                 effectTrans.Add(thunder.transform);
-                call();
 
             }
+            call();
 
         
         });
