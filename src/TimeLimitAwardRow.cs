@@ -122,7 +122,7 @@ public class TimeLimitAwardRow : MonoBehaviour
             int.TryParse(rewardSplit[1], out itemId);
             int.TryParse(rewardSplit[2], out copper);
             // Cells beyond the current child count are cloned from the template; surplus cells
-            // from a longer earlier reward list are not hidden here.
+            // from a longer earlier reward list are hidden after the loop.
             if (i >= currentChildCount)
             {
                 gridItem = GameObject.Instantiate(mGridItem.gameObject);
@@ -162,6 +162,10 @@ public class TimeLimitAwardRow : MonoBehaviour
             // the parsed id when no def is found.
             border.name = goodsDef != null ? goodsDef.m_id.ToString() : itemId.ToString();
             UIEventListener.Get(border.gameObject).OnClick = OnClickTips;
+        }
+        for (int i = reward.Length; i < currentChildCount; ++i)
+        {
+            mGridlayout.transform.GetChild(i).gameObject.SetActive(false);
         }
     }
 
