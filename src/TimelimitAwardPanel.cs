@@ -43,7 +43,7 @@ public class TimelimitAwardPanel : MonoBehaviour
 
         // max is the larger of entry count and child count, so leftover rows from a previous,
         // longer list are reached and set inactive.
-        if (activityData.activityList.Count > max)
+        if (activityData.activityList.Count > currentChildCount)
         {
             max = activityData.activityList.Count;
         }
