@@ -79,8 +79,8 @@ public class UGUIClip : MonoBehaviour
                 string targetShaderName = isAlreayReplaced ? shaderName : shaderName + "_Clip";
                 bool canReplace = false;
                 // A shader "X" is swapped only when "X_Clip" is listed. A material already ending
-                // in "_Clip" leaves canReplace false and is skipped, bounds included.
-                if (!isAlreayReplaced && shaderDic.ContainsKey(targetShaderName))
+                // in "_Clip" and listed keeps its shader and only has its bounds refreshed.
+                if (shaderDic.ContainsKey(targetShaderName))
                 {
                     newShader = shaderDic[targetShaderName];
                     canReplace = true;
