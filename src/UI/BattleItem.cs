@@ -131,11 +131,14 @@ namespace UI
                 }
             }
             // StartCoroutine fails on an inactive object, so the countdown only starts when the
-            // item is really visible in the hierarchy. Each call starts a new coroutine without
-            // stopping the one in the countdown field, so calling this twice leaves two countdowns
-            // writing the same text.
+            // item is really visible in the hierarchy. Each call stops the coroutine in the
+            // countdown field before starting a new one, so only one countdown writes the text.
             if (gameObject.activeInHierarchy)
             {
+                if (countdown != null)
+                {
+                    StopCoroutine(countdown);
+                }
                 // endTime and UnixTimeMSec are both in milliseconds, so the product is seconds
                 // left. For example, an endTime 90000 ms ahead gives a duration of 90 seconds. If
                 // the end time has already passed, the duration is zero or negative, the loop
