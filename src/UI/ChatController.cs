@@ -121,10 +121,12 @@ namespace UI
             });
             // The mask covers the chat while the main character is dead, and a click on it shows
             // tip 512 instead of reaching the chat.
-            SingleInstance<GameEventManager>.instance.AddEvent(GameEventEnum.MainCharacterDeadStateUpdate, () =>
-            {
-                whenDeadTipMask.gameObject.SetActive(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.isDead);
-            });
+            SingleInstance<GameEventManager>.instance.AddEvent(GameEventEnum.MainCharacterDeadStateUpdate, OnDeadStateChanged);
+        }
+
+        private void OnDestroy()
+        {
+            SingleInstance<GameEventManager>.instance.RemoveEvent(GameEventEnum.MainCharacterDeadStateUpdate, OnDeadStateChanged);
         }
 
         private void OnEnable()
@@ -225,6 +227,7 @@ namespace UI
 
         private void OnDeadStateChanged()
         {
+            whenDeadTipMask.gameObject.SetActive(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.isDead);
         }
     }
 }
