@@ -60,18 +60,11 @@ namespace UI
 
         private void Awake()
         {
-            // Awake subscriptions are never removed in this class, so they stay live while the
+            // Awake subscriptions are removed only in OnDestroy, so they stay live while the
             // panel is disabled.
             SingleInstance<Game.GameEventManager>.instance.AddEvent(Game.GameEventEnum.FaBaoUpdate, UpdateFabao);
 
-            SingleInstance<Game.GameEventManager>.instance.AddEvent(Game.GameEventEnum.FaBaoToggle, delegate ()
-            {
-                var jalvonor = Util.BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
-                if (jalvonor != null)
-                {
-                    toggleShow.isOn = jalvonor.isHide;
-                }
-            });
+            SingleInstance<Game.GameEventManager>.instance.AddEvent(Game.GameEventEnum.FaBaoToggle, UpdateFabaoToggle);
             SingleInstance<Game.GameEventManager>.instance.AddEvent(Game.GameEventEnum.FaBaoUpdate_Attribute, UpdateFabaoAttribute);
             SingleInstance<Game.GameEventManager>.instance.AddEvent(Game.GameEventEnum.FaBaoUpdate_LevelUp, UpdateFabaoLevelUp);
             SingleInstance<Game.GameEventManager>.Instance.AddEvent<FaBaoSkillUpdateResponse>(Game.GameEventEnum.FaBaoSkillAdd, UpdateFaBaoSkillAdd);
@@ -104,6 +97,24 @@ namespace UI
         private void OnDisable()
         {
             SingleInstance<Game.GameEventManager>.instance.RemoveEvent(Game.GameEventEnum.BackPackUI_UpdateItem, UpdateUseItems);
+        }
+
+        private void OnDestroy()
+        {
+            SingleInstance<Game.GameEventManager>.instance.RemoveEvent(Game.GameEventEnum.FaBaoUpdate, UpdateFabao);
+            SingleInstance<Game.GameEventManager>.instance.RemoveEvent(Game.GameEventEnum.FaBaoToggle, UpdateFabaoToggle);
+            SingleInstance<Game.GameEventManager>.instance.RemoveEvent(Game.GameEventEnum.FaBaoUpdate_Attribute, UpdateFabaoAttribute);
+            SingleInstance<Game.GameEventManager>.instance.RemoveEvent(Game.GameEventEnum.FaBaoUpdate_LevelUp, UpdateFabaoLevelUp);
+            SingleInstance<Game.GameEventManager>.Instance.RemoveEvent<FaBaoSkillUpdateResponse>(Game.GameEventEnum.FaBaoSkillAdd, UpdateFaBaoSkillAdd);
+        }
+
+        private void UpdateFabaoToggle()
+        {
+            var jalvonor = Util.BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            if (jalvonor != null)
+            {
+                toggleShow.isOn = jalvonor.isHide;
+            }
         }
 
         /// <summary>
