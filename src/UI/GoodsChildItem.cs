@@ -34,11 +34,14 @@ namespace UI
                 textNum.text = bShowNum ? Helper.FormatCopper(num) : string.Empty;
             }
             Toggle toggle = imageQuality.GetComponent<Toggle>();
-            if (toggle != null && action != null)
+            if (toggle != null)
             {
                 // Listeners are replaced rather than added so a reused cell does not run the
                 // actions of earlier items.
                 toggle.onValueChanged.RemoveAllListeners();
+            }
+            if (toggle != null && action != null)
+            {
                 toggle.onValueChanged.AddListener((bool value) =>
                 {
                     // Only switching the toggle on runs the action; switching it off does nothing.
