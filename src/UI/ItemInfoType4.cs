@@ -281,6 +281,8 @@ namespace UI
         private IEnumerator StartIEnumerator()
         {
             int runCount = 0;
+            resultStatus = 0;
+            resultIndexs.Clear();
             // Each step lights one cell, waits about a frame, then moves on, wrapping at the grid
             // end; the final cell is left lit.
             while (runCount <= size)
