@@ -44,8 +44,9 @@ namespace UI
                     break;
             }
 
-            // Listeners are added without clearing, so calling UpdateUI again on this row stacks
-            // claim requests.
+            // Listeners are cleared before adding, so calling UpdateUI again on this row keeps a
+            // single claim request.
+            buttonGet.onClick.RemoveAllListeners();
             buttonGet.onClick.AddListener(() =>
             {
                 VipManager.Instance.ReqOperateActivityPackage(detail.modelID);
