@@ -51,9 +51,13 @@ namespace UI
                 });
                 
                 // Restores the previous choice; setting isOn to an already-on value raises no
-                // event, so the reward list is not refreshed then.
+                // event, so the reward list is refreshed directly then.
                 if (selectIndex == tempI)
                 {
+                    if (boxToggle[i].isOn)
+                    {
+                        UpdateReward(detail[tempI]);
+                    }
                     boxToggle[i].isOn = true;
                 }
             }
