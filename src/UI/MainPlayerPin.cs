@@ -86,7 +86,7 @@ namespace UI
                         GameObject.Destroy(point);
                     }
                     pathPointList.Clear();
-                    var list = this.PathPointsToDrawPoints(points, mapScale);
+                    var list = points.Count > 0 ? this.PathPointsToDrawPoints(points, mapScale) : new List<Vector3>();
                     for (int i = 0; i < list.Count; i++)
                     {
                         var temp = Instantiate(prefabPathPoint);
