@@ -31,9 +31,9 @@ namespace UI
         {
             var info = SingleInstance<PetDefManager>.Instance.GetDataByID(petInfo.modelId);
 
-            // A placeholder built by PetArtifactPanel sets only modelId, so the name comes from
-            // whatever petInfo.name holds.
-            textName.text = petInfo.name;
+            // A placeholder built by PetArtifactPanel sets only modelId, so its name comes from
+            // the definition record.
+            textName.text = petInfo.petId == 0 ? info.m_name : petInfo.name;
             SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(info.m_iconName, (_sprite) => { imageIcon.sprite = _sprite; });
             SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(GetImageQualityText(info.m_quality), (_sprite) => { imageQuality.sprite = _sprite; });
             // Old listeners are removed first because this item is reused for other pets and would
