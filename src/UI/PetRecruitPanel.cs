@@ -226,32 +226,33 @@ namespace UI
             {
                 for (int i = 0; i < zhuzis.Length; i++)
                 {
+                    int index = i;
                     if (i == runIndex % zhuzis.Length)
                     {
                         ResourceManager.Instance.LoadSpriteAsset(Zhuzi_Sprits[0], (_sprite) =>
                         {
-                            zhuzis[i].sprite = _sprite;
+                            zhuzis[index].sprite = _sprite;
                         });
                     }
                     else if (i == (runIndex - 1) % zhuzis.Length)
                     {
                         ResourceManager.Instance.LoadSpriteAsset(Zhuzi_Sprits[1], (_sprite) =>
                         {
-                            zhuzis[i].sprite = _sprite;
+                            zhuzis[index].sprite = _sprite;
                         });
                     }
                     else if (i == (runIndex - 2) % zhuzis.Length)
                     {
                         ResourceManager.Instance.LoadSpriteAsset(Zhuzi_Sprits[2], (_sprite) =>
                         {
-                            zhuzis[i].sprite = _sprite;
+                            zhuzis[index].sprite = _sprite;
                         });
                     }
                     else
                     {
                         ResourceManager.Instance.LoadSpriteAsset(Zhuzi_Sprits[3], (_sprite) =>
                         {
-                            zhuzis[i].sprite = _sprite;
+                            zhuzis[index].sprite = _sprite;
                         });
                     }
                 }
