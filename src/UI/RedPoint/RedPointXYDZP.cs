@@ -57,8 +57,13 @@ namespace UI.RedPoint
                 return;
 
             bool isShow = false;
-            // The activity needs at least one entry, and its link needs at least two '_' parts, or
+            // An activity with no entries hides the badge; the link needs at least two '_' parts, or
             // this throws.
+            if (operateActivity.activityList.Count == 0)
+            {
+                redPoint.SetActive(isShow);
+                return;
+            }
             var ad = operateActivity.activityList[0];
             string[] cmds = ad.link.Split('_');
             int fenShu;
