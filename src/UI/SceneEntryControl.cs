@@ -67,6 +67,7 @@ namespace UI
                     anchorLocked.transform.Find("TextLevelLimit").GetComponent<Text>().text =  data.m_suggest_level.ToString();
                     anchorLocked.transform.Find("TextName").GetComponent<Text>().color = new Color(1, 1, 1, 0.5f);
                     anchorLocked.transform.Find("TextLevelLimit").GetComponent<Text>().color = new Color(1, 1, 1, 0.5f);
+                    return;
                 }
                 else
                 {
