@@ -7,12 +7,15 @@ namespace UI
     public class UGuiImageFlash : MonoBehaviour
     {
         Image targetImage;
+        Material instanceMaterial;
         [HideInInspector]
         public float alpha = 1.0f;
 
         void Start()
         {
             targetImage = GetComponent<Image>();
+            instanceMaterial = new Material(targetImage.material);
+            targetImage.material = instanceMaterial;
         }
 
         /// <summary>
@@ -22,6 +25,12 @@ namespace UI
         void Update()
         {
             targetImage.material.SetFloat("_Alpha", alpha);
+        }
+
+        void OnDestroy()
+        {
+            if (instanceMaterial != null)
+                Destroy(instanceMaterial);
         }
     }
 }
