@@ -68,12 +68,17 @@ namespace UI
                 return;
             }
             this.activityDef = activityDef;
-            // Both buttons are only hidden here, never shown again in this method, so their state
-            // carries over from the previous activity shown.
+            // Both buttons are hidden when the player's level is below the activity's requirement
+            // and shown otherwise.
             if (MainCharacterBase.instance.mInfo.Level < activityDef.m_level)
             {
                 buttonGoNpc.gameObject.SetActive(false);
                 buttonGoto.gameObject.SetActive(false);
+            }
+            else
+            {
+                buttonGoNpc.gameObject.SetActive(true);
+                buttonGoto.gameObject.SetActive(true);
             }
             Util.SingleInstance.SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(activityDef.m_icon, (sprite) => { imageIcon.sprite = sprite; });
             var reward = activityDef.m_reward;
