@@ -181,6 +181,8 @@ namespace UI
         /// </summary>
         private void LateUpdate()
         {
+            UpdatePlayerBlood();
+            UpdateFighterBlood();
             if (endCounter.GetRemainTime() >= 0)
             {
                 text1v1Time.text = endCounter.GetRemainTimeString();
