@@ -145,11 +145,11 @@ namespace UI
             Vector2 size = this.uiItemContainer.GetComponent<RectTransform>().sizeDelta;
             if (size.y > 320)
             {
-                Vector3 pos = contentRectTrans.position;
+                Vector3 pos = contentRectTrans.localPosition;
                 // Content taller than 320 is shifted down by half its overflow; for example, a
                 // height of 520 gives y = -100.
                 pos.y = ((size.y - 320) / 2f) * -1;
-                this.uiItemContainer.position = pos;
+                this.uiItemContainer.localPosition = pos;
             }
         }
     }
