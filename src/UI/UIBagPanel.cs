@@ -792,19 +792,19 @@ namespace UI
                 p1_ButtonEquip.gameObject.SetActive(false);
                 p1_equipDesAnchor.SetActive(false);
 
-                // The log records a missing pet config, but execution continues and reads pet's
-                // fields.
+                // The log records a missing pet config, and the fields taken from it are left
+                // empty.
                 PetDef pet = SingleInstance<PetDefManager>.Instance.GetDataByID(itemData.configID);
                 if (pet == null)
                 {
                     Debug.Log(string.Format("未找到Id = {0}的宠物配置", itemData.configID));
                 }
-                p1_textFight.text = Util.BaseManager<PetManager>.instance.GetQualityText(pet.m_quality);
+                p1_textFight.text = pet != null ? Util.BaseManager<PetManager>.instance.GetQualityText(pet.m_quality) : string.Empty;
 
                 Text text1 = p1_petPanel.transform.Find("TextDesc").GetComponent<Text>();
                 Text text2 = p1_petPanel.transform.Find("TextAttrs").GetComponent<Text>();
                 Text text3 = p1_petPanel.transform.Find("TextSkill").GetComponent<Text>();
-                text1.text = pet.m_desc;
+                text1.text = pet != null ? pet.m_desc : string.Empty;
                 PetAttribute proto = itemData.itemAttribute.petAttribute;
                 // Aptitudes and skills are shown only when the item carries pet attributes with at
                 // least one aptitude. Otherwise the plain description is shown.
