@@ -89,6 +89,7 @@ namespace UI
         private void ShowRankList(ZhengTaoTianMoInstanceFinishResponse jalvonor)
         {
             int count = 0;
+            myRank = 0;
             foreach (var info in jalvonor.rank)
             {
                 // Rows are reused by index, and surplus rows from an earlier, longer list are
@@ -96,8 +97,8 @@ namespace UI
                 var tran = UITools.InstantiateChild(count, rankScrollRect.content, true);
                 tran.gameObject.SetActive(true);
                 tran.GetComponent<UIConquerDemonEndRankItem>().UpdateItem(info, count + 1);
-                // myRank keeps its earlier value when the local player is not in the list; it
-                // starts at 0.
+                // myRank stays 0 when the local player is not in the list; it is reset at the
+                // start of each show.
                 if (info.playerId == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id)
                 {
                     myRank = count + 1;
