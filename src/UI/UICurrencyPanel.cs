@@ -75,6 +75,11 @@ namespace UI {
         {
             base.OnHide(_next_ui);
         }
+
+        private void OnDestroy()
+        {
+            SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.Currency_Changed, OnCurrencyChanged);
+        }
         #endregion
 
         #region private
