@@ -341,7 +341,10 @@ namespace UI
                         OnChangeLuckyValue(intensify_Lucky_value);
                         break;
                     case 2:
-                        SetRecastCurrency(curConfigid);
+                        if (curConfigid > 0)
+                        {
+                            SetRecastCurrency(curConfigid);
+                        }
                         break;
                 }
             });
@@ -2436,7 +2439,11 @@ namespace UI
                 }
             }
 
-            // Reading the dictionary with the indexer throws if the current part has no entry.
+            // A part with no entry has no placed gems, so the level stays 0.
+            if (!Util.BaseManager<JewelManager>.instance.jewelListDic.ContainsKey((int)Util.BaseManager<JewelManager>.instance.curEqPart))
+            {
+                return level;
+            }
             List<int> jew = Util.BaseManager<JewelManager>.instance.jewelListDic[(int)Util.BaseManager<JewelManager>.instance.curEqPart].modelidList;
             foreach (var value in jew)
             {
