@@ -165,8 +165,8 @@ namespace UI
             // during a roll does not mix results.
             if (selectItem != null && selectItem.ID == response.itemId)
             {
-                // The reply is only stored here; the result attributes are drawn when the roll
-                // finishes.
+                // The reply is stored here; the result attributes are drawn when the roll
+                // finishes, or here if the roll has already finished.
                 _response = response;
                 //刷新装备显示的属性2015-12-23
                 switch (curEquipShow)
@@ -178,7 +178,10 @@ namespace UI
                         SetBackageEquipmentInfo();
                         break;
                 }
-                
+                if (buttonPolish.interactable)
+                {
+                    UpdateEquipAttr(selectItem, true);
+                }
             }
         }
 
@@ -541,9 +544,8 @@ namespace UI
                 buttonPolish.interactable = true;
 				attrScrollVertical.transform.DOLocalMoveY(0, 0);
                 if (selectItem == null) return;
-                // The result is drawn only if the server reply arrived during the roll; a reply
-                // that comes later is stored by updateResponse and shown through the list refresh,
-                // not by this callback.
+                // The result is drawn here only if the server reply arrived during the roll; a
+                // reply that comes later is drawn by updateResponse, not by this callback.
                 if (_response == null) return;
                 UpdateEquipAttr(selectItem,true);
                 polishSuccess.SetActive(false);
