@@ -177,9 +177,9 @@ namespace UI
                     {
                         sb.Append(item.m_defInfo.m_detail_des);
                     }
-                    // The description is written into the text, but a count of 0 always hides this
-                    // section, so it never shows.
-                    attrItemCount = 0;
+                    // The description is written into the text as one row; an empty description
+                    // leaves the count at 0 so the section is hidden.
+                    attrItemCount = string.IsNullOrEmpty(item.m_defInfo.m_detail_des) ? 0 : 1;
                     break;
             }
             textShuxing.text = sb.ToString();
