@@ -112,9 +112,13 @@ namespace UI
             // Buttons made by CreateButton stay in this group until destroyed. Destroy takes
             // effect at the end of the frame, so for that frame the old and new buttons are both
             // children.
-            var buttons = buttonMenus.GetComponentsInChildren<Button>();
+            var buttons = buttonMenus.GetComponentsInChildren<Button>(true);
             foreach (var button in buttons)
             {
+                if (button == buttonMenuItem)
+                {
+                    continue;
+                }
                 Destroy(button.gameObject);
             }
             // Type 0 is the equipped slot: unequip, plus strengthen once the function is open at
