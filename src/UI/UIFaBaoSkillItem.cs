@@ -38,7 +38,7 @@ namespace UI
             mToggle = transform.GetComponent<Toggle>();
             mAdd.gameObject.SetActive(false);
 
-            // Subscribed once per instance on first UpdateItem; nothing shown here removes this
+            // Subscribed once per instance on first UpdateItem; OnDestroy removes this
             // handler.
             GameEventManager.Instance.AddEvent<FaBaoSkillUpdateResponse>(GameEventEnum.FaBaoSkillAdd, UpdateFaBaoSkillAdd);
         }
@@ -119,6 +119,11 @@ namespace UI
             {
                 gameObject.SetActive(false);
             }
+        }
+
+        void OnDestroy()
+        {
+            GameEventManager.Instance.RemoveEvent<FaBaoSkillUpdateResponse>(GameEventEnum.FaBaoSkillAdd, UpdateFaBaoSkillAdd);
         }
 
         /// <summary>
