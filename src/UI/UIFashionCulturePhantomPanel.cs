@@ -488,11 +488,12 @@ namespace UI
                     foreach (var fashionTimer in fashionItem.fashionTimerList)
                     {
                         // The first timer whose type is not the default is kept for FixedUpdate's
-                        // countdown. The method then returns, skipping the star cost lookup and
-                        // the final UpdateBackpackItem call.
+                        // countdown. The method then hides the cost row and returns, skipping the
+                        // star cost lookup.
                         if (fashionTimer.timerType != default(EFashionTimerType))//限时
                         {
                             this.fashionTimer = fashionTimer;
+                            UpdateBackpackItem();
                             return;
                         }
                     }
