@@ -76,7 +76,7 @@ namespace UI
                             break;
                     }
 
-                    if (!haveSlot)
+                    if (!haveSlot && uiItemList.Count > 0)
                     {
                         uiItemList[0].GetComponent<Toggle>().isOn = true;
                     }
