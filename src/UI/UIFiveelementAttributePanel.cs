@@ -80,6 +80,10 @@ namespace UI
             {
                 FiveElementManager.instance.RequestFiveSpiritQualityList();
             }
+            else
+            {
+                OnFiveSpiritQualityList();
+            }
             
 
             base.PreShow(_pre_ui, _args);
