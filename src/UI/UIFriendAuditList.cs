@@ -38,6 +38,7 @@ namespace UI
             for (int i = 0; i < array.Length; i++)
             {
                 UIFriendAuditItem c = array[i];
+                c.gameObject.SetActive(false);
                 UnityEngine.Object.Destroy(c.gameObject);
             }
           
@@ -58,8 +59,8 @@ namespace UI
                     UnityEngine.Object.Destroy(uIFriendAuditItem.gameObject);
                 }
             }
-            // Runs in the same frame as the deferred destroys, so old rows are still counted; the
-            // empty placeholder can stay hidden after a refresh that leaves no requests.
+            // Old rows were deactivated before their deferred destroys, so only the new rows are
+            // counted here.
             CheckList();
 
             //滚动区域
