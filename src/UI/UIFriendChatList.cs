@@ -102,6 +102,11 @@ namespace UI
             InitHotWords();
         }
 
+        private void OnDestroy()
+        {
+            GameEventManager.Instance.RemoveEvent<long>(GameEventEnum.Private_Chat_With_Stranger, OnPrivateChatWithStranger);
+        }
+
         //热词添加
         private void InitHotWords()
         {
