@@ -76,6 +76,11 @@ namespace UI
             GameEventManager.Instance.RemoveEvent<ResIsRevengeMessage>(GameEventEnum.Update_IsRevenge, UpdateIsRevenge);
         }
 
+        private void OnDestroy()
+        {
+            Util.SingleInstance.SingleInstance<GameEventManager>.Instance.RemoveEvent<int, Friends>(GameEventEnum.Chat_Private_Target_Select, FriendItemSelect);
+        }
+
         /// <summary>
         /// endTime is in Unix seconds. Once it passes, the panel goes back to the scout button. It
         /// starts at 0, so the scout button shows by default.
