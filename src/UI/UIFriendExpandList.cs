@@ -25,6 +25,11 @@ namespace UI
             GameEventManager.Instance.AddEvent(GameEventEnum.Friend_Contact_List_Pop,OnContactPop);
         }
 
+        void OnDestroy()
+        {
+            GameEventManager.Instance.RemoveEvent(GameEventEnum.Friend_Contact_List_Pop,OnContactPop);
+        }
+
         List<UIFriendExpandListItem> uiOtherContacts = new List<UIFriendExpandListItem>();
 
         public void UpdateContacts()
