@@ -397,6 +397,7 @@ namespace UI
                     if (i < contentNum)
                     {
                         target = content.GetChild(i).GetComponent<EmailItem>();
+                        target.gameObject.SetActive(true);
                         target.UpdateItem(emailList[i]);
                         // Row names follow their position in the sorted list, not the mail ID.
                         target.name = "EmailItem" + i;
@@ -463,6 +464,7 @@ namespace UI
                     if (i < emailList.Count)
                     {
                         target = content.transform.GetChild(i).GetComponent<EmailItem>();
+                        target.gameObject.SetActive(true);
                         target.name = "EmailItem" + i;
                         target.UpdateItem(emailList[i]);
                         if (!emailItemDic.ContainsKey(emailList[i].mailID))
