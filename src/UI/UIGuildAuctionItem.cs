@@ -55,8 +55,8 @@ namespace UI
                }
            );
 
-            // The binding mark shows when the item is not bound.
-            imageBinding.enabled = !item.item.bind;
+            // The binding mark shows when the item is bound.
+            imageBinding.enabled = item.item.bind;
             if (item.item.count <= 1)
             {
                 textNumber.text = string.Empty;
