@@ -624,12 +624,12 @@ namespace UI
             {
                 this.p1_ButtonRequestJoinGuildOnekey.gameObject.SetActive(false);
             }
-            // An empty list hides the join preview; a null list still reaches the foreach below
-            // and throws.
+            // An empty or null list hides the join preview and stops here.
             if (list == null || list.Count <= 0)
             {
                 p1_ButtonRequestJoinGuild.gameObject.SetActive(false);
                 imageGuildIconJoin.gameObject.SetActive(false);
+                return;
             }
             foreach (var item in list)
             {
@@ -1446,12 +1446,10 @@ namespace UI
             }
             else
             {
-                // The server time is in milliseconds; multiplying by 0.001f converts to seconds
+                // The server time is in milliseconds; dividing by 1000 converts to seconds
                 // before subtracting the current Unix time, e.g. 1700000060000 ms gives 1700000060
-                // s, minus a now of 1700000000 leaves 60 seconds on the countdown. The float
-                // multiply carries only about seven significant digits, so the result can be off
-                // by many seconds.
-                autionCountTime = (int)(time * 0.001f) - TimeHelper.UnixTime();
+                // s, minus a now of 1700000000 leaves 60 seconds on the countdown.
+                autionCountTime = (int)(time / 1000) - TimeHelper.UnixTime();
                 Debug.Log(autionCountTime);
             }
 
