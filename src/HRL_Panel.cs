@@ -177,11 +177,10 @@ public class HRL_Panel : UIBase
                         ChatBase._Colors["Content"],
                         jalvonor.content);
 
-                    // A campId of -1 removes the channel prefix; with an empty channelText this
-                    // removes every "/".
+                    // A campId of -1 removes the channel prefix.
                     if(jalvonor.sender != null && jalvonor.sender.campId == -1)
                     {
-                        jalvonor.label = jalvonor.label.Replace("/" + channelText, string.Empty);
+                        jalvonor.label = jalvonor.label.Substring(channelText.Length);
                     }
                 }
                 else
