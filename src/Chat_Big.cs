@@ -4,6 +4,7 @@ using System.Collections;
 using ProtoMessage;
 using Game;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine.UI;
 using UI;
 using Util.Network;
@@ -770,13 +771,12 @@ public class Chat_Big : ChatBase
                 data.currentJson = data.currentJson.Replace(string.Format("/item{0}", goodInfo.modelId), "|");
             }
             string json = data.currentJson.Replace("|", "\"/item\",");
-            int i = 0;
             foreach (var content in data.contents)
             {
                 req.content += content;
-                json = json.Replace("c" + i, string.Format("\"{0}\",", content));
-                i++;
             }
+            // Every placeholder cN is filled in one pass, so a piece's own text is never rewritten.
+            json = Regex.Replace(json, "c(\\d+)", m => string.Format("\"{0}\",", data.contents[int.Parse(m.Groups[1].Value)]));
             if (json[json.Length - 1] == ',')
             {
                 json = json.Substring(0, json.Length - 1);
