@@ -487,5 +487,26 @@ namespace Client.Tests
             Assert.True(ui.IsShowPanel("ui_shop_panel") && ui.IsShowPanel("ui_currency_panel"));
             ui.HideAllOpenPanel();
         }
+
+        // Job 19: an item line whose text holds "c1" goes out, and is listed in the history, as it was typed.
+        [Fact]
+        public void AnItemLineIsSentAndListedAsTyped()
+        {
+            UIFrameWork.UIManager.Instance.ShowUI("ui_chat_panel");
+            Chat_Big big = UIFrameWork.UIManager.Instance.GetPanel("ui_chat_panel").GetComponentInChildren<Chat_Big>(true);
+            UnityEngine.Transform hotWords = UITools.RecursionSearch(big.transform, "HotWordsUI");
+            big.gameObject.SetActive(true);
+            hotWords.gameObject.SetActive(true);
+            var line = new Chat_Big.Message { currentJson = "c0/item1000001c1", contents = new List<string> { "room c1 ", " x" }, insertGoods = new List<GoodsInfo> { new GoodsInfo { id = 5, modelId = 1000001 } } };
+            var req = new Chat_ReqChatMessage { chatType = Protos_ChatType.WORLD };
+            big.SetGoodsInfo(line, req, null);
+            Assert.Equal("{\"none\":[\"room c1 \",\"/item\",\" x\"]}", req.json);
+            string row = UITools.RecursionSearch(hotWords, "History").GetComponent<UnityEngine.UI.ScrollRect>().content.GetChild(0).Find("Text").GetComponent<UnityEngine.UI.Text>().text.Replace("\u00A0", " ");
+            Assert.StartsWith("room c1 ", row);
+            Assert.EndsWith(" x", row);
+            hotWords.gameObject.SetActive(false);
+            big.gameObject.SetActive(false);
+            UIFrameWork.UIManager.Instance.HideAllOpenPanel();
+        }
     }
 }
