@@ -508,5 +508,15 @@ namespace Client.Tests
             big.gameObject.SetActive(false);
             UIFrameWork.UIManager.Instance.HideAllOpenPanel();
         }
+
+        // Job 19: a linked item's {0} beside a typed brace still sends the line.
+        [Fact]
+        public void PrivateChatWithAnItemLinkAndATypedBraceIsSent()
+        {
+            using var peer = new WirePeer();
+            Me();
+            BaseManager<ChatInfoManager>.instance.RequestSendFriendChat("look {0} :-{", "{}", 8004, string.Empty, new List<long> { 1 });
+            Assert.Contains("\"receiveId\":8004", peer.Expect<Chat_ReqPrivateChatMessage>(MID.Chat_ReqPrivateChat).chats);
+        }
     }
 }
