@@ -364,9 +364,9 @@ namespace Client.Tests
             var enemyStand = new UnityEngine.GameObject("FlagB").AddComponent<TriggerFlag>();
             enemyStand.curTeam = Team.TeamB;
             BaseManager<BattleManager>.instance.curFlagArea = Trigger_Flag_Area.Enemy_Area;
-            enter.Invoke(enemyStand, new object[] { null });
+            enter.Invoke(enemyStand, new object[] { me.m_CharacterController });
             BaseManager<BattleManager>.instance.curFlagArea = Trigger_Flag_Area.Self_Area;
-            enter.Invoke(new UnityEngine.GameObject("FlagA").AddComponent<TriggerFlag>(), new object[] { null });
+            enter.Invoke(new UnityEngine.GameObject("FlagA").AddComponent<TriggerFlag>(), new object[] { me.m_CharacterController });
             var req = peer.Expect<FlagStatusRequest>(MID.FlagStatusReq);
             Assert.Equal((1, (int)Flag_Status.Suceess_Back), (req.teamSide, req.status));
             me.flagStatus = Flag_Status.Self;
