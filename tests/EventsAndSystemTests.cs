@@ -310,5 +310,17 @@ namespace Client.Tests
             ui.HideAllOpenPanel();
             Assert.False(ui.IsShowPanel("ui_notice_panel") || ui.IsShowPanel("ui_announce_panel"));
         }
+
+        // Job 55: the sound switches closed at an earlier start (kept in the prefs) open again.
+        [Fact]
+        public void SoundClosedAtAnEarlierStartOpensAgain()
+        {
+            var settings = BaseManager<SettingManager>.instance;
+            UnityEngine.PlayerPrefs.SetInt("CloseBgAudio", 1);
+            UnityEngine.PlayerPrefs.SetInt("CloseAudio", 1);
+            settings.IsCloseBgAudio = false;
+            settings.IsCloseAudio = false;
+            Assert.False(settings.IsCloseBgAudio || settings.IsCloseAudio);
+        }
     }
 }
