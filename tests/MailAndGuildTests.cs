@@ -85,5 +85,19 @@ namespace Client.Tests
             Assert.Equal("War declared.", tips[0]);
             UIFrameWork.UIManager.Instance.HideAllOpenPanel();
         }
+
+        // Job 28: the voice bar's leave button, clicked out of a team, does nothing; it stays bright and clickable.
+        [Fact]
+        public void TheVoiceLeaveButtonOutOfATeamStaysClickable()
+        {
+            BaseManager<TeamInfoManager>.instance.GetSelfTeamInfo().teamId = 0;
+            UIFrameWork.UIManager.Instance.ShowUI("ui_guild_panel", 0, 0, 0);
+            var bar = UIFrameWork.UIManager.Instance.GetPanel("ui_guild_panel").GetComponentInChildren<GuildRealtime>(true);
+            var close = UITools.RecursionSearch(bar.transform, "Close").GetComponent<UnityEngine.UI.Image>();
+            typeof(GuildRealtime).GetMethod("OnClickClose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(bar, new object[] { close.gameObject });
+            Assert.True(close.raycastTarget);
+            UIFrameWork.UIManager.Instance.HideAllOpenPanel();
+        }
     }
 }

@@ -518,5 +518,14 @@ namespace Client.Tests
             BaseManager<ChatInfoManager>.instance.RequestSendFriendChat("look {0} :-{", "{}", 8004, string.Empty, new List<long> { 1 });
             Assert.Contains("\"receiveId\":8004", peer.Expect<Chat_ReqPrivateChatMessage>(MID.Chat_ReqPrivateChat).chats);
         }
+
+        // Job 22: the relationship page names the evaluation by its tier; one under the disciple mark (GlobalDef 31:
+        // 0|60|100) is an acquaintance, the lowest tier.
+        [Fact]
+        public void EvaluationUnderTheDiscipleMarkIsAnAcquaintance()
+        {
+            WirePeer.Tables((SingleInstance<GlobalDefManager>.instance, 31));
+            Assert.Equal(0, BaseManager<MentorManager>.Instance.GetEvaluate(30));
+        }
     }
 }
