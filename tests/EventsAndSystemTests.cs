@@ -322,5 +322,26 @@ namespace Client.Tests
             settings.IsCloseAudio = false;
             Assert.False(settings.IsCloseBgAudio || settings.IsCloseAudio);
         }
+
+        // Job 53: the launch race's ranking, closed with its panel after a drag loaded page 2, asks for page 1 again
+        // when the panel comes back (it clears the list it held).
+        [Fact]
+        public void ReshownRankingAsksForTheFirstPageAgain()
+        {
+            WirePeer.Tables((SingleInstance<LanguageDefManager>.instance, 50010097));
+            using var peer = new WirePeer();
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_rush_serve_panel");
+            var notice = ui.GetPanel("ui_rush_serve_panel").GetComponentInChildren<RankNotice>(true);
+            notice.gameObject.SetActive(true);
+            Assert.Equal(1, peer.Expect<ResOpenServiceRankingMessage>(MID.ReqOpenServiceRanking).page);
+            notice.page++;
+            notice.RequestRank();
+            Assert.Equal(2, peer.Expect<ResOpenServiceRankingMessage>(MID.ReqOpenServiceRanking).page);
+            ui.HideUI("ui_rush_serve_panel");
+            ui.ShowUI("ui_rush_serve_panel");
+            Assert.Equal(1, peer.Expect<ResOpenServiceRankingMessage>(MID.ReqOpenServiceRanking).page);
+            WirePeer.Unload("ui_rush_serve_panel");
+        }
     }
 }
