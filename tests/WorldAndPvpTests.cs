@@ -431,5 +431,23 @@ namespace Client.Tests
             peer.Reply(MID.WorshipInActionRes, new WorshipInActionResponse { worshipAlreadyNum = 4 });
             WirePeer.Pump(() => BaseManager<WorshipManager>.instance.response?.worshipAlreadyNum == 4);
         }
+
+        // Job 46: the chat's sign row is refreshed on every push; a sign pushed again with a later end keeps one
+        // countdown (the earlier one ran on, hid the row and marked the new sign finished at the old end).
+        [Fact]
+        public void RepushedSignKeepsOnlyItsLatestCountdown()
+        {
+            var row = new UnityEngine.GameObject("Item_FLAG_BATTLE_BUTTON").AddComponent<UI.BattleItem>();
+            row.textBattleName = row.gameObject.AddComponent<UnityEngine.UI.Text>();
+            row.textBattleEndTime = new UnityEngine.GameObject().AddComponent<UnityEngine.UI.Text>();
+            row.bntItem = new UnityEngine.GameObject().AddComponent<UnityEngine.UI.Button>();
+            long now = TimeHelper.UnixTimeMSec();
+            row.UpdateContent(new BattleSignInfo { battleSignType = InhaulCableEnum.FLAG_BATTLE_BUTTON, type = 3, endTime = now + 50 });
+            var later = new BattleSignInfo { battleSignType = InhaulCableEnum.FLAG_BATTLE_BUTTON, type = 3, endTime = now + 600000 };
+            row.UpdateContent(later);
+            for (int i = 0; i < 30; i++) UnityEngine.EngineLoop.Tick();
+            Assert.Equal((true, 3), (row.gameObject.activeSelf, later.type));
+            UnityEngine.Object.Destroy(row.gameObject);
+        }
     }
 }
