@@ -299,7 +299,7 @@ public class UIRushServePanel : UIBase
             // Loops over whichever is larger, the data or the existing rows. For example, with 3
             // entries and 5 children, rows 3 and 4 are hidden. With 6 entries and 5 children, one
             // new row is created.
-            if (mData.activityList.Count > maxCount)
+            if (mData.activityList.Count > len)
             {
                 maxCount = mData.activityList.Count;
             }
