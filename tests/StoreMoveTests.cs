@@ -34,5 +34,27 @@ namespace Client.Tests
             var req = peer.Expect<BackPackTransferRequest>(MID.BackPackTransferReq);
             Assert.Equal((8471L, Bag_Type.Store), (req.itemId, req.dest_type));
         }
+
+        // A bag piece's tip shown again makes its menu anew: the earlier menu's buttons go, none are added twice.
+        [Fact]
+        public void BagPieceTipShownAgainKeepsOneMenu()
+        {
+            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 140013), (SingleInstance<LanguageDefManager>.instance, 60000088),
+                (SingleInstance<GlobalDefManager>.instance, 48), (SingleInstance<FightDefManager>.instance, 1));
+            var bag = BaseManager<ItemBagPack>.Instance;
+            bag.SetInfoByMessage(new BackPackListResponse { bagType = Bag_Type.Bag, isCheck = 1, GoodList = { new ItemAttribute { id = 8472, modelId = 140013, count = 1 } } });
+            UIManager ui = UIManager.Instance;
+            int[] counts = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                ui.HideAllOpenPanel();
+                ui.ShowUI("ui_equip_tips2_panel", 1, bag.FindItem(8472));
+                UnityEngine.EngineLoop.RunFrames(2);
+                var menus = UITools.RecursionSearch(ui.GetPanel("ui_equip_tips2_panel").transform, "buttonMenus");
+                counts[i] = menus.GetComponentsInChildren<UnityEngine.UI.Button>(true).Length;
+            }
+            Assert.True(counts[0] > 1);
+            Assert.Equal(counts[0], counts[1]);
+        }
     }
 }
