@@ -35,9 +35,9 @@ namespace Client.Tests
             Assert.Equal((8471L, Bag_Type.Store), (req.itemId, req.dest_type));
         }
 
-        // A bag piece's tip shown again makes its menu anew: the earlier menu's buttons go, none are added twice.
+        // A bag piece's tip shows its description; shown again it makes its menu anew: the earlier menu's buttons go, none are added twice.
         [Fact]
-        public void BagPieceTipShownAgainKeepsOneMenu()
+        public void BagPieceTipShowsItsDescriptionAndShownAgainKeepsOneMenu()
         {
             WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 140013), (SingleInstance<LanguageDefManager>.instance, 60000088),
                 (SingleInstance<GlobalDefManager>.instance, 48), (SingleInstance<FightDefManager>.instance, 1));
@@ -55,6 +55,7 @@ namespace Client.Tests
             }
             Assert.True(counts[0] > 1);
             Assert.Equal(counts[0], counts[1]);
+            Assert.Contains(ui.GetPanel("ui_equip_tips2_panel").GetComponentsInChildren<UI.UIEquipTipsAttrItem>(), a => a.textShuxing.text == "Boots of dragon scale, for level 60.");
         }
     }
 }
