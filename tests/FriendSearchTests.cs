@@ -31,5 +31,25 @@ namespace Client.Tests
             Assert.Equal("Nobody.", search.textNotFound.text);
             ui.HideAllOpenPanel();
         }
+
+        // Job 21: a refresh that leaves no requests (the last one accepted) shows the empty hint, not the accept-all buttons.
+        [Fact]
+        public void AnAuditListLeftEmptyShowsTheEmptyHint()
+        {
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_friend_panel", 1);
+            var panel = ui.GetPanel("ui_friend_panel").transform;
+            panel.Find("Root/panel_friend/ChildTabs/childToggleAudit").GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+            var audit = panel.GetComponentInChildren<UIFriendAuditList>();
+            var friends = Util.BaseManager<Game.FriendInfoManager>.Instance;
+            friends.ReceiveAuditResultList(new System.Collections.Generic.List<Friends> { new Friends { playerId = 7, userNickName = "Sage", level = 1 } });
+            audit.UpdateList();
+            UnityEngine.EngineLoop.RunFrames(1);
+            Assert.True(audit.buttonOperationAll.activeSelf);
+            friends.ReceiveAuditResultList(new System.Collections.Generic.List<Friends>());
+            audit.UpdateList();
+            Assert.Equal((true, false), (audit.anchorNoAudit.activeSelf, audit.buttonOperationAll.activeSelf));
+            ui.HideAllOpenPanel();
+        }
     }
 }
