@@ -51,5 +51,27 @@ namespace Client.Tests
             Assert.Equal((true, false), (audit.anchorNoAudit.activeSelf, audit.buttonOperationAll.activeSelf));
             ui.HideAllOpenPanel();
         }
+
+        // Job 21: a search that finds a player shows the player alone: neither the not-found line nor the prompt
+        // stays beside the result (both sat beside the board the code hides).
+        [Fact]
+        public void ASearchThatFindsAPlayerShowsNoNotFoundLine()
+        {
+            using var peer = new WirePeer();
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_friend_panel", 1);
+            var panel = ui.GetPanel("ui_friend_panel").transform;
+            panel.Find("Root/panel_friend/ChildTabs/childToggleAudit").GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+            var search = panel.GetComponentInChildren<UIFriendSearchList>();
+            search.inputFindPlayerName.text = "Sage";
+            search.buttonSearch.onClick.Invoke();
+            peer.Expect<ReqSearchPlayerMessage>(MID.ReqSearchPlayer);
+            var found = new ResSearchPlayerMessage();
+            found.playerList.Add(new Friends { playerId = 7, userNickName = "Sage", level = 1 });
+            peer.Reply(MID.ResSearchPlayer, found);
+            WirePeer.Pump(() => search.GetComponentsInChildren<UIFriendSearchItem>().Length > 0);
+            Assert.False(search.textNotFound.gameObject.activeInHierarchy || search.textFoundStart.gameObject.activeInHierarchy);
+            ui.HideAllOpenPanel();
+        }
     }
 }
