@@ -13,15 +13,15 @@ namespace Client.Tests
         public StoreMoveTests()
         {
             Launch.Prepare();
+            // the tip's names, refine names (GlobalDef 48) and fight value
+            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 140013), (SingleInstance<LanguageDefManager>.instance, 60000088),
+                (SingleInstance<GlobalDefManager>.instance, 48), (SingleInstance<FightDefManager>.instance, 1));
         }
 
         // The bag panel shows a bag piece's tip beside the storage (3); its move button says where it goes and moves it there.
         [Fact]
         public void BagPieceTipBesideTheStorageNamesAndMakesTheMove()
         {
-            // the tip's names, refine names (GlobalDef 48) and fight value
-            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 140013), (SingleInstance<LanguageDefManager>.instance, 60000088),
-                (SingleInstance<GlobalDefManager>.instance, 48), (SingleInstance<FightDefManager>.instance, 1));
             using var peer = new WirePeer();
             var bag = BaseManager<ItemBagPack>.Instance;
             bag.SetInfoByMessage(new BackPackListResponse { bagType = Bag_Type.Bag, isCheck = 1, GoodList = { new ItemAttribute { id = 8471, modelId = 140013, count = 1 } } });
@@ -39,8 +39,6 @@ namespace Client.Tests
         [Fact]
         public void BagPieceTipShowsItsDescriptionAndShownAgainKeepsOneMenu()
         {
-            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 140013), (SingleInstance<LanguageDefManager>.instance, 60000088),
-                (SingleInstance<GlobalDefManager>.instance, 48), (SingleInstance<FightDefManager>.instance, 1));
             var bag = BaseManager<ItemBagPack>.Instance;
             bag.SetInfoByMessage(new BackPackListResponse { bagType = Bag_Type.Bag, isCheck = 1, GoodList = { new ItemAttribute { id = 8472, modelId = 140013, count = 1 } } });
             UIManager ui = UIManager.Instance;
