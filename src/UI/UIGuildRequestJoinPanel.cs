@@ -156,6 +156,7 @@ namespace UI
             base.PreShow(_pre_ui, _args);
 
             levelLimit = 1;
+            levelSelect = 1;
             sortMode = 1;
             BaseManager<GuildInfoManager>.instance.RequestGuildAuditList();
             GenerateNumbers();
