@@ -78,9 +78,10 @@ namespace UI
             // the arrow at rest.
             ResetButtonMenu();
             buttonShare.interactable = item.m_defInfo.m_quality >= 3;
-            var buttons = buttonMenus.GetComponentsInChildren<Button>();
+            var buttons = buttonMenus.GetComponentsInChildren<Button>(true);
             foreach (var button in buttons)
             {
+                if (button == buttonMenuItem) continue;
                 Destroy(button.gameObject);
             }
             // Unlike UIEquipTipsItem, strengthen is offered here with no function-open or level
