@@ -58,15 +58,16 @@ namespace UI
                     itemObjs[i].Find("Label").GetComponent<Text>().text = string.Format(Util.Helper.GetLanguage(60001281), activityList[i].recharge_ingot);
                     var hor = itemObjs[i].Find("HorLayout").GetComponent<HorizontalLayoutGroup>();
                     var items = hor.GetComponentsInChildren<UIKHLGItemPanel>();
+                    int slot = 0;
                     for (int j = 0; j < activityDetail.itemLimitList.Count; j++)
                     {
                         var itemLimit = activityDetail.itemLimitList[j];
                         //过滤非当前职业装备
                         if (itemLimit.job != 0 && itemLimit.job != (int)MainCharacterBase.instance.mInfo.m_career)
                             continue;
-                        // The slot index follows the item index, so a skipped entry leaves its
-                        // slot unchanged and needs at least as many slots as entries.
-                        items[j].UpdateUIKHLG(itemLimit.modelId, itemLimit.num.ToString(),
+                        // Matching entries fill the slots in order, so there must be at least
+                        // as many slots as matching entries.
+                        items[slot++].UpdateUIKHLG(itemLimit.modelId, itemLimit.num.ToString(),
                             (obj)=> {
                                 // The closure captures this iteration's itemLimit and
                                 // activityDetail for the tips panel.
