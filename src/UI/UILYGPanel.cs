@@ -131,10 +131,12 @@ namespace UI
 
                 if (i == toggleIndex)
                 {
-                    _toggle.isOn = true;
                     // Invoked explicitly because setting isOn on a toggle that is already on
                     // raises no change event, and the detail would not redraw.
-                    _toggle.onValueChanged.Invoke(true);
+                    if (_toggle.isOn)
+                        _toggle.onValueChanged.Invoke(true);
+                    else
+                        _toggle.isOn = true;
                 }
             }
         }
@@ -276,8 +278,8 @@ namespace UI
                 else
                     modelPos.localPosition = new Vector3(1.43f, -0.75f, 3);
 
-                // Load is asynchronous; a quick switch between entries can let a later callback
-                // add a second model.
+                // Load is asynchronous; a later callback replaces any model an earlier callback
+                // already added.
                 SingleInstance<ResourceManager>.instance.LoadGameObject(meshName, (GameObject go) => {
                     if (go == null)
                     {
@@ -285,6 +287,8 @@ namespace UI
                         return;
                     }
 
+                    if (gameObjmodel != null)
+                        Object.Destroy(gameObjmodel);
                     gameObjmodel = Object.Instantiate(go);
                     gameObjmodel.name = meshName;
                     gameObjmodel.SetActive(true);
