@@ -77,6 +77,7 @@ namespace UI
                 PlayByLevel((int)_args[0]);
             }
             imageTitle.color = Color.white;
+            deltaTimeClose = 0;
             // A notice still counting down is cut short: its effect copy is destroyed and its
             // close timer killed, so only one effect and one close timer ever run.
             if (curTweener != null && curTweener.IsPlaying())
@@ -239,11 +240,11 @@ namespace UI
 
                 imageTitle.color = Color.Lerp(Color.white, new Color(1, 1, 1, 0), deltaTimeClose);
 
-                // After the fade completes the counter resets, so the fade to clear repeats every
-                // 1 / closeSpeed seconds while all rows stay finished.
+                // After the fade completes the counter holds at 1, so the title stays clear
+                // until the next show resets it.
                 if (deltaTimeClose >= 1f - Mathf.Epsilon)
                 {
-                    deltaTimeClose = 0;
+                    deltaTimeClose = 1f;
                 }
             }
         }
