@@ -102,6 +102,9 @@ namespace UI
 
         void UpdateLianXianLuMapInfo(LianXianLuDifficultyInfoResponse jalvonor)
         {
+            // The reply carries no map id; it is for the map last requested.
+            if (!bInit || mapid != BaseManager<MapInstanceData>.instance.mapID)
+                return;
             // Only a reply with exactly three entries is shown, one per difficulty row; any other
             // count leaves the rows unchanged.
             if (jalvonor.info.Count == 3)
