@@ -39,12 +39,12 @@ namespace UI
         }
         private void OnDisable()
         {
-            // If no list has arrived yet the handlers are not removed, so the ones added in
-            // OnEnable stay registered.
+            GameEventManager.instance.RemoveEvent<LianXianLuMapInfoResponse>(GameEventEnum.Update_LianXianLuMapInfo, UpdateLianXianLuMapInfo);
+            GameEventManager.Instance.RemoveEvent<TrackPointType>(GameEventEnum.UpdatePoint, OnCheck);
+
+            // If no list has arrived yet there is no card to move back.
             if (finalItem == null)
                 return;
-
-            GameEventManager.instance.RemoveEvent<LianXianLuMapInfoResponse>(GameEventEnum.Update_LianXianLuMapInfo, UpdateLianXianLuMapInfo);
 
 
             lastSelectItem = null;
@@ -53,7 +53,6 @@ namespace UI
             finalItem.transform.Find("Detail").GetComponent<RectTransform>().anchoredPosition = new Vector2(232, 7.74f);
             finalItem.transform.Find("Main").GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
 
-            GameEventManager.Instance.RemoveEvent<TrackPointType>(GameEventEnum.UpdatePoint, OnCheck);
         }
 
         private void OnCheck(TrackPointType obj)
@@ -78,8 +77,7 @@ namespace UI
         }
 
         /// <summary>
-        /// Sorts by unlock level. Equal levels give -1 whatever the order, so their relative order
-        /// is not fixed.
+        /// Sorts by unlock level. Equal levels give 0, so their relative order is not fixed.
         /// </summary>
         int SortByID(LianXianLuMapInfo item1, LianXianLuMapInfo item2)
         {
@@ -91,7 +89,7 @@ namespace UI
 
             if (mapdef_item1.m_limitlevel.CompareTo(mapdef_item2.m_limitlevel) != 0)
                 return mapdef_item1.m_limitlevel.CompareTo(mapdef_item2.m_limitlevel);
-            return -1;
+            return 0;
         }
 
         void UpdateLianXianLuMapInfo(LianXianLuMapInfoResponse jalvonor)
@@ -104,8 +102,8 @@ namespace UI
             int idx = 0;
             foreach (var info in jalvonor.info)
             {
-                // Reuses or creates the child at idx; pooled children past the new count are left
-                // as they are.
+                // Reuses or creates the child at idx; pooled children past the new count are
+                // hidden after the loop.
                 Transform child = UITools.InstantiateChild(idx, scrollRect.content);
                 child.gameObject.SetActive(true);
                 UILianXianLuItem item = child.GetComponent<UILianXianLuItem>();
@@ -116,6 +114,8 @@ namespace UI
                     finalItem = child.GetComponent<UILianXianLuItem>();
                 }
             }
+            for (int i = jalvonor.info.Count; i < scrollRect.content.childCount; i++)
+                scrollRect.content.GetChild(i).gameObject.SetActive(false);
 
             RectTransform rectTransform = scrollRect.content.GetComponent<RectTransform>();
             rectTransform.sizeDelta = new Vector2(240 * jalvonor.info.Count, 0);
