@@ -93,7 +93,7 @@ namespace UI
             SceneManager.Instance.IsLoading = true;
             // The panel closes only when the drawn bar reaches full width, so the last motion
             // finishes first.
-            if ((1f - progressCore.sizeDelta.x / coreWidth) <= float.Epsilon)
+            if ((1f - progressCore.sizeDelta.x / coreWidth) <= float.Epsilon || Mathf.Approximately(progressCore.sizeDelta.x / coreWidth, 1f))
             {
                 SceneManager.Instance.IsLoading = false;
                 UIManager.Instance.HideUI(this);
