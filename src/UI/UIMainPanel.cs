@@ -238,9 +238,10 @@ namespace UI
                 GoodsDef def;
                 if (GoodsDefManager.instance.GetAutoMedicineConfigByIndex(i, out def))
                 {
+                    int iconIndex = i;
                     ResourceManager.instance.LoadSpriteAsset(def.m_icon, (Sprite sprite) =>
                     {
-                        uiMedicineItemList[i].icon.sprite = sprite;
+                        uiMedicineItemList[iconIndex].icon.sprite = sprite;
                     });
                 }
                 if (i == GetCurrentEquipMedicine())
@@ -1070,7 +1071,7 @@ namespace UI
 
         private void OnPreSkillOn(int skillId, float duration)
         {
-            anchorPreSkill.SetActive(false);
+            anchorPreSkill.SetActive(true);
             preSkillRunning = true;
             preSkillDelta = 0f;
             preSkillDuration = duration;
@@ -1846,9 +1847,10 @@ namespace UI
                         teamItemList[itemIndex].toggle.isOn = false;
                     }
                 }
+                int careerIndex = itemIndex;
                 ResourceManager.instance.LoadSpriteAsset(GameDefine.GetCareerIconName((Career_Type)item.job), (sprite) =>
                 {
-                    teamItemList[itemIndex].imageCareer.sprite = sprite;
+                    teamItemList[careerIndex].imageCareer.sprite = sprite;
                 });
                 if (item.id == myTeam.captainId)
                 {
@@ -2305,8 +2307,6 @@ namespace UI
             PKStateInit();
             PreSkillInit();
             OnPersonStatePanelOnLoad();
-            GameEventManager.instance.AddEvent<ResMailListMessage>(GameEventEnum.Email_Update, OnMailEnter);
-            GameEventManager.instance.AddEvent(GameEventEnum.Email_Count_Add, OnNewMailNotify);
             GameEventManager.Instance.AddEvent(GameEventEnum.Recharge_First, UpdateFirstChargeButton);
             GameEventManager.Instance.AddEvent(GameEventEnum.Head_Border_Update, UpdateTouxiang);
             GameEventManager.Instance.AddEvent(GameEventEnum.Head_Check_Update, UpdateTouxiang);
@@ -2443,6 +2443,8 @@ namespace UI
             GameEventManager.instance.AddEvent<bool>(GameEventEnum.Sign_Record_Time, UpdateSignTime);
             GameEventManager.instance.AddEvent<GoodsNameChangeResponse>(GameEventEnum.Goods_NameChange, GoodsNameChange);
             GameEventManager.instance.AddEvent<SilverInstanceLayerResponse>(GameEventEnum.Update_SilverInstanceLayer, UpdateSilverInstanceLayer);
+            GameEventManager.instance.AddEvent<ResMailListMessage>(GameEventEnum.Email_Update, OnMailEnter);
+            GameEventManager.instance.AddEvent(GameEventEnum.Email_Count_Add, OnNewMailNotify);
             if (BaseManager<SignManager>.instance.countDown > 0)
             {
                 StartCoroutine(CountDown(BaseManager<SignManager>.instance.countDown));
