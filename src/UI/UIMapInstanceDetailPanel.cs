@@ -235,7 +235,7 @@ namespace UI
             }
             else
             {
-                def = _args[0] as MapinstanceDef;
+                def = _args.Length > 0 ? _args[0] as MapinstanceDef : null;
             }            
             
             if (def == null)
@@ -438,7 +438,7 @@ namespace UI
                         return;
                     }
                     var record = BaseManager<MapInstanceData>.Instance.GetMapRecord(selectDef.m_id);
-                    if(record.count >= record.extraCount + selectDef.m_challenge_max_count)
+                    if(selectDef.m_challenge_max_count != -1 && record.count >= record.extraCount + selectDef.m_challenge_max_count)
                     {
                         SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, Util.Helper.GetLanguage(8180184));
                         return;
