@@ -319,7 +319,7 @@ namespace UI
                     MapInstanceData.MapInstanceRecord maprecord = BaseManager<MapInstanceData>.instance.GetMapRecord(selectDef.m_id);
                     // No attempts remain once used count reaches the base max plus the extra
                     // count.
-                    if (maprecord.count >= maprecord.extraCount + selectDef.m_challenge_max_count)
+                    if (selectDef.m_challenge_max_count != -1 && maprecord.count >= maprecord.extraCount + selectDef.m_challenge_max_count)
                     {
                         SingleInstance<GameEventManager>.instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(8180184));
                         return;
