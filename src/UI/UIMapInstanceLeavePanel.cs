@@ -23,7 +23,7 @@ namespace UI
             {
                 // m_result_show_time is in milliseconds and integer division truncates, so 4500
                 // gives 4 seconds. When m_curDef is null, m_Counter is never created and Update
-                // dereferences null.
+                // hides the panel.
                 m_time = BaseManager<MapInstanceData>.Instance.m_curDef.m_result_show_time / 1000;
                 if (BaseManager<MapInstanceData>.Instance.m_curDef.m_type == 6)
                 {
@@ -44,6 +44,11 @@ namespace UI
 
         private void Update()
         {
+            if (m_Counter == null)
+            {
+                HideSelf();
+                return;
+            }
             if (m_Counter.GetPassTime() < m_time)
             {
                 // The remaining seconds are truncated, so with a 4 s window the label reads 4
