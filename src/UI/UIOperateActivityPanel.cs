@@ -289,14 +289,16 @@ namespace UI
 				{
 					if (value)
 					{
-						// def and operateActivity are captured from this iteration, while value
-						// comes from activityList at call time.
-						OperateActivity operateActivityTemp = activityList[tempI];
+						// The current entry for this small type is looked up in activityList at call
+						// time; the captured one is used only when it is no longer listed.
+						int currentIndex = activityList.FindIndex(a => a.smallType == operateActivity.smallType);
+						OperateActivity operateActivityTemp = currentIndex >= 0 ? activityList[currentIndex] : operateActivity;
+						OperateActivityDetail defCurrent = operateActivityTemp.activityList[0];
 
-						SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(def.banner_icon, (_sprite) => { bannerBG.sprite = _sprite; });
-						textBannerInfo.text = def.banner_info.Replace("\\n", "\n");
+						SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(defCurrent.banner_icon, (_sprite) => { bannerBG.sprite = _sprite; });
+						textBannerInfo.text = defCurrent.banner_info.Replace("\\n", "\n");
 
-						if (string.IsNullOrEmpty(def.banner_myinfo))
+						if (string.IsNullOrEmpty(defCurrent.banner_myinfo))
 						{
 							textBannerMyInfo.transform.parent.gameObject.SetActive(false);
 							buttonBanner.gameObject.SetActive(false);
@@ -306,7 +308,7 @@ namespace UI
 							buttonBanner.gameObject.SetActive(true);
 							textBannerMyInfo.transform.parent.gameObject.SetActive(false);
 
-							buttonBanner.GetComponentInChildren<Text>().text = def.banner_myinfo;
+							buttonBanner.GetComponentInChildren<Text>().text = defCurrent.banner_myinfo;
 							buttonBanner.onClick.RemoveAllListeners();
 							buttonBanner.onClick.AddListener(() => {
 								UIManager.Instance.ShowUI("ui_fashionculture_phantom_panel", 1);
@@ -317,7 +319,7 @@ namespace UI
 						{
 							buttonBanner.gameObject.SetActive(false);
 							textBannerMyInfo.transform.parent.gameObject.SetActive(true);
-							textBannerMyInfo.text = string.Format(def.banner_myinfo, operateActivityTemp.value);
+							textBannerMyInfo.text = string.Format(defCurrent.banner_myinfo, operateActivityTemp.value);
 						}
 
 						ClearMyInfoText(operateActivity.smallType);
