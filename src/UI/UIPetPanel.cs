@@ -120,6 +120,10 @@ namespace UI
             {
                 // The stored PetInfo is replaced with the manager's current copy before redrawing,
                 // so the aptitude view shows the updated values.
+                if (this.selectPetInfo == null)
+                {
+                    return;
+                }
                 this.selectPetInfo = BaseManager<PetManager>.Instance.GetPetById(this.selectPetInfo.petId);
                 this.UpdateAptitude(selectPetInfo);
             });
@@ -651,19 +655,24 @@ namespace UI
             // key for different qualities.
             int.TryParse(def.m_quality.ToString() + petInfo.level, out qulityId);
             var levelDef = SingleInstance<Pet_levelDefManager>.Instance.GetDataByID(qulityId);
+            RectTransform rectTransform = this.imageProgress.transform.parent.GetComponent<RectTransform>();
+            var sizeData = rectTransform.sizeDelta;
             if (levelDef == null)
             {
                 Debug.Log("找不到 " + qulityId + " 品质" + def.m_quality + " 等级" + petInfo.level);
+                // A missing level entry leaves the progress text and bar empty.
+                this.textLevelProgress.text = string.Empty;
+                sizeData.x = 0;
             }
-            // levelDef is dereferenced here even when the lookup above logged a miss.
-            this.textLevelProgress.text = petInfo.exp + "/" + levelDef.m_next_exp;
-            RectTransform rectTransform = this.imageProgress.transform.parent.GetComponent<RectTransform>();
-            var sizeData = rectTransform.sizeDelta;
-            // Bar width scales the track width by exp over next-level exp, e.g. a 300 wide track
-            // with 40 of 200 exp gives 60; the multiply runs before the divide so integer operands
-            // keep their precision.
-            var width = sizeData.x * petInfo.exp / levelDef.m_next_exp;
-            sizeData.x = width;
+            else
+            {
+                this.textLevelProgress.text = petInfo.exp + "/" + levelDef.m_next_exp;
+                // Bar width scales the track width by exp over next-level exp, e.g. a 300 wide track
+                // with 40 of 200 exp gives 60; the multiply runs before the divide so integer operands
+                // keep their precision.
+                var width = sizeData.x * petInfo.exp / levelDef.m_next_exp;
+                sizeData.x = width;
+            }
             this.imageProgress.rectTransform.sizeDelta = sizeData;
 
             this.imageQuality.gameObject.SetActive(true);
