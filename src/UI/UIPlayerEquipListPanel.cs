@@ -133,13 +133,14 @@ namespace UI
 					return;
 				}
 				uiItem = item.GetComponent<UIPlayerPanelEquipListItem>();
-				// The sprites load through callbacks that write into uiItem; the icon and quality
-				// frame may appear after the row is already shown.
+				UIPlayerPanelEquipListItem wornItem = uiItem;
+				// The sprites load through callbacks that write into this row's item; the icon and
+				// quality frame may appear after the row is already shown.
 				ResourceManager.Instance.LoadSpriteAsset(equip.m_defInfo.m_icon, (Sprite sprite) => {
-					uiItem.imageIcon.sprite = sprite;
+					wornItem.imageIcon.sprite = sprite;
 				});
 				ResourceManager.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(equip.m_defInfo.m_quality), (Sprite sprite) => {
-					uiItem.imageQuality.sprite = sprite;
+					wornItem.imageQuality.sprite = sprite;
 				});
 				uiItem.btnUnequip.SetActive(true);
 				uiItem.btnEquip.SetActive(false);
@@ -181,11 +182,12 @@ namespace UI
 					return;
 				}
                 uiItem = item.GetComponent<UIPlayerPanelEquipListItem>();
+				UIPlayerPanelEquipListItem rowItem = uiItem;
 				ResourceManager.Instance.LoadSpriteAsset(_item.m_defInfo.m_icon, (Sprite sprite) => {
-					uiItem.imageIcon.sprite = sprite;
+					rowItem.imageIcon.sprite = sprite;
 				});
 				ResourceManager.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(_item.m_defInfo.m_quality), (Sprite sprite) => {
-					uiItem.imageQuality.sprite = sprite;
+					rowItem.imageQuality.sprite = sprite;
 				});
 				uiItem.btnUnequip.SetActive(false);
 				uiItem.btnEquip.SetActive(true);
