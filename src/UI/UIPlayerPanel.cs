@@ -25,6 +25,7 @@ namespace UI
         [SerializeField]   private GameObject serverLevelTips;
         [SerializeField] private GameObject touXiang;
         private GameObject m_role_obj;
+        private int m_role_load_id;
         public bool isMeshRotate;
 
         string[] attrAllTypes3 = "411,405,406,407,408,409,410,412,414,413,415,416,417,425,423,421,424,422,426,427,429,431,430,432,450,451,452,453,454,455,456,457,458,459".Split(',');
@@ -314,10 +315,16 @@ namespace UI
 
 
             var main = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance;
+            int loadId = ++m_role_load_id;
 
             GameDefine.GetCharacterMesh(main.mInfo.m_career, main.mInfo.m_sex, main.mInfo.WeaponUpLevel, main.mInfo.IntensifyAwaken, 9,
                 main.mInfo.Fashion, main.mInfo.WeaponID, main.mInfo.Wings, obj =>
                 {
+                    if (loadId != m_role_load_id)
+                    {
+                        UnityEngine.Object.Destroy(obj);
+                        return;
+                    }
                     UITools.AddModelShaderAdapter(obj);
 
                     // m_role_obj is set only when the asynchronous load calls back, so Update does
