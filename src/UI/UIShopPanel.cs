@@ -34,6 +34,7 @@ namespace UI
 
         int shopType = 1;
         int subShopType = 1;
+        int preSelectSubShopType = 0;
 
         int selectPosition = 0;
         int curNum = 0;
@@ -111,6 +112,7 @@ namespace UI
             base.PreShow(_pre_ui, _args);
             int selectType = 1;
             curNum = 0;
+            preSelectSubShopType = 0;
             if (_args.Length > 0)
             {
                 int pos = 0;
@@ -125,6 +127,7 @@ namespace UI
             if (_args.Length > 3)
             {
                 int.TryParse(_args[3].ToString(), out selectSubShopType);
+                preSelectSubShopType = selectSubShopType;
                 for (int i = 0; i < subTypeToggles.Length; i++)
                 {
                     if(selectSubShopType == i + 1)
@@ -165,6 +168,7 @@ namespace UI
                     }
                     else
                     {
+                        preSelectSubShopType = 0;
                         UpdateRightPanel(shopGoodsCurrent);
                     }
                 }
@@ -299,6 +303,10 @@ namespace UI
                 shopTypeGuild.gameObject.SetActive(false);
                 gridLayoutTypeGroup.gameObject.SetActive(true);
             }
+            int preferSub = 0;
+            if (preSelectSubShopType > 0 && ShopManager.Instance.GetShopListBySubType(shopType, preSelectSubShopType).Count > 0)
+                preferSub = preSelectSubShopType;
+            preSelectSubShopType = 0;
             for (int i = 0; i < subTypeToggles.Length; i++)
             {
                 var shopList = ShopManager.Instance.GetShopListBySubType(shopType, i + 1);
@@ -309,7 +317,7 @@ namespace UI
                 else
                 {
                     subTypeToggles[i].gameObject.SetActive(true);
-                    if (!hasConfig)
+                    if (!hasConfig && (preferSub == 0 || preferSub == i + 1))
                     {
                         subShopType = i + 1;
                         subTypeToggles[i].isOn = true;
