@@ -152,6 +152,7 @@ namespace UI
                         {
                             int lang = BaseManager<Game.BattleManager>.Instance.GetRankDef(shopScoreDef.m_battleLevel).m_nameid;
                             textDiscount.text = Helper.GetLanguage(lang);
+                            textDiscount.transform.parent.gameObject.SetActive(true);
                         }
                         else
                         {
