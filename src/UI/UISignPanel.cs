@@ -139,7 +139,7 @@ namespace UI
             // with no request sent.
             if (BaseManager<SignManager>.instance.signState == 2)
             {
-                BaseManager<SignManager>.instance.DrawSolutionRequest(signid);
+                BaseManager<SignManager>.instance.DrawSolutionRequest(signid > 0 ? signid : BaseManager<SignManager>.instance.signPushJalvonor.modelId);
             }
             else if (BaseManager<SignManager>.instance.signState == 6) // show sign
             {
