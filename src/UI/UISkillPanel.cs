@@ -453,12 +453,13 @@ namespace UI
 					}
 					items_Assassin[count].imageEdit.enabled = isSkillEdit;
 					items_Assassin[count].imageIcon.color = new Color32(255, 255, 255, 255);
-					// The sprite callback reads count when it runs, not when it was queued, so it
-					// may target a later slot if loading finishes after the loop moves on.
+					// The sprite callback uses a copy of count taken when it was queued, so it
+					// targets this slot even if loading finishes after the loop moves on.
+					int iconSlot = count;
 					ResourceManager.Instance.LoadSpriteAsset(def.m_icon, (_sprite) =>
 						{
-							items_Assassin[count].imageIcon.sprite = _sprite;
-							items_Assassin[count].dragIcon.sprite = _sprite;
+							items_Assassin[iconSlot].imageIcon.sprite = _sprite;
+							items_Assassin[iconSlot].dragIcon.sprite = _sprite;
 					}, false);
 					items_Assassin[count].toggle.onValueChanged.RemoveAllListeners();
 					// Hotkey 0 skills get no red point and no drag handlers, so they cannot be
