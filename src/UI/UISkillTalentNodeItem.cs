@@ -99,7 +99,7 @@ namespace UI
                 //其他道具的同阶等级 天道经论
                 string[] strCondition = item.def.m_equal_order_condition.Split(',');
                 int.TryParse(strCondition[0], out int type);
-                int.TryParse(strCondition[1], out int level);
+                int.TryParse(strCondition.Length > 1 ? strCondition[1] : null, out int level);
                 if (type!=0 && isCanLevelUp)
                 {
                     isCanLevelUp = BaseManager<SkillTalentInfoManager>.Instance.GetEqualOrderLevel(type) >= level;
