@@ -167,7 +167,7 @@ namespace UI
                     break;
                 SkillDef def = SkillDefManager.Instance.GetDataByID(tmpIDs[i], 1);
                 //过滤掉不可自动释放的技能
-                if (SingleInstance<SkillDefManager>.instance.IsAutoSkillForbidden(def.m_skillId))
+                if (def == null || SingleInstance<SkillDefManager>.instance.IsAutoSkillForbidden(def.m_skillId))
                     continue;
                 if (def != null && def.m_hotkey > 0)
                 {
