@@ -189,13 +189,12 @@ namespace UI
             // resize container
             float contentHeight = -containerLeft.padding.top + (BLOCK_COUNT * 2 + 1 + (level_max - level_min + 1)) * containerLeft.cellSize.y + ((BLOCK_COUNT * 2) + (level_max - level_min + 1)) * containerLeft.spacing.y;
             containerLeft.GetComponent<RectTransform>().sizeDelta = new Vector2(0, contentHeight);
-            containerLeft.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+            containerLeft.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, SPACE_HEIGHT * (levelLeft - level_min));
 
             // resize container
             containerRight.GetComponent<RectTransform>().sizeDelta = new Vector2(0, contentHeight);
-            // The right wheel starts scrolled to its last row, level_max, while the left starts at
-            // level_min.
-            containerRight.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, SPACE_HEIGHT * (level_max - level_min));
+            // Each wheel starts scrolled to the row of its current level, levelLeft and levelRight.
+            containerRight.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, SPACE_HEIGHT * (levelRight - level_min));
         }
 
         private void LoadTeamTarget()
