@@ -452,20 +452,22 @@ namespace UI
             buttonSimpleApply.onClick.RemoveAllListeners();
             buttonSimpleApply.onClick.AddListener(() =>
             {
+                var chosen = toggle;
                 HideSimple();
 
                 if (actApply != null)
-                    actApply(toggle);
+                    actApply(chosen);
             });
             buttonSimpleCancel.onClick.RemoveAllListeners();
             buttonSimpleCancel.onClick.AddListener(() =>
             {
+                var chosen = toggle;
                 HideSimple();
 
                 // Cancel also receives the checkbox state, so a "don't ask again" choice can be
                 // read on either button.
                 if (actCancel != null)
-                    actCancel(toggle);
+                    actCancel(chosen);
             });
         }
 
