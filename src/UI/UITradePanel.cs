@@ -203,6 +203,15 @@ namespace UI
             UIManager.Instance.HideUI("ui_currency_panel");
             // Everything built up during the trade is cleared here. Without this, the next trade
             // would start with the previous offer, lock flags and currency amounts.
+            // Offered stacks get their full quantity back before the offer is emptied below.
+            foreach (var p2pGood in tradeP2PUpgradeObject.itemList)
+            {
+                Item offered = BaseManager<ItemBagPack>.Instance.GetItemById(Bag_Type.Bag, p2pGood.id);
+                if (offered != null)
+                {
+                    offered.splitNum = offered.number;
+                }
+            }
             selfItemList.Clear();
             targetItemList.Clear();
             bagItemList.Clear();
@@ -778,8 +787,11 @@ namespace UI
             }
             else
             {
+                tradeP2PUpgradeObject.gold = 0;
+                tradeP2PUpgradeObject.silver = 0;
                 textGold.text = "0";
                 textSilver.text = "0";
+                BaseManager<TradeInfoManager>.instance.ReqTradeP2PListUpgrade(tradeP2PUpgradeObject,false);
             }
 
             inputField.text = "0";
