@@ -23,8 +23,9 @@ namespace UI
             ResourceManager.Instance.LoadSpriteAsset(goodDef.m_icon, delegate(Sprite _sprite) { imageIcon.sprite = _sprite; },false);
             
             textCount.text = num;   
-            // A listener is added on every UpdateUI call, so reusing a cell stacks callbacks and
-            // each is invoked.
+            // Runtime listeners are cleared on every UpdateUI call, so a reused cell invokes only
+            // the current action.
+            imageQuality.GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
             imageQuality.GetComponent<Toggle>().onValueChanged.AddListener(value =>
             {
                 if(value)action?.Invoke();
