@@ -37,6 +37,11 @@ namespace UI
         {
             base.OnShow(_pre_ui, _args);
             // Expects args as title, button text, goods string and Action, in that order.
+            //unity初始化时会调用 OnShow();但这时还没有生成UI 所以_args没有值
+            if (_args.Length == 0)
+            {
+                return;
+            }
             string title = _args[0].ToString();
             string btnText = _args[1] as string;
             string goods = _args[2] as string;
@@ -54,7 +59,6 @@ namespace UI
             });
             textButton.text = btnText;
 
-            //unity初始化时会调用 OnShow();但这时还没有生成UI 所以_args没有值
             if (string.IsNullOrEmpty(goods))
             {
                 return;
