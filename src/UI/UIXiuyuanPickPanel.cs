@@ -44,7 +44,7 @@ namespace UI
             selectItems.Clear();
             //quality = 1
             List<LingYuan> lingYuan = XiuyuanManager.Instance.GetPackListByQuality(elementsType, 1);
-            var childs = gridLayoutGroup.GetComponentsInChildren<XiuyuanItem>();
+            var childs = gridLayoutGroup.GetComponentsInChildren<XiuyuanItem>(true);
             // Reuses existing grid children and hides the surplus, so the grid never shrinks by
             // destroying objects.
             if (childs.Length > lingYuan.Count)
@@ -73,10 +73,10 @@ namespace UI
                 ui.gameObject.SetActive(true);
                 ui.UpdateUI(ling);
                 var toggle = ui.GetComponent< Toggle>();
-                toggle.isOn = true;
                 // Reused toggles keep old listeners; clearing them stops a stale item from being
                 // added or removed.
                 toggle.onValueChanged.RemoveAllListeners();
+                toggle.isOn = true;
                 toggle.onValueChanged.AddListener((bool value) =>
                 {
                     if (value)
