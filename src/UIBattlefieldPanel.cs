@@ -157,6 +157,9 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
     public override void OnShow(UIFrameWork.UIBase _pre_ui, params object[] _args)
     {
         base.OnShow(_pre_ui, _args);
+        // A mode whose toggle is still on from the last show fires no change below, so its info
+        // is asked for at the end.
+        int shownType = togglesDic.ContainsKey(battleType) && togglesDic[battleType].isOn ? battleType : 0;
 
         if (_args != null && _args.Length > 0)
         {
@@ -184,6 +187,10 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         GameEventManager.instance.AddEvent<FlagApplyResponse>(GameEventEnum.Update_FlagApply, UpdateFlagApply);
         GameEventManager.instance.AddEvent<FlagBoxAwardGetResponse>(GameEventEnum.Update_FlagBoxAwardGet, UpdateFlagBoxAwardGet);
         GameEventManager.instance.AddEvent<DestinyBattleTaskAcceptResponse>(GameEventEnum.Update_DestinyBattleTaskAccept, UpdateDestinyBattleTaskAccept);
+        if (shownType != 0 && shownType == battleType)
+        {
+            Util.BaseManager<Game.BattleManager>.instance.ReqBattleInfo(battleType);
+        }
     }
 
     public override void OnHide(UIFrameWork.UIBase _pre_ui)
@@ -211,6 +218,8 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
             SetCondition(taskDef.m_conditions);
             SetReward(taskDef.m_award, taskRewardTran);
             lifeTaskState.gameObject.SetActive(false);
+            taskRed.SetActive(false);
+            taskOutRed.SetActive(false);
         }
     }
 
@@ -245,6 +254,7 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         condition1.curValue = 0;
         condition1.state = 0;
         condition1.value = dayNum;  //每日上限
+        lifeTask = condition1;
         UIFrameWork.UIManager.Instance.ShowUI("ui_battlefield_task_panel", condition1, taskid);
     }
 
