@@ -39,6 +39,12 @@ public class UIEncounterButton : MonoBehaviour
         StopAllCoroutines();
     }
 
+    private void OnDestroy()
+    {
+        GameEventManager.instance.RemoveEvent(GameEventEnum.EncounterGiftsUpdate, CheckActive);
+        GameEventManager.instance.RemoveEvent<ProtoMessage.TriggerPacks>(GameEventEnum.TriggerEncounterGifts,CheckActive);
+    }
+
     //检测按钮显示状态
     private void CheckActive()
     {
