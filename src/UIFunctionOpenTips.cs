@@ -15,6 +15,7 @@ public class UIFunctionOpenTips : UIBase {
 
     private Image icon;
     private Image skillIcon;
+    private Image normalIcon;
     private GameObject effect;
 
     private OpenFunctionDef def;
@@ -24,6 +25,7 @@ public class UIFunctionOpenTips : UIBase {
     private void Awake()
     {
         icon = UITools.RecursionSearch(transform, "Icon").GetComponent<Image>();
+        normalIcon = icon;
         skillIcon = UITools.RecursionSearch(transform, "SkillIcon").GetComponent<Image>();
         cg = UITools.RecursionSearch(transform, "UI").GetComponent<CanvasGroup>();
         AddEventTrigger(gameObject, EventTriggerType.PointerClick, data =>
@@ -54,10 +56,11 @@ public class UIFunctionOpenTips : UIBase {
         {
             if(s != null)
             {
-                // Ids from 2001 up use the skill icon slot; icon is redirected so later uses
-                // target that image.
+                // Ids from 2001 up use the skill icon slot, lower ids the normal one; icon
+                // points at the image last written.
                 if(def.m_id < 2001)
                 {
+                    icon = normalIcon;
                     icon.sprite = s;
                 }
                 else
