@@ -220,8 +220,12 @@ public class UIGetWaysPanel : UIBase
                 int wayID;
                 if (int.TryParse(array[0], out wayID))
                 {
-                    // An unknown way ID leaves def null, and that entry is still added.
+                    // An unknown way ID leaves def null, and that entry is skipped.
                     data.def = GetwaysDefManager.Instance.GetDataByID(wayID);
+                    if (data.def == null)
+                    {
+                        continue;
+                    }
                 }
                 else
                 {
