@@ -184,10 +184,10 @@ public class UIGuildBattlePanel : MonoBehaviour
         {
             return;
         }
-        // int.Parse throws on empty or non-numeric input, which would stop the list from being
-        // rebuilt.
-        killLimit = int.Parse(killInput.text);
-        peopleLimit = int.Parse(peopleInput.text);
+        // Empty or non-numeric input keeps the previous limit, so the list is still rebuilt.
+        int parsed;
+        if (int.TryParse(killInput.text, out parsed)) killLimit = parsed;
+        if (int.TryParse(peopleInput.text, out parsed)) peopleLimit = parsed;
         List<GuildEntity> lists = GuildInfoManager.instance.GetGuildList();
 
         // Our own guild is left out, so n can be smaller than lists.Count.
@@ -248,13 +248,14 @@ public class UIGuildBattlePanel : MonoBehaviour
         // field, shown as a tip, and the list is not opened.
         string[] killStrs = GlobalDefManager.instance.GetDataByID(57).m_value.Split(',');
 
-        if (int.Parse(killInput.text) < int.Parse(killStrs[0]))
+        int kill;
+        if (!int.TryParse(killInput.text, out kill) || kill < int.Parse(killStrs[0]))
         {
             killInput.text = killStrs[0];
             GameEventManager.Instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(50010212) + killStrs[0]);
             return;
         }
-        if (int.Parse(killInput.text) > int.Parse(killStrs[1]))
+        if (kill > int.Parse(killStrs[1]))
         {
             killInput.text = killStrs[1];
             GameEventManager.Instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(50010213) + killStrs[1]);
