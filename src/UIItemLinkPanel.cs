@@ -113,7 +113,7 @@ public class UIItemLinkPanel : UIBase
             trans.gameObject.SetActive(true);
         }
 
-        int currRow = scroll.content.childCount / 5;
+        int currRow = (scroll.content.childCount + 4) / 5;
         if (currRow > 4)
         {
             GridLayoutGroup gird = scroll.content.GetComponent<GridLayoutGroup>();
