@@ -102,6 +102,7 @@ public class UIItemSimpleTips : UIBase
         {
             point.localPosition = new Vector3(0, -292.8f, 0);
         }
+        point_Pos_Y = point.anchoredPosition.y;
 
         if (_args.Length > 2)
         {
