@@ -208,9 +208,13 @@ public class UITalkPanel : UIFrameWork.UIBase
                     npcName = dd.m_name;
                     if (!string.IsNullOrEmpty(dd.m_panel_offset))
                     {
-                        // npcPos is a field, so an offset read for one NPC stays in place for
-                        // later NPCs that have no offset of their own.
+                        // An NPC with its own offset uses it; others fall back to the default
+                        // position.
                         npcPos = Helper.StringToV3(dd.m_panel_offset);
+                    }
+                    else
+                    {
+                        npcPos = new Vector3(0f, -165f, 800f);
                     }
                 }
             }
