@@ -52,8 +52,10 @@ public class UITeamMiniSettingPanel : UIBase
 
     private void OnClickSave(GameObject obj)
     {
-        // int.Parse throws on empty or non-numeric input. Level is passed before power.
-        TeamInfoManager.Instance.RequestUpdateTeamSetting(int.Parse(level.text), int.Parse(power.text), isAuto.isOn);
+        // Empty or non-numeric input is not saved. Level is passed before power.
+        int lv, pw;
+        if (!int.TryParse(level.text, out lv) || !int.TryParse(power.text, out pw)) return;
+        TeamInfoManager.Instance.RequestUpdateTeamSetting(lv, pw, isAuto.isOn);
     }
 
     private void OnClickClose(GameObject obj)
