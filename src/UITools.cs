@@ -180,6 +180,10 @@ public class UITools
 
         // Example: 10 children with 4 inside gives one = 1/6 and half = 2/6. Index 5 gives 6/6 −
         // 2/6 ≈ 0.67, clamped to 0–1 and tweened over 0.3 s.
+        if (scroll.content.childCount == behindWidthIndex)
+        {
+            return;
+        }
         float one = 1.0f / (scroll.content.childCount - behindWidthIndex);
         float onwHalfWidth = Mathf.Ceil(behindWidthIndex / 2f) * one;
 
