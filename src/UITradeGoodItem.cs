@@ -58,9 +58,8 @@ public class UITradeGoodItem : MonoBehaviour
 			mask.enabled = true;
 			toggle.onValueChanged.AddListener((state)=>
 			{
-				// item is read in this closure even when it is null, so the null branch relies on
-				// the toggle not being switched on.
-				if(state)
+				// item may be null here, in which case switching the toggle on selects nothing.
+				if(state && item != null)
 					OnSelectItem(item.ID, action);
 			});
 		}
