@@ -167,6 +167,7 @@ public class UI_Disconnect_Panel : UIBase
         // the retry starts from zero.
         WaitForResponse.Reset();
         WaitForResponse.Release();
+        reconectIndex = 0;
         OnClickRetry(retry);
     }
 
