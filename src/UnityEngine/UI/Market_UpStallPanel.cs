@@ -110,8 +110,7 @@ namespace UnityEngine.UI
 
             _inputFieldCount.maxCount = data.count;
             _inputFieldCount.Count = 1;
-            // In free entry this handler does nothing, and the totals are updated by the price
-            // field's own handler instead.
+            // In free entry this handler uses the typed price from the price field.
             _inputFieldCount.ValueChange = (count) =>
             {
                 if (!isCustom)
@@ -120,6 +119,11 @@ namespace UnityEngine.UI
                     // 0.01f * 100 cancels out, so the fee shown equals the total. It is computed
                     // in float, so very large totals can lose precision.
                     consume.text = (_inputFieldCount.Count * unitPrice.Count * 0.01f * 100).ToString("N0");
+                }
+                else
+                {
+                    totalPrice.text = (_inputFieldCount.Count * inputUnitPrice.Count).ToString("N0");
+                    consume.text = (_inputFieldCount.Count * inputUnitPrice.Count * 0.01f * 100).ToString("N0");
                 }
             };
 
