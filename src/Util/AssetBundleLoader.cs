@@ -58,7 +58,11 @@ namespace Util
             //已经加载过资源包了
             if (m_bundle != null)
             {
-                // A second call does nothing, and its complete callback is never invoked.
+                // A second call loads nothing and passes the loaded bundle to its complete callback.
+                if (complete != null)
+                {
+                    complete(m_bundle);
+                }
                 return;
             }
 
@@ -89,6 +93,10 @@ namespace Util
                     if (m_createRequest.isDone && m_createRequest.progress > 0.9f)
                     {
                         m_bundle = m_createRequest.assetBundle;
+                    }
+                    if (m_bundle == null)
+                    {
+                        m_state = LoaderState.Failed;
                     }
                     if (complete != null)
                     {
@@ -186,8 +194,8 @@ namespace Util
                                     return;
                                 }
 
-                                // Reads from the captured request res. m_request is not cleared
-                                // afterwards, so this entry stays.
+                                // Reads from the captured request res. The m_request and m_complete
+                                // entries are removed once the callbacks have run.
                                 o = res.asset;
                                 if (!m_dic.ContainsKey(resourceName))
                                 {
@@ -198,6 +206,8 @@ namespace Util
                                 {
                                     action(o);
                                 }
+                                m_request.Remove(resourceName);
+                                m_complete.Remove(resourceName);
                             })
                         );
                     }               
