@@ -104,10 +104,11 @@ namespace Util
                             m_remove.Add(asyncOperation);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
                         // An operation whose Check or Finish throws is dropped without another
-                        // attempt, and the exception is swallowed.
+                        // attempt, and the exception is logged.
+                        Debug.LogException(e);
                         m_remove.Add(asyncOperation);
                     }
                 }
