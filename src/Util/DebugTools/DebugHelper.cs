@@ -42,7 +42,7 @@ namespace Util.DebugTools
 			errorRepetion.Clear ();
 			isInit = true;
 			deviceName = SystemInfo.deviceName;
-			Application.logMessageReceived -= OnLogError;
+			Application.logMessageReceived += OnLogError;
 		}
 
 		public static void Log(string str, DebugTypeEnum type = DebugTypeEnum.Base)
@@ -114,7 +114,7 @@ namespace Util.DebugTools
                     {
                         var method = sfArray[i].GetMethod();
                         string str = string.Format("[CALL][{0}]: {1}.{2}", i,
-                                                   method.DeclaringType.FullName, method.Name);
+                                                   method.DeclaringType?.FullName, method.Name);
                         var fileLineNumber = sfArray[i].GetFileLineNumber();
                         var fileColumnNumber = sfArray[i].GetFileColumnNumber();
                         // Line and column numbers are appended straight after the method name with
