@@ -41,9 +41,11 @@ namespace Util.DebugTools
         {
             
             string out_path = string.Empty;
-            string path = string.Empty;
+            string path = UnityEngine.Application.persistentDataPath;
             string fileName = "/{1}/Debug_log{0}.txt";
             fileName = string.Format (fileName, m_index, m_foldName);
+            out_path = path + fileName;
+            Directory.CreateDirectory (Path.GetDirectoryName (out_path));
             return out_path;
         }
 	}
