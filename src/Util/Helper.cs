@@ -583,6 +583,10 @@ namespace Util
 
             System.Random si = new System.Random(unchecked((int)DateTime.Now.Ticks));
             int[] arrNum = new int[num];
+            for (int k = 0; k < num; k++)
+            {
+                arrNum[k] = unchecked(minValue - 1);
+            }
             int intTmp = 0;
 
             for (int i = 0; i <= num - 1; i++)
@@ -638,9 +642,11 @@ namespace Util
             return ids;
         }
 
+        private static readonly System.Random s_fanRandom = new System.Random();
+
         public static int Fan(int id, int[] index)
         {
-            System.Random r = new System.Random();
+            System.Random r = s_fanRandom;
 
             // Picks fall in [1, id), so 0 is never returned and cannot clash with unfilled zero
             // slots. num must not exceed id - 1.
