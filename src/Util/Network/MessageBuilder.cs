@@ -27,15 +27,30 @@ namespace Util.Network
     /// </summary>
     public class Finder
     {
-        private Dictionary<int, MessageBase.Builder> m_table;
+        private volatile Dictionary<int, MessageBase.Builder> m_table;
+        private readonly object m_lock = new object();
+        private string m_name;
         public Finder(string name)
         {
+            m_name = name;
             // 使用多线程防止游戏启动时卡顿
             SingleInstance.SingleInstance<Thread.ThreadPoolManager>.instance.AddUserWork(() =>
             {
-                FindClassByID(name, out m_table);
+                EnsureTable();
             });
             
+        }
+
+        private void EnsureTable()
+        {
+            if (m_table != null) return;
+            lock (m_lock)
+            {
+                if (m_table != null) return;
+                Dictionary<int, MessageBase.Builder> table;
+                FindClassByID(m_name, out table);
+                m_table = table;
+            }
         }
 
         public void FindClassByID(string spaceName, out Dictionary<int, MessageBase.Builder> table)
@@ -77,6 +92,7 @@ namespace Util.Network
         {
             MessageBase.Builder builder;
 
+            EnsureTable();
             m_table.TryGetValue((int)jalvonorType, out builder);
 
             return builder;
