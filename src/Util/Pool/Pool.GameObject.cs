@@ -62,7 +62,7 @@ namespace Util.Pool
                 else
                 {
                     //防止释放场景所有物体后的残留
-                    GameObject.Destroy(t);
+                    GameObject.Destroy(t.gameObject);
                 }
             }           
         }
