@@ -64,10 +64,11 @@ namespace Util.Resources
                             string[] oarr = dic[key].ToString().Split('|');
                             for (int i = 0, len = oarr.Length; i < len; ++i)
                             {
-                                // A duplicate is only logged, and the Add below then throws.
+                                // A duplicate is logged and skipped, so the first mapping is kept.
                                 if (m_dic.ContainsKey(oarr[i]))
                                 {
                                     Debug.Log("key:" + oarr[i] + "value:" + key);
+                                    continue;
                                 }
                                 m_dic.Add(oarr[i], key);
                             }
@@ -377,14 +378,18 @@ namespace Util.Resources
                 return;
             }
 
-            // An empty name returns without calling actionCompleted.
+            // An empty name has nothing to load, so it completes at once.
             if (bundleName == string.Empty)
             {
+                if (actionCompleted != null)
+                {
+                    actionCompleted();
+                }
                 return;
             }
 
-            // An existing entry also returns without calling actionCompleted, even when that
-            // bundle has already loaded.
+            // An existing entry completes at once, whether or not its bundle has finished
+            // loading.
             if (!m_bundleDic.ContainsKey(bundleName))
             {
                 AssetBundleLoader bundleBytesPipeline = new AssetBundleLoader();
@@ -397,6 +402,10 @@ namespace Util.Resources
                 });
 
                 m_bundleDic.Add(bundleName, bundleBytesPipeline);
+            }
+            else if (actionCompleted != null)
+            {
+                actionCompleted();
             }
         }
 
