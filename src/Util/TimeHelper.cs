@@ -210,7 +210,7 @@ namespace Util
 
             DateTime d2 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
             long t = (long)(d - d2).TotalMilliseconds;//得到总毫秒数
-            int ti = (int)(t * 0.001f);
+            int ti = (int)(t / 1000L);
             return ti;
         }
 
@@ -255,11 +255,12 @@ namespace Util
                         break;
                     }
                 }
+                isExise = times.Count > 0;
                 foreach (var item in times)
                 {
-                    if (item.Hours - dt.Hour < 0)
+                    if (item.Hours - dt.Hour > 0)
                     {
-                        isExise = true;
+                        isExise = false;
                         break;
                     }
                 }
@@ -276,6 +277,12 @@ namespace Util
                                 time = times[0];
                                 return true;
                             }
+                        }
+                        if (weeks.Count > 0)
+                        {
+                            weekstr = weeksString[weeks[0]];
+                            time = times[0];
+                            return true;
                         }
                     }
                 }
@@ -298,7 +305,7 @@ namespace Util
                                 }
                                 else
                                 {
-                                    weekster = weeksString[0];
+                                    weekster = weeksString[weeks[0]];
                                 }
                             }
                         }
@@ -405,7 +412,7 @@ namespace Util
             }
             else if (currentTime > endTime.TotalMilliseconds * 0.001f)
             {
-                time = (int)(86400 - endTime.TotalMilliseconds * 0.001f + currentTime) / 3600;
+                time = (int)(86400 - currentTime + startTime.TotalMilliseconds * 0.001f) / 3600;
             }
             return time;
         }
@@ -579,6 +586,23 @@ namespace Util
                                 }
                                 temp.weeks.Add(week);
                             }
+                        }
+                    }
+                    else
+                    {
+                        weekDatas = weekData.Split('-');
+                        int min;
+                        int max;
+                        if (weekDatas.Length == 2 && int.TryParse(weekDatas[0], out min) && int.TryParse(weekDatas[1], out max))
+                        {
+                            for (int i = min; i <= max; i++)
+                            {
+                                temp.weeks.Add(i == 7 ? 0 : i);
+                            }
+                        }
+                        else if (weekDatas.Length == 1 && int.TryParse(weekDatas[0], out min))
+                        {
+                            temp.weeks.Add(min == 7 ? 0 : min);
                         }
                     }
                 }
