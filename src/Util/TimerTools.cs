@@ -9,6 +9,7 @@ namespace Util
     {
         private MonoBehaviour _monoBehaviour;
         private Coroutine coroutine;
+        private int latestDelayId;
         /// <summary>
         /// 初始化需要使用的类
         /// </summary>
@@ -46,12 +47,16 @@ namespace Util
 
         IEnumerator DelayAction(float delay, Action action)
         {
+            int delayId = ++latestDelayId;
             yield return new WaitForSeconds(delay);
             if (action != null)
             {
                 action();
-                // Cleared only after a non-null action has run.
-                coroutine = null;
+                // Cleared only after a non-null action has run, and only if this is the latest tracked delay.
+                if (delayId == latestDelayId)
+                {
+                    coroutine = null;
+                }
             }
         }
     }
