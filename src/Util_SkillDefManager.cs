@@ -140,6 +140,7 @@ public bool IsLowEffect
     {
         get
         {
+            if (skillEffectInfo == null) return attackRangeMax;
             return Mathf.Max(attackRangeMax, skillEffectInfo.m_findTargetDist);
         }
     }
@@ -157,6 +158,7 @@ public bool IsLowEffect
     {
         get
         {
+            if (skillEffectInfo == null) return 0;
             return skillEffectInfo.m_attackRange + skillEffectInfo.additive.strikeRange;
         }
     }
