@@ -149,10 +149,10 @@ public class WeekCalendar : MonoBehaviour
                     ActivityData.LimitTimeData temp = item.Value[i];
                     for (int j = 0; j < temp.limitTimes.Count; j++)
                     {
-                        // The child index i + count is not a running total: count already includes
-                        // earlier windows. With two activities of two windows each, the indices
+                        // The child index is count, a running total over all earlier windows.
+                        // With two activities of two windows each, the indices
                         // are 0, 1, 2, 3.
-                        var it = UITools.InstantiateChild(i + count, gridWeek);
+                        var it = UITools.InstantiateChild(count, gridWeek);
                         SetItem(it, temp.def, temp.limitTimes[j], item.Key);
                         count++;
                     }
