@@ -69,6 +69,7 @@ public class WindController : Util.GameObjectUnit
     // Use this for initialization
     void Start()
     {
+        if (!Application.isPlaying) return;
         
 
         Init();
@@ -153,12 +154,14 @@ public class WindController : Util.GameObjectUnit
         })
         .OnComplete(() =>
         {
+            if (this == null) return;
             foreach (WindItem it in windItems)
             {
                 it.WindObj.GetComponent<Collider>().isTrigger = false;
             }
             Util.Helper.AddDelayAction(0.5f, () =>
             {
+                if (this == null) return;
                 // The tween has already completed; Kill(false) releases it without jumping it to
                 // its end state.
                 tween.Kill(false);
@@ -170,6 +173,7 @@ public class WindController : Util.GameObjectUnit
                 // before the next cycle.
                 Util.Helper.AddDelayAction(UnityEngine.Random.Range(randomMin,randomMax), () =>
                 {
+                    if (this == null) return;
                     Emission();
                 });
 
@@ -182,6 +186,7 @@ public class WindController : Util.GameObjectUnit
         // ring is invisible for the second half.
         Util.Helper.AddDelayAction(3, () =>
         {
+            if (this == null) return;
             foreach (ParticleSystem[] pars in particals)
             {
                 foreach (ParticleSystem part in pars)
