@@ -47,24 +47,31 @@ public class WorshipProgress : MonoBehaviour
 
         // Entering the worship area swaps the go-to button for the worship button and notifies the
         // server; leaving ends any worship in progress.
-        SingleInstance<GameEventManager>.instance.AddEvent<bool>(GameEventEnum.WorshipTrigger, (isEnter) =>
-        {
-            buttonGO.SetActive(!isEnter);
-            buttonWorship.SetActive(isEnter);
+        SingleInstance<GameEventManager>.instance.AddEvent<bool>(GameEventEnum.WorshipTrigger, OnWorshipTrigger);
+    }
 
-            if (isEnter)
+    private void OnWorshipTrigger(bool isEnter)
+    {
+        buttonGO.SetActive(!isEnter);
+        buttonWorship.SetActive(isEnter);
+
+        if (isEnter)
+        {
+            BaseManager<WorshipManager>.instance.RequestWorshipEnter();
+        }
+        else
+        {
+            BaseManager<WorshipManager>.instance.RequestWorshipExit();
+            if (isWorking)
             {
-                BaseManager<WorshipManager>.instance.RequestWorshipEnter();
+                Over();
             }
-            else
-            {
-                BaseManager<WorshipManager>.instance.RequestWorshipExit();
-                if (isWorking)
-                {
-                    Over();
-                }
-            }
-        });
+        }
+    }
+
+    private void OnDestroy()
+    {
+        SingleInstance<GameEventManager>.instance.RemoveEvent<bool>(GameEventEnum.WorshipTrigger, OnWorshipTrigger);
     }
 
     private void ResetProgress()
@@ -103,6 +110,14 @@ public class WorshipProgress : MonoBehaviour
     public void OnClickClose()
     {
         SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.Close_Push, InhaulCableEnum.WORSHIP_BUTTON);
+        if (isWorking)
+        {
+            if (t != null)
+            {
+                t.Kill();
+            }
+            Over();
+        }
         gameObject.SetActive(false);
     }
 
