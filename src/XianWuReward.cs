@@ -323,7 +323,7 @@ public class XianWuReward : MonoBehaviour
 
             // Column 0 is the template itself; later indexes reuse existing children and only
             // instantiate when the content has too few. Extra children from a longer earlier list
-            // stay active.
+            // are hidden after the loop.
             if (index == 0)
             {
                 column = this.mColumn;
@@ -350,6 +350,11 @@ public class XianWuReward : MonoBehaviour
                 this.nearIndex = index;
             }
             index++;
+        }
+
+        for (int i = index; i < childCount; i++)
+        {
+            this.mContent.transform.GetChild(i).gameObject.SetActive(false);
         }
     }
 
@@ -389,6 +394,7 @@ public class XianWuReward : MonoBehaviour
                     continue;
                 }
             }
+            uiItem.SetActive(true);
 
             int k = i % 2;
             string str = ary[k];
