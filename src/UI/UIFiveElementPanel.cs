@@ -735,13 +735,14 @@ namespace UI
             // xingxing01.
             for(int i =0;i<10;i++)
             {
+                int index = i;
                 if(currentRealm.m_start < i + 1)
                 {
-                    ResourceManager.instance.LoadSpriteAsset("xingxing01", sprite => { starImages[i].sprite = sprite; }, true);
+                    ResourceManager.instance.LoadSpriteAsset("xingxing01", sprite => { starImages[index].sprite = sprite; }, true);
                 }
                 else
                 {
-                    ResourceManager.instance.LoadSpriteAsset("xingxing02", sprite => { starImages[i].sprite = sprite; }, true);
+                    ResourceManager.instance.LoadSpriteAsset("xingxing02", sprite => { starImages[index].sprite = sprite; }, true);
                 }
             }
 
