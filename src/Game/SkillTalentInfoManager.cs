@@ -231,13 +231,11 @@ namespace Game
                             }
                         }
                     }
-                    // Assumes m_equal_order_condition always has two parts; a single value throws
-                    // on temps[1].
                     temps = item.def.m_equal_order_condition.Split(',');
                     int id;
                     int lev;
                     int.TryParse(temps[0], out id);
-                    int.TryParse(temps[1], out lev);
+                    int.TryParse(temps.Length > 1 ? temps[1] : null, out lev);
 
                     if (id != 0 && flag)
                     {
