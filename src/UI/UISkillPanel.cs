@@ -843,7 +843,7 @@ namespace UI
 			int positoin_Type;
 			int.TryParse(arrEqualOrder[0], out positoin_Type);
 			int positoin_equal_Value;
-			int.TryParse(arrEqualOrder[1], out positoin_equal_Value);
+			int.TryParse(arrEqualOrder.Length > 1 ? arrEqualOrder[1] : null, out positoin_equal_Value);
 			foreach (var item in textEqualOrder)
 			{
 				item.text = positoin_equal_Value + Helper.GetLanguage(50020002);
