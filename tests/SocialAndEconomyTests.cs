@@ -527,5 +527,26 @@ namespace Client.Tests
             WirePeer.Tables((SingleInstance<GlobalDefManager>.instance, 31));
             Assert.Equal(0, BaseManager<MentorManager>.Instance.GetEvaluate(30));
         }
+
+        // Job 25: zero typed over an earlier silver amount takes it out of the offer the other side gets.
+        [Fact]
+        public void TradeZeroAmountTakesTheEarlierSilverOutOfTheOffer()
+        {
+            using var peer = new WirePeer();
+            SingleInstance<CurrencyManager>.Instance.ChangeCurrency((int)Currency_Type.Silver, 500);
+            BaseManager<ItemBagPack>.Instance.SetInfoByMessage(new BackPackListResponse { bagType = Bag_Type.Bag });
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_trade_panel", "Cid");
+            UnityEngine.Transform panel = ui.GetPanel("ui_trade_panel").transform;
+            var input = UITools.RecursionSearch(panel, "inputField").GetComponent<UnityEngine.UI.InputField>();
+            foreach (string amount in new[] { "100", "0" })
+            {
+                UITools.RecursionSearch(panel, "btnSilver").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                input.text = amount;
+                UITools.RecursionSearch(panel, "btnSureDeal").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                Assert.Equal(int.Parse(amount), peer.Expect<ReqTradeP2PListUpgrade>(MID.TradeP2PListUpgradeRequest).objectList.silver);
+            }
+            ui.HideUI("ui_trade_panel");
+        }
     }
 }
