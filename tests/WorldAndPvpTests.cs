@@ -449,5 +449,33 @@ namespace Client.Tests
             Assert.Equal((true, 3), (row.gameObject.activeSelf, later.type));
             UnityEngine.Object.Destroy(row.gameObject);
         }
+
+        // Job 48: closing the worship bar while it fills ends the worship: no request follows and the player is idle again.
+        [Fact]
+        public void ClosingTheWorshipBarEndsTheWorship()
+        {
+            using var peer = new WirePeer();
+            WirePeer.Tables((SingleInstance<WorshipDefManager>.instance, 1001));
+            BaseManager<WorshipManager>.instance.response = new WorshipInActionResponse();
+            var go = new UnityEngine.GameObject("WorshipProgress");
+            foreach (var n in new[] { "ButtonGO", "ButtotWorship" }) new UnityEngine.GameObject(n).transform.SetParent(go.transform);
+            var effect = new UnityEngine.GameObject("Effect");
+            effect.AddComponent<UnityEngine.RectTransform>();
+            effect.transform.SetParent(go.transform);
+            foreach (var n in new[] { "Progress", "Count" })
+            {
+                var c = new UnityEngine.GameObject(n);
+                c.transform.SetParent(go.transform);
+                if (n == "Progress") c.AddComponent<UnityEngine.UI.Image>(); else c.AddComponent<UnityEngine.UI.Text>();
+            }
+            var bar = go.AddComponent<WorshipProgress>();
+            bar.OnClickWorship();
+            for (int i = 0; i < 10; i++) UnityEngine.EngineLoop.Tick();
+            bar.OnClickClose();
+            for (int i = 0; i < 300; i++) UnityEngine.EngineLoop.Tick();
+            Assert.True(peer.Silent(MID.WorshipReq));
+            Assert.Equal(CharacterStateType.IDLE_STATE, Me().GetState());
+            UnityEngine.Object.Destroy(go);
+        }
     }
 }
