@@ -573,11 +573,12 @@ namespace GameServer
         }
 
         /// <summary>The kill-count rewards (job 39): each PracticerewardDef row, 0 while the kills fall short of its number,
-        /// 1 once reached, 2 once claimed.</summary>
+        /// 1 once reached, 2 once claimed. Unanswered before a character is chosen (the client asks every 120 s on the login pages too).</summary>
         [Answers(MID.ReqPracticeReward)]
         void PracticeRewards(Session s, object req)
         {
             Player p = s.Player;
+            if (p == null) return;
             var res = new ResPracticeRewardMessage { killMonsterNum = p.MonsterKills };
             foreach (var r in Tables.Rows("PracticerewardDef"))
             {
