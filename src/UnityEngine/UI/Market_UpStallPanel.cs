@@ -113,18 +113,11 @@ namespace UnityEngine.UI
             // In free entry this handler uses the typed price from the price field.
             _inputFieldCount.ValueChange = (count) =>
             {
-                if (!isCustom)
-                {
-                    totalPrice.text = (_inputFieldCount.Count * unitPrice.Count).ToString("N0");
-                    // 0.01f * 100 cancels out, so the fee shown equals the total. It is computed
-                    // in float, so very large totals can lose precision.
-                    consume.text = (_inputFieldCount.Count * unitPrice.Count * 0.01f * 100).ToString("N0");
-                }
-                else
-                {
-                    totalPrice.text = (_inputFieldCount.Count * inputUnitPrice.Count).ToString("N0");
-                    consume.text = (_inputFieldCount.Count * inputUnitPrice.Count * 0.01f * 100).ToString("N0");
-                }
+                long price = isCustom ? inputUnitPrice.Count : unitPrice.Count;
+                totalPrice.text = (_inputFieldCount.Count * price).ToString("N0");
+                // 0.01f * 100 cancels out, so the fee shown equals the total. It is computed
+                // in float, so very large totals can lose precision.
+                consume.text = (_inputFieldCount.Count * price * 0.01f * 100).ToString("N0");
             };
 
             GoodsDef goodsDef = GoodsDefManager.Instance.GetDataByID(data.currencyType);
