@@ -783,7 +783,6 @@ namespace UI
                     tradeP2PUpgradeObject.silver = int.Parse(inputField.text);
                     textSilver.text = inputField.text;
                 }
-                BaseManager<TradeInfoManager>.instance.ReqTradeP2PListUpgrade(tradeP2PUpgradeObject,false);
             }
             else
             {
@@ -791,8 +790,8 @@ namespace UI
                 tradeP2PUpgradeObject.silver = 0;
                 textGold.text = "0";
                 textSilver.text = "0";
-                BaseManager<TradeInfoManager>.instance.ReqTradeP2PListUpgrade(tradeP2PUpgradeObject,false);
             }
+            BaseManager<TradeInfoManager>.instance.ReqTradeP2PListUpgrade(tradeP2PUpgradeObject,false);
 
             inputField.text = "0";
             inputPrice.SetActive(false);
