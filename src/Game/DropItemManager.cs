@@ -128,9 +128,9 @@ namespace Game
         /// <param name="itemList"></param>
         void SendPickup(List<DropItemLocal> itemList)
         {
-            // reqPickup is reused across calls, so its list must be cleared before refilling or
-            // earlier picks would be resent.
-            reqPickup.itemPick.Clear();
+            // A new request for every batch: the one sent before may still wait for the send thread,
+            // which would read its list while it is refilled.
+            reqPickup = new DropItemPickRequest();
             foreach (var item in itemList)
             {
                 ProtoMessage.ItemPick itemPick = new ItemPick();
