@@ -29,8 +29,6 @@ namespace Game
         /// </summary>
         public Dictionary<long, DropItemLocal> dicDropItem = new Dictionary<long, DropItemLocal>(); //当前场景中所有的掉落物
 
-        DropItemPickRequest reqPickup = new DropItemPickRequest();
-
         List<DropItemLocal> pickUpList = new List<DropItemLocal>();
 
         List<DropItemLocal> pickableList = new List<DropItemLocal>();
@@ -130,7 +128,7 @@ namespace Game
         {
             // A new request for every batch: the one sent before may still wait for the send thread,
             // which would read its list while it is refilled.
-            reqPickup = new DropItemPickRequest();
+            DropItemPickRequest reqPickup = new DropItemPickRequest();
             foreach (var item in itemList)
             {
                 ProtoMessage.ItemPick itemPick = new ItemPick();
