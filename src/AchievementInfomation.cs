@@ -30,7 +30,7 @@ public class AchievementInfomation : MonoBehaviour
             child.Find("Name").GetComponent<Text>().text = item.Key;
             // The bar for each category is achieved over the total in that category, such as 3 of
             // 12 giving 0.25.
-            child.GetComponent<Slider>().value = Util.BaseManager<AchievementManager>.Instance.GetTargetValue(item.Value) / (float)item.Value.Count;
+            child.GetComponent<Slider>().value = Util.BaseManager<AchievementManager>.Instance.GetTargetValue(item.Value) / item.Value.Count;
             child.Find("Value").GetComponent<Text>().text = string.Format("{0}/{1}", Util.BaseManager<AchievementManager>.Instance.GetTargetValue(item.Value), item.Value.Count);
             i++;
         }

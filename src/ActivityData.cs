@@ -378,7 +378,7 @@ public class ActivityData : BaseManager<ActivityData>
         List<ActivityItem> list = new List<ActivityItem>();
         foreach (var item in items)
         {
-            ActivityDef def = (ActivityDef)SingleInstance<ActivityDefManager>.instance.GetDataByID(item.itemModelId);
+            ActivityDef def = SingleInstance<ActivityDefManager>.instance.GetDataByID(item.itemModelId);
             // Every item must have an ActivityDef, or this throws NullReferenceException.
             if (def.m_filter == filter)
             {
@@ -438,11 +438,11 @@ public class ActivityData : BaseManager<ActivityData>
             // Its RedType is offset from Activity_Active_Reward1 by sort.
             if (currentActivyValue >= GameDefine.ACTIVITY_CHEST_PRICE && item.status == 0)
             {
-                reds.Add(new RedPointsDataManager.Red((RedType)(RedType.Activity_Active_Reward1 + item.sort), string.Empty));
+                reds.Add(new RedPointsDataManager.Red(RedType.Activity_Active_Reward1 + item.sort, string.Empty));
             }
             else if (item.status == 2)
             {
-                reds.Add(new RedPointsDataManager.Red((RedType)(RedType.Activity_Active_Reward1 + item.sort), string.Empty));
+                reds.Add(new RedPointsDataManager.Red(RedType.Activity_Active_Reward1 + item.sort, string.Empty));
             }
         }
         BaseManager<RedPointsDataManager>.Instance.AddData(ProtoMessage.TrackPointType.C_Activty, reds);

@@ -1092,7 +1092,7 @@ public class Chat_Big : ChatBase
         {
             //显示到顶部
             MessageData jalvonorData = AssemblyMessage(data);
-            if ((int)jalvonorData.channel == (int)Protos_ChatType.WORLD && jalvonorData.isLaba)
+            if (jalvonorData.channel == (int)Protos_ChatType.WORLD && jalvonorData.isLaba)
             {
                 _topMessage.Show(jalvonorData, currentTag);
             }

@@ -443,7 +443,7 @@ public class DoubleWelfare : MonoBehaviour
             }
             else
             {
-                item = GameObject.Instantiate(mGridItem.gameObject) as GameObject;
+                item = GameObject.Instantiate(mGridItem.gameObject);
                 item.transform.SetParent(mContent.transform);
                 item.transform.localScale = Vector3.one;
                 item.transform.position = Vector3.zero;
@@ -472,9 +472,9 @@ public class DoubleWelfare : MonoBehaviour
             string numStr = getNum.ToString();
             // Counts of 10000 or more are shown divided by 10000 with one decimal plus a suffix.
             // For example 25000 becomes 2.5 followed by the suffix text.
-            if ((double)getNum >= value)
+            if (getNum >= value)
             {
-                double wanNum = ((double)getNum) / value;
+                double wanNum = getNum / value;
                 numStr = string.Format("{0:N1}", wanNum) + Helper.GetLanguage(50010394);
             }
             num.text = numStr;
@@ -737,7 +737,7 @@ public class DoubleWelfare : MonoBehaviour
         }
         else
         {
-            hasCount = ItemBagPack.instance.GetItemNumber((int)costsItemId, ProtoMessage.Bag_Type.Bag);
+            hasCount = ItemBagPack.instance.GetItemNumber(costsItemId, ProtoMessage.Bag_Type.Bag);
         }
 
 
@@ -997,9 +997,9 @@ public class DoubleWelfare : MonoBehaviour
                     }
                     AI.MainCharacterAIHelper.instance.AIRecoverNone(1);
                     //一般操作
-                    AI.MainCharacterAIHelper.instance.FindNpc((int)npcID, 3, () =>
+                    AI.MainCharacterAIHelper.instance.FindNpc(npcID, 3, () =>
                     {
-                        SingleInstance<GameGlobalData>.instance.SelectCharacter = CharacterManager.instance.GetNPCByConfigID((int)npcID);
+                        SingleInstance<GameGlobalData>.instance.SelectCharacter = CharacterManager.instance.GetNPCByConfigID(npcID);
                         if (SingleInstance<GameGlobalData>.instance.SelectCharacter != null)
                         {
                             UIManager.Instance.ShowUI("ui_npc_tip_panel", SingleInstance<GameGlobalData>.instance.SelectCharacter);

@@ -40,7 +40,7 @@ public class DropRewardItem : MonoBehaviour
     public void Show(DropShakeNumberResult info)
     {
         var def = SingleInstance<GoodsDefManager>.Instance.GetDataByID(info.defindId);
-        SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes((int)def.m_quality), s =>
+        SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(def.m_quality), s =>
         {
             quality.sprite = s;
         }, true);
@@ -60,7 +60,7 @@ public class DropRewardItem : MonoBehaviour
             case 1:
             case 2:
                 content = string.Format(Helper.GetLanguage(50010246), info.playerName, info.isNeed == 1 ? Helper.GetLanguage(50020038) : Helper.GetLanguage(50020037),
-                    info.number, ItemBagPack.GetItemQualityColorStr((int)def.m_quality), def.m_name);
+                    info.number, ItemBagPack.GetItemQualityColorStr(def.m_quality), def.m_name);
                 break;
         }
 

@@ -176,7 +176,7 @@ public class DynamicOptionPanel : UIBase
         // endTime is in Unix seconds. With endTime 1000 and the time now 940, the button hides
         // after 60 s. If the time has already passed, no hide is scheduled and the button stays
         // visible.
-        int countDown = jalvonor.notice.endTime - (int)TimeHelper.UnixTime();
+        int countDown = jalvonor.notice.endTime - TimeHelper.UnixTime();
         if (countDown > 0)
         {
             Helper.AddDelayAction(countDown, () => {
@@ -453,7 +453,7 @@ public class DynamicOptionPanel : UIBase
                 ProtoMessage.ItemAttribute n = new ProtoMessage.ItemAttribute();
                 n.bind = false;
                 // The count is narrowed to int for the display entry.
-                n.count = (int)it.numChange.num;
+                n.count = it.numChange.num;
                 n.id = it.numChange.modelId;
                 n.modelId = it.numChange.modelId;
                 data.Add(n);

@@ -578,7 +578,7 @@ public class FabaoIllusionPanel : UIBase
                 // New rows are cloned from the first child, so the content must always hold at
                 // least one row.
                 Transform sturcTs = mAttrTipsContent.transform.GetChild(0);
-                attrObj = GameObject.Instantiate(sturcTs.gameObject) as GameObject;
+                attrObj = GameObject.Instantiate(sturcTs.gameObject);
                 attrObj.transform.SetParent(mAttrTipsContent.transform);
                 attrObj.transform.localPosition = Vector3.zero;
                 attrObj.transform.position = Vector3.zero;

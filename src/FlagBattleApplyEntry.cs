@@ -74,7 +74,7 @@ public class FlagBattleApplyEntry : MonoBehaviour
     public void OnClickBattleFieldApply()
     {
         // Opens the battlefield panel with argument 1, then hides this entry and sends Close_Push.
-        UIManager.Instance.ShowUI("ui_battlefield_panel", (int)1);
+        UIManager.Instance.ShowUI("ui_battlefield_panel", 1);
         gameObject.SetActive(false);
         SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.Close_Push, InhaulCableEnum.FLAG_BATTLE_APPLY_BUTTON);
     }

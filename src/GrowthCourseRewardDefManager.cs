@@ -49,13 +49,13 @@ public class GrowthCourseRewardDefManager : Util.ResourceBinaryFile
 		}
 		else if (segIndex == 0)
 		{
-			float ratio = (float)point / (float)pointSeg[0];
+			float ratio = point / (float)pointSeg[0];
 			value = ratio * 0.125f;
 		}
 		else
 		{
-			float ratio = (float)(point - pointSeg[segIndex - 1]) / (float)(pointSeg[segIndex] - pointSeg[segIndex - 1]);
-			value = 0.125f + (float)(segIndex - 1) * 0.175f + ratio * 0.175f;
+			float ratio = (point - pointSeg[segIndex - 1]) / (float)(pointSeg[segIndex] - pointSeg[segIndex - 1]);
+			value = 0.125f + (segIndex - 1) * 0.175f + ratio * 0.175f;
 		}
 		return UnityEngine.Mathf.Clamp01(value);
 	}

@@ -113,7 +113,7 @@ public class HUDPet : Game.HUDBase
     {
         // targetID may be a pet id or a master id; when it is not a pet, the master's pets are
         // searched instead.
-        Pet target = (Pet)Util.BaseManager<Game.CharacterManager>.Instance.GetPet(targetID);
+        Pet target = Util.BaseManager<Game.CharacterManager>.Instance.GetPet(targetID);
 
         if(target != null && targetID == data.id)
         {

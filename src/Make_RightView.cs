@@ -120,13 +120,13 @@ public class Make_RightView : MonoBehaviour
         this.data = data;
         if (data == null)
             return;
-        LifeskillsDef next = BaseManager<SecondaryManager>.instance.GetLifeSkillDef(data.type, (int)data.level);
+        LifeskillsDef next = BaseManager<SecondaryManager>.instance.GetLifeSkillDef(data.type, data.level);
         // The fill ratio is experience over the level cap, e.g. 30 of 120 gives 0.25. A zero
         // m_expMax makes this a float division by zero (infinity or NaN), not an exception.
-        slider.value = (float)data.experience / (float)next.m_expMax;
+        slider.value = data.experience / (float)next.m_expMax;
 
         string name, desce;
-        StringMananger.instance.GetSecondaryTitle((int)data.type, out name, out desce);
+        StringMananger.instance.GetSecondaryTitle(data.type, out name, out desce);
         levelDesc.text = name + Helper.GetLanguage(50010439) + ":" + data.level;
         expLabel.text = string.Format("{0}/{1}", data.experience, next.m_expMax);
 

@@ -279,7 +279,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         m_timeCounter.SetEndTime(info.endTime);
         m_enterCounter.SetStartTime(info.startTime); //入场倒计时   
         
-        progress = (int)info.progress;
+        progress = info.progress;
         layer = info.layer;
         leftTime = info.leaveTime;
 

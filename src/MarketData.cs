@@ -140,7 +140,7 @@ public class MarketData : Util.BaseManager<MarketData> {
             item.def = Util.SingleInstance.SingleInstance<GoodsDefManager>.instance.GetDataByID(obj.itemList[i].itemAttribute.modelId);
             item.count = obj.itemList[i].num;
             item.price = obj.itemList[i].price;
-            item.currencyType = (int)obj.itemList[i].currency_type;
+            item.currencyType = obj.itemList[i].currency_type;
             // status is cast straight to TagType, so the server's status numbering must match that
             // enum.
             item.tag = (global::MarketItem.TagType)obj.itemList[i].status;

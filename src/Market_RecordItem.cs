@@ -45,7 +45,7 @@ public class Market_RecordItem : MonoBehaviour
             this.icon.sprite = icon;
         }, true);
         // The record's currency type is used as a goods ID to look up the price icon.
-        GoodsDef def1 = SingleInstance<GoodsDefManager>.Instance.GetDataByID((int)data.currency_type);
+        GoodsDef def1 = SingleInstance<GoodsDefManager>.Instance.GetDataByID(data.currency_type);
         ResourceManager.Instance.LoadSpriteAsset(def1.m_icon, (icon) =>
         {
             currencyIcon.sprite = icon;

@@ -100,7 +100,7 @@ public class Mentor_Relationship : MonoBehaviour {
             desc.text = string.Format(Helper.GetLanguage(1370015), SingleInstance<GlobalDefManager>.instance.GetDataByID(81).m_value);
             // Evaluation text ids start at 1370037 and are offset by the evaluate level, e.g.
             // level 2 reads id 1370039.
-            evaluate.text = Helper.GetLanguage(1370037 + (int)Util.BaseManager<MentorManager>.Instance.GetEvaluate(data.evaluate));
+            evaluate.text = Helper.GetLanguage(1370037 + Util.BaseManager<MentorManager>.Instance.GetEvaluate(data.evaluate));
         }
         desc1.text = isMentor ? Helper.GetLanguage(1370049) : Helper.GetLanguage(1370050);
         tag.text = isMentor ? Helper.GetLanguage(50010382) : Helper.GetLanguage(50010383) ;

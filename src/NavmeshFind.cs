@@ -241,7 +241,7 @@ public class NavmeshFind : MonoBehaviour
         moveRequest.absInfos.direction = selfDir;
         moveRequest.absInfos.position = selfPosition;
         moveRequest.absInfos.targetPosition = targetPosition;
-        moveRequest.mapId = (int)SceneManager.Instance.CurSceneMapId;
+        moveRequest.mapId = SceneManager.Instance.CurSceneMapId;
         TCPConnection.instance.Send(MID.ModifyReq, moveRequest);
     }
 

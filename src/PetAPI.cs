@@ -237,7 +237,7 @@ public class PetAPI : BaseManager<PetAPI>
 
             // Progress counts only successful loads, so it can end below 1. The final value 2
             // marks completion, not a fraction.
-            loadOver((float)progress / (float)preloadData.Count);
+            loadOver(progress / (float)preloadData.Count);
         }
         // The same 2 is sent when the prefabs are already loaded, so callers treat 2 as "done".
         loadOver(2f);

@@ -169,7 +169,7 @@ public class Pet_SkillState : CharacterSkillStateBase
                 pet.mInfoBase.petInfo.isAttackMove = true;
                 // An attack range of 0 falls back to 2, so the pet still stops near the target and
                 // does not run into it.
-                BaseManager<PetAI>.Instance.MoveToTarget(pet, skillUseInfo.m_target as CharacterUnitBase, skillUseInfo.SkillInfo.skillEffectInfo.m_attackRange == 0 ? 2 : skillUseInfo.SkillInfo.skillEffectInfo.m_attackRange, () =>
+                BaseManager<PetAI>.Instance.MoveToTarget(pet, skillUseInfo.m_target, skillUseInfo.SkillInfo.skillEffectInfo.m_attackRange == 0 ? 2 : skillUseInfo.SkillInfo.skillEffectInfo.m_attackRange, () =>
                 {
                     // isEnter is cleared before the state changes, so the Arrived entry is not
                     // dropped by the isEnter guard.

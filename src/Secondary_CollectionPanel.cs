@@ -142,12 +142,12 @@ public class Secondary_CollectionPanel : MonoBehaviour
         {
             return;
         }
-        LifeskillsDef next = BaseManager<SecondaryManager>.instance.GetLifeSkillDef(data.type, (int)data.level);
+        LifeskillsDef next = BaseManager<SecondaryManager>.instance.GetLifeSkillDef(data.type, data.level);
         if(next == null)
         {
             return;
         }
-        slider.value = (float)data.experience / (float)next.m_expMax;
+        slider.value = data.experience / (float)next.m_expMax;
         level.text = string.Format("{0}", data.level);
         string name,desce;
         StringMananger.instance.GetSecondaryTitle(data.type, out name,out desce);
@@ -211,7 +211,7 @@ public class Secondary_CollectionPanel : MonoBehaviour
         Lifeskills skills = BaseManager<SecondaryManager>.Instance.GetExpData((int)BaseManager<SecondaryManager>.Instance.currentMakeType);
         // Both skills and lifeSkillDef are read here, and a null skills throws, unlike UpdateExp,
         // which checks for null.
-        LifeskillsDef lifeSkillDef = BaseManager<SecondaryManager>.instance.GetLifeSkillDef(skills.type,(int)skills.level);
+        LifeskillsDef lifeSkillDef = BaseManager<SecondaryManager>.instance.GetLifeSkillDef(skills.type,skills.level);
         UpdateExp(skills);
         ShowRightView(BaseManager<SecondaryManager>.Instance.currentMakeType);
         autoRed.OnCheck(autoRed.type);

@@ -186,7 +186,7 @@ public class Task : System.IComparable<Task>
 
                     Career_Type occupation = (Career_Type)temp;
 
-                    if (occupation == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.m_career || (int)occupation == 0)
+                    if (occupation == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.m_career || occupation == 0)
                     {
                         RewardItem item;
                         item = new RewardItem();

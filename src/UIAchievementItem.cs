@@ -76,7 +76,7 @@ public class UIAchievementItem : MonoBehaviour
         // to Show.
         if (data != null)
         {
-            def = (AchievementDef)SingleInstance<AchievementDefManager>.Instance.GetDataByID(data.modelId);
+            def = SingleInstance<AchievementDefManager>.Instance.GetDataByID(data.modelId);
         }
         name.text = Helper.GetLanguage(def.m_name);
         int i = 0;
@@ -104,7 +104,7 @@ public class UIAchievementItem : MonoBehaviour
             {
                 // Progress is alreadyNum divided by the target, e.g. 3/10 gives 0.3. condtionList
                 // must have at least as many entries as there are conditions.
-                p.GetComponent<Slider>().value = ((float)data.condtionList[i].alreadyNum) / (float.Parse(cons[i].Split(',')[1]));
+                p.GetComponent<Slider>().value = data.condtionList[i].alreadyNum / (float.Parse(cons[i].Split(',')[1]));
                 p.Find("Label").GetComponent<Text>().text = string.Format("{0}/{1}", data.condtionList[i].alreadyNum, cons[i].Split(',')[1]);
             }
             i++;
@@ -143,7 +143,7 @@ public class UIAchievementItem : MonoBehaviour
                         Transform p = UITools.InstantiateChild(i, progressGrid);
 
                         float t = float.Parse(cs[i].Split(',')[1]);
-                        p.GetComponent<Slider>().value = ((float)con.alreadyNum) / t;
+                        p.GetComponent<Slider>().value = con.alreadyNum / t;
                         p.Find("Label").GetComponent<Text>().text = string.Format("{0}/{1}", con.alreadyNum, cs[i].Split(',')[1]);
                         i++;
                     }

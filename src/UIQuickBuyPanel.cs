@@ -134,7 +134,7 @@ public class UIQuickBuyPanel : UIBase
 		{
 			if (shopGoodsInfo.goodID == this.itemDef.m_shop_goods_id)
 			{
-				this.maxCount = (long)Math.Max(0, shopGoodsInfo.limitNum - shopGoodsInfo.buyNum);
+				this.maxCount = Math.Max(0, shopGoodsInfo.limitNum - shopGoodsInfo.buyNum);
 				break;
 			}
 		}
@@ -154,7 +154,7 @@ public class UIQuickBuyPanel : UIBase
 		}
 		else
 		{
-			num = (long)BaseManager<ItemBagPack>.instance.GetItemNumber(this.curCurrency.itemID, Bag_Type.Bag);
+			num = BaseManager<ItemBagPack>.instance.GetItemNumber(this.curCurrency.itemID, Bag_Type.Bag);
 		}
 		this.haveNum.text = num.ToString();
 	}
@@ -184,7 +184,7 @@ public class UIQuickBuyPanel : UIBase
 		ShopGoodsInfo goodsInfo = obj.goodsInfo;
 		if (goodsInfo.goodID == this.itemDef.m_shop_goods_id)
 		{
-			this.maxCount = (long)Math.Max(0, goodsInfo.limitNum - goodsInfo.buyNum);
+			this.maxCount = Math.Max(0, goodsInfo.limitNum - goodsInfo.buyNum);
 		}
 		this.Show(this.currentGoods);
 	}
@@ -260,7 +260,7 @@ public class UIQuickBuyPanel : UIBase
 		}
 		else
 		{
-			num = (long)BaseManager<ItemBagPack>.instance.GetItemNumber(this.curCurrency.itemID, Bag_Type.Bag);
+			num = BaseManager<ItemBagPack>.instance.GetItemNumber(this.curCurrency.itemID, Bag_Type.Bag);
 		}
 		this.haveNum.text = num.ToString();
 		UIEventListener.Get(this.sub).OnClick = new Action<GameObject>(this.OnClickSub);
@@ -304,7 +304,7 @@ public class UIQuickBuyPanel : UIBase
 			this.BuyCount = (buyCount = this.BuyCount - 1L);
 			long a = buyCount;
 			long b = 0L;
-			this.BuyCount = (long)Math.Max(b, a);
+			this.BuyCount = Math.Max(b, a);
 			break;
 		}
 		case UIQuickBuyPanel.OptionType.Add:
@@ -343,7 +343,7 @@ public class UIQuickBuyPanel : UIBase
 		}
 		else
 		{
-			num = (long)BaseManager<ItemBagPack>.instance.GetItemNumber(this.curCurrency.itemID, Bag_Type.Bag);
+			num = BaseManager<ItemBagPack>.instance.GetItemNumber(this.curCurrency.itemID, Bag_Type.Bag);
 		}
 		return num / this.curCurrency.price;
 	}
@@ -363,7 +363,7 @@ public class UIQuickBuyPanel : UIBase
 			return new UIQuickBuyPanel.CurrencyData
 			{
 				itemID = int.Parse(array[0]),
-				price = (long)int.Parse(array[1])
+				price = int.Parse(array[1])
 			};
 		}
 		return default(UIQuickBuyPanel.CurrencyData);

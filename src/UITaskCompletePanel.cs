@@ -54,7 +54,7 @@ public class UITaskCompletePanel : UIBase
             step01Width, step01Speed);
 
         // Create Effect
-        var go = Instantiate(effectPrefab) as GameObject;
+        var go = Instantiate(effectPrefab);
         go.transform.SetParent(transform);
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = effectPrefab.transform.localPosition;

@@ -129,7 +129,7 @@ public class UITools
             if (groupGrid.constraint == GridLayoutGroup.Constraint.FixedColumnCount ||
                 groupGrid.constraint == GridLayoutGroup.Constraint.FixedRowCount)
             {
-                activeCount = Mathf.CeilToInt((float)activeCount / (float)groupGrid.constraintCount);
+                activeCount = Mathf.CeilToInt(activeCount / (float)groupGrid.constraintCount);
             }
         }
         // With -1, every child is counted, including inactive ones.

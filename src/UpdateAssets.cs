@@ -216,7 +216,7 @@ public class UpdateAssets : MonoBehaviour
             yield return new WaitForEndOfFrame();
 
             progress++;
-            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.LoadingUI_Progress, Mathf.Clamp((float)progress/(float)files.Length,0f,1f), string.Format(SingleInstance<StringMananger>.instance.GetString("113")+"..{0}",fs[0]));
+            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.LoadingUI_Progress, Mathf.Clamp(progress/(float)files.Length,0f,1f), string.Format(SingleInstance<StringMananger>.instance.GetString("113")+"..{0}",fs[0]));
         }
         //稍等片刻不然加载可能会有问题
         yield return new WaitForSeconds(0.1f);
@@ -395,7 +395,7 @@ public class UpdateAssets : MonoBehaviour
                     case 2: point = "..."; break;
                 }
                 yield return new WaitForEndOfFrame();
-                SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.LoadingUI_Progress, (float)equalsProgress / (float)files.Length, SingleInstance<StringMananger>.instance.GetString("102") + string.Format(" {0:P}{1}", (float)equalsProgress / (float)files.Length, point));
+                SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.LoadingUI_Progress, equalsProgress / (float)files.Length, SingleInstance<StringMananger>.instance.GetString("102") + string.Format(" {0:P}{1}", equalsProgress / (float)files.Length, point));
             }
             SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.LoadingUI_Progress, 0.999999f, SingleInstance<StringMananger>.instance.GetString("103") + " 100%...");
 

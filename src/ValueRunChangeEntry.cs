@@ -62,7 +62,7 @@ public class ValueRunChangeEntry : MonoBehaviour {
         bg.GetComponent<CanvasGroup>().alpha = 1;
         // The number counts from old to current over 1 second only after the 0.35s slide, then
         // fades out in 0.5s and hides the object.
-        pos = bg.rectTransform.DOAnchorPos(Vector2.up * ((int)type == (int)Type.Down ? (int)Type.Up : 0), 0.35f)
+        pos = bg.rectTransform.DOAnchorPos(Vector2.up * (type == (int)Type.Down ? (int)Type.Up : 0), 0.35f)
             .OnComplete(() =>
             {
                 if (!hideArrow)

@@ -72,7 +72,7 @@ public class WeekCalendar : MonoBehaviour
         // The epoch is converted to local time before the milliseconds are added, so the result is
         // local wall-clock time. The timestamp is in milliseconds.
         DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));//当地时区：
-        return dt.AddMilliseconds((double)unixTimeStamp);
+        return dt.AddMilliseconds(unixTimeStamp);
     }
 
     void Show()

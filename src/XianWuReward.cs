@@ -208,7 +208,7 @@ public class XianWuReward : MonoBehaviour
         // Fill ratio is exp over the current level's m_next_exp; 30 of 120 gives 0.25. A zero
         // m_next_exp yields Infinity or NaN, which the max-level branch below overrides only at
         // max level.
-        float percent = (float) (data.exp) / (float)xianwutokenexpDef.m_next_exp;
+        float percent = data.exp / (float)xianwutokenexpDef.m_next_exp;
         this.mExperienceImg.fillAmount = percent;
         this.mLevel.text = data.level.ToString();
         this.mExperience.text = Helper.GetLanguage(50010528) + ": " + data.exp + "/" + xianwutokenexpDef.m_next_exp;
