@@ -40,8 +40,8 @@ namespace UI
         /// </summary>
         public void SetApplicationBrightness(float Brightness)
         {
-            this.RunOnUIThread((AndroidJavaRunnable) (()=>{
-                AndroidJavaObject javaObject = (AndroidJavaObject) null;
+            this.RunOnUIThread(()=>{
+                AndroidJavaObject javaObject = null;
                 AndroidJavaObject ajo2 = null;
                 javaObject = GetUnityActivity().Call<AndroidJavaObject>("getWindow");
                 ajo2 = javaObject.Call<AndroidJavaObject>("getAttributes");
@@ -49,13 +49,13 @@ namespace UI
                 // The attributes object is a copy, so the changed value takes effect only when it
                 // is passed back through setAttributes.
                 javaObject.Call("setAttributes", new object[] { ajo2 });
-            }));
+            });
         }
 
         public void MakeToast(string info)
         {
             AndroidJavaClass Toast = new AndroidJavaClass("android.widget.Toast");
-            this.RunOnUIThread((AndroidJavaRunnable)(() =>
+            this.RunOnUIThread(() =>
             {
                 Toast.CallStatic<AndroidJavaObject>("makeText", new object[]
                 {
@@ -63,7 +63,7 @@ namespace UI
                     info,
                     Toast.GetStatic<int>("LENGTH_LONG")
                 }).Call("show");
-            }));
+            });
         }
     }
 }

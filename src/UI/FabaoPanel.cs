@@ -149,7 +149,7 @@ namespace UI
 
             SingleInstance<ResourceManager>.Instance.LoadGameObject(def.m_meshName, delegate (GameObject obj)
             {
-                GameObject model = GameObject.Instantiate(obj) as GameObject;
+                GameObject model = GameObject.Instantiate(obj);
                 UITools.AddChild(model, modelPos.transform, true);
                 model.SetActive(true);
                 UITools.AddModelShaderAdapter(model);

@@ -97,7 +97,7 @@ namespace UI
             buttonGet.onClick.RemoveAllListeners();
             buttonGet.onClick.AddListener(() =>
             {
-                BaseManager<VipManager>.Instance.ReqOperateActivityPackage((int)detail.modelID);
+                BaseManager<VipManager>.Instance.ReqOperateActivityPackage(detail.modelID);
             });
             // The title format takes the top-up ingot amount as its first argument.
             textTitle.text = string.Format(detail.item_title,detail.recharge_ingot);

@@ -23,7 +23,7 @@ namespace UI
 
         void Awake()
         {
-            (itemPrefab as Component).gameObject.SetActive(false);
+            itemPrefab.gameObject.SetActive(false);
             smallType = 7;
         }
 
@@ -135,7 +135,7 @@ namespace UI
             buttonGet.onClick.RemoveAllListeners();
             buttonGet.onClick.AddListener(() =>
             {
-                BaseManager<VipManager>.Instance.ReqOperateActivityPackage((int)detail.modelID);
+                BaseManager<VipManager>.Instance.ReqOperateActivityPackage(detail.modelID);
             });
             // The title uses the second comma field of other, so other needs at least two fields.
             var temp = detail.other.Split(new char[]{','});

@@ -70,7 +70,7 @@ namespace UI
             textProgress.text = info.exp + "/" + levelDef.m_need_exp;
 
             // Clamped to 1 so extra exp does not overfill the bar, e.g. 150/100 shows full.
-            imageProgress2.fillAmount = Mathf.Min((float) info.exp / (float) levelDef.m_need_exp, 1.0f);
+            imageProgress2.fillAmount = Mathf.Min(info.exp / (float) levelDef.m_need_exp, 1.0f);
 
             // Old rows are removed before rebuilding; Destroy takes effect at the end of the
             // frame.

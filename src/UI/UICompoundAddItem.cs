@@ -42,7 +42,7 @@ namespace UI
             {
                 GoodsDef goodsDef = Util.SingleInstance.SingleInstance<GoodsDefManager>.Instance.GetDataByID(itemId);
                 imageAdd.gameObject.SetActive(false);
-                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes((int)goodsDef.m_quality), delegate (Sprite _sprite)
+                Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(goodsDef.m_quality), delegate (Sprite _sprite)
                 {
                     imageQuality.sprite = _sprite;
                 }, false);

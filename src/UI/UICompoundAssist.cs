@@ -23,9 +23,9 @@ namespace UI
         public void UpdateUI(int itemId, Action<int> action)
         {
             GoodsDef goodsDef = Util.SingleInstance.SingleInstance<GoodsDefManager>.Instance.GetDataByID(itemId);
-            int count = Game.ItemBagPack.Instance.GetItemNumber((int)itemId, Bag_Type.Bag);
+            int count = Game.ItemBagPack.Instance.GetItemNumber(itemId, Bag_Type.Bag);
       
-            Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes((int)goodsDef.m_quality), delegate (Sprite _sprite)
+            Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(goodsDef.m_quality), delegate (Sprite _sprite)
             {
                 imageQuality.sprite = _sprite;
             }, false);
@@ -282,14 +282,14 @@ namespace UI
                 {
                     if (goodsCompoundDef.m_type == 1 && goodsCompoundDef.m_gem_level == 1)
                     {
-                        baseIds.Add((int)goodsCompoundDef.m_id);
+                        baseIds.Add(goodsCompoundDef.m_id);
                     }
                 }
                 else if (selectType == (int)COMPOUND_TYPE.GEM)
                 {
                     if (goodsCompoundDef.m_type == 2)
                     {
-                        baseIds.Add((int)goodsCompoundDef.m_id);
+                        baseIds.Add(goodsCompoundDef.m_id);
                     }
                 }
             }
@@ -338,7 +338,7 @@ namespace UI
                 imageAdd.gameObject.SetActive(false);
             }
             imageAdd.itemID = baseId;
-            Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes((int)goodsDef.m_quality), delegate (Sprite _sprite)
+            Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(goodsDef.m_quality), delegate (Sprite _sprite)
             {
                 imageQuality.sprite = _sprite;
             }, false);

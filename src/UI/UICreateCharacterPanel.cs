@@ -218,7 +218,7 @@ namespace UI
                 LoginSystem.Instance.isCreatePlayerPanel = true;
                 m_btnCreate.SetActive(false);
                 // With no characters the panel starts in create mode, with Warrior preselected.
-                LoginSystem.Instance.m_selectCharacterType = (Career_Type)Career_Type.Warrior;
+                LoginSystem.Instance.m_selectCharacterType = Career_Type.Warrior;
                 OnSelectCharacterButton((int)Career_Type.Warrior);
             
             }

@@ -2239,14 +2239,14 @@ namespace UI
             SingleInstance<GameEventManager>.Instance.OnEvent<string>(GameEventEnum.MoveTips, string.Format(Helper.GetLanguage(1370012), name));
             AudioHelper.PlaySFXOneShot(AudioOneShotEvent.宝石镶嵌);
             JewelInfoItem value = null;
-            if (Util.BaseManager<JewelManager>.instance.jewelListDic.TryGetValue((int)response.equipPosType, out value))
+            if (Util.BaseManager<JewelManager>.instance.jewelListDic.TryGetValue(response.equipPosType, out value))
             {
                 if (value != null)
                 {
                     value.gridList[response.gridId] = response.gridId;
                     value.modelidList[response.gridId] = response.modelId;
                     SetJewelInlayPos(response.gridId, response.modelId);
-                    SetEqiupJewPos((int)response.equipPosType, response.gridId, true);
+                    SetEqiupJewPos(response.equipPosType, response.gridId, true);
                 }
             }
 

@@ -796,7 +796,7 @@ namespace UI
                 }
             }
             BaseManager<RedPointsDataManager>.Instance.DispatchUpdateRedCheck(TrackPointType.C_Equip_Polish);
-            GridLayoutGroup vertical = (GridLayoutGroup)equipeContent.GetComponent<GridLayoutGroup>();
+            GridLayoutGroup vertical = equipeContent.GetComponent<GridLayoutGroup>();
             // The content height is the shown entry count times one row, for example 5 entries
             // give 96.45 * 5 = 482.25.
             vertical.GetComponent<RectTransform>().sizeDelta = new Vector2(vertical.GetComponent<RectTransform>().sizeDelta.x, 96.45f * index);
@@ -852,7 +852,7 @@ namespace UI
                     DrawEquip(icon.transform, itemList[j], false);
                 }
             }
-            GridLayoutGroup vertical = (GridLayoutGroup)backContent.GetComponent<GridLayoutGroup>();
+            GridLayoutGroup vertical = backContent.GetComponent<GridLayoutGroup>();
             vertical.GetComponent<RectTransform>().sizeDelta = new Vector2(vertical.GetComponent<RectTransform>().sizeDelta.x, 96.45f * index);
             return index;
         }

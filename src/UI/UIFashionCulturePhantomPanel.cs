@@ -455,7 +455,7 @@ namespace UI
                             if (fashionSeries.itemList[0].IsLock)
                             {
                                 buttonActivate.gameObject.SetActive(false);
-                                var fashion = SingleInstance<FashionDefManager>.instance.GetDataByID(lockCondition.configId) as FashionDef;
+                                var fashion = SingleInstance<FashionDefManager>.instance.GetDataByID(lockCondition.configId);
                                 string fashionName = Util.Helper.GetLanguage(fashion.m_name);
                                 textNeed.text = string.Format(Util.Helper.GetLanguage(60001336), fashionName);
                             }
@@ -499,7 +499,7 @@ namespace UI
                     }
                 }
 
-                FashionstarsDef fashionstarsDef = SingleInstance<FashionstarsDefManager>.instance.GetDataByID(selectFashionItem.fashionDef.m_starsId) as FashionstarsDef;
+                FashionstarsDef fashionstarsDef = SingleInstance<FashionstarsDefManager>.instance.GetDataByID(selectFashionItem.fashionDef.m_starsId);
                 if (fashionstarsDef != null)
                 {
                     // m_cost is read as "itemId,count", for example "1001,5". TryParse leaves 0

@@ -963,7 +963,7 @@ namespace UI
                     {
                         fashionTimer.countTimer -= (long)Time.fixedDeltaTime;
                         // Remaining seconds are measured against server time, not local time.
-                        long current = (long)TimeHelper.GetServerUnixTime();
+                        long current = TimeHelper.GetServerUnixTime();
                         long timerData = fashionTimer.countTimer - current;
                         int times = Convert.ToInt32(timerData);
                         UI.UIFashionPanel.SecondToDay(surplusTimer, times);

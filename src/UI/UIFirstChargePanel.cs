@@ -163,7 +163,7 @@ namespace UI
             }
             else
             {
-                status = (int)firstCharge.status;
+                status = firstCharge.status;
                 first_ChargeDef = First_chargeDefManager.Instance.GetDataByID(firstCharge.modelID);
             }
                

@@ -205,7 +205,7 @@ namespace UI
             foreach (FiveSpirit fiveSpirit in listPackAll)
             {
                 Five_spirit_stoneDef five_Spirit_StoneDef = SingleInstance<Five_spirit_stoneDefManager>.Instance.GetDataByID(fiveSpirit.modelId);
-                if ((int)five_Spirit_StoneDef.m_quality <= defaultType)
+                if (five_Spirit_StoneDef.m_quality <= defaultType)
                 {
                     fiveSpirits.Add(fiveSpirit);
                 }
@@ -223,7 +223,7 @@ namespace UI
                 foreach (FiveSpirit fiveSpirit in listPackAll)
                 {
                     Five_spirit_stoneDef five_Spirit_StoneDef = SingleInstance<Five_spirit_stoneDefManager>.Instance.GetDataByID(fiveSpirit.modelId);
-                    if ((int)five_Spirit_StoneDef.m_quality <= defaultType)
+                    if (five_Spirit_StoneDef.m_quality <= defaultType)
                     {
                         fiveSpirits.Add(fiveSpirit);
                     }

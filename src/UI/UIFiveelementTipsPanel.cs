@@ -105,7 +105,7 @@ namespace UI
         {
             Five_spirit_stoneDef five_Spirit_StoneDef = SingleInstance<Five_spirit_stoneDefManager>.Instance.GetDataByID(fiveSpirit.modelId);
             // Element type is 1-based, so it is shifted down by one to index FiveElementStr.
-            pickPanel.textName.text = string.Format("{0} ({1})", five_Spirit_StoneDef.m_name, UIFiveElementPanel.FiveElementStr[(int)five_Spirit_StoneDef.m_element_type - 1]);
+            pickPanel.textName.text = string.Format("{0} ({1})", five_Spirit_StoneDef.m_name, UIFiveElementPanel.FiveElementStr[five_Spirit_StoneDef.m_element_type - 1]);
             // m_attr is expected in the form "name_amount" split on '_'. A value with no
             // underscore makes strArr[1] throw.
             string[] strArr = five_Spirit_StoneDef.m_attr.Split('_');

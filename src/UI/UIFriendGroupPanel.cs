@@ -86,7 +86,7 @@ namespace UI
 
                 foreach (FriendItem item in mainGroupItem.friendList)
                 {
-                    UIFriendGroupEditItem uiItem = GameObject.Instantiate(itemPrefab) as UIFriendGroupEditItem;
+                    UIFriendGroupEditItem uiItem = GameObject.Instantiate(itemPrefab);
                     // UpdateItem returning false means the friend is not shown; the copy that was
                     // already created is destroyed.
                     if (uiItem.UpdateItem(item.targetItem))
@@ -110,7 +110,7 @@ namespace UI
 
                 foreach (FriendItem item in targetGroupItem.friendList)
                 {
-                    UIFriendGroupEditItem uiItem = GameObject.Instantiate(itemPrefab) as UIFriendGroupEditItem;
+                    UIFriendGroupEditItem uiItem = GameObject.Instantiate(itemPrefab);
                     if (uiItem.UpdateItem(item.targetItem))
                     {
                         uiItem.transform.SetParent(containerFriends);
@@ -131,7 +131,7 @@ namespace UI
 
                 foreach (FriendItem item in mainGroupItem.friendList)
                 {
-                    UIFriendGroupEditItem uiItem = GameObject.Instantiate(itemPrefab) as UIFriendGroupEditItem;
+                    UIFriendGroupEditItem uiItem = GameObject.Instantiate(itemPrefab);
                     if (uiItem.UpdateItem(item.targetItem))
                     {
                         uiItem.transform.SetParent(containerFriends);

@@ -65,7 +65,7 @@ namespace UI
                 tip.SetActive(false);
                 foreach(var item in jalvonor.GoodList)
                 {
-                   GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID((int)item.modelId);
+                   GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID(item.modelId);
                 }
                 textVip.text = BaseManager<VipManager>.instance.GetVipLevel((int)jalvonor.payAmount).ToString();
                 textVipName.text = "VIP"+BaseManager<VipManager>.instance.GetVipLevel((int)jalvonor.payAmount);
@@ -80,7 +80,7 @@ namespace UI
             List<ItemAttribute> goodItem = new List<ItemAttribute>();
             foreach(var item in jalvonor.GoodList)
             {
-               GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID((int)item.modelId);
+               GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID(item.modelId);
                // Goods of type 17 are shown as titles; every other type is shown as an item
                // circle.
                if (goodsDef.m_type == 17)
@@ -100,7 +100,7 @@ namespace UI
                 if (i < titleItem.Count)
                 {
                     itemTitles[i].SetActive(true);
-                    GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID((int)titleItem[i].modelId);
+                    GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID(titleItem[i].modelId);
                     itemTitles[i].transform.Find("TextName").GetComponent<Text>().text = goodsDef.m_name;
                 }
                 else
@@ -116,7 +116,7 @@ namespace UI
                 if (i < goodItem.Count)
                 {
                     itemGoods[i].SetActive(true);
-                    GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID((int)goodItem[i].modelId);
+                    GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID(goodItem[i].modelId);
 
                     RewardItem ri = new RewardItem();
                     ri.m_id = goodItem[i].modelId;

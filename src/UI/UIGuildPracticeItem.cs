@@ -29,7 +29,7 @@ if(practiceType==1){p1_textCurProperty.text=string.Format("{0}+{1}% {2}+{3}",Hel
 else if(practiceType==2){p1_textCurProperty.text=string.Format("{0}+{1}% {2}+{3}",Helper.GetLanguage(10010449),(curDef.m_defencePercent/100f).ToString(),Helper.GetLanguage(10010427),curDef.m_defenceValue.ToString());p1_textNextProperty.text=string.Format("{0}+{1}% {2}+{3}",Helper.GetLanguage(10010449),(nextDef.m_defencePercent/100f).ToString(),Helper.GetLanguage(10010427),nextDef.m_defenceValue.ToString());}
 // The progress bar is clamped to 0 to 1, so surplus experience never overflows it. The coin cost
 // string's second comma field is shown, and a string with fewer than two fields throws.
-p1_progressCore.localScale=new Vector3(Mathf.Clamp01((float)item.experience/(float)curDef.m_exp_need),1f,1f);p1_coinCost.text=Helper.GetLanguage(50010288)+curDef.m_coin_cost.Split(new char[]{','})[1];p1_coinOwner.text=Helper.GetLanguage(50010289)+BaseManager<GuildInfoManager>.instance.GetGuildAwardPoint();
+p1_progressCore.localScale=new Vector3(Mathf.Clamp01(item.experience/(float)curDef.m_exp_need),1f,1f);p1_coinCost.text=Helper.GetLanguage(50010288)+curDef.m_coin_cost.Split(new char[]{','})[1];p1_coinOwner.text=Helper.GetLanguage(50010289)+BaseManager<GuildInfoManager>.instance.GetGuildAwardPoint();
 p1_textExp.text=string.Format("{0}/{1}",item.experience.ToString(),curDef.m_exp_need.ToString());ShowState(1);}
 return true;}
 /// <summary>

@@ -812,7 +812,7 @@ namespace UI
             {
                 mapinstanceScrollRect.content.GetChild(i).gameObject.SetActive(false);
             }
-            ((RectTransform)mapinstanceScrollRect.content).sizeDelta = new Vector2(0, 31 * jalvonor.progress.Count);
+            mapinstanceScrollRect.content.sizeDelta = new Vector2(0, 31 * jalvonor.progress.Count);
             VerticalLayoutGroup vertical = mapinstanceScrollRect.content.GetComponent<VerticalLayoutGroup>();
             // Turning the layout group off and on forces it to rebuild with the new children.
             vertical.enabled = false;
@@ -848,7 +848,7 @@ namespace UI
             {
                 mapinstanceScrollRect.content.GetChild(i).gameObject.SetActive(false);
             }
-            ((RectTransform)mapinstanceScrollRect.content).sizeDelta = new Vector2(0, 31 * jalvonor.progress.Count);
+            mapinstanceScrollRect.content.sizeDelta = new Vector2(0, 31 * jalvonor.progress.Count);
         }
 
 
@@ -1487,7 +1487,7 @@ namespace UI
 
                 selectMonsterHpTextSeg.text = fenceNumber > 1 ? string.Format("x{0}", fenceNumber) : string.Empty;
 
-                selectMonsterHpText.text = string.Format("{0}/{1}", Helper.NumberFormatW((long)bossNearest.m_info.HP), Helper.NumberFormatW(hp_max));
+                selectMonsterHpText.text = string.Format("{0}/{1}", Helper.NumberFormatW(bossNearest.m_info.HP), Helper.NumberFormatW(hp_max));
                 deltaSelectPlayerBuffUpdate += Time.deltaTime;
                 // The boss buff list is refreshed at most every 0.3 s.
                 if (deltaSelectPlayerBuffUpdate > 0.3f)
@@ -3131,7 +3131,7 @@ namespace UI
             int hp = MainCharacterBase.instance.mInfo.HP;
             int maxHp = MainCharacterBase.instance.mInfo.MaxHP;
             stringBuilder.Clear();
-            stringBuilder.AppendFormat("{0}/{1}", Helper.NumberFormatW((long)hp), Helper.NumberFormatW((long)maxHp));
+            stringBuilder.AppendFormat("{0}/{1}", Helper.NumberFormatW(hp), Helper.NumberFormatW(maxHp));
             textBlood.text = stringBuilder.ToString();
             // The low-HP alert shows below alertRange of max HP.
             m_image_my_hp.fillAmount = hp * 1f / maxHp;
@@ -3147,13 +3147,13 @@ namespace UI
 
         private void OnMainCharacterExpChange()
         {
-            float progress = (float)MainCharacterBase.instance.mInfo.Exp / (float)MainCharacterBase.instance.mInfo.ExpMax;
+            float progress = MainCharacterBase.instance.mInfo.Exp / (float)MainCharacterBase.instance.mInfo.ExpMax;
             imageExpProgress.fillAmount = progress;
         }
 
         private void _updateTargetHp(int _cur, int _max)
         {
-            m_image_my_hp.fillAmount = (float)_cur / (float)_max;
+            m_image_my_hp.fillAmount = _cur / (float)_max;
         }
 
         /// <summary>

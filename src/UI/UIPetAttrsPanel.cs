@@ -92,7 +92,7 @@ namespace UI
                 // values are logged.
                 if (propertyDic.ContainsKey(atttype))
                 {
-                    GameObject itemObject = propertyDic[atttype] as GameObject;
+                    GameObject itemObject = propertyDic[atttype];
 
                     Text textName = itemObject.FindFirstChildWithName("Text_01").GetComponent<Text>();
                     Text textValue = itemObject.FindFirstChildWithName("Text_02").GetComponent<Text>();

@@ -343,7 +343,7 @@ namespace UI
                 int.TryParse(petLearnSkillProConsumes[0], out itemUseId);
                 int.TryParse(petLearnSkillProConsumes[1], out itemUseNum);
                 GoodsDef goodsDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(itemUseId);
-                string qualityStr = ItemBagPack.GetItemQualityRes((int)goodsDef.m_quality);
+                string qualityStr = ItemBagPack.GetItemQualityRes(goodsDef.m_quality);
                 SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(qualityStr, sprite => { imageUseQuality.sprite = sprite; });
                 SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(goodsDef.m_icon, sprite => { imageUseIcon.sprite = sprite; });
                 // Puts each character of the item name on its own line to give a vertical label.

@@ -61,7 +61,7 @@ namespace UI
             {
                 // Example: 30/200 gives 0.15, shown as 15% in red; above 0.5 is green, 0.2 to 0.5
                 // yellow.
-                float rate = (float)hp / (float)maxhp;
+                float rate = hp / (float)maxhp;
                 textProgress.text = (int)(rate * 100) + "%";
                 if(rate > 0.5f)
                 {

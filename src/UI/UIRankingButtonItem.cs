@@ -103,7 +103,7 @@ namespace UI
 					uirankingChildButtonItem.gameObject.SetActive(true);
 				}
 				// Height is 62 for the header plus 65 per child, so 3 children give 257.
-				sizeDelta.y = 62f + 65f * (float)this.listChildItems.Count;
+				sizeDelta.y = 62f + 65f * this.listChildItems.Count;
 				component.sizeDelta = sizeDelta;
 			}
 			else

@@ -85,7 +85,7 @@ namespace UI
 				this.textHave.text = string.Format("{0}:{1}×{2}", Helper.GetLanguage(10020406), this.goodsDefRecruit.m_name, itemNumber);
 			}
 			// Caches the owned count for callers.
-			this.num = (long)itemNumber;
+			this.num = itemNumber;
 		}
 	}
 }

@@ -341,7 +341,7 @@ namespace UI
 			textSkillName.text = def.m_name;
 			textLevel.text = def.m_level + Helper.GetLanguage(50020002);
 			// m_cd is in milliseconds; e.g. 1500 is shown as "1.50".
-			textCd.text = ((float)def.m_cd * 0.001f).ToString("0.00") + " " + Helper.GetLanguage(50020008);
+			textCd.text = (def.m_cd * 0.001f).ToString("0.00") + " " + Helper.GetLanguage(50020008);
 			textRange.text = def.attackRangeMax.ToString("0.00")+" " + Helper.GetLanguage(50020029);
 		}
         /// <summary>

@@ -72,7 +72,7 @@ namespace UI
             // 生成设定数量的item
             for (int i = 1; i <= GRADE_LIMIT; ++i)
             {
-                var itemGo = Instantiate(itemPrefab.gameObject) as GameObject;
+                var itemGo = Instantiate(itemPrefab.gameObject);
                 itemGo.transform.SetParent(container.transform);
                 itemGo.transform.localScale = Vector3.one;
                 itemGo.SetActive(true);

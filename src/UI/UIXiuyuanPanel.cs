@@ -124,7 +124,7 @@ namespace UI
             HoldName = ("," + Helper.GetLanguage(50010138)).Split(',');
             // The SOULPICK value is "cost,max"; a field that fails to parse becomes 0, and a max
             // of 0 makes the ratio at 266 divide by zero.
-            string m_values = GlobalDefManager.Instance.GetDataByID((int)GlobalDef.SOULPICK).m_value;
+            string m_values = GlobalDefManager.Instance.GetDataByID(GlobalDef.SOULPICK).m_value;
             string[] str = m_values.Split(',');
             int.TryParse(str[0],out costPick);
             int.TryParse(str[1], out maxAnimaValue);
