@@ -165,7 +165,7 @@ namespace Game
         {
             var request = new StrengthenPosUpRequest();
             request.equipPosType = (EquipPart)type;
-            TCPConnection.Instance.Send((int)209002, request);
+            TCPConnection.Instance.Send(209002, request);
         }
 
         public void RequestResonate()

@@ -439,7 +439,7 @@ namespace Game
             {
                 if (pair.Value.mInfoBase.ConfigID == config && pair.Value.gatherEnable)
                 {
-                    return (Collect)pair.Value;
+                    return pair.Value;
                 }
             }
             return null;

@@ -366,7 +366,7 @@ namespace Game
                     fallOnLandEffectTag = true;
                     SingleInstance<ResourceManager>.GetInstance().LoadGameObject("FX_tongyong_feixingxialuo", delegate (GameObject effectPrefab)
                     {
-                        GameObject effect = GameObject.Instantiate(effectPrefab) as GameObject;
+                        GameObject effect = GameObject.Instantiate(effectPrefab);
 
                         effect.SetActive(true);
                         effect.transform.position = this.transform.position;
@@ -859,7 +859,7 @@ namespace Game
                 {
                     return;
                 }
-                GameObject gModel = GameObject.Instantiate(go) as GameObject;
+                GameObject gModel = GameObject.Instantiate(go);
                 owner.meshControl = gModel.GetComponent<CharacterMeshContrll>();
                 owner.meshControl.meshOwner = owner.transform;
                 owner.meshControl.animatorCharacter = gModel.GetComponent<Animator>();
@@ -928,7 +928,7 @@ namespace Game
                 {
                     return;
                 }
-                GameObject gModel = GameObject.Instantiate(go) as GameObject;
+                GameObject gModel = GameObject.Instantiate(go);
                 owner.meshControl = gModel.GetComponent<CharacterMeshContrll>();
                 owner.meshControl.IsControlShowWing = false;
                 owner.meshControl.meshOwner = owner.transform;
@@ -958,7 +958,7 @@ namespace Game
                 SingleInstance<ResourceManager>.GetInstance().LoadGameObject(wings, delegate (GameObject go)
                 {
                     // A failed load gives null here, and Instantiate then throws.
-                    GameObject gModel = GameObject.Instantiate(go) as GameObject;
+                    GameObject gModel = GameObject.Instantiate(go);
                     animatorWings = gModel.GetComponent<Animator>();
                     m_wingBone.AddChild(gModel.transform);
 
@@ -1030,7 +1030,7 @@ namespace Game
                 SingleInstance<ResourceManager>.GetInstance().LoadGameObject(name, delegate (GameObject go)
                 {
                     Helper.RemoveAllChildren(m_fabaoRoot.transform);
-                    GameObject effect = GameObject.Instantiate(go) as GameObject;
+                    GameObject effect = GameObject.Instantiate(go);
                     m_fabaoRoot.transform.AddChild(effect.transform);
                     effect.transform.localPosition = pos;
                 }, true);
@@ -1087,7 +1087,7 @@ namespace Game
                      IsMountNow = true;
                      curMountMeshName = mount;
                      curMountId = mountId;
-                     GameObject gMount = GameObject.Instantiate(go) as GameObject;
+                     GameObject gMount = GameObject.Instantiate(go);
                      animatorMount = gMount.GetComponent<Animator>();
                      CharacterMeshContrll meshControllerMount = gMount.GetComponent<CharacterMeshContrll>();
 
@@ -1161,7 +1161,7 @@ namespace Game
                      {
                          SingleInstance<ResourceManager>.GetInstance().LoadGameObject(def.m_effect_equip, delegate (GameObject effectPrefab)
                          {
-                             GameObject effect = GameObject.Instantiate(effectPrefab) as GameObject;
+                             GameObject effect = GameObject.Instantiate(effectPrefab);
 
                              effect.SetActive(true);
                              effect.transform.position = meshOwner.transform.position;
@@ -1234,7 +1234,7 @@ namespace Game
                 {
                     SingleInstance<ResourceManager>.GetInstance().LoadGameObject(def.m_effect_unequip, delegate (GameObject effectPrefab)
                     {
-                        GameObject effect = GameObject.Instantiate(effectPrefab) as GameObject;
+                        GameObject effect = GameObject.Instantiate(effectPrefab);
 
                         effect.SetActive(true);
                         effect.transform.position = meshOwner.transform.position;

@@ -289,7 +289,7 @@ namespace Game
                     // character manager.
                     if (hitInfos[i].m_targetID ==  MainCharacterBase.instance.mInfo.id)
                     {
-                        target = MainCharacterBase.instance as CharacterUnitBase;
+                        target = MainCharacterBase.instance;
                     }
                     else
                     {

@@ -174,7 +174,7 @@ namespace Game
                         return;
                     }
 
-                    GameObject tmp = GameObject.Instantiate(asset) as GameObject;
+                    GameObject tmp = GameObject.Instantiate(asset);
                     if (tmp == null)
                     {
                         DebugHelper.LogError("shadow is null");
@@ -226,7 +226,7 @@ namespace Game
                         return;
                     }
 
-                    GameObject tmp = GameObject.Instantiate(asset) as GameObject;
+                    GameObject tmp = GameObject.Instantiate(asset);
                     meshControl = tmp.GetComponent<CharacterMeshContrll>();
                     if (meshControl == null)
                     {

@@ -35,7 +35,7 @@ namespace Game
             // has loaded.
             ResourceManager.instance.LoadGameObject(effectName, (g) =>
             {
-                GameObject obj = GameObject.Instantiate(g) as GameObject;
+                GameObject obj = GameObject.Instantiate(g);
                 Helper.AddChild(bind, obj.transform);
                 obj.transform.localPosition = offset;
                 Helper.AddDelayAction(duration, ()=>

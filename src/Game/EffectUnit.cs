@@ -406,7 +406,7 @@ namespace Game
                 {
                     return;
                 }
-                GameObject gInst = (GameObject)GameObject.Instantiate(go);
+                GameObject gInst = GameObject.Instantiate(go);
                 m_controller = gInst.GetComponent<EffectParticleControl>();
                 if (m_controller == null)
                 {

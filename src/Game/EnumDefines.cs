@@ -318,7 +318,7 @@ namespace Game
     // imply (a UI literal, a table comment or a switch order), else they run on from the last one.
     public enum BeginnerGuideTriggerType { 等级 = 1, 任务, 对话, 进入地图, 页面打开, 任务结束, 特殊 }
     public enum TransformType { Ban = 1, Liuzhubajie, Monkey_jsws, Monkey_sdss, Monkey_xfe, Monkey_Yellow_Super }
-    public enum UIRenderLayerDefine { WeaponEffect = 13, MainCharHUD = (int)GameDefine.LayerDefine.HUDLayer }
+    public enum UIRenderLayerDefine { WeaponEffect = 13, MainCharHUD = GameDefine.LayerDefine.HUDLayer }
     public enum LogicPriority { cat1 = 1, cat2, cat3, cat4, cat5 }
     public enum HeadFrameChangeType { HeadPic = 1, SelfPic = 2 }
     public enum GuildBuildType { BUIL_VILLAGE, BUIL_ASTALTER, BUIL_TOWER, BUIL_GAIN, BUIL_SMITHY }

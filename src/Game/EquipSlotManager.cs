@@ -382,7 +382,7 @@ namespace Game
             // The comparison is by reference, not by ID.
             for (int i = 0; i < 10; i++)
             {
-                Item tempItem = BaseManager<EquipSlotManager>.Instance.GetEquip((int)i);
+                Item tempItem = BaseManager<EquipSlotManager>.Instance.GetEquip(i);
                 if (tempItem != null && tempItem == item)
                     return true;
             }
@@ -430,7 +430,7 @@ namespace Game
         {
             // The model id selects the slot. If the worn item in that slot has a different ID, the
             // refined item is looked up among bag items of the same slot.
-            GoodsDef def = SingleInstance<GoodsDefManager>.Instance.GetDataByID((int)response.modelId);
+            GoodsDef def = SingleInstance<GoodsDefManager>.Instance.GetDataByID(response.modelId);
             Item item = GetEquip(def.m_subType);
             if(item!=null && item.ID == response.itemId)
             {

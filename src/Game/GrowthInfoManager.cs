@@ -237,7 +237,7 @@ namespace Game
                 {
                     // Red type is an offset from a base enum by id; for example, modelId 3 gives
                     // SevenDaysPointAward + 3.
-                    list.Add(new RedPointsDataManager.Red((RedType) (RedType.SevenDaysPointAward + item.modelId)));
+                    list.Add(new RedPointsDataManager.Red(RedType.SevenDaysPointAward + item.modelId));
                 }
             }
 
@@ -248,7 +248,7 @@ namespace Game
                 if (vk.Value.status == (int)GrwothItemStatus.COMPLETE && vk.Value.growthDef.m_day<=CurOpenDay)
                 {
                     var def= SingleInstance<GrowthCourseDefManager>.instance.GetDataByID(vk.Value.modelId);
-                    list.Add(new RedPointsDataManager.Red((RedType) (RedType.SevenDaysPractice + def.m_day)));
+                    list.Add(new RedPointsDataManager.Red(RedType.SevenDaysPractice + def.m_day));
 
                 }
             }

@@ -52,25 +52,25 @@ namespace Game
             // bind at 10^3. Type 6 is scaled one power lower, so it sorts as if its type were 0.6.
             if (m_defInfo.m_type == 6)
             {
-                weight += (long)(m_defInfo.m_type * (long)Math.Pow(10, 16));
+                weight += m_defInfo.m_type * (long)Math.Pow(10, 16);
             }
             else
             {
-                weight += (long)(m_defInfo.m_type * (long)Math.Pow(10, 17));
+                weight += m_defInfo.m_type * (long)Math.Pow(10, 17);
             }
             // Lower quality yields a larger term, e.g. quality 5 adds 1*10^15 and quality 1 adds
             // 5*10^15. A quality above 6 would subtract.
-            weight += (long)((6 - m_defInfo.m_quality) * (long)Math.Pow(10, 15));
+            weight += (6 - m_defInfo.m_quality) * (long)Math.Pow(10, 15);
             // Lower use level yields a larger term, e.g. level 40 adds 960*10^13. The field spans
             // only two digits, so its overflow carries into the quality field.
-            weight += (long)((1000 - m_defInfo.m_uselevel) * (long)Math.Pow(10, 13));
+            weight += (1000 - m_defInfo.m_uselevel) * (long)Math.Pow(10, 13);
             if (m_defInfo.m_type == 1)
             {
-                weight += (long)(m_defInfo.m_subType * (long)Math.Pow(10, 12));
+                weight += m_defInfo.m_subType * (long)Math.Pow(10, 12);
             }
             // Lower config id yields a larger term, e.g. id 1001 adds 9998999*10^4, which runs up
             // into the sub type field. An id above 10000000 would subtract.
-            weight += (long)((10000000 - m_defInfo.m_id) * (long)Math.Pow(10, 4));
+            weight += (10000000 - m_defInfo.m_id) * (long)Math.Pow(10, 4);
             if (bind)
             {
                 weight += (long)Math.Pow(10, 3);

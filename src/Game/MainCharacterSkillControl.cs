@@ -119,7 +119,7 @@ namespace Game
 			}
 			
 			// 操作：如果有pos　点击自己　只释放技术　没有选中对像
-			if(type == SkillInputType.Player_Control  && ((int)mainCharacterSkillType == 0  || info.m_skillInfo.m_hotkey <= 0)
+			if(type == SkillInputType.Player_Control  && (mainCharacterSkillType == 0  || info.m_skillInfo.m_hotkey <= 0)
                 && mainCharacterSkillType != MainCharacterSkillType.TargetLock
               )
 			{
@@ -145,7 +145,7 @@ namespace Game
 			if(Util.SingleInstance.SingleInstance<GameGlobalData>.Instance.SelectCharacter != null && 
 				   (IsValidTarget(Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter, info.SkillInfo.m_targetType)    
 				   || (Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.TeamSide != 0 
-                    && (int)Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter.GetCharacterType() != (int)CharacterType.MainCharacter
+                    && Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter.GetCharacterType() != (int)CharacterType.MainCharacter
                     && Util.SingleInstance.SingleInstance<GameGlobalData>.instance.SelectCharacter.mInfoBase.TeamSide == Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.TeamSide)
 				   )  
 			   )

@@ -235,7 +235,7 @@ namespace Game
             int receveTime = 0;
             if (times.Length >= 1 && int.TryParse(times[0], out receveTime))
             {
-                destroyTime = ((float)receveTime) * 0.001f - 0.2f;
+                destroyTime = receveTime * 0.001f - 0.2f;
             }
             eff.SetLifeTime(destroyTime);//destroytime 0.2秒肉眼看不出差距
             var particles = eff.m_transform.GetComponentsInChildren<ParticleSystem>();

@@ -350,7 +350,7 @@ namespace Game
                             Fun_Condition condiotionType = (Fun_Condition)Int32.Parse(condition[0]);
                             // Condition type 0 means always shown. It is checked apart from the
                             // switch, so a value after it does not add a second button.
-                            if ((int)condiotionType == 0)
+                            if (condiotionType == 0)
                             {
                                 list.Add(this.ConfigFunction(strs[i]));
                             }

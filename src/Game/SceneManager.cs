@@ -365,7 +365,7 @@ namespace Game
             }
             // Flying is turned off only when the character is flying and the new map does not
             // allow it.
-            if ((int)MainCharacterMountHelper.instance.CurrentFlyState != 0)
+            if (MainCharacterMountHelper.instance.CurrentFlyState != 0)
             {
                 if (!MainCharacterMountHelper.instance.IsMapFlyAble(sceneID))
                 {

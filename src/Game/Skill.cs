@@ -80,7 +80,7 @@ namespace Game
                     // Fraction of the cooldown still left, 1 at the start and 0 when done.
                     // Example: 1500 ms left of a CurrentCD of 3000 gives 0.5; a past endTime gives
                     // a negative span, clamped to 0.
-                    cdValue = Mathf.Clamp01((float)d / (float)Info.CurrentCD);
+                    cdValue = Mathf.Clamp01(d / (float)Info.CurrentCD);
                 }
                 // Once the fraction reaches 0 the countdown flag drops, so later calls skip the
                 // clock read and return 0.

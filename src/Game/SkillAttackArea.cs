@@ -50,7 +50,7 @@ namespace Game
                 m_skillInfo = value;
                 if (m_skillInfo == null)
                     return;
-                m_rangeType = (SkillAttackRangeType)m_skillInfo.attackRangeType;
+                m_rangeType = m_skillInfo.attackRangeType;
                 m_targetType = (SkillAttackTargetType)m_skillInfo.m_targetType;
                 m_casterTargetType = (MonsterSkillAttackRangeType)m_skillInfo.m_targetArea;
                 m_attackPostion = Vector3.zero;
@@ -261,7 +261,7 @@ namespace Game
 
                     // A single-object team skill adds m_target without any area check, even if it
                     // is null.
-                    if ((int)m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single)
+                    if (m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single)
                     {
                         m_targets.Add(m_target);
                     }
@@ -290,7 +290,7 @@ namespace Game
                     }
                     break;
                 case SkillAttackTargetType.Enemy:
-                    if ((int)m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single)
+                    if (m_skillInfo.attackRangeType == (int)SkillAttackRangeType.Single)
                     {
                         if (m_target != null)
                         {
@@ -407,7 +407,7 @@ namespace Game
 
             area.m_dis = skillinfo.attackRange;
             area.m_attackTargetType = (SkillAttackTargetType)skillinfo.m_targetType;
-            area.m_areaType = (SkillAttackRangeType)skillinfo.attackRangeType;
+            area.m_areaType = skillinfo.attackRangeType;
             area.m_angle = skillinfo.attackCastDist;
             area.m_target = target;
 

@@ -209,7 +209,7 @@ public class Worship : MessageCharacter
     //法宝属性改变
     public void FaBaoChanged()
     {
-        Fa_bao_transformDef fabao = Fa_bao_transformDefManager.instance.GetDataByID((int)m_info.TranformID);
+        Fa_bao_transformDef fabao = Fa_bao_transformDefManager.instance.GetDataByID(m_info.TranformID);
         if (fabao != null && !string.IsNullOrEmpty(fabao.m_meshName)) {
 
             Vector3 fabaoPos = new Vector3();

@@ -689,7 +689,7 @@ namespace SingleMode
 						{
 							// Example: 4000 HP out of a 10000 max gives 0.4, which is below 0.5,
 							// so the boss sequence ends early.
-							if ((float)boss.m_info.HP / (float)boss.m_info.MaxHP < 0.5f || boss.GetState() == CharacterStateType.DEAD_STATE)
+							if (boss.m_info.HP / (float)boss.m_info.MaxHP < 0.5f || boss.GetState() == CharacterStateType.DEAD_STATE)
 							{
 								levelStep = 52;
 							}
@@ -753,12 +753,12 @@ namespace SingleMode
 				Monster monster = _monster as Monster;
 				if (monster != null)
 				{
-					if ((float)monster.m_info.HP / (float)monster.m_info.MaxHP < 0.3f || monster.GetState() == CharacterStateType.DEAD_STATE)
+					if (monster.m_info.HP / (float)monster.m_info.MaxHP < 0.3f || monster.GetState() == CharacterStateType.DEAD_STATE)
 					{
 						levelStep = 52;
 					}
 
-					else if ((float)monster.m_info.HP / (float)monster.m_info.MaxHP < 0.1f || monster.GetState() == CharacterStateType.DEAD_STATE)
+					else if (monster.m_info.HP / (float)monster.m_info.MaxHP < 0.1f || monster.GetState() == CharacterStateType.DEAD_STATE)
 					{
 						Passed();
 					}

@@ -93,7 +93,7 @@ namespace Util.Network
             MessageBase.Builder builder;
 
             EnsureTable();
-            m_table.TryGetValue((int)jalvonorType, out builder);
+            m_table.TryGetValue(jalvonorType, out builder);
 
             return builder;
         }
