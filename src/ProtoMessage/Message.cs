@@ -307,7 +307,7 @@ namespace ProtoMessage
         /// DefaultValue((string) null) stands for a null reference. A null inheritEquipment is
         /// simply left off the wire.
         /// </summary>
-        [ProtoMember(4, IsRequired=false, Name="inheritEquipment", DataFormat=DataFormat.Default), DefaultValue((string) null)]
+        [ProtoMember(4, IsRequired=false, Name="inheritEquipment", DataFormat=DataFormat.Default), DefaultValue(null)]
         public Equipment inheritEquipment
         {
             get
@@ -333,7 +333,7 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(2, IsRequired=false, Name="mainEquipment", DataFormat=DataFormat.Default), DefaultValue((string) null)]
+        [ProtoMember(2, IsRequired=false, Name="mainEquipment", DataFormat=DataFormat.Default), DefaultValue(null)]
         public Equipment mainEquipment
         {
             get
@@ -580,7 +580,7 @@ namespace ProtoMessage
         /// intensifyInfo can be null when the server omits it, so check it before reading the level
         /// or slot.
         /// </summary>
-        [ProtoMember(3, IsRequired=false, Name="intensifyInfo", DataFormat=DataFormat.Default), DefaultValue((string) null)]
+        [ProtoMember(3, IsRequired=false, Name="intensifyInfo", DataFormat=DataFormat.Default), DefaultValue(null)]
         public IntensifyInfo intensifyInfo
         {
             get

@@ -26,7 +26,7 @@ namespace ProtoNetWorkMessage
         /// </summary>
         public override void process()
         {
-            MapDef md = SingleInstance<MapDefManager>.instance.GetDataByID((int)m_ProtoObj.mapModelID);
+            MapDef md = SingleInstance<MapDefManager>.instance.GetDataByID(m_ProtoObj.mapModelID);
             //通知服务器降落
             if (md.m_type == (int)Map_Type.Copy_Map)
             {
@@ -58,7 +58,7 @@ namespace ProtoNetWorkMessage
             {
 
                 MapDef curMd = SingleInstance<MapDefManager>.instance.GetDataByID(SingleInstance<SceneManager>.instance.CurScene.MapID);
-                MapDef laterMd = SingleInstance<MapDefManager>.instance.GetDataByID((int)m_ProtoObj.mapModelID);
+                MapDef laterMd = SingleInstance<MapDefManager>.instance.GetDataByID(m_ProtoObj.mapModelID);
 
                 // A seamless switch needs the same block, no reconnect, and both maps allowing
                 // no-load switching (flag 0). It skips the loading panel and ChangeScene.
@@ -69,7 +69,7 @@ namespace ProtoNetWorkMessage
                     UnityEngine.Camera.main.gameObject.AddComponent<WaterWaveEffect>();
 
                     //加载地图
-                    SingleInstance<SceneManager>.instance.CurScene.Load((int)m_ProtoObj.mapModelID);
+                    SingleInstance<SceneManager>.instance.CurScene.Load(m_ProtoObj.mapModelID);
                     SingleInstance<SceneManager>.Instance.ReleaseOnChangeMap();
                     SceneManager.Instance.RequestLoadFinish();//发送请求加载完成消息
                     MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.RequestSynPosition(MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position);
@@ -108,7 +108,7 @@ namespace ProtoNetWorkMessage
                 // current scene and just requests its data again.
                 if (SingleInstance<SceneManager>.instance.CurScene != null && SingleInstance<SceneManager>.instance.CurScene.MapID != m_ProtoObj.mapModelID) //获得本地的场景，通知场景管理器进入新场景
                 {
-                    SingleInstance<SceneManager>.instance.ChangeScene((int)m_ProtoObj.mapModelID, null);
+                    SingleInstance<SceneManager>.instance.ChangeScene(m_ProtoObj.mapModelID, null);
                 }
 
                 SceneManager.Instance.RequestLoadFinish();//发送请求加载完成消息
@@ -119,7 +119,7 @@ namespace ProtoNetWorkMessage
             }
             else
             {
-                SingleInstance<SceneManager>.instance.ChangeScene((int)m_ProtoObj.mapModelID, null);
+                SingleInstance<SceneManager>.instance.ChangeScene(m_ProtoObj.mapModelID, null);
             }
             BaseManager<TeamInfoManager>.Instance.waitLeaveMapInstance = false;
 

@@ -155,7 +155,7 @@ namespace ProtoNetWorkMessage
                 // for every object.
                 if (obj.type == 3)
                 {
-                    NpcDef ndf = SingleInstance<NpcDefManager>.instance.GetDataByID((int)obj.modelID);
+                    NpcDef ndf = SingleInstance<NpcDefManager>.instance.GetDataByID(obj.modelID);
                     if (ndf != null && ndf.m_type == 12)
                     {
                         Debug.Log(string.Format("聚灵NPCid:{0},NAME:{1}", ndf.m_id, ndf.m_name));

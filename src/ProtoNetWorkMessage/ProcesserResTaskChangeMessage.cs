@@ -137,7 +137,7 @@ namespace ProtoNetWorkMessage
                     {
                         if (def.m_subType == 3)
                         {
-                            if ((int)SingleInstance<SceneManager>.instance.CurSceneType == (int)Map_Type.Normal_Map)
+                            if (SingleInstance<SceneManager>.instance.CurSceneType == (int)Map_Type.Normal_Map)
                             {
                                 BaseManager<MainCharacterAIHelper>.instance.AutoTaskOn(task.modelID);
                             }
@@ -183,7 +183,7 @@ namespace ProtoNetWorkMessage
                             }, null, false);
                         });
                     }, () => { Debug.Log("没有退出副本！"); }, () => {
-                        return (int)SingleInstance<SceneManager>.instance.CurSceneType == (int)Map_Type.Normal_Map && !SingleInstance<SceneManager>.instance.IsLoading;
+                        return SingleInstance<SceneManager>.instance.CurSceneType == (int)Map_Type.Normal_Map && !SingleInstance<SceneManager>.instance.IsLoading;
                     }, 100);
                 }               
             }
