@@ -16,17 +16,17 @@ namespace XLua
 
         public TValue Get<TValue>(string key)
         {
-            return (TValue)env.Convert(table[(object)key], typeof(TValue));
+            return (TValue)env.Convert(table[key], typeof(TValue));
         }
 
         public void Get<TKey, TValue>(TKey key, out TValue value)
         {
-            value = (TValue)env.Convert(table[(object)key], typeof(TValue));
+            value = (TValue)env.Convert(table[key], typeof(TValue));
         }
 
         public void Set<TKey, TValue>(TKey key, TValue value)
         {
-            table[(object)key] = LuaEnv.Unwrap(value);
+            table[key] = LuaEnv.Unwrap(value);
         }
 
         /// <summary>Reads a dotted path such as "a.b.c" through nested tables.</summary>

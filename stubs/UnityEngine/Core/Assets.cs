@@ -178,7 +178,7 @@ namespace UnityEngine
                 else if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
                 {
                     GameObject other = Child(go.transform.root.gameObject, value);
-                    f.SetValue(o, f.FieldType == typeof(GameObject) ? other : (object)(other.GetComponent(f.FieldType) ?? other.AddComponent(f.FieldType)));
+                    f.SetValue(o, f.FieldType == typeof(GameObject) ? other : (other.GetComponent(f.FieldType) ?? other.AddComponent(f.FieldType)));
                 }
                 else f.SetValue(o, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
@@ -215,7 +215,7 @@ namespace UnityEngine
             object Saved(MethodInfo m)
             {
                 Type t = m.GetParameters()[0].ParameterType;
-                if (argument == ".") return t == typeof(GameObject) ? gameObject : (object)GetComponent(t);
+                if (argument == ".") return t == typeof(GameObject) ? gameObject : GetComponent(t);
                 return Convert.ChangeType(argument, t, System.Globalization.CultureInfo.InvariantCulture);
             }
             void Awake()
@@ -313,9 +313,9 @@ namespace UnityEngine
                                 if (some && e.GetComponent(et) == null) continue;
                                 object o = plain ? Activator.CreateInstance(et, true) : null;
                                 if (plain) { FillFields(o, e.transform); SetValues(o, e); }
-                                items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (object)(e.GetComponent(et) ?? e.AddComponent(et)));
+                                items.Add(plain ? o : et == typeof(GameObject) ? e : et == typeof(Sprite) ? Assets.BlankSprite(e.name) : (e.GetComponent(et) ?? e.AddComponent(et)));
                             }
-                        IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
+                        IList list = ft.IsArray ? Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
                         for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
                         f.SetValue(c, list);
                     }
@@ -349,7 +349,7 @@ namespace UnityEngine
                     if (above != null) { f.SetValue(c, above); continue; }
                     GameObject child = named != null ? named.gameObject : new GameObject(f.Name, ft == typeof(RectTransform) || scope is RectTransform);
                     if (named == null) { child.transform.SetParentRaw(scope); GameObject.s_All.Remove(child); }
-                    object value = isGo ? child : (object)(child.GetComponent(ft) ?? (ft.IsAbstract ? null : child.AddComponent(ft)));
+                    object value = isGo ? child : (child.GetComponent(ft) ?? (ft.IsAbstract ? null : child.AddComponent(ft)));
                     f.SetValue(c, value);
                 }
         }

@@ -30,7 +30,7 @@ namespace UnityEngine
             bool active = dst.activeInHierarchy;
             // Awake/OnEnable run after the whole copy exists, as in the engine.
             if (active) dst.HierarchyActiveChanged(true);
-            return original is GameObject ? (Object)dst : map[original];
+            return original is GameObject ? dst : map[original];
         }
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
