@@ -287,18 +287,18 @@ public class ActivityData : BaseManager<ActivityData>
     /// Replaces the cached list for this type, then raises both the per-type event and the general
     /// list event.
     /// </summary>
-    public void AllActivitys(ActivityListResponse jalvonor)
+    public void AllActivitys(ActivityListResponse msg)
     {
-        if (!dic.ContainsKey(jalvonor.type))
+        if (!dic.ContainsKey(msg.type))
         {
-            dic.Add(jalvonor.type, new List<ActivityItem>());
+            dic.Add(msg.type, new List<ActivityItem>());
         }
-        dic[jalvonor.type].Clear();
-        foreach (var item in jalvonor.ActivityList)
+        dic[msg.type].Clear();
+        foreach (var item in msg.ActivityList)
         {
-            dic[jalvonor.type].Add(item);
+            dic[msg.type].Add(item);
         }
-        SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.ActivityList_Update, jalvonor.type);
+        SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.ActivityList_Update, msg.type);
         SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.ActivityList);
     }
 
@@ -323,10 +323,10 @@ public class ActivityData : BaseManager<ActivityData>
         SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.ActivityList);
     }
 
-    public void ReceiveChestList(ActivityTheChestListResponse jalvonor)
+    public void ReceiveChestList(ActivityTheChestListResponse msg)
     {
         // The server's list is taken as is, not copied.
-        chestItems = jalvonor.TheChestList;
+        chestItems = msg.TheChestList;
         SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.ActivityChest_Update);
     }
 

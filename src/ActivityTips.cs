@@ -96,15 +96,15 @@ public class ActivityTips : MonoBehaviour
         }
     }
 
-    void UpdateJuLingPillTime(JuLingPillTimeResponse jalvonor)
+    void UpdateJuLingPillTime(JuLingPillTimeResponse msg)
     {
-        if (jalvonor.endTime == 0)
+        if (msg.endTime == 0)
         {
             julingDanTime.text = string.Empty;
         }
         else
         {
-            var duration = (int)jalvonor.endTime;
+            var duration = (int)msg.endTime;
             // StartCoroutine needs an active object, so a hidden popup leaves the text unchanged.
             // StopAllCoroutines first ends any chain already ticking so two countdowns never run
             // at once.
@@ -116,11 +116,11 @@ public class ActivityTips : MonoBehaviour
         }
     }
 
-    void UpdateXianMoJieInfo(XianMoJieInfoResponse jalvonor)
+    void UpdateXianMoJieInfo(XianMoJieInfoResponse msg)
     {
         xianMo.SetActive(true);
-        desc4.text = jalvonor.xianMoCount.ToString();
-        desc5.text = jalvonor.blastCount.ToString();
+        desc4.text = msg.xianMoCount.ToString();
+        desc5.text = msg.blastCount.ToString();
     }
 
     void OnDestroy()

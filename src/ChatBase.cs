@@ -132,9 +132,9 @@ public abstract class ChatBase : MonoBehaviour
         }
     }
 
-    public abstract MessageData AssemblyMessage(MessageData jalvonor);
+    public abstract MessageData AssemblyMessage(MessageData msg);
 
-    protected abstract void InsertMessage(MessageData jalvonor, bool isForce = false);
+    protected abstract void InsertMessage(MessageData msg, bool isForce = false);
 
     public abstract void ResetUpdatePosition(ScrollRect scrollRect);
 
@@ -143,26 +143,26 @@ public abstract class ChatBase : MonoBehaviour
     /// <summary>
     /// A message from the server: shown at once in this view.
     /// </summary>
-    protected virtual void OnMessageACK(Chat_ResChatMessage jalvonor)
+    protected virtual void OnMessageACK(Chat_ResChatMessage msg)
     {
         MessageData data = new MessageData();
-        data.channel = jalvonor.chatType;
-        data.sender = jalvonor.sender;
-        data.content = jalvonor.content;
-        data.goodsInfo = jalvonor.goods;
-        data.json = jalvonor.json;
-        data.voiceJson = jalvonor.voice;
-        data.isVoice = !string.IsNullOrEmpty(jalvonor.voice);
-        data.isLaba = jalvonor.isLaBa;
-        data.labaType = jalvonor.labaType;
-        data.languageId = jalvonor.languageId;
-        data.parmList = jalvonor.pram;
+        data.channel = msg.chatType;
+        data.sender = msg.sender;
+        data.content = msg.content;
+        data.goodsInfo = msg.goods;
+        data.json = msg.json;
+        data.voiceJson = msg.voice;
+        data.isVoice = !string.IsNullOrEmpty(msg.voice);
+        data.isLaba = msg.isLaBa;
+        data.labaType = msg.labaType;
+        data.languageId = msg.languageId;
+        data.parmList = msg.pram;
         PushMessageShow(data);
     }
 
-    protected virtual void PushMessageShow(MessageData jalvonor)
+    protected virtual void PushMessageShow(MessageData msg)
     {
-        MessageData message = AssemblyMessage(jalvonor);
+        MessageData message = AssemblyMessage(msg);
         InsertMessage(message);
         CacheMessage(message);
     }
@@ -203,14 +203,14 @@ public abstract class ChatBase : MonoBehaviour
     /// <summary>
     /// Replaces each "quality:N" parameter with the colour of item quality N.
     /// </summary>
-    protected void CheckQuality(List<string> jalvonorParmList)
+    protected void CheckQuality(List<string> msgParmList)
     {
-        for (int i = 0; i < jalvonorParmList.Count; i++)
+        for (int i = 0; i < msgParmList.Count; i++)
         {
-            if (jalvonorParmList[i].Contains("quality:"))
+            if (msgParmList[i].Contains("quality:"))
             {
-                int quality = int.Parse(jalvonorParmList[i].Split(':')[1]);
-                jalvonorParmList[i] = UITools.ColorToInt(ItemBagPack.GetItemQualityColor(quality));
+                int quality = int.Parse(msgParmList[i].Split(':')[1]);
+                msgParmList[i] = UITools.ColorToInt(ItemBagPack.GetItemQualityColor(quality));
             }
         }
     }
@@ -218,8 +218,8 @@ public abstract class ChatBase : MonoBehaviour
     /// <summary>
     /// Shows the voice mark of a voice message row. The client has no voice playback.
     /// </summary>
-    protected void RegisterVoiceEvent(MessageData jalvonor, GameObject voice)
+    protected void RegisterVoiceEvent(MessageData msg, GameObject voice)
     {
-        voice.SetActive(jalvonor.isVoice);
+        voice.SetActive(msg.isVoice);
     }
 }

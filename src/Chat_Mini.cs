@@ -178,12 +178,12 @@ public class Chat_Mini : ChatBase
         }
     }
 
-    void UpdateXianMoJieInfo(XianMoJieInfoResponse jalvonor)
+    void UpdateXianMoJieInfo(XianMoJieInfoResponse msg)
     {
-        textXianMoDian.text = jalvonor.xianMoCount.ToString();
-        textXianMoTime.text = jalvonor.blastCount.ToString();
+        textXianMoDian.text = msg.xianMoCount.ToString();
+        textXianMoTime.text = msg.blastCount.ToString();
 
-        if (jalvonor.isUseBlast)
+        if (msg.isUseBlast)
         {
             effectXianmo.SetActive(true);
         }
@@ -499,41 +499,41 @@ public class Chat_Mini : ChatBase
         }
     }
 
-    public override MessageData AssemblyMessage(ChatBase.MessageData jalvonor)
+    public override MessageData AssemblyMessage(ChatBase.MessageData msg)
     {
         // Horn (laba) messages take their colour from the LaBa channel rather than from their own
         // channel.
-        Protos_ChatType type = jalvonor.isLaba ? Protos_ChatType.LABA : jalvonor.channel;
+        Protos_ChatType type = msg.isLaba ? Protos_ChatType.LABA : msg.channel;
         string channelKey = UIHelper.GetMiniChatColorByChannel(type);
         string channel = string.Empty;
-        if (jalvonor.isLaba)
+        if (msg.isLaba)
         {
-            channel = jalvonor.labaType == 0 ? "laba" : "system";
+            channel = msg.labaType == 0 ? "laba" : "system";
         }
-        else if (jalvonor.channel == Protos_ChatType.TEAMSYSTEM)
+        else if (msg.channel == Protos_ChatType.TEAMSYSTEM)
         {
             channel = "team";
         }
         else
         {
-            channel = jalvonor.channel.ToString().ToLower();
+            channel = msg.channel.ToString().ToLower();
         }
 
         // "&&" binds tighter than "||". The localized path is taken for horn messages with
         // labaType 2, or for any of the listed system-style channels, whether or not they are horn
         // messages.
-        if (jalvonor.isLaba && jalvonor.labaType == 2 ||
-             (jalvonor.channel == Protos_ChatType.SYSTEM ||
-             jalvonor.channel == Protos_ChatType.PERSONAGE ||
-             jalvonor.channel == Protos_ChatType.SECRET ||
-             jalvonor.channel == Protos_ChatType.SLANDER ||
-             jalvonor.channel == Protos_ChatType.TEAMSYSTEM))
+        if (msg.isLaba && msg.labaType == 2 ||
+             (msg.channel == Protos_ChatType.SYSTEM ||
+             msg.channel == Protos_ChatType.PERSONAGE ||
+             msg.channel == Protos_ChatType.SECRET ||
+             msg.channel == Protos_ChatType.SLANDER ||
+             msg.channel == Protos_ChatType.TEAMSYSTEM))
         {
             // If the localized text could not be formatted, the message is returned with labaType
             // -1, and InsertMessage drops it.
-            if (!LanguageParse(channel, channelKey, ref jalvonor)) return jalvonor;
+            if (!LanguageParse(channel, channelKey, ref msg)) return msg;
         }
-        else if (jalvonor.channel == Protos_ChatType.TEAMRECRUIT || jalvonor.channel == Protos_ChatType.SECRETRECRUIT)
+        else if (msg.channel == Protos_ChatType.TEAMRECRUIT || msg.channel == Protos_ChatType.SECRETRECRUIT)
         {
             if (channel.Contains("secret"))
             {
@@ -551,9 +551,9 @@ public class Chat_Mini : ChatBase
                     // The content is split on commas into format arguments for the json template.
                     // When the message was cut short and has too few arguments, string.Format
                     // throws, and the label keeps its previous value.
-                    jalvonor.label = string.Format("/{0}{2}\u00A0<link value={3} color={4}>{5}:\u00A0</link>{1}", channel, string.Format(jalvonor.json, jalvonor.content.Split(',')), content,
-                        jalvonor.sender != null ? jalvonor.sender.id + "|player" : string.Empty, ChatBase._Colors["RoleName"],
-                        jalvonor.sender != null ? jalvonor.sender.name : string.Empty);
+                    msg.label = string.Format("/{0}{2}\u00A0<link value={3} color={4}>{5}:\u00A0</link>{1}", channel, string.Format(msg.json, msg.content.Split(',')), content,
+                        msg.sender != null ? msg.sender.id + "|player" : string.Empty, ChatBase._Colors["RoleName"],
+                        msg.sender != null ? msg.sender.name : string.Empty);
                 }
                 catch (Exception e)
                 {
@@ -565,9 +565,9 @@ public class Chat_Mini : ChatBase
                 string content = string.Empty;
                 try
                 {
-                    jalvonor.label = string.Format("/{0}{2}\u00A0<link value={3} color={4}>{5}:\u00A0</link>{1}", channel, string.IsNullOrEmpty(jalvonor.json) ? jalvonor.content : string.Format(jalvonor.json, jalvonor.content.Split(',')),
-                         content, jalvonor.sender != null ? jalvonor.sender.id + "|player" : string.Empty, ChatBase._Colors["RoleName"],
-                        jalvonor.sender != null ? jalvonor.sender.name : string.Empty);
+                    msg.label = string.Format("/{0}{2}\u00A0<link value={3} color={4}>{5}:\u00A0</link>{1}", channel, string.IsNullOrEmpty(msg.json) ? msg.content : string.Format(msg.json, msg.content.Split(',')),
+                         content, msg.sender != null ? msg.sender.id + "|player" : string.Empty, ChatBase._Colors["RoleName"],
+                        msg.sender != null ? msg.sender.name : string.Empty);
                 }
                 catch (Exception e)
                 {
@@ -577,33 +577,33 @@ public class Chat_Mini : ChatBase
         }
         else
         {
-            Generate(channelKey, channel, ref jalvonor);
+            Generate(channelKey, channel, ref msg);
         }
 
-        jalvonor.label = BaseManager<ChatFaceData>.Instance.ConverToFaceContent(jalvonor.label);
-        return jalvonor;
+        msg.label = BaseManager<ChatFaceData>.Instance.ConverToFaceContent(msg.label);
+        return msg;
     }
 
-    bool LanguageParse(string channel, string channelColorKey, ref MessageData jalvonor)
+    bool LanguageParse(string channel, string channelColorKey, ref MessageData msg)
     {
-        if (jalvonor.languageId != 0)
+        if (msg.languageId != 0)
         {
-            LanguageDef ld = SingleInstance<LanguageDefManager>.instance.GetDataByID(jalvonor.languageId);
+            LanguageDef ld = SingleInstance<LanguageDefManager>.instance.GetDataByID(msg.languageId);
             if (ld != null)
             {
-                CheckQuality(jalvonor.parmList);
+                CheckQuality(msg.parmList);
                 try
                 {
-                    var constent = string.Format(ld.m_chinese, jalvonor.parmList.ToArray());
-                    jalvonor.label = string.Format("/{0}\u00A0<color={1}>{2}</color>{3}", channel, channelColorKey, constent,
-                    !string.IsNullOrEmpty(jalvonor.content) ? jalvonor.content : string.Empty);
+                    var constent = string.Format(ld.m_chinese, msg.parmList.ToArray());
+                    msg.label = string.Format("/{0}\u00A0<color={1}>{2}</color>{3}", channel, channelColorKey, constent,
+                    !string.IsNullOrEmpty(msg.content) ? msg.content : string.Empty);
                 }
                 catch (Exception e)
                 {
                     Debug.Log(ld.m_chinese + "|服务器和语言表的参数数量不一致!!!");
                     // A labaType of -1 marks the message as unformattable, so InsertMessage skips
                     // it.
-                    jalvonor.labaType = -1;
+                    msg.labaType = -1;
                     return false;
                 }
                 string strDy = string.Empty;
@@ -613,7 +613,7 @@ public class Chat_Mini : ChatBase
                 if (ld.m_chinese.Contains("[dy]"))
                 {
                     int i = 0;
-                    foreach (var item in jalvonor.parmList)
+                    foreach (var item in msg.parmList)
                     {
                         if (item.Contains("|"))
                         {
@@ -621,7 +621,7 @@ public class Chat_Mini : ChatBase
                             // The trailing comma is left out only for the last entry in parmList.
                             // If the last parameter has no "|", the built string ends with a
                             // comma.
-                            strDy += SingleInstance<GoodsDefManager>.instance.GetDataByID(int.Parse(strArray[0])).m_name + "*" + strArray[1] + (i == jalvonor.parmList.Count - 1 ? string.Empty : ",");
+                            strDy += SingleInstance<GoodsDefManager>.instance.GetDataByID(int.Parse(strArray[0])).m_name + "*" + strArray[1] + (i == msg.parmList.Count - 1 ? string.Empty : ",");
                         }
                         i++;
                     }
@@ -632,33 +632,33 @@ public class Chat_Mini : ChatBase
                     }
                     else
                     {
-                        jalvonor.label = jalvonor.label.Replace("[dy]", strDy);
+                        msg.label = msg.label.Replace("[dy]", strDy);
                     }
                 }
             }
             else
             {
-                Debug.Log("languageID:" + jalvonor.languageId + "not existance!!!!");
+                Debug.Log("languageID:" + msg.languageId + "not existance!!!!");
             }
         }
         else
         {
-            Generate(channelColorKey, channel, ref jalvonor);
+            Generate(channelColorKey, channel, ref msg);
         }
 
         return true;
     }
 
-    void Generate(string channelColorKey, string channel, ref MessageData jalvonor)
+    void Generate(string channelColorKey, string channel, ref MessageData msg)
     {
         string addStr = string.Empty;
 
-        jalvonor.isVoice = !string.IsNullOrEmpty(jalvonor.voiceJson);
-        if (!jalvonor.isVoice)
+        msg.isVoice = !string.IsNullOrEmpty(msg.voiceJson);
+        if (!msg.isVoice)
         {
-            if (jalvonor.goodsInfo != null && jalvonor.goodsInfo.Count > 0)
+            if (msg.goodsInfo != null && msg.goodsInfo.Count > 0)
             {
-                JsonData jd = JsonMapper.ToObject(jalvonor.json);
+                JsonData jd = JsonMapper.ToObject(msg.json);
                 string content = string.Empty;
                 int itemIndex = 0;
                 // Walks the first element of the JSON array. Each "/item" token is replaced, in
@@ -667,14 +667,14 @@ public class Chat_Mini : ChatBase
                 foreach (var item in jd[0])
                 {
                     string c = item.ToString();
-                    if (c == "/item" && itemIndex < jalvonor.goodsInfo.Count)
+                    if (c == "/item" && itemIndex < msg.goodsInfo.Count)
                     {
-                        var goodsdef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(jalvonor.goodsInfo[itemIndex].modelId);
+                        var goodsdef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(msg.goodsInfo[itemIndex].modelId);
                         if (goodsdef != null)
                         {
                             Color color = ItemBagPack.GetItemQualityColor(goodsdef.m_quality);
                             string hex = UITools.ColorToInt(color);
-                            string tmp = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>", jalvonor.goodsInfo[itemIndex].id, jalvonor.sender.id, hex, goodsdef.m_name);
+                            string tmp = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>", msg.goodsInfo[itemIndex].id, msg.sender.id, hex, goodsdef.m_name);
                             itemIndex++;
                             content += tmp;
                         }
@@ -684,53 +684,53 @@ public class Chat_Mini : ChatBase
                         content += c;
                     }
                 }
-                jalvonor.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, addStr,
-                    jalvonor.sender != null ? string.Format("<link value={0} color={1}>{2}:\u00A0</link>", jalvonor.sender.id + "|player", ChatBase._Colors["RoleName"], jalvonor.sender.name) : string.Empty
+                msg.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, addStr,
+                    msg.sender != null ? string.Format("<link value={0} color={1}>{2}:\u00A0</link>", msg.sender.id + "|player", ChatBase._Colors["RoleName"], msg.sender.name) : string.Empty
                      , channelColorKey, content);
             }
-            else if (jalvonor.channel == Protos_ChatType.TEAMSYSTEM)
+            else if (msg.channel == Protos_ChatType.TEAMSYSTEM)
             {
-                jalvonor.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, addStr,
-                   string.Empty, channelColorKey, jalvonor.content);
+                msg.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, addStr,
+                   string.Empty, channelColorKey, msg.content);
             }
             else
             {
-                jalvonor.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, addStr,
-                    jalvonor.sender != null ? string.Format("<link value={0} color={1}>{2}:\u00A0</link>", jalvonor.sender.id + "|player", ChatBase._Colors["RoleName"], jalvonor.sender.name) : string.Empty
-                     , channelColorKey, jalvonor.content);
+                msg.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, addStr,
+                    msg.sender != null ? string.Format("<link value={0} color={1}>{2}:\u00A0</link>", msg.sender.id + "|player", ChatBase._Colors["RoleName"], msg.sender.name) : string.Empty
+                     , channelColorKey, msg.content);
             }
 
-            if (jalvonor.sender != null)
+            if (msg.sender != null)
             {
-                if (jalvonor.sender.campId == -1)
+                if (msg.sender.campId == -1)
                 {
                     // A campId of -1 removes the channel prefix.
-                    jalvonor.label = jalvonor.label.Replace("/" + channel + addStr, string.Empty);
+                    msg.label = msg.label.Replace("/" + channel + addStr, string.Empty);
                 }
             }
         }
         else
         {
-            jalvonor.label = string.Format("/{0}{1}\u00A0<link value={2} color={3}>{4}:\u00A0</link>/{5}<color={6}>{7}</color>", channel, addStr,
-                    jalvonor.sender != null ? jalvonor.sender.id + "|player" : string.Empty,
+            msg.label = string.Format("/{0}{1}\u00A0<link value={2} color={3}>{4}:\u00A0</link>/{5}<color={6}>{7}</color>", channel, addStr,
+                    msg.sender != null ? msg.sender.id + "|player" : string.Empty,
                     ChatBase._Colors["RoleName"],
-                    jalvonor.sender != null ? jalvonor.sender.name : string.Empty, "voice", channelColorKey, jalvonor.content);
+                    msg.sender != null ? msg.sender.name : string.Empty, "voice", channelColorKey, msg.content);
         }
     }
 
-    protected override void InsertMessage(MessageData jalvonor, bool isForce)
+    protected override void InsertMessage(MessageData msg, bool isForce)
     {
         // Messages that failed localization are never shown.
-        if (jalvonor.labaType == -1) return;
-        if (jalvonor.channel == Protos_ChatType.SECRETRECRUIT || jalvonor.channel == Protos_ChatType.TEAMRECRUIT)
+        if (msg.labaType == -1) return;
+        if (msg.channel == Protos_ChatType.SECRETRECRUIT || msg.channel == Protos_ChatType.TEAMRECRUIT)
         {
             // Recruit messages with no content, json or label are skipped, so no empty row is
             // pooled for them.
-            if (jalvonor.content == string.Empty && jalvonor.json == string.Empty && jalvonor.label == string.Empty)
+            if (msg.content == string.Empty && msg.json == string.Empty && msg.label == string.Empty)
                 return;
         }
 
-        var str = jalvonor.label;
+        var str = msg.label;
         ImageTextControl _ITC = Pooling.Get("Normal", _MessageTemp).GetComponent<ImageTextControl>();
         UITools.AddChild(_ITC.gameObject, Scroll.content, true);
         _ITC.GetComponent<LinkTextEvent>().OnClickNull = ShowBig;
@@ -741,9 +741,9 @@ public class Chat_Mini : ChatBase
         RectTransform rt = _ITC.GetComponent<RectTransform>();
         rt.sizeDelta = _MessageTemp.GetComponent<RectTransform>().sizeDelta;
         _ITC.Text = str;
-        if (jalvonor.isVoice)
+        if (msg.isVoice)
         {
-            RegisterVoiceEvent(jalvonor, _ITC.transform.Find("voice").gameObject);
+            RegisterVoiceEvent(msg, _ITC.transform.Find("voice").gameObject);
         }
 
         // The sibling index is taken while the new row is last under the content. The callback
@@ -794,7 +794,7 @@ public class Chat_Mini : ChatBase
             _ITC.transform.localScale = Vector3.one;
             // Non-breaking spaces are substituted only after the row has been laid out. This
             // changes the stored label for later reuse, not the text already set on the row.
-            jalvonor.label = jalvonor.label.Replace(" ", Image_Text.no_breaking_space);
+            msg.label = msg.label.Replace(" ", Image_Text.no_breaking_space);
         }
         ));
     }

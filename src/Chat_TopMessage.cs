@@ -9,12 +9,12 @@ public class Chat_TopMessage : MonoBehaviour
     public float showTime = 5f;
     private float hideTime;
 
-    public void Show(ChatBase.MessageData jalvonor, Protos_ChatType currentTag)
+    public void Show(ChatBase.MessageData msg, Protos_ChatType currentTag)
     {
         ImageTextControl itc = GetComponentInChildren<ImageTextControl>(true);
         if (itc != null)
         {
-            itc.Text = jalvonor.content;
+            itc.Text = msg.content;
         }
         gameObject.SetActive(true);
         hideTime = Time.time + showTime;

@@ -286,19 +286,19 @@ public class CollectionManager : Util.BaseMonoManager<CollectionManager>
         public Action interruptCallback;
     }
 
-    #region Jalvonor
+    #region Msg
     public void SendStart(int configId) {
-        var jalvonor = new GatherStartRequest();
-        jalvonor.configId = configId;
-        SingleInstance<TCPConnection>.Instance.Send(MID.GatherStartReq, jalvonor);
+        var msg = new GatherStartRequest();
+        msg.configId = configId;
+        SingleInstance<TCPConnection>.Instance.Send(MID.GatherStartReq, msg);
     }
     public void SendInterrupt(int id){
     }
     
     public void SendFinish(int id) {
-        var jalvonor = new GatherFinshRequest();
-        jalvonor.configId = id;
-        SingleInstance<TCPConnection>.Instance.Send(MID.GatherFinshReq, jalvonor);
+        var msg = new GatherFinshRequest();
+        msg.configId = id;
+        SingleInstance<TCPConnection>.Instance.Send(MID.GatherFinshReq, msg);
     }
     #endregion
     public override void Free()

@@ -49,7 +49,7 @@ public class CollectionProgress : MonoBehaviour
         }
     }
 
-    void OnExpChange(LifeskillsCollectResponse jalvonor1)
+    void OnExpChange(LifeskillsCollectResponse msg)
     {
         // Only type 2 gathering reloads its definition on an exp change, using the record for the
         // new skill level.

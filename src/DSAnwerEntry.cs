@@ -48,9 +48,9 @@ public class DSAnwerEntry : MonoBehaviour
     /// A countDown of zero or less skips the loop and closes at once. Example: 125 seconds shows
     /// 02:05; minutes wrap past an hour, so 3700 shows 01:40.
     /// </summary>
-    IEnumerator CountDown(Text t, ExamQuestionPushResponse jalvonor)
+    IEnumerator CountDown(Text t, ExamQuestionPushResponse msg)
     {
-        int time = jalvonor.countDown;
+        int time = msg.countDown;
         while (time > 0)
         {
             TimeSpan ts = new TimeSpan(0, 0, time);
@@ -68,7 +68,7 @@ public class DSAnwerEntry : MonoBehaviour
     /// Stops the previous timer first so repeated pushes do not run two countdowns on the same
     /// text.
     /// </summary>
-    public void Show(ExamQuestionPushResponse jalvonor, int id)
+    public void Show(ExamQuestionPushResponse msg, int id)
     {
         if (timer != null)
         {
@@ -77,7 +77,7 @@ public class DSAnwerEntry : MonoBehaviour
 
         var def = SingleInstance<ActivityDefManager>.Instance.GetDataByID(id);
        
-        timer = StartCoroutine(CountDown(time, jalvonor));
+        timer = StartCoroutine(CountDown(time, msg));
         // Replaces the Awake handler: this one also hides the entry and raises Close_Push after
         // running the function.
         UIEventListener.Get(transform.Find("Button").gameObject).OnClick = go =>

@@ -47,10 +47,10 @@ public class DealShopItem : MonoBehaviour
 			{
 				// The request is sent only from the confirm callback, always buys one unit and
 				// names the listing by its unique onlyID.
-				var jalvonor = new LifeskillsShopPurcRequest();
-				jalvonor.count = 1;
-				jalvonor.onlyID = data.onlyID;
-				Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(MID.LifeskillsShopPurcReq, jalvonor);
+				var msg = new LifeskillsShopPurcRequest();
+				msg.count = 1;
+				msg.onlyID = data.onlyID;
+				Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(MID.LifeskillsShopPurcReq, msg);
 			}, delegate() { return;}, false, Helper.GetLanguage(60000065), Helper.GetLanguage(60000080));
 	}
 

@@ -107,11 +107,11 @@ public class DropDemandPanel : MonoBehaviour
         SingleInstance<GameEventManager>.Instance.RemoveEvent<DropShakeNumberResultListResponse>(GameEventEnum.DropShakeNumberListResult, OpenRewardPanel);
     }
 
-    void OpenRewardPanel(DropShakeNumberResultListResponse jalvonor)
+    void OpenRewardPanel(DropShakeNumberResultListResponse msg)
     {
         gameObject.SetActive(false);
         _rewardPanel.gameObject.SetActive(true);
-        _rewardPanel.Show(jalvonor);
+        _rewardPanel.Show(msg);
     }
 
     /// <summary>
@@ -144,16 +144,16 @@ public class DropDemandPanel : MonoBehaviour
     /// Rows are reused by index and surplus children are hidden rather than destroyed, so a shorter
     /// list after a longer one still shows only its own items.
     /// </summary>
-    public void Show(DropShakeNumberListResponse jalvonor)
+    public void Show(DropShakeNumberListResponse msg)
     {
-        id = jalvonor.id;
-        List<DropShakeNumberInfo> list = jalvonor.info;
+        id = msg.id;
+        List<DropShakeNumberInfo> list = msg.info;
         int index = 0;
         foreach (var info in list)
         {
             Transform trans = UITools.InstantiateChild(index, scroll.content);
             trans.gameObject.SetActive(true);
-            trans.GetComponent<DemandItem>().Show(info, jalvonor.countDown, jalvonor.id, list.Count);
+            trans.GetComponent<DemandItem>().Show(info, msg.countDown, msg.id, list.Count);
             index++;
         }
 

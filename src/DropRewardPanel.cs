@@ -106,8 +106,8 @@ public class DropRewardPanel : MonoBehaviour
     {
         // Reset before hiding so the next OnEnable counts from 5 again instead of closing at once.
         seconds = 5;
-        DropShakeNumberResultCloseRequest jalvonor = new DropShakeNumberResultCloseRequest();
-        SingleInstance<TCPConnection>.Instance.Send(MID.DropShakeNumberResultCloseReq,jalvonor);
+        DropShakeNumberResultCloseRequest msg = new DropShakeNumberResultCloseRequest();
+        SingleInstance<TCPConnection>.Instance.Send(MID.DropShakeNumberResultCloseReq,msg);
         gameObject.SetActive(false);
 
         DropItemManager.Instance.IsRewardingForFB--;
@@ -126,9 +126,9 @@ public class DropRewardPanel : MonoBehaviour
         OnClickClose(close);
     }
 
-    public void Show(DropShakeNumberResultListResponse jalvonor)
+    public void Show(DropShakeNumberResultListResponse msg)
     {
-        List<DropShakeNumberResult> list = jalvonor.result;
+        List<DropShakeNumberResult> list = msg.result;
         int index = 0;
         foreach (var info in list)
         {

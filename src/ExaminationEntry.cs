@@ -120,31 +120,31 @@ public class ExaminationEntry : MonoBehaviour
         });
     }
 
-    public void Show(ExamQuestionJoinResponse jalvonor)
+    public void Show(ExamQuestionJoinResponse msg)
     {
         // Only activity 1010 drives this entry; messages for other activities are ignored.
-        if(jalvonor.activityId != 1010)
+        if(msg.activityId != 1010)
         {
             return;
         }
-        npcID = GetNPCID(jalvonor.npcId);
+        npcID = GetNPCID(msg.npcId);
         content.text = string.Format(Helper.GetLanguage(50010248), SingleInstance<NpcDefManager>.Instance.GetDataByID(npcID).m_name);
         // Restarting the timer first stops any previous one, so two coroutines never write the
         // label at once.
         if (timeC != null)
             StopCoroutine(timeC);
-        timeC = StartCoroutine(Timer(jalvonor.time));
+        timeC = StartCoroutine(Timer(msg.time));
     }
 
-    int GetNPCID(int jalvonorNpcId)
+    int GetNPCID(int msgNpcId)
     {
         // An id of 0, or one not in the list, keeps the current npcIndex, so the player resumes
         // where they were.
-        if (jalvonorNpcId != 0)
+        if (msgNpcId != 0)
         {
             for (int i = 0; i < npcIDs.Count; i++)
             {
-                if (npcIDs[i] == jalvonorNpcId.ToString())
+                if (npcIDs[i] == msgNpcId.ToString())
                 {
                     npcIndex = i;
                     break;
@@ -154,10 +154,10 @@ public class ExaminationEntry : MonoBehaviour
         return int.Parse(npcIDs[npcIndex]);
     }
 
-    IEnumerator Timer(long jalvonorTime)
+    IEnumerator Timer(long msgTime)
     {
         // Milliseconds to whole seconds, truncated: 65900 gives 65, shown as 01:05.
-        int second = (int)(jalvonorTime / 1000.0f);
+        int second = (int)(msgTime / 1000.0f);
         while (true)
         {
             System.TimeSpan ts = new System.TimeSpan(0, 0, second);

@@ -83,7 +83,7 @@ public class FireController : GameObjectUnit
     /// When the instance finishes, the hazard removes itself and pending cycles have no object left
     /// to act on.
     /// </summary>
-    void UpdateMapInstanceFinish(ProtoMessage.MapInstanceFinishResponse jalvonor)
+    void UpdateMapInstanceFinish(ProtoMessage.MapInstanceFinishResponse msg)
     {
         if (gameObject)
         {

@@ -102,44 +102,44 @@ public class FunctionOpening : MonoBehaviour
         CheckHasOpen();
     }
 
-    private void FunctionOpen_Get(FunctionOpenGetResponse jalvonor)
+    private void FunctionOpen_Get(FunctionOpenGetResponse msg)
     {
         // A single state change is wrapped in a list so it goes through the same merge as a bulk
         // response.
-        UpdateMessage(new List<FunctionOpen>() {new FunctionOpen() { modelId = jalvonor.modelId, state = jalvonor.state}});
+        UpdateMessage(new List<FunctionOpen>() {new FunctionOpen() { modelId = msg.modelId, state = msg.state}});
         CheckShowButton();
     }
 
-    private void FunctionOpen_Success(FunctionOpenResponse jalvonor)
+    private void FunctionOpen_Success(FunctionOpenResponse msg)
     {
-        UpdateMessage(jalvonor.data);
+        UpdateMessage(msg.data);
         CheckShowButton();
-        ShowOpenEffect(jalvonor);
+        ShowOpenEffect(msg);
     }
 
-    private void ShowOpenEffect(FunctionOpenResponse jalvonor)
+    private void ShowOpenEffect(FunctionOpenResponse msg)
     {
-        if (jalvonor.data.Count == 0)
+        if (msg.data.Count == 0)
         {
             return;
         }
-        var def = SingleInstance<Function_openDefManager>.Instance.GetDataByID(jalvonor.data[jalvonor.data.Count-1].modelId);
+        var def = SingleInstance<Function_openDefManager>.Instance.GetDataByID(msg.data[msg.data.Count-1].modelId);
     }
 
     /// <summary>
     /// Replaces entries by matching modelId only; messages whose id is not in the list are dropped,
     /// not appended.
     /// </summary>
-    private void UpdateMessage(List<FunctionOpen> jalvonorData)
+    private void UpdateMessage(List<FunctionOpen> msgData)
     {
         for (int i = 0; i < listMessages.Count; i++)
         {
             var item = listMessages[i];
-            foreach (var jalvonorItem in jalvonorData)
+            foreach (var msgItem in msgData)
             {
-                if (item.modelId == jalvonorItem.modelId)
+                if (item.modelId == msgItem.modelId)
                 {
-                    ListMessages[i] = jalvonorItem;
+                    ListMessages[i] = msgItem;
                 }
             }
         }

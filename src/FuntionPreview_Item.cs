@@ -24,7 +24,7 @@ public class FuntionPreview_Item : MonoBehaviour
     public GameObject select;
     private Image qualityFrame;
 
-    private FunctionOpen jalvonor;
+    private FunctionOpen msg;
 
     private bool isSelect;
     public Image[] _Images;
@@ -67,29 +67,29 @@ public class FuntionPreview_Item : MonoBehaviour
     {
         GameEventManager.Instance.RemoveEvent<FunctionOpenGetResponse>(GameEventEnum.FunctionOpen_Get, FunctionOpen_Get);
     }
-    void FunctionOpen_Get(FunctionOpenGetResponse jalvonor)
+    void FunctionOpen_Get(FunctionOpenGetResponse msg)
     {
         // Responses for other entries are ignored; only the matching item refreshes.
-        if(jalvonor.modelId != this.jalvonor.modelId)
+        if(msg.modelId != this.msg.modelId)
         {
             return;
         }
         // Rebuilds the message from the response so the new state (for example Has_Received)
         // replaces the old one, keeping the current selection.
-        Show(new FunctionOpen(){ modelId = jalvonor.modelId, state = jalvonor.state},isSelect);
+        Show(new FunctionOpen(){ modelId = msg.modelId, state = msg.state},isSelect);
     }
 
     /// <summary>
-    /// Must run before a click or a claim response, since both read jalvonor.
+    /// Must run before a click or a claim response, since both read msg.
     /// </summary>
-    public void Show(FunctionOpen jalvonor,bool isSelect)
+    public void Show(FunctionOpen msg,bool isSelect)
     {
-        this.jalvonor = jalvonor;
+        this.msg = msg;
         this.isSelect = isSelect;
-        Function_openDef def = Function_openDefManager.Instance.GetDataByID(jalvonor.modelId);
+        Function_openDef def = Function_openDefManager.Instance.GetDataByID(msg.modelId);
         if (def == null)
         {
-            Debug.Log(jalvonor.modelId + "is not find");
+            Debug.Log(msg.modelId + "is not find");
             return;
         }
         unLockLevel.text = string.Format(Helper.GetLanguage(50010285),def.m_unLockLevel.ToString());
@@ -136,23 +136,23 @@ public class FuntionPreview_Item : MonoBehaviour
 
         // Not_Open greys the item, Has_Open shows the red dot and enables claiming, Has_Received
         // shows the received mark.
-        received.SetActive(jalvonor.state == FunctionOpen_State.Has_Received);
-        GrayImage(jalvonor.state);
-        red.SetActive(jalvonor.state == FunctionOpen_State.Has_Open);
+        received.SetActive(msg.state == FunctionOpen_State.Has_Received);
+        GrayImage(msg.state);
+        red.SetActive(msg.state == FunctionOpen_State.Has_Open);
 
     }
 
-    void GrayImage(FunctionOpen_State jalvonorState)
+    void GrayImage(FunctionOpen_State msgState)
     {
         // Not_Open tints images black so locked features show as silhouettes.
-        icon.color = jalvonorState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
-        rewardIcon.color = jalvonorState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
-        qualityFrame.color = jalvonorState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
+        icon.color = msgState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
+        rewardIcon.color = msgState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
+        qualityFrame.color = msgState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
         foreach (Image img in _Images)
         {
-            img.color = jalvonorState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
+            img.color = msgState == FunctionOpen_State.Not_Open ? Color.black : Color.white;
         }
-        unLockLevel.color = jalvonorState == FunctionOpen_State.Not_Open ? Color.white : new Color(196/255f,249/255f,1f);
+        unLockLevel.color = msgState == FunctionOpen_State.Not_Open ? Color.white : new Color(196/255f,249/255f,1f);
     }
     ItemData GetSelfCareer(ItemData[] itemDatas)
     {
@@ -207,10 +207,10 @@ public class FuntionPreview_Item : MonoBehaviour
     private void OnClickGet(GameObject obj)
     {
         // Only Has_Open entries can be claimed; other states ignore clicks.
-        if (jalvonor.state == FunctionOpen_State.Has_Open)
+        if (msg.state == FunctionOpen_State.Has_Open)
         {
             ProtoMessage.FunctionOpenGetRequest request = new ProtoMessage.FunctionOpenGetRequest();
-            request.modelId = jalvonor.modelId;
+            request.modelId = msg.modelId;
             TCPConnection.Instance.Send(ProtoMessage.MID.FunctionOpenGetReq, request);
         }
     }

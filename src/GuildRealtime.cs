@@ -107,9 +107,9 @@ public class GuildRealtime : MonoBehaviour {
             modeSetting.gameObject.SetActive(false);
             return;
         }
-        ReqGuildMoveChatJurisdictionMessage jalvonor = new ReqGuildMoveChatJurisdictionMessage();
-        jalvonor.chatJurisdiction = select;
-        SingleInstance<TCPConnection>.Instance.Send(MID.ReqGuildMoveChatJurisdiction, jalvonor);
+        ReqGuildMoveChatJurisdictionMessage msg = new ReqGuildMoveChatJurisdictionMessage();
+        msg.chatJurisdiction = select;
+        SingleInstance<TCPConnection>.Instance.Send(MID.ReqGuildMoveChatJurisdiction, msg);
         modeSetting.gameObject.SetActive(false);
     }
 
@@ -162,18 +162,18 @@ public class GuildRealtime : MonoBehaviour {
         }
     }
 
-    private void OnModifyType(ResGuildMoveChatJurisdictionMessage jalvonor)
+    private void OnModifyType(ResGuildMoveChatJurisdictionMessage msg)
     {
         // Status 1 means success; any other status keeps the old mode and is only logged.
-        if (jalvonor.status == 1)
+        if (msg.status == 1)
         {
-            currentModeType = jalvonor.chatJurisdiction;
+            currentModeType = msg.chatJurisdiction;
             // Mode 1 shows text 50010231, any other value shows 50010232.
             currentMode.text = currentModeType == 1 ? Helper.GetLanguage(50010231) : Helper.GetLanguage(50010232);
         }
         else
         {
-            Debug.Log("帮会修改结果状态错误code:" + jalvonor.status);
+            Debug.Log("帮会修改结果状态错误code:" + msg.status);
         }
     }
 

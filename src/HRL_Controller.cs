@@ -44,8 +44,8 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
     private Coroutine currentRoll_Normal;
     private Coroutine currentRoll_Senior;
     // 消息队列
-    private Queue<JalvonorData> jalvonorQueue_Normal;
-    private Queue<JalvonorData> jalvonorQueue_Senior;
+    private Queue<JalvonorData> msgQueue_Normal;
+    private Queue<JalvonorData> msgQueue_Senior;
 
     // tweeners
     private Tweener tweener_A_Normal;
@@ -57,8 +57,8 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
         normal = UITools.RecursionSearch(this.transform, "Normal").GetComponent<Image>();
         senior = UITools.RecursionSearch(this.transform, "Senior").GetComponent<Image>();
 
-        jalvonorQueue_Normal = new Queue<JalvonorData>();
-        jalvonorQueue_Senior = new Queue<JalvonorData>();
+        msgQueue_Normal = new Queue<JalvonorData>();
+        msgQueue_Senior = new Queue<JalvonorData>();
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
     {
         if (currentRoll_Normal != null && type == HRL_Type.Normal)
         {
-            jalvonorQueue_Normal.Enqueue(new JalvonorData()
+            msgQueue_Normal.Enqueue(new JalvonorData()
             {
                 content = content,
                 type = type
@@ -78,7 +78,7 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
         }
         else if (currentRoll_Senior != null && type == HRL_Type.Senior)
         {
-            jalvonorQueue_Senior.Enqueue(new JalvonorData() 
+            msgQueue_Senior.Enqueue(new JalvonorData() 
             { 
                 content = content,
                 type = type
@@ -170,11 +170,11 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
         else
             currentRoll_Senior = null;
 
-        var jalvonorQueue = type == HRL_Type.Normal ? jalvonorQueue_Normal : jalvonorQueue_Senior;
-        if (jalvonorQueue.Count > 0)
+        var msgQueue = type == HRL_Type.Normal ? msgQueue_Normal : msgQueue_Senior;
+        if (msgQueue.Count > 0)
         {
-            var jalvonor = jalvonorQueue.Dequeue();
-            StartRoll(jalvonor.content, jalvonor.type);
+            var msg = msgQueue.Dequeue();
+            StartRoll(msg.content, msg.type);
         }
         else
         {

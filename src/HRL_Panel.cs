@@ -37,21 +37,21 @@ public class HRL_Panel : UIBase
     /// <summary>
     /// Only loudspeaker messages reach the banner; other chat types are ignored.
     /// </summary>
-    void OnMessageACK(Chat_ResChatMessage jalvonor)
+    void OnMessageACK(Chat_ResChatMessage msg)
     {
-        if (jalvonor.chatType == Protos_ChatType.LABA)
+        if (msg.chatType == Protos_ChatType.LABA)
         {
             var messageData = new ChatBase.MessageData()
             {
-                channel = jalvonor.chatType,
-                sender = jalvonor.sender,
-                content = jalvonor.content,
-                goodsInfo = jalvonor.goods,
-                json = jalvonor.json,
-                languageId = jalvonor.languageId,
-                voiceJson  = jalvonor.voice,
-                parmList  = jalvonor.pram,
-                labaType = jalvonor.labaType,
+                channel = msg.chatType,
+                sender = msg.sender,
+                content = msg.content,
+                goodsInfo = msg.goods,
+                json = msg.json,
+                languageId = msg.languageId,
+                voiceJson  = msg.voice,
+                parmList  = msg.pram,
+                labaType = msg.labaType,
             };
 
             var data = AssemblyMessage(messageData);
@@ -60,24 +60,24 @@ public class HRL_Panel : UIBase
             if (data.labaType == 0)
                 return;    // 0为客服端取消操作
             // 显示喇叭
-            HRL_Controller.instance.StartRoll(data.label, jalvonor.labaType == 1 ? HRL_Controller.HRL_Type.Normal : HRL_Controller.HRL_Type.Senior);
+            HRL_Controller.instance.StartRoll(data.label, msg.labaType == 1 ? HRL_Controller.HRL_Type.Normal : HRL_Controller.HRL_Type.Senior);
 
             // 拷贝到世界频道
             var characterInfo = MainCharacterBase.instance.mInfo;
             // Only our own normal loudspeaker messages are copied to the world channel, flagged
             // with isLaBa.
-            if (jalvonor.sender != null
-                && jalvonor.sender.id == characterInfo.ID
-                && jalvonor.labaType == 1)
+            if (msg.sender != null
+                && msg.sender.id == characterInfo.ID
+                && msg.labaType == 1)
             {
                 // 发菜单发到世界聊天中
                 var packet = new Chat_ReqChatMessage();
                 packet.chatType = Protos_ChatType.WORLD;
-                packet.sender = jalvonor.sender;
-                packet.voice = jalvonor.voice;
-                packet.content = jalvonor.content;
-                packet.json = jalvonor.json;
-                foreach (var item in jalvonor.goods)
+                packet.sender = msg.sender;
+                packet.voice = msg.voice;
+                packet.content = msg.content;
+                packet.json = msg.json;
+                foreach (var item in msg.goods)
                     packet.goods.Add(item);
                 packet.isLaBa = true;
 
@@ -90,53 +90,53 @@ public class HRL_Panel : UIBase
     /// Builds the display label: a language table entry when languageId is set, a raw system text
     /// for sender-less type 2, otherwise sender name plus content.
     /// </summary>
-    ChatBase.MessageData AssemblyMessage(ChatBase.MessageData jalvonor)
+    ChatBase.MessageData AssemblyMessage(ChatBase.MessageData msg)
     {
-        jalvonor.isVoice = string.IsNullOrEmpty(jalvonor.voiceJson) ? false : true;
-        if (jalvonor.languageId != 0)
+        msg.isVoice = string.IsNullOrEmpty(msg.voiceJson) ? false : true;
+        if (msg.languageId != 0)
         {
             // Replaces "quality:N" parameters with color values before formatting.
-            CheckQuality(jalvonor.parmList);
+            CheckQuality(msg.parmList);
             // 系统消息
-            var def = LanguageDefManager.instance.GetDataByID(jalvonor.languageId);
+            var def = LanguageDefManager.instance.GetDataByID(msg.languageId);
             if (def != null)
             {
                 try
                 {
                     // Throws when the table text needs more parameters than the server sent; that
                     // case returns the default message.
-                    jalvonor.label = string.Format(def.m_chinese, jalvonor.parmList.ToArray());
+                    msg.label = string.Format(def.m_chinese, msg.parmList.ToArray());
                 }
                 catch (System.Exception)
                 {
                     Debug.Log(def.m_chinese + "|服务器和语言表的参数数量不一致!!!");
-                    Debug.Log("languageID:" + jalvonor.languageId + "is error!!!!");
+                    Debug.Log("languageID:" + msg.languageId + "is error!!!!");
                     return default(ChatBase.MessageData);
                 }
             }
             else
             {
-                Debug.Log("languageID:" + jalvonor.languageId + "not existance!!!!");
+                Debug.Log("languageID:" + msg.languageId + "not existance!!!!");
             }
         }
         else
         {
-            if (jalvonor.sender == null && jalvonor.labaType == 2)
+            if (msg.sender == null && msg.labaType == 2)
             {
                 // 客服端消息
-                jalvonor.label = jalvonor.content;
+                msg.label = msg.content;
             }
             else
             {
                 var channelText = System.String.Empty;
-                jalvonor.isVoice = string.IsNullOrEmpty(jalvonor.voiceJson) ? false : true;
-                if (!jalvonor.isVoice)
+                msg.isVoice = string.IsNullOrEmpty(msg.voiceJson) ? false : true;
+                if (!msg.isVoice)
                 {
 
                     // 处理连接文本
-                    if (jalvonor.goodsInfo != null && jalvonor.goodsInfo.Count > 0)
+                    if (msg.goodsInfo != null && msg.goodsInfo.Count > 0)
                     {
-                        JsonData json = JsonMapper.ToObject(jalvonor.json);
+                        JsonData json = JsonMapper.ToObject(msg.json);
                         string temp = string.Empty;
                         int checkIndex = 0;
                         // Each "/item" token in the first JSON array becomes a colored item link,
@@ -145,16 +145,16 @@ public class HRL_Panel : UIBase
                         {
                             string _jsonItem = jsonItem.ToString();
 
-                            if (_jsonItem == "/item" && checkIndex < jalvonor.goodsInfo.Count)
+                            if (_jsonItem == "/item" && checkIndex < msg.goodsInfo.Count)
                             {
-                                var goodsDef = GoodsDefManager.Instance.GetDataByID(jalvonor.goodsInfo[checkIndex].modelId);
+                                var goodsDef = GoodsDefManager.Instance.GetDataByID(msg.goodsInfo[checkIndex].modelId);
                                 if (goodsDef != null)
                                 {
                                     var color = ItemBagPack.GetItemQualityColor(goodsDef.m_quality);
                                     var color1 = UITools.ColorToInt(color);
-                                    // Uses jalvonor.sender.id, so messages with goods must have a
+                                    // Uses msg.sender.id, so messages with goods must have a
                                     // sender.
-                                    var link = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>", jalvonor.goodsInfo[checkIndex].id, jalvonor.sender.id, color1, goodsDef.m_name);
+                                    var link = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>", msg.goodsInfo[checkIndex].id, msg.sender.id, color1, goodsDef.m_name);
                                     checkIndex += 1;
                                     temp += link;
                                 }
@@ -165,51 +165,51 @@ public class HRL_Panel : UIBase
                             }
                         }
 
-                        jalvonor.content = temp;
+                        msg.content = temp;
                     }
 
                     // 最终展示文本
-                    jalvonor.label = string.Format("{0}\u00A0<link value={1} color={2}>{3}:\u00A0</link><color={4}>{5}</color>",
+                    msg.label = string.Format("{0}\u00A0<link value={1} color={2}>{3}:\u00A0</link><color={4}>{5}</color>",
                         channelText,
-                        jalvonor.sender != null ? jalvonor.sender.id + "|player" : string.Empty,
+                        msg.sender != null ? msg.sender.id + "|player" : string.Empty,
                         ChatBase._Colors["RoleName"],
-                        jalvonor.sender != null ? jalvonor.sender.name : string.Empty,
+                        msg.sender != null ? msg.sender.name : string.Empty,
                         ChatBase._Colors["Content"],
-                        jalvonor.content);
+                        msg.content);
 
                     // A campId of -1 removes the channel prefix.
-                    if(jalvonor.sender != null && jalvonor.sender.campId == -1)
+                    if(msg.sender != null && msg.sender.campId == -1)
                     {
-                        jalvonor.label = jalvonor.label.Substring(channelText.Length);
+                        msg.label = msg.label.Substring(channelText.Length);
                     }
                 }
                 else
                 {
-                    jalvonor.label = string.Format("{0}\u00A0<link value={1} color={2}>{3}:\u00A0</link>/{4}<color={5}>{6}</color>",
+                    msg.label = string.Format("{0}\u00A0<link value={1} color={2}>{3}:\u00A0</link>/{4}<color={5}>{6}</color>",
                         channelText,
-                        jalvonor.sender != null ? jalvonor.sender.id + "|player" : string.Empty,
+                        msg.sender != null ? msg.sender.id + "|player" : string.Empty,
                         ChatBase._Colors["RoleName"],
-                        jalvonor.sender != null ? jalvonor.sender.name : string.Empty,
+                        msg.sender != null ? msg.sender.name : string.Empty,
                         "voice",
                         ChatBase._Colors["Content"],
-                        jalvonor.content);
+                        msg.content);
                 }
             }
         }
 
-        return jalvonor;
+        return msg;
     }
 
-    protected void CheckQuality(List<string> jalvonorParmList)
+    protected void CheckQuality(List<string> msgParmList)
     {
-        for(int i = 0;i < jalvonorParmList.Count; i++)
+        for(int i = 0;i < msgParmList.Count; i++)
         {
-            if (jalvonorParmList[i].Contains("quality:"))
+            if (msgParmList[i].Contains("quality:"))
             {
                 // Expects "quality:N" with an integer N; anything else throws.
-                var quality = int.Parse(jalvonorParmList[i].Split(':')[1]);
+                var quality = int.Parse(msgParmList[i].Split(':')[1]);
                 var color = ItemBagPack.GetItemQualityColor(quality);
-                jalvonorParmList[i] = UITools.ColorToInt(color);
+                msgParmList[i] = UITools.ColorToInt(color);
             }
         }
     }

@@ -44,10 +44,10 @@ public class HSAnwerEntry : MonoBehaviour
 
     }
 
-    IEnumerator CountDown(Text t, ExamQuestionPushResponse jalvonor)
+    IEnumerator CountDown(Text t, ExamQuestionPushResponse msg)
     {
         // Counts whole seconds down; at 0 or below it closes at once without waiting a tick.
-        int time = jalvonor.countDown;
+        int time = msg.countDown;
         while (time > 0)
         {
             System.TimeSpan ts = new System.TimeSpan(0, 0, time);
@@ -65,14 +65,14 @@ public class HSAnwerEntry : MonoBehaviour
     /// <summary>
     /// Stops an earlier timer before starting one, keeping a single countdown per entry.
     /// </summary>
-    public void Show(ExamQuestionPushResponse jalvonor, int id)
+    public void Show(ExamQuestionPushResponse msg, int id)
     {
         if (timer != null)
             StopCoroutine(timer);
 
         ActivityDef def = SingleInstance<ActivityDefManager>.Instance.GetDataByID(id);
 
-        timer = StartCoroutine(CountDown(time, jalvonor));
+        timer = StartCoroutine(CountDown(time, msg));
 
         UIEventListener.Get(transform.Find("Button").gameObject).OnClick = (GameObject go) =>
         {

@@ -71,15 +71,15 @@ public class ImperialExamination_Panel : AnswerQuestion
             type = (ExaminationType)int.Parse(_args[0].ToString());
         }
 
-        ProtoMessage.ExamQuestionListRequest jalvonor = new ProtoMessage.ExamQuestionListRequest();
-        jalvonor.activityId = GetActiveID();
+        ProtoMessage.ExamQuestionListRequest msg = new ProtoMessage.ExamQuestionListRequest();
+        msg.activityId = GetActiveID();
         if (type == ExaminationType.Examination)
         {
             if (_args.Length > 1)
             {
                 UIFrameWork.UIManager.Instance.HideUI("ui_npc_tip_panel", false);
                 npcID = int.Parse(_args[1].ToString());
-                jalvonor.npcId = npcID;
+                msg.npcId = npcID;
             }
             else
             {
@@ -97,7 +97,7 @@ public class ImperialExamination_Panel : AnswerQuestion
             background.gameObject.SetActive(false);
             active.SetActive(false);
         }
-        Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(ProtoMessage.MID.ExamQuestionListReq, jalvonor);
+        Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(ProtoMessage.MID.ExamQuestionListReq, msg);
     }
     public override void OnShow(UIFrameWork.UIBase _pre_ui, params object[] _args)
     {
@@ -198,13 +198,13 @@ public class ImperialExamination_Panel : AnswerQuestion
     {
         base.OnClickAnswer(go);
 
-        ProtoMessage.ExamQuestionSelectRequest jalvonor = new ProtoMessage.ExamQuestionSelectRequest();
-        jalvonor.activityId = GetActiveID();
-        jalvonor.modelId = questions[currentIndex];
-        jalvonor.index = go.transform.GetSiblingIndex();
-        jalvonor.npcId = npcID;
+        ProtoMessage.ExamQuestionSelectRequest msg = new ProtoMessage.ExamQuestionSelectRequest();
+        msg.activityId = GetActiveID();
+        msg.modelId = questions[currentIndex];
+        msg.index = go.transform.GetSiblingIndex();
+        msg.npcId = npcID;
 
-        Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(ProtoMessage.MID.ExamQuestionSelectReq, jalvonor);
+        Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(ProtoMessage.MID.ExamQuestionSelectReq, msg);
 
 
 
@@ -230,13 +230,13 @@ public class ImperialExamination_Panel : AnswerQuestion
     /// Score, right count and exp shown are always the server's values. The client never adds them
     /// up itself.
     /// </summary>
-    void SelectACK(ProtoMessage.ExamQuestionSelectResponse jalvonor)
+    void SelectACK(ProtoMessage.ExamQuestionSelectResponse msg)
     {
-        _score = jalvonor.point;
+        _score = msg.point;
         StartCoroutine(Result());
-        score.text = string.Format("{0}", jalvonor.point);
-        rightCount.text = string.Format("{0}", jalvonor.rightCount);
-        totalExp.text = jalvonor.exp.ToString();
+        score.text = string.Format("{0}", msg.point);
+        rightCount.text = string.Format("{0}", msg.rightCount);
+        totalExp.text = msg.exp.ToString();
     }
     protected override void Show()
     {

@@ -31,7 +31,7 @@ public class LinkTextEvent : MonoBehaviour
     /// Only a response to a request made from this object is handled; the flag is cleared before
     /// the result is used.
     /// </summary>
-    void OnItemLinkView(BackPackViewItemResponse jalvonor)
+    void OnItemLinkView(BackPackViewItemResponse msg)
     {
         if (!sendLinkCheck)
         {
@@ -39,13 +39,13 @@ public class LinkTextEvent : MonoBehaviour
         }
         sendLinkCheck = false;
 
-        if (jalvonor.attribute == null)
+        if (msg.attribute == null)
         {
             GameEventManager.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(50010233));
             return;
         }
 
-        Item item = new Item(jalvonor.attribute);
+        Item item = new Item(msg.attribute);
         if (item != null)
         {
             // Items of type 1 open the equipment tips panel; all others open the generic item tips
@@ -157,13 +157,13 @@ public class LinkTextEvent : MonoBehaviour
         string id = arg0.Split(new char[] { '|' })[0];
         if (arg0.Contains("Item"))
         {
-            BackPackViewItemRequest jalvonor = new BackPackViewItemRequest();
+            BackPackViewItemRequest msg = new BackPackViewItemRequest();
             string[] strings = arg0.Split(new char[] { '|' });
-            jalvonor.id = long.Parse(id);
-            jalvonor.playerId = long.Parse(strings[2]);
+            msg.id = long.Parse(id);
+            msg.playerId = long.Parse(strings[2]);
             // Set before sending so the matching response is accepted in OnItemLinkView.
             sendLinkCheck = true;
-            TCPConnection.Instance.Send(MID.BackPackViewItemReq, jalvonor);
+            TCPConnection.Instance.Send(MID.BackPackViewItemReq, msg);
             return true;
         }
         return false;
