@@ -75,8 +75,8 @@ public class AnswerQuestion : UIBase
         var index = go.transform.GetSiblingIndex();
         currentSelect = index;
         go.GetComponent<Image>().sprite = GetIcon("kj_datidiban01");
-        var idoxName = GetOptionIconName(true, currentSelect);
-        UITools.RecursionSearch(answerGrid.GetChild(currentSelect), "Option_Image").GetComponent<Image>().sprite = GetIcon(idoxName);
+        var iconName = GetOptionIconName(true, currentSelect);
+        UITools.RecursionSearch(answerGrid.GetChild(currentSelect), "Option_Image").GetComponent<Image>().sprite = GetIcon(iconName);
     }
 
     Sprite GetIcon(string name)
@@ -204,8 +204,8 @@ public class AnswerQuestion : UIBase
 
         foreach (var item in answerGrid)
         {
-            var idoxName = GetOptionIconName(false, ((Transform)item).GetSiblingIndex());
-            UITools.RecursionSearch(((Transform)item), "Option_Image").GetComponent<Image>().sprite = GetIcon(idoxName);
+            var iconName = GetOptionIconName(false, ((Transform)item).GetSiblingIndex());
+            UITools.RecursionSearch(((Transform)item), "Option_Image").GetComponent<Image>().sprite = GetIcon(iconName);
             ((Transform)item).GetComponent<Image>().sprite = GetIcon("kj_datidiban02");
         }
     }
