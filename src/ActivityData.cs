@@ -54,10 +54,10 @@ public class ActivityData : BaseManager<ActivityData>
         List<ActivityDef> def = GetAllDef();
         foreach (ActivityDef item in def)
         {
-            LimitTimeData temp = GetLimitTime(item);
-            if (temp != null)
+            LimitTimeData limitTime = GetLimitTime(item);
+            if (limitTime != null)
             {
-                data.Add(temp);
+                data.Add(limitTime);
             }
         }
         Dictionary<int, List<LimitTimeData>> dic = new Dictionary<int, List<LimitTimeData>>();
@@ -152,12 +152,12 @@ public class ActivityData : BaseManager<ActivityData>
                 string[] con = item.Split('-');
                 if (con.Length == 2)
                 {
-                    LimitTime temp;
-                    temp = new LimitTime();
+                    LimitTime limitTime;
+                    limitTime = new LimitTime();
                     int timea;
                     if(int.TryParse(con[0],out timea))
                     {
-                        temp.startTime = new TimeSpan(0, 0, timea);
+                        limitTime.startTime = new TimeSpan(0, 0, timea);
                     }
                     else
                     {
@@ -166,13 +166,13 @@ public class ActivityData : BaseManager<ActivityData>
                     int timeb;
                     if(int.TryParse(con[1],out timeb))
                     {
-                        temp.endTime = new TimeSpan(0, 0, timeb);
+                        limitTime.endTime = new TimeSpan(0, 0, timeb);
                     }
                     else
                     {
                         Debug.Log("activityID:" + def.m_id + "limit_time is error!!!" + "[SECOND-END]");
                     }
-                    data.limitTimes.Add(temp);
+                    data.limitTimes.Add(limitTime);
                 }
                 else
                 {
