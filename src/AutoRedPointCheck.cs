@@ -76,12 +76,12 @@ public class AutoRedPointCheck : MonoBehaviour
     {
         if (dynamicRedPoints == null)
             dynamicRedPoints = new List<RedObject>();
-        var temp = new RedObject();
-        temp.redPoint = red;
-        temp.type = this.type;
-        temp.key = key;
+        var redObject = new RedObject();
+        redObject.redPoint = red;
+        redObject.type = this.type;
+        redObject.key = key;
 
-        dynamicRedPoints.Add(temp);
+        dynamicRedPoints.Add(redObject);
     }
 
     /// <summary>
@@ -96,8 +96,8 @@ public class AutoRedPointCheck : MonoBehaviour
 
         for (int i = 0; i < dynamicRedPoints.Count; i++)
         {
-            RedObject temp = dynamicRedPoints[i];
-            if (temp.key == key)
+            RedObject redObject = dynamicRedPoints[i];
+            if (redObject.key == key)
             {
                 dynamicRedPoints.RemoveAt(i);
                 break;
@@ -112,10 +112,10 @@ public class AutoRedPointCheck : MonoBehaviour
 
         for (int i = dynamicRedPoints.Count - 1; i >= 0; i--)
         {
-            RedObject temp = dynamicRedPoints[i];
+            RedObject redObject = dynamicRedPoints[i];
             // Removes every dynamic entry whose key contains the given text, going backwards so
             // RemoveAt does not skip items.
-            if (temp.key.Contains(contains))
+            if (redObject.key.Contains(contains))
             {
                 dynamicRedPoints.RemoveAt(i);
             }            
