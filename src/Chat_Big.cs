@@ -343,8 +343,7 @@ public class Chat_Big : ChatBase
             {
                 return;
             }
-            bool b = BaseManager<GuildInfoManager>.instance.HasJoinedGuild();
-            if (!b)
+            if (!BaseManager<GuildInfoManager>.instance.HasJoinedGuild())
                 return;
         }
         else if (jalvonor.channel != currentTag && currentTag != Protos_ChatType.LABA)
