@@ -581,10 +581,10 @@ public class Chat_Big : ChatBase
         currentTag = (Protos_ChatType)System.Enum.Parse(typeof(Protos_ChatType), go.name);
         if (currentTag == Protos_ChatType.SECRET)
         {
-            bool b = BaseManager<GuildInfoManager>.instance.HasJoinedGuild();
+            bool joinedGuild = BaseManager<GuildInfoManager>.instance.HasJoinedGuild();
             funtionArea.SetActive(false);
-            bottom.gameObject.SetActive(b);
-            warningSecret.SetActive(!b);
+            bottom.gameObject.SetActive(joinedGuild);
+            warningSecret.SetActive(!joinedGuild);
             warning.SetActive(false);
         }
         else if (currentTag == Protos_ChatType.SYSTEM || currentTag == Protos_ChatType.PERSONAGE || currentTag == Protos_ChatType.SLANDER)
@@ -597,10 +597,10 @@ public class Chat_Big : ChatBase
         }
         else if (currentTag == Protos_ChatType.TEAM)
         {
-            bool b = BaseManager<TeamInfoManager>.Instance.HasJoinedTeam();
+            bool joinedTeam = BaseManager<TeamInfoManager>.Instance.HasJoinedTeam();
             warning.GetComponent<Text>().text = Helper.GetLanguage(60000240);
-            warning.SetActive(!b);
-            keyBoard.transform.parent.gameObject.SetActive(b);
+            warning.SetActive(!joinedTeam);
+            keyBoard.transform.parent.gameObject.SetActive(joinedTeam);
             funtionArea.SetActive(false);
             warningSecret.SetActive(false);
         }
