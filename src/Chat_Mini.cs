@@ -674,9 +674,9 @@ public class Chat_Mini : ChatBase
                         {
                             Color color = ItemBagPack.GetItemQualityColor(goodsdef.m_quality);
                             string hex = UITools.ColorToInt(color);
-                            string tmp = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>", msg.goodsInfo[itemIndex].id, msg.sender.id, hex, goodsdef.m_name);
+                            string link = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>", msg.goodsInfo[itemIndex].id, msg.sender.id, hex, goodsdef.m_name);
                             itemIndex++;
-                            content += tmp;
+                            content += link;
                         }
                     }
                     else
@@ -780,17 +780,17 @@ public class Chat_Mini : ChatBase
 
             rt.anchoredPosition = rtPosition;
 
-            bool b = false;
+            bool recycledOldest = false;
             // Once the row count passes MaxMessageCount, the oldest row goes back to the pool.
             // Every row is then re-stacked from the top, and the scroll area is forced to resize.
             if (index >= ChatContol.MaxMessageCount)
             {
                 Pooling.Recover("Normal", Scroll.content.GetChild(0).gameObject);
                 ResetUpdatePosition(Scroll);
-                b = true;
+                recycledOldest = true;
             }
 
-            SetScrollArea(b || isForce);
+            SetScrollArea(recycledOldest || isForce);
             _ITC.transform.localScale = Vector3.one;
             // Non-breaking spaces are substituted only after the row has been laid out. This
             // changes the stored label for later reuse, not the text already set on the row.
