@@ -390,24 +390,24 @@ public class FabaoIllusionPanel : UIBase
             else
             {
                 string[] s = attrArry[i].Split('_');
-                int s0 = 0;
-                int s1 = 0;
+                int attrId = 0;
+                int attrValue = 0;
                 if (s.Length >= 2)
                 {
-                    int.TryParse(s[0], out s0);
-                    int.TryParse(s[1], out s1);
+                    int.TryParse(s[0], out attrId);
+                    int.TryParse(s[1], out attrValue);
 
-                    string str = Helper.GetLanguage(attributeStartId + s0);
+                    string str = Helper.GetLanguage(attributeStartId + attrId);
                     // When unlocked the value appears as current with isMax set, which hides the
                     // next-value text; when locked current shows 0 and the value appears as the
                     // gain on unlocking.
                     if (pod.isActivity)
                     {
-                        RefreshAttr(i, str, s1, 0, true, s0);
+                        RefreshAttr(i, str, attrValue, 0, true, attrId);
                     }
                     else
                     {
-                        RefreshAttr(i, str, 0, s1, false, s0);
+                        RefreshAttr(i, str, 0, attrValue, false, attrId);
                     }
                 }
                 else
@@ -540,19 +540,19 @@ public class FabaoIllusionPanel : UIBase
                 for (int i = 0; i < attrArry.Length; i++)
                 {
                     string[] s = attrArry[i].Split('_');
-                    int s0 = 0;
-                    int s1 = 0;
+                    int attrId = 0;
+                    int attrValue = 0;
                     if (s.Length >= 2)
                     {
-                        int.TryParse(s[0], out s0);
-                        int.TryParse(s[1], out s1);
-                        if (attrDic.ContainsKey(s0))
+                        int.TryParse(s[0], out attrId);
+                        int.TryParse(s[1], out attrValue);
+                        if (attrDic.ContainsKey(attrId))
                         {
-                            attrDic[s0] += s1;
+                            attrDic[attrId] += attrValue;
                         }
                         else
                         {
-                            attrDic[s0] = s1;
+                            attrDic[attrId] = attrValue;
                         }
                     }
                 }
@@ -593,10 +593,10 @@ public class FabaoIllusionPanel : UIBase
             {
                 TextAttributeValue proper = attrObj.GetComponent<TextAttributeValue>();
                 attrObj.gameObject.SetActive(true);
-                int s0 = list[i].id;
-                int s1 = list[i].value;
-                string str = Helper.GetLanguage(attributeStartId + s0);
-                proper.UpdateUI(0, str, "+" + GameDefine.GetShowAttrStr(s0, s1));
+                int attrId = list[i].id;
+                int attrValue = list[i].value;
+                string str = Helper.GetLanguage(attributeStartId + attrId);
+                proper.UpdateUI(0, str, "+" + GameDefine.GetShowAttrStr(attrId, attrValue));
             }
             else
             {
