@@ -15,13 +15,11 @@ public class LongTimeCounter
     public float GetPassTime()
     {
         // Ticks are 100 ns, so 25,000,000 ticks gives 2.5 seconds.
-        float num = (DateTime.Now.Ticks - this.m_startTime) * 0.0000001f;
-        return num;
+        return (DateTime.Now.Ticks - this.m_startTime) * 0.0000001f;
     }
     public long GetPassLongTime()
     {
-        long passTicks = DateTime.Now.Ticks - m_startTime;
-        return passTicks;
+        return DateTime.Now.Ticks - m_startTime;
     }
 
     public void ResetCounter()
