@@ -267,8 +267,7 @@ namespace Src
         List<Task> GetCanTasks()
         {
             // The limit of 1 is enough, because callers only test whether the list is empty.
-            var tasks = BaseManager<TasksManager>.Instance.GetTasks(new Task_State[] { Task_State.Unreceived, Task_State.Received, Task_State.Completed }, new Task_Type[] { Task_Type.All_Task_Type },1);
-            return tasks;
+            return BaseManager<TasksManager>.Instance.GetTasks(new Task_State[] { Task_State.Unreceived, Task_State.Received, Task_State.Completed }, new Task_Type[] { Task_Type.All_Task_Type },1);
         }
 
         /// <summary>
