@@ -846,7 +846,7 @@ public class DoubleWelfare : MonoBehaviour
                 // The first listed map of type 12 or 4 picks its own panel; if none match, the
                 // general instance panel gets the whole function string. A missing map entry is
                 // not guarded.
-                if (mapdef.m_type == 12)//跳塔页面
+                if (mapdef.m_type == (int)MapInstanceType.Sky_Tower)//跳塔页面
                 {
                     UIManager.Instance.ShowUI("ui_mapInstance_skytower_panel", mapdef);
                     return;
@@ -1027,7 +1027,7 @@ public class DoubleWelfare : MonoBehaviour
                 foreach (var item in ids)
                 {
                     MapinstanceDef mapdef = SingleInstance<MapinstanceDefManager>.instance.GetDataByID(item);
-                    if (mapdef.m_type == 12)//跳塔页面
+                    if (mapdef.m_type == (int)MapInstanceType.Sky_Tower)//跳塔页面
                     {
                         UIManager.Instance.ShowUI("ui_mapInstance_skytower_panel", mapdef);
                         return;
