@@ -209,7 +209,7 @@ public class DSAnwerEntry : MonoBehaviour
                         SingleInstance<MapinstanceDefManager>.instance.GetDataByID(mapinstanceId);
                     // Type 12 opens the sky tower panel for the first such id and skips the detail
                     // panel.
-                    if (mapInstanceDef.m_type == 12)
+                    if (mapInstanceDef.m_type == (int)MapInstanceType.Sky_Tower)
                     {
                         UIManager.Instance.ShowUI(
                             "ui_mapInstance_skytower_panel", mapInstanceDef);
