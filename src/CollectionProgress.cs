@@ -53,11 +53,11 @@ public class CollectionProgress : MonoBehaviour
     {
         // Only type 2 gathering reloads its definition on an exp change, using the record for the
         // new skill level.
-        if (data.def.m_type != 2)
+        if (data.def.m_type != (int)SecondaryManager.Type.DY)
         {
             return;
         }
-        Lifeskills lifes = SecondaryManager.Instance.GetExpData(2);
+        Lifeskills lifes = SecondaryManager.Instance.GetExpData((int)SecondaryManager.Type.DY);
         CollectDef collDef = SecondaryManager.Instance.GetDataByLevel(SecondaryManager.Type.DY, lifes.level);
         data = new CollectionManager.CollectionData();
         data.def = collDef;
@@ -69,7 +69,7 @@ public class CollectionProgress : MonoBehaviour
         int type = int.Parse(data.def.m_consume_power.Split(',')[0]);
         int value = int.Parse(data.def.m_consume_power.Split(',')[1]);
         // Type 3 never repeats; it ends after one cycle even if the currency is enough.
-        if (CurrencyManager.Instance.GetCurrencyByType((Currency_Type)type) >= value && data.def.m_type != 3)
+        if (CurrencyManager.Instance.GetCurrencyByType((Currency_Type)type) >= value && data.def.m_type != (int)SecondaryManager.Type.DL)
         {
             Working(data);
         }
@@ -115,7 +115,7 @@ public class CollectionProgress : MonoBehaviour
              isWorking = false
          });
         // Interrupt is not sent for type 3.
-        if (data.def.m_type != 3)
+        if (data.def.m_type != (int)SecondaryManager.Type.DL)
         {
             MonoSingleInstanceDontDestroy<CollectionManager>.instance.SendInterrupt(data.def.m_id);
         }
