@@ -72,7 +72,7 @@ public class CollectionTips : MonoBehaviour
         }
         // Type 2 starts on the spot; other types first go to the collect point through
         // FindCollect.
-        if (data.def.m_type == 2)
+        if (data.def.m_type == (int)SecondaryManager.Type.DY)
         {
             MonoSingleInstanceDontDestroy<CollectionManager>.instance.SendStart(data.def.m_id);
             collectionProgress.gameObject.SetActive(true);
@@ -82,7 +82,7 @@ public class CollectionTips : MonoBehaviour
         }
         MonoSingleInstanceDontDestroy<CollectionManager>.instance.FindCollect(data.def, () =>
         {
-            if (data.def.m_type == 3)
+            if (data.def.m_type == (int)SecondaryManager.Type.DL)
             {
                 // Type 3 resets the character AI before starting.
                 MainCharacterAIHelper.instance.AIRecoverNone(0);
