@@ -100,7 +100,7 @@ public class CollectionClick : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other) {
         if (other.gameObject.layer == LayerMask.NameToLayer("maincharacter") && gameObject.tag == "FishingArea") {
-            ProtoMessage.Lifeskills l = Util.BaseManager<SecondaryManager>.Instance.GetExpData(2);
+            ProtoMessage.Lifeskills l = Util.BaseManager<SecondaryManager>.Instance.GetExpData((int)SecondaryManager.Type.DY);
 
             CollectDef cd = Util.BaseManager<SecondaryManager>.Instance.GetDataByLevel(SecondaryManager.Type.DY, l.level);
             var dic = MonoSingleInstanceDontDestroy<CollectionManager>.instance.collectTrigerEnterList;
