@@ -931,18 +931,18 @@ public class DoubleWelfare : MonoBehaviour
         switch (type)
         {
             case 0:
-                string tmp;
+                string uiName;
                 string[] t_params;
-                Game.NPC.ParseUI(parameter, out tmp, out t_params);
+                Game.NPC.ParseUI(parameter, out uiName, out t_params);
                 if (t_params != null)
                 {
-                    UIManager.Instance.ShowUI(tmp, t_params);
+                    UIManager.Instance.ShowUI(uiName, t_params);
                 }
                 else
                 {
   // The bounty-task panel auto-runs the first bounty subtask; a non-null empty list returns
   // without opening anything.
-  if (tmp == "ui_offerTask_panel")//交悬赏任务
+  if (uiName == "ui_offerTask_panel")//交悬赏任务
                     {
                         List<Task> subTasks = TasksManager.instance.GetSubTasks(Sub_Task_Type.OFFERREWARD);
                         if (subTasks != null)
@@ -957,7 +957,7 @@ public class DoubleWelfare : MonoBehaviour
                             return;
                         }
                     }
-                    UIManager.Instance.ShowUI(tmp);
+                    UIManager.Instance.ShowUI(uiName);
                 }
 
 
