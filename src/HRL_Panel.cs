@@ -137,7 +137,7 @@ public class HRL_Panel : UIBase
                     if (msg.goodsInfo != null && msg.goodsInfo.Count > 0)
                     {
                         JsonData json = JsonMapper.ToObject(msg.json);
-                        string temp = string.Empty;
+                        string content = string.Empty;
                         int checkIndex = 0;
                         // Each "/item" token in the first JSON array becomes a colored item link,
                         // consuming goods in order; extra tokens stay as plain text.
@@ -156,16 +156,16 @@ public class HRL_Panel : UIBase
                                     // sender.
                                     var link = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>", msg.goodsInfo[checkIndex].id, msg.sender.id, color1, goodsDef.m_name);
                                     checkIndex += 1;
-                                    temp += link;
+                                    content += link;
                                 }
                             }
                             else
                             {
-                                temp += _jsonItem;
+                                content += _jsonItem;
                             }
                         }
 
-                        msg.content = temp;
+                        msg.content = content;
                     }
 
                     // 最终展示文本
