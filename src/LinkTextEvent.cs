@@ -174,12 +174,12 @@ public class LinkTextEvent : MonoBehaviour
         string id = arg0.Split(new char[] { '|' })[0];
         if(arg0.Contains("Jewel"))
         {
-            int temp = 0;
+            int jewelId = 0;
             // Jewel links whose first field is not an integer are not claimed and fall through to
             // later handlers.
-            if(int.TryParse(id,out temp))
+            if(int.TryParse(id,out jewelId))
             {
-                UIItemSimpleTips.Show(temp);
+                UIItemSimpleTips.Show(jewelId);
                 return true;
             }
         }
