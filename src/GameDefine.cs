@@ -1116,8 +1116,7 @@ public static class GameDefine {
 		if(string.IsNullOrEmpty(costStrConfig)) {
 			result = true;
 		} else {
-			var temp = costStrConfig.Split(';');
-			foreach(var single in temp) {
+			foreach(var single in costStrConfig.Split(';')) {
 				var item = single.Split(',');
 				//货币或物品，需判断哪种消耗可以使用
 				if(item.Length == 2) {
