@@ -81,15 +81,15 @@ public class CameraChangeSys : MonoBehaviour
 		int level = 0;
 		level = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level;
 
-		bool isO = false;
+		bool shouldOpen = false;
 		foreach (KeyValuePair<int, LockSightDef> def in datas) {
 			// Only the exact level reached counts, so skipping past a level never triggers it.
 			if (def.Value.m_type == 1 && (level) == def.Value.m_value) {
-				isO = true;
+				shouldOpen = true;
 				break;
 			}
 		}
-		if (isO) {
+		if (shouldOpen) {
 			UIManager.Instance.ShowUI("ui_camera_exchange_panel");
 		}
 	}
@@ -102,7 +102,7 @@ public class CameraChangeSys : MonoBehaviour
 		string[] strs = taskStr.Split(',');
 		Dictionary<int, LockSightDef> datas = SingleInstance<LockSightDefManager>.Instance.data;
 		int key = 0;
-		bool isO = false;
+		bool shouldOpen = false;
 		for (int i = 0; i < record.Count; i++) {
 			bool isContain = false;
 			for (int j = 0; j < strs.Length; j++) {
@@ -119,7 +119,7 @@ public class CameraChangeSys : MonoBehaviour
 			}
 			foreach (KeyValuePair<int, LockSightDef> def in datas) {
 				if (def.Value.m_type == 2 && record [i].modelID == def.Value.m_value) {
-						isO = true;
+						shouldOpen = true;
 						// Starting from an empty record the first id is stored as ",id"; the empty
 						// entry this leaves parses as 0.
 						if (taskStr.EndsWith (",")) {
@@ -134,7 +134,7 @@ public class CameraChangeSys : MonoBehaviour
 			}
 		}
 
-		if (isO) {
+		if (shouldOpen) {
 			UIManager.Instance.ShowUI("ui_camera_exchange_panel");
 		}
 	}
