@@ -276,16 +276,16 @@ public class AchievementManager : BaseManager<AchievementManager> {
     /// <returns></returns>
     public List<AchievementData> Filter(AchievementFilterItem.Type type, params string[] filterTags)
     {
-        string f = string.Empty;
+        string filterKey = string.Empty;
         for (int i = 0; i < filterTags.Length; i++)
         {
-            f = f + filterTags[i] + (i == filterTags.Length - 1 ? string.Empty : "|");
+            filterKey = filterKey + filterTags[i] + (i == filterTags.Length - 1 ? string.Empty : "|");
         }
         switch (type)
         {
             case AchievementFilterItem.Type.Main:
                 List<AchievementData> values = null;
-                FilterDatas.TryGetValue(f, out values);
+                FilterDatas.TryGetValue(filterKey, out values);
                 return values;
             case AchievementFilterItem.Type.Child:
                 List<AchievementData> data = new List<AchievementData>();
@@ -294,7 +294,7 @@ public class AchievementManager : BaseManager<AchievementManager> {
                 // An unknown main tag leaves values1 null, and the foreach then throws.
                 foreach (var item in values1)
                 {
-                    if (Helper.GetLanguage(item.def.m_filter) == f) data.Add(item);
+                    if (Helper.GetLanguage(item.def.m_filter) == filterKey) data.Add(item);
                 }
                 data.Sort((x, y) => {
                     if (x.data != null && y.data != null)
