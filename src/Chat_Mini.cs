@@ -436,13 +436,13 @@ public class Chat_Mini : ChatBase
                     GameObject battleItem = GameObject.Instantiate(uiBattleItemPrefab);
                     battleItem.SetActive(true);
                     battleItem.name = "Item_" + item.Value.battleSignType;
-                    var _script1 = battleItem.GetComponent<BattleItem>();
-                    _script1.UpdateContent(item.Value);
+                    var battleItemView = battleItem.GetComponent<BattleItem>();
+                    battleItemView.UpdateContent(item.Value);
                     if (battleItem != null)
                         Helper.AddChild(uiBattleItemContainer, battleItem.transform);
 
                     item.Value.type = 3;
-                    inhaulCableDic.Add(item.Key, _script1);
+                    inhaulCableDic.Add(item.Key, battleItemView);
                 }
                 else
                 {
