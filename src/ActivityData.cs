@@ -111,10 +111,10 @@ public class ActivityData : BaseManager<ActivityData>
                 {
                     foreach (var item in con)
                     {
-                        int a;
-                        if(int.TryParse(item,out a))
+                        int day;
+                        if(int.TryParse(item,out day))
                         {
-                            data.weeks.Add(a);
+                            data.weeks.Add(day);
                         }
                         else
                         {
@@ -127,18 +127,18 @@ public class ActivityData : BaseManager<ActivityData>
                     con = weeks.Split('-');
                     if(con.Length == 2)
                     {
-                        int a = int.Parse(con[0]);
-                        int c = int.Parse(con[1]);
-                        for (int b = a; b <= c; b++)
+                        int firstDay = int.Parse(con[0]);
+                        int lastDay = int.Parse(con[1]);
+                        for (int day = firstDay; day <= lastDay; day++)
                         {
-                            data.weeks.Add(b);
+                            data.weeks.Add(day);
                         }
                     }
                     else if(con.Length == 1)
                     {
-                        int a;
-                        if(int.TryParse(con[0],out a))
-                        {   data.weeks.Add(a);
+                        int day;
+                        if(int.TryParse(con[0],out day))
+                        {   data.weeks.Add(day);
                         }
                     }
                 }
