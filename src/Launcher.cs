@@ -279,8 +279,7 @@ public class Launcher : MonoBehaviour
         }
         else
         {
-            string urlw = www.text + "/gatelist";
-            StartCoroutine(WWWParseURL(urlw, () =>
+            StartCoroutine(WWWParseURL(www.text + "/gatelist", () =>
             {
                 call();
             }));
