@@ -62,7 +62,7 @@ public class DoubleWelfare : MonoBehaviour
     public int activityGlobal = 141;
     int costsItemId;
     int costsItemNum;
-    bool moli;
+    bool isSimulatedClick;
     ActivityDef curDef;
 
     #region 顶部自带的函数
@@ -134,21 +134,21 @@ public class DoubleWelfare : MonoBehaviour
         }
         for (int i = 0; i < mActivityList.Count; i++)
         {
-            // moli is raised around each programmatic Invoke so OnClickActivityList skips the
-            // player-only branch (the locked-activity tip); it must be reset to false after each
-            // call or real clicks would be silenced.
-            moli = true;
+            // isSimulatedClick is raised around each programmatic Invoke so OnClickActivityList
+            // skips the player-only branch (the locked-activity tip); it must be reset to false
+            // after each call or real clicks would be silenced.
+            isSimulatedClick = true;
             mActivityList[i].isOn = false;
             // isOn = false alone does not fire the handler when the toggle was already off, so
             // Invoke forces the #Select mark off for every row.
             mActivityList[i].onValueChanged.Invoke(false);
-            moli = false;
+            isSimulatedClick = false;
         }
 
-        moli = true;
+        isSimulatedClick = true;
         mActivityList[actIndex].isOn = true;
         mActivityList[actIndex].onValueChanged.Invoke(true);
-        moli = false;
+        isSimulatedClick = false;
     }
 
 
@@ -242,11 +242,11 @@ public class DoubleWelfare : MonoBehaviour
         {
             if (mActivityList[i].isOn)
             {
-                moli = true;
+                isSimulatedClick = true;
                 // Only row 0 gets true here; any other selected row gets false, which only clears
                 // its #Select mark and leaves the reward panel as it was.
                 mActivityList[i].onValueChanged.Invoke(i == 0 ? true : false);
-                moli = false;
+                isSimulatedClick = false;
             }
         }
     }
@@ -674,7 +674,7 @@ public class DoubleWelfare : MonoBehaviour
 
             // This block runs only for real player clicks; the tip for a locked activity would
             // otherwise pop up on every programmatic selection.
-            if (!moli)
+            if (!isSimulatedClick)
             {
 
 
