@@ -16,11 +16,11 @@ namespace ProtoNetWorkMessage
         public Processer_ResMailListMessage() { }
         public override void process()
         {
-            Dictionary<long, MailDataItem> temp = BaseManager<EmailManager>.instance.mailDataDic;
+            Dictionary<long, MailDataItem> currentMails = BaseManager<EmailManager>.instance.mailDataDic;
             // Skipped on the first list after start so that the initial load does not count as new
             // mail. A larger list than the current one counts as new mail, so a list that gains
             // some and loses others may not trigger it.
-            if (hasInit && temp != null && temp.Count < m_ProtoObj.mailList.Count)
+            if (hasInit && currentMails != null && currentMails.Count < m_ProtoObj.mailList.Count)
             {
                 SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Email_Count_Add);
             }
