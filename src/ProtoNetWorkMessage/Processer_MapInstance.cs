@@ -39,12 +39,12 @@ namespace ProtoNetWorkMessage
             // The stored list is cleared and then replaced by the server's list of reached events.
             BaseManager<MapInstanceData>.instance.eventids.Clear();
             BaseManager<MapInstanceData>.instance.eventids = m_ProtoObj.evenId;
-            string temp = string.Empty;
+            string eventIdsText = string.Empty;
             foreach (var item in m_ProtoObj.evenId)
             {
-                temp = temp + item + "|";
+                eventIdsText = eventIdsText + item + "|";
             }
-            Debug.Log("副本收到服务器重连记录的事件ID：" + temp);
+            Debug.Log("副本收到服务器重连记录的事件ID：" + eventIdsText);
             // With an empty list, eventid keeps its previous value, so the steps below may still
             // run on an old id.
             if (BaseManager<MapInstanceData>.instance.eventids.Count >0)
