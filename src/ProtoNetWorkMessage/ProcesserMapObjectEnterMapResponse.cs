@@ -25,8 +25,8 @@ namespace ProtoNetWorkMessage
 
         private static Dictionary<long, MapObject> cacheJalvonor = new Dictionary<long, MapObject>();
         private static Dictionary<long, MapObject> others = new Dictionary<long, MapObject>();
-        private static Coroutine tempPlayer = null;
-        private static Coroutine tempOther = null;
+        private static Coroutine playerCoroutine = null;
+        private static Coroutine otherCoroutine = null;
         public override void process()
         {
             for (int i = 0; i < m_ProtoObj.mapObjects.Count; i++)
@@ -57,14 +57,14 @@ namespace ProtoNetWorkMessage
 
             // Only one coroutine per queue runs at a time. Entries added while it runs are picked
             // up by the follow-up run at its end.
-            if (others.Count > 0 && tempOther == null)
+            if (others.Count > 0 && otherCoroutine == null)
             {
-                tempOther = EffectQueuePlay.Instance.StartCoroutineByMap(AysncOtherObject());
+                otherCoroutine = EffectQueuePlay.Instance.StartCoroutineByMap(AysncOtherObject());
             }
 
-            if (cacheJalvonor.Count > 0 && tempPlayer == null)
+            if (cacheJalvonor.Count > 0 && playerCoroutine == null)
             {
-                tempPlayer = EffectQueuePlay.Instance.StartCoroutineByMap(AysncCacheObject());
+                playerCoroutine = EffectQueuePlay.Instance.StartCoroutineByMap(AysncCacheObject());
             }
         }
 
@@ -130,8 +130,8 @@ namespace ProtoNetWorkMessage
                 EffectQueuePlay.Instance.StartCoroutine(AysncCacheObject());
             }
             // The handle is cleared at the end, so the next process call can start a new run.
-            EffectQueuePlay.Instance.RemoveCoroutineByMap(tempPlayer);
-            tempPlayer = null;
+            EffectQueuePlay.Instance.RemoveCoroutineByMap(playerCoroutine);
+            playerCoroutine = null;
         }
 
         /// <summary>
@@ -169,8 +169,8 @@ namespace ProtoNetWorkMessage
             {
                 EffectQueuePlay.Instance.StartCoroutine(AysncOtherObject());
             }
-            EffectQueuePlay.Instance.RemoveCoroutineByMap(tempOther);
-            tempOther = null;
+            EffectQueuePlay.Instance.RemoveCoroutineByMap(otherCoroutine);
+            otherCoroutine = null;
         }
 
         /// <summary>
@@ -181,8 +181,8 @@ namespace ProtoNetWorkMessage
         {
             EffectQueuePlay.Instance.StopCoroutineByMap();
             BaseManager<PetAPI>.Instance.RecoverAllPet();
-            tempPlayer = null;
-            tempOther = null;
+            playerCoroutine = null;
+            otherCoroutine = null;
             cacheJalvonor.Clear();
             others.Clear();
         }
