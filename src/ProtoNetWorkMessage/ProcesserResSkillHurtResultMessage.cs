@@ -23,7 +23,7 @@ namespace ProtoNetWorkMessage
         public Quaternion m_quaternion = Quaternion.identity;   // 使用技能时的方向
 
         /// <summary>
-        /// Returns true when the first hurt entry has type 3 or 5; an empty list counts as valid
+        /// Returns true when the first hurt entry is a dodge or a recovery; an empty list counts as valid
         /// damage.
         /// </summary>
         private bool IsInvalidDamage(HurtResultInfo v)
@@ -34,7 +34,7 @@ namespace ProtoNetWorkMessage
             }
             else
             {
-                return (v.hurtResult[0].hurtType == 3 || v.hurtResult[0].hurtType == 5);
+                return (v.hurtResult[0].hurtType == (int)Damage_Type.dodge || v.hurtResult[0].hurtType == (int)Damage_Type.recovery);
             }
         }
 
