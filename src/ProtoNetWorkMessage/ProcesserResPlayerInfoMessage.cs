@@ -20,8 +20,8 @@ namespace ProtoNetWorkMessage
         /// </summary>
         public override void process()
         {
-            var vPaly = m_ProtoObj.playerAttribute;
-            Debug.Log("进入游戏坐骑的状态: " + vPaly.state + " " + vPaly.mountsModelId + " " + vPaly.wingModelId + " " + (CharacterMountStateType)vPaly.actionStatus);
+            var attribute = m_ProtoObj.playerAttribute;
+            Debug.Log("进入游戏坐骑的状态: " + attribute.state + " " + attribute.mountsModelId + " " + attribute.wingModelId + " " + (CharacterMountStateType)attribute.actionStatus);
             SingleInstance<LoginSystem>.Instance.ReceivePlayerInfoJalvonor(m_ProtoObj);
             BaseManager<EquipSlotManager>.Instance.ReceiveAllMyEquipment(m_ProtoObj.playerAttribute.equipment);
 
