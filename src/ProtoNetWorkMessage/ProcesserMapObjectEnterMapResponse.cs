@@ -151,9 +151,9 @@ namespace ProtoNetWorkMessage
                 yield return null;
                 BaseManager<CharacterManager>.instance.DelPerson(obj.id);
                 BaseManager<CharacterManager>.instance.CreateObject(obj);
-                // Type 3 with an NpcDef of type 12 only writes a log line. Creation is the same
+                // An NPC with an NpcDef of type 12 only writes a log line. Creation is the same
                 // for every object.
-                if (obj.type == 3)
+                if (obj.type == (uint)CharacterType.NPC)
                 {
                     NpcDef ndf = SingleInstance<NpcDefManager>.instance.GetDataByID(obj.modelID);
                     if (ndf != null && ndf.m_type == 12)
