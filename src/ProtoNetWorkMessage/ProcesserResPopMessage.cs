@@ -39,18 +39,18 @@ namespace ProtoNetWorkMessage
             {
                 case PopEnum.ERROR:
                 case PopEnum.NORMAL:
-                    string jalvonor = string.Empty;
+                    string msg = string.Empty;
                     // A contentID of zero means the server sent literal text; otherwise the text
                     // comes from the language table, after the ID has been checked for a team
                     // refresh.
                     if (m_ProtoObj.contentID == 0)
                     {
-                        jalvonor = m_ProtoObj.content;
+                        msg = m_ProtoObj.content;
                     }
                     else
                     {
                         ListeningErrorInfomation(m_ProtoObj.contentID);
-                        jalvonor = Util.Helper.GetLanguage(m_ProtoObj.contentID);
+                        msg = Util.Helper.GetLanguage(m_ProtoObj.contentID);
                     }
                     if (m_ProtoObj.@params != null && m_ProtoObj.@params.Count > 0)
                     {
@@ -61,18 +61,18 @@ namespace ProtoNetWorkMessage
                             switch (m_ProtoObj.@params.Count)
                             {
                                 case 1:
-                                    jalvonor = string.Format(jalvonor, m_ProtoObj.@params[0]);
+                                    msg = string.Format(msg, m_ProtoObj.@params[0]);
                                     // Only the single-param case releases WaitForResponse.
                                     WaitForResponse.Release();
                                     break;
                                 case 2:
-                                    jalvonor = string.Format(jalvonor, m_ProtoObj.@params[0], m_ProtoObj.@params[1]);
+                                    msg = string.Format(msg, m_ProtoObj.@params[0], m_ProtoObj.@params[1]);
                                     break;
                                 case 3:
-                                    jalvonor = string.Format(jalvonor, m_ProtoObj.@params[0], m_ProtoObj.@params[1], m_ProtoObj.@params[2]);
+                                    msg = string.Format(msg, m_ProtoObj.@params[0], m_ProtoObj.@params[1], m_ProtoObj.@params[2]);
                                     break;
                                 case 4:
-                                    jalvonor = string.Format(jalvonor, m_ProtoObj.@params[0], m_ProtoObj.@params[1], m_ProtoObj.@params[2], m_ProtoObj.@params[3]);
+                                    msg = string.Format(msg, m_ProtoObj.@params[0], m_ProtoObj.@params[1], m_ProtoObj.@params[2], m_ProtoObj.@params[3]);
                                     break;
                             }
                         }
@@ -80,11 +80,11 @@ namespace ProtoNetWorkMessage
                         {
                             // A malformed format string is logged and the partly built text is
                             // still shown.
-                            UnityEngine.Debug.Log(ex.Message + "   |   " + jalvonor);
+                            UnityEngine.Debug.Log(ex.Message + "   |   " + msg);
                         }
                     }
 
-                    Util.SingleInstance.SingleInstance<GameEventManager>.instance.OnEvent<string>(GameEventEnum.MoveTips, jalvonor);
+                    Util.SingleInstance.SingleInstance<GameEventManager>.instance.OnEvent<string>(GameEventEnum.MoveTips, msg);
                     break;
                 case PopEnum.CONFIRM_BOX:
                     // Confirming enters battle with argument 1; no cancel action is given.
