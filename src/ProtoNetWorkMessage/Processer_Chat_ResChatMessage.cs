@@ -42,38 +42,38 @@ namespace ProtoNetWorkMessage
         /// Speech bubbles appear only for CURRENT and TEAM chat, and only when the sender's
         /// character is currently loaded in CharacterManager.
         /// </summary>
-        private void ProcessPopTalk(Chat_ResChatMessage jalvonor)
+        private void ProcessPopTalk(Chat_ResChatMessage msg)
         {
-            if (jalvonor.chatType == Protos_ChatType.CURRENT || jalvonor.chatType == Protos_ChatType.TEAM)
+            if (msg.chatType == Protos_ChatType.CURRENT || msg.chatType == Protos_ChatType.TEAM)
             {
-                CharacterUnitBase baseCharacter = BaseManager < CharacterManager>.instance.GetBaseCharacter(jalvonor.sender.id);
+                CharacterUnitBase baseCharacter = BaseManager < CharacterManager>.instance.GetBaseCharacter(msg.sender.id);
                 if (baseCharacter != null)
                 {
-                    Debug.Log(jalvonor.json);
-                    baseCharacter.PlayPopTalk(TranslateContent(jalvonor));
+                    Debug.Log(msg.json);
+                    baseCharacter.PlayPopTalk(TranslateContent(msg));
                 }
             }
         }
 
         /// <summary>
         /// Builds the bubble text. With no goods, the plain content is used as is. Otherwise the
-        /// tokens of the "none" array in jalvonor.json are joined in order.
+        /// tokens of the "none" array in msg.json are joined in order.
         /// </summary>
-        private string TranslateContent(Chat_ResChatMessage jalvonor)
+        private string TranslateContent(Chat_ResChatMessage msg)
         {
             string result = string.Empty;
-            if (jalvonor.goods.Count == 0)
+            if (msg.goods.Count == 0)
             {
-                result = jalvonor.content;
+                result = msg.content;
             }
             else
             {
                 try
                 {
-                    // index walks jalvonor.goods in step with the "/item" tokens. For example, the
+                    // index walks msg.goods in step with the "/item" tokens. For example, the
                     // tokens "hi", "/item", "!" with one good give "hi" + the item text + "!".
                     int index = 0;
-                    JsonData jd = JsonMapper.ToObject(jalvonor.json)["none"];
+                    JsonData jd = JsonMapper.ToObject(msg.json)["none"];
                     foreach (JsonData item in jd)
                     {
                         string txt = item.ToString();
@@ -82,7 +82,7 @@ namespace ProtoNetWorkMessage
                         // far.
                         if (txt.Equals("/item"))
                         {
-                            result += ChatHelper.CombinePopTalkByItem(jalvonor.goods[index].modelId);
+                            result += ChatHelper.CombinePopTalkByItem(msg.goods[index].modelId);
                             index++;
                         }
                         else
