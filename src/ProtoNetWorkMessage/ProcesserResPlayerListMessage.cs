@@ -28,12 +28,12 @@ namespace ProtoNetWorkMessage
                 else
                 {
                     //处理自动重连与选区后服务器端选角限制
-                    ReqSelectPlayerMessage l_jalvonorContent = new ReqSelectPlayerMessage();
-                    l_jalvonorContent.userid = LoginSystem.instance.UserId;
-                    l_jalvonorContent.loginType = 1;
-                    l_jalvonorContent.playerid = LoginSystem.instance.selectPlayerid;
-                    l_jalvonorContent.channel = AppConst.Chanel;
-                    TCPConnection.instance.Send((int) l_jalvonorContent.jalvonorID, l_jalvonorContent);
+                    ReqSelectPlayerMessage l_msgContent = new ReqSelectPlayerMessage();
+                    l_msgContent.userid = LoginSystem.instance.UserId;
+                    l_msgContent.loginType = 1;
+                    l_msgContent.playerid = LoginSystem.instance.selectPlayerid;
+                    l_msgContent.channel = AppConst.Chanel;
+                    TCPConnection.instance.Send((int) l_msgContent.jalvonorID, l_msgContent);
                 }
             }
             else

@@ -34,12 +34,12 @@ namespace ProtoNetWorkMessage
                 }
                 else
                 {
-                    ReqSelectServerMessage l_jalvonorContent = new ReqSelectServerMessage();
-                    l_jalvonorContent.userid = LoginSystem.instance.UserId;
-                    l_jalvonorContent.serverID = (int)SingleInstance<GameGlobalData>.instance.m_loginServerID;
+                    ReqSelectServerMessage l_msgContent = new ReqSelectServerMessage();
+                    l_msgContent.userid = LoginSystem.instance.UserId;
+                    l_msgContent.serverID = (int)SingleInstance<GameGlobalData>.instance.m_loginServerID;
                     // loginType 1 is the same value the reconnect character selection sends.
-                    l_jalvonorContent.loginType = 1;
-                    TCPConnection.Instance.Send((int)l_jalvonorContent.jalvonorID, l_jalvonorContent);
+                    l_msgContent.loginType = 1;
+                    TCPConnection.Instance.Send((int)l_msgContent.jalvonorID, l_msgContent);
                 
                     // Arms a 5 second timeout that returns to server selection if no reply
                     // arrives.
