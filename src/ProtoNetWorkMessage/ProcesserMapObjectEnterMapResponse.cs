@@ -23,7 +23,7 @@ namespace ProtoNetWorkMessage
     {
         public const int ID = 214004;
 
-        private static Dictionary<long, MapObject> cacheJalvonor = new Dictionary<long, MapObject>();
+        private static Dictionary<long, MapObject> cacheMsg = new Dictionary<long, MapObject>();
         private static Dictionary<long, MapObject> others = new Dictionary<long, MapObject>();
         private static Coroutine playerCoroutine = null;
         private static Coroutine otherCoroutine = null;
@@ -41,10 +41,10 @@ namespace ProtoNetWorkMessage
                         BaseManager<PetAPI>.Instance.OnSyncMessage(item);
                         continue;
                     }
-                    if (cacheJalvonor.ContainsKey(item.id))
-                        cacheJalvonor[item.id] = item;
+                    if (cacheMsg.ContainsKey(item.id))
+                        cacheMsg[item.id] = item;
                     else
-                        cacheJalvonor.Add(item.id, item);
+                        cacheMsg.Add(item.id, item);
                 }
                 else
                 {
@@ -62,7 +62,7 @@ namespace ProtoNetWorkMessage
                 otherCoroutine = EffectQueuePlay.Instance.StartCoroutineByMap(AysncOtherObject());
             }
 
-            if (cacheJalvonor.Count > 0 && playerCoroutine == null)
+            if (cacheMsg.Count > 0 && playerCoroutine == null)
             {
                 playerCoroutine = EffectQueuePlay.Instance.StartCoroutineByMap(AysncCacheObject());
             }
@@ -78,14 +78,14 @@ namespace ProtoNetWorkMessage
             bool isContainsOtherPlayer = false;
             // Keys are copied because RemoveCache and Reset may change the dictionary during the
             // yields.
-            long[] keys = cacheJalvonor.Keys.ToArray();
+            long[] keys = cacheMsg.Keys.ToArray();
             foreach (long key in keys)
             {
-                if (!cacheJalvonor.ContainsKey(key))
+                if (!cacheMsg.ContainsKey(key))
                 {
                     continue;
                 }
-                MapObject obj = cacheJalvonor[key];
+                MapObject obj = cacheMsg[key];
                 // Any existing instance is removed first, so a repeat message recreates the object
                 // instead of duplicating it.
                 BaseManager<CharacterManager>.instance.DelPerson(obj.id);
@@ -94,7 +94,7 @@ namespace ProtoNetWorkMessage
 
                     playerListIDs.Add(obj.id);
                     BaseManager<CharacterManager>.instance.CreateObject(obj);
-                    cacheJalvonor.Remove(key);
+                    cacheMsg.Remove(key);
                     yield return new WaitForSeconds(0.6f);
                     if (BaseManager<CharacterManager>.instance.GetPlayer(key) == null)
                     {
@@ -104,7 +104,7 @@ namespace ProtoNetWorkMessage
                 else if (obj.type == (uint)CharacterType.PET)
                 {
                     BaseManager<PetAPI>.Instance.OnSyncMessage(obj);
-                    cacheJalvonor.Remove(key);
+                    cacheMsg.Remove(key);
                     yield return new WaitForSeconds(0.6f);
                     if (BaseManager<CharacterManager>.instance.GetPet(key) == null)
                     {
@@ -125,7 +125,7 @@ namespace ProtoNetWorkMessage
 
             // The follow-up run is started without the map coroutine tracking. Reset's
             // StopCoroutineByMap may not stop it.
-            if (cacheJalvonor.Count > 0)
+            if (cacheMsg.Count > 0)
             {
                 EffectQueuePlay.Instance.StartCoroutine(AysncCacheObject());
             }
@@ -183,7 +183,7 @@ namespace ProtoNetWorkMessage
             BaseManager<PetAPI>.Instance.RecoverAllPet();
             playerCoroutine = null;
             otherCoroutine = null;
-            cacheJalvonor.Clear();
+            cacheMsg.Clear();
             others.Clear();
         }
 
@@ -192,9 +192,9 @@ namespace ProtoNetWorkMessage
         /// </summary>
         public static void RemoveCache(long id)
         {
-            if (cacheJalvonor.ContainsKey(id))
+            if (cacheMsg.ContainsKey(id))
             {
-                cacheJalvonor.Remove(id);
+                cacheMsg.Remove(id);
                 return;
             }
             if (others.ContainsKey(id))
