@@ -31,7 +31,7 @@ namespace ProtoNetWorkMessage
 
             // Set when the sound has already played for new goods, so the count-change pass below
             // does not play it a second time.
-            bool m_bVoice = false;
+            bool soundPlayed = false;
             foreach (var i in m_ProtoObj.GoodList)
             {
                 GoodsDef def = SingleInstance<GoodsDefManager>.instance.GetDataByID(i.modelId);
@@ -43,13 +43,13 @@ namespace ProtoNetWorkMessage
                     if (def.m_type == 1 || def.m_type == 3 || def.m_type == 4 || def.m_type == 6 || def.m_type == 11)
                     {
                         AudioHelper.PlaySFXOneShot(AudioOneShotEvent.修元获取);
-                        m_bVoice = true;
+                        soundPlayed = true;
                         break;
                     }
                 }
             }
 
-            if (!m_bVoice)
+            if (!soundPlayed)
             {
                 // Count changes refer to goods already in the bag, so their definition comes from
                 // the bag item rather than from GoodsDefManager. An id not found in the bag is
