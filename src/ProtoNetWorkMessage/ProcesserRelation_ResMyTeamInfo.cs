@@ -67,25 +67,25 @@ namespace ProtoNetWorkMessage
             MainCharacterBase.instance.PlayHUD(HUDShowMode.NoChange);
             // Collects the IDs of old and new members with no duplicates, so the HUD of anyone who
             // joined or left is redrawn after the new team is stored.
-            List<long> _oldV = new List<long>();
+            List<long> _memberIds = new List<long>();
             foreach (RelationObject _oldObj in _old.relationObjects) 
             {
-                if (!_oldV.Contains(_oldObj.id)) 
+                if (!_memberIds.Contains(_oldObj.id)) 
                 {
-                    _oldV.Add(_oldObj.id);
+                    _memberIds.Add(_oldObj.id);
                 }
             }
             foreach (RelationObject _newObj in m_ProtoObj.teamInfo.relationObjects) 
             {
-                if (!_oldV.Contains(_newObj.id))
+                if (!_memberIds.Contains(_newObj.id))
                 {
-                    _oldV.Add(_newObj.id);
+                    _memberIds.Add(_newObj.id);
                 }
             }
             // Must run before the HUD refresh below, so each HUD reads the new membership.
             TeamInfoManager.Instance.ReceiveMyTeamInfo(m_ProtoObj.teamInfo);
             GameEventManager.Instance.OnEvent(GameEventEnum.TeamSelf_Update);
-            foreach (var pid in _oldV) 
+            foreach (var pid in _memberIds) 
             {
                 OtherPlayer _other = CharacterManager.instance.GetPlayer(pid);
                 if (_other != null) 
