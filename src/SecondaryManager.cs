@@ -467,30 +467,30 @@ public class SecondaryManager : BaseManager<SecondaryManager>
 
                 List<LifeskillsrefinerDef> result = GetMakeList(def, currentLevel);
 
-                foreach (var var2 in result)
+                foreach (var makeDef in result)
                 {
                     // A recipe's m_consume holds a single "currencyType,amount" pair.
-                    consumeArray = var2.m_consume.Split(new char[] { ',' });
+                    consumeArray = makeDef.m_consume.Split(new char[] { ',' });
                     consume = int.Parse(consumeArray[1]);
                     currentCurrency = CurrencyManager.Instance.GetCurrencyByType(int.Parse(consumeArray[0]));
-                    bool enoughMaterial = MaterialCheck(var2);
+                    bool enoughMaterial = MaterialCheck(makeDef);
                     if (currentCurrency >= consume && enoughMaterial)
                     {
-                        switch ((SecondaryManager.Type)var2.m_type)
+                        switch ((SecondaryManager.Type)makeDef.m_type)
                         {
                             case SecondaryManager.Type.LQ:
                                 // Every craftable recipe marks both its level row and its own row,
                                 // and these keys must match the ones built in the panel.
-                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LQ_MATERAIL, var2.m_level.ToString() + "MAKEMAIN" + var2.m_type));
-                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LQ_MATERAIL, var2.m_level.ToString() + "MAKECHILD" + var2.m_type + var2.m_id));
+                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LQ_MATERAIL, makeDef.m_level.ToString() + "MAKEMAIN" + makeDef.m_type));
+                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LQ_MATERAIL, makeDef.m_level.ToString() + "MAKECHILD" + makeDef.m_type + makeDef.m_id));
                                 break;
                             case SecondaryManager.Type.LY:
-                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LY_MATERAIL, var2.m_level.ToString() + "MAKEMAIN" + var2.m_type));
-                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LY_MATERAIL, var2.m_level.ToString() + "MAKECHILD" + var2.m_type + var2.m_id));
+                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LY_MATERAIL, makeDef.m_level.ToString() + "MAKEMAIN" + makeDef.m_type));
+                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LY_MATERAIL, makeDef.m_level.ToString() + "MAKECHILD" + makeDef.m_type + makeDef.m_id));
                                 break;
                             case SecondaryManager.Type.LJ:
-                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LJ_MATERAIL, var2.m_level.ToString() + "MAKEMAIN" + var2.m_type));
-                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LJ_MATERAIL, var2.m_level.ToString() + "MAKECHILD" + var2.m_type + var2.m_id));
+                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LJ_MATERAIL, makeDef.m_level.ToString() + "MAKEMAIN" + makeDef.m_type));
+                                reds.Add(new RedPointsDataManager.Red(RedType.FZY_LJ_MATERAIL, makeDef.m_level.ToString() + "MAKECHILD" + makeDef.m_type + makeDef.m_id));
                                 break;
                         }
                     }
@@ -509,9 +509,9 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     {
         int count = 0;
         string[] arr = makeDef.m_materail.Split(new char[] { ';' });
-        foreach (string var3 in arr)
+        foreach (string entry in arr)
         {
-            string[] str = var3.Split(new char[] { ',' });
+            string[] str = entry.Split(new char[] { ',' });
             int num = BaseManager<ItemBagPack>.Instance.GetItemNumber(int.Parse(str[0]), ProtoMessage.Bag_Type.Bag);
             if (num >= int.Parse(str[1]))
             {
@@ -526,11 +526,11 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     {
         List<LifeskillsrefinerDef> result = new List<LifeskillsrefinerDef>();
         Dictionary<int, LifeskillsrefinerDef> dicMake = LifeskillsrefinerDefManager.Instance.data;
-        foreach (KeyValuePair<int, LifeskillsrefinerDef> var2 in dicMake)
+        foreach (KeyValuePair<int, LifeskillsrefinerDef> pair in dicMake)
         {
-            if (currentLevel >= var2.Value.m_level && var2.Value.m_type == def.m_type)
+            if (currentLevel >= pair.Value.m_level && pair.Value.m_type == def.m_type)
             {
-                result.Add(var2.Value);
+                result.Add(pair.Value);
             }
         }
 
@@ -543,9 +543,9 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     /// </summary>
     void MakeLevelCheck(LifeskillsDef def, string[] arr, int consume, long currentCurrency, ref List<RedPointsDataManager.Red> result)
     {
-        foreach (string var2 in arr)
+        foreach (string entry in arr)
         {
-            string[] str = var2.Split(new char[] { ',' });
+            string[] str = entry.Split(new char[] { ',' });
             GoodsDef goodDef = GoodsDefManager.Instance.GetDataByID(int.Parse(str[0]));
             if (goodDef == null)
                 continue;
