@@ -133,17 +133,17 @@ public class Make_RightView : MonoBehaviour
         // m_consume is expected as "id,count;id,count". The first pair is the currency cost and
         // the second pair is the material. Fewer than two pairs throws when consumes[1] is read.
         string[] consumes = next.m_consume.Split(';');
-        string[] temp = consumes[0].Split(',');
-        string[] temp1 = consumes[1].Split(',');
-        expConsumeDesc.text = string.Format(Helper.GetLanguage(840) + "{0}:", GameDefine.GetCurrencyName(int.Parse(temp[0])));
-        expConsume.text = temp[1];
-        GoodsDef goods = SingleInstance<GoodsDefManager>.Instance.GetDataByID(int.Parse(temp[0]));
+        string[] currencyCost = consumes[0].Split(',');
+        string[] materialCost = consumes[1].Split(',');
+        expConsumeDesc.text = string.Format(Helper.GetLanguage(840) + "{0}:", GameDefine.GetCurrencyName(int.Parse(currencyCost[0])));
+        expConsume.text = currencyCost[1];
+        GoodsDef goods = SingleInstance<GoodsDefManager>.Instance.GetDataByID(int.Parse(currencyCost[0]));
         ResourceManager.Instance.LoadSpriteAsset(goods.m_icon, s =>
         {
             consumeIcon.sprite = s;
         });
 
-        GoodsDef itemDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(int.Parse(temp1[0]));
+        GoodsDef itemDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(int.Parse(materialCost[0]));
         ResourceManager.Instance.LoadSpriteAsset(itemDef.m_icon, s =>
         {
             consumeMat.Find("Icon").GetComponent<Image>().sprite = s;
@@ -151,12 +151,12 @@ public class Make_RightView : MonoBehaviour
 
         // Only the main bag is counted. The same count colours the text green when enough and red
         // when short, and it decides whether the add button is shown.
-        bool enough = BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag) >= int.Parse(temp1[1]);
+        bool enough = BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag) >= int.Parse(materialCost[1]);
         ResourceManager.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(itemDef.m_quality), s =>
         {
             consumeMat.Find("Quality").GetComponent<Image>().sprite = s;
         });
-        consumeMat.Find("Consume").GetComponent<Text>().text = string.Format("<color=#{0}>{1}</color>/{2}", enough ? "08EB06" : "eb0606", BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag), temp1[1]);
+        consumeMat.Find("Consume").GetComponent<Text>().text = string.Format("<color=#{0}>{1}</color>/{2}", enough ? "08EB06" : "eb0606", BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag), materialCost[1]);
         // The handler is replaced on every refresh, so the tip always shows the current material.
         UIEventListener.Get(consumeMat.Find("Icon").gameObject).OnClick = (o) =>
         {
