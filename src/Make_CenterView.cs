@@ -238,13 +238,13 @@ public class Make_CenterView : MonoBehaviour {
 		}
 
 
-		string[] s2 = def.m_consume_materail.Split(',');
-		int itemDefID = int.Parse(s2[0]);
+		string[] materialCost = def.m_consume_materail.Split(',');
+		int itemDefID = int.Parse(materialCost[0]);
 		GoodsDef itemDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(itemDefID);
 		SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(itemDef.m_icon, (s) => { consumeMat.Find("Icon").GetComponent<Image>().sprite = s; });//物品icon
 		SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(ItemBagPack.GetItemQualityRes(itemDef.m_quality), (s) => { consumeMat.Find("Quality").GetComponent<Image>().sprite = s; });
-		bool enough = BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag) >= int.Parse(s2[1]);
-		consumeMat.Find("Consume").GetComponent<Text>().text = string.Format("<color=#{2}>{0}</color>/{1}",BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag), s2[1],enough ? "08EB06" : "eb0606");
+		bool enough = BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag) >= int.Parse(materialCost[1]);
+		consumeMat.Find("Consume").GetComponent<Text>().text = string.Format("<color=#{2}>{0}</color>/{1}",BaseManager<ItemBagPack>.instance.GetItemNumber(itemDef.m_id, Bag_Type.Bag), materialCost[1],enough ? "08EB06" : "eb0606");
 
 		UIEventListener.Get(consumeMat.Find("Icon").gameObject).OnClick = (g)=>{UIItemSimpleTips.Show(itemDef.m_id);};
 		// The add button, pointing at the missing item, shows only when the player holds too few.
