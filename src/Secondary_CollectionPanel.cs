@@ -155,12 +155,12 @@ public class Secondary_CollectionPanel : MonoBehaviour
         expLabel.text = string.Format("{0}/{1}", data.experience, next.m_expMax);
 
         string[] consumes = next.m_consume.Split(';');
-        string[] temp = consumes[0].Split(',');
+        string[] currencyCost = consumes[0].Split(',');
         expConsumeDesc.text = Helper.GetLanguage(50010288);
         LifeskillsDef maxDef = BaseManager<SecondaryManager>.instance.GetLifeSkillMaxDef(data.type);
         levelMaxDesc.text = string.Format(levelMaxDesc.GetComponent<LanguageByText>().content, maxDef.m_level);
-        expConsume.text = temp[1];
-        ResourceManager.instance.LoadSpriteAsset(GameDefine.GetCurrencyIcon(int.Parse(temp[0])), s =>
+        expConsume.text = currencyCost[1];
+        ResourceManager.instance.LoadSpriteAsset(GameDefine.GetCurrencyIcon(int.Parse(currencyCost[0])), s =>
         {
             comsumeType.sprite = s;
         });
@@ -220,10 +220,10 @@ public class Secondary_CollectionPanel : MonoBehaviour
     void ShowRightView(SecondaryManager.Type type)
     {
         this.type = type;
-        bool rightView1 = type != SecondaryManager.Type.DY;
-        rightView.gameObject.SetActive(rightView1);
-        dy_View.gameObject.SetActive(!rightView1);
-        if (rightView1)
+        bool showRightView = type != SecondaryManager.Type.DY;
+        rightView.gameObject.SetActive(showRightView);
+        dy_View.gameObject.SetActive(!showRightView);
+        if (showRightView)
         {
             // Pooled children are reused by index and extra ones are hidden. consumePower ends up
             // showing the last item's stamina cost, taken from the second field of "x,cost".
