@@ -860,13 +860,13 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// <param name="jalvonor"></param>
     public void UpdateLXLData(LianXianLuGetAwardResponse jalvonor)
     {
-        bool flag1 = true;
+        bool noSingleAwardLeft = true;
         if (lianXianLuDetailInfo != null)
         {
             foreach (var item in lianXianLuDetailInfo.info)
             {
                 // Only a successful single claim (type other than 1) marks an item as claimed
-                // (status 2). flag1 stays true only when no item is left in status 1, meaning
+                // (status 2). noSingleAwardLeft stays true only when no item is left in status 1, meaning
                 // claimable.
                 if (item.configId == jalvonor.configId && jalvonor.result == 0 && jalvonor.type != 1)
                 {
@@ -874,7 +874,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
                 }
                 if (item.status == 1)
                 {
-                    flag1 = false;
+                    noSingleAwardLeft = false;
                 }
             }
 
@@ -884,7 +884,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
             }
         }
 
-        bool flag2 = true;
+        bool noDifficultyAwardLeft = true;
         if (LianXianLuDifficultyInfoResponse != null)
         {
             //检查该难度是否有新的红点状态
@@ -893,7 +893,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
                 // This clears the red dot for this difficulty once there are no single claims left
                 // and the difficulty award is not waiting (status 1). Nothing is cleared while
                 // lianXianLuDetailInfo is null.
-                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && flag1 && lianXianLuDetailInfo != null && lianXianLuDetailInfo.difficultyAwardStatus != 1)
+                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && noSingleAwardLeft && lianXianLuDetailInfo != null && lianXianLuDetailInfo.difficultyAwardStatus != 1)
                 {
                     item.hasAward = false;
                     break;
@@ -905,14 +905,14 @@ public class MapInstanceData : BaseManager<MapInstanceData>
             {
                 if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && lianXianLuDetailInfo != null && lianXianLuDetailInfo.finshCount == lianXianLuDetailInfo.allCount && lianXianLuDetailInfo.difficultyAwardStatus == 1)
                 {
-                    flag2 = false;
+                    noDifficultyAwardLeft = false;
                     break;
                 }
             }
 
             // The map-level red dot is cleared only when both the difficulty and single checks
             // show nothing left; mapID is the one from the last ReqLianXianLuDifficultyInfo call.
-            if (flag1 && flag2)
+            if (noSingleAwardLeft && noDifficultyAwardLeft)
             {
                 if (LianXianLuMapInfoResponse != null)
                 {
@@ -933,13 +933,13 @@ public class MapInstanceData : BaseManager<MapInstanceData>
 
     public void CheckRedData()
     {
-        var v1 = BaseManager<RedPointsDataManager>.Instance.GetRedInfo(TrackPointType.LianXianLu);
-        if (v1 == null) return;
+        var trackPoints = BaseManager<RedPointsDataManager>.Instance.GetRedInfo(TrackPointType.LianXianLu);
+        if (trackPoints == null) return;
 
         List<RedPointsDataManager.Red> list = new List<RedPointsDataManager.Red>();
 
         bool flag = true;
-        foreach (var item in v1)
+        foreach (var item in trackPoints)
         {
             if (item.valueB)
             {
