@@ -403,17 +403,17 @@ public class UICurrencyExchangePanel : UIBase
     {
         long bindA2 = GetCurrencyCount(2000006);
         long a2 = GetCurrencyCount(2000003);
-        long temp = 0;
-        long temp2 = 0;
+        long bindA2Left = 0;
+        long a2Left = 0;
 
-        temp = bindA2 - exchangeCount;
+        bindA2Left = bindA2 - exchangeCount;
         textSurplusBindA2Num.text = bindA2.ToString();
         textSurplus2Num.text = a2.ToString();
-        if (temp < 0)
+        if (bindA2Left < 0)
         {
             textSurplusBindA2Num.text = string.Format(colorFor, bindA2);
-            temp2 = a2 + temp;
-            if (temp2 < 0)
+            a2Left = a2 + bindA2Left;
+            if (a2Left < 0)
             {
                 textSurplus2Num.text = string.Format(colorFor, a2);
             }
