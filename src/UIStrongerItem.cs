@@ -69,14 +69,14 @@ public class UIStrongerItem : MonoBehaviour
     {
         // An open-function entry gates the button; without one, the activity's level gates it
         // instead.
-        OpenFunctionDef demo = OpenFunctionDefManager.Instance.GetDataByID(def.m_function_open_id);
-        if (demo != null)
+        OpenFunctionDef openDef = OpenFunctionDefManager.Instance.GetDataByID(def.m_function_open_id);
+        if (openDef != null)
         {
-            if (demo.m_functionType == 1)
+            if (openDef.m_functionType == 1)
             {
                 // Type 1 entries use the shared function-open check and always show the plain go
                 // label.
-                bool isOpen = OpenFunctionDefManager.Instance.CheckFunctionOpen((GameDefine.FunctionOpen)demo.m_id, MainCharacterBase.instance.mInfo.Level, false);
+                bool isOpen = OpenFunctionDefManager.Instance.CheckFunctionOpen((GameDefine.FunctionOpen)openDef.m_id, MainCharacterBase.instance.mInfo.Level, false);
 
                 // Disabling raycast makes the locked button unclickable; black tint marks it
                 // locked.
@@ -86,21 +86,21 @@ public class UIStrongerItem : MonoBehaviour
             }
             else
             {
-                bool isOk = MainCharacterBase.instance.mInfo.Level >= demo.m_unLockLevel;
+                bool isOk = MainCharacterBase.instance.mInfo.Level >= openDef.m_unLockLevel;
                 go.GetComponent<Image>().raycastTarget = isOk;
                 go.GetComponent<Image>().color = isOk ? Color.white : Color.black;
                 // Locked label formats the unlock level into text 50010315, e.g. "Lv 30".
-                go.GetComponentInChildren<Text>().text = isOk ? Helper.GetLanguage(50010070) : string.Format(Helper.GetLanguage(50010315), demo.m_unLockLevel);
+                go.GetComponentInChildren<Text>().text = isOk ? Helper.GetLanguage(50010070) : string.Format(Helper.GetLanguage(50010315), openDef.m_unLockLevel);
             }
         }
         else
         {
-            ActivityDef demo2 = ActivityDefManager.Instance.GetDataByID(def.m_activity_id);
+            ActivityDef activityDef = ActivityDefManager.Instance.GetDataByID(def.m_activity_id);
             // Assumes m_activity_id names an existing activity; a missing one throws.
-            bool isOpen = MainCharacterBase.instance.mInfo.Level >= demo2.m_level;
+            bool isOpen = MainCharacterBase.instance.mInfo.Level >= activityDef.m_level;
             go.GetComponent<Image>().raycastTarget = isOpen;
             go.GetComponent<Image>().color = isOpen ? Color.white : Color.black;
-            go.GetComponentInChildren<Text>().text = isOpen ? Helper.GetLanguage(50010070) : string.Format(Helper.GetLanguage(50010315), demo2.m_level);
+            go.GetComponentInChildren<Text>().text = isOpen ? Helper.GetLanguage(50010070) : string.Format(Helper.GetLanguage(50010315), activityDef.m_level);
         }
     }
 
