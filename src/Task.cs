@@ -180,9 +180,9 @@ public class Task : System.IComparable<Task>
                     }
 
                     // Each entry is "career,itemId,count,bind"; career 0 matches every career.
-                    var t2 = Helper.SplitConfigStringByComma(ts[i]);
+                    var fields = Helper.SplitConfigStringByComma(ts[i]);
 
-                    int temp = int.Parse(t2[0]);
+                    int temp = int.Parse(fields[0]);
 
                     Career_Type occupation = (Career_Type)temp;
 
@@ -198,7 +198,7 @@ public class Task : System.IComparable<Task>
                             || m_info.m_subType == (int)Sub_Task_Type.Player
                             )
                         {
-                            item.InitItem(t2[1], string.Empty, t2[3]);
+                            item.InitItem(fields[1], string.Empty, fields[3]);
                             if (!ids.Contains(item.m_id))
                             {
                                 ids.Add(item.m_id);
@@ -207,7 +207,7 @@ public class Task : System.IComparable<Task>
                         }
                         else
                         {
-                            item.InitItem(t2[1], t2[2], t2[3]);
+                            item.InitItem(fields[1], fields[2], fields[3]);
                             m_list.Add(item);
                         }
                     }
