@@ -174,16 +174,16 @@ public class UIItemLinkPanel : UIBase
     void UpdateItem(int page)
     {
         List<long> idList = ItemBagPack.instance.GetItemIdListByPage(ProtoMessage.Bag_Type.Bag, page);
-        int temp = 0;
+        int slotIndex = 0;
         foreach (long id in idList)
         {
             // The first slots are filled with this page's items, and the rest are blanked below.
             // Slot count comes from InitItemBlock, so a page is expected not to exceed it.
-            Transform trans = UITools.InstantiateChild(temp, scroll.content, true);
+            Transform trans = UITools.InstantiateChild(slotIndex, scroll.content, true);
             trans.GetComponent<ItemLink>().Show(id);
-            temp++;
+            slotIndex++;
         }
-        for (int i = temp; i < scroll.content.childCount; i++)
+        for (int i = slotIndex; i < scroll.content.childCount; i++)
         {
             this.SetEmptyItem(scroll.content.GetChild(i));
         }
