@@ -156,13 +156,13 @@ public abstract class MoveControlStateBase : IState<CharacterUnitBase>
 
         // Flight charge makes flying 1.5 times faster.
         var speedRatio = GameGlobalData.isFlyCharge ? 1.5f : 1f;
-        Vector3 temp = Vector3.RotateTowards(mainCharacter.transform.forward, dir,
+        Vector3 flyDir = Vector3.RotateTowards(mainCharacter.transform.forward, dir,
             (Time.deltaTime * GameDefine.MAINCHARACTER_FLY_ROTATE_SPEED), 0.0f);
-        temp.y = dir.y;
+        flyDir.y = dir.y;
         // Facing direction stays horizontal even while climbing or diving.
-        mainCharacter.mInfoBase.Dir = new Vector3(temp.x, 0f,temp.z).normalized;
+        mainCharacter.mInfoBase.Dir = new Vector3(flyDir.x, 0f,flyDir.z).normalized;
         Vector3 curPos = mainCharacter.transform.position;
-        Vector3 newPos = mainCharacter.transform.position + temp * mainCharacter.mInfoBase.Speed * Time.deltaTime *speedRatio;
+        Vector3 newPos = mainCharacter.transform.position + flyDir * mainCharacter.mInfoBase.Speed * Time.deltaTime *speedRatio;
         // Flight altitude is capped at 150.
         newPos.y = Mathf.Min(newPos.y,150);
         NavMeshHit navMeshHit;
