@@ -365,8 +365,8 @@ public class PetAPI : BaseManager<PetAPI>
         {
             //拉取模型
             GameObject parent = new GameObject(prefab.name);
-            GameObject temp = GameObject.Instantiate(prefab);
-            UITools.AddChild(temp, parent.transform);
+            GameObject model = GameObject.Instantiate(prefab);
+            UITools.AddChild(model, parent.transform);
             UITools.AddChild(parent, poolingRoot);
 
 
