@@ -301,13 +301,13 @@ public class UIGuildBattlePanel : MonoBehaviour
     public void OnPeopleValueInput(string value)
     {
         // Headcount is capped by the guild's member cap.
-        int num1 = GuildInfoManager.instance.GetSelfGuildEntity().guildPersonNumUp;
+        int memberCap = GuildInfoManager.instance.GetSelfGuildEntity().guildPersonNumUp;
         int num;
         if (int.TryParse(value, out num))
         {
-            if (num > num1)
+            if (num > memberCap)
             {
-                peopleInput.text = num1.ToString();
+                peopleInput.text = memberCap.ToString();
             }
         }
     }
