@@ -182,9 +182,7 @@ public class Task : System.IComparable<Task>
                     // Each entry is "career,itemId,count,bind"; career 0 matches every career.
                     var fields = Helper.SplitConfigStringByComma(ts[i]);
 
-                    int temp = int.Parse(fields[0]);
-
-                    Career_Type occupation = (Career_Type)temp;
+                    Career_Type occupation = (Career_Type)int.Parse(fields[0]);
 
                     if (occupation == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.m_career || occupation == 0)
                     {
