@@ -26,8 +26,7 @@ public class NpcXmlConfig : IXmlCofig
     /// </summary>
     public List<NpcInfo> GetInfos()
     {
-        var infos = new List<NpcInfo>(m_data.Values);
-        return infos;
+        return new List<NpcInfo>(m_data.Values);
     }
 
     /// <summary>
