@@ -46,8 +46,7 @@ public class TriggerEventXmlConfig : IXmlCofig
     /// </summary>
     public List<TriggerEventInfo> GetInfos()
     {
-        var infos = new List<TriggerEventInfo>(m_data.Values);
-        return infos;
+        return new List<TriggerEventInfo>(m_data.Values);
     }
 
     /// <summary>
