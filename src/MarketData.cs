@@ -273,14 +273,14 @@ public class MarketData : Util.BaseManager<MarketData> {
         // The key is sent as the decimal UTF-16 code of each character run together with no
         // separator, e.g. "AB" becomes "6566"; the server must decode the same way, and the scheme
         // cannot tell "1"+"23" apart from "12"+"3".
-        var a = key.ToCharArray();
-        string s = string.Empty;
-        foreach (var item in a)
+        var chars = key.ToCharArray();
+        string encodedKey = string.Empty;
+        foreach (var item in chars)
         {
-            s = s + (int)item + string.Empty;
+            encodedKey = encodedKey + (int)item + string.Empty;
         }
-        Debug.Log("发送筛选:" + key + "\t\t" + s+ "page:" + page);
-        mCSingleInfo.key = s;
+        Debug.Log("发送筛选:" + key + "\t\t" + encodedKey+ "page:" + page);
+        mCSingleInfo.key = encodedKey;
         mCSingleInfo.page = page;
         // currentPage is set when the request is sent, before any reply; SetItemAllServerMarket
         // steps it back by one if the page comes back empty.
