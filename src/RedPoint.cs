@@ -105,14 +105,14 @@ public abstract class RedPoint
     /// </summary>
     private bool IsContains(List<RedPointsDataManager.Red> list, List<RedType> y)
     {
-        List<RedType> x = new List<RedType>();
+        List<RedType> types = new List<RedType>();
         foreach (var item in list)
         {
-            x.Add(item.type);
+            types.Add(item.type);
         }
-        var c1 = x.Distinct().ToList<RedType>();
-        var diffResult = c1.Except(y).ToList<RedType>();
-        if (diffResult.Count < c1.Count)
+        var distinctTypes = types.Distinct().ToList<RedType>();
+        var diffResult = distinctTypes.Except(y).ToList<RedType>();
+        if (diffResult.Count < distinctTypes.Count)
         {
             return true;
         }
