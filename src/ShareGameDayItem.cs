@@ -103,10 +103,10 @@ public class ShareGameDayItem : MonoBehaviour
         // The claim uses the shared static activity definition id rather than this detail's
         // modelID, and passes the day count as the value. That id is only set once a
         // ShareGamePanel has refreshed.
-        OperateActivityPackageRequest data1 = new OperateActivityPackageRequest();
-        data1.modelID = ShareGamePanel.def.m_id;
-        data1.value = this.leijiDay;
-        TCPConnection.instance.Send(ProtoMessage.MID.OperateActivityPackageReq, data1);
+        OperateActivityPackageRequest request = new OperateActivityPackageRequest();
+        request.modelID = ShareGamePanel.def.m_id;
+        request.value = this.leijiDay;
+        TCPConnection.instance.Send(ProtoMessage.MID.OperateActivityPackageReq, request);
     
     }
 }
