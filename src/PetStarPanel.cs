@@ -153,12 +153,12 @@ public class PetStarPanel : MonoBehaviour
         int curStarLv = 0;
         Pet_star_upDef petInfoDef;
         int oldId = petInfo.modelId;
-        Pet_star_upDef petInfoDef2 = null;
+        Pet_star_upDef starZeroDef = null;
         // A starUpModelId of 0 means no star yet; the cost is then taken from the star-0 entry and
         // the stage shows as zero.
         if (petInfo.starUpModelId == 0)
         {
-            petInfoDef2 = Pet_star_upDefManager.instance.GetPetInfoStar(petInfo.modelId, 0);
+            starZeroDef = Pet_star_upDefManager.instance.GetPetInfoStar(petInfo.modelId, 0);
         }
 
         petInfoDef = Pet_star_upDefManager.instance.GetPetInfo(petInfo.modelId, petInfo.starUpModelId);
@@ -169,9 +169,9 @@ public class PetStarPanel : MonoBehaviour
         }
 
         string[] cost = null;
-        if (petInfoDef2 != null)
+        if (starZeroDef != null)
         {
-            cost = petInfoDef2.m_costs.Split(',');
+            cost = starZeroDef.m_costs.Split(',');
         }
         else
         {
