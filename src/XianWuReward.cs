@@ -582,8 +582,7 @@ public class XianWuReward : MonoBehaviour
     {
         // Key of the help text shown in the explain panel.
         int modelId = 1392001;
-        string text1 = Helper.GetLanguage(modelId);
-        UIManager.Instance.ShowUI("ui_explain_panel", text1);
+        UIManager.Instance.ShowUI("ui_explain_panel", Helper.GetLanguage(modelId));
     }
 
     // 点击了一键领取
