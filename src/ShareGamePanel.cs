@@ -30,7 +30,7 @@ public class ShareGamePanel:MonoBehaviour {
     Button mBtnShare;
     [SerializeField]Image mImageLingqu;        //已领取
 
-    OperateActivity activityData1;
+    OperateActivity activityData;
 
    /// <summary>
    /// This is static, so it is resolved once and shared by all instances and by ShareGameDayItem
@@ -38,7 +38,7 @@ public class ShareGamePanel:MonoBehaviour {
    /// </summary>
    public static OperateActivityDef def ;
 
-    int currentSmallType1 = 32;
+    int currentSmallType = 32;
 
     public void InitUI(){
         this.mBtnExplain.onClick.AddListener(delegate ()
@@ -55,7 +55,7 @@ public class ShareGamePanel:MonoBehaviour {
     private void Awake()
     {
         this.InitUI();
-        this.currentSmallType1 = 32;
+        this.currentSmallType = 32;
         // Both templates are hidden. mDayFirstItem is moved up to its grandparent so it is no
         // longer a child of the daily grid. If it stayed, the grid's child count would include it
         // and the template would be reused as a cell.
@@ -70,8 +70,8 @@ public class ShareGamePanel:MonoBehaviour {
         // Listens both to a single-activity update and to a full list reload. A reload fetches
         // type 32 again from VipManager.
         GameEventManager.instance.AddEvent(GameEventEnum.OperateActivity_List, this.OnActivityUpate);
-        OperateActivity operateActivity = VipManager.Instance.GetOperateActivityByType(currentSmallType1);
-        this.activityData1 = operateActivity;
+        OperateActivity operateActivity = VipManager.Instance.GetOperateActivityByType(currentSmallType);
+        this.activityData = operateActivity;
         this.Refresh();
     }
     void OnDisable()
@@ -80,20 +80,20 @@ public class ShareGamePanel:MonoBehaviour {
         GameEventManager.instance.RemoveEvent(GameEventEnum.OperateActivity_List, this.OnActivityUpate);
     }
     void OnActivityUpate() {
-        OperateActivity operateActivity = VipManager.Instance.GetOperateActivityByType(currentSmallType1);
-        this.activityData1 = operateActivity;
+        OperateActivity operateActivity = VipManager.Instance.GetOperateActivityByType(currentSmallType);
+        this.activityData = operateActivity;
         this.Refresh();
     }
     void OnActivity(ProtoMessage.OperateActivity operateActivity)
     {
-        if (operateActivity.smallType == currentSmallType1)
+        if (operateActivity.smallType == currentSmallType)
         {
-            this.activityData1 = operateActivity;
+            this.activityData = operateActivity;
             this.Refresh();
         }
     }
     public void Refresh() {
-        if(activityData1 == null) {
+        if(activityData == null) {
             mTime.text = string.Empty;
             return;
         }
@@ -108,7 +108,7 @@ public class ShareGamePanel:MonoBehaviour {
             // null, so later changes are not picked up.
             foreach (var obj in OperateActivityDefManager.Instance.data)
             {
-                if (obj.Value.m_type == currentSmallType1)
+                if (obj.Value.m_type == currentSmallType)
                 {
                     def = obj.Value;
                     break;
@@ -130,9 +130,9 @@ public class ShareGamePanel:MonoBehaviour {
 
         List<OperateActivityDetail> aggregateAwardJalvonor = new List<OperateActivityDetail>();//累计分享好友数奖励数据
         // Starts at 1 because element 0 is the daily reward handled by RefreshDayShareAward.
-        for (int i = 1; i < activityData1.activityList.Count; i++)
+        for (int i = 1; i < activityData.activityList.Count; i++)
         {
-            aggregateAwardJalvonor.Add(activityData1.activityList[i]);
+            aggregateAwardJalvonor.Add(activityData.activityList[i]);
         }
 
         int aggregateAwardCount = 0;
@@ -181,7 +181,7 @@ public class ShareGamePanel:MonoBehaviour {
     {
         int leijiDay = 0;
         string DayShareReward = string.Empty;
-        OperateActivityDetail DayShareRewardInfo = activityData1.activityList[0];
+        OperateActivityDetail DayShareRewardInfo = activityData.activityList[0];
         // The expected format is "days:index,goodsId,count;...". Without a ':' the panel logs and
         // returns before the share button state is set.
         string[] records = DayShareRewardInfo.value.Split(':');
