@@ -70,8 +70,7 @@ public class ShareGamePanel:MonoBehaviour {
         // Listens both to a single-activity update and to a full list reload. A reload fetches
         // type 32 again from VipManager.
         GameEventManager.instance.AddEvent(GameEventEnum.OperateActivity_List, this.OnActivityUpate);
-        OperateActivity operateActivity = VipManager.Instance.GetOperateActivityByType(currentSmallType);
-        this.activityData = operateActivity;
+        this.activityData = VipManager.Instance.GetOperateActivityByType(currentSmallType);
         this.Refresh();
     }
     void OnDisable()
@@ -80,8 +79,7 @@ public class ShareGamePanel:MonoBehaviour {
         GameEventManager.instance.RemoveEvent(GameEventEnum.OperateActivity_List, this.OnActivityUpate);
     }
     void OnActivityUpate() {
-        OperateActivity operateActivity = VipManager.Instance.GetOperateActivityByType(currentSmallType);
-        this.activityData = operateActivity;
+        this.activityData = VipManager.Instance.GetOperateActivityByType(currentSmallType);
         this.Refresh();
     }
     void OnActivity(ProtoMessage.OperateActivity operateActivity)
