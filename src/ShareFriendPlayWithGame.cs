@@ -47,8 +47,7 @@ public class ShareFriendPlayWithGame:MonoBehaviour {
         // Registered here and removed in OnDisable, so updates are only handled while the panel is
         // visible.
         GameEventManager.instance.AddEvent<ProtoMessage.OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, this.OnActivity);
-        OperateActivity operateActivity = VipManager.Instance.GetOperateActivityByType(currentSmallType);
-        activityData = operateActivity;
+        activityData = VipManager.Instance.GetOperateActivityByType(currentSmallType);
         Refresh();
     }
     void OnDisable()
