@@ -72,16 +72,16 @@ public class ShareGameDayItem : MonoBehaviour
         mBtnGet.gameObject.SetActive(false);
         mNoGetTitle.gameObject.SetActive(false);
         mAlreadyGet.gameObject.SetActive(false);
-        if (data.status == 2)
+        if (data.status == (int)E_OperateActivityState.Completed)
         {
             mBtnGet.gameObject.SetActive(true);
         }
-        if (data.status == 1)
+        if (data.status == (int)E_OperateActivityState.UnCompleted)
         {
 
             mNoGetTitle.gameObject.SetActive(true);
         }
-        if (data.status == 3)
+        if (data.status == (int)E_OperateActivityState.GetReward)
         {
 
             mAlreadyGet.gameObject.SetActive(true);
@@ -96,7 +96,7 @@ public class ShareGameDayItem : MonoBehaviour
     }
     void OnClickBtnGet(Button go) {
 
-        if (data.status == 3) {
+        if (data.status == (int)E_OperateActivityState.GetReward) {
             Debug.Log("已经领取过了");
             return;
         }
