@@ -56,16 +56,16 @@ public class ShareFriendPlayWithRow : MonoBehaviour
         mDayNum.gameObject.SetActive(false);
 
         //是否可领取
-        if (this.data.status == 2)
+        if (this.data.status == (int)E_OperateActivityState.Completed)
         {
             mBtnGet.gameObject.SetActive(true);
         }
-        if (this.data.status == 1)
+        if (this.data.status == (int)E_OperateActivityState.UnCompleted)
         {
             mNoGetTitle.gameObject.SetActive(true);
             mDayNum.gameObject.SetActive(true);
         }
-        if (this.data.status ==3)
+        if (this.data.status ==(int)E_OperateActivityState.GetReward)
         {
             mAlreadyGet.gameObject.SetActive(true);
         }
