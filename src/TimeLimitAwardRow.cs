@@ -85,7 +85,7 @@ public class TimeLimitAwardRow : MonoBehaviour
             redPoint.gameObject.SetActive(false);
         }
         
-        if (data.status == 2)
+        if (data.status == (int)E_OperateActivityState.Completed)
         {
             mButtonGet.gameObject.SetActive(true);
             mButtonGet.interactable = true;
@@ -94,12 +94,12 @@ public class TimeLimitAwardRow : MonoBehaviour
                 redPoint.gameObject.SetActive(true);
             }
         }
-        if (data.status ==1)
+        if (data.status ==(int)E_OperateActivityState.UnCompleted)
         {
             mButtonGet.gameObject.SetActive(true);
             mButtonGet.interactable = false;
         }
-        if (data.status == 3)
+        if (data.status == (int)E_OperateActivityState.GetReward)
         {
             mImageLingqu.gameObject.SetActive(true);
         }
