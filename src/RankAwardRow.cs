@@ -53,18 +53,18 @@ public class RankAwardRow : MonoBehaviour
         redPoint.gameObject.SetActive(false);
         // Status 2 shows the claim button with a red point, 1 shows not reached, 3 shows already
         // claimed; any other value shows none of them.
-        if (data.status == 2)
+        if (data.status == (int)E_OperateActivityState.Completed)
         {
             mButtonGet.gameObject.SetActive(true);
             redPoint.gameObject.SetActive(true);
         }
 
-        if (data.status == 1)
+        if (data.status == (int)E_OperateActivityState.UnCompleted)
         {
             mNotReach.gameObject.SetActive(true);
         }
 
-        if (data.status == 3)
+        if (data.status == (int)E_OperateActivityState.GetReward)
         {
             mAlreadyGet.gameObject.SetActive(true);
         }
