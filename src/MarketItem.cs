@@ -114,10 +114,10 @@ public class MarketItem : MonoBehaviour
 
     }
 
-    private void OnGetStallItem(int arg1, MarketData.MarketItem data)
+    private void OnGetStallItem(int channel, MarketData.MarketItem data)
     {
         // Only replies whose first argument is 2 are handled; other values are ignored here.
-        if (arg1 != 2)
+        if (channel != 2)
         {
             return;
         }
