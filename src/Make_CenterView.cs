@@ -92,8 +92,8 @@ public class Make_CenterView : MonoBehaviour {
 		UIEventListener.ToggleListener(toggle.gameObject,OnToggle);
 	}
 
-	private void OnToggle(GameObject arg1, bool arg2) {
-		fuse.GetComponentInChildren<Text>().text = arg2 ? Helper.GetLanguage(50010429) : Helper.GetLanguage(50010430);
+	private void OnToggle(GameObject go, bool isOn) {
+		fuse.GetComponentInChildren<Text>().text = isOn ? Helper.GetLanguage(50010429) : Helper.GetLanguage(50010430);
 	}
 
 	void OnEnable(){
