@@ -77,9 +77,9 @@ public class MarketData : Util.BaseManager<MarketData> {
 
         // Listeners always receive every cached page merged in dictionary order, not just the page
         // that arrived.
-        foreach (var m_gamemap in MarketDatas)
+        foreach (var pageEntry in MarketDatas)
         {
-            items = items.Concat(m_gamemap.Value).ToList();
+            items = items.Concat(pageEntry.Value).ToList();
         }
         // An empty page means the client asked past the last page, so the page counter is rolled
         // back and listeners get a null list with page 1 instead of the merged listings.
@@ -100,31 +100,31 @@ public class MarketData : Util.BaseManager<MarketData> {
         // Keys are copied to a list first because the loop body modifies the per-page lists; the
         // inner break only leaves the current page, so a stallId found on several pages is updated
         // on each and page ends as the last match.
-        foreach (var m_gamemap in keys)
+        foreach (var pageKey in keys)
         {
-            for (int i = 0; i < MarketDatas[m_gamemap].Count; i++)
+            for (int i = 0; i < MarketDatas[pageKey].Count; i++)
             {
-                if (MarketDatas[m_gamemap][i].stallId == obj.item.stallId)
+                if (MarketDatas[pageKey][i].stallId == obj.item.stallId)
                 {
                     // A quantity of zero means the listing sold out, so it is removed rather than
                     // shown with zero stock.
                     if (obj.item.num == 0)
                     {
-                        MarketDatas[m_gamemap].RemoveAt(i);
+                        MarketDatas[pageKey].RemoveAt(i);
                     }
                     else
                     {
-                        MarketDatas[m_gamemap][i] = obj.item;
+                        MarketDatas[pageKey][i] = obj.item;
                     }
-                    page = m_gamemap;
+                    page = pageKey;
                     break;
                 }
             }
         }
 
-        foreach (var m_gamemap in MarketDatas)
+        foreach (var pageEntry in MarketDatas)
         {
-            items = items.Concat(m_gamemap.Value).ToList();
+            items = items.Concat(pageEntry.Value).ToList();
         }
         // If no cached listing matched, page stays 0 and the merged list is still sent unchanged.
         Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.OnEvent(Game.GameEventEnum.PreviewInData, items, page);
@@ -535,9 +535,9 @@ public class MarketData : Util.BaseManager<MarketData> {
     public List<ProtoMessage.StallItemAttribute> FilterJalvonor(int job = -1, int minLevel = -1, int maxLevel = -1)
     {
         List<ProtoMessage.StallItemAttribute> goodsList = new List<ProtoMessage.StallItemAttribute>();
-        foreach (var m_gamemap in MarketDatas)
+        foreach (var pageEntry in MarketDatas)
         {
-            goodsList = goodsList.Concat(m_gamemap.Value).ToList();
+            goodsList = goodsList.Concat(pageEntry.Value).ToList();
         }
 
         //三个条件全部为-1表示筛选职业分类下的筛选tag
