@@ -10,7 +10,7 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
 
     Coroutine wait = null;
     Coroutine waitAsync = null;
-    Dictionary<long, MercenaryData> list = new Dictionary<long, MercenaryData>();
+    Dictionary<long, MercenaryData> mercenaries = new Dictionary<long, MercenaryData>();
 
     public override void Init()
     {
@@ -49,11 +49,11 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
             {
                 foreach (RelationObject relation in teamInfo.relationObjects)
                 {
-                    if (relation.robot && !list.ContainsKey(relation.id))
+                    if (relation.robot && !mercenaries.ContainsKey(relation.id))
                     {
                         MercenaryData createData = new MercenaryData(relation, index);
 
-                        list.Add(relation.id, createData);
+                        mercenaries.Add(relation.id, createData);
 
                         // Only the captain, or a player about to become captain, starts the AI;
                         // other members just record the robots.
@@ -83,7 +83,7 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
 
     public void ClearAI()
     {
-        foreach(KeyValuePair<long, MercenaryData> node in list)
+        foreach(KeyValuePair<long, MercenaryData> node in mercenaries)
         {
             if(node.Value.ai != null)
             {
@@ -91,7 +91,7 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
             }
         }
 
-        list.Clear();
+        mercenaries.Clear();
     }
 
     public bool HasMercenary(long id)
@@ -100,12 +100,12 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
 
         // Requires the id to be listed, the local player to be captain, and the robot's object to
         // carry a MercenaryAutoAI.
-        return list.ContainsKey(id) && TeamInfoManager.Instance.IsCaptain() && data != null && data.Player && data.Player.GetComponent<MercenaryAutoAI>() != null;
+        return mercenaries.ContainsKey(id) && TeamInfoManager.Instance.IsCaptain() && data != null && data.Player && data.Player.GetComponent<MercenaryAutoAI>() != null;
     }
 
     public bool IsMercenary(long id)
     {
-        return list.ContainsKey(id);
+        return mercenaries.ContainsKey(id);
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
     /// </summary>
     public void ExcuteMercenaryAI(List<long> playerList)
     {
-        if (list.Count == 0 || waitAsync != null || playerList.Count == 0)
+        if (mercenaries.Count == 0 || waitAsync != null || playerList.Count == 0)
         {
             return;
         }
@@ -123,7 +123,7 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
 
         foreach (long player in playerList)
         {
-            if (list.ContainsKey(player))
+            if (mercenaries.ContainsKey(player))
             {
                 isHave = true;
                 break;
@@ -134,7 +134,7 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
         {
             waitAsync = EffectQueuePlay.Instance.StartCoroutine(WaitCreateOtherPlayerObjectAsync(() => {
 
-                foreach (KeyValuePair<long, MercenaryData> other in list)
+                foreach (KeyValuePair<long, MercenaryData> other in mercenaries)
                 {
                     other.Value.AIBegining();
                 }
@@ -156,7 +156,7 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
         {
             isWhile = false;
 
-            foreach (KeyValuePair<long, MercenaryData> other in list)
+            foreach (KeyValuePair<long, MercenaryData> other in mercenaries)
             {
                 // The Player setter ignores the value unless the local player is captain, so on a
                 // non-captain client this loop keeps going.
@@ -178,14 +178,14 @@ public class MercenaryManager : BaseManager<MercenaryManager> {
 
     public int GetMercenaryCount()
     {
-        return list.Count;
+        return mercenaries.Count;
     }
 
     public MercenaryData GetMercenary(long id)
     {
         MercenaryData result = null;
 
-        list.TryGetValue(id, out result);
+        mercenaries.TryGetValue(id, out result);
 
         return result;
     }
