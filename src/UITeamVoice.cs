@@ -120,17 +120,17 @@ public class UITeamVoice : MonoBehaviour
     /// <summary> 设置图标加载状态 </summary>
     private void Loading(bool isLoading)
     {
-        Image point1 = voiceState.Find("Point").GetComponent<Image>();
-        Image point2 = micState.Find("Point").GetComponent<Image>();
-        point1.gameObject.SetActive(true);
-        point2.gameObject.SetActive(true);
+        Image voicePoint = voiceState.Find("Point").GetComponent<Image>();
+        Image micPoint = micState.Find("Point").GetComponent<Image>();
+        voicePoint.gameObject.SetActive(true);
+        micPoint.gameObject.SetActive(true);
 
         if(isLoading)
         {
             // Infinite loops fade the points toward clear every second; they must be killed with
             // Loading(false), or they keep running.
-            soundT = point1.DOColor(Color.clear, 1).SetEase(Ease.InQuart).SetLoops(-1);
-            micT= point2.DOColor(Color.clear, 1).SetEase(Ease.InQuart).SetLoops(-1);
+            soundT = voicePoint.DOColor(Color.clear, 1).SetEase(Ease.InQuart).SetLoops(-1);
+            micT= micPoint.DOColor(Color.clear, 1).SetEase(Ease.InQuart).SetLoops(-1);
         }
         else
         {
@@ -146,8 +146,8 @@ public class UITeamVoice : MonoBehaviour
 
         // Red while loading, green otherwise. This is set after the tween starts, which gives the
         // fade its starting colour.
-        point1.color = isLoading ? new Color(231f / 255f, 75f / 255f, 67f / 255f) : new Color(105f / 255f, 219f / 255f, 59f / 255f);
-        point2.color = isLoading ? new Color(231f / 255f, 75f / 255f, 67f / 255f) : new Color(105f / 255f, 219f / 255f, 59f / 255f);
+        voicePoint.color = isLoading ? new Color(231f / 255f, 75f / 255f, 67f / 255f) : new Color(105f / 255f, 219f / 255f, 59f / 255f);
+        micPoint.color = isLoading ? new Color(231f / 255f, 75f / 255f, 67f / 255f) : new Color(105f / 255f, 219f / 255f, 59f / 255f);
     }
 
     /// <summary>
