@@ -1,7 +1,7 @@
 /// <summary>
 /// Kind of an entry in the mini task list (Task.miniTaskType): 0 a main-line task, 2 to 4 the
-/// offer, huangbang (黄榜) and shimen (师门) placeholders that Task.SortWeight and FlyBootUtils
-/// read by number, then a task still locked by level and a YouSuo task.
+/// offer, huangbang (黄榜) and shimen (师门) placeholders that FlyBootUtils reads by number,
+/// then a task still locked by level and a YouSuo task.
 /// </summary>
 public enum MiniTaskType
 {

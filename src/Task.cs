@@ -420,21 +420,21 @@ public class Task : System.IComparable<Task>
             int weight = 0;
 
             // Types 2 to 4 give fixed values 9884, 9893 and 9902, regardless of state.
-            if (miniTaskType == 2)
+            if (miniTaskType == (int)MiniTaskType.OFFER)
             {
                 weight = 20;
 
                 return 10000 -( weight + 100 - 4);
             }
 
-            if(miniTaskType == 3)
+            if(miniTaskType == (int)MiniTaskType.HUANGBANG)
             {
                 weight = 10;
 
                 return 10000 - (weight + 100 - 3);
             }
 
-            if (miniTaskType == 4)
+            if (miniTaskType == (int)MiniTaskType.SHIMEN)
             {
                 weight = 0;
 
