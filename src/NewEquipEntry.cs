@@ -167,11 +167,11 @@ public class NewEquipEntry : MonoBehaviour
     {
         // Type 1 is equipped into a slot, type 14 is used only while the pet list has room, and
         // anything else is used via the backpack request.
-        if (item.m_defInfo.m_type == 1)
+        if (item.m_defInfo.m_type == (int)Item_MainType.Equip)
         {
             BaseManager<EquipSlotManager>.instance.Equip(item.ID, 1);
         }
-        else if(item.m_defInfo.m_type == 14)
+        else if(item.m_defInfo.m_type == (int)Item_MainType.PET)
         {
             int size = BaseManager<PetManager>.Instance.GetGidMaxNum();
             List<PetInfo> pets = BaseManager<PetManager>.instance.GetPetList();
@@ -241,7 +241,7 @@ public class NewEquipEntry : MonoBehaviour
         }, true);
         name.color = ItemBagPack.GetItemQualityColor(item.m_defInfo.m_quality);
         //装备
-        if (item.m_defInfo.m_type == 1)
+        if (item.m_defInfo.m_type == (int)Item_MainType.Equip)
         {
             Item wearItem = BaseManager<EquipSlotManager>.instance.GetEquip(item.m_defInfo.m_subType);
             int wearFight = wearItem == null ? 0 : ItemBagPack.CalculateFightByItem(wearItem);
@@ -270,7 +270,7 @@ public class NewEquipEntry : MonoBehaviour
             UIManager.Instance.ShowUI("ui_equip_tips2_panel", 0, item);
             };
         }
-        else if (item.m_defInfo.m_type == 14)//宠物
+        else if (item.m_defInfo.m_type == (int)Item_MainType.PET)//宠物
         {
             var def = SingleInstance<PetDefManager>.instance.GetDataByID(item.configID);
             name.text = def.m_name;
