@@ -39,11 +39,11 @@ public class Market_ShopItem : MonoBehaviour
         UIEventListener.Get(icon.gameObject).OnClick = (go) =>
         {
             Item item = new Item(this.item.itemAttribute);
-            if (def.m_type == 1)
+            if (def.m_type == (int)Item_MainType.Equip)
             {
                 UIManager.Instance.ShowUI("ui_equip_tips2_panel", 2, item, true);
             }
-            else if (def.m_type == 4)
+            else if (def.m_type == (int)Item_MainType.Material)
             {
                 UIManager.Instance.ShowUI("ui_item_tips_panel", Vector2.zero, item, false);
             }
