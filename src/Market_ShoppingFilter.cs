@@ -107,7 +107,7 @@ public class Market_ShoppingFilter : MonoBehaviour
                                 UITools.AddChild(obj.gameObject, view.content);
                                 //插入
                                 obj.transform.SetSiblingIndex(selectIndex + count);
-                                obj.Show(Market_ShoppingFilterItem.Type.Second, dictionaryKey, item.m_type == 1);
+                                obj.Show(Market_ShoppingFilterItem.Type.Second, dictionaryKey, item.m_type == (int)ProtoMessage.Item_MainType.Equip);
                             }
                             else
                             {
@@ -165,7 +165,7 @@ public class Market_ShoppingFilter : MonoBehaviour
                 UITools.AddChild(obj.gameObject, view.content);
                 //插入
                 obj.transform.SetSiblingIndex(selectIndex + count);
-                obj.Show(Market_ShoppingFilterItem.Type.Child, item.m_name, item.m_type == 1);
+                obj.Show(Market_ShoppingFilterItem.Type.Child, item.m_name, item.m_type == (int)ProtoMessage.Item_MainType.Equip);
                 dic.Add(item.m_name, null);
                 count++;
             }
