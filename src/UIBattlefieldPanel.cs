@@ -848,14 +848,14 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
 
     public void OnClickShowApplyTime()
     {
-        // The literal 1 and 2 here match the mode keys built in ShowList.
-        if(battleType == 1)
+        // battleLife and battleFlag here match the mode keys built in ShowList.
+        if(battleType == GlobleDataType.battleLife)
         {
             // The layout is enabled before the pop-up is shown, so the rows are arranged on open.
             openTimeLayout.enabled = true;
             openTimeRoot.SetActive(true);
         }
-        else if(battleType == 2)
+        else if(battleType == GlobleDataType.battleFlag)
         {
             applyTimeLayout.enabled = true;
             applyTimeRoot.SetActive(true);
@@ -864,11 +864,11 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
 
     public void OnClickCloseShowApplyTime()
     {
-        if (battleType == 1)
+        if (battleType == GlobleDataType.battleLife)
         {
             openTimeRoot.SetActive(false);
         }
-        else if (battleType == 2)
+        else if (battleType == GlobleDataType.battleFlag)
         {
             applyTimeRoot.SetActive(false);
         }
