@@ -283,8 +283,8 @@ public class MercenaryAutoAI : MonoBehaviour
             // has been used up.
             if (useSkillTemp.Count == 0)
             {
-                var fuck = GetCanUseSkill();
-                foreach(var s in fuck)
+                var usableSkills = GetCanUseSkill();
+                foreach(var s in usableSkills)
                 {
                     useSkillTemp.Enqueue(s);
                 }
