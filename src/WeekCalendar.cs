@@ -91,25 +91,25 @@ public class WeekCalendar : MonoBehaviour
                     //竞技场一天开始和结束时间不一样 处理数据 用最早的时间当开始时间
                     if (info.def.m_id == 1025)
                     {
-                        ActivityData.LimitTimeData a = new ActivityData.LimitTimeData();
-                        a.def = info.def;
-                        a.weeks = info.weeks;
-                        a.limitTimes = new List<ActivityData.LimitTime>();
+                        ActivityData.LimitTimeData mergedData = new ActivityData.LimitTimeData();
+                        mergedData.def = info.def;
+                        mergedData.weeks = info.weeks;
+                        mergedData.limitTimes = new List<ActivityData.LimitTime>();
 
-                        ActivityData.LimitTime fuck;
-                        fuck = new ActivityData.LimitTime();
-                        fuck.startTime = info.limitTimes[0].startTime;
-                        fuck.endTime = info.limitTimes[0].endTime;
+                        ActivityData.LimitTime mergedTime;
+                        mergedTime = new ActivityData.LimitTime();
+                        mergedTime.startTime = info.limitTimes[0].startTime;
+                        mergedTime.endTime = info.limitTimes[0].endTime;
 
                         for (int i = 1; i < info.limitTimes.Count; i++)
                         {
-                            if (fuck.startTime.Subtract(info.limitTimes[i].startTime).Ticks > 0)
+                            if (mergedTime.startTime.Subtract(info.limitTimes[i].startTime).Ticks > 0)
                             {
-                                fuck.startTime = info.limitTimes[i].startTime;
+                                mergedTime.startTime = info.limitTimes[i].startTime;
                             }
-                            if (fuck.endTime.Subtract(info.limitTimes[i].endTime).Ticks < 0)
+                            if (mergedTime.endTime.Subtract(info.limitTimes[i].endTime).Ticks < 0)
                             {
-                                fuck.endTime = info.limitTimes[i].endTime;
+                                mergedTime.endTime = info.limitTimes[i].endTime;
                             }
                         }
 
@@ -117,18 +117,18 @@ public class WeekCalendar : MonoBehaviour
                         // so the result is unchanged.
                         foreach (ActivityData.LimitTime limit in info.limitTimes)
                         {
-                            if (fuck.startTime.CompareTo(limit.startTime) > 0)
+                            if (mergedTime.startTime.CompareTo(limit.startTime) > 0)
                             {
-                                fuck.startTime = limit.startTime;
+                                mergedTime.startTime = limit.startTime;
                             }
-                            if (fuck.endTime.CompareTo(limit.endTime) < 0)
+                            if (mergedTime.endTime.CompareTo(limit.endTime) < 0)
                             {
-                                fuck.endTime = limit.endTime;
+                                mergedTime.endTime = limit.endTime;
                             }
                         }
 
-                        a.limitTimes.Add(fuck);
-                        limitActivity[item.Key].Add(a);
+                        mergedData.limitTimes.Add(mergedTime);
+                        limitActivity[item.Key].Add(mergedData);
                     }
                     else
                     {
