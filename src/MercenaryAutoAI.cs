@@ -50,7 +50,7 @@ public class MercenaryAutoAI : MonoBehaviour
 
     bool isFirst = false;
 
-    private Queue<SkillDef> useSkillTemp = new Queue<SkillDef>();
+    private Queue<SkillDef> skillQueue = new Queue<SkillDef>();
 
     private void Awake()
     {
@@ -190,7 +190,7 @@ public class MercenaryAutoAI : MonoBehaviour
             damage = null;
         }
      
-        useSkillTemp.Clear();
+        skillQueue.Clear();
     }
 
     public void Begining(MercenaryManager.MercenaryData data)
@@ -281,22 +281,22 @@ public class MercenaryAutoAI : MonoBehaviour
         {
             // The queue is filled from one cooldown group at a time, and refilled only after it
             // has been used up.
-            if (useSkillTemp.Count == 0)
+            if (skillQueue.Count == 0)
             {
                 var usableSkills = GetCanUseSkill();
                 foreach(var s in usableSkills)
                 {
-                    useSkillTemp.Enqueue(s);
+                    skillQueue.Enqueue(s);
                 }
             }
 
-            if (useSkillTemp == null || useSkillTemp.Count == 0)
+            if (skillQueue == null || skillQueue.Count == 0)
             {
                 isCaptainAttack = false;
                 return;
             }
 
-            SkillDef skill = useSkillTemp.Peek();
+            SkillDef skill = skillQueue.Peek();
             
             // The skill is removed from the queue only after the message is sent, so a failed
             // approach keeps it for the next try.
@@ -305,7 +305,7 @@ public class MercenaryAutoAI : MonoBehaviour
                 isCaptainAttack = false;
                 if (result)
                 {
-                    if (useSkillTemp.Count == 0)
+                    if (skillQueue.Count == 0)
                     {
                         return;
                     }
@@ -394,7 +394,7 @@ public class MercenaryAutoAI : MonoBehaviour
 
         monster.PlayHUD(HUDShowMode.EnterBattle);
 
-        useSkillTemp.Dequeue();
+        skillQueue.Dequeue();
     }
 
     IEnumerator WaitDamagePoint(List<float> list,SkillDef skill)
