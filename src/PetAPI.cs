@@ -101,8 +101,7 @@ public class PetAPI : BaseManager<PetAPI>
             target = GetPet(def.m_modeName);
         }
 
-        Vector3 tempVector = Helper.NetV3ToV3(objData.absInfo.position, false);
-        target.transform.position = tempVector;
+        target.transform.position = Helper.NetV3ToV3(objData.absInfo.position, false);
 
         Pet pet = target.GetComponent<Pet>();
         if (pet == null)
