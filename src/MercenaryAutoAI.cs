@@ -427,7 +427,7 @@ public class MercenaryAutoAI : MonoBehaviour
 
     List<ExcuteSkill> GetSkills(int job,int sex,int level)
     {
-        List<ExcuteSkill> el = new List<ExcuteSkill>();
+        List<ExcuteSkill> skillGroups = new List<ExcuteSkill>();
 
         //添加普攻
         List<SkillDef> normal = new List<SkillDef>();
@@ -445,7 +445,7 @@ public class MercenaryAutoAI : MonoBehaviour
             normal_key += 100;
         }
         
-        el.Add(new ExcuteSkill(normal));
+        skillGroups.Add(new ExcuteSkill(normal));
 
         //添加其他技能
         int other_key = int.Parse(string.Format("{0}{1}021{2:00}", job, sex, level));
@@ -455,17 +455,17 @@ public class MercenaryAutoAI : MonoBehaviour
             SkillDef def1 = SkillDefManager.Instance.GetDataByID(other_key);
             if (def1 != null)
             {
-                el.Add(new ExcuteSkill(new List<SkillDef> { def1 }));
+                skillGroups.Add(new ExcuteSkill(new List<SkillDef> { def1 }));
             }
 
             other_key += 1000;
         }
 
-        el.Sort((x,y)=> {
+        skillGroups.Sort((x,y)=> {
             return x.sort.CompareTo(y.sort);
         });
 
-        return el;
+        return skillGroups;
     }
 
     /// <summary>
