@@ -200,17 +200,17 @@ public class UITalkPanel : UIFrameWork.UIBase
             // scale come from the talk scene itself.
             if (m_npcid > 0 && type > 0)
             {
-                var dd = Util.SingleInstance.SingleInstance<NpcDefManager>.instance.GetDataByID(m_npcid);
-                if (dd != null)
+                var npcDef = Util.SingleInstance.SingleInstance<NpcDefManager>.instance.GetDataByID(m_npcid);
+                if (npcDef != null)
                 {
-                    npcScale = dd.m_panel_scale;
-                    model = dd.m_mesh;
-                    npcName = dd.m_name;
-                    if (!string.IsNullOrEmpty(dd.m_panel_offset))
+                    npcScale = npcDef.m_panel_scale;
+                    model = npcDef.m_mesh;
+                    npcName = npcDef.m_name;
+                    if (!string.IsNullOrEmpty(npcDef.m_panel_offset))
                     {
                         // An NPC with its own offset uses it; others fall back to the default
                         // position.
-                        npcPos = Helper.StringToV3(dd.m_panel_offset);
+                        npcPos = Helper.StringToV3(npcDef.m_panel_offset);
                     }
                     else
                     {
