@@ -130,10 +130,10 @@ public class UIRushServePanel : UIBase
             {
                 continue;
             }
-            var mObj = mToggleItem[i].transform.Find("RedPoint");
-            if (mObj != null)
+            var redPoint = mToggleItem[i].transform.Find("RedPoint");
+            if (redPoint != null)
             {
-                GameObject mGo = mObj.gameObject;
+                GameObject mGo = redPoint.gameObject;
                 mGo.name += subTypeAry[i];
                 string path = "OperateActivity_Toggle_" + subTypeAry[i];
                 autoRedPointCheck.AddDynamicRed(mGo, path);
