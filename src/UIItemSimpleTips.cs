@@ -57,13 +57,13 @@ public class UIItemSimpleTips : UIBase
             if (isOutside)
                 return;
             HideSelf();
-            PointerEventData en = arg0 as PointerEventData;
+            PointerEventData pointerData = arg0 as PointerEventData;
             List<RaycastResult> list = new List<RaycastResult>();
-            EventSystem.current.RaycastAll(en, list);
-            GameObject obg = en.pointerCurrentRaycast.gameObject;
+            EventSystem.current.RaycastAll(pointerData, list);
+            GameObject obg = pointerData.pointerCurrentRaycast.gameObject;
             if (list.Count > 0)
             {
-                ExecuteEvents.Execute<IPointerClickHandler>(list[0].gameObject, en, ExecuteEvents.pointerClickHandler);
+                ExecuteEvents.Execute<IPointerClickHandler>(list[0].gameObject, pointerData, ExecuteEvents.pointerClickHandler);
             }
         }
 
