@@ -358,10 +358,10 @@ public class MarketData : Util.BaseManager<MarketData> {
         foreach (var item in keyList)
         {
             bool hasFound = false;
-            foreach (var m_m_market_first_tab_list in m_market_first_tab_list)
+            foreach (var tabSort in m_market_first_tab_list)
             {
                 //"60=1|61=1"
-                var v = m_m_market_first_tab_list.Split(new char[] { '=' });
+                var v = tabSort.Split(new char[] { '=' });
                 if (v.Length>0 && v[0] == item)
                 {
                     //说明找到该分页的排序数据了,需要重新对一级分页数据进行排序
@@ -391,9 +391,9 @@ public class MarketData : Util.BaseManager<MarketData> {
             return x.sort.CompareTo(y.sort);
         });
         var m_sort_dic = new Dictionary<string, List<GoodsDef>>();
-        foreach (var m_filter_list1 in m_filter_list)
+        foreach (var sortedTab in m_filter_list)
         {
-            m_sort_dic.Add(m_filter_list1.key, m_filter_list1.value);
+            m_sort_dic.Add(sortedTab.key, sortedTab.value);
         }
         //最后需要合并两个字典 集市配置 和 其他额外的字典
 
