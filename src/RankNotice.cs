@@ -103,7 +103,7 @@ public class RankNotice : MonoBehaviour
             }
         }
 
-        List<OpenServiceRanking> oh = new List<OpenServiceRanking>();
+        List<OpenServiceRanking> newRanks = new List<OpenServiceRanking>();
         bool isAdd = false;
         foreach (var item in rankData.rankingList)
         {
@@ -125,13 +125,13 @@ public class RankNotice : MonoBehaviour
 
             if (!isAdd)
             {
-                oh.Add(item);
+                newRanks.Add(item);
             }
         }
 
         // A reply with no new ranks undoes the page step so the next drag asks for the same page
         // again; page never drops below 1.
-        if (oh.Count <= 0)
+        if (newRanks.Count <= 0)
         {
             page--;
             if (page == 0)
@@ -140,7 +140,7 @@ public class RankNotice : MonoBehaviour
             }
         }
 
-        rankList.AddRange(oh);
+        rankList.AddRange(newRanks);
 
         // The list is capped at the first 50 entries held.
         if (rankList.Count >= 50)
