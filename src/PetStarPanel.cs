@@ -70,7 +70,7 @@ public class PetStarPanel : MonoBehaviour
     }
 
     // 宠物升星
-    private void OnUpPetStar(PetStarUpResponse pu)
+    private void OnUpPetStar(PetStarUpResponse response)
     {
         // The upgrade response is broadcast, so a hidden panel ignores it rather than showing a
         // tip or changing a pet.
@@ -88,7 +88,7 @@ public class PetStarPanel : MonoBehaviour
         GameEventManager.Instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(50010415));
         // The response's modelId becomes the star step used to look up the next cost and stats on
         // redraw.
-        petInfo.starUpModelId = pu.modelId;
+        petInfo.starUpModelId = response.modelId;
         OnRef(petInfo);
     }
 
@@ -383,10 +383,10 @@ public class PetStarPanel : MonoBehaviour
         if (numInBag >= costNum)
         {
             // 请求升星
-            PetStarUpRequest pu = new PetStarUpRequest();
-            pu.modelId = petInfo.modelId;
-            pu.id = petInfo.petId;
-            TCPConnection.Instance.Send(MID.PetStarUpReq, pu);
+            PetStarUpRequest request = new PetStarUpRequest();
+            request.modelId = petInfo.modelId;
+            request.id = petInfo.petId;
+            TCPConnection.Instance.Send(MID.PetStarUpReq, request);
         }
         else
         {
