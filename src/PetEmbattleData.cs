@@ -84,14 +84,14 @@ public class PetEmbattleData : BaseManager<PetEmbattleData>
 
     public void SendEntryPetList()
     {
-    	PetBattleInstanceAddRequest pb = new PetBattleInstanceAddRequest();
+    	PetBattleInstanceAddRequest request = new PetBattleInstanceAddRequest();
     	// Pet ids go in outShow order, and an empty outShow sends an empty id list.
     	foreach(var item in outShow)
     	{
-    		pb.petId.Add(item.petId);
+    		request.petId.Add(item.petId);
     	}
-    	pb.instanceModelId = mapInstanceID;
+    	request.instanceModelId = mapInstanceID;
 
-    	Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(MID.PetBattleInstanceAddReq,pb);
+    	Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(MID.PetBattleInstanceAddReq,request);
     }
 }
