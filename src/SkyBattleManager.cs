@@ -109,9 +109,9 @@ public class SkyBattleManager :BaseManager<SkyBattleManager>
     }
     private void TheVoidIntegralAwardGetResponseACK()
     {
-        TheVoidIntegralAwardGetResponse rr=new TheVoidIntegralAwardGetResponse();
-        rr.configId = 3;
-        UpdateRewardStatus(rr);
+        TheVoidIntegralAwardGetResponse response=new TheVoidIntegralAwardGetResponse();
+        response.configId = 3;
+        UpdateRewardStatus(response);
     }
     /// <summary>
     /// The result is cached after the first build, so later table changes are not picked up, and an
