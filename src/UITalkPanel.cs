@@ -325,8 +325,8 @@ public class UITalkPanel : UIFrameWork.UIBase
                 this.mainPlayer.transform.localPosition = Vector3.zero;
                 this.mainPlayer.transform.localScale = Vector3.one;
 
-                var ssf = SingleInstance<Ui_fashion_sizeDefManager>.instance.GetDataByID(mainPlayer.mInfo.FashionSizeId);
-                if (ssf == null)
+                var fashionSizeDef = SingleInstance<Ui_fashion_sizeDefManager>.instance.GetDataByID(mainPlayer.mInfo.FashionSizeId);
+                if (fashionSizeDef == null)
                 {
                     // Default pose, used when the fashion size id has no table entry.
                     modelTran.transform.localPosition = new Vector3(15f, -180f, 1000f);
@@ -337,13 +337,13 @@ public class UITalkPanel : UIFrameWork.UIBase
                 {
                     // Each table value must be three comma-separated floats "x,y,z"; fewer parts
                     // throw.
-                    var ArrPosition = ssf.m_position.Split(',');
+                    var ArrPosition = fashionSizeDef.m_position.Split(',');
                     var position = new Vector3(float.Parse(ArrPosition[0]), float.Parse(ArrPosition[1]), float.Parse(ArrPosition[2]));
 
-                    var ArrRotation = ssf.m_rotation.Split(',');
+                    var ArrRotation = fashionSizeDef.m_rotation.Split(',');
                     var rotation = new Vector3(float.Parse(ArrRotation[0]), float.Parse(ArrRotation[1]), float.Parse(ArrRotation[2]));
 
-                    var ArrScale = ssf.m_scale.Split(',');
+                    var ArrScale = fashionSizeDef.m_scale.Split(',');
                     var scale = new Vector3(float.Parse(ArrScale[0]), float.Parse(ArrScale[1]), float.Parse(ArrScale[2]));
 
                     modelTran.transform.localEulerAngles = rotation;
