@@ -11,10 +11,10 @@ public class ToggleRestore : MonoBehaviour
         // The toggle must belong to a group. If another toggle in the group is already on, this
         // one turns off when enabled.
         IEnumerable<Toggle> others = toggle.group.ActiveToggles();
-        foreach (Toggle tmp in others)
+        foreach (Toggle other in others)
         {
-            if (toggle == tmp) continue;
-            if (toggle.isOn && tmp.isOn)
+            if (toggle == other) continue;
+            if (toggle.isOn && other.isOn)
             {
                 toggle.isOn = false;
             }
