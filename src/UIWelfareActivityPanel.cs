@@ -85,9 +85,9 @@ public class UIWelfareActivityPanel : UIBase
     {
         for(int i=0;i < mToggleItem.Length; i++)
         {
-            Toggle si = mToggleItem[i];
+            Toggle toggle = mToggleItem[i];
             mToggleItem[i].onValueChanged.AddListener((bool isOn) => {
-                OnClickToggleItem(si);
+                OnClickToggleItem(toggle);
             });
         }
 
