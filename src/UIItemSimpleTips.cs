@@ -95,8 +95,7 @@ public class UIItemSimpleTips : UIBase
         // description of item types not handled below.
         if (_args.Length > 1)
         {
-            Vector3 piotevector3 = (Vector3)_args[1];
-            point.localPosition = piotevector3;
+            point.localPosition = (Vector3)_args[1];
         }
         else
         {
