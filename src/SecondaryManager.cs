@@ -89,15 +89,15 @@ public class SecondaryManager : BaseManager<SecondaryManager>
         // Throws if the category has no recipe data, since GetFuseDataByType returns null for an
         // unknown type.
         List<LifeskillsrefinerDef> defList = GetFuseDataByType(t);
-        foreach (var var in defList)
+        foreach (var makeDef in defList)
         {
-            if (filterDic[t].level != -1 && filterDic[t].level == var.m_level)
+            if (filterDic[t].level != -1 && filterDic[t].level == makeDef.m_level)
             {
-                list_level.Add(var);
+                list_level.Add(makeDef);
             }
-            if (filterDic[t].job != -1 && filterDic[t].job == var.m_job)
+            if (filterDic[t].job != -1 && filterDic[t].job == makeDef.m_job)
             {
-                list_job.Add(var);
+                list_job.Add(makeDef);
             }
         }
 
@@ -141,33 +141,33 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     public override void Init()
     {
         Dictionary<int, CollectDef> dic = CollectDefManager.instance.data;
-        foreach (var var in dic)
+        foreach (var pair in dic)
         {
             // Only collection types (1–4) are kept for CollectDef data.
-            if (var.Value.m_type >= (int)Type.WK && var.Value.m_type < (int)Type.LQ)
+            if (pair.Value.m_type >= (int)Type.WK && pair.Value.m_type < (int)Type.LQ)
             {
-                Type type = (Type)var.Value.m_type;
+                Type type = (Type)pair.Value.m_type;
                 if (!datas.ContainsKey(type))
                 {
                     datas.Add(type, new List<CollectDef>());
                 }
-                datas[type].Add(var.Value);
+                datas[type].Add(pair.Value);
             }
         }
 
         Dictionary<int, LifeskillsrefinerDef> fuseDic = LifeskillsrefinerDefManager.Instance.data;
-        foreach (var var in fuseDic)
+        foreach (var pair in fuseDic)
         {
             // Every recipe with a type of 1 or more is grouped, with no upper bound, so any type
             // code cast to Type becomes a key.
-            if (var.Value.m_type >= (int)Type.WK)
+            if (pair.Value.m_type >= (int)Type.WK)
             {
-                Type type = (Type)var.Value.m_type;
+                Type type = (Type)pair.Value.m_type;
                 if (!fuseDatas.ContainsKey(type))
                 {
                     fuseDatas.Add(type, new List<LifeskillsrefinerDef>());
                 }
-                fuseDatas[type].Add(var.Value);
+                fuseDatas[type].Add(pair.Value);
             }
         }      
     }
@@ -185,22 +185,22 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     public LifeskillsDef GetLifeSkillDef(int dataType, int dataLevel)
     {
         Dictionary<int, LifeskillsDef> dic = LifeskillsDefManager.instance.data;
-        foreach (KeyValuePair<int, LifeskillsDef> var in dic)
+        foreach (KeyValuePair<int, LifeskillsDef> pair in dic)
         {
-            if(var.Value.m_level == dataLevel && var.Value.m_type == dataType)
+            if(pair.Value.m_level == dataLevel && pair.Value.m_type == dataType)
             {
-                return var.Value;
+                return pair.Value;
             }
         }
         return null;
     }
     public Lifeskills GetExpData(int type)
     {
-        foreach (var var in jalvonorList)
+        foreach (var lifeSkill in jalvonorList)
         {
-            if(var.type == type)
+            if(lifeSkill.type == type)
             {
-                return var;
+                return lifeSkill;
             }
         }
         return null;
@@ -287,11 +287,11 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     {
         Dictionary<int, LifeskillsDef> dic = LifeskillsDefManager.instance.data;
         List<LifeskillsDef> list = new List<LifeskillsDef>();
-        foreach (KeyValuePair<int, LifeskillsDef> var in dic)
+        foreach (KeyValuePair<int, LifeskillsDef> pair in dic)
         {
-            if (var.Value.m_type == dataType)
+            if (pair.Value.m_type == dataType)
             {
-                list.Add(var.Value);
+                list.Add(pair.Value);
             }
         }
         // Takes the last table entry of the type as the maximum, which depends on dictionary order
@@ -307,12 +307,12 @@ public class SecondaryManager : BaseManager<SecondaryManager>
         Dictionary<int, LifeskillsDef> dic = LifeskillsDefManager.instance.data;
         List<LifeskillsDef> list = new List<LifeskillsDef>();
         List<int> levels = new List<int>();
-        foreach (KeyValuePair<int, LifeskillsDef> var in dic)
+        foreach (KeyValuePair<int, LifeskillsDef> pair in dic)
         {
-            if (var.Value.m_type == type && !levels.Contains(var.Value.m_level))
+            if (pair.Value.m_type == type && !levels.Contains(pair.Value.m_level))
             {
-                levels.Add(var.Value.m_level);
-                list.Add(var.Value);
+                levels.Add(pair.Value.m_level);
+                list.Add(pair.Value);
             }
         }
         return list;
@@ -342,9 +342,9 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     {
         var allMainDef = GetMaxLevel(def.m_type);
         main = 0;
-        foreach (var var in allMainDef)
+        foreach (var mainDef in allMainDef)
         {
-            if(var.m_level == def.m_level)
+            if(mainDef.m_level == def.m_level)
             {
                 break;
             }
@@ -357,9 +357,9 @@ public class SecondaryManager : BaseManager<SecondaryManager>
         OnFilter((Type)def.m_type, def.m_level, -1);
         child = 0;
         
-        foreach (var var in CurrentChildList)
+        foreach (var childDef in CurrentChildList)
         {
-            if(var.m_id == def.m_id)
+            if(childDef.m_id == def.m_id)
             {
                 break;
             }
@@ -370,12 +370,12 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     {
         def = null;
         Dictionary<int, LifeskillsrefinerDef> dic = LifeskillsrefinerDefManager.Instance.data;
-        foreach (KeyValuePair<int, LifeskillsrefinerDef> var in dic)
+        foreach (KeyValuePair<int, LifeskillsrefinerDef> pair in dic)
         {
-            if(var.Value.m_targetID == itemId)
+            if(pair.Value.m_targetID == itemId)
             {
-                def = var.Value;
-                return (SecondaryManager.Type)var.Value.m_type;
+                def = pair.Value;
+                return (SecondaryManager.Type)pair.Value.m_type;
             }
         }
 
@@ -396,10 +396,10 @@ public class SecondaryManager : BaseManager<SecondaryManager>
         List<RedPointsDataManager.Red> reds = new List<RedPointsDataManager.Red>();
         bool isNull = false;
         int currentLevel = 0;
-        foreach (var var in infoList)
+        foreach (var info in infoList)
         {
-            long lifeLevel = var.valueL;
-            LifeskillsDef def = LifeskillsDefManager.Instance.GetDataByID(var.valueI);
+            long lifeLevel = info.valueL;
+            LifeskillsDef def = LifeskillsDefManager.Instance.GetDataByID(info.valueI);
             // m_consume is "currencyType,amount;..." and only the first entry sets the level-up
             // cost. The remaining entries are item costs used by MakeLevelCheck.
             string[] consumeList = def.m_consume.Split(new char[] { ';' });
