@@ -145,7 +145,7 @@ public class Secondary_MakePanel : MonoBehaviour
         // Old child red-dot keys are cleared first so that keys from recipes no longer shown
         // cannot light up.
         autoRed.ClearContainsKeyRed("MAKECHILD");
-        foreach (LifeskillsrefinerDef var in list)
+        foreach (LifeskillsrefinerDef makeDef in list)
         {
             GameObject go = GetItemObject(1);
             go.SetActive(true);
@@ -153,11 +153,11 @@ public class Secondary_MakePanel : MonoBehaviour
             go.transform.SetSiblingIndex(index + siblingIndex);
             Make_LeftChildItem item = UITools.AddMissComponent<Make_LeftChildItem>(go);
 
-            item.Show(autoRed, var, type);
+            item.Show(autoRed, makeDef, type);
             siblingIndex++;
             // The key format must match the "MAKECHILD" keys built in
             // SecondaryManager.CheckRedData, or the dot never lights.
-            autoRed.AddDynamicRed(item.red, var.m_level.ToString() + "MAKECHILD" + var.m_type + var.m_id);
+            autoRed.AddDynamicRed(item.red, makeDef.m_level.ToString() + "MAKECHILD" + makeDef.m_type + makeDef.m_id);
         }
         autoRed.OnCheck(autoRed.type);
 
