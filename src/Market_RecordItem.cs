@@ -66,7 +66,6 @@ public class Market_RecordItem : MonoBehaviour
         // The epoch is converted to local time first, so adding seconds gives local wall-clock
         // time, e.g. 86400 gives the local time at 1970-01-02 00:00 UTC.
         System.DateTime dt = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        long lTime = unixTimeStamp;
-        return dt.AddSeconds(lTime);
+        return dt.AddSeconds(unixTimeStamp);
     }
 }
