@@ -98,11 +98,11 @@ public class Make_RightView : MonoBehaviour
         UpdateExp(data);
     }
 
-    void OnExpChange(LifeskillsCollectResponse jalvonor)
+    void OnExpChange(LifeskillsCollectResponse msg)
     {
         // The response may list every skill; only the entry whose type matches this view updates
         // it.
-        foreach (var item in jalvonor.lifeskillsList)
+        foreach (var item in msg.lifeskillsList)
         {
             if (item.type == (int)type)
             {

@@ -38,7 +38,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public System.Action OnMapOverEvent;
     
     //缓存的副本完成胜利消息
-    ProtoMessage.MapInstanceFinishResponse cacheJalvonor;
+    ProtoMessage.MapInstanceFinishResponse cacheMsg;
 
     public ProtoMessage.JuLingPillTimeResponse GetJuLingPillTimeResponse()
     {
@@ -304,14 +304,14 @@ public class MapInstanceData : BaseManager<MapInstanceData>
 
         Debug.Log( string.Format("收到副本信息layer：{0}leavetime：{1}",info.layer,info.leaveTime));
     }
-    public void SetInfo(EnterMapInstanceCancelResponse jalvonor)
+    public void SetInfo(EnterMapInstanceCancelResponse msg)
     {
         UIManager.Instance.HideUI("ui_teamReady_panel", false);
         
     }
-    public void SetInfo(SilverInstanceLayerResponse jalvonor)
+    public void SetInfo(SilverInstanceLayerResponse msg)
     {
-        silverInstanceLayerJalvonor = jalvonor;
+        silverInstanceLayerJalvonor = msg;
     }
     public void SetInfo(List<InstanceRecord> Records)
     {
@@ -345,14 +345,14 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// 1、检查是否有缓存的推送（有，那么先弹窗）
     /// 2、检查当前是否正在收取奖励（有，那么缓存结算推送，等奖励弹窗结束后弹窗，没有直接弹窗）
     /// </summary>
-    /// <param name="jalvonor"></param>
-    public void GetMapCopyFinishMessage(MapInstanceFinishResponse jalvonor)
+    /// <param name="msg"></param>
+    public void GetMapCopyFinishMessage(MapInstanceFinishResponse msg)
     {
         // The message is cached before any early return, so MapOver (run now or later through
         // OnMapOverEvent) always shows the most recent finish message.
-        cacheJalvonor = jalvonor;
+        cacheMsg = msg;
 
-        MapinstanceDef def = SingleInstance<MapinstanceDefManager>.instance.GetDataByID(jalvonor.modelID);
+        MapinstanceDef def = SingleInstance<MapinstanceDefManager>.instance.GetDataByID(msg.modelID);
         int type = 0;
         if (def != null)
         {
@@ -362,8 +362,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         // The reward list is replaced on every finish message, never appended to, so RewardList
         // only ever holds the last result.
         m_rewardList.Clear();
-        if (jalvonor.rewardRecords != null)
-            m_rewardList.AddRange(jalvonor.rewardRecords);
+        if (msg.rewardRecords != null)
+            m_rewardList.AddRange(msg.rewardRecords);
 
         // Auto targeting, the idle state, auto fight and AI are all stopped before the type check,
         // so the types that return early also end up with the character halted.
@@ -394,7 +394,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     
     private void MapOver()
     {
-        UIManager.Instance.ShowUI("ui_mapInstanceWin_panel", cacheJalvonor);
+        UIManager.Instance.ShowUI("ui_mapInstanceWin_panel", cacheMsg);
 
     }
     
@@ -472,11 +472,11 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// <summary>
     /// 出现准备进入副本界面
     /// </summary>
-    public void MutilPlayerEnterMapReadyCheck(EnterMapInstanceConfirmResponse jalvonor)
+    public void MutilPlayerEnterMapReadyCheck(EnterMapInstanceConfirmResponse msg)
     {
-        m_curDef = SingleInstance<MapinstanceDefManager>.instance.GetDataByID(jalvonor.modelID);
+        m_curDef = SingleInstance<MapinstanceDefManager>.instance.GetDataByID(msg.modelID);
         UIManager.Instance.ShowUI("ui_teamReady_panel");
-        SingleInstance<GameEventManager>.instance.OnEvent<EnterMapInstanceConfirmResponse>(GameEventEnum.MutilPlayerEnterMapMessage, jalvonor);
+        SingleInstance<GameEventManager>.instance.OnEvent<EnterMapInstanceConfirmResponse>(GameEventEnum.MutilPlayerEnterMapMessage, msg);
     }
 
     /// <summary>
@@ -484,8 +484,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqMapInstanceRecords()
     {
-        var jalvonor = new ProtoMessage.MapInstanceRecordsRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new ProtoMessage.MapInstanceRecordsRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -599,12 +599,12 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         {
             fightType =3;
         }
-        var jalvonor = new EnterMapInstanceRequest();
-        jalvonor.modelID = modelId;
-        jalvonor.id = uuid;
-        jalvonor.npcId = npcId;
-        jalvonor.fightType = fightType;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new EnterMapInstanceRequest();
+        msg.modelID = modelId;
+        msg.id = uuid;
+        msg.npcId = npcId;
+        msg.fightType = fightType;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -618,8 +618,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         MainCharacterAIHelper.Instance.SetAutoFight(false);
         BaseManager<MainCharacterAIHelper>.instance.AIRecoverNone();
         Game.MainCharacterBase.instance.ChangeState(CharacterStateType.IDLE_STATE);
-        var jalvonor = new QuitMapInstanceRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new QuitMapInstanceRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
     /// <summary>
     /// 请求Npc进入副本
@@ -641,9 +641,9 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqMapInstanceAddBuff(int buffid)
     {
         Debug.Log("客户端请求Buff---->ID：" + buffid);
-        var jalvonor = new MapInstanceAddBuffRequest();
-        jalvonor.buffId = buffid;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new MapInstanceAddBuffRequest();
+        msg.buffId = buffid;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -651,9 +651,9 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqMapInstanceFinish(int type)
     {
-        var jalvonor = new MapInstanceFinishRequest();
-        jalvonor.type = type;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new MapInstanceFinishRequest();
+        msg.type = type;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     #region [世界BOSS]
@@ -662,16 +662,16 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqWorldBossInfo()
     {
-        var jalvonor = new WorldBossInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new WorldBossInfoRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
     /// <summary>
     /// 请求副本伤害排行榜
     /// </summary>
     public void ReqMapInstanceDamageRecord()
     {
-        var jalvonor = new MapInstanceDamageRecordRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new MapInstanceDamageRecordRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
     #endregion
     #region 巴比楼
@@ -680,22 +680,22 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqBabelRankRequest()
     {
-        var jalvonor = new BabelRankRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new BabelRankRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
     /// <summary>
     /// 巴比楼基础数据请求
     /// </summary>
     public void ReqBabelBaseInfo()
     {
-        var jalvonor = new BabelBaseInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new BabelBaseInfoRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     public void ReqReceiveBabelAward()
     {
-        var jalvonor = new ReceiveBabelAwardRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new ReceiveBabelAwardRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
     #endregion
     #region[佣兵系统]
@@ -722,8 +722,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqRobotList()
     {
-        var jalvonor = new RobotListRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new RobotListRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -731,12 +731,12 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqEmployRobot()
     {
-        var jalvonor = new EmployRobotRequest();
+        var msg = new EmployRobotRequest();
         foreach (int id in employRobotIds)
         {
-            jalvonor.configId.Add(id);
+            msg.configId.Add(id);
         }
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     #endregion
@@ -746,8 +746,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqLianXianLuMapInfo()
     {
-        var jalvonor = new LianXianLuMapInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new LianXianLuMapInfoRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     public LianXianLuDifficultyInfoResponse LianXianLuDifficultyInfoResponse { get; set; }
@@ -761,9 +761,9 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqLianXianLuDifficultyInfo(int mapid)
     {
         mapID = mapid;
-        var jalvonor = new LianXianLuDifficultyInfoRequest();
-        jalvonor.mapId = mapid;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new LianXianLuDifficultyInfoRequest();
+        msg.mapId = mapid;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -773,10 +773,10 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqLianXianLuDetailInfo(int mapid, int difficulty)
     {
         curLianDifficulty = difficulty;
-        var jalvonor = new LianXianLuDetailInfoRequest();
-        jalvonor.mapId = mapid;
-        jalvonor.difficulty = difficulty;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new LianXianLuDetailInfoRequest();
+        msg.mapId = mapid;
+        msg.difficulty = difficulty;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -789,10 +789,10 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </param>
     public void ReqLianXianLuGetAward(int type, int id)
     {
-        var jalvonor = new LianXianLuGetAwardRequest();
-        jalvonor.configId = id;
-        jalvonor.type = type;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new LianXianLuGetAwardRequest();
+        msg.configId = id;
+        msg.type = type;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     public string GetLianXianLuIconName(int mapid)
@@ -857,8 +857,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// <summary>
     /// 每次领取奖励更新红点状态
     /// </summary>
-    /// <param name="jalvonor"></param>
-    public void UpdateLXLData(LianXianLuGetAwardResponse jalvonor)
+    /// <param name="msg"></param>
+    public void UpdateLXLData(LianXianLuGetAwardResponse msg)
     {
         bool noSingleAwardLeft = true;
         if (lianXianLuDetailInfo != null)
@@ -868,7 +868,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
                 // Only a successful single claim (type other than 1) marks an item as claimed
                 // (status 2). noSingleAwardLeft stays true only when no item is left in status 1, meaning
                 // claimable.
-                if (item.configId == jalvonor.configId && jalvonor.result == 0 && jalvonor.type != 1)
+                if (item.configId == msg.configId && msg.result == 0 && msg.type != 1)
                 {
                     item.status = 2;
                 }
@@ -878,7 +878,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
                 }
             }
 
-            if (jalvonor.type == 1)
+            if (msg.type == 1)
             {
                 lianXianLuDetailInfo.difficultyAwardStatus = 2;
             }
@@ -893,7 +893,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
                 // This clears the red dot for this difficulty once there are no single claims left
                 // and the difficulty award is not waiting (status 1). Nothing is cleared while
                 // lianXianLuDetailInfo is null.
-                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && noSingleAwardLeft && lianXianLuDetailInfo != null && lianXianLuDetailInfo.difficultyAwardStatus != 1)
+                if (item.difficulty == GetLianXianDifficulty(msg.configId) && item.hasAward && noSingleAwardLeft && lianXianLuDetailInfo != null && lianXianLuDetailInfo.difficultyAwardStatus != 1)
                 {
                     item.hasAward = false;
                     break;
@@ -903,7 +903,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
             //检查该副本是否有新的红点状态
             foreach (var item in LianXianLuDifficultyInfoResponse.info)
             {
-                if (item.difficulty == GetLianXianDifficulty(jalvonor.configId) && item.hasAward && lianXianLuDetailInfo != null && lianXianLuDetailInfo.finshCount == lianXianLuDetailInfo.allCount && lianXianLuDetailInfo.difficultyAwardStatus == 1)
+                if (item.difficulty == GetLianXianDifficulty(msg.configId) && item.hasAward && lianXianLuDetailInfo != null && lianXianLuDetailInfo.finshCount == lianXianLuDetailInfo.allCount && lianXianLuDetailInfo.difficultyAwardStatus == 1)
                 {
                     noDifficultyAwardLeft = false;
                     break;
@@ -1045,8 +1045,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqXianMoJieInfo()
     {
-        var jalvonor = new XianMoJieInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new XianMoJieInfoRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -1056,10 +1056,10 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// <param name="npcid">NPCid</param>
     public void ReqXianMoJieDialogue(int talkid,int npcid)
     {
-        var jalvonor = new XianMoJieDialogueRequest();
-        jalvonor.languageId = talkid;
-        jalvonor.npcId = npcid;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new XianMoJieDialogueRequest();
+        msg.languageId = talkid;
+        msg.npcId = npcid;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -1067,9 +1067,9 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqMoZuChiefNpcCount(int npcid)
     {
-        var jalvonor = new MoZuChiefNpcCountRequest();
-        jalvonor.npcId = npcid;
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new MoZuChiefNpcCountRequest();
+        msg.npcId = npcid;
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
 
     /// <summary>
@@ -1077,8 +1077,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqJuLingPillTime()
     {
-        var jalvonor = new JuLingPillTimeRequest();
-        SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+        var msg = new JuLingPillTimeRequest();
+        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
     }
     #endregion
 
@@ -1088,8 +1088,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// </summary>
     public void ReqZhengTaoTianMoRank()
     {
-        var jalvonor = new ZhengTaoTianMoRankRequest();
-        SingleInstance<TCPConnection>.instance.Send(MID.ZhengTaoTianMoRankReq, jalvonor);
+        var msg = new ZhengTaoTianMoRankRequest();
+        SingleInstance<TCPConnection>.instance.Send(MID.ZhengTaoTianMoRankReq, msg);
     }
 
     #endregion
@@ -1207,9 +1207,9 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     /// <param name="count"></param>
     public void SendHireRobotRequest(int count)
     {
-        var jalvonor = new HireRobotRequest();
-        jalvonor.num = count;
-        SingleInstance<TCPConnection>.Instance.Send(MID.HireRobotReq, jalvonor);
+        var msg = new HireRobotRequest();
+        msg.num = count;
+        SingleInstance<TCPConnection>.Instance.Send(MID.HireRobotReq, msg);
     }
     #endregion
 
@@ -1248,8 +1248,8 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         // Only the team captain sends the refresh; other members do nothing.
         if (BaseManager<TeamInfoManager>.instance.IsCaptain())
         {
-            JuLingNpcRefreshRequest jalvonor = new JuLingNpcRefreshRequest();
-            SingleInstance<TCPConnection>.Instance.Send(MID.JuLingNpcRefreshReq, jalvonor);
+            JuLingNpcRefreshRequest msg = new JuLingNpcRefreshRequest();
+            SingleInstance<TCPConnection>.Instance.Send(MID.JuLingNpcRefreshReq, msg);
             DebugHelper.Log("聚灵请求刷npc", DebugTypeEnum.Base);
         }
     }

@@ -81,8 +81,8 @@ public class Market_ShoppingFilter : MonoBehaviour
                 {
                     // m_maket_filter with one part becomes a leaf directly under Main; with two,
                     // the second part groups goods into one sub tab.
-                    var jalvonor_array = item.m_maket_filter.Split('|');
-                    if (jalvonor_array.Length == 1)
+                    var msg_array = item.m_maket_filter.Split('|');
+                    if (msg_array.Length == 1)
                     {
                         var obj = GetItemObject(Market_ShoppingFilterItem.Type.Child).GetComponent<Market_ShoppingFilterItem>();
                         UITools.AddChild(obj.gameObject, view.content);
@@ -91,10 +91,10 @@ public class Market_ShoppingFilter : MonoBehaviour
                         obj.Show(Market_ShoppingFilterItem.Type.Child, item.m_name);
                         count++;
                     }
-                    else if (jalvonor_array.Length == 2)
+                    else if (msg_array.Length == 2)
                     {
                         //判断次级lei
-                        var dictionaryKey = jalvonor_array[1];
+                        var dictionaryKey = msg_array[1];
                         // tempDic only deduplicates tab names within this call; its values are
                         // never read.
                         if (!tempDic.ContainsKey(dictionaryKey))

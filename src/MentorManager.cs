@@ -58,36 +58,36 @@ public class MentorManager : BaseManager<MentorManager>
 
     public void SendMentorRequest()
     {
-        MentorgRequest jalvonor = new MentorgRequest();
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgReq, jalvonor);
+        MentorgRequest msg = new MentorgRequest();
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgReq, msg);
     }
 
     public void RegisterREQ(Sex_Type self,Sex_Type target,int type,string inputText)
     {
-        MentorgRegisterRequest jalvonor = new MentorgRegisterRequest();
+        MentorgRegisterRequest msg = new MentorgRegisterRequest();
         // Any type other than 1 is sent as 2.
-        jalvonor.type = type == 1 ? 1 : 2;
-        jalvonor.ownSex = self;
-        jalvonor.expectSex = target;
-        jalvonor.declaration = inputText;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgRegisterReq, jalvonor);
+        msg.type = type == 1 ? 1 : 2;
+        msg.ownSex = self;
+        msg.expectSex = target;
+        msg.declaration = inputText;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgRegisterReq, msg);
     }
 
     public void SendMentorgContactCheckREQ(Mentor data, int type)
     {
-        MentorgContactCheckRequest jalvonor = new MentorgContactCheckRequest();
-        jalvonor.targetPlayerId = data.pid;
-        jalvonor.sex = (Sex_Type) data.sex;
-        jalvonor.type = type;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgContactCheckReq, jalvonor);
+        MentorgContactCheckRequest msg = new MentorgContactCheckRequest();
+        msg.targetPlayerId = data.pid;
+        msg.sex = (Sex_Type) data.sex;
+        msg.type = type;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgContactCheckReq, msg);
     }
     
     public void SendMentorgUpdateREQ(int type, bool isRefresh = false)
     {
-        MentorgUpdateRequest jalvonor = new MentorgUpdateRequest();
-        jalvonor.type = type;
-        jalvonor.isRefresh = isRefresh;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgUpdateReq, jalvonor);
+        MentorgUpdateRequest msg = new MentorgUpdateRequest();
+        msg.type = type;
+        msg.isRefresh = isRefresh;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgUpdateReq, msg);
     }
     
     public void SendMentorgApprenticeRequest(long id)
@@ -95,73 +95,73 @@ public class MentorManager : BaseManager<MentorManager>
         // isMentor is set before sending so the handler sees the role of the request even before
         // any server reply.
         this.isMentor = true;
-        MentorgApprenticeRequest jalvonor = new MentorgApprenticeRequest();
-        jalvonor.npcId = id;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgApprenticeReq, jalvonor);
+        MentorgApprenticeRequest msg = new MentorgApprenticeRequest();
+        msg.npcId = id;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgApprenticeReq, msg);
     }
     
     public void SendMentorgApprenticeshipRequest(long id)
     {
         this.isMentor = false;
-        MentorgApprenticeshipRequest jalvonor = new MentorgApprenticeshipRequest();
-        jalvonor.npcId = id;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgApprenticeshipReq, jalvonor);
+        MentorgApprenticeshipRequest msg = new MentorgApprenticeshipRequest();
+        msg.npcId = id;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgApprenticeshipReq, msg);
     }
     
     public void SendMentorgDisengagementRequest(int type)
     {
-        MentorgDisengagementRequest jalvonor = new MentorgDisengagementRequest();
-        jalvonor.type = type;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgDisengagementReq, jalvonor);
+        MentorgDisengagementRequest msg = new MentorgDisengagementRequest();
+        msg.type = type;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgDisengagementReq, msg);
     }
     
     public void SendMentorgAutoRequest(int type)
     {
-        MentorgAutoRequest jalvonor = new MentorgAutoRequest();
-        jalvonor.type = type;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgAutoReq, jalvonor);
+        MentorgAutoRequest msg = new MentorgAutoRequest();
+        msg.type = type;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgAutoReq, msg);
     }
 
     public void SendMentorgCallREQ(int type, long playerID, string content)
     {
-        MentorgCallRequest jalvonor = new MentorgCallRequest();
-        jalvonor.targetPlayerId = playerID;
-        jalvonor.type = type;
-        jalvonor.chats = content;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgCallReq, jalvonor);
+        MentorgCallRequest msg = new MentorgCallRequest();
+        msg.targetPlayerId = playerID;
+        msg.type = type;
+        msg.chats = content;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgCallReq, msg);
     }
 
     public void SendMentorgCommitMottoRequest(string motto)
     {
-        MentorgCommitMottoRequest jalvonor = new MentorgCommitMottoRequest();
-        jalvonor.motto = motto;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgCommitMottoReq, jalvonor);
+        MentorgCommitMottoRequest msg = new MentorgCommitMottoRequest();
+        msg.motto = motto;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgCommitMottoReq, msg);
     }
 
     public void SendMentorgConfirmApprenticeRequest(bool isAgree,bool isMentor)
     {
-        MentorgConfirmApprenticeRequest jalvonor = new MentorgConfirmApprenticeRequest();
-        jalvonor.isAgree = isAgree;
-        jalvonor.isMentor = isMentor;
-        SingleInstance<TCPConnection>.instance.Send(MID.MentorgConfirmApprenticeReq, jalvonor);
+        MentorgConfirmApprenticeRequest msg = new MentorgConfirmApprenticeRequest();
+        msg.isAgree = isAgree;
+        msg.isMentor = isMentor;
+        SingleInstance<TCPConnection>.instance.Send(MID.MentorgConfirmApprenticeReq, msg);
     }
 
     /// <summary>
     /// 初始化，自动触发
     /// </summary>
-    /// <param name="jalvonor"></param>
-    public void OnMentorACK(MentorgRespons jalvonor)
+    /// <param name="msg"></param>
+    public void OnMentorACK(MentorgRespons msg)
     {
-        MessageData = jalvonor;
-        SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Mentor,jalvonor);
+        MessageData = msg;
+        SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Mentor,msg);
     }
     
-    public void OnCheckACK(MentorgContactCheckRespons jalvonor)
+    public void OnCheckACK(MentorgContactCheckRespons msg)
     {
         // Marks that chat was opened from here, so CheckBackMentor can route the return to the
         // friend panel.
         privateNav = true;
-        BaseManager<FriendInfoManager>.instance.RequestCreateAPrivateChat(jalvonor.targetPlayerId);
+        BaseManager<FriendInfoManager>.instance.RequestCreateAPrivateChat(msg.targetPlayerId);
     }
 
     public List<Item> GetRewards(int type)
@@ -217,10 +217,10 @@ public class MentorManager : BaseManager<MentorManager>
         return question;
     }
 
-    public void OnShowMentorTips(MentorgApprenticeNoticeRespons jalvonor)
+    public void OnShowMentorTips(MentorgApprenticeNoticeRespons msg)
     {
-        isMentor = jalvonor.isMentor;
-        UIMentorPanel.ShowRelationship(jalvonor);
+        isMentor = msg.isMentor;
+        UIMentorPanel.ShowRelationship(msg);
     }
 
     public bool HasListCache(int type)

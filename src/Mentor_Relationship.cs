@@ -153,9 +153,9 @@ public class Mentor_Relationship : MonoBehaviour {
     /// Data must be set before activation because OnEnable reads it straight away; all sibling
     /// panels are hidden so only this one shows.
     /// </summary>
-    public void Show(MentorgApprenticeNoticeRespons jalvonor)
+    public void Show(MentorgApprenticeNoticeRespons msg)
     {
-        this.data = jalvonor;
+        this.data = msg;
         foreach (Transform item in transform.parent)
         {
             item.gameObject.SetActive(false);

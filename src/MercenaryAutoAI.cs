@@ -42,7 +42,7 @@ public class MercenaryAutoAI : MonoBehaviour
 
     private Monster attackingMosnter;
 
-    private ReqCountHurtResultMessage hurtJalvonor = new ReqCountHurtResultMessage();
+    private ReqCountHurtResultMessage hurtMsg = new ReqCountHurtResultMessage();
 
     Coroutine damage;
 
@@ -364,8 +364,8 @@ public class MercenaryAutoAI : MonoBehaviour
     #region 跟随攻击技能
     private void SendUseSkillMessage(SkillDef skill, Monster monster)
     {
-        ReqUseSkillMessage jalvonor = new ReqUseSkillMessage();
-        jalvonor.skillID = skill.m_skillId;
+        ReqUseSkillMessage msg = new ReqUseSkillMessage();
+        msg.skillID = skill.m_skillId;
         if (monster == null)
         {
             Debug.Log("没有攻击目标,不发送技能消息");
@@ -375,10 +375,10 @@ public class MercenaryAutoAI : MonoBehaviour
         // The yaw is measured from world forward around up, in degrees, signed between -180 and
         // 180.
         float angle = Vector3.SignedAngle(Vector3.forward, dir, Vector3.up);
-        jalvonor.dircetionY = angle;
-        jalvonor.robotId = data.teamPlayer.id;
-        jalvonor.targetID = monster.mInfoBase.ID;
-        TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+        msg.dircetionY = angle;
+        msg.robotId = data.teamPlayer.id;
+        msg.targetID = monster.mInfoBase.ID;
+        TCPConnection.instance.Send(msg.jalvonorID, msg);
 
         if (damage != null)
         {
@@ -410,17 +410,17 @@ public class MercenaryAutoAI : MonoBehaviour
 
     private void SendSkillDamageMessage(SkillDef skill)
     {
-        ReqCountHurtResultMessage jalvonor = new ReqCountHurtResultMessage();
-        jalvonor.skillID = skill.m_skillId;
+        ReqCountHurtResultMessage msg = new ReqCountHurtResultMessage();
+        msg.skillID = skill.m_skillId;
         CountTarget target = new CountTarget();
         // Uses the current attackingMosnter at the moment each hit fires, not the monster that was
         // targeted at cast time.
         target.targetID = attackingMosnter.mInfoBase.id;
-        jalvonor.count.Add(target);
-        jalvonor.acttackCount = 1;
-        jalvonor.robotId = data.teamPlayer.id;
-        jalvonor.useType = 0;
-        TCPConnection.instance.Send(MID.ReqCountHurtResult, jalvonor);
+        msg.count.Add(target);
+        msg.acttackCount = 1;
+        msg.robotId = data.teamPlayer.id;
+        msg.useType = 0;
+        TCPConnection.instance.Send(MID.ReqCountHurtResult, msg);
     }
 
     #endregion

@@ -71,20 +71,20 @@ public class Message_Big : MonoBehaviour
         return 0;
     }
 
-    public void Show(ChatBase.MessageData jalvonor)
+    public void Show(ChatBase.MessageData msg)
     {
         // Messages without a sender are treated as system messages, marked with job -1, and shown
         // with the system head icon and no level or class.
-        if (jalvonor.sender == null)
+        if (msg.sender == null)
         {
-            jalvonor.sender = new ProtoMessage.PersonInfo();
-            jalvonor.sender.job = -1;
+            msg.sender = new ProtoMessage.PersonInfo();
+            msg.sender.job = -1;
         }
 
-        this.jalvonor = jalvonor;
-        voice.gameObject.SetActive(jalvonor.isVoice);
+        this.jalvonor = msg;
+        voice.gameObject.SetActive(msg.isVoice);
 
-        if (jalvonor.sender.job == -1)
+        if (msg.sender.job == -1)
         {
             ResourceManager.Instance.LoadSpriteAsset("head_icon_system", (Sprite s) =>
             {
@@ -94,26 +94,26 @@ public class Message_Big : MonoBehaviour
         }
         else
         {
-            UIHelper.UpdateHeadAndBorder(headBorder, headIcon, jalvonor.sender.headFrame, jalvonor.sender.headUrl, (Career_Type)jalvonor.sender.job, (Sex_Type)jalvonor.sender.sex);
+            UIHelper.UpdateHeadAndBorder(headBorder, headIcon, msg.sender.headFrame, msg.sender.headUrl, (Career_Type)msg.sender.job, (Sex_Type)msg.sender.sex);
         }
 
-        if (jalvonor.sender.job != -1)
+        if (msg.sender.job != -1)
         {
-            job.sprite = GetSprite(GameDefine.GetCareerIconName((Career_Type)jalvonor.sender.job) + "02");
+            job.sprite = GetSprite(GameDefine.GetCareerIconName((Career_Type)msg.sender.job) + "02");
         }
-        level.transform.parent.gameObject.SetActive(jalvonor.sender.job != -1);
-        job.transform.parent.gameObject.SetActive(jalvonor.sender.job != -1);
+        level.transform.parent.gameObject.SetActive(msg.sender.job != -1);
+        job.transform.parent.gameObject.SetActive(msg.sender.job != -1);
 
-        level.text = jalvonor.sender.level.ToString();
-        camp.sprite = GetSprite("_camp" + jalvonor.sender.campId);
-        name.text = jalvonor.sender.name;
-        captain.SetActive(jalvonor.channel == Protos_ChatType.TEAM && jalvonor.sender.isCaptain);
+        level.text = msg.sender.level.ToString();
+        camp.sprite = GetSprite("_camp" + msg.sender.campId);
+        name.text = msg.sender.name;
+        captain.SetActive(msg.channel == Protos_ChatType.TEAM && msg.sender.isCaptain);
 
-        float width = GetWidth(jalvonor);
+        float width = GetWidth(msg);
 
         var sizeDelta = _ITC.GetComponent<RectTransform>();
 
-        SetContentPosition(sizeDelta, jalvonor.isVoice);
+        SetContentPosition(sizeDelta, msg.isVoice);
 
         float height = ChatBase.GetRealHeight(sizeDelta);
 
@@ -121,11 +121,11 @@ public class Message_Big : MonoBehaviour
         // Centres the text vertically under its parent's offset; voice messages are shifted
         // another 30 down to leave room for the voice row.
         position.y = -(height / 2 + ((RectTransform)sizeDelta.parent).GetComponent<RectTransform>().anchoredPosition.y);
-        position.y -= jalvonor.isVoice ? 30 : 0;
+        position.y -= msg.isVoice ? 30 : 0;
         // Text wider than the content limit gets 10 more units of frame width.
-        messageFrame.sizeDelta = new Vector2(width < initMaxWidth ? width + offset_width : width + offset_width + 10, height + offset_Height + (jalvonor.isVoice ? 25 : 0));
+        messageFrame.sizeDelta = new Vector2(width < initMaxWidth ? width + offset_width : width + offset_width + 10, height + offset_Height + (msg.isVoice ? 25 : 0));
 
-        if (jalvonor.isVoice)
+        if (msg.isVoice)
         {
             Vector2 size = messageFrame.sizeDelta;
             // Voice bubbles are at least 178 wide so the voice controls fit.
@@ -136,7 +136,7 @@ public class Message_Big : MonoBehaviour
             }
         }
 
-        SetVoice(jalvonor);
+        SetVoice(msg);
 
         Vector2 size2 = sizeDelta.sizeDelta;
         size2.y = height;
@@ -148,7 +148,7 @@ public class Message_Big : MonoBehaviour
         sizeDelta.anchoredPosition = position;
     }
 
-    void SetVoice(ChatBase.MessageData jalvonor)
+    void SetVoice(ChatBase.MessageData msg)
     {
     }
 
@@ -205,7 +205,7 @@ public class Message_Big : MonoBehaviour
         UIManager.Instance.ShowUI("ui_interactive_panel", jalvonor.sender.id, GameDefine.INTERACTIVE_FILTER.Chat);
     }
 
-    float GetWidth(ChatBase.MessageData jalvonor)
+    float GetWidth(ChatBase.MessageData msg)
     {
         var rt = _ITC.GetComponent<RectTransform>();
         float width = rt.sizeDelta.x;

@@ -44,19 +44,19 @@ public abstract class MoveControlStateBase : IState<CharacterUnitBase>
     /// The request and its vectors are built once and refilled on each send, so sending allocates
     /// no new message objects.
     /// </summary>
-    private ProtoMessage.Vector3 m_jalvonorPos = new ProtoMessage.Vector3();
-    private ProtoMessage.Vector3 m_jalvonorDir = new ProtoMessage.Vector3();
-    private ProtoMessage.Vector3 m_jalvonorTarget = new ProtoMessage.Vector3();
-    private ProtoMessage.ModifyRequest m_jalvonor = new ProtoMessage.ModifyRequest();
+    private ProtoMessage.Vector3 m_msgPos = new ProtoMessage.Vector3();
+    private ProtoMessage.Vector3 m_msgDir = new ProtoMessage.Vector3();
+    private ProtoMessage.Vector3 m_msgTarget = new ProtoMessage.Vector3();
+    private ProtoMessage.ModifyRequest m_msg = new ProtoMessage.ModifyRequest();
 
     protected MoveControlStateBase()
     {
         // Wire the reused vectors into the request once; SendMessage then only writes into them.
-        m_jalvonor.absInfos = new ProtoMessage.AbsInfo();
+        m_msg.absInfos = new ProtoMessage.AbsInfo();
 
-        m_jalvonor.absInfos.direction = m_jalvonorDir;
-        m_jalvonor.absInfos.position = m_jalvonorPos;
-        m_jalvonor.absInfos.targetPosition = m_jalvonorTarget;
+        m_msg.absInfos.direction = m_msgDir;
+        m_msg.absInfos.position = m_msgPos;
+        m_msg.absInfos.targetPosition = m_msgTarget;
     }
 
     /// <summary>
@@ -266,13 +266,13 @@ public abstract class MoveControlStateBase : IState<CharacterUnitBase>
         {
             m_netCurDir = curDir;
             m_netCurPos = curPos;
-            Helper.V3ToNetV3(curPos, ref m_jalvonorPos);
-            m_jalvonorDir.y = character.m_transform.rotation.eulerAngles.y;
-            Helper.V3ToNetV3(targetPos, ref m_jalvonorTarget);
+            Helper.V3ToNetV3(curPos, ref m_msgPos);
+            m_msgDir.y = character.m_transform.rotation.eulerAngles.y;
+            Helper.V3ToNetV3(targetPos, ref m_msgTarget);
             SingleInstance<GameGlobalData>.instance.m_time = System.DateTime.Now.Ticks;
 
-            m_jalvonor.mapId = SingleInstance<SceneManager>.Instance.CurSceneMapId;
-            SingleInstance<TCPConnection>.instance.Send((int)m_jalvonor.jalvonorID, m_jalvonor);
+            m_msg.mapId = SingleInstance<SceneManager>.Instance.CurSceneMapId;
+            SingleInstance<TCPConnection>.instance.Send((int)m_msg.jalvonorID, m_msg);
         }
     }
 }

@@ -130,9 +130,9 @@ public class Pet : MessageCharacter
     }
 
     //宠物属性更新
-    private void OnAttribute(ResPersonAttributeChangeMessage jalvonor)
+    private void OnAttribute(ResPersonAttributeChangeMessage msg)
     {
-        if (jalvonor.personId == data.id)
+        if (msg.personId == data.id)
         {
             if (hudPet != null)
             {

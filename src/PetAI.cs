@@ -52,13 +52,13 @@ public class PetAI : BaseManager<PetAI>
         pet.GetFSM().ChangeState(CharacterStateType.MOVE_STATE, false, target.transform.position, pet.mInfoBase.petInfo, checkRange);
     }
 
-    public void FollowAttack(ResUseSkillMessage jalvonor)
+    public void FollowAttack(ResUseSkillMessage msg)
     {
         // Pets only join in when the local player's own cast was not rejected (2) and has a
         // target.
-        if (jalvonor.isUseSucceed != 2 && jalvonor.CasterID == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id)
+        if (msg.isUseSucceed != 2 && msg.CasterID == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id)
         {
-            if (jalvonor.targetID != 0)
+            if (msg.targetID != 0)
             {
                 List<PetInfo> pets = BaseManager<PetManager>.Instance.GetOutShowList();
                 foreach (PetInfo petInfo in pets)
@@ -66,7 +66,7 @@ public class PetAI : BaseManager<PetAI>
                     Pet pet = BaseManager<PetAPI>.Instance.GetOutShowList(petInfo.petId);
                     if (pet != null && pet.enabled)
                     {
-                        pet.AutoFighting(jalvonor.targetID);
+                        pet.AutoFighting(msg.targetID);
                     }
                 }
             }

@@ -157,15 +157,15 @@ public class PetAPI : BaseManager<PetAPI>
         return true;
     }
 
-    public void UseSkillSync(ResUseSkillMessage jalvonor)
+    public void UseSkillSync(ResUseSkillMessage msg)
     {
-        if (jalvonor.isUseSucceed == 1)
+        if (msg.isUseSucceed == 1)
         {
             SkillUseInfo skillUseInfo = new SkillUseInfo();
-            skillUseInfo.m_caster = BaseManager<CharacterManager>.Instance.GetPet(jalvonor.CasterID);
+            skillUseInfo.m_caster = BaseManager<CharacterManager>.Instance.GetPet(msg.CasterID);
             //因为服务端CD需要用到技能的配置表ID，所以同时发过来了
-            skillUseInfo.SkillInfo = GetSkillDef(jalvonor.SkillID);
-            skillUseInfo.m_target = BaseManager<CharacterManager>.Instance.GetBaseCharacter(jalvonor.targetID);
+            skillUseInfo.SkillInfo = GetSkillDef(msg.SkillID);
+            skillUseInfo.m_target = BaseManager<CharacterManager>.Instance.GetBaseCharacter(msg.targetID);
             //要判断目标和施法者是否存在
             if (skillUseInfo.m_target == null || skillUseInfo.m_caster == null)
             {
@@ -174,7 +174,7 @@ public class PetAPI : BaseManager<PetAPI>
             // The facing comes from the positions at sync time; the skill state later turns toward
             // this direction.
             skillUseInfo.m_dir = (skillUseInfo.m_target.transform.position - skillUseInfo.m_caster.transform.position).normalized;
-            BaseManager<CharacterManager>.Instance.GetPet(jalvonor.CasterID).GetFSM().ChangeState(CharacterStateType.SKILL_STATE, skillUseInfo, Pet_SkillState.ArgType.SkillSync);
+            BaseManager<CharacterManager>.Instance.GetPet(msg.CasterID).GetFSM().ChangeState(CharacterStateType.SKILL_STATE, skillUseInfo, Pet_SkillState.ArgType.SkillSync);
         }
     }
 

@@ -73,31 +73,31 @@ public class PetData : CharacterBaseInfo
     }
 
     //技能进入CD
-    public void CoolingSkill(ResSkillCoolingMessage jalvonor)
+    public void CoolingSkill(ResSkillCoolingMessage msg)
     {
-        if (!CoolingSkills.ContainsKey(jalvonor.personId))
+        if (!CoolingSkills.ContainsKey(msg.personId))
         {
-            CoolingSkills.Add(jalvonor.personId,new Dictionary<int, Coroutine>());
+            CoolingSkills.Add(msg.personId,new Dictionary<int, Coroutine>());
         }
 
         //CD完后会remove掉这个协程
-        if (CoolingSkills[jalvonor.personId].ContainsKey(jalvonor.skillId))
+        if (CoolingSkills[msg.personId].ContainsKey(msg.skillId))
         {
-            EffectQueuePlay.Instance.StopCoroutine(CoolingSkills[jalvonor.personId][jalvonor.skillId]);
-            CoolingSkills[jalvonor.personId].Remove(jalvonor.skillId);
+            EffectQueuePlay.Instance.StopCoroutine(CoolingSkills[msg.personId][msg.skillId]);
+            CoolingSkills[msg.personId].Remove(msg.skillId);
         }
 
-        CoolingSkills[jalvonor.personId].Add(jalvonor.skillId, EffectQueuePlay.Instance.StartCoroutine(Cooling(jalvonor)));
+        CoolingSkills[msg.personId].Add(msg.skillId, EffectQueuePlay.Instance.StartCoroutine(Cooling(msg)));
     }
 
-    IEnumerator Cooling(ResSkillCoolingMessage jalvonor)
+    IEnumerator Cooling(ResSkillCoolingMessage msg)
     {
-        SkillDef def = BaseManager<PetAPI>.Instance.GetSkillDef(jalvonor.skillId);
+        SkillDef def = BaseManager<PetAPI>.Instance.GetSkillDef(msg.skillId);
         // m_cd is in milliseconds; for example, 1500 gives 1.5 seconds.
         float second = def.m_cd / 1000f;
         Debug.Log(string.Format("宠物技能ID{0}:名字:{1}CD:{2}",def.m_skillId,def.m_name,second));
         yield return new WaitForSeconds(second);
-        CoolingSkills[jalvonor.personId].Remove(jalvonor.skillId);
+        CoolingSkills[msg.personId].Remove(msg.skillId);
     }
 
     public void SetInfoByMessage(MapObject message)

@@ -22,7 +22,7 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
         }
     }
     public static event Action<TrackPointType> UpdateRedCheck;
-    private Dictionary<TrackPointType, List<TrackPointInfo>> jalvonor = new Dictionary<TrackPointType, List<TrackPointInfo>>();
+    private Dictionary<TrackPointType, List<TrackPointInfo>> msg = new Dictionary<TrackPointType, List<TrackPointInfo>>();
     public bool isFirst = false;
     public Dictionary<TrackPointType, RedPoint> core;
 
@@ -144,7 +144,7 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
     public List<TrackPointInfo> GetRedInfo(TrackPointType type)
     {
         List<TrackPointInfo> info = null;
-        jalvonor.TryGetValue(type, out info);
+        msg.TryGetValue(type, out info);
         return info;
     }
 
@@ -157,18 +157,18 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
     {
         foreach (var t in mProtoObj.list)
         {
-            if (!jalvonor.ContainsKey(t.type))
+            if (!msg.ContainsKey(t.type))
             {
-                jalvonor.Add(t.type, new List<TrackPointInfo>());
+                msg.Add(t.type, new List<TrackPointInfo>());
             }
 
             // The whole list for a type is replaced, not merged; the empty list added just above
             // is only a placeholder that is overwritten at once.
-            jalvonor[t.type] = t.info;
+            msg[t.type] = t.info;
         }
 
         // The local red point setup is created only after the first full server snapshot, so it
-        // can read data already stored in jalvonor.
+        // can read data already stored in msg.
         if (!isFirst)
         {
             BaseManager<RedPointLocalInit>.GetInstance();
@@ -191,11 +191,11 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
     {
         // Only types already received in a full update are overwritten; an update for an unseen
         // type is dropped, yet listeners are still notified.
-        foreach (var t in jalvonor)
+        foreach (var t in msg)
         {
             if (t.Key == mProtoObj.list.type)
             {
-                jalvonor[t.Key] = mProtoObj.list.info;
+                msg[t.Key] = mProtoObj.list.info;
                 break;
             }
         }

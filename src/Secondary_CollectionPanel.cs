@@ -120,10 +120,10 @@ public class Secondary_CollectionPanel : MonoBehaviour
         totalPower.text = string.Format("{0}", CurrencyManager.Instance.GetCurrencyByType(Currency_Type.VIT));
     }
 
-    void OnExpChange(LifeskillsCollectResponse jalvonor)
+    void OnExpChange(LifeskillsCollectResponse msg)
     {
         SecondaryManager.Type tType = (SecondaryManager.Type)System.Enum.Parse(typeof(SecondaryManager.Type), currentTab.name);
-        foreach (var item in jalvonor.lifeskillsList)
+        foreach (var item in msg.lifeskillsList)
         {
             // Types 5 and above are skipped. Only the selected tab's skill is redrawn.
             if (item.type < 5)

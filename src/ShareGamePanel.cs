@@ -126,11 +126,11 @@ public class ShareGamePanel:MonoBehaviour {
         //刷新分享奖励
         //动态创建n行用于显示
 
-        List<OperateActivityDetail> aggregateAwardJalvonor = new List<OperateActivityDetail>();//累计分享好友数奖励数据
+        List<OperateActivityDetail> aggregateAwardMsg = new List<OperateActivityDetail>();//累计分享好友数奖励数据
         // Starts at 1 because element 0 is the daily reward handled by RefreshDayShareAward.
         for (int i = 1; i < activityData.activityList.Count; i++)
         {
-            aggregateAwardJalvonor.Add(activityData.activityList[i]);
+            aggregateAwardMsg.Add(activityData.activityList[i]);
         }
 
         int aggregateAwardCount = 0;
@@ -142,9 +142,9 @@ public class ShareGamePanel:MonoBehaviour {
        
         GameObject aggregateItem = null;
 
-        if (aggregateAwardJalvonor.Count > aggregateAwardCount)
+        if (aggregateAwardMsg.Count > aggregateAwardCount)
         {
-            aggregateAwardCount = aggregateAwardJalvonor.Count;
+            aggregateAwardCount = aggregateAwardMsg.Count;
         }
 
         for (int aggregateAward = 0; aggregateAward < aggregateAwardCount; aggregateAward++)
@@ -159,13 +159,13 @@ public class ShareGamePanel:MonoBehaviour {
                 aggregateItem.transform.SetParent(mAggregateAward.transform);
                 aggregateItem.transform.localScale = Vector3.one;
             }
-            if (aggregateAwardJalvonor == null || aggregateAward >= aggregateAwardJalvonor.Count)
+            if (aggregateAwardMsg == null || aggregateAward >= aggregateAwardMsg.Count)
             {
                 aggregateItem.SetActive(false);
             }
             else
             {
-                shareGameAwardData   = aggregateAwardJalvonor[aggregateAward];
+                shareGameAwardData   = aggregateAwardMsg[aggregateAward];
                 ShareGameDayItem aggregateShareItem = aggregateItem.GetComponent<ShareGameDayItem>();
                 aggregateShareItem.Refresh(shareGameAwardData);
             }

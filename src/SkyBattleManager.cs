@@ -85,15 +85,15 @@ public class SkyBattleManager :BaseManager<SkyBattleManager>
     }
     public void SendTheVoidBattleRequest()
     {
-        TheVoidBattleRequest jalvonor = new TheVoidBattleRequest();
-        SingleInstance<TCPConnection>.Instance.Send(MID.TheVoidBattleInfoReq, jalvonor);
+        TheVoidBattleRequest msg = new TheVoidBattleRequest();
+        SingleInstance<TCPConnection>.Instance.Send(MID.TheVoidBattleInfoReq, msg);
         TheVoidBattleACK();
     }
     public void SendTheVoidIntegralAwardGetRequest(int id)
     {
-        TheVoidIntegralAwardGetRequest jalvonor = new TheVoidIntegralAwardGetRequest();
-        jalvonor.configId = id;
-        SingleInstance<TCPConnection>.Instance.Send(MID.TheVoidIntegralAwardGetReq, jalvonor);
+        TheVoidIntegralAwardGetRequest msg = new TheVoidIntegralAwardGetRequest();
+        msg.configId = id;
+        SingleInstance<TCPConnection>.Instance.Send(MID.TheVoidIntegralAwardGetReq, msg);
         TheVoidIntegralAwardGetResponseACK();
     }
     /// <summary>
@@ -102,10 +102,10 @@ public class SkyBattleManager :BaseManager<SkyBattleManager>
     /// </summary>
     private void TheVoidBattleACK()
     {
-        TheVoidBattleResponse jalvonor=new TheVoidBattleResponse();
-        jalvonor.selfStatus = 2;
-        jalvonor.info.Add(new IntegralInfo() { configId = 3 , status = 1});
-        SkyData = jalvonor;
+        TheVoidBattleResponse msg=new TheVoidBattleResponse();
+        msg.selfStatus = 2;
+        msg.info.Add(new IntegralInfo() { configId = 3 , status = 1});
+        SkyData = msg;
     }
     private void TheVoidIntegralAwardGetResponseACK()
     {
@@ -199,11 +199,11 @@ public class SkyBattleManager :BaseManager<SkyBattleManager>
     /// Only marks a row already in the cache, so calling it before GetRankRewardDatas has filled
     /// the list does nothing.
     /// </summary>
-    public void UpdateRewardStatus(TheVoidIntegralAwardGetResponse jalvonor)
+    public void UpdateRewardStatus(TheVoidIntegralAwardGetResponse msg)
     {
         foreach (SkyBattleManager.RankScoreReward data in _RankRewardDatas)
         {
-            if (data.def.m_id == jalvonor.configId)
+            if (data.def.m_id == msg.configId)
             {
                 data.status = (int)STATUE_TYPE.STATUE_TYPE_GOT;
                 break;

@@ -82,7 +82,7 @@ public class ThunderController : Util.GameObjectUnit
     }
 
 
-    void UpdateMapInstanceFinish(ProtoMessage.MapInstanceFinishResponse jalvonor)
+    void UpdateMapInstanceFinish(ProtoMessage.MapInstanceFinishResponse msg)
     {
         if (gameObject) Destroy(gameObject);
     }

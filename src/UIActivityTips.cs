@@ -89,11 +89,11 @@ public class UIActivityTips : UIBase
     /// <summary>
     /// 更新时间
     /// </summary>
-    /// <param name="jalvonor"></param>
-    void UpdateJuLingPillTime(JuLingPillTimeResponse jalvonor)
+    /// <param name="msg"></param>
+    void UpdateJuLingPillTime(JuLingPillTimeResponse msg)
     {
         // An endTime of 0 means there is no pending refresh, so the countdown label is left empty.
-        if (jalvonor.endTime == 0)
+        if (msg.endTime == 0)
         {
             julingDanTime.text = string.Empty;
         }
@@ -101,7 +101,7 @@ public class UIActivityTips : UIBase
         {
             // endTime is treated as a number of seconds remaining, not as a timestamp. A value of
             // 3600 counts down from one hour.
-            int time = (int)jalvonor.endTime;
+            int time = (int)msg.endTime;
 
             if (time > 0)
             {
@@ -112,11 +112,11 @@ public class UIActivityTips : UIBase
             }
         }
     }
-    void UpdateXianMoJieInfo(ProtoMessage.XianMoJieInfoResponse jalvonor)
+    void UpdateXianMoJieInfo(ProtoMessage.XianMoJieInfoResponse msg)
     {
         xianMo.SetActive(true);
-        desc4.text = jalvonor.xianMoCount.ToString();
-        desc5.text = jalvonor.blastCount.ToString();
+        desc4.text = msg.xianMoCount.ToString();
+        desc5.text = msg.blastCount.ToString();
     }
 
     void Start()

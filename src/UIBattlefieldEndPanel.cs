@@ -99,13 +99,13 @@ public class UIBattlefieldEndPanel : UIBase
         {
             if (BattleManager.instance.CurBattleType == BattleType.Flag)
             {
-                FlagBattleFinshRespnose responseJalvonor = _args[0] as FlagBattleFinshRespnose;
-                UpdateFlagBattleFinsh(responseJalvonor);
+                FlagBattleFinshRespnose responseMsg = _args[0] as FlagBattleFinshRespnose;
+                UpdateFlagBattleFinsh(responseMsg);
                 // Reward icons are filled before the statistics request goes out; the team lists
                 // are filled later when the statistics event arrives.
-                ShowRewardList(responseJalvonor.itemAttribute);
+                ShowRewardList(responseMsg.itemAttribute);
                 // The tip is shown only when the response has firstAward set to false.
-                rewardTip.SetActive(!responseJalvonor.firstAward);
+                rewardTip.SetActive(!responseMsg.firstAward);
                 this.btnReturn.gameObject.SetActive(false);
                 this.btnDetail.gameObject.SetActive(true);
                 BattleManager.instance.ReqFlagBattleStatistics();
@@ -117,9 +117,9 @@ public class UIBattlefieldEndPanel : UIBase
             }
             else if (BattleManager.instance.CurBattleType == BattleType.Guild_Chanllenge)
             {
-                GuildChallengeFinshResponse responseJalvonor = _args[0] as GuildChallengeFinshResponse;
+                GuildChallengeFinshResponse responseMsg = _args[0] as GuildChallengeFinshResponse;
                 guildPanel.SetActive(true);
-                UpdateGuildBattleFinsh(responseJalvonor);                
+                UpdateGuildBattleFinsh(responseMsg);                
             }
             else if (BattleManager.instance.CurBattleType == BattleType.Life)
             {
@@ -156,9 +156,9 @@ public class UIBattlefieldEndPanel : UIBase
         }
     }
 
-    private void UpdateFlagBattleStatistics(FlagBattleStatisticsResponse jalvonor)
+    private void UpdateFlagBattleStatistics(FlagBattleStatisticsResponse msg)
     {
-        foreach (FlagTeamInfo item in jalvonor.flagTeamInfo)
+        foreach (FlagTeamInfo item in msg.flagTeamInfo)
         {
             
             // Team side 2 goes to the left list; every other side value goes to the right one.
@@ -230,9 +230,9 @@ public class UIBattlefieldEndPanel : UIBase
     /// Result 0 is a loss, 1 a win and 2 a draw; any other value leaves all three images as they
     /// were.
     /// </summary>
-    private void UpdateFlagBattleFinsh(FlagBattleFinshRespnose jalvonor)
+    private void UpdateFlagBattleFinsh(FlagBattleFinshRespnose msg)
     {
-        switch (jalvonor.result)
+        switch (msg.result)
         {
             case 0:
                 this.victory.gameObject.SetActive(false);
@@ -252,11 +252,11 @@ public class UIBattlefieldEndPanel : UIBase
         }
     }
 
-    private void UpdateGuildBattleFinsh(GuildChallengeFinshResponse jalvonor)
+    private void UpdateGuildBattleFinsh(GuildChallengeFinshResponse msg)
     {
         string reward = string.Empty;
 
-        if (jalvonor.victory)
+        if (msg.victory)
         {
             this.victory.gameObject.SetActive(true);
             this.failure.gameObject.SetActive(false);

@@ -207,12 +207,12 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         lifeTask = null;
     }
 
-    private void UpdateDestinyBattleTaskAccept(DestinyBattleTaskAcceptResponse jalvonor)
+    private void UpdateDestinyBattleTaskAccept(DestinyBattleTaskAcceptResponse msg)
     {
         // The task panel is closed here and reopened by SetCondition with the new task's target.
         UIFrameWork.UIManager.Instance.HideUI("ui_battlefield_task_panel", false);
-        taskid = jalvonor.taskId;
-        Battle_taskDef taskDef = Util.SingleInstance.SingleInstance<Battle_taskDefManager>.instance.GetDataByID(jalvonor.taskId);
+        taskid = msg.taskId;
+        Battle_taskDef taskDef = Util.SingleInstance.SingleInstance<Battle_taskDefManager>.instance.GetDataByID(msg.taskId);
         if(taskDef != null)
         {
             SetCondition(taskDef.m_conditions);
@@ -258,21 +258,21 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         UIFrameWork.UIManager.Instance.ShowUI("ui_battlefield_task_panel", condition1, taskid);
     }
 
-    private void UpdateDestinyBattleInfo(DestinyBattleInfoResponse jalvonor)
+    private void UpdateDestinyBattleInfo(DestinyBattleInfoResponse msg)
     {
         BattleDef battleDef = Util.SingleInstance.SingleInstance<BattleDefManager>.instance.GetDataByID(GlobleDataType.battleLife);
-        textTotalScore.text = Util.Helper.GetLanguage(50010189) + "：" + jalvonor.allIntegral;
+        textTotalScore.text = Util.Helper.GetLanguage(50010189) + "：" + msg.allIntegral;
         textTitleScore.text = Util.Helper.GetLanguage(50010190);
-        textSingleScore.text = jalvonor.destinyIntegral + "";
-        curScore = jalvonor.destinyIntegral;
+        textSingleScore.text = msg.destinyIntegral + "";
+        curScore = msg.destinyIntegral;
         //接下来最近的段位目标
-        Battle_rankDef rankDef = Util.BaseManager<Game.BattleManager>.instance.GetRankDef(GlobleDataType.battleLife,jalvonor.destinyIntegral);
+        Battle_rankDef rankDef = Util.BaseManager<Game.BattleManager>.instance.GetRankDef(GlobleDataType.battleLife,msg.destinyIntegral);
         if(rankDef != null)
         {
             // Progress is the current score over the next rank's threshold. For example, 300
             // points toward a 1000-point rank gives 0.3. Unity clamps fillAmount to the 0 to 1
             // range.
-            scoreProgress.fillAmount = jalvonor.destinyIntegral * 1.0f / rankDef.m_integral;
+            scoreProgress.fillAmount = msg.destinyIntegral * 1.0f / rankDef.m_integral;
             Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.instance.LoadSpriteAsset(rankDef.m_icon_name, delegate (Sprite sprite)
             {
                 rankIcon.enabled = true;
@@ -286,11 +286,11 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
                 IconSegmentBg.SetNativeSize();
             }, true);
         }
-        lifeTask = jalvonor.task;
-        taskid = jalvonor.taskId;
+        lifeTask = msg.task;
+        taskid = msg.taskId;
         taskRed.SetActive(false);
         // The red dots show only while no daily task has been taken.
-        if (jalvonor.task != null)
+        if (msg.task != null)
         {
             taskRed.SetActive(false);
             taskOutRed.SetActive(false);
@@ -303,7 +303,7 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         // The open flag is recomputed from the time slots on every info response.
         bLifeEnterTime = false;
 
-        textSeasonTime.text = Util.BaseManager<Game.BattleManager>.instance.GetSeasonTime(jalvonor.season);
+        textSeasonTime.text = Util.BaseManager<Game.BattleManager>.instance.GetSeasonTime(msg.season);
 
         string[] dayStr = battleDef.m_time_limit.Split(';');
         string openTime = string.Empty;
@@ -428,19 +428,19 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         }
     }
 
-    private void UpdateFlagBattleInfo(FlagBattleInfoResponse jalvonor)
+    private void UpdateFlagBattleInfo(FlagBattleInfoResponse msg)
     {
-        textSignCount.text = jalvonor.applyCount.ToString();
-        textTotalScore.text = Util.Helper.GetLanguage(50010189) + "：" + jalvonor.allIntegral;
+        textSignCount.text = msg.applyCount.ToString();
+        textTotalScore.text = Util.Helper.GetLanguage(50010189) + "：" + msg.allIntegral;
         textTitleScore.text = Util.Helper.GetLanguage(50010192);
-        textSingleScore.text = jalvonor.flagIntergal + "";
-        curScore = jalvonor.flagIntergal;
+        textSingleScore.text = msg.flagIntergal + "";
+        curScore = msg.flagIntergal;
         BattleDef battleDef = Util.SingleInstance.SingleInstance<BattleDefManager>.instance.GetDataByID(101);
         //接下来最近的段位目标
-        Battle_rankDef rankDef = Util.BaseManager<Game.BattleManager>.instance.GetRankDef(2,jalvonor.flagIntergal);
+        Battle_rankDef rankDef = Util.BaseManager<Game.BattleManager>.instance.GetRankDef(2,msg.flagIntergal);
         if(rankDef != null)
         {
-            scoreProgress.fillAmount = jalvonor.flagIntergal * 1.0f / rankDef.m_integral;
+            scoreProgress.fillAmount = msg.flagIntergal * 1.0f / rankDef.m_integral;
             Util.SingleInstance.SingleInstance<Util.Resources.ResourceManager>.instance.LoadSpriteAsset(rankDef.m_icon_name, delegate (Sprite sprite)
             {
                 rankIcon.enabled = true;
@@ -515,7 +515,7 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
             }
         }
 
-        textFlagSeasonTime.text = Util.BaseManager<Game.BattleManager>.instance.GetSeasonTime(jalvonor.season);
+        textFlagSeasonTime.text = Util.BaseManager<Game.BattleManager>.instance.GetSeasonTime(msg.season);
 
         // Each entry overwrites the countdown text, so the last entry in the list decides what is
         // shown.
@@ -534,11 +534,11 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
             }
         }
         string fileName = string.Empty;
-        curFlagState = jalvonor.selfStatus;
+        curFlagState = msg.selfStatus;
         // Sign-up state drives both the button sprite and the effect. States 0 and 1 share the
         // sign-up sprite, but only 1 shows the effect. State 3 also shows the effect. Any other
         // value leaves the file name empty.
-        switch (jalvonor.selfStatus)
+        switch (msg.selfStatus)
         {
             case 0:
                 fileName = "woyaobaoming";
@@ -566,7 +566,7 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         int num = 0;
         int victoryCount = 0;
         float flagCount = 0;
-        foreach (FlagBoxInfo item in jalvonor.boxInfo)
+        foreach (FlagBoxInfo item in msg.boxInfo)
         {
             Transform tran = UITools.InstantiateChild(num, victoryLayout.transform);
             tran.gameObject.SetActive(true);
@@ -599,7 +599,7 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         }
         // The box column is 125 units tall per chest. For example, three chests give a height of
         // 375.
-        victoryLayout.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 125 * jalvonor.boxInfo.Count);
+        victoryLayout.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 125 * msg.boxInfo.Count);
         // Disabling and re-enabling the layout group forces a rebuild after the height change, so
         // the reused rows are laid out again.
         victoryLayout.GetComponent<LayoutGroup>().enabled = false;
@@ -666,18 +666,18 @@ public class UIBattlefieldPanel : UIFrameWork.UIBase
         Util.BaseManager<Game.BattleManager>.instance.ReqFlagBoxAwardGet(id);
     }
 
-    private void UpdateFlagBoxAwardGet(FlagBoxAwardGetResponse jalvonor)
+    private void UpdateFlagBoxAwardGet(FlagBoxAwardGetResponse msg)
     {
-        if (flagRewardDic.ContainsKey(jalvonor.configId))
+        if (flagRewardDic.ContainsKey(msg.configId))
         {
             // The box is redrawn in place with the claimed status. A config id that was never
             // drawn is ignored.
-            SetBoxInfo(jalvonor.configId, (int)FlagBoxAwardStatus.GET, flagRewardDic[jalvonor.configId].gameObject.transform);
+            SetBoxInfo(msg.configId, (int)FlagBoxAwardStatus.GET, flagRewardDic[msg.configId].gameObject.transform);
         }
     }
-    private void UpdateFlagApply(FlagApplyResponse jalvonor)
+    private void UpdateFlagApply(FlagApplyResponse msg)
     {
-        textSignCount.text = jalvonor.applyCount.ToString();
+        textSignCount.text = msg.applyCount.ToString();
     }
 
     private void ShowList()

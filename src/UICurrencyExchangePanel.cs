@@ -300,15 +300,15 @@ public class UICurrencyExchangePanel : UIBase
                 _protoData.jalvonorID, _protoData);
             UIManager.Instance.HideUI(this);
             //这能显示成功文案了
-            var jalvonor = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010579));
-            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, jalvonor);
+            var msg = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010579));
+            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, msg);
         }
         else
         {
             // 资源不足
-            var jalvonor = string.Format(Helper.GetLanguage(buzuPopId), Helper.GetLanguage(50010580));
+            var msg = string.Format(Helper.GetLanguage(buzuPopId), Helper.GetLanguage(50010580));
             // When short, the tip's confirm opens the VIP top-up screen and closes this panel.
-            UI.UITipsPanel.DoSimple(jalvonor, true, (sender) =>
+            UI.UITipsPanel.DoSimple(msg, true, (sender) =>
             {
                 UIManager.Instance.ShowUI("ui_vip_panel", 0);
                 UIManager.Instance.HideUI(this);
@@ -379,14 +379,14 @@ public class UICurrencyExchangePanel : UIBase
             SingleInstance<TCPConnection>.instance.Send(
                 _protoData.jalvonorID, _protoData);
             UIManager.Instance.HideUI(this);
-            var jalvonor = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010581));
-            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, jalvonor);
+            var msg = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010581));
+            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, msg);
         }
         else
         {
             // 资源不足
-            var jalvonor = string.Format(Helper.GetLanguage(buzuPopId), Helper.GetLanguage(50010580));
-            UI.UITipsPanel.DoSimple(jalvonor, true, (sender) =>
+            var msg = string.Format(Helper.GetLanguage(buzuPopId), Helper.GetLanguage(50010580));
+            UI.UITipsPanel.DoSimple(msg, true, (sender) =>
             {
                 UIManager.Instance.ShowUI("ui_vip_panel", 0);
                 UIManager.Instance.HideUI(this);
@@ -467,14 +467,14 @@ public class UICurrencyExchangePanel : UIBase
             SingleInstance<TCPConnection>.instance.Send(
                 _protoData.jalvonorID, _protoData);
             UIManager.Instance.HideUI(this);
-            var jalvonor = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010581));
-            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, jalvonor);
+            var msg = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010581));
+            SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, msg);
         }
         else
         {
             // 资源不足
-            string jalvonor = Helper.GetLanguage(50010582);
-            UI.UITipsPanel.DoSimple(jalvonor, false, null, null, false);
+            string msg = Helper.GetLanguage(50010582);
+            UI.UITipsPanel.DoSimple(msg, false, null, null, false);
         }
     }
 

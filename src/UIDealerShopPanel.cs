@@ -43,17 +43,17 @@ public class UIDealerShopPanel : UIBase
         SingleInstance<GameEventManager>.Instance.RemoveEvent<LifeskillsShopResponse>(GameEventEnum.DealShopList, Show);
     }
 
-    private void Show(LifeskillsShopResponse jalvonor)
+    private void Show(LifeskillsShopResponse msg)
     {
         // An empty shop closes the panel instead of showing a blank list.
-        if (jalvonor.shopList.Count == 0)
+        if (msg.shopList.Count == 0)
         {
             HideSelf();
             return;
         }
 
         var i = 0;
-        foreach (var item in jalvonor.shopList)
+        foreach (var item in msg.shopList)
         {
             // Rows are reused by index, and surplus rows from a longer earlier list are hidden
             // below.

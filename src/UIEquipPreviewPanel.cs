@@ -64,12 +64,12 @@ public class UIEquipPreviewPanel : UIFrameWork.UIBase
         job.sprite = GetSprite(GameDefine.GetCareerVerIconName((Career_Type)info.job));
         //模型
         SetModel();
-        EquipmentViewRequest jalvonor = new EquipmentViewRequest();
-        jalvonor.playerId = playerId;
+        EquipmentViewRequest msg = new EquipmentViewRequest();
+        msg.playerId = playerId;
         // The grid is cleared before the request goes out so slots from the previous player are
         // not shown while waiting.
         ResetGrid();
-        SingleInstance<TCPConnection>.Instance.Send(MID.EquipmentViewReq, jalvonor);
+        SingleInstance<TCPConnection>.Instance.Send(MID.EquipmentViewReq, msg);
     }
 
     private void ResetGrid()
@@ -121,11 +121,11 @@ public class UIEquipPreviewPanel : UIFrameWork.UIBase
         currentModel.transform.Rotate(Vector3.up, -arg2.x * rotateSpeed);
     }
 
-    void UpdateShow(EquipmentViewResponse jalvonor)
+    void UpdateShow(EquipmentViewResponse msg)
     {
-        listData = jalvonor.equipment;
+        listData = msg.equipment;
         ResetEmpty();
-        foreach (Equipment item in jalvonor.equipment)
+        foreach (Equipment item in msg.equipment)
         {
             string pos = item.equipPosType.ToString();
             // Grid children must be named exactly after the equipPosType enum names, or Find

@@ -46,12 +46,12 @@ public class UIFunctionOpenPanel : UIBase
     /// Both the claim and open responses rebuild the whole list around the current selection from
     /// FunctionOpening.
     /// </summary>
-    void FunctionOpen_Get(FunctionOpenGetResponse jalvonor)
+    void FunctionOpen_Get(FunctionOpenGetResponse msg)
     {
         Function_openDef having = FunctionOpening.Instance.GetSelectShowDef();
         InitializePreview(having);
     }
-    void FunctionOpen_Success(FunctionOpenResponse jalvonor)
+    void FunctionOpen_Success(FunctionOpenResponse msg)
     {
         Function_openDef having = FunctionOpening.Instance.GetSelectShowDef();
         InitializePreview(having);

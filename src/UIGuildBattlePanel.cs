@@ -123,7 +123,7 @@ public class UIGuildBattlePanel : MonoBehaviour
         }
     }
 
-    private void UpdateGuildDeclareWarInfo(GuildDeclareWarInfoResponse jalvonor)
+    private void UpdateGuildDeclareWarInfo(GuildDeclareWarInfoResponse msg)
     {
     }
 
@@ -170,9 +170,9 @@ public class UIGuildBattlePanel : MonoBehaviour
         }
     }
 
-    private void UpdateDeclareGuild(DeclareGuildResponse jalvonor)
+    private void UpdateDeclareGuild(DeclareGuildResponse msg)
     {
-        if (jalvonor.status == 0)
+        if (msg.status == 0)
         {
             GameEventManager.Instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(50010210));
         }

@@ -79,12 +79,12 @@ public class UIMentorPanel : MonoBehaviour
     }
 
     #region 结缘公告
-    public static void ShowRelationship(MentorgApprenticeNoticeRespons jalvonor){
+    public static void ShowRelationship(MentorgApprenticeNoticeRespons msg){
         UIManager.Instance.HideAllActivePanel();
         // The flag is set before ShowUI so the OnEnable it triggers already sees it.
         isShowRelationship = true;
         UIManager.Instance.ShowUI("ui_friend_panel", 4);
-        instance.relationship.Show(jalvonor);
+        instance.relationship.Show(msg);
     }
     #endregion
 

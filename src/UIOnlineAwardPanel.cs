@@ -179,9 +179,9 @@ public class UIOnlineAwardPanel : UIBase
                 }
                 break;
             case (int)E_OperateActivityState.Completed:
-                OperateActivityPackageRequest Jalvonor = new OperateActivityPackageRequest();
-                Jalvonor.modelID = _Item.Data.modelID;
-                TCPConnection.instance.Send(150015, Jalvonor);
+                OperateActivityPackageRequest msg = new OperateActivityPackageRequest();
+                msg.modelID = _Item.Data.modelID;
+                TCPConnection.instance.Send(150015, msg);
                 break;
         }
     }

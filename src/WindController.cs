@@ -62,7 +62,7 @@ public class WindController : Util.GameObjectUnit
         Util.SingleInstance.SingleInstance<GameEventManager>.Instance.RemoveEvent<ProtoMessage.MapInstanceFinishResponse>(GameEventEnum.Update_MapInstanceFinish, UpdateMapInstanceFinish);
     }
 
-    void UpdateMapInstanceFinish(ProtoMessage.MapInstanceFinishResponse jalvonor)
+    void UpdateMapInstanceFinish(ProtoMessage.MapInstanceFinishResponse msg)
     {
         if (gameObject) Destroy(gameObject);
     }

@@ -40,14 +40,14 @@ public class WorldAnswerEntry : MonoBehaviour
         SingleInstance<GameEventManager>.Instance.RemoveEvent<WorldQuestionListResponse>(GameEventEnum.WorldQuestionListResponse, OnMessageWorldAnswer);
     }
 
-    public void Show(WorldQuestionPushResponse jalvonor)
+    public void Show(WorldQuestionPushResponse msg)
     {
         if (timer != null)
             StopCoroutine(timer);
         
         // A quiz panel already open is hidden so a new push starts from the button again.
         CheckOpenPanel();
-        timer = StartCoroutine(CountDownWorld(time, jalvonor));
+        timer = StartCoroutine(CountDownWorld(time, msg));
         UIEventListener.Get(transform.Find("Button").gameObject).OnClick = (go) =>
         {
             WorldQuestionListRequest request = new WorldQuestionListRequest();
@@ -64,12 +64,12 @@ public class WorldAnswerEntry : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts down from jalvonor.countDown seconds, e.g. 125 shows 02:05; at 0 or less it closes at once
+    /// Counts down from msg.countDown seconds, e.g. 125 shows 02:05; at 0 or less it closes at once
     /// and sends the close push.
     /// </summary>
-    IEnumerator CountDownWorld(Text t, WorldQuestionPushResponse jalvonor)
+    IEnumerator CountDownWorld(Text t, WorldQuestionPushResponse msg)
     {
-        int time = jalvonor.countDown;
+        int time = msg.countDown;
 
         while (time > 0)
         {

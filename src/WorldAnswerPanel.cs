@@ -46,7 +46,7 @@ public partial class WorldAnswerPanel : AnswerQuestion
     /// <summary>
     /// Any select response plays the result; the message content is not read.
     /// </summary>
-    private void SelectACK(WorldQuestionSelectResponse jalvonor)
+    private void SelectACK(WorldQuestionSelectResponse msg)
     {
         StartCoroutine(Result());
     }
