@@ -73,8 +73,8 @@ namespace Game
                     {
                         GoodsDef goodsDefTmp = GoodsDefManager.Instance.GetDataByID(item.item.defineId);
 
-                        float temp = Vector3.Distance(item.realPosition, pos);
-                        if (temp <= LOCAL_PICK_RANGE_MAX)
+                        float distance = Vector3.Distance(item.realPosition, pos);
+                        if (distance <= LOCAL_PICK_RANGE_MAX)
                             pickUpList.Add(item);
                     }
                     else
