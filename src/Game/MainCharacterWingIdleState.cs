@@ -43,10 +43,10 @@ namespace Game
             }
 
             AudioHelper.PlaySFXLoop(AudioLoopEvent.主角飞行);
-            var temp = SingleInstance<FashionDefManager>.Instance.GetDataByID(MainCharacterBase.instance.mInfo.Wings);
-            if (temp != null)
+            var wingDef = SingleInstance<FashionDefManager>.Instance.GetDataByID(MainCharacterBase.instance.mInfo.Wings);
+            if (wingDef != null)
             {
-                AudioHelper.PlaySFXLoop(temp.m_sound);
+                AudioHelper.PlaySFXLoop(wingDef.m_sound);
             }
 
         }
