@@ -174,14 +174,14 @@ namespace Game
                         return;
                     }
 
-                    GameObject tmp = GameObject.Instantiate(asset);
-                    if (tmp == null)
+                    GameObject shadow = GameObject.Instantiate(asset);
+                    if (shadow == null)
                     {
                         DebugHelper.LogError("shadow is null");
                         return;
                     }
 
-                    m_shadow = tmp;
+                    m_shadow = shadow;
                     Helper.AddChild(m_transform, m_shadow.transform);
                     Transform shadowTransform = m_shadow.transform;
                     // Raised 0.1 above the feet and turned 90 degrees about X so the shadow lies
@@ -226,11 +226,11 @@ namespace Game
                         return;
                     }
 
-                    GameObject tmp = GameObject.Instantiate(asset);
-                    meshControl = tmp.GetComponent<CharacterMeshContrll>();
+                    GameObject model = GameObject.Instantiate(asset);
+                    meshControl = model.GetComponent<CharacterMeshContrll>();
                     if (meshControl == null)
                     {
-                        meshControl = tmp.AddComponent<CharacterMeshContrll>();
+                        meshControl = model.AddComponent<CharacterMeshContrll>();
                     }
 
                     // Naming the object after the resource lets the pool match it when recycled
