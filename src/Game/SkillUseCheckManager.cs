@@ -119,13 +119,13 @@ namespace Game
 
         public SkillCastInfo GetInfo(long casterID, int skillCount)
         {
-            SkillCastInfo temp = null;
+            SkillCastInfo castInfo = null;
             Dictionary<int, SkillCastInfo> ret;
             if (this.m_dic.TryGetValue(casterID, out ret))
             {
-                if (ret.TryGetValue(skillCount, out temp))
+                if (ret.TryGetValue(skillCount, out castInfo))
                 {
-                    return temp;
+                    return castInfo;
                 }
             }
 
