@@ -500,10 +500,10 @@ namespace Game
             }
             NPCFunction function = new NPCFunction();
             function.m_name = Helper.GetLanguage(int.Parse(value[2]));
-            int temp;
-            // A non-numeric parameter leaves temp at 0 rather than throwing, so UI names for type
+            int mapId;
+            // A non-numeric parameter leaves mapId at 0 rather than throwing, so UI names for type
             // 4 pass through here.
-            int.TryParse(value[1], out temp);
+            int.TryParse(value[1], out mapId);
             function.m_action = delegate()
             {
 
@@ -512,7 +512,7 @@ namespace Game
                 switch (int.Parse(value[0]))
                 {
                     case 0://副本
-                        BaseManager<MapInstanceData>.instance.ReqEnterMapInstance(temp);
+                        BaseManager<MapInstanceData>.instance.ReqEnterMapInstance(mapId);
                         DebugHelper.Log("进入副本！");
                         break;
                     case 1:
@@ -523,7 +523,7 @@ namespace Game
                         break;
                     case 3://组队任务
                         // Parameter 0 means accept the team task, which requires a team, otherwise
-                        // the team panel opens; any other value enters map temp through this NPC.
+                        // the team panel opens; any other value enters map mapId through this NPC.
                         if (int.Parse(value[1]) == 0)
                         {
                             if (BaseManager<TeamInfoManager>.instance.HasJoinedTeam())//如果有队伍
@@ -536,7 +536,7 @@ namespace Game
                         }
                         else
                         {
-                            BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(temp, mInfoBase.ID);
+                            BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(mapId, mInfoBase.ID);
                         }
                         break;
                     case 13://茅斋组队任务
@@ -552,11 +552,11 @@ namespace Game
                         }
                         else
                         {
-                            BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(temp, mInfoBase.ID);
+                            BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(mapId, mInfoBase.ID);
                         }
                         break;
                     case 15://长白山
-                        BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(temp, mInfoBase.ID);//原来的协议有问题，先用这个协议。
+                        BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(mapId, mInfoBase.ID);//原来的协议有问题，先用这个协议。
                         break;
 
                     case 8:
@@ -580,7 +580,7 @@ namespace Game
                         UIManager.Instance.ShowUI("ui_guild_boss_panel", value[1]);
                         break;
                     case 6://魔灵洞窟
-                        BaseManager<MapInstanceData>.instance.ReqEnterMapInstanceImmediaty(0, temp, m_info.ID, 3);//3维魔灵洞窟Map表ID
+                        BaseManager<MapInstanceData>.instance.ReqEnterMapInstanceImmediaty(0, mapId, m_info.ID, 3);//3维魔灵洞窟Map表ID
                         break;
                     case 7://进入八仙
                         UIManager.Instance.HideUI("ui_npc_tip_panel", false);
@@ -603,7 +603,7 @@ namespace Game
                         }
                         break;
                     case 11://华夏仙宗
-                        BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(temp, mInfoBase.ID);
+                        BaseManager<MapInstanceData>.instance.ReqNpcEnterMap(mapId, mInfoBase.ID);
                         break;
                     case 12:
                         if (BaseManager<TasksManager>.instance.HasShimenTask())
