@@ -207,14 +207,14 @@ namespace Game
                         if (dis <= m_dis + character.mInfoBase.Size)
                         {
                             {
-                                Vector3 temp = pos - m_center;
-                                temp.y = 0;
-                                temp.Normalize();
-                                float dir = Vector3.Angle(m_dir, temp);
+                                Vector3 toTarget = pos - m_center;
+                                toTarget.y = 0;
+                                toTarget.Normalize();
+                                float angle = Vector3.Angle(m_dir, toTarget);
                                 // The angle is halved because m_angle spans the whole sector.
                                 // Anything closer than 0.5 is hit whatever its direction, since
                                 // the direction to a very close point is unreliable.
-                                if (dir < m_angle * 0.5f || dis < 0.5f)
+                                if (angle < m_angle * 0.5f || dis < 0.5f)
                                 {
                                     return true;
                                 }
