@@ -99,9 +99,9 @@ namespace Game
                 //移动的位置所以在导航网格上，修改位置
                 if (!NavPathControl.IsOnNavMesh(movePos, 3f))
                 {
-                    CollisionFlags tmp = character.GetComponentInChildren<CharacterController>().Move(Vector3.down * 5f * Time.deltaTime);
+                    CollisionFlags flags = character.GetComponentInChildren<CharacterController>().Move(Vector3.down * 5f * Time.deltaTime);
                     //受地面碰撞，没有速度就直接滑行
-                    if (tmp == CollisionFlags.None)
+                    if (flags == CollisionFlags.None)
                     {
                         MainCharacterBase.instance.transform.DOMove(movePos, 0.1f).OnComplete(() =>
                         {
