@@ -94,14 +94,14 @@ namespace Game
             {
                 if (!string.IsNullOrEmpty(strs[i]))
                 {
-                    string[] temp = strs[i].Split('_');
+                    string[] pair = strs[i].Split('_');
 
                     int key, value;
 
                     // A TryParse that fails leaves 0, so a bad number maps to key or value 0. A
-                    // segment with no '_' throws on temp[1].
-                    int.TryParse(temp[0], out key);
-                    int.TryParse(temp[1], out value);
+                    // segment with no '_' throws on pair[1].
+                    int.TryParse(pair[0], out key);
+                    int.TryParse(pair[1], out value);
 
                     if (equalOrderDic.ContainsKey(key))
                     {
@@ -143,12 +143,12 @@ namespace Game
             {
                 if (!string.IsNullOrEmpty(strs[i]))
                 {
-                    string[] temp = strs[i].Split('_');
+                    string[] pair = strs[i].Split('_');
 
                     int key, value;
 
-                    int.TryParse(temp[0], out key);
-                    int.TryParse(temp[1], out value);
+                    int.TryParse(pair[0], out key);
+                    int.TryParse(pair[1], out value);
 
                     if (equalOrderDic.ContainsKey(key))
                     {
