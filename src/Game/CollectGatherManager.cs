@@ -223,14 +223,14 @@ namespace Game
             foreach (var item in tasks)
             {
                 TaskDef def = SingleInstance<TaskDefManager>.Instance.GetDataByID(item.ConfigID);
-                string[] temp = def.m_conditions.Split(',');
+                string[] conditions = def.m_conditions.Split(',');
                 int mainId = 0;
-                if (temp != null && temp.Length == 3 && int.TryParse(temp[0], out mainId))
+                if (conditions != null && conditions.Length == 3 && int.TryParse(conditions[0], out mainId))
                 {
-                    mainId = int.Parse(temp[0]);
+                    mainId = int.Parse(conditions[0]);
                 }
                 int defId;
-                if (mainId == 4 && int.TryParse(temp[1], out defId))
+                if (mainId == 4 && int.TryParse(conditions[1], out defId))
                 {
                     defIdList.Add(defId);
                 }
