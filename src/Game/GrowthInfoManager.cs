@@ -142,26 +142,26 @@ namespace Game
             dicGrowth.Clear();
             foreach (var item in jalvonor.growthCourseList)
             {
-                var temp = new GrowthItem();
-                temp.modelId = item.modelId;
-                temp.status = item.status;
-                temp.alreadyNum = item.alreadyNum;
-                temp.growthDef = SingleInstance<GrowthCourseDefManager>.instance.GetDataByID(item.modelId);
+                var growthItem = new GrowthItem();
+                growthItem.modelId = item.modelId;
+                growthItem.status = item.status;
+                growthItem.alreadyNum = item.alreadyNum;
+                growthItem.growthDef = SingleInstance<GrowthCourseDefManager>.instance.GetDataByID(item.modelId);
                 // Entries with no config or an empty award are skipped, so dicGrowth can hold
                 // fewer items than the server sent.
-                if (temp.growthDef == null || string.IsNullOrEmpty(temp.growthDef.m_award)) {
+                if (growthItem.growthDef == null || string.IsNullOrEmpty(growthItem.growthDef.m_award)) {
                     UnityEngine.Debug.Log(string.Format("找不到Id = {0}的成长经历配置", item.modelId));
                     continue;
                 }
                 GoodsDef goods;
                 int num;
-                if (Helper.AwardStringToItemAndNum(temp.growthDef.m_award, out goods, out num))
+                if (Helper.AwardStringToItemAndNum(growthItem.growthDef.m_award, out goods, out num))
                 {
-                    temp.awardGoodsDef = goods;
-                    temp.awardNum = num;
+                    growthItem.awardGoodsDef = goods;
+                    growthItem.awardNum = num;
                 }
                 // Add throws if the server sends the same modelId twice.
-                dicGrowth.Add(temp.modelId, temp);
+                dicGrowth.Add(growthItem.modelId, growthItem);
             }
             CurOpenDay = jalvonor.openDay;
             EndTime = jalvonor.endTime;
@@ -190,22 +190,22 @@ namespace Game
             var dic = SingleInstance<GrowthCourseRewardDefManager>.instance.data;
             foreach (var item in dic.Values)
             {
-                var temp = new GrowthAwardItem();
-                temp.modelId = item.m_id;
-                if (CurHaveReceived.Contains(temp.modelId))
+                var awardItem = new GrowthAwardItem();
+                awardItem.modelId = item.m_id;
+                if (CurHaveReceived.Contains(awardItem.modelId))
                 {
-                    temp.status = (int)GrwothItemStatus.RECEIVED;
+                    awardItem.status = (int)GrwothItemStatus.RECEIVED;
                 }
                 else if (CurPoint >= item.m_point_seg)
                 {
-                    temp.status = (int)GrwothItemStatus.COMPLETE;
+                    awardItem.status = (int)GrwothItemStatus.COMPLETE;
                 }
                 else
                 {
-                    temp.status = (int)GrwothItemStatus.UNDONE;
+                    awardItem.status = (int)GrwothItemStatus.UNDONE;
 
                 }
-                pointAwardList.Add(temp);
+                pointAwardList.Add(awardItem);
             }
         }
         //接收成长历程变化
