@@ -72,13 +72,13 @@ namespace Game
                             string[] itemArray = new string[itemList.Count];
                             for(int i = 0; i < itemList.Count;i++)
                             {
-                                Item temp = BaseManager<ItemBagPack>.instance.FindItem(itemList[i]);
-                                if (temp != null)
+                                Item bagItem = BaseManager<ItemBagPack>.instance.FindItem(itemList[i]);
+                                if (bagItem != null)
                                 {
-                                    UnityEngine.Color color = ItemBagPack.GetItemQualityColor(temp.m_defInfo.m_quality);
+                                    UnityEngine.Color color = ItemBagPack.GetItemQualityColor(bagItem.m_defInfo.m_quality);
                                     string col = UITools.ColorToInt(color);
                                     itemArray[i] = string.Format("<color=#{0}>[{1}]</color>",
-                                        col, temp.m_defInfo.m_name);
+                                        col, bagItem.m_defInfo.m_name);
                                 }
                             }
                             // Falls back to the typed text if the content braces do not match the item
