@@ -509,10 +509,10 @@ namespace AI
             
             // Turns the NPC to face the player on the horizontal plane before its click handler
             // opens the panel.
-            Vector3 temp = Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.m_transform.position - npc.m_transform.position;
-            temp.y = 0;
-            temp.Normalize();
-            npc.m_transform.forward = temp;
+            Vector3 toPlayer = Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.m_transform.position - npc.m_transform.position;
+            toPlayer.y = 0;
+            toPlayer.Normalize();
+            npc.m_transform.forward = toPlayer;
             npc.OnRayClick();
         }
         private void TalkWithNPC(bool check = true)
