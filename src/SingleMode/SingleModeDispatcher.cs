@@ -93,14 +93,14 @@ namespace SingleMode
                 {
                     target.OnAttack(tdef, caster, itemJalvonor.hurtResult);
 
-                    int temp = 0;
+                    int totalHurt = 0;
                     foreach (var msghurtResult in itemJalvonor.hurtResult)
                     {
-                        temp += msghurtResult.hurtValue;
+                        totalHurt += msghurtResult.hurtValue;
                     }
 
                     // New HP is clamped at 0. For example 30 HP hit by 45 gives 0.
-                    int hpValue = Mathf.Max(0, target.mInfoBase.HP - temp);
+                    int hpValue = Mathf.Max(0, target.mInfoBase.HP - totalHurt);
 
                     if (hpValue == 0 && target.mInfoBase.ID == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id)
                     {
