@@ -153,9 +153,9 @@ namespace Game
             {
                 // Pooled items may hold old values; SetValue overwrites name, id and damage, and
                 // rank is set below.
-                var temp = ClassAutoPool<GuildBossDamageItem>.Spawn();
-                temp.SetValue(item);
-                targetList.Add(temp);
+                var damageItem = ClassAutoPool<GuildBossDamageItem>.Spawn();
+                damageItem.SetValue(item);
+                targetList.Add(damageItem);
             }
             //排序
             targetList.Sort();
