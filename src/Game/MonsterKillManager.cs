@@ -48,15 +48,15 @@ namespace Game
             listAward.Clear();
             foreach (var item in jalvonor.pr)
             {
-                var temp = new PracticeAwardItem();
+                var awardItem = new PracticeAwardItem();
                 var def = SingleInstance<PracticerewardDefManager>.instance.GetDataByID(item.modelId);
                 if (def == null)
                 {
                     continue;
                 }
-                temp.award = item;
-                temp.targetDef = def;
-                listAward.Add(temp);
+                awardItem.award = item;
+                awardItem.targetDef = def;
+                listAward.Add(awardItem);
             }
 
             curMonsterKillCount = jalvonor.killMonsterNum;
