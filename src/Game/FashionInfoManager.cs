@@ -487,8 +487,8 @@ namespace Game
                                     else if (condition.type == (int)EFashionLockType.FashionOpen)
                                     {
                                         FashionTimer targetItem = null;
-                                        FashionItem item1 = null;
-                                        if (FindItemByConfigId(condition.configId, out targetItem, out item1))
+                                        FashionItem fashionItem = null;
+                                        if (FindItemByConfigId(condition.configId, out targetItem, out fashionItem))
                                         {
                                             value = targetItem.isLock ? 0 : 1;
                                         }
@@ -1093,18 +1093,18 @@ namespace Game
                         }
                         else if (type == 2)
                         {
-                            GoodsDef item1 = Util.SingleInstance.SingleInstance<GoodsDefManager>.instance.GetDataByID(configId);
-                            if(item1 != null)
+                            GoodsDef goodsDef = Util.SingleInstance.SingleInstance<GoodsDefManager>.instance.GetDataByID(configId);
+                            if(goodsDef != null)
                             {
-                                addFuntion.content = item1.m_name;
+                                addFuntion.content = goodsDef.m_name;
                             }
                         }
                         else if(type == 3)
                         {
-                            GoodsDef item2 = Util.SingleInstance.SingleInstance<GoodsDefManager>.instance.GetDataByID(configId);
-                            if (item2 != null)
+                            GoodsDef goodsDef = Util.SingleInstance.SingleInstance<GoodsDefManager>.instance.GetDataByID(configId);
+                            if (goodsDef != null)
                             {
-                                addFuntion.content = item2.m_name;
+                                addFuntion.content = goodsDef.m_name;
                             }
                         }
                         else if (type == 4)
