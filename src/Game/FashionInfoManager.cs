@@ -1107,7 +1107,7 @@ namespace Game
                                 addFuntion.content = goodsDef.m_name;
                             }
                         }
-                        else if (type == 4)
+                        else if (type == (int)EFashionLockType.FashionOpen)
                         {
                             FashionDef fDef = Util.SingleInstance.SingleInstance<FashionDefManager>.instance.GetDataByID(configId);
                             if (fDef != null)
