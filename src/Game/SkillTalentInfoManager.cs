@@ -212,7 +212,7 @@ namespace Game
                 if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level >= item.def.m_plevel && item.def.m_level < item.def.m_level_max)
                 {
                     string[] temps = item.def.m_condition.Split(',');
-                    bool flag = true;
+                    bool conditionsMet = true;
                     // m_condition "type,level" means the node keyed by type must reach that level;
                     // type 0, or a node that is not held, leaves the check passing.
                     if (temps.Length == 2)
@@ -227,7 +227,7 @@ namespace Game
                             if (dicT.ContainsKey(type))
                             {
                                 var c = dicT[type];
-                                flag = c.def.m_level >= sj;
+                                conditionsMet = c.def.m_level >= sj;
                             }
                         }
                     }
@@ -237,12 +237,12 @@ namespace Game
                     int.TryParse(temps[0], out id);
                     int.TryParse(temps.Length > 1 ? temps[1] : null, out lev);
 
-                    if (id != 0 && flag)
+                    if (id != 0 && conditionsMet)
                     {
-                        flag = GetEqualOrderLevel(id) >= lev;
+                        conditionsMet = GetEqualOrderLevel(id) >= lev;
                     }
 
-                    if (flag && GameDefine.CheckCost(item.def.m_practice) && GameDefine.CheckCost(item.def.m_money))
+                    if (conditionsMet && GameDefine.CheckCost(item.def.m_practice) && GameDefine.CheckCost(item.def.m_money))
                     {
                         redList.Add(new RedPointsDataManager.Red(RedType.Talent, "Talent_Item_" + item.talentId));
                     }
