@@ -35,12 +35,12 @@ namespace Game
             // has loaded.
             ResourceManager.instance.LoadGameObject(effectName, (g) =>
             {
-                GameObject obj = GameObject.Instantiate(g);
-                Helper.AddChild(bind, obj.transform);
-                obj.transform.localPosition = offset;
+                GameObject effect = GameObject.Instantiate(g);
+                Helper.AddChild(bind, effect.transform);
+                effect.transform.localPosition = offset;
                 Helper.AddDelayAction(duration, ()=>
                 {
-                    GameObject.Destroy(obj);
+                    GameObject.Destroy(effect);
                 });
             }, true);
         }
