@@ -14,7 +14,7 @@ namespace AI
         private System.Action arrived;
         private System.Action cancelMove;
         private bool isFollowing = false;
-         private ProtoMessage.RelationObject obj;
+         private ProtoMessage.RelationObject captain;
         private UnityEngine.Vector3 targetPos;
         private AutoAttackSkill autoAttack = new AutoAttackSkill();
 
@@ -88,32 +88,32 @@ namespace AI
                     }
                 }
 
-                if (Util.BaseManager<Game.TeamInfoManager>.Instance.FindCaptain(out obj))
+                if (Util.BaseManager<Game.TeamInfoManager>.Instance.FindCaptain(out captain))
                 {
-                    targetPos = Util.Helper.NetV3ToV3(obj.position);
+                    targetPos = Util.Helper.NetV3ToV3(captain.position);
                     var dis = UnityEngine.Vector3.Distance(Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position, targetPos);
-                    Game.MessageCharacter monster = Util.BaseManager<Game.CharacterManager>.instance.GetCharacter(obj.id);
+                    Game.MessageCharacter monster = Util.BaseManager<Game.CharacterManager>.instance.GetCharacter(captain.id);
                     // Fights only when auto-running, a monster is within the auto-attack search
                     // distance, the captain's character is loaded, the map is the same and the
                     // captain is inside FOLLOW_FIGHT_RANGE.
                     if (monster != null && MainCharacterAIHelper.isAutoRunning && Util.BaseManager<Game.CharacterManager>.instance.GetMonsterByDis(pos: Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position, dis: autoAttack.findDistance) != null
-                        && Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID == obj.mapModelId
+                        && Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID == captain.mapModelId
                         && dis < GameDefine.FOLLOW_FIGHT_RANGE)
                     {
                         autoAttack.Attack();
                     }
-                    else if (Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID == obj.mapModelId && dis > GameDefine.FOLLOW_RANGE)
+                    else if (Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID == captain.mapModelId && dis > GameDefine.FOLLOW_RANGE)
                     {
                         // isFollowing stays true until the move arrives or is cancelled. This
                         // keeps the last branch from switching to AutoFollowFight while still
                         // walking.
                         isFollowing = true;
-                        Util.BaseManager<MainCharacterAIHelper>.Instance.MoveToTargetPos(obj.mapModelId, targetPos, 2f, arrived, cancelMove,isFollow:false);
+                        Util.BaseManager<MainCharacterAIHelper>.Instance.MoveToTargetPos(captain.mapModelId, targetPos, 2f, arrived, cancelMove,isFollow:false);
                     }
-                    else if (Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID != obj.mapModelId )
+                    else if (Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID != captain.mapModelId )
                     {
                         MapDef mapDef = Util.SingleInstance.SingleInstance<MapDefManager>.Instance.GetDataByID(Util.SingleInstance.SingleInstance<Game.SceneManager>.Instance.CurScene.MapID);
-                        MapDef captainMapDef = Util.SingleInstance.SingleInstance<MapDefManager>.Instance.GetDataByID(obj.mapModelId);
+                        MapDef captainMapDef = Util.SingleInstance.SingleInstance<MapDefManager>.Instance.GetDataByID(captain.mapModelId);
                         // Instance (copy) maps are never entered by following. The captain's map
                         // is simply ignored.
                         if (captainMapDef.m_type == (int)ProtoMessage.Map_Type.Copy_Map)
@@ -127,7 +127,7 @@ namespace AI
                         {
                             Util.BaseManager<MainCharacterAIHelper>.Instance.waitTeamUpdate = 1;
                             Util.BaseManager<Game.TeamInfoManager>.Instance.RequestTeamStateUpdate();
-                            Util.SingleInstance.SingleInstance<Game.SceneManager>.instance.RequestTransfertoMap(obj.mapModelId);
+                            Util.SingleInstance.SingleInstance<Game.SceneManager>.instance.RequestTransfertoMap(captain.mapModelId);
                         }
 
                         //不同场景需要queryAll更新再走
@@ -155,15 +155,15 @@ namespace AI
             {
                 Util.BaseManager<MainCharacterAIHelper>.Instance.waitTeamUpdate = 0;
                 Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.moveControl.ChangeState(MoveStateEnum.None);
-                // The result is not used. obj still holds the captain found on the earlier think
+                // The result is not used. captain still holds the one found on the earlier think
                 // tick.
-                MapDef mapDef = Util.SingleInstance.SingleInstance<MapDefManager>.Instance.GetDataByID(obj.mapModelId);
+                MapDef mapDef = Util.SingleInstance.SingleInstance<MapDefManager>.Instance.GetDataByID(captain.mapModelId);
                 
                 isFollowing = true;
-                if(Util.BaseManager<Game.TeamInfoManager>.Instance.FindCaptain(out obj))
+                if(Util.BaseManager<Game.TeamInfoManager>.Instance.FindCaptain(out captain))
                 {
-                    targetPos = Util.Helper.NetV3ToV3(obj.position);
-                    Util.BaseManager<MainCharacterAIHelper>.Instance.MoveToTargetPos(obj.mapModelId, targetPos, 2f, arrived, cancelMove, isFollow: false);
+                    targetPos = Util.Helper.NetV3ToV3(captain.position);
+                    Util.BaseManager<MainCharacterAIHelper>.Instance.MoveToTargetPos(captain.mapModelId, targetPos, 2f, arrived, cancelMove, isFollow: false);
                 }
             }
         }
