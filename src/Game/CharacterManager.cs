@@ -1120,8 +1120,7 @@ namespace Game
 
             vec.Normalize();
             dir.Normalize();
-            float angle = Vector3.Angle(vec, dir);
-            return angle;
+            return Vector3.Angle(vec, dir);
         }
 
         List<CharacterUnitBase> GetSectorCharacter(Vector3 centerPos, Vector3 dir,float dis, float angle , bool checkFriend)
