@@ -369,8 +369,7 @@ namespace Game
         /// </summary>
         public List<int> GetAddAttrValue(int id, AdditiveAttr addAttr)
         {
-            List<int> valueList = new List<int>();
-            return valueList;
+            return new List<int>();
         }
 
         #endregion
