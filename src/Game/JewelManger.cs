@@ -130,8 +130,7 @@ namespace Game
         public string[] GetAttributeByType(int id)
         {
             string attr = SingleInstance<Jewel_upDefManager>.instance.GetDataByID(id).m_jewel_attr; 
-            string[] attrArray = attr.Split(',');
-            return attrArray;
+            return attr.Split(',');
         }
 
         public string GetTotalAttribute(int type)
