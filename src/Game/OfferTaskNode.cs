@@ -194,8 +194,7 @@ namespace Game
         {
             // Example: level 10 with a quality rate of 1 gives 600 * (9 + 3.448) * 8.5 ≈ 63485.
             // level / 2.9f is float division.
-            int exp = Mathf.RoundToInt(((level * 50) + 100) * (9 + level / 2.9f) * GameDefine.GetQualityRate(quality) * 8.5f);
-            return exp;
+            return Mathf.RoundToInt(((level * 50) + 100) * (9 + level / 2.9f) * GameDefine.GetQualityRate(quality) * 8.5f);
         }
         /// <summary>
         /// 计算金币奖励
