@@ -432,8 +432,7 @@ namespace Game
         {
             // Sorted by model id. The detour through ToDictionary does not change the order of the
             // result.
-            List<XiuZhen> list = xiuzhenDic.OrderBy(o => o.Key).ToDictionary(o => o.Key, p => p.Value).Values.ToList();
-            return list;
+            return xiuzhenDic.OrderBy(o => o.Key).ToDictionary(o => o.Key, p => p.Value).Values.ToList();
         }
         #endregion
 
