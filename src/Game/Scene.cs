@@ -172,8 +172,7 @@ namespace Game
         }
         public SafeAreaXmlConfig GetSafeArea()
         {
-            SafeAreaXmlConfig data = m_mapData.Get<SafeAreaXmlConfig>();
-            return data;
+            return m_mapData.Get<SafeAreaXmlConfig>();
         }
         public List<global::NpcInfo> GetNpcs()
         {
