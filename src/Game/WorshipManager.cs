@@ -75,16 +75,14 @@ namespace Game
             int playerLevel = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level;
             ///((玩家等级*50+100)*(9+玩家等级/2.9)*经验系数 = 经验
             double addExp = ((playerLevel * 50 + 100) * (9f + playerLevel / 2.9f) * 0.2f);
-            int r = (int)System.Math.Ceiling(addExp);
-            return r;
+            return (int)System.Math.Ceiling(addExp);
         }
 
         public WorshipDef GetWorshipDef()
         {
             // The worship definition is always record 1001; a missing record makes callers such as
             // AddWorshipArea throw on m_mapId.
-            WorshipDef def = SingleInstance<WorshipDefManager>.instance.GetDataByID(1001);
-            return def;
+            return SingleInstance<WorshipDefManager>.instance.GetDataByID(1001);
         }
 
         public override void Dispose()
