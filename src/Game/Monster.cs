@@ -292,12 +292,12 @@ namespace Game
                 hudCreateLock = true;
                 SingleInstance<ResourceManager>.instance.LoadGameObject("HUDMonster", (GameObject obj) =>
                 {
-                    GameObject pobj = GameObject.Instantiate<GameObject>(obj);
-                    if (pobj == null)
+                    GameObject hud = GameObject.Instantiate<GameObject>(obj);
+                    if (hud == null)
                     {
                         return;
                     }
-                    hudControl = pobj.GetComponent<HUDMonster>();
+                    hudControl = hud.GetComponent<HUDMonster>();
                     hudControl.playerName = m_info.Name;
                     hudControl.ownId = m_info.id;
                     hudControl.level = m_info.Level;
@@ -323,15 +323,15 @@ namespace Game
                         {
                             Debug.LogWarning(string.Format("配置的对象[{0}]没有Up节点", gameObject.name + " " + m_info.Name));
                         }
-                        GameObject.Destroy(pobj);
+                        GameObject.Destroy(hud);
                         hudCreateLock = false;
                         hudControl = null;
                         return;
                     }
-                    pobj.transform.SetParent(up);
-                    pobj.transform.localPosition = Vector3.up * GameDefine.HUD_OFFSET_Y;
+                    hud.transform.SetParent(up);
+                    hud.transform.localPosition = Vector3.up * GameDefine.HUD_OFFSET_Y;
                     hudControl.Init();
-                    pobj.SetActive(true);
+                    hud.SetActive(true);
 
                     if (m_info.m_baseInfo.m_type == 3)
                     {
