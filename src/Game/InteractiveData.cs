@@ -226,11 +226,11 @@ namespace Game
             List<Person_Button_Type> newList = new List<Person_Button_Type>();
             foreach (string item in filterList)
             {
-                int num = System.Int32.Parse(item);
-                foreach (Person_Button_Type item2 in list)
+                int typeId = System.Int32.Parse(item);
+                foreach (Person_Button_Type buttonType in list)
                 {
-                    if (num == (int)item2)
-                        newList.Add(item2);
+                    if (typeId == (int)buttonType)
+                        newList.Add(buttonType);
                 }
             }
             return newList;
