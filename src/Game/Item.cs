@@ -166,28 +166,28 @@ namespace Game
             }
             for (int j = 0; j < _baseNotSave.Count; j++)
             {
-                BaseAttr info2 = new BaseAttr();
-                info2.type = _baseNotSave[j].type;
-                info2.attrValue = _baseNotSave[j].attrValue;
-                this.baseAttrNotSave.Add(info2);
+                BaseAttr info = new BaseAttr();
+                info.type = _baseNotSave[j].type;
+                info.attrValue = _baseNotSave[j].attrValue;
+                this.baseAttrNotSave.Add(info);
             }
             for (int k = 0; k < _add.Count; k++)
             {
-                AdditiveAttr info3 = new AdditiveAttr();
-                info3.type = _add[k].type;
-                info3.attrValue = _add[k].attrValue;
-                info3.isLock = _add[k].isLock;
-                info3.attrMaxValue = _add[k].attrMaxValue;
-                this.addiAttr.Add(info3);
+                AdditiveAttr info = new AdditiveAttr();
+                info.type = _add[k].type;
+                info.attrValue = _add[k].attrValue;
+                info.isLock = _add[k].isLock;
+                info.attrMaxValue = _add[k].attrMaxValue;
+                this.addiAttr.Add(info);
             }
             for (int n = 0; n < _addMotSave.Count; n++)
             {
-                AdditiveAttr info4 = new AdditiveAttr();
-                info4.type = _addMotSave[n].type;
-                info4.attrValue = _addMotSave[n].attrValue;
-                info4.isLock = _addMotSave[n].isLock;
-                info4.attrMaxValue = _addMotSave[n].attrMaxValue;
-                this.addiAttrNotSave.Add(info4);
+                AdditiveAttr info = new AdditiveAttr();
+                info.type = _addMotSave[n].type;
+                info.attrValue = _addMotSave[n].attrValue;
+                info.isLock = _addMotSave[n].isLock;
+                info.attrMaxValue = _addMotSave[n].attrMaxValue;
+                this.addiAttrNotSave.Add(info);
             }
             this.fiveAttr = _five;
         }
