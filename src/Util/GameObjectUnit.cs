@@ -46,13 +46,13 @@ namespace Util
             // A null prefab is skipped, and LoadOver is then not called.
             if (go != null)
             {
-                GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(go);
-                Helper.AddChild(this.m_transform, obj2.transform);
+                GameObject clone = UnityEngine.Object.Instantiate<GameObject>(go);
+                Helper.AddChild(this.m_transform, clone.transform);
                 // The reset runs after parenting, so the instance sits at the parent's origin with
                 // unit scale and no rotation.
-                obj2.transform.localPosition = Vector3.zero;
-                obj2.transform.localScale = Vector3.one;
-                obj2.transform.localRotation = Quaternion.identity;
+                clone.transform.localPosition = Vector3.zero;
+                clone.transform.localScale = Vector3.one;
+                clone.transform.localRotation = Quaternion.identity;
                 this.LoadOver();
             }
         }
