@@ -30,13 +30,13 @@ namespace Util
         public virtual void LoadResource(string resName)
         {
             SingleInstance<ResourceManager>.GetInstance().LoadGameObject(resName, delegate (GameObject go) {
-                GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(go);
+                GameObject clone = UnityEngine.Object.Instantiate<GameObject>(go);
                 // Reuses a T already on the instance and otherwise adds one, so LoadOver always
                 // sees a non-null Controller.
-                this.m_control = obj2.GetComponent<T>();
+                this.m_control = clone.GetComponent<T>();
                 if (this.m_control == null)
                 {
-                    this.m_control = obj2.AddComponent<T>();
+                    this.m_control = clone.AddComponent<T>();
                 }
                 this.LoadOver();
             }, true);
