@@ -283,23 +283,23 @@ namespace Game
 				{
 					if (g != null)
 					{
-						GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(g);
-						gameObject2.transform.SetParent(dropObj);
-						gameObject2.transform.localPosition = Vector3.up * GameDefine.HUD_OFFSET_Y;
-						gameObject2.transform.localEulerAngles = Vector3.zero;
-						gameObject2.transform.localScale = Vector3.one;
-						gameObject2.GetComponent<HUDDropItem>().SetDropItemInfo(itemId, unlock, dropOwnerList);
+						GameObject hud = UnityEngine.Object.Instantiate<GameObject>(g);
+						hud.transform.SetParent(dropObj);
+						hud.transform.localPosition = Vector3.up * GameDefine.HUD_OFFSET_Y;
+						hud.transform.localEulerAngles = Vector3.zero;
+						hud.transform.localScale = Vector3.one;
+						hud.GetComponent<HUDDropItem>().SetDropItemInfo(itemId, unlock, dropOwnerList);
 					}
 				}, true);
 			}
 			else
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-				gameObject2.transform.SetParent(dropObj);
-				gameObject2.transform.localPosition = Vector3.up * GameDefine.HUD_OFFSET_Y;
-				gameObject2.transform.localEulerAngles = Vector3.zero;
-				gameObject2.transform.localScale = Vector3.one;
-				gameObject2.GetComponent<HUDDropItem>().SetDropItemInfo(itemId, unlock, dropOwnerList);
+				GameObject hud = UnityEngine.Object.Instantiate<GameObject>(gameObject);
+				hud.transform.SetParent(dropObj);
+				hud.transform.localPosition = Vector3.up * GameDefine.HUD_OFFSET_Y;
+				hud.transform.localEulerAngles = Vector3.zero;
+				hud.transform.localScale = Vector3.one;
+				hud.GetComponent<HUDDropItem>().SetDropItemInfo(itemId, unlock, dropOwnerList);
 			}
 		}
 
