@@ -527,28 +527,28 @@ namespace Game
             var res = new List<Task>();
             foreach (var vT in m_dic)
             {
-                var state1 = false;
+                var stateMatches = false;
                 for (var i = 0; i < state.Length; i++)
                 {
                     if (vT.Value.State == state[i])
                     {
-                        state1 = true;
+                        stateMatches = true;
                         break;
                     }
                 }
 
-                var type1 = false;
+                var typeMatches = false;
                 for (var i = 0; i < type.Length; i++)
                 {
                     if (vT.Value.Type == type[i]
                         || type[i] == Task_Type.All_Task_Type)
                     {
-                        type1 = true;
+                        typeMatches = true;
                         break;
                     }
                 }
 
-                if (state1 && type1)
+                if (stateMatches && typeMatches)
                 {
                     res.Add(vT.Value);
 
@@ -564,28 +564,28 @@ namespace Game
             var res = new List<Task>();
             foreach (var vT in m_dic)
             {
-                var state1 = false;
+                var stateMatches = false;
                 for (var i = 0; i < state.Length; i++)
                 {
                     if (vT.Value.State == state[i])
                     {
-                        state1 = true;
+                        stateMatches = true;
                         break;
                     }
                 }
 
-                var type1 = false;
+                var typeMatches = false;
                 for (var i = 0; i < type.Length; i++)
                 {
                     if (vT.Value.Type == type[i]
                         || type[i] == Task_Type.All_Task_Type)
                     {
-                        type1 = true;
+                        typeMatches = true;
                         break;
                     }
                 }
 
-                if (state1 && type1 && vT.Value.ConditionsTargetType != TaskTargetType.SkipByLevel)
+                if (stateMatches && typeMatches && vT.Value.ConditionsTargetType != TaskTargetType.SkipByLevel)
                 {
                     res.Add(vT.Value);
 
