@@ -332,15 +332,15 @@ namespace Game
                         for (int j = 0; j < curModelid.Count; j++)
                         {
                             int level = GetJewelLevelLimit(i, j);
-                            bool lv = CheckIsLevelLimit(level);
+                            bool levelLocked = CheckIsLevelLimit(level);
                             // Slots still level-locked never get a red point.
-                            if (lv) continue;
-                            bool ri = false;
+                            if (levelLocked) continue;
+                            bool showRed = false;
                             int id = curModelid[j];//已镶嵌到道具的ID
                             // An empty slot with any fitting gem in the bag is marked at once.
                             if (id == 0)//空的，直接红
                             {
-                                ri = true;
+                                showRed = true;
                             }
                             else
                             {
@@ -349,7 +349,7 @@ namespace Game
                                 int bagJewelLV = SingleInstance<Jewel_upDefManager>.instance.GetDataByID(item.configID).m_level;
                                 // A higher-level bag gem than the socketed one is worth swapping
                                 // in.
-                                if (bagJewelLV > curJewelLV) ri = true;
+                                if (bagJewelLV > curJewelLV) showRed = true;
                                 // The upgrade check runs only for the part currently selected, and
                                 // only while a next level exists.
                                 if((int)curEqPart == i && curJewelUpDef.m_nextid != 0)
@@ -375,7 +375,7 @@ namespace Game
                                     }
                                 }
                             }
-                            if (ri)
+                            if (showRed)
                             {
                                 ret.Add(new RedPointsDataManager.Red(RedType.Equip_Stone_Pos, UIEquipPanel.Equip_Stone_Pos + i));//部位
                                 if((int)curEqPart == i)
