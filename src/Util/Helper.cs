@@ -796,11 +796,11 @@ namespace Util
             // become 0.
             string[] sArr = str.Split(separator);
 
-            int ss = 0;
-            int.TryParse(sArr[0], out ss);
+            int attrType = 0;
+            int.TryParse(sArr[0], out attrType);
             int attnum = 0;
             int.TryParse(sArr[1], out attnum);
-            ba.type = (ProtoMessage.AttributeType)ss;
+            ba.type = (ProtoMessage.AttributeType)attrType;
             ba.attrValue = attnum;
             return ba;
         }
