@@ -218,16 +218,16 @@ namespace Game
                     if (temps.Length == 2)
                     {
                         int type;
-                        int sj;
+                        int needLevel;
                         int.TryParse(temps[0], out type);
                         if (type != 0)
                         {
-                            int.TryParse(temps[1], out sj);
+                            int.TryParse(temps[1], out needLevel);
                             var dicT = GetTalentDictionary();
                             if (dicT.ContainsKey(type))
                             {
-                                var c = dicT[type];
-                                conditionsMet = c.def.m_level >= sj;
+                                var node = dicT[type];
+                                conditionsMet = node.def.m_level >= needLevel;
                             }
                         }
                     }
