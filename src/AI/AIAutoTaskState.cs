@@ -27,7 +27,7 @@ namespace AI
         AutoAttackSkill autoAttackSkill = new AutoAttackSkill();
         AutoCollectAction autoCollectAction = new AutoCollectAction();
         public Task targetTask;
-        Coroutine tempLoad;
+        Coroutine npcLoadWait;
         public AIAutoTaskState() : base()
         {
 
@@ -548,13 +548,13 @@ namespace AI
             else
             {
                 // If the NPC has not loaded yet, one coroutine waits for it and then retries.
-                // tempLoad makes sure only one wait runs at a time.
-                if (tempLoad != null)
+                // npcLoadWait makes sure only one wait runs at a time.
+                if (npcLoadWait != null)
                     return;
-                tempLoad = EffectQueuePlay.Instance.StartCoroutine(WaitingForLoading(() =>
+                npcLoadWait = EffectQueuePlay.Instance.StartCoroutine(WaitingForLoading(() =>
                 {
                     TalkWithNPC(false);
-                    tempLoad = null;
+                    npcLoadWait = null;
                 }));
             }
         }
