@@ -134,21 +134,21 @@ namespace AI
             if (task.miniTaskType == 3)  //黄榜
             {
                 int id = GameDefine.HUANGBANG_TASK_NPC_ID;
-                NpcDef npcTemp = SingleInstance<NpcDefManager>.instance.GetDataByID(id);
-                if (npcTemp != null)
+                NpcDef npcDef = SingleInstance<NpcDefManager>.instance.GetDataByID(id);
+                if (npcDef != null)
                 {
-                    flyInfo.mapId = npcTemp.m_mapId;
-                    flyInfo.pos = BaseManager<CharacterManager>.instance.GetNPCPosByConfigID(npcTemp.m_mapId, id);
+                    flyInfo.mapId = npcDef.m_mapId;
+                    flyInfo.pos = BaseManager<CharacterManager>.instance.GetNPCPosByConfigID(npcDef.m_mapId, id);
                 }
             }
             else if (task.miniTaskType == 4) //师门任务
             {
                 int id = GameDefine.SHIMEN_TASK_NPC_ID;
-                NpcDef npcTemp = SingleInstance<NpcDefManager>.instance.GetDataByID(id);
-                if (npcTemp != null)
+                NpcDef npcDef = SingleInstance<NpcDefManager>.instance.GetDataByID(id);
+                if (npcDef != null)
                 {
-                    flyInfo.mapId = npcTemp.m_mapId;
-                    flyInfo.pos = BaseManager<CharacterManager>.instance.GetNPCPosByConfigID(npcTemp.m_mapId, id);
+                    flyInfo.mapId = npcDef.m_mapId;
+                    flyInfo.pos = BaseManager<CharacterManager>.instance.GetNPCPosByConfigID(npcDef.m_mapId, id);
                 }
             }
             else
