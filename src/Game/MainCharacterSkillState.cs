@@ -514,8 +514,8 @@ namespace Game
                         }
                         else if (skillUseInfo.m_target.GetCharacterType() == CharacterType.Monster)
                         {
-                            Monster mtmp = skillUseInfo.m_target as Monster;
-                            targetRadius = mtmp.m_info.m_baseInfo.m_size + 1.5f;
+                            Monster monster = skillUseInfo.m_target as Monster;
+                            targetRadius = monster.m_info.m_baseInfo.m_size + 1.5f;
                             if (skillUseInfo.SkillInfo.hitBackTarget == 1)
                             {
                                 dist += skillUseInfo.SkillInfo.hitBackDis; //击退技能需要修改角色移动到目标的距离
