@@ -222,9 +222,9 @@ namespace Game
 
         public SkillGroup FindHaveSkill(int skillID)
         {
-            SkillGroup skillTemp = null;
-            m_haveSkillDic.TryGetValue(skillID, out skillTemp);
-            return skillTemp;
+            SkillGroup skillGroup = null;
+            m_haveSkillDic.TryGetValue(skillID, out skillGroup);
+            return skillGroup;
         }
 
 
