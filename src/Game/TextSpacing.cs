@@ -30,25 +30,25 @@ namespace Game
 			 * 最后重新写入顶点流
 			 */
             int vertexCount = vh.currentIndexCount;
-            UIVertex verTemp;
+            UIVertex vertex;
             // Each glyph has 6 stream vertices but only 4 mesh vertices. Glyph n moves by n *
             // _textSpacing, so the first glyph stays put; with spacing 2, glyph 2 moves 4.
             for (int i = 6; i < vertexCount; i++)
             {
-                verTemp = vertexs[i];
-                verTemp.position += new Vector3(_textSpacing * (i / 6), 0, 0);
-                vertexs[i] = verTemp;
+                vertex = vertexs[i];
+                vertex.position += new Vector3(_textSpacing * (i / 6), 0, 0);
+                vertexs[i] = vertex;
 
                 // Stream slots 0, 1 and 2 map to quad vertices 0, 1 and 2, and slot 4 maps to quad
                 // vertex 3; slots 3 and 5 are duplicates. For example, i = 10 writes mesh vertex
                 // 7.
                 if (i % 6 <= 2)
                 {
-                    vh.SetUIVertex(verTemp, i / 6 * 4 + i % 6);
+                    vh.SetUIVertex(vertex, i / 6 * 4 + i % 6);
                 }
                 if (i % 6 == 4)
                 {
-                    vh.SetUIVertex(verTemp, i / 6 * 4 + i % 6 - 1);
+                    vh.SetUIVertex(vertex, i / 6 * 4 + i % 6 - 1);
                 }
             }
         }
