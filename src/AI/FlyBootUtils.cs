@@ -131,7 +131,7 @@ namespace AI
         public FlyInfo GetPostionByTask(TaskDef def, Task task)
         {
             FlyInfo flyInfo = new FlyInfo();
-            if (task.miniTaskType == 3)  //黄榜
+            if (task.miniTaskType == (int)MiniTaskType.HUANGBANG)  //黄榜
             {
                 int id = GameDefine.HUANGBANG_TASK_NPC_ID;
                 NpcDef npcDef = SingleInstance<NpcDefManager>.instance.GetDataByID(id);
@@ -141,7 +141,7 @@ namespace AI
                     flyInfo.pos = BaseManager<CharacterManager>.instance.GetNPCPosByConfigID(npcDef.m_mapId, id);
                 }
             }
-            else if (task.miniTaskType == 4) //师门任务
+            else if (task.miniTaskType == (int)MiniTaskType.SHIMEN) //师门任务
             {
                 int id = GameDefine.SHIMEN_TASK_NPC_ID;
                 NpcDef npcDef = SingleInstance<NpcDefManager>.instance.GetDataByID(id);
@@ -285,7 +285,7 @@ namespace AI
                 return false;
             // 2.是否在可以飞鞋类型内
             bool isAllow = false;
-            if (task.miniTaskType == 3 || task.miniTaskType == 4) //师门皇榜所有任务都可飞鞋
+            if (task.miniTaskType == (int)MiniTaskType.HUANGBANG || task.miniTaskType == (int)MiniTaskType.SHIMEN) //师门皇榜所有任务都可飞鞋
             {
                 isAllow = true;
             }
