@@ -320,7 +320,7 @@ namespace AI
             data.withoutMount = withoutMount;
             data.isPossive = possive;
             // Flying characters travel by air.
-            mc.moveControl.ChangeState(BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState != 0 ? MoveStateEnum.AutoFly : MoveStateEnum.AutoMove, data);
+            mc.moveControl.ChangeState(BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState != WingStatusEnum.None ? MoveStateEnum.AutoFly : MoveStateEnum.AutoMove, data);
         }
 
         private void CancelPending()

@@ -88,9 +88,9 @@ namespace Game
             MainCharacterAIHelper.instance.AIRecoverNone();
             // Any flight state other than 0 is asked back to 0, so the hero does not remain flying
             // while dead.
-            if(MainCharacterMountHelper.instance.CurrentFlyState!=0)
+            if(MainCharacterMountHelper.instance.CurrentFlyState!=WingStatusEnum.None)
             {
-                MainCharacterMountHelper.instance.RequestWingsStatus(0);
+                MainCharacterMountHelper.instance.RequestWingsStatus(WingStatusEnum.None);
             }
             //停止技能增益集中崩解倒计时
             MainCharacterSkillManager.instance.RecoverAllCooling();

@@ -341,7 +341,7 @@ namespace Game
                     {
                         // The pending auto-fly completion is deferred until CurrentFlyState goes
                         // back to 0, which means after landing.
-                        AutoCheckAction.AddAction(_state.curData.onCompleted, () => { return BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState == 0; });
+                        AutoCheckAction.AddAction(_state.curData.onCompleted, () => { return BaseManager<MainCharacterMountHelper>.instance.CurrentFlyState == WingStatusEnum.None; });
                     }
                 }
                 character.ChangeState(CharacterStateType.FALLING_STATE);
@@ -375,7 +375,7 @@ namespace Game
                 SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.moveControl.ChangeState(MoveStateEnum.None);
                 // Uses the previous fly state, read before the assignment below, so the landing
                 // sound plays only when the character really was flying.
-                if (CurrentFlyState != 0)
+                if (CurrentFlyState != WingStatusEnum.None)
                 {
                     AudioHelper.PlaySFXOneShot(AudioOneShotEvent.主角落地);
                 }

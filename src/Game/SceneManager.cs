@@ -365,11 +365,11 @@ namespace Game
             }
             // Flying is turned off only when the character is flying and the new map does not
             // allow it.
-            if (MainCharacterMountHelper.instance.CurrentFlyState != 0)
+            if (MainCharacterMountHelper.instance.CurrentFlyState != WingStatusEnum.None)
             {
                 if (!MainCharacterMountHelper.instance.IsMapFlyAble(sceneID))
                 {
-                    MainCharacterMountHelper.instance.RequestWingsStatus(0);
+                    MainCharacterMountHelper.instance.RequestWingsStatus(WingStatusEnum.None);
                 }
             }
             if (!MainCharacterMountHelper.instance.IsMapMountAble(sceneID))
