@@ -124,17 +124,17 @@ namespace Util.DebugTools
                     stackTrace = sb.ToString();
 
                 }
-				string str1 = stackTrace + condition;
+				string errorText = stackTrace + condition;
 				// A report is identified only by the length of trace plus message, so any two
 				// reports of equal length count as the same one.
-				int nameID = str1.Length;
+				int nameID = errorText.Length;
 				foreach(int i in errorRepetion)
 				{
 					if(i == nameID)
 					{
                         if (isPLTest)
                         {
-                            UnityEngine.Debug.Log("相同错误不再上报" + str1);
+                            UnityEngine.Debug.Log("相同错误不再上报" + errorText);
                         }
 						return;
 					}
