@@ -581,22 +581,22 @@ namespace Util
         public static int[] getRandomNum(int num, int minValue, int maxValue)
         {
 
-            System.Random si = new System.Random(unchecked((int)DateTime.Now.Ticks));
+            System.Random random = new System.Random(unchecked((int)DateTime.Now.Ticks));
             int[] arrNum = new int[num];
             for (int k = 0; k < num; k++)
             {
                 arrNum[k] = unchecked(minValue - 1);
             }
-            int intTmp = 0;
+            int candidate = 0;
 
             for (int i = 0; i <= num - 1; i++)
             {
                 // maxValue is exclusive. The range [minValue, maxValue) must hold at least num
                 // distinct values, or the redraw recursion never ends.
-                intTmp = si.Next(minValue, maxValue);     //首先随机取第一个数字给数组
+                candidate = random.Next(minValue, maxValue);     //首先随机取第一个数字给数组
 
                 //利用getNum方法进行递归判断，是否有重复的值出现，如果有则继续产生新数，如果没有则返回数值      
-                arrNum[i] = getNum(arrNum, intTmp, minValue, maxValue, si);
+                arrNum[i] = getNum(arrNum, candidate, minValue, maxValue, random);
             }
             return arrNum;
         }
