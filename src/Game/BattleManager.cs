@@ -618,71 +618,71 @@ namespace Game {
         /// so round 2 returns 11 and 13.
         /// </summary>
         public List<long> GetWinnerIds(int round) {
-            List<ChallengeInfo> tempList1 = GetCurRoundChallengeInfo(1);
-            List<ChallengeInfo> tempList2 = GetCurRoundChallengeInfo(2);
-            List<ChallengeInfo> tempList3 = GetCurRoundChallengeInfo(3);
-            List<ChallengeInfo> tempList4 = GetCurRoundChallengeInfo(4);
-            List<ChallengeInfo> tempList5 = GetCurRoundChallengeInfo(5);
+            List<ChallengeInfo> round1Challenges = GetCurRoundChallengeInfo(1);
+            List<ChallengeInfo> round2Challenges = GetCurRoundChallengeInfo(2);
+            List<ChallengeInfo> round3Challenges = GetCurRoundChallengeInfo(3);
+            List<ChallengeInfo> round4Challenges = GetCurRoundChallengeInfo(4);
+            List<ChallengeInfo> round5Challenges = GetCurRoundChallengeInfo(5);
             List<long> guildIdList = new List<long>();
-            List<long> battleAId1 = new List<long>();
-            List<long> battleAId2 = new List<long>();
-            List<long> battleAId3 = new List<long>();
-            List<long> battleAId4 = new List<long>();
-            List<long> battleAId5 = new List<long>();
+            List<long> round1GuildIds = new List<long>();
+            List<long> round2GuildIds = new List<long>();
+            List<long> round3GuildIds = new List<long>();
+            List<long> round4GuildIds = new List<long>();
+            List<long> round5GuildIds = new List<long>();
 
             // A zero id marks an empty side of a pairing, such as a bye, and is never gathered.
-            if (tempList1 != null) {
-                foreach (var item in tempList1) {
+            if (round1Challenges != null) {
+                foreach (var item in round1Challenges) {
                     if (item.battleAId != 0) {
-                        battleAId1.Add(item.battleAId);
+                        round1GuildIds.Add(item.battleAId);
                     }
 
                     if (item.battleBId != 0) {
-                        battleAId1.Add(item.battleBId);
+                        round1GuildIds.Add(item.battleBId);
                     }
                 }
             }
-            if (tempList2 != null) {
-                foreach (var item in tempList2) {
+            if (round2Challenges != null) {
+                foreach (var item in round2Challenges) {
                     if (item.battleAId != 0) {
-                        battleAId2.Add(item.battleAId);
+                        round2GuildIds.Add(item.battleAId);
                     }
 
                     if (item.battleBId != 0) {
-                        battleAId2.Add(item.battleBId);
+                        round2GuildIds.Add(item.battleBId);
                     }
                 }
             }
-            if (tempList3 != null) {
-                foreach (var item in tempList3) {
+            if (round3Challenges != null) {
+                foreach (var item in round3Challenges) {
                     if (item.battleAId != 0) {
-                        battleAId3.Add(item.battleAId);
+                        round3GuildIds.Add(item.battleAId);
                     }
 
                     if (item.battleBId != 0) {
-                        battleAId3.Add(item.battleBId);
+                        round3GuildIds.Add(item.battleBId);
                     }
                 }
             }
-            if (tempList4 != null) {
-                foreach (var item in tempList4) {
+            if (round4Challenges != null) {
+                foreach (var item in round4Challenges) {
                     if (item.battleAId != 0) {
-                        battleAId4.Add(item.battleAId);
+                        round4GuildIds.Add(item.battleAId);
                     }
 
                     if (item.battleBId != 0) {
-                        battleAId4.Add(item.battleBId);
+                        round4GuildIds.Add(item.battleBId);
                     }
                 }
             }
-            if (tempList5 != null) {
-                foreach (var item in tempList5) {
+            if (round5Challenges != null) {
+                foreach (var item in round5Challenges) {
                     if (item.battleAId != 0) {
-                        battleAId5.Add(item.battleAId);
+                        round5GuildIds.Add(item.battleAId);
                     }
 
                     if (item.battleBId != 0) {
-                        battleAId5.Add(item.battleBId);
+                        round5GuildIds.Add(item.battleBId);
                     }
                 }
             }
@@ -695,30 +695,30 @@ namespace Game {
                     guildIdList = null;
                     break;
                 case 2:
-                    foreach (long item in battleAId1) {
-                        if (battleAId2.Contains(item)) {
+                    foreach (long item in round1GuildIds) {
+                        if (round2GuildIds.Contains(item)) {
                             guildIdList.Add(item);
                         }
                     }
 
                     break;
                 case 3:
-                    foreach (long item in battleAId2) {
-                        if (battleAId3.Contains(item)) {
+                    foreach (long item in round2GuildIds) {
+                        if (round3GuildIds.Contains(item)) {
                             guildIdList.Add(item);
                         }
                     }
                     break;
                 case 4:
-                    foreach (long item in battleAId3) {
-                        if (battleAId4.Contains(item)) {
+                    foreach (long item in round3GuildIds) {
+                        if (round4GuildIds.Contains(item)) {
                             guildIdList.Add(item);
                         }
                     }
                     break;
                 case 5:
-                    foreach (long item in battleAId4) {
-                        if (battleAId5.Contains(item)) {
+                    foreach (long item in round4GuildIds) {
+                        if (round5GuildIds.Contains(item)) {
                             guildIdList.Add(item);
                         }
                     }
