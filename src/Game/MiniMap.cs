@@ -109,14 +109,14 @@ namespace Game
 
 
                 // Position as a fraction of the scene size, from 0 to 1 across the scene.
-                float per1 = m_curPos.x / SceneManager.s_sceneW;
+                float xFraction = m_curPos.x / SceneManager.s_sceneW;
 
-                float per2 = (m_curPos.z) / SceneManager.s_sceneH;
+                float zFraction = (m_curPos.z) / SceneManager.s_sceneH;
 
                 // The 720-wide map band sits at the texture's centre. The window is centred on the
                 // player inside that band; vertically it uses the full texture height.
-                rect.xMin = m_startX + (per1 * m_mapPer) - (m_uvW * 0.5f);
-                rect.yMin = (per2) - (m_uvH * 0.5f);
+                rect.xMin = m_startX + (xFraction * m_mapPer) - (m_uvW * 0.5f);
+                rect.yMin = (zFraction) - (m_uvH * 0.5f);
                 rect.xMax = rect.xMin + m_uvW;
                 rect.yMax = rect.yMin + m_uvH;
 
