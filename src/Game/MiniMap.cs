@@ -221,14 +221,14 @@ namespace Game
             {
                 // A clone that lacks the marker component gets one added, and is then bound to the
                 // cloned image.
-                Image image1 = Instantiate(m_mainImage);
-                curPos = image1.gameObject.GetComponent<MiniMapImagePos>();
+                Image clone = Instantiate(m_mainImage);
+                curPos = clone.gameObject.GetComponent<MiniMapImagePos>();
                 if(curPos == null)
                 {
-                    curPos = image1.gameObject.AddComponent<MiniMapImagePos>();
+                    curPos = clone.gameObject.AddComponent<MiniMapImagePos>();
                 }
 
-                curPos.SetImage(image1);
+                curPos.SetImage(clone);
             }
             Helper.AddChild(m_mainImage.gameObject.transform.parent, curPos.gameObject.transform);
             curPos.m_transform.localScale = Vector3.one;
