@@ -99,24 +99,24 @@ namespace Game
                 MonoSingleInstanceNoCreate<CameraContrller>.instance.StopRotate();
                 int count = 0;
                 float deltaMag = 0;
-                Vector2 mod01 = Vector2.zero;
-                Vector2 lastmod01 = Vector2.zero;
-                Vector2 mod02 = Vector2.zero;
-                Vector2 lastmod02 = Vector2.zero;
+                Vector2 touchPos01 = Vector2.zero;
+                Vector2 touchDelta01 = Vector2.zero;
+                Vector2 touchPos02 = Vector2.zero;
+                Vector2 touchDelta02 = Vector2.zero;
                 for (int i = 0; i < Input.touchCount; i++)
                 {
                     //Touch记录了触控的所有信息，包括触控点击位置position，ID编码fingerId
                     Touch tmpTouch = Input.GetTouch(i);
                     if (tmpTouch.fingerId == fingerId01)
                     {
-                        mod01 = tmpTouch.position;
-                        lastmod01 = tmpTouch.deltaPosition; //deltaPosition指的是触摸记录上一次更新位置到本次更新位置的修正值；
+                        touchPos01 = tmpTouch.position;
+                        touchDelta01 = tmpTouch.deltaPosition; //deltaPosition指的是触摸记录上一次更新位置到本次更新位置的修正值；
                         count++;
                     }
                     if (tmpTouch.fingerId == fingerId02)
                     {
-                        mod02 = tmpTouch.position;
-                        lastmod02 = tmpTouch.deltaPosition;
+                        touchPos02 = tmpTouch.position;
+                        touchDelta02 = tmpTouch.deltaPosition;
                         count++;
                     }
                 }
@@ -127,8 +127,8 @@ namespace Game
                     // The previous positions are rebuilt as position minus deltaPosition. For
                     // example, a last distance of 120 and a current 100 give deltaMag 20, which
                     // becomes Zoom(-1).
-                    float lastDis = Vector2.Distance(mod01 - lastmod01, mod02 - lastmod02);
-                    float currentDis = Vector2.Distance(mod01, mod02);
+                    float lastDis = Vector2.Distance(touchPos01 - touchDelta01, touchPos02 - touchDelta02);
+                    float currentDis = Vector2.Distance(touchPos01, touchPos02);
                     deltaMag = lastDis - currentDis;
                 }
                 // sensiZoom is a dead zone in pixels, and the zoom step is clamped to -1..1.
