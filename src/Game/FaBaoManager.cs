@@ -282,9 +282,9 @@ namespace Game
                     FaBaoSkillInfo faBaoSkill = new FaBaoSkillInfo();
                     faBaoSkill.id = response.skillIdPut;
                     // Throws if the skill config has no row for skillIdPut.
-                    SkillDef skill_1 = SingleInstance<SkillDefManager>.instance.GetDataByID(response.skillIdPut);
-                    selectId = skill_1.m_skillId;
-                    faBaoSkill.skillId = skill_1.m_skillId;
+                    SkillDef skill = SingleInstance<SkillDefManager>.instance.GetDataByID(response.skillIdPut);
+                    selectId = skill.m_skillId;
+                    faBaoSkill.skillId = skill.m_skillId;
                     faBaoSkill.grid = response.grid;
                     faBaoSkill.level = GetSkillLevel(faBaoSkill.skillId);
                     _faBaoInfo.faBaoSkillInfosGrid.Add(faBaoSkill);
@@ -300,9 +300,9 @@ namespace Game
                         {
                             FaBaoSkillInfo faBaoSkill = new FaBaoSkillInfo();
                             faBaoSkill.id = response.skillIdPut;
-                            SkillDef skill_1 = SingleInstance<SkillDefManager>.instance.GetDataByID(response.skillIdPut);
-                            selectId = skill_1.m_skillId;
-                            faBaoSkill.skillId = skill_1.m_skillId;
+                            SkillDef skill = SingleInstance<SkillDefManager>.instance.GetDataByID(response.skillIdPut);
+                            selectId = skill.m_skillId;
+                            faBaoSkill.skillId = skill.m_skillId;
                             faBaoSkill.grid = response.grid;
                             faBaoSkill.level = GetSkillLevel(faBaoSkill.skillId);
                             _faBaoInfo.faBaoSkillInfosGrid.Add(faBaoSkill);
