@@ -295,9 +295,9 @@ namespace Game
             anchorGuildName.gameObject.SetActive(!string.IsNullOrEmpty(guildName));
 
             StringBuilder nameSB = new StringBuilder();
-            StringBuilder nameSB2 = new StringBuilder();
+            StringBuilder plainNameSB = new StringBuilder();
             nameSB.Append(guildName);
-            nameSB2.Append(guildName);
+            plainNameSB.Append(guildName);
             // Posts 0 and 3 add no rank tag. The plain copy leaves out the colour markup so its
             // length can be used for the icon offset.
             if (myGuildPost == 0 || myGuildPost == 3)
@@ -307,18 +307,18 @@ namespace Game
             {
                 nameSB.Append(" <color=#8797FFFF>[帮主]</color>");
 
-                nameSB2.Append(" [帮主]");
+                plainNameSB.Append(" [帮主]");
             }
             else if (myGuildPost == 2)
             {
                 nameSB.Append(" <color=#8797FFFF>[副帮主]</color>");
 
-                nameSB2.Append(" [副帮主]");
+                plainNameSB.Append(" [副帮主]");
             }
 
             // With 0.45 per character, a guild name of 4 plus the 5-character " [帮主]" gives 4.05,
             // so the icon sits at x = -4.85.
-            float guildNameWidth = 0.45f * nameSB2.Length;
+            float guildNameWidth = 0.45f * plainNameSB.Length;
             SingleInstance<ResourceManager>.instance.LoadSpriteAsset(myGuildIcon, (sprite) =>
             {
                 for (int i = 0; i < iconGuild.Length; ++i)
