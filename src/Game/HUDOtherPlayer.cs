@@ -178,9 +178,9 @@ namespace Game
             anchorGuildNameIdle.gameObject.SetActive(!string.IsNullOrEmpty(guildName));
             anchorGuildNameFight.gameObject.SetActive(!string.IsNullOrEmpty(guildName));
             var guildSb = new StringBuilder();
-            var guildSb2 = new StringBuilder();
+            var plainGuildSb = new StringBuilder();
             guildSb.Append(guildName);
-            guildSb2.Append(guildName);
+            plainGuildSb.Append(guildName);
             // Posts 0 and 3 add no rank tag; only 1 and 2 append a bracketed tag.
             if (guildPost == 0 || guildPost == 3)
             {
@@ -189,18 +189,18 @@ namespace Game
             else if (guildPost == 1)
             {
                 guildSb.Append(" <color=#8797FFFF>[帮主]</color>");
-                // guildSb2 holds the same text without colour markup so its Length counts only
+                // plainGuildSb holds the same text without colour markup so its Length counts only
                 // visible characters for the width estimate.
-                guildSb2.Append(" [帮主]");
+                plainGuildSb.Append(" [帮主]");
             }
             else if (guildPost == 2)
             {
                 guildSb.Append(" <color=#8797FFFF>[副帮主]</color>");
-                guildSb2.Append(" [副帮主]");
+                plainGuildSb.Append(" [副帮主]");
             }
             // Roughly 0.45 units per character; e.g. an 8-character line gives 3.6, so the icon
             // sits at x = -(3.6 + 0.8) = -4.4.
-            float guildNameWidth = 0.45f * guildSb2.Length;
+            float guildNameWidth = 0.45f * plainGuildSb.Length;
             
             // The position is taken from guildNameWidth captured now, so it matches this call's
             // text even if the sprite arrives later.
