@@ -1170,9 +1170,9 @@ namespace Game
                             if (SingleInstance<GameGlobalData>.instance.SelectCharacter.GetCharacterType() == CharacterType.Monster
                             || SingleInstance<GameGlobalData>.instance.SelectCharacter.GetCharacterType() == CharacterType.OtherPlayer)
                             {
-                                var dis2 = Vector3.Distance(SingleInstance<GameGlobalData>.instance.SelectCharacter.m_transform.position, MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.m_transform.position);
+                                var selectedDis = Vector3.Distance(SingleInstance<GameGlobalData>.instance.SelectCharacter.m_transform.position, MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.m_transform.position);
 
-                                if (dis2 < dis)
+                                if (selectedDis < dis)
                                 {
                                     return SingleInstance<GameGlobalData>.instance.SelectCharacter;
                                 }
