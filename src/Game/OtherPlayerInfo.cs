@@ -232,37 +232,37 @@ namespace Game {
 						    // Immobilize, HIDING and ON_DIZZINESS all route to
 						    // OnFlagStateImmobilize; SILENCE alone uses OnFlagStateSilence. A
 						    // character missing from CharacterManager is skipped silently.
-						    MessageCharacter character1 = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
-						    if (character1 != null)
+						    MessageCharacter character = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
+						    if (character != null)
 						    {
-							    character1.OnFlagStateImmobilize(newState[i]);
+							    character.OnFlagStateImmobilize(newState[i]);
 						    }
 						    break;
 					    }
 					    case Person_State.HIDING:
 					    {
-						    MessageCharacter character2 = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
-						    if (character2 != null)
+						    MessageCharacter character = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
+						    if (character != null)
 						    {
-							    character2.OnFlagStateImmobilize(newState[i]);
+							    character.OnFlagStateImmobilize(newState[i]);
 						    }
 						    break;
 					    }
 					    case Person_State.ON_DIZZINESS:
 					    {
-						    MessageCharacter character3 = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
-						    if (character3 != null)
+						    MessageCharacter character = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
+						    if (character != null)
 						    {
-							    character3.OnFlagStateImmobilize(newState[i]);
+							    character.OnFlagStateImmobilize(newState[i]);
 						    }
 						    break;
 					    }
 					    case Person_State.SILENCE:
 					    {
-						    MessageCharacter character4 = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
-						    if (character4 != null)
+						    MessageCharacter character = BaseManager<CharacterManager>.Instance.GetCharacter(ID);
+						    if (character != null)
 						    {
-							    character4.OnFlagStateSilence(newState[i]);
+							    character.OnFlagStateSilence(newState[i]);
 						    }
 						    break;
 					    }
