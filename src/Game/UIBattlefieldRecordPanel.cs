@@ -57,10 +57,10 @@ namespace Game
             {
                 var record = jalvonor.damageRecords[i];
                 // Child slots are reused by position, so row i always holds the i-th record.
-                var ii = UITools.InstantiateChild(visibleItemNum, listView.content, true);
-                ii.gameObject.SetActive(true);
+                var row = UITools.InstantiateChild(visibleItemNum, listView.content, true);
+                row.gameObject.SetActive(true);
                 // Rank passed is 1-based so the top three get medals.
-                ii.GetComponent<UIBattlefieldRecordItem>().UpdateItem(record, i + 1);
+                row.GetComponent<UIBattlefieldRecordItem>().UpdateItem(record, i + 1);
                 visibleItemNum++;
             }
             int listChildCnt = listView.content.childCount;
