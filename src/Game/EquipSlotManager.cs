@@ -342,8 +342,7 @@ namespace Game
                 // The language id is 10010000 plus the enum value, so the AttributeType numbering
                 // must stay in step with the language table. The field needs at least two
                 // comma-separated parts or this throws.
-                string tempValue = string.Format("{0}：{1}～{2}", Helper.GetLanguage(10010000 + (int)type), tempArr[0], tempArr[1]);
-                outList.Add(tempValue);
+                outList.Add(string.Format("{0}：{1}～{2}", Helper.GetLanguage(10010000 + (int)type), tempArr[0], tempArr[1]));
             }
         }
 
