@@ -360,8 +360,8 @@ namespace Game
         /// </summary>
         public void RespLevelUpdate(LingYuanLevel lingYuanLevel)
         {
-            Yuan_levelDef tempDate = SingleInstance<Yuan_levelDefManager>.Instance.GetDataByID(lingYuanLevel.modelId);
-            Elements_Type elementsType = (Elements_Type) tempDate.m_element_type;
+            Yuan_levelDef levelDef = SingleInstance<Yuan_levelDefManager>.Instance.GetDataByID(lingYuanLevel.modelId);
+            Elements_Type elementsType = (Elements_Type) levelDef.m_element_type;
 
             if (dicLevel.ContainsKey(elementsType))
             {
@@ -379,8 +379,8 @@ namespace Game
         /// </summary>
         public void RespResetHole(LingYuanLevel lingYuanLevel)
         {
-            Yuan_levelDef tempDate = SingleInstance<Yuan_levelDefManager>.Instance.GetDataByID(lingYuanLevel.modelId);
-            Elements_Type elementsType = (Elements_Type) tempDate.m_element_type;
+            Yuan_levelDef levelDef = SingleInstance<Yuan_levelDefManager>.Instance.GetDataByID(lingYuanLevel.modelId);
+            Elements_Type elementsType = (Elements_Type) levelDef.m_element_type;
 
             if (dicHoles.ContainsKey(elementsType))
             {
@@ -463,8 +463,8 @@ namespace Game
             List<LingYuan> listLingYuan = new List<LingYuan>();
             foreach (var item in dicPack.Values)
             {
-                YuanDef tempDate = SingleInstance<YuanDefManager>.Instance.GetDataByID(item.modelId);
-                if ( (tempDate.m_type == 1 && tempDate.m_element_type == elementsType) || tempDate.m_type == 2)
+                YuanDef yuanDef = SingleInstance<YuanDefManager>.Instance.GetDataByID(item.modelId);
+                if ( (yuanDef.m_type == 1 && yuanDef.m_element_type == elementsType) || yuanDef.m_type == 2)
                 {
                     listLingYuan.Add(item);
                 }
@@ -482,8 +482,8 @@ namespace Game
             List<LingYuan> listLingYuan = new List<LingYuan>();
             foreach (var item in dicPack.Values)
             {
-                YuanDef tempDate = SingleInstance<YuanDefManager>.Instance.GetDataByID(item.modelId);
-                if ( (tempDate.m_type == 1 && tempDate.m_element_type == elementsType && tempDate.m_hole_type == hole_type))
+                YuanDef yuanDef = SingleInstance<YuanDefManager>.Instance.GetDataByID(item.modelId);
+                if ( (yuanDef.m_type == 1 && yuanDef.m_element_type == elementsType && yuanDef.m_hole_type == hole_type))
                 {
                     listLingYuan.Add(item);
                 }
@@ -500,8 +500,8 @@ namespace Game
             List<LingYuan> listLingYuan = new List<LingYuan>();
             foreach (var item in dicPack.Values)
             {
-                YuanDef tempDate = SingleInstance<YuanDefManager>.Instance.GetDataByID(item.modelId);
-                if (tempDate.m_element_type == elementsType && tempDate.m_quality >= quality)
+                YuanDef yuanDef = SingleInstance<YuanDefManager>.Instance.GetDataByID(item.modelId);
+                if (yuanDef.m_element_type == elementsType && yuanDef.m_quality >= quality)
                 {
                     listLingYuan.Add(item);
                 }
