@@ -315,10 +315,10 @@ namespace Game
 
 
                 }
-                var temps = character.GetSkillControl() as MessageCharacterSkillControl;
+                var skillControl = character.GetSkillControl() as MessageCharacterSkillControl;
                 // Only casts that had hits are marked over; casts with an empty hit list stay
                 // recorded.
-                SingleInstance<SkillUseCheckManager>.instance.SkillCastOver(character.mInfoBase.ID, temps.m_skillCount);
+                SingleInstance<SkillUseCheckManager>.instance.SkillCastOver(character.mInfoBase.ID, skillControl.m_skillCount);
             }
 
             m_count++;
