@@ -131,10 +131,10 @@ namespace SingleMode
                         dieJalvonor.skillID = jalvonor.skillID;
 
                         // The kill position is taken from the hero, whoever cast the skill.
-                        Vector3 tmpFire = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position;
-                        dieJalvonor.fire.x = tmpFire.x;
-                        dieJalvonor.fire.y = tmpFire.y;
-                        dieJalvonor.fire.z = tmpFire.z;
+                        Vector3 heroPos = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position;
+                        dieJalvonor.fire.x = heroPos.x;
+                        dieJalvonor.fire.y = heroPos.y;
+                        dieJalvonor.fire.z = heroPos.z;
                         dieJalvonor.dieInfo[0].id = itemJalvonor.TargetID;
                         dieJalvonor.dieInfo[0].killId = jalvonor.CasterID;
                         PersonDead(dieJalvonor);
