@@ -532,9 +532,9 @@ namespace Game
                 return;
             }
 
-            var tempX = deltaTime / flyDuration;
+            var progress = deltaTime / flyDuration;
 
-            var newPos = Vector3.Lerp(originPosition, flyTarget.position, tempX);
+            var newPos = Vector3.Lerp(originPosition, flyTarget.position, progress);
             var totalY = flyGravity * flyDuration * 0.5f;
             // The arc height is g·T/2·t − g·t²/2. It is zero at t=0 and at t=T, and peaks at
             // g·T²/8. With g=10 and T=1, the peak is 1.25 at t=0.5.
