@@ -245,7 +245,7 @@ namespace Game
             {
                 return false;
             }
-            if (info.SkillInfo.skillEffectInfo.m_playerSkillType == 2)
+            if (info.SkillInfo.skillEffectInfo.m_playerSkillType == (int)MainCharacterSkillType.BuffSelf)
             {
                 if (!string.IsNullOrEmpty(info.SkillInfo.m_buff_id))
                 {
@@ -304,7 +304,7 @@ namespace Game
 
             }
 
-            if (this.m_skillInfo.skillEffectInfo.m_playerSkillType == 3 
+            if (this.m_skillInfo.skillEffectInfo.m_playerSkillType == (int)MainCharacterSkillType.TargetLock 
                 && m_skillInfo.skillEffectInfo.m_isImpect
                 && skillUseInfo.m_skillInfo.skillEffectInfo.m_hitTimes.Count > 0)
             {
@@ -340,7 +340,7 @@ namespace Game
                 });
 
             }
-            else if (m_skillInfo.skillEffectInfo.m_playerSkillType == 4)
+            else if (m_skillInfo.skillEffectInfo.m_playerSkillType == (int)MainCharacterSkillType.Moving)
             {
                 skillUseInfo.FindTarget();
                 SendHurtMessage(skillUseInfo, 1);
