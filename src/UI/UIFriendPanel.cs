@@ -301,75 +301,75 @@ namespace UI
             yield return new WaitForSeconds(0.1f);
 
             //未读
-            List<MailDataItem> list0 = new List<MailDataItem>();
+            List<MailDataItem> unreadMails = new List<MailDataItem>();
             foreach (var item in Util.BaseManager<EmailManager>.instance.mailDataDic)
             {
                 if (item.Value.state == 0)
                 {
-                    list0.Add(item.Value);
+                    unreadMails.Add(item.Value);
                 }
             }
             // SortByID orders by sendTime, newest first. It does not look at the mail ID.
-            list0.Sort(SortByID);
+            unreadMails.Sort(SortByID);
             yield return new WaitForSeconds(0.1f);
 
             //已读 未领取
-            List<MailDataItem> list1 = new List<MailDataItem>();
+            List<MailDataItem> readUncollectedMails = new List<MailDataItem>();
             foreach (var item in Util.BaseManager<EmailManager>.instance.mailDataDic)
             {
                 if (item.Value.state == 1 && item.Value.attachmentState == 0)
                 {
-                    list1.Add(item.Value);
+                    readUncollectedMails.Add(item.Value);
                 }
             }
-            list1.Sort(SortByID);
+            readUncollectedMails.Sort(SortByID);
             yield return new WaitForSeconds(0.1f);
 
-            List<MailDataItem> list2 = new List<MailDataItem>();
+            List<MailDataItem> readCollectedMails = new List<MailDataItem>();
             foreach (var item in Util.BaseManager<EmailManager>.instance.mailDataDic)
             {
                 if (item.Value.state == 1 && item.Value.attachmentState == 1)
                 {
-                    list2.Add(item.Value);
+                    readCollectedMails.Add(item.Value);
                 }
             }
-            list2.Sort(SortByID);
+            readCollectedMails.Sort(SortByID);
             yield return new WaitForSeconds(0.1f);
 
-            List<MailDataItem> list3 = new List<MailDataItem>();
+            List<MailDataItem> readMailsWithoutAttachment = new List<MailDataItem>();
             foreach (var item in Util.BaseManager<EmailManager>.instance.mailDataDic)
             {
                 if (item.Value.state == 1 && item.Value.attachmentState == 2)
                 {
-                    list3.Add(item.Value);
+                    readMailsWithoutAttachment.Add(item.Value);
                 }
             }
-            list3.Sort(SortByID);
+            readMailsWithoutAttachment.Sort(SortByID);
             yield return new WaitForSeconds(0.1f);
 
-            foreach (var item in list0)
+            foreach (var item in unreadMails)
             {
                 emailList.Add(item);
             }
-            list0.Clear();
+            unreadMails.Clear();
              
-            foreach (var item in list1)
+            foreach (var item in readUncollectedMails)
             {
                 emailList.Add(item);
             }
-            list1.Clear();
+            readUncollectedMails.Clear();
              
-            foreach (var item in list2)
+            foreach (var item in readCollectedMails)
             {
                 emailList.Add(item);
             }
-            list2.Clear();
+            readCollectedMails.Clear();
              
-            foreach (var item in list3)
+            foreach (var item in readMailsWithoutAttachment)
             {
                 emailList.Add(item);
             }
-            list3.Clear();
+            readMailsWithoutAttachment.Clear();
       
             yield return new WaitForSeconds(0.1f);
 
