@@ -169,8 +169,7 @@ namespace UI
         }
         public static long GetTimeStamp(System.DateTime time)
         {
-            long ts = ConvertDateTimeToInt(time);
-            return ts;
+            return ConvertDateTimeToInt(time);
         }
         public static long ConvertDateTimeToInt(System.DateTime time)
         {
@@ -179,8 +178,7 @@ namespace UI
             System.DateTime t1 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
             // One tick is 100 ns, so dividing by 10000 gives milliseconds. For example, 20000000
             // ticks become 2000 ms.
-            long t = (time.Ticks - t1.Ticks) / 10000;
-            return t;
+            return (time.Ticks - t1.Ticks) / 10000;
         }
 
         /// <summary>
