@@ -175,10 +175,10 @@ namespace UI
         {
             // The epoch is converted to local time, so the result counts milliseconds between two
             // local clock readings.
-            System.DateTime t1 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
+            System.DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
             // One tick is 100 ns, so dividing by 10000 gives milliseconds. For example, 20000000
             // ticks become 2000 ms.
-            return (time.Ticks - t1.Ticks) / 10000;
+            return (time.Ticks - epoch.Ticks) / 10000;
         }
 
         /// <summary>
