@@ -316,28 +316,28 @@ namespace UI
         {
             // Wins of the same goods ID are merged by summing counts; the sorted dictionary orders
             // results by goods ID.
-            var temp = new SortedDictionary<int, DrawItem>();
+            var mergedItems = new SortedDictionary<int, DrawItem>();
             foreach (var item in resultIndexs)
             {
                 if (dic.ContainsKey(item))
                 {
                     var drawItem = dic[item];
-                    if (temp.ContainsKey(drawItem.modelId))
+                    if (mergedItems.ContainsKey(drawItem.modelId))
                     {
-                        var temptemp = temp[drawItem.modelId];
-                        temptemp.count += drawItem.count;
+                        var mergedItem = mergedItems[drawItem.modelId];
+                        mergedItem.count += drawItem.count;
                         // DrawItem is copied out and written back, which is needed if it is a
                         // value type.
-                        temp[temptemp.modelId] = temptemp;
+                        mergedItems[mergedItem.modelId] = mergedItem;
                     }
                     else
                     {
-                        temp.Add(drawItem.modelId, drawItem);
+                        mergedItems.Add(drawItem.modelId, drawItem);
                     }
                 }
             }
             List<ItemAttribute> itemsList = new List<ItemAttribute>();
-            foreach (var item in temp.Values)
+            foreach (var item in mergedItems.Values)
             {
                 itemsList.Add(new ItemAttribute()
                 {
