@@ -193,24 +193,24 @@ namespace UI
                 {
                     // The level filter applies in both sort modes, including fight order.
                     if (member.member_level < levelLimit) continue;
-                    GuildMemberSortByLevel temp = new GuildMemberSortByLevel(member);
-                    sortList.Add(temp);
+                    GuildMemberSortByLevel sortEntry = new GuildMemberSortByLevel(member);
+                    sortList.Add(sortEntry);
                 }
                 sortList.Sort();
 
                 foreach (var member in sortList)
                 {
-                    UIGuildMemberRequestListItem temp = Instantiate(prefabUIItem);
-                    if (temp.UpdateItem(member.member))
+                    UIGuildMemberRequestListItem uiItem = Instantiate(prefabUIItem);
+                    if (uiItem.UpdateItem(member.member))
                     {
-                        uiItemList.Add(temp);
-                        temp.transform.SetParent(itemContainer);
-                        temp.transform.localScale = Vector3.one;
-                        temp.gameObject.SetActive(true);
+                        uiItemList.Add(uiItem);
+                        uiItem.transform.SetParent(itemContainer);
+                        uiItem.transform.localScale = Vector3.one;
+                        uiItem.gameObject.SetActive(true);
                     }
                     else
                     {
-                        Destroy(temp.gameObject);
+                        Destroy(uiItem.gameObject);
                     }
 
                 }
@@ -222,24 +222,24 @@ namespace UI
                 foreach (var member in list)
                 {
                     if (member.member_level < levelLimit) continue;
-                    GuildMemberSortByFight temp = new GuildMemberSortByFight(member);
-                    sortList.Add(temp);
+                    GuildMemberSortByFight sortEntry = new GuildMemberSortByFight(member);
+                    sortList.Add(sortEntry);
                 }
                 sortList.Sort();
 
                 foreach (var member in sortList)
                 {
-                    UIGuildMemberRequestListItem temp = Instantiate(prefabUIItem);
-                    if (temp.UpdateItem(member.member))
+                    UIGuildMemberRequestListItem uiItem = Instantiate(prefabUIItem);
+                    if (uiItem.UpdateItem(member.member))
                     {
-                        uiItemList.Add(temp);
-                        temp.transform.SetParent(itemContainer);
-                        temp.transform.localScale = Vector3.one;
-                        temp.gameObject.SetActive(true);
+                        uiItemList.Add(uiItem);
+                        uiItem.transform.SetParent(itemContainer);
+                        uiItem.transform.localScale = Vector3.one;
+                        uiItem.gameObject.SetActive(true);
                     }
                     else
                     {
-                        Destroy(temp.gameObject);
+                        Destroy(uiItem.gameObject);
                     }
 
                 }
