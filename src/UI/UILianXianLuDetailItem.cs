@@ -78,29 +78,29 @@ public class UILianXianLuDetailItem : MonoBehaviour
         this.configid = info.configId;
         this.curState = info.status;
 
-        LianxianluDef temp = SingleInstance<LianxianluDefManager>.instance.GetDataByID(info.configId);
-        if (temp == null)
+        LianxianluDef lianxianluDef = SingleInstance<LianxianluDefManager>.instance.GetDataByID(info.configId);
+        if (lianxianluDef == null)
         {
             UnityEngine.Debug.Log("炼仙录配置找不到:" + info.configId);
             return;
         }
-        NpcDef npcDef = SingleInstance<NpcDefManager>.instance.GetDataByID(temp.m_npcid);
+        NpcDef npcDef = SingleInstance<NpcDefManager>.instance.GetDataByID(lianxianluDef.m_npcid);
         if (npcDef == null)
         {
-            UnityEngine.Debug.Log("炼仙录npc配置找不到:" + temp.m_npcid);
+            UnityEngine.Debug.Log("炼仙录npc配置找不到:" + lianxianluDef.m_npcid);
             return;
         }
         textName.text = npcDef.m_name;
         this.name = string.Format("Item_{0}", npcDef.m_id);
-        MapinstanceDef mapInstance = SingleInstance<MapinstanceDefManager>.instance.GetDataByID(temp.m_instance_id);
+        MapinstanceDef mapInstance = SingleInstance<MapinstanceDefManager>.instance.GetDataByID(lianxianluDef.m_instance_id);
         if (mapInstance == null)
         {
-            UnityEngine.Debug.Log("炼仙录副本地图配置找不到:" + temp.m_instance_id);
+            UnityEngine.Debug.Log("炼仙录副本地图配置找不到:" + lianxianluDef.m_instance_id);
             return;
         }
 
         this.textLevel.text = mapInstance.m_min_level.ToString() +  Helper.GetLanguage(50020002);
-        this.SetReward(temp.m_q_first_award, this.rewardTran);
+        this.SetReward(lianxianluDef.m_q_first_award, this.rewardTran);
 
         string iconName = string.Empty;
         // A status outside the three known values leaves iconName empty, and the empty name is
@@ -127,9 +127,9 @@ public class UILianXianLuDetailItem : MonoBehaviour
 
         },true);
 
-        if (!string.IsNullOrEmpty(temp.m_npc_icon))
+        if (!string.IsNullOrEmpty(lianxianluDef.m_npc_icon))
         {
-            ResourceManager.Instance.LoadSpriteAsset(temp.m_npc_icon, (sprite) =>
+            ResourceManager.Instance.LoadSpriteAsset(lianxianluDef.m_npc_icon, (sprite) =>
             {
                 icon.sprite = sprite;
 

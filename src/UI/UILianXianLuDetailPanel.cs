@@ -58,8 +58,8 @@ public class UILianXianLuDetailPanel : UIBase
         {
             this.configid = MapInstanceData.instance.lianXianLuDetailInfo.info[0].configId;
         }
-        LianxianluDef temp = SingleInstance<LianxianluDefManager>.instance.GetDataByID(this.configid);
-        MapDef map = SingleInstance<MapDefManager>.instance.GetDataByID(temp.m_map_id);
+        LianxianluDef lianxianluDef = SingleInstance<LianxianluDefManager>.instance.GetDataByID(this.configid);
+        MapDef map = SingleInstance<MapDefManager>.instance.GetDataByID(lianxianluDef.m_map_id);
         
         switch (MapInstanceData.instance.curLianDifficulty)
         {
