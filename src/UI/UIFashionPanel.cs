@@ -193,17 +193,17 @@ namespace UI
                     int.TryParse(_args[1].ToString(), out openId);
                     // When a second argument is given, the item type from its definition overrides
                     // the first argument.
-                    FashionDef temp = FashionDefManager.Instance.GetDataByID(openId);
-                    if (temp.m_itemType == 12)
+                    FashionDef fashionDef = FashionDefManager.Instance.GetDataByID(openId);
+                    if (fashionDef.m_itemType == 12)
                     {
                         // 坐骑
                         openType = 1;
                     }
-                    if (temp.m_itemType == 9 || temp.m_itemType == 13)
+                    if (fashionDef.m_itemType == 9 || fashionDef.m_itemType == 13)
                     {
                         openType = 2;
                     }
-                    if (temp.m_itemType == 8)
+                    if (fashionDef.m_itemType == 8)
                     {
                         openType = 3;
                     }
