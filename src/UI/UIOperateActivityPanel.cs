@@ -61,20 +61,20 @@ namespace UI
 						{
 							int aPriority = int.MaxValue;
 							int bPriority = int.MaxValue;
-							foreach (OperateActivityDetail temp in a.activityList)
+							foreach (OperateActivityDetail detail in a.activityList)
 							{
 								// Priority 0 is ignored; an activity with no nonzero priority gets
 								// int.MaxValue and sorts last.
-								if (aPriority > temp.priority && temp.priority != 0)
+								if (aPriority > detail.priority && detail.priority != 0)
 								{
-									aPriority = temp.priority;
+									aPriority = detail.priority;
 								}
 							}
-							foreach (OperateActivityDetail temp in b.activityList)
+							foreach (OperateActivityDetail detail in b.activityList)
 							{
-								if (bPriority > temp.priority && temp.priority != 0)
+								if (bPriority > detail.priority && detail.priority != 0)
 								{
-									bPriority = temp.priority;
+									bPriority = detail.priority;
 								}
 							}
 							// Subtraction is used as the comparison; with int.MaxValue on one side
@@ -227,18 +227,18 @@ namespace UI
 			{
 				int aPriority = int.MaxValue;
 				int bPriority = int.MaxValue;
-				foreach (OperateActivityDetail temp in a.activityList)
+				foreach (OperateActivityDetail detail in a.activityList)
 				{
-					if (aPriority > temp.priority && temp.priority != 0)
+					if (aPriority > detail.priority && detail.priority != 0)
 					{
-						aPriority = temp.priority;
+						aPriority = detail.priority;
 					}
 				}
-				foreach (OperateActivityDetail temp in b.activityList)
+				foreach (OperateActivityDetail detail in b.activityList)
 				{
-					if (bPriority > temp.priority && temp.priority != 0)
+					if (bPriority > detail.priority && detail.priority != 0)
 					{
-						bPriority = temp.priority;
+						bPriority = detail.priority;
 					}
 				}
 				return aPriority - bPriority;
