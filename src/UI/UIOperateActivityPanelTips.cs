@@ -38,11 +38,11 @@ namespace UI
 				// Only updates for the same small type and model id replace the shown detail.
 				if(operateActivity.smallType == currentSmallType)
 				{
-					foreach (OperateActivityDetail temp in operateActivity.activityList)
+					foreach (OperateActivityDetail detail in operateActivity.activityList)
 					{
-						if (temp.modelID == currentModelID)
+						if (detail.modelID == currentModelID)
 						{
-							operateActivityDetail = temp;
+							operateActivityDetail = detail;
 							UpdateUI();
 						}
 					}
