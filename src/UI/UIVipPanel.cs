@@ -363,21 +363,21 @@ namespace UI
                 item.transform.SetParent(verticalLayoutGroup.transform);
                 item.transform.localScale = Vector3.one;
                 item.gameObject.SetActive(true);
-                var tmp = item.transform.Find("TextIndex").GetComponent<Text>();
-                var tmp2 = item.transform.Find("TextContent").GetComponent<Text>();
-                tmp2.text = data[i].ToString();
+                var textIndex = item.transform.Find("TextIndex").GetComponent<Text>();
+                var textContent = item.transform.Find("TextContent").GetComponent<Text>();
+                textContent.text = data[i].ToString();
 
                 // The text is given its preferred height, and then the row is given the same
                 // height, so the vertical layout spaces rows by their real text height.
-                Vector2 size3 = tmp2.rectTransform.sizeDelta;
-                size3.y = tmp2.preferredHeight;
-                tmp2.rectTransform.sizeDelta = size3;
+                Vector2 textSize = textContent.rectTransform.sizeDelta;
+                textSize.y = textContent.preferredHeight;
+                textContent.rectTransform.sizeDelta = textSize;
 
                 //要动态修改他的长度 因为 Vertica..不能让包含的ContentSizeFitter 变化  
                 RectTransform rt = item.GetComponent<RectTransform>();
-                Vector2 size2 = rt.sizeDelta;
-                size2.y = tmp2.preferredHeight;
-                rt.sizeDelta = size2;
+                Vector2 rowSize = rt.sizeDelta;
+                rowSize.y = textContent.preferredHeight;
+                rt.sizeDelta = rowSize;
             }
             //奖励信息
             string[] boxInfos = BoxDefManager.Instance.GetDataByID(vipRechargeInfo.VipRechargeDef.m_vipBoxid).m_reward.Split(';');
