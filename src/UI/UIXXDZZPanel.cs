@@ -178,10 +178,10 @@ namespace UI
         {
             if (XiuXianBigBattleManager.instance.getEndTime() != 0)
             {
-                long temp = TimeHelper.GetServerUnixTime();
+                long serverTime = TimeHelper.GetServerUnixTime();
                 // End time is in milliseconds and server time in seconds, so end time is divided
                 // by 1000 before the difference.
-                long dis = XiuXianBigBattleManager.instance.getEndTime() / 1000 - temp;
+                long dis = XiuXianBigBattleManager.instance.getEndTime() / 1000 - serverTime;
                 int dis_total = Convert.ToInt32(dis);
                 TimeHelper.SecondToDay(this.textTime, dis_total);
             }
