@@ -78,8 +78,8 @@ namespace UI
             // Expects _args[0] as the prize list and _args[1] as the draw type used; a missing or
             // mistyped argument throws here.
             list = (List<RecruitPrize>)_args[0];
-            int num = (int)_args[1];
-            int num2 = 0;
+            int drawType = (int)_args[1];
+            int petModelId = 0;
             // Takes only the first prize whose goods type is 14; its modelId is also used as a
             // PetDef id in UpdateUIOne.
             foreach (RecruitPrize item in list)
@@ -87,17 +87,17 @@ namespace UI
                 GoodsDef dataByID = GoodsDefManager.Instance.GetDataByID(item.modelId);
                 if (dataByID.m_type == 14)
                 {
-                    num2 = item.modelId;
+                    petModelId = item.modelId;
                     break;
                 }
             }
             // The single-model view is used only when the draw yielded exactly one prize and it is
             // a pet. Any other result, including an empty list, uses the grid.
-            if (num2 != 0 && list.Count == 1)
+            if (petModelId != 0 && list.Count == 1)
             {
                 resultOne.gameObject.SetActive(true);
                 resultMore.gameObject.SetActive(false);
-                UpdateUIOne(num2);
+                UpdateUIOne(petModelId);
             }
             else
             {
@@ -112,7 +112,7 @@ namespace UI
             }
             // Draw types 1 and 4 show buttons 0 and 3; types 2 and 3 show button 2, plus button 1
             // for type 2 only. Other values leave the buttons as they were last set.
-            switch (num)
+            switch (drawType)
             {
                 case 1:
                 case 4:
@@ -127,7 +127,7 @@ namespace UI
                         _uiRecruitItems[0].gameObject.SetActive(false);
                         _uiRecruitItems[2].gameObject.SetActive(true);
                         _uiRecruitItems[3].gameObject.SetActive(false);
-                        if (num == 3)
+                        if (drawType == 3)
                         {
                             _uiRecruitItems[1].gameObject.SetActive(false);
                             Vector3 localPosition = _uiRecruitItems[2].transform.localPosition;
