@@ -84,8 +84,8 @@ namespace UI
             // PetDef id in UpdateUIOne.
             foreach (RecruitPrize item in list)
             {
-                GoodsDef dataByID = GoodsDefManager.Instance.GetDataByID(item.modelId);
-                if (dataByID.m_type == 14)
+                GoodsDef goodsDef = GoodsDefManager.Instance.GetDataByID(item.modelId);
+                if (goodsDef.m_type == 14)
                 {
                     petModelId = item.modelId;
                     break;
@@ -151,10 +151,10 @@ namespace UI
 
         private void UpdateUIOne(int petModelId)
         {
-            PetDef dataByID = PetDefManager.Instance.GetDataByID(petModelId);
-            resultOne.transform.Find("ImageTextName/Text").GetComponent<Text>().text = dataByID.m_name;
+            PetDef petDef = PetDefManager.Instance.GetDataByID(petModelId);
+            resultOne.transform.Find("ImageTextName/Text").GetComponent<Text>().text = petDef.m_name;
             Image qualityImage = resultOne.transform.Find("ImageQualityText").GetComponent<Image>();
-            SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(PetManager.instance.GetImageQualityText(dataByID.m_quality), delegate (Sprite _sprite)
+            SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(PetManager.instance.GetImageQualityText(petDef.m_quality), delegate (Sprite _sprite)
             {
                 qualityImage.sprite = _sprite;
             });
@@ -165,9 +165,9 @@ namespace UI
                 PetAPI.Instance.RecoverPet(petModel);
                 petModel = null;
             }
-            petModel = PetAPI.Instance.GetPet(dataByID.m_modeName);
+            petModel = PetAPI.Instance.GetPet(petDef.m_modeName);
             // Hides this child of the model if it exists, so the preview shows the pet alone.
-            Transform transform = petModel.transform.Find(dataByID.m_followSelfModeName);
+            Transform transform = petModel.transform.Find(petDef.m_followSelfModeName);
             if (transform != null)
             {
                 transform.gameObject.SetActive(false);
@@ -193,11 +193,11 @@ namespace UI
             }
             foreach (RecruitPrize item in list)
             {
-                GoodsDef dataByID = GoodsDefManager.Instance.GetDataByID(item.modelId);
+                GoodsDef goodsDef = GoodsDefManager.Instance.GetDataByID(item.modelId);
                 GoodsInfoItem goodsInfoItem2 = Instantiate(gridItem);
                 Helper.AddChild(moreGridLayout.transform, goodsInfoItem2.transform);
-                goodsInfoItem2.UpdateUI(dataByID.m_id, item.count.ToString());
-                goodsInfoItem2.transform.Find("TextName").GetComponent<Text>().text = dataByID.m_name;
+                goodsInfoItem2.UpdateUI(goodsDef.m_id, item.count.ToString());
+                goodsInfoItem2.transform.Find("TextName").GetComponent<Text>().text = goodsDef.m_name;
                 goodsInfoItem2.gameObject.SetActive(true);
             }
         }
