@@ -52,10 +52,10 @@ namespace UI
             base.PreShow(_pre_ui, _args);
             petExplore = (PetExplore)_args[0];
             selectPetInfo = null;
-            PetexploreDef dataByID = PetexploreDefManager.Instance.GetDataByID(petExplore.star);
+            PetexploreDef exploreDef = PetexploreDefManager.Instance.GetDataByID(petExplore.star);
             // The empty-list message states the minimum quality, taken from the explore's star
             // level.
-            emptyView.transform.Find("Text").GetComponent<Text>().text = string.Format(Helper.GetLanguage(50010089), PetManager.instance.GetQualityText(dataByID.m_quality));
+            emptyView.transform.Find("Text").GetComponent<Text>().text = string.Format(Helper.GetLanguage(50010089), PetManager.instance.GetQualityText(exploreDef.m_quality));
             List<PetInfo> petList = PetManager.Instance.GetPetList();
             List<long> explorePetId = PetManager.Instance.GetExplorePetId();
             List<PetInfo> list = new List<PetInfo>();
@@ -65,8 +65,8 @@ namespace UI
                 // explore's minimum.
                 if (!explorePetId.Contains(item.petId))
                 {
-                    PetDef dataByID2 = PetDefManager.Instance.GetDataByID(item.modelId);
-                    if (dataByID2.m_quality >= dataByID.m_quality)
+                    PetDef petDef = PetDefManager.Instance.GetDataByID(item.modelId);
+                    if (petDef.m_quality >= exploreDef.m_quality)
                     {
                         list.Add(item);
                     }
@@ -103,8 +103,8 @@ namespace UI
                 name.text = petInfo.name;
                 name.color = ItemBagPack.GetItemQualityColor(petDef.m_quality);
                 compoent.text = PetManager.Instance.GetPetAttrTypeValue(petInfo.petId, AttributeType.FIGHT).ToString();
-                GoodsDef dataByID3 = GoodsDefManager.Instance.GetDataByID(petInfo.modelId);
-                SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(dataByID3.m_icon, delegate (Sprite _sprite)
+                GoodsDef goodsDef = GoodsDefManager.Instance.GetDataByID(petInfo.modelId);
+                SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(goodsDef.m_icon, delegate (Sprite _sprite)
                 {
                     imageIcon.sprite = _sprite;
                 });
