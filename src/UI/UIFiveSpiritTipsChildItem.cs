@@ -69,27 +69,27 @@ namespace UI
                 case 4:
                     {
                         this.textTitle.text = "境界属性";
-                        RealmDef dataByID = SingleInstance<RealmDefManager>.instance.GetDataByID(realmPos.modelId);
+                        RealmDef realmDef = SingleInstance<RealmDefManager>.instance.GetDataByID(realmPos.modelId);
                         List<AttributeItem> list = new List<AttributeItem>();
                         // Always 0 because the list is new, so each earlier realm is inserted at
                         // the front and the walk back yields oldest-first order.
                         int index = list.Count;
-                        string m_levelAttr = dataByID.m_levelAttr;
+                        string m_levelAttr = realmDef.m_levelAttr;
                         if (m_levelAttr != string.Empty)
                         {
-                            int prevLevelId = dataByID.prevLevelId;
+                            int prevLevelId = realmDef.prevLevelId;
                             // -1 ends the chain; a missing definition also stops the walk instead
                             // of throwing.
                             while (prevLevelId != -1)
                             {
-                                RealmDef dataByID2 = SingleInstance<RealmDefManager>.instance.GetDataByID(prevLevelId);
-                                if (dataByID2 == null)
+                                RealmDef prevRealmDef = SingleInstance<RealmDefManager>.instance.GetDataByID(prevLevelId);
+                                if (prevRealmDef == null)
                                 {
                                     break;
                                 }
-                                if (dataByID2.m_levelAttr != string.Empty)
+                                if (prevRealmDef.m_levelAttr != string.Empty)
                                 {
-                                    string[] changeAttr = dataByID2.m_levelAttr.Split(new char[]
+                                    string[] changeAttr = prevRealmDef.m_levelAttr.Split(new char[]
                                     {
                                         '_'
                                     });
@@ -97,7 +97,7 @@ namespace UI
                                     // note is printed for them.
                                     list.Insert(index, new AttributeItem(changeAttr[0], changeAttr[1], 0));
                                 }
-                                prevLevelId = dataByID2.prevLevelId;
+                                prevLevelId = prevRealmDef.prevLevelId;
                             }
                         }
                         if (m_levelAttr != string.Empty)
@@ -110,25 +110,25 @@ namespace UI
                             // without an activation note.
                             list.Add(new AttributeItem(toValAttr[0], toValAttr[1], 0));
                         }
-                        int nextLevelId = dataByID.nextLevelId;
+                        int nextLevelId = realmDef.nextLevelId;
                         while (nextLevelId != -1)
                         {
-                            RealmDef dataByID3 = SingleInstance<RealmDefManager>.instance.GetDataByID(nextLevelId);
-                            if (dataByID3 == null)
+                            RealmDef nextRealmDef = SingleInstance<RealmDefManager>.instance.GetDataByID(nextLevelId);
+                            if (nextRealmDef == null)
                             {
                                 break;
                             }
-                            if (dataByID3.m_levelAttr != string.Empty)
+                            if (nextRealmDef.m_levelAttr != string.Empty)
                             {
-                                string[] toValAttr2 = dataByID3.m_levelAttr.Split(new char[]
+                                string[] toValAttr2 = nextRealmDef.m_levelAttr.Split(new char[]
                                 {
                                     '_'
                                 });
                                 // Later realms keep their level so the text notes the realm at
                                 // which each bonus activates.
-                                list.Add(new AttributeItem(toValAttr2[0], toValAttr2[1], dataByID3.m_level));
+                                list.Add(new AttributeItem(toValAttr2[0], toValAttr2[1], nextRealmDef.m_level));
                             }
-                            nextLevelId = dataByID3.nextLevelId;
+                            nextLevelId = nextRealmDef.nextLevelId;
                         }
                         StringBuilder stringBuilder = new StringBuilder();
                         foreach (AttributeItem current in list)
