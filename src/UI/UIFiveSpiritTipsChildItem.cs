@@ -133,15 +133,12 @@ namespace UI
                         StringBuilder stringBuilder = new StringBuilder();
                         foreach (AttributeItem current in list)
                         {
-                            StringBuilder stringBuilder2 = stringBuilder;
                             object[] array2 = new object[4];
                             array2[0] = "\n";
-                            int num = 1;
-                            int type2 = current.type;
-                            array2[num] = FiveSpiritUtil.GetAttrName(type2.ToString());
+                            array2[1] = FiveSpiritUtil.GetAttrName(current.type.ToString());
                             array2[2] = " +";
                             array2[3] = current.value;
-                            stringBuilder2.Append(string.Concat(array2));
+                            stringBuilder.Append(string.Concat(array2));
                             // Only attributes from later realms get the activation suffix.
                             if (current.level > 0)
                             {
