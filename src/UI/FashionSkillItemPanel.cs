@@ -51,10 +51,10 @@ namespace UI
                 evt.onPointerDown = delegate (PointerEventData go)
                 {
                     skillTip.gameObject.SetActive(true);
-                    Text text1 = skillTip.transform.Find("TextTitle").GetComponent<Text>();
-                    Text text2 = skillTip.transform.Find("TextDesc").GetComponent<Text>();
-                    text1.text = string.Format("【{0}】", skillDef.m_skill_name);
-                    text2.text = skillDef.m_introduce;
+                    Text textTitle = skillTip.transform.Find("TextTitle").GetComponent<Text>();
+                    Text textDesc = skillTip.transform.Find("TextDesc").GetComponent<Text>();
+                    textTitle.text = string.Format("【{0}】", skillDef.m_skill_name);
+                    textDesc.text = skillDef.m_introduce;
                 };
                 evt.onPointerUp = delegate (PointerEventData go)
                 {
