@@ -89,10 +89,10 @@ namespace UI
                     evt.onLongPress.AddListener(delegate
                     {
                         skillTip.SetActive(true);
-                        Text text1 = skillTip.transform.Find("TextTitle").GetComponent<Text>();
-                        Text text2 = skillTip.transform.Find("TextDesc").GetComponent<Text>();
-                        text1.text = string.Format("【{0}】", skillDef.m_name);
-                        text2.text = skillDef.m_des;
+                        Text textTitle = skillTip.transform.Find("TextTitle").GetComponent<Text>();
+                        Text textDesc = skillTip.transform.Find("TextDesc").GetComponent<Text>();
+                        textTitle.text = string.Format("【{0}】", skillDef.m_name);
+                        textDesc.text = skillDef.m_des;
                     });
                 }
             }
