@@ -801,10 +801,10 @@ namespace UI
                 }
                 p1_textFight.text = pet != null ? Util.BaseManager<PetManager>.instance.GetQualityText(pet.m_quality) : string.Empty;
 
-                Text text1 = p1_petPanel.transform.Find("TextDesc").GetComponent<Text>();
-                Text text2 = p1_petPanel.transform.Find("TextAttrs").GetComponent<Text>();
-                Text text3 = p1_petPanel.transform.Find("TextSkill").GetComponent<Text>();
-                text1.text = pet != null ? pet.m_desc : string.Empty;
+                Text textDesc = p1_petPanel.transform.Find("TextDesc").GetComponent<Text>();
+                Text textAttrs = p1_petPanel.transform.Find("TextAttrs").GetComponent<Text>();
+                Text textSkill = p1_petPanel.transform.Find("TextSkill").GetComponent<Text>();
+                textDesc.text = pet != null ? pet.m_desc : string.Empty;
                 PetAttribute proto = itemData.itemAttribute.petAttribute;
                 // Aptitudes and skills are shown only when the item carries pet attributes with at
                 // least one aptitude. Otherwise the plain description is shown.
@@ -828,7 +828,7 @@ namespace UI
                             sb.Append(Helper.GetLanguage(attrNameId) + Helper.GetLanguage(50010077) + "：" + item.value + "/" + item.maxValue + "\n");
                         }
                     }
-                    text2.text = sb.ToString();
+                    textAttrs.text = sb.ToString();
 
                     sb.Clear();
                     //技能
@@ -844,7 +844,7 @@ namespace UI
                     }
                     // When the pet has no fixed or random skills, a placeholder text is shown
                     // instead of an empty line.
-                    text3.text = sb.Length == 0 ? Helper.GetLanguage(50020023) : sb.ToString();
+                    textSkill.text = sb.Length == 0 ? Helper.GetLanguage(50020023) : sb.ToString();
                 }
                 else
                 {
