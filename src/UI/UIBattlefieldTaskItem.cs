@@ -83,7 +83,7 @@ namespace UI
         {
             string[] args = condition.Split(',');
             int type = int.Parse(args[0]);
-            int value1 = int.Parse(args[2]);
+            int target = int.Parse(args[2]);
 
             // Only types 36 to 39 set text; any other keeps the previous row's description and
             // target.
@@ -91,19 +91,19 @@ namespace UI
             {
                 case 36:
                     textDesc.text = Helper.GetLanguage(50010175);
-                    textScore.text = value1 + Helper.GetLanguage(50010179);
+                    textScore.text = target + Helper.GetLanguage(50010179);
                     break;
                 case 37:
                     textDesc.text = Helper.GetLanguage(50010176);
-                    textScore.text = value1 + Helper.GetLanguage(50010180);
+                    textScore.text = target + Helper.GetLanguage(50010180);
                     break;
                 case 38:
                     textDesc.text = Helper.GetLanguage(50010177);
-                    textScore.text = value1 + Helper.GetLanguage(50010180);
+                    textScore.text = target + Helper.GetLanguage(50010180);
                     break;
                 case 39:
                     textDesc.text = Helper.GetLanguage(50010178);
-                    textScore.text = value1 + Helper.GetLanguage(50010181);
+                    textScore.text = target + Helper.GetLanguage(50010181);
                     break;
             }
         }
