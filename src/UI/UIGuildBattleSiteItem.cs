@@ -45,10 +45,10 @@ namespace UI
             progressA.fillAmount = info.guildAIntegral /(float)info.occupyIntegral;
             progressB.fillAmount = info.guildBIntegral / (float)info.occupyIntegral;
 
-            float num1 = info.guildAIntegral / (float)info.occupyIntegral;
-            float num2 = info.guildBIntegral / (float)info.occupyIntegral; ;
-            textProgressA.text = ((int)(num1*100)).ToString()+"%";
-            textProgressB.text = ((int)(num2*100)).ToString()+"%";
+            float ratioA = info.guildAIntegral / (float)info.occupyIntegral;
+            float ratioB = info.guildBIntegral / (float)info.occupyIntegral; ;
+            textProgressA.text = ((int)(ratioA*100)).ToString()+"%";
+            textProgressB.text = ((int)(ratioB*100)).ToString()+"%";
         }
 
     }
