@@ -61,11 +61,11 @@ namespace UI
             {
                 // When parsing fails the count stays 0, so limit 5 with value 2 shows 3, but a bad
                 // limit shows a negative remainder.
-                int num;
-                Int32.TryParse(strs[0], out num);
-                int num2;
-                Int32.TryParse(detail.value, out num2);
-                textNum.text = string.Format(Helper.GetLanguage(60001347), strs[1], num-num2);
+                int exchangeLimit;
+                Int32.TryParse(strs[0], out exchangeLimit);
+                int exchangedCount;
+                Int32.TryParse(detail.value, out exchangedCount);
+                textNum.text = string.Format(Helper.GetLanguage(60001347), strs[1], exchangeLimit-exchangedCount);
             }
 
             //更新 素材
