@@ -832,9 +832,9 @@ namespace UI
 			var check = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level >= skillTalentItem.def.m_plevel;
 			textPlayerlevel.text = check ? Helper.GetLanguage(50010109) : skillTalentItem.def.m_plevel + Helper.GetLanguage(50020002);
 			textPlayerlevel.color = GetEnableTextColor(check);
-			var num2 = tempItem.conditionNeedLevel;
+			var needLevel = tempItem.conditionNeedLevel;
 			// A condition level of 0 is shown as the no-condition text.
-			textConditionLevel.text = 0 == num2 ? Helper.GetLanguage(50020023) : num2 + Helper.GetLanguage(50020002);
+			textConditionLevel.text = 0 == needLevel ? Helper.GetLanguage(50020023) : needLevel + Helper.GetLanguage(50020002);
 			textConditionLevel.color = GetEnableTextColor(tempItem.conditionCurrentLevel >= tempItem.conditionNeedLevel);
 
 			// m_equal_order_condition is read as "positionType,level"; every equal-order label
