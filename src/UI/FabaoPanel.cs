@@ -200,12 +200,12 @@ namespace UI
             if (jalvonor == null) { return; }
 
             // Global 166 lists one soul-bead goods id per bead slot, in child order.
-            var str1 = SingleInstance<GlobalDefManager>.instance.GetDataByID(166).m_value.Split(',');
+            var beadGoodsIds = SingleInstance<GlobalDefManager>.instance.GetDataByID(166).m_value.Split(',');
 
             var skillItems = skillSoulBead.GetComponentsInChildren<FabaoSoulBeadItemPanel>();
             for (int i = 0; i < skillItems.Length; i++)
             {
-                skillItems[i].UpdateUI(str1[i]);
+                skillItems[i].UpdateUI(beadGoodsIds[i]);
             }
         }
 
@@ -213,7 +213,7 @@ namespace UI
         {
             // Global 163 lists the goods ids usable for level-up, comma-separated; an unparsable
             // entry becomes id 0.
-            var str = SingleInstance<GlobalDefManager>.instance.GetDataByID(163).m_value.Split(',');
+            var goodsIds = SingleInstance<GlobalDefManager>.instance.GetDataByID(163).m_value.Split(',');
 
             // The old items are destroyed at end of frame, so GetComponentsInChildren later this
             // frame can still see them.
@@ -222,10 +222,10 @@ namespace UI
                 Destroy(item.gameObject);
             }
 
-            foreach (var str1 in str)
+            foreach (var goodsIdText in goodsIds)
             {
                 int goodId;
-                int.TryParse(str1, out goodId);
+                int.TryParse(goodsIdText, out goodId);
                 var def = SingleInstance<GoodsDefManager>.GetInstance().GetDataByID(goodId);
                 var child = Instantiate(levelUseItem);
                 Helper.AddChild(levelUseLayout.transform, child.transform);
@@ -354,13 +354,13 @@ namespace UI
             }
 
             // One row per comma-separated percent entry of the current star.
-            var str2 = def2.m_star_ability_percent.Split(',');
-            foreach (var str in str2)
+            var percents = def2.m_star_ability_percent.Split(',');
+            foreach (var percent in percents)
             {
                 var child = Instantiate(starUpItemPrefab);
                 Helper.AddChild(starUpLayout.transform, child.transform);
                 child.gameObject.SetActive(true);
-                child.UpdateUI(def2, str);
+                child.UpdateUI(def2, percent);
             }
 
             UpdateStarUpItems();
@@ -383,20 +383,20 @@ namespace UI
             // rank-up buttons are hidden.
             if (!string.IsNullOrEmpty(def.m_costs))
             {
-                var arr = def.m_costs.Split(';');
-                foreach (var str1 in arr)
+                var costs = def.m_costs.Split(';');
+                foreach (var cost in costs)
                 {
-                    var str2 = str1.Split(',');
+                    var costFields = cost.Split(',');
                     var child = Instantiate(starUpUseItem);
                     Helper.AddChild(starUpUseLayout.transform, child.transform);
                     child.transform.localScale = Vector3.one;
                     child.gameObject.SetActive(true);
                     int goodId;
-                    int.TryParse(str2[0], out goodId);
+                    int.TryParse(costFields[0], out goodId);
                     int goodNum;
-                    int.TryParse(str2[1], out goodNum);
+                    int.TryParse(costFields[1], out goodNum);
                     var gooddef = SingleInstance<GoodsDefManager>.GetInstance().GetDataByID(goodId);
-                    child.UpdateUI(gooddef.m_id, str2[1]);
+                    child.UpdateUI(gooddef.m_id, costFields[1]);
                     var havaNum = BaseManager<Game.ItemBagPack>.Instance.GetItemNumber(goodId, Bag_Type.Bag);
                     var image = child.transform.Find("ImageAdd").GetComponent<GetWay>();
                     image.itemID = goodId;
