@@ -61,11 +61,11 @@ namespace UI
             // A null id list is treated as empty, leaving the container cleared.
             for (int i = 0; ids != null && i < ids.Count; i++)
             {
-                UIFiveSpiritQualityChildItem item1 = GameObject.Instantiate<UIFiveSpiritQualityChildItem>(fiveSpiritQualityChildItemPrefab);
-                item1.transform.SetParent(fiveSpiritQualityContainer.transform);
-                item1.transform.localScale = Vector3.one;
-                item1.gameObject.SetActive(true);
-                item1.UpdateItem(ids[i]);
+                UIFiveSpiritQualityChildItem item = GameObject.Instantiate<UIFiveSpiritQualityChildItem>(fiveSpiritQualityChildItemPrefab);
+                item.transform.SetParent(fiveSpiritQualityContainer.transform);
+                item.transform.localScale = Vector3.one;
+                item.gameObject.SetActive(true);
+                item.UpdateItem(ids[i]);
 
             }
            
