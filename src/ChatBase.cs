@@ -71,7 +71,7 @@ public abstract class ChatBase : MonoBehaviour
     /// </summary>
     protected bool IsScroll;
     protected int unreadCount;
-    protected GameObject unreadJalvonor;
+    protected GameObject unreadMsg;
 
     protected void Awake()
     {
@@ -88,7 +88,7 @@ public abstract class ChatBase : MonoBehaviour
             Scroll = GetComponentInChildren<ScrollRect>(true);
         }
         Transform unread = UITools.RecursionSearch(transform, "Unread");
-        unreadJalvonor = unread != null ? unread.gameObject : null;
+        unreadMsg = unread != null ? unread.gameObject : null;
     }
 
     protected void Start()
@@ -101,10 +101,10 @@ public abstract class ChatBase : MonoBehaviour
                 ClearUnread();
             }
         });
-        if (unreadJalvonor != null)
+        if (unreadMsg != null)
         {
-            unreadJalvonor.SetActive(false);
-            UIEventListener.Get(unreadJalvonor).OnClick = (GameObject g) =>
+            unreadMsg.SetActive(false);
+            UIEventListener.Get(unreadMsg).OnClick = (GameObject g) =>
             {
                 Scroll.verticalNormalizedPosition = 0f;
                 IsScroll = false;
@@ -126,9 +126,9 @@ public abstract class ChatBase : MonoBehaviour
     private void ClearUnread()
     {
         unreadCount = 0;
-        if (unreadJalvonor != null)
+        if (unreadMsg != null)
         {
-            unreadJalvonor.SetActive(false);
+            unreadMsg.SetActive(false);
         }
     }
 

@@ -165,47 +165,47 @@ public class Chat_Big : ChatBase
         }
     }
 
-    public override MessageData AssemblyMessage(MessageData jalvonor)
+    public override MessageData AssemblyMessage(MessageData msg)
     {
-        if ((jalvonor.isLaba && jalvonor.labaType == 2) || (jalvonor.channel == Protos_ChatType.SYSTEM || jalvonor.channel == Protos_ChatType.PERSONAGE || jalvonor.channel == Protos_ChatType.SECRET || jalvonor.channel == Protos_ChatType.SLANDER || jalvonor.channel == Protos_ChatType.TEAMSYSTEM))
+        if ((msg.isLaba && msg.labaType == 2) || (msg.channel == Protos_ChatType.SYSTEM || msg.channel == Protos_ChatType.PERSONAGE || msg.channel == Protos_ChatType.SECRET || msg.channel == Protos_ChatType.SLANDER || msg.channel == Protos_ChatType.TEAMSYSTEM))
         {
-            if(jalvonor.languageId != 0)
+            if(msg.languageId != 0)
             {
-                string channel = jalvonor.channel.ToString().ToLower();
+                string channel = msg.channel.ToString().ToLower();
                 //语言表id添加颜色.
-                LanguageDef def = SingleInstance<LanguageDefManager>.instance.GetDataByID(jalvonor.languageId);
+                LanguageDef def = SingleInstance<LanguageDefManager>.instance.GetDataByID(msg.languageId);
                 if (def != null)
                 {
-                    CheckQuality(jalvonor.parmList);
+                    CheckQuality(msg.parmList);
                     string content = string.Empty;
                     try
                     {
-                        if (jalvonor.channel != Protos_ChatType.SYSTEM && jalvonor.channel != Protos_ChatType.PERSONAGE && jalvonor.channel != Protos_ChatType.SLANDER)
+                        if (msg.channel != Protos_ChatType.SYSTEM && msg.channel != Protos_ChatType.PERSONAGE && msg.channel != Protos_ChatType.SLANDER)
                         {
-                            content = string.Format(string.Format("<color={0}{1}{2}>{3}</color>", "#", "1C2A3A", "FF", def.m_chinese), jalvonor.parmList.ToArray());
+                            content = string.Format(string.Format("<color={0}{1}{2}>{3}</color>", "#", "1C2A3A", "FF", def.m_chinese), msg.parmList.ToArray());
                         }
                         else
                         {
-                            content = string.Format(def.m_chinese, jalvonor.parmList.ToArray());
+                            content = string.Format(def.m_chinese, msg.parmList.ToArray());
                         }
                     }
                     catch(System.Exception e)
                     {
                         Debug.Log(def.m_chinese + "|服务器和语言表的参数数量不一致!!!");
-                        jalvonor.labaType = -1;
-                        return jalvonor;
+                        msg.labaType = -1;
+                        return msg;
                     }
-                    jalvonor.label = content + (!string.IsNullOrEmpty(jalvonor.content)?jalvonor.content : string.Empty);
+                    msg.label = content + (!string.IsNullOrEmpty(msg.content)?msg.content : string.Empty);
                     string dynamicItem = string.Empty;
                     if (def.m_chinese.Contains("[dy]"))
                     {
                         int k = 0;
-                        foreach(var goodsInfo in jalvonor.parmList)
+                        foreach(var goodsInfo in msg.parmList)
                         {
                             if (goodsInfo.Contains("|"))
                             {
                                 var info = goodsInfo.Split('|');
-                                dynamicItem += SingleInstance<GoodsDefManager>.instance.GetDataByID(int.Parse(info[0])).m_name + "*" + info[1] + (k == jalvonor.parmList.Count - 1 ? string.Empty : ",");
+                                dynamicItem += SingleInstance<GoodsDefManager>.instance.GetDataByID(int.Parse(info[0])).m_name + "*" + info[1] + (k == msg.parmList.Count - 1 ? string.Empty : ",");
                             }
                             k++;
                         }
@@ -215,80 +215,80 @@ public class Chat_Big : ChatBase
                         }
                         else
                         {
-                            jalvonor.label=jalvonor.label.Replace("[dy]", dynamicItem);
+                            msg.label=msg.label.Replace("[dy]", dynamicItem);
                         }                       
                     }
-                    if (jalvonor.channel == Protos_ChatType.SYSTEM || jalvonor.channel == Protos_ChatType.PERSONAGE || jalvonor.channel == Protos_ChatType.SLANDER)
+                    if (msg.channel == Protos_ChatType.SYSTEM || msg.channel == Protos_ChatType.PERSONAGE || msg.channel == Protos_ChatType.SLANDER)
                     {
-                        jalvonor.content = "/" + channel + "\u00A0" + jalvonor.label;
+                        msg.content = "/" + channel + "\u00A0" + msg.label;
                     }
                     else
                     {
-                        jalvonor.content = jalvonor.label;
+                        msg.content = msg.label;
                     }
                 }
                 else
                 {
-                    Debug.Log("languageID:" + jalvonor.languageId + "not existance!!!!");
+                    Debug.Log("languageID:" + msg.languageId + "not existance!!!!");
                 }
             }
             else
             { 
-                Generate(ref jalvonor);
+                Generate(ref msg);
             }
         }
-        else if (jalvonor.channel == Protos_ChatType.TEAMRECRUIT)
+        else if (msg.channel == Protos_ChatType.TEAMRECRUIT)
         {
             if (BaseManager<TeamInfoManager>.instance.HasJoinedTeam())
             {
-                jalvonor.label = jalvonor.content;
-                jalvonor.content = string.Format(jalvonor.json, jalvonor.content.Split(','));
+                msg.label = msg.content;
+                msg.content = string.Format(msg.json, msg.content.Split(','));
             }
             else
             {
-                jalvonor.label = jalvonor.content;
-                jalvonor.content = string.Format(jalvonor.json, jalvonor.content.Split(','));
+                msg.label = msg.content;
+                msg.content = string.Format(msg.json, msg.content.Split(','));
             }
         }
-        else if ((jalvonor.channel == Protos_ChatType.SECRET && jalvonor.json.Contains("Team|")) ||
-            (jalvonor.channel == Protos_ChatType.SECRETRECRUIT && jalvonor.json.Contains("Team|")))
+        else if ((msg.channel == Protos_ChatType.SECRET && msg.json.Contains("Team|")) ||
+            (msg.channel == Protos_ChatType.SECRETRECRUIT && msg.json.Contains("Team|")))
         {
-            jalvonor.label = jalvonor.content;
-            jalvonor.content = string.Format(jalvonor.json, jalvonor.content.Split(','));
+            msg.label = msg.content;
+            msg.content = string.Format(msg.json, msg.content.Split(','));
         }
         else
         {
-            Generate(ref jalvonor);
+            Generate(ref msg);
         }
-        jalvonor.content = BaseManager<ChatFaceData>.Instance.ConverToFaceContent(jalvonor.content);
-        if (jalvonor.channel == Protos_ChatType.TEAMSYSTEM)
+        msg.content = BaseManager<ChatFaceData>.Instance.ConverToFaceContent(msg.content);
+        if (msg.channel == Protos_ChatType.TEAMSYSTEM)
         {
-            jalvonor.sender.job = -1;
-            jalvonor.sender.name = Helper.GetLanguage(50010226);
-            jalvonor.sender.id = 0;
+            msg.sender.job = -1;
+            msg.sender.name = Helper.GetLanguage(50010226);
+            msg.sender.id = 0;
         }
-        return jalvonor;
+        return msg;
     }
-    private void Generate(ref MessageData jalvonor)
+    private void Generate(ref MessageData msg)
     {
-        jalvonor.isVoice = !string.IsNullOrEmpty(jalvonor.voiceJson);
-        if (jalvonor.goodsInfo != null && jalvonor.goodsInfo.Count > 0)
+        msg.isVoice = !string.IsNullOrEmpty(msg.voiceJson);
+        if (msg.goodsInfo != null && msg.goodsInfo.Count > 0)
         {
-            var jdata = JsonMapper.ToObject(jalvonor.json);
+            var jdata = JsonMapper.ToObject(msg.json);
             string oldLable = string.Empty;
             int index = 0;
             foreach (var item in jdata[0])
             {
                 string id = item.ToString();
-                if (id == "/item" && index < jalvonor.goodsInfo.Count)
+                if (id == "/item" && index < msg.goodsInfo.Count)
                 {
-                    GoodsDef goodsDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(jalvonor.goodsInfo[index].modelId);
+                    GoodsDef goodsDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(msg.goodsInfo[index].modelId);
                     if (goodsDef != null)
                     {
                         Color color = ItemBagPack.GetItemQualityColor(goodsDef.m_quality);
                         string colorStr = goodsDef.m_quality == 1 ? "1C2A3AFF" : UITools.ColorToInt(color);
                         string str = string.Format("<link value={0}|Item|{1} color=#{2}>[{3}]</link>",
-                                           jalvonor.goodsInfo[index].id, jalvonor.sender.id, colorStr, goodsDef.m_name);
+                                           msg.goodsInfo[index].id, msg.sender.id, colorStr, goodsDef.m_name);
                         index++;
                         oldLable += str;
                     }
@@ -298,46 +298,46 @@ public class Chat_Big : ChatBase
                     oldLable += id;
                 }
             }
-            jalvonor.content = oldLable;
-            string lable = string.Format("<color={0}>{1}</color>", "#1C2A3AFF", jalvonor.content);
-            jalvonor.label = lable;
+            msg.content = oldLable;
+            string lable = string.Format("<color={0}>{1}</color>", "#1C2A3AFF", msg.content);
+            msg.label = lable;
         }
-        else if (jalvonor.labaType != 2 &&
-            jalvonor.channel != Protos_ChatType.SLANDER &&
-            jalvonor.channel != Protos_ChatType.SYSTEM &&
-            jalvonor.channel != Protos_ChatType.PERSONAGE)
+        else if (msg.labaType != 2 &&
+            msg.channel != Protos_ChatType.SLANDER &&
+            msg.channel != Protos_ChatType.SYSTEM &&
+            msg.channel != Protos_ChatType.PERSONAGE)
         {
-            var content = string.Format("<color={0}>{1}</color>", "#1C2A3AFF", jalvonor.content);
-            jalvonor.label = content;
+            var content = string.Format("<color={0}>{1}</color>", "#1C2A3AFF", msg.content);
+            msg.label = content;
         }
         else
         {
-            var channel = jalvonor.channel.ToString().ToLower();
-            var channelType = jalvonor.isLaba ? Protos_ChatType.LABA : jalvonor.channel;
+            var channel = msg.channel.ToString().ToLower();
+            var channelType = msg.isLaba ? Protos_ChatType.LABA : msg.channel;
             string colorStr = UI.UIHelper.GetMiniChatColorByChannel(channelType);
-            jalvonor.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, string.Empty, jalvonor.sender != null ? string.Format("<link value={0} color={1}>{2}:\u00A0</link>", jalvonor.sender.id + "|player", ChatBase._Colors["RoleName"], jalvonor.sender.name) : string.Empty, colorStr, jalvonor.content);
-            jalvonor.label = jalvonor.label;
+            msg.label = string.Format("/{0}{1}\u00A0{2}<color={3}>{4}</color>", channel, string.Empty, msg.sender != null ? string.Format("<link value={0} color={1}>{2}:\u00A0</link>", msg.sender.id + "|player", ChatBase._Colors["RoleName"], msg.sender.name) : string.Empty, colorStr, msg.content);
+            msg.label = msg.label;
         }
     }
 
     /// <summary>
     /// 插入一条消息
     /// </summary>
-    /// <param name="jalvonor"></param>
-    override protected void InsertMessage(MessageData jalvonor, bool isForce = false)
+    /// <param name="msg"></param>
+    override protected void InsertMessage(MessageData msg, bool isForce = false)
     {
-        if (jalvonor.labaType == -1)//出错的语言表不显示在聊天界面.
+        if (msg.labaType == -1)//出错的语言表不显示在聊天界面.
         {
             return;
         }
-        if (jalvonor.channel == Protos_ChatType.TEAMRECRUIT || jalvonor.channel == Protos_ChatType.TEAMSYSTEM || (jalvonor.content == string.Empty && jalvonor.json == string.Empty && jalvonor.label == string.Empty))
+        if (msg.channel == Protos_ChatType.TEAMRECRUIT || msg.channel == Protos_ChatType.TEAMSYSTEM || (msg.content == string.Empty && msg.json == string.Empty && msg.label == string.Empty))
         {
             if (currentTag != Protos_ChatType.TEAM)
             {
                 return;
             }
         }
-        else if (jalvonor.channel == Protos_ChatType.SECRETRECRUIT || (jalvonor.content == string.Empty && jalvonor.json == string.Empty && jalvonor.label == string.Empty))
+        else if (msg.channel == Protos_ChatType.SECRETRECRUIT || (msg.content == string.Empty && msg.json == string.Empty && msg.label == string.Empty))
         {
             if (currentTag != Protos_ChatType.SECRET)
             {
@@ -346,46 +346,46 @@ public class Chat_Big : ChatBase
             if (!BaseManager<GuildInfoManager>.instance.HasJoinedGuild())
                 return;
         }
-        else if (jalvonor.channel != currentTag && currentTag != Protos_ChatType.LABA)
+        else if (msg.channel != currentTag && currentTag != Protos_ChatType.LABA)
         {//消息类型，和当前显示的无关的消息不用显示
             return;
         }
-        RectTransform newJalvonor = null;
+        RectTransform newMsg = null;
         Vector2 position = Vector2.zero;
         int index = 0;
         string pool = string.Empty;
 
-        if (currentTag == Protos_ChatType.SYSTEM || currentTag == Protos_ChatType.PERSONAGE|| jalvonor.channel == Protos_ChatType.SLANDER)
+        if (currentTag == Protos_ChatType.SYSTEM || currentTag == Protos_ChatType.PERSONAGE|| msg.channel == Protos_ChatType.SLANDER)
         {
-            ImageTextControl newJalvonorObj = Pooling.Get("BigSelf_Sys", _MessageTemp_SYS).GetComponent<ImageTextControl>();
-            var content = string.Format("/{0}\u00A0{1}", jalvonor.channel.ToString().ToLower(), jalvonor.label);
-            var text = newJalvonorObj._ImageText.GetOutputText(content);
-            newJalvonorObj.Text = text;
-            UITools.AddChild(newJalvonorObj.gameObject, Scroll.content, false);
-            newJalvonorObj.gameObject.SetActive(true);
-            newJalvonor = newJalvonorObj.GetComponent<RectTransform>();
+            ImageTextControl newMsgObj = Pooling.Get("BigSelf_Sys", _MessageTemp_SYS).GetComponent<ImageTextControl>();
+            var content = string.Format("/{0}\u00A0{1}", msg.channel.ToString().ToLower(), msg.label);
+            var text = newMsgObj._ImageText.GetOutputText(content);
+            newMsgObj.Text = text;
+            UITools.AddChild(newMsgObj.gameObject, Scroll.content, false);
+            newMsgObj.gameObject.SetActive(true);
+            newMsg = newMsgObj.GetComponent<RectTransform>();
             RectTransform sys = _MessageTemp_SYS.GetComponent<RectTransform>();
             Vector2 s = sys.sizeDelta;
-            s.y = ChatBase.GetRealHeight(newJalvonor);
-            newJalvonor.sizeDelta = s;
+            s.y = ChatBase.GetRealHeight(newMsg);
+            newMsg.sizeDelta = s;
             //设置坐标
 
-            index = newJalvonor.GetSiblingIndex();
+            index = newMsg.GetSiblingIndex();
 
             if (index == 0)
             {
-                position = new Vector2(-9, -ChatBase.GetRealHeight(newJalvonor) / 2f);
+                position = new Vector2(-9, -ChatBase.GetRealHeight(newMsg) / 2f);
             }
             else
             {
-                RectTransform lastJalvonor = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
-                position = lastJalvonor.anchoredPosition;
-                float lastJalvonorPosY = lastJalvonor.anchoredPosition.y;
-                float lastJalvonorSizeY = lastJalvonor.sizeDelta.y;
-                float newJalvonorSizeY = ChatBase.GetRealHeight(newJalvonor);
-                position.y = lastJalvonorPosY - lastJalvonorSizeY / 2f - newJalvonorSizeY / 2f - 5f;
+                RectTransform lastMsg = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
+                position = lastMsg.anchoredPosition;
+                float lastMsgPosY = lastMsg.anchoredPosition.y;
+                float lastMsgSizeY = lastMsg.sizeDelta.y;
+                float newMsgSizeY = ChatBase.GetRealHeight(newMsg);
+                position.y = lastMsgPosY - lastMsgSizeY / 2f - newMsgSizeY / 2f - 5f;
             }
-            newJalvonor.anchoredPosition = position;
+            newMsg.anchoredPosition = position;
             if (index >= ChatContol.BigMaxMessageCount * 3)
             {
                 Pooling.Recover("BigSelf_Sys", Scroll.content.GetChild(0).gameObject);
@@ -394,45 +394,45 @@ public class Chat_Big : ChatBase
                 Scroll.verticalNormalizedPosition = 0f;
             }
             SetScrollArea(isForceSet || isForce);
-            newJalvonorObj.Text = jalvonor.content;
+            newMsgObj.Text = msg.content;
         }
         else
         {
-            Message_Big newJalvonorObj = null;
-            if (jalvonor.sender != null && jalvonor.sender.id == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID)
+            Message_Big newMsgObj = null;
+            if (msg.sender != null && msg.sender.id == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID)
             {
-                newJalvonorObj = Pooling.Get("BigSelf", _MessageTemp_Self).GetComponent<Message_Big>();
+                newMsgObj = Pooling.Get("BigSelf", _MessageTemp_Self).GetComponent<Message_Big>();
                 pool = "BigSelf";
             }
             else
             {
-                newJalvonorObj = Pooling.Get("Big", _MessageTemp).GetComponent<Message_Big>();
+                newMsgObj = Pooling.Get("Big", _MessageTemp).GetComponent<Message_Big>();
                 pool = "Big";
             }
-            newJalvonorObj.gameObject.SetActive(true);
-            var text = newJalvonorObj._ITC._ImageText.GetOutputText(jalvonor.content);
-            newJalvonorObj._ITC.Text = text;
-            UITools.AddChild(newJalvonorObj.gameObject, Scroll.content, true);
-            newJalvonorObj.transform.localScale = Vector3.zero;
-            newJalvonorObj.Show(jalvonor);
-            newJalvonor = newJalvonorObj.GetComponent<RectTransform>();
-            newJalvonor.sizeDelta = _MessageTemp.GetComponent<RectTransform>().sizeDelta;
+            newMsgObj.gameObject.SetActive(true);
+            var text = newMsgObj._ITC._ImageText.GetOutputText(msg.content);
+            newMsgObj._ITC.Text = text;
+            UITools.AddChild(newMsgObj.gameObject, Scroll.content, true);
+            newMsgObj.transform.localScale = Vector3.zero;
+            newMsgObj.Show(msg);
+            newMsg = newMsgObj.GetComponent<RectTransform>();
+            newMsg.sizeDelta = _MessageTemp.GetComponent<RectTransform>().sizeDelta;
 
             //设置坐标
-            index = newJalvonor.GetSiblingIndex();
-            position = newJalvonor.anchoredPosition;
+            index = newMsg.GetSiblingIndex();
+            position = newMsg.anchoredPosition;
             if (index == 0)
             {
-                position.y = -(newJalvonor.sizeDelta.y / 2f + 3);
+                position.y = -(newMsg.sizeDelta.y / 2f + 3);
             }
             else
             {
-                RectTransform lastJalvonor = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
-                float lastJalvonorPosY = lastJalvonor.anchoredPosition.y;
-                float gap = lastJalvonor.GetComponent<Message_Big>().GetHeight();
-                position.y = lastJalvonorPosY + gap - messageLine;
+                RectTransform lastMsg = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
+                float lastMsgPosY = lastMsg.anchoredPosition.y;
+                float gap = lastMsg.GetComponent<Message_Big>().GetHeight();
+                position.y = lastMsgPosY + gap - messageLine;
             }
-            newJalvonor.anchoredPosition = position;
+            newMsg.anchoredPosition = position;
             if (index >= ChatContol.BigMaxMessageCount)
             {
                 GameObject lastObj = Scroll.content.GetChild(0).gameObject;
@@ -456,9 +456,9 @@ public class Chat_Big : ChatBase
                 ResetUpdatePosition(Scroll);
                 isForceSet = true;
             }
-            newJalvonorObj.transform.localScale = Vector3.one;
+            newMsgObj.transform.localScale = Vector3.one;
             SetScrollArea(isForceSet || isForce);
-            newJalvonorObj._ITC.Text = jalvonor.content;
+            newMsgObj._ITC.Text = msg.content;
         }
     }
     /// <summary>
@@ -471,45 +471,45 @@ public class Chat_Big : ChatBase
         {
             for (int index = 0; index < scrollRect.content.childCount; index++)
             {
-                RectTransform newJalvonor = scrollRect.content.GetChild(index).GetComponent<RectTransform>();
+                RectTransform newMsg = scrollRect.content.GetChild(index).GetComponent<RectTransform>();
                 RectTransform sys = _MessageTemp_SYS.GetComponent<RectTransform>();
                 Vector2 s = sys.sizeDelta;
-                s.y = ChatBase.GetRealHeight(newJalvonor);
-                newJalvonor.sizeDelta = s;
+                s.y = ChatBase.GetRealHeight(newMsg);
+                newMsg.sizeDelta = s;
                 //设置坐标
-                index = newJalvonor.GetSiblingIndex();
+                index = newMsg.GetSiblingIndex();
                 Vector2 position = Vector2.zero;
                 if (index == 0)
                 {
-                    position = new Vector2(-9, -ChatBase.GetRealHeight(newJalvonor) / 2f);
+                    position = new Vector2(-9, -ChatBase.GetRealHeight(newMsg) / 2f);
                 }
                 else
                 {
-                    RectTransform lastJalvonor = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
-                    position = lastJalvonor.anchoredPosition;
-                    float lastJalvonorPosY = lastJalvonor.anchoredPosition.y;
-                    float lastJalvonorSizeY = ChatBase.GetRealHeight(lastJalvonor);
-                    float newJalvonorSizeY = ChatBase.GetRealHeight(newJalvonor);
-                    position.y = lastJalvonorPosY - lastJalvonorSizeY / 2f - newJalvonorSizeY / 2f - 5f;
+                    RectTransform lastMsg = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
+                    position = lastMsg.anchoredPosition;
+                    float lastMsgPosY = lastMsg.anchoredPosition.y;
+                    float lastMsgSizeY = ChatBase.GetRealHeight(lastMsg);
+                    float newMsgSizeY = ChatBase.GetRealHeight(newMsg);
+                    position.y = lastMsgPosY - lastMsgSizeY / 2f - newMsgSizeY / 2f - 5f;
                 }
-                newJalvonor.anchoredPosition = position;
+                newMsg.anchoredPosition = position;
             }
         }
         else
         {
-            RectTransform firstJalvonor = scrollRect.content.GetChild(0).GetComponent<RectTransform>();
-            Vector2 position = firstJalvonor.anchoredPosition;
-            position.y = -(firstJalvonor.sizeDelta.y / 2f + 3);
-            firstJalvonor.anchoredPosition = position;
+            RectTransform firstMsg = scrollRect.content.GetChild(0).GetComponent<RectTransform>();
+            Vector2 position = firstMsg.anchoredPosition;
+            position.y = -(firstMsg.sizeDelta.y / 2f + 3);
+            firstMsg.anchoredPosition = position;
             for (int index = 1; index < scrollRect.content.childCount; index++)
             {
-                RectTransform lastJalvonor = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
-                float lastJalvonorPosY = lastJalvonor.anchoredPosition.y;
-                float gap = lastJalvonor.GetComponent<Message_Big>().GetHeight();
-                RectTransform newJalvonor = scrollRect.content.GetChild(index) as RectTransform;
-                position = newJalvonor.anchoredPosition;
-                position.y = lastJalvonorPosY + gap - messageLine;
-                newJalvonor.anchoredPosition = position;
+                RectTransform lastMsg = Scroll.content.GetChild(index - 1).GetComponent<RectTransform>();
+                float lastMsgPosY = lastMsg.anchoredPosition.y;
+                float gap = lastMsg.GetComponent<Message_Big>().GetHeight();
+                RectTransform newMsg = scrollRect.content.GetChild(index) as RectTransform;
+                position = newMsg.anchoredPosition;
+                position.y = lastMsgPosY + gap - messageLine;
+                newMsg.anchoredPosition = position;
             }
         }
     }
@@ -663,8 +663,8 @@ public class Chat_Big : ChatBase
             this.OnClickChatFace(this.chatFacePanel);
         }
 
-        var jalvonor = Send(currentTag, false);
-        SetGoodsInfo(inputMessage, jalvonor, inputField);
+        var msg = Send(currentTag, false);
+        SetGoodsInfo(inputMessage, msg, inputField);
         inputField.text = string.Empty;
         inputMessage.contents.Clear();
         inputMessage.insertGoods.Clear();
@@ -672,8 +672,8 @@ public class Chat_Big : ChatBase
     }
     public void OnClickSend(Protos_ChatType type, bool isLaba)
     {
-        var jalvonor = Send(type, isLaba);
-        SetGoodsInfo(inputMessage, jalvonor, inputField);
+        var msg = Send(type, isLaba);
+        SetGoodsInfo(inputMessage, msg, inputField);
         inputMessage.contents.Clear();
         inputMessage.insertGoods.Clear();
         GameEventManager.Instance.OnEvent(GameEventEnum.SendItemLink);
@@ -1076,30 +1076,30 @@ public class Chat_Big : ChatBase
         return true;
     }
 
-    override protected void OnMessageACK(Chat_ResChatMessage jalvonor)
+    override protected void OnMessageACK(Chat_ResChatMessage msg)
     {
-        base.OnMessageACK(jalvonor);
+        base.OnMessageACK(msg);
         MessageData data = new MessageData();
-        data.isLaba = jalvonor.isLaBa;
-        data.channel = jalvonor.chatType;
-        data.sender = jalvonor.sender;
-        data.content = jalvonor.content;
-        data.goodsInfo = jalvonor.goods;
-        data.json = jalvonor.json;
-        data.voiceJson = jalvonor.voice;
-        if (jalvonor.isLaBa)
+        data.isLaba = msg.isLaBa;
+        data.channel = msg.chatType;
+        data.sender = msg.sender;
+        data.content = msg.content;
+        data.goodsInfo = msg.goods;
+        data.json = msg.json;
+        data.voiceJson = msg.voice;
+        if (msg.isLaBa)
         {
             //显示到顶部
-            MessageData jalvonorData = AssemblyMessage(data);
-            if (jalvonorData.channel == (int)Protos_ChatType.WORLD && jalvonorData.isLaba)
+            MessageData msgData = AssemblyMessage(data);
+            if (msgData.channel == (int)Protos_ChatType.WORLD && msgData.isLaba)
             {
-                _topMessage.Show(jalvonorData, currentTag);
+                _topMessage.Show(msgData, currentTag);
             }
         }
         if (data.sender != null)
         {
-            data.sender.headFrame = jalvonor.sender.headFrame;
-            data.sender.headUrl = jalvonor.sender.headUrl;
+            data.sender.headFrame = msg.sender.headFrame;
+            data.sender.headUrl = msg.sender.headUrl;
         }
     }
     public struct Message
@@ -1120,9 +1120,9 @@ public class Chat_Big : ChatBase
             _inputField.text += string.Format("[{0}]", def.m_name);
         }
     }
-    override protected void PushMessageShow(MessageData jalvonor)
+    override protected void PushMessageShow(MessageData msg)
     {
-        var message = AssemblyMessage(jalvonor);
+        var message = AssemblyMessage(msg);
         if (!IsScroll)
         {
             InsertMessage(message);
@@ -1130,14 +1130,14 @@ public class Chat_Big : ChatBase
         }
         else
         {
-            if (currentTag != jalvonor.channel)
+            if (currentTag != msg.channel)
             {
                 CacheMessage(message);
                 return;
             }
             unreadCount++;
-            unreadJalvonor.SetActive(true);
-            unreadJalvonor.transform.GetChild(0).GetComponent<Text>().text = string.Format("未读消息{0}条", unreadCount);
+            unreadMsg.SetActive(true);
+            unreadMsg.transform.GetChild(0).GetComponent<Text>().text = string.Format("未读消息{0}条", unreadCount);
         }
         CacheMessage(message);
     }

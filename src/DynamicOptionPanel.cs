@@ -102,7 +102,7 @@ public class DynamicOptionPanel : UIBase
         Util.SingleInstance.SingleInstance<Game.GameEventManager>.Instance.RemoveEvent<ProtoMessage.EnterMapLoadFinshResponse>(GameEventEnum.Update_EnterMapLoadFinsh, UpdateEnterMapLoadFinsh);
     }
 
-    private void UpdateEnterMapLoadFinsh(EnterMapLoadFinshResponse jalvonor)
+    private void UpdateEnterMapLoadFinsh(EnterMapLoadFinshResponse msg)
     {
         OnBattlePush();
     }
@@ -139,7 +139,7 @@ public class DynamicOptionPanel : UIBase
     /// <summary>
     /// 显示交易
     /// </summary>
-    void OnShowTradeP2PInviteTips(ProtoMessage.ResTradeP2PInviteTips jalvonor)
+    void OnShowTradeP2PInviteTips(ProtoMessage.ResTradeP2PInviteTips msg)
     {
 
         Transform btn = grid.Find("Deal_Target");
@@ -148,7 +148,7 @@ public class DynamicOptionPanel : UIBase
     /// <summary>
     /// 公会宣战开始通知
     /// </summary>
-    void OnGuildChallengeStartNotice(ProtoMessage.GuildChallengeStartNoticeResponse jalvonor)
+    void OnGuildChallengeStartNotice(ProtoMessage.GuildChallengeStartNoticeResponse msg)
     {
         Transform btn = grid.Find("GuildBattleField");
         // During a guild challenge battle the button is always hidden, whatever the message type.
@@ -157,26 +157,26 @@ public class DynamicOptionPanel : UIBase
         {
             btn.gameObject.SetActive(false);
         }
-        else if (jalvonor.type == 1)
+        else if (msg.type == 1)
         {
             btn.gameObject.SetActive(true);
         }
-        else if(jalvonor.type == 2)
+        else if(msg.type == 2)
         {
             btn.gameObject.SetActive(false);
         }
     }
 
-    void OnDeclareGuildNotice(ProtoMessage.DeclareGuildNoticeResponse jalvonor)
+    void OnDeclareGuildNotice(ProtoMessage.DeclareGuildNoticeResponse msg)
     {
         Transform btn = grid.Find("GuildBattleField");
         btn.gameObject.SetActive(true);
         GuildBattleEntry guildBattleEntry = btn.GetComponent<GuildBattleEntry>();
-        guildBattleEntry.SetInfo(jalvonor.notice.guildName, jalvonor.notice.killLimit, jalvonor.notice.peopleLimit, jalvonor.notice.declareGuildId);
+        guildBattleEntry.SetInfo(msg.notice.guildName, msg.notice.killLimit, msg.notice.peopleLimit, msg.notice.declareGuildId);
         // endTime is in Unix seconds. With endTime 1000 and the time now 940, the button hides
         // after 60 s. If the time has already passed, no hide is scheduled and the button stays
         // visible.
-        int countDown = jalvonor.notice.endTime - TimeHelper.UnixTime();
+        int countDown = msg.notice.endTime - TimeHelper.UnixTime();
         if (countDown > 0)
         {
             Helper.AddDelayAction(countDown, () => {
@@ -193,12 +193,12 @@ public class DynamicOptionPanel : UIBase
         // within 2.0 units of the drop.
         MainCharacterAIHelper.Instance.MoveToTargetPos(target.position, 2.0f, () =>
         {
-            ProtoMessage.DropItemPickRequest jalvonor = new ProtoMessage.DropItemPickRequest();
+            ProtoMessage.DropItemPickRequest msg = new ProtoMessage.DropItemPickRequest();
             ProtoMessage.ItemPick item = new ProtoMessage.ItemPick();
             item.dropId = dropID;
             item.itemId = itemID;
-            jalvonor.itemPick.Add(item);
-            SingleInstance<TCPConnection>.Instance.Send(MID.DropItemPickReq, jalvonor);
+            msg.itemPick.Add(item);
+            SingleInstance<TCPConnection>.Instance.Send(MID.DropItemPickReq, msg);
         });
     }
     #endregion
@@ -485,13 +485,13 @@ public class DynamicOptionPanel : UIBase
 
     #region 科场考试
 
-    void OnMessageExamination(ProtoMessage.ExamQuestionJoinResponse jalvonor)
+    void OnMessageExamination(ProtoMessage.ExamQuestionJoinResponse msg)
     {
         Transform trfmExam = base.transform.Find("ImperialExamination");
         trfmExam.gameObject.SetActive(true);
 
         ExaminationEntry entry = trfmExam.GetComponent<ExaminationEntry>();
-        entry.Show(jalvonor);
+        entry.Show(msg);
         // The scene is flagged as being in the imperial exam once the join response arrives.
         SingleInstance<SceneManager>.instance.isImperialExamination = true;
     }
@@ -499,11 +499,11 @@ public class DynamicOptionPanel : UIBase
 
     #region 知识问答
 
-    void OnMessageWorldAnswer(ProtoMessage.WorldQuestionPushResponse jalvonor)
+    void OnMessageWorldAnswer(ProtoMessage.WorldQuestionPushResponse msg)
     {
         Transform btn = grid.Find("WorldAnswer");
         btn.gameObject.SetActive(true);
-        btn.GetComponent<WorldAnswerEntry>().Show(jalvonor);
+        btn.GetComponent<WorldAnswerEntry>().Show(msg);
     }
 
     void OnMessageAnswer(ProtoMessage.ExamQuestionPushResponse obj)

@@ -76,7 +76,7 @@ public class GSGuest : GameState   //创角登录
                    mes.userID = LoginSystem.instance.UserId;
                    mes.channel = AppConst.Chanel;
                    mes.sonChannelId = QuickSDKManager.ChannelType();
-                   TCPConnection.instance.Send(mes.jalvonorID, mes);
+                   TCPConnection.instance.Send(mes.msgID, mes);
                    break;
            }
        }

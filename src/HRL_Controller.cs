@@ -25,7 +25,7 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
         Senior,
     }
 
-    public struct JalvonorData
+    public struct MsgData
     {
         public string content;
         public HRL_Type type;
@@ -44,8 +44,8 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
     private Coroutine currentRoll_Normal;
     private Coroutine currentRoll_Senior;
     // 消息队列
-    private Queue<JalvonorData> msgQueue_Normal;
-    private Queue<JalvonorData> msgQueue_Senior;
+    private Queue<MsgData> msgQueue_Normal;
+    private Queue<MsgData> msgQueue_Senior;
 
     // tweeners
     private Tweener tweener_A_Normal;
@@ -57,8 +57,8 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
         normal = UITools.RecursionSearch(this.transform, "Normal").GetComponent<Image>();
         senior = UITools.RecursionSearch(this.transform, "Senior").GetComponent<Image>();
 
-        msgQueue_Normal = new Queue<JalvonorData>();
-        msgQueue_Senior = new Queue<JalvonorData>();
+        msgQueue_Normal = new Queue<MsgData>();
+        msgQueue_Senior = new Queue<MsgData>();
     }
 
     /// <summary>
@@ -69,7 +69,7 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
     {
         if (currentRoll_Normal != null && type == HRL_Type.Normal)
         {
-            msgQueue_Normal.Enqueue(new JalvonorData()
+            msgQueue_Normal.Enqueue(new MsgData()
             {
                 content = content,
                 type = type
@@ -78,7 +78,7 @@ public class HRL_Controller : BaseMonoManager<HRL_Controller>
         }
         else if (currentRoll_Senior != null && type == HRL_Type.Senior)
         {
-            msgQueue_Senior.Enqueue(new JalvonorData() 
+            msgQueue_Senior.Enqueue(new MsgData() 
             { 
                 content = content,
                 type = type

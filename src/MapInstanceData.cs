@@ -87,7 +87,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         return 0;
     }
 
-    public SilverInstanceLayerResponse silverInstanceLayerJalvonor;
+    public SilverInstanceLayerResponse silverInstanceLayerMsg;
 
     public int maxPlayers;
     public int progress;
@@ -311,7 +311,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     }
     public void SetInfo(SilverInstanceLayerResponse msg)
     {
-        silverInstanceLayerJalvonor = msg;
+        silverInstanceLayerMsg = msg;
     }
     public void SetInfo(List<InstanceRecord> Records)
     {
@@ -485,7 +485,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqMapInstanceRecords()
     {
         var msg = new ProtoMessage.MapInstanceRecordsRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -604,7 +604,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         msg.id = uuid;
         msg.npcId = npcId;
         msg.fightType = fightType;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -619,7 +619,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         BaseManager<MainCharacterAIHelper>.instance.AIRecoverNone();
         Game.MainCharacterBase.instance.ChangeState(CharacterStateType.IDLE_STATE);
         var msg = new QuitMapInstanceRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
     /// <summary>
     /// 请求Npc进入副本
@@ -643,7 +643,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         Debug.Log("客户端请求Buff---->ID：" + buffid);
         var msg = new MapInstanceAddBuffRequest();
         msg.buffId = buffid;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -653,7 +653,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     {
         var msg = new MapInstanceFinishRequest();
         msg.type = type;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     #region [世界BOSS]
@@ -663,7 +663,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqWorldBossInfo()
     {
         var msg = new WorldBossInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
     /// <summary>
     /// 请求副本伤害排行榜
@@ -671,7 +671,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqMapInstanceDamageRecord()
     {
         var msg = new MapInstanceDamageRecordRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
     #endregion
     #region 巴比楼
@@ -681,7 +681,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqBabelRankRequest()
     {
         var msg = new BabelRankRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
     /// <summary>
     /// 巴比楼基础数据请求
@@ -689,13 +689,13 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqBabelBaseInfo()
     {
         var msg = new BabelBaseInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     public void ReqReceiveBabelAward()
     {
         var msg = new ReceiveBabelAwardRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
     #endregion
     #region[佣兵系统]
@@ -723,7 +723,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqRobotList()
     {
         var msg = new RobotListRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -736,7 +736,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         {
             msg.configId.Add(id);
         }
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     #endregion
@@ -747,7 +747,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqLianXianLuMapInfo()
     {
         var msg = new LianXianLuMapInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     public LianXianLuDifficultyInfoResponse LianXianLuDifficultyInfoResponse { get; set; }
@@ -763,7 +763,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         mapID = mapid;
         var msg = new LianXianLuDifficultyInfoRequest();
         msg.mapId = mapid;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -776,7 +776,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         var msg = new LianXianLuDetailInfoRequest();
         msg.mapId = mapid;
         msg.difficulty = difficulty;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -792,7 +792,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         var msg = new LianXianLuGetAwardRequest();
         msg.configId = id;
         msg.type = type;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     public string GetLianXianLuIconName(int mapid)
@@ -1046,7 +1046,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqXianMoJieInfo()
     {
         var msg = new XianMoJieInfoRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -1059,7 +1059,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
         var msg = new XianMoJieDialogueRequest();
         msg.languageId = talkid;
         msg.npcId = npcid;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -1069,7 +1069,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     {
         var msg = new MoZuChiefNpcCountRequest();
         msg.npcId = npcid;
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
 
     /// <summary>
@@ -1078,7 +1078,7 @@ public class MapInstanceData : BaseManager<MapInstanceData>
     public void ReqJuLingPillTime()
     {
         var msg = new JuLingPillTimeRequest();
-        SingleInstance<TCPConnection>.instance.Send(msg.jalvonorID, msg);
+        SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
     }
     #endregion
 

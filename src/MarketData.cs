@@ -468,7 +468,7 @@ public class MarketData : Util.BaseManager<MarketData> {
 
                 // A level range only applies when both bounds are set, and it filters the job
                 // result; with job -1 retList is empty, so a level-only filter returns an empty
-                // list here, unlike FilterJalvonor.
+                // list here, unlike FilterMsg.
                 if (minLevel != -1 && maxLevel != -1)
                 {
                     foreach (var item in retList)
@@ -532,7 +532,7 @@ public class MarketData : Util.BaseManager<MarketData> {
         }
     }
 
-    public List<ProtoMessage.StallItemAttribute> FilterJalvonor(int job = -1, int minLevel = -1, int maxLevel = -1)
+    public List<ProtoMessage.StallItemAttribute> FilterMsg(int job = -1, int minLevel = -1, int maxLevel = -1)
     {
         List<ProtoMessage.StallItemAttribute> goodsList = new List<ProtoMessage.StallItemAttribute>();
         foreach (var pageEntry in MarketDatas)

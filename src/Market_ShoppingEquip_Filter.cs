@@ -72,8 +72,8 @@ public class Market_ShoppingEquip_Filter : MonoBehaviour
 
     public void Filter()
     {
-        // Career 0 stands for all careers and is passed to FilterJalvonor as -1.
-        List<StallItemAttribute> filterList = BaseManager<MarketData>.Instance.FilterJalvonor(
+        // Career 0 stands for all careers and is passed to FilterMsg as -1.
+        List<StallItemAttribute> filterList = BaseManager<MarketData>.Instance.FilterMsg(
             BaseManager<MarketData>.Instance.currentJob == 0 ? -1 : BaseManager<MarketData>.Instance.currentJob,
             BaseManager<MarketData>.Instance.currentMinLevel,
             BaseManager<MarketData>.Instance.currentMaxLevel);
@@ -85,7 +85,7 @@ public class Market_ShoppingEquip_Filter : MonoBehaviour
         string[] levelStr = obj.transform.parent.name.Split('-');
         BaseManager<MarketData>.Instance.currentMinLevel = int.Parse(levelStr[0]);
         BaseManager<MarketData>.Instance.currentMaxLevel = int.Parse(levelStr[1]);
-        List<StallItemAttribute> filterList = BaseManager<MarketData>.Instance.FilterJalvonor(
+        List<StallItemAttribute> filterList = BaseManager<MarketData>.Instance.FilterMsg(
             BaseManager<MarketData>.Instance.currentJob == 0 ? -1 :BaseManager<MarketData>.Instance.currentJob,
             BaseManager<MarketData>.Instance.currentMinLevel,
             BaseManager<MarketData>.Instance.currentMaxLevel);
@@ -99,7 +99,7 @@ public class Market_ShoppingEquip_Filter : MonoBehaviour
     void OnClickFilterJob(GameObject obj)
     {
         BaseManager<MarketData>.Instance.currentJob = int.Parse(obj.transform.parent.name);
-        List<StallItemAttribute> filterList = BaseManager<MarketData>.Instance.FilterJalvonor(
+        List<StallItemAttribute> filterList = BaseManager<MarketData>.Instance.FilterMsg(
             BaseManager<MarketData>.Instance.currentJob == 0 ? -1 : BaseManager<MarketData>.Instance.currentJob,
             BaseManager<MarketData>.Instance.currentMinLevel,
             BaseManager<MarketData>.Instance.currentMaxLevel);

@@ -378,7 +378,7 @@ public class MercenaryAutoAI : MonoBehaviour
         msg.dircetionY = angle;
         msg.robotId = data.teamPlayer.id;
         msg.targetID = monster.mInfoBase.ID;
-        TCPConnection.instance.Send(msg.jalvonorID, msg);
+        TCPConnection.instance.Send(msg.msgID, msg);
 
         if (damage != null)
         {

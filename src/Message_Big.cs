@@ -28,7 +28,7 @@ public class Message_Big : MonoBehaviour
     float initPos;
     float initMaxWidth;
 
-    public ChatBase.MessageData jalvonor;
+    public ChatBase.MessageData msg;
 
     Transform voice;
     GameObject voiceButton;
@@ -81,7 +81,7 @@ public class Message_Big : MonoBehaviour
             msg.sender.job = -1;
         }
 
-        this.jalvonor = msg;
+        this.msg = msg;
         voice.gameObject.SetActive(msg.isVoice);
 
         if (msg.sender.job == -1)
@@ -172,7 +172,7 @@ public class Message_Big : MonoBehaviour
         MainCharacterInfo mInfo = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo;
         // Only the local player's own messages are shifted; the text is right-aligned by moving
         // left by its width, capped at the content limit.
-        if (mInfo.ID != jalvonor.sender.id)
+        if (mInfo.ID != msg.sender.id)
         {
             return;
         }
@@ -193,16 +193,16 @@ public class Message_Big : MonoBehaviour
 
     void OnClickHead(GameObject obj)
     {
-        if (jalvonor.sender.job == -1)
+        if (msg.sender.job == -1)
         {
             return;
         }
         MainCharacterInfo mInfo = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo;
-        if (mInfo.ID == jalvonor.sender.id)
+        if (mInfo.ID == msg.sender.id)
         {
             return;
         }
-        UIManager.Instance.ShowUI("ui_interactive_panel", jalvonor.sender.id, GameDefine.INTERACTIVE_FILTER.Chat);
+        UIManager.Instance.ShowUI("ui_interactive_panel", msg.sender.id, GameDefine.INTERACTIVE_FILTER.Chat);
     }
 
     float GetWidth(ChatBase.MessageData msg)

@@ -272,7 +272,7 @@ public abstract class MoveControlStateBase : IState<CharacterUnitBase>
             SingleInstance<GameGlobalData>.instance.m_time = System.DateTime.Now.Ticks;
 
             m_msg.mapId = SingleInstance<SceneManager>.Instance.CurSceneMapId;
-            SingleInstance<TCPConnection>.instance.Send((int)m_msg.jalvonorID, m_msg);
+            SingleInstance<TCPConnection>.instance.Send((int)m_msg.msgID, m_msg);
         }
     }
 }

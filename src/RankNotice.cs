@@ -215,7 +215,7 @@ public class RankNotice : MonoBehaviour
     {
         // The request reuses the response message type, filled with type and page.
         ResOpenServiceRankingMessage rankData = new ResOpenServiceRankingMessage();
-        rankData.jalvonorID = MID.ReqOpenServiceRanking;
+        rankData.msgID = MID.ReqOpenServiceRanking;
         rankData.type = type;
         rankData.page = page;
         TCPConnection.instance.Send(MID.ReqOpenServiceRanking, rankData);

@@ -20,7 +20,7 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     public SecondaryManager.Type currentMakeType;
     public Dictionary<SecondaryManager.Type, List<CollectDef>> datas = new Dictionary<Type, List<CollectDef>>();
     public Dictionary<SecondaryManager.Type, List<LifeskillsrefinerDef>> fuseDatas = new Dictionary<SecondaryManager.Type, List<LifeskillsrefinerDef>>();
-    public List<Lifeskills> jalvonorList = new List<Lifeskills>();
+    public List<Lifeskills> msgList = new List<Lifeskills>();
     public Dictionary<SecondaryManager.Type, SecondaryManager.FilterData> filterDic = new Dictionary<Type, SecondaryManager.FilterData>();
 
     Vector3 fishingPosition;
@@ -196,7 +196,7 @@ public class SecondaryManager : BaseManager<SecondaryManager>
     }
     public Lifeskills GetExpData(int type)
     {
-        foreach (var lifeSkill in jalvonorList)
+        foreach (var lifeSkill in msgList)
         {
             if(lifeSkill.type == type)
             {
@@ -454,7 +454,7 @@ public class SecondaryManager : BaseManager<SecondaryManager>
                 if (!isNull)
                 {
                     isNull = true;
-                    foreach (var itemx in jalvonorList)
+                    foreach (var itemx in msgList)
                     {
                         if (itemx.type == def.m_type)
                         {

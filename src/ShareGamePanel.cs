@@ -251,7 +251,7 @@ public class ShareGamePanel:MonoBehaviour {
 
         {
             ReqShareMessage request = new ReqShareMessage();
-            request.jalvonorID = ProtoMessage.MID.ReqShare;
+            request.msgID = ProtoMessage.MID.ReqShare;
             TCPConnection.instance.Send(ProtoMessage.MID.ReqShare, request);
             Debug.Log("发送请求");
             

@@ -297,7 +297,7 @@ public class UICurrencyExchangePanel : UIBase
             // a server reply.
             _protoData.num = exchangeCount * a1MetaData.m_exchangeRate;
             SingleInstance<TCPConnection>.instance.Send(
-                _protoData.jalvonorID, _protoData);
+                _protoData.msgID, _protoData);
             UIManager.Instance.HideUI(this);
             //这能显示成功文案了
             var msg = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010579));
@@ -377,7 +377,7 @@ public class UICurrencyExchangePanel : UIBase
             // num always uses a4's rate, even when only a2's id is sent.
             _protoData.num = exchangeCount * a4MetaData.m_exchangeRate;
             SingleInstance<TCPConnection>.instance.Send(
-                _protoData.jalvonorID, _protoData);
+                _protoData.msgID, _protoData);
             UIManager.Instance.HideUI(this);
             var msg = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010581));
             SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, msg);
@@ -465,7 +465,7 @@ public class UICurrencyExchangePanel : UIBase
             _protoData.ids.Add(a3MetaData.m_id);
             _protoData.num = exchangeCount * a3MetaData.m_exchangeRate;
             SingleInstance<TCPConnection>.instance.Send(
-                _protoData.jalvonorID, _protoData);
+                _protoData.msgID, _protoData);
             UIManager.Instance.HideUI(this);
             var msg = string.Format(Helper.GetLanguage(exchangPopId), _protoData.num + Helper.GetLanguage(50010581));
             SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, msg);

@@ -71,7 +71,7 @@ public class UIGameSharePanel : UIBase
         //发送分享的协议
         ProtoMessage.ReqShareMessage req = new ProtoMessage.ReqShareMessage();
         // The message id is set in the body as well as passed to Send.
-        req.jalvonorID = ProtoMessage.MID.ReqShare;
+        req.msgID = ProtoMessage.MID.ReqShare;
         TCPConnection.instance.Send(ProtoMessage.MID.ReqShare, req);
     }
 

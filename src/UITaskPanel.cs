@@ -212,7 +212,7 @@ public class UITaskPanel : UIBase
             {
                 ReqTaskGiveUpMessage reqTaskGiveUpMessage = new ReqTaskGiveUpMessage();
                 reqTaskGiveUpMessage.taskModelID = m_curTask.ConfigID;
-                SingleInstance<Util.Network.TCPConnection>.instance.Send(reqTaskGiveUpMessage.jalvonorID, reqTaskGiveUpMessage);
+                SingleInstance<Util.Network.TCPConnection>.instance.Send(reqTaskGiveUpMessage.msgID, reqTaskGiveUpMessage);
             });
         }
     }

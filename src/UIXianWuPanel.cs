@@ -127,7 +127,7 @@ public class UIXianWuPanel : UIBase
         string _content = string.Format(Util.Helper.GetLanguage(60001255), _spit[1] + _goods.m_name);
         UITipsPanel.DoSimple(_content, true, (bool yes) => {
             ProtoMessage.XianwuTokenLevelBuyRequest req = new XianwuTokenLevelBuyRequest();
-            SingleInstance<TCPConnection>.instance.Send(req.jalvonorID, req);
+            SingleInstance<TCPConnection>.instance.Send(req.msgID, req);
 
         }, null, false, Helper.GetLanguage(60000062), Helper.GetLanguage(60000080));
     }

@@ -39,7 +39,7 @@ public class WeekCalendar : MonoBehaviour
         // instead of waiting for the regular one.
         Util.SingleInstance.SingleInstance<GameEventManager>.Instance.AddEvent<long>(GameEventEnum.HeartBeatResponse, OnTime);
         ProtoMessage.Login_HeartBeatRequest heart = new ProtoMessage.Login_HeartBeatRequest();
-        Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send((int)heart.jalvonorID, heart);
+        Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send((int)heart.msgID, heart);
     }
     void OnDisable()
     {

@@ -80,21 +80,21 @@ namespace Game {
         /// <summary>
         /// 添加拉索信息
         /// </summary>
-        public void AddBattleSignInfo(ResInhaulCableMessage jalvonor) {
+        public void AddBattleSignInfo(ResInhaulCableMessage msg) {
             // Keyed by signal type, so a repeat message updates the existing entry in place and
             // never adds a duplicate key.
-            if (battleSignDic.ContainsKey(jalvonor.inhaulCable)) {
-                BattleSignInfo info = battleSignDic[jalvonor.inhaulCable];
-                info.battleSignType = jalvonor.inhaulCable;
-                info.endTime = jalvonor.endTime;
-                info.type = jalvonor.type;
+            if (battleSignDic.ContainsKey(msg.inhaulCable)) {
+                BattleSignInfo info = battleSignDic[msg.inhaulCable];
+                info.battleSignType = msg.inhaulCable;
+                info.endTime = msg.endTime;
+                info.type = msg.type;
             } else {
                 BattleSignInfo info = new BattleSignInfo();
-                info.battleSignType = jalvonor.inhaulCable;
-                info.endTime = jalvonor.endTime;
-                info.type = jalvonor.type;
+                info.battleSignType = msg.inhaulCable;
+                info.endTime = msg.endTime;
+                info.type = msg.type;
 
-                battleSignDic.Add(jalvonor.inhaulCable, info);
+                battleSignDic.Add(msg.inhaulCable, info);
             }
         }
 
@@ -569,18 +569,18 @@ namespace Game {
         /// i + 1, so an entry out of order is dropped and not moved. curRound still counts every
         /// entry, including the dropped ones.
         /// </summary>
-        public void SetInfo(GuildChallengeBattleInfoResponse jalvonor) {
-            curRound = jalvonor.ChallengeBattleInfo.Count;
+        public void SetInfo(GuildChallengeBattleInfoResponse msg) {
+            curRound = msg.ChallengeBattleInfo.Count;
             // posGuildIDDic is emptied here but never filled again in this method, so
             // GetPosIndexByID returns 0 until something else refills it.
             Instance.challengeListInfoDic.Clear();
             Instance.posGuildIDDic.Clear();
             
-            for (int i = 0; i < jalvonor.ChallengeBattleInfo.Count; i++) {
+            for (int i = 0; i < msg.ChallengeBattleInfo.Count; i++) {
                 var tempList = new List<ChallengeInfo>();
                 int round = i + 1;
-                if (jalvonor.ChallengeBattleInfo[i].round == round) {
-                    foreach (ChallengeInfo item in jalvonor.ChallengeBattleInfo[i].ChallengeInfoList) {
+                if (msg.ChallengeBattleInfo[i].round == round) {
+                    foreach (ChallengeInfo item in msg.ChallengeBattleInfo[i].ChallengeInfoList) {
                         tempList.Add(item);
                     }
 

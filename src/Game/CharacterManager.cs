@@ -979,7 +979,7 @@ namespace Game
                 }
             }
 
-            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(reqReviseCharacter.jalvonorID, reqReviseCharacter);
+            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(reqReviseCharacter.msgID, reqReviseCharacter);
 
         }
 

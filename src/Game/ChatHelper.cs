@@ -234,8 +234,8 @@ namespace Game
 
         public static void CheckVoiceOpen()
         {
-            Chat_ReqVoiceControlMessage jalvonor = new Chat_ReqVoiceControlMessage();
-            SingleInstance<Util.Network.TCPConnection>.instance.Send(MID.Chat_ReqVoiceControl, jalvonor);
+            Chat_ReqVoiceControlMessage msg = new Chat_ReqVoiceControlMessage();
+            SingleInstance<Util.Network.TCPConnection>.instance.Send(MID.Chat_ReqVoiceControl, msg);
         }
 
     }

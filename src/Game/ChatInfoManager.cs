@@ -15,7 +15,7 @@ namespace Game
         // 消息发给好友的通知
         private Dictionary<Int64, ChatMessageListData> dicFriendsContent;
         private List<HistoryPrivateChat> recentTextSend;
-        Chat_ReqPrivateChatMessage jalvonorBundle;
+        Chat_ReqPrivateChatMessage msgBundle;
 
         public ChatInfoManager()
         {
@@ -105,8 +105,8 @@ namespace Game
                         recentTextSend.RemoveAt(0);
                     }
                 }
-                jalvonorBundle.chats = chat;
-                SingleInstance<TCPConnection>.instance.Send(jalvonorBundle.jalvonorID, jalvonorBundle);
+                msgBundle.chats = chat;
+                SingleInstance<TCPConnection>.instance.Send(msgBundle.msgID, msgBundle);
             }
         }
 
@@ -237,7 +237,7 @@ namespace Game
         public override void Init()
         {
             dicFriendsContent = new Dictionary<Int64, ChatMessageListData>();
-            jalvonorBundle = new Chat_ReqPrivateChatMessage();
+            msgBundle = new Chat_ReqPrivateChatMessage();
             recentTextSend = new List<HistoryPrivateChat>();
         }
 

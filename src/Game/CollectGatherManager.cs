@@ -26,7 +26,7 @@ namespace Game
 
         private GameObject container;
         private MapObject mapObjectBuilder;
-        private ProtoMessage.GatherFinshRequest gatherJalvonor = new GatherFinshRequest();
+        private ProtoMessage.GatherFinshRequest gatherMsg = new GatherFinshRequest();
 
         public Collect curCollectTarget { get; set; }
         public List<Collect> collectList = new List<Collect>();
@@ -131,9 +131,9 @@ namespace Game
 
         public void CollectComplete(long id, int configId)
         {
-            gatherJalvonor.id = id;
-            gatherJalvonor.configId = configId;
-            TCPConnection.Instance.Send(MID.GatherFinshReq, gatherJalvonor);
+            gatherMsg.id = id;
+            gatherMsg.configId = configId;
+            TCPConnection.Instance.Send(MID.GatherFinshReq, gatherMsg);
             MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.ChangeState(CharacterStateType.IDLE_STATE);
             // ID 0 is treated as the current target. It is removed from the registry, the list and
             // the scene at once, and needs curCollectTarget to be set.

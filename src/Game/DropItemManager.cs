@@ -141,12 +141,12 @@ namespace Game
         /// <summary>
         /// 接收从body掉落信息
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void ReceiveDropItemLocalList(DropOnBodyItemListResponse jalvonor)
+        /// <param name="msg"></param>
+        public void ReceiveDropItemLocalList(DropOnBodyItemListResponse msg)
         {
-            Monster monster = BaseManager<CharacterManager>.instance.GetMonster(jalvonor.monsterId);
+            Monster monster = BaseManager<CharacterManager>.instance.GetMonster(msg.monsterId);
             Transform mTrans = MainCharacterBase.Instance.transform;
-            foreach (var item in jalvonor.item)
+            foreach (var item in msg.item)
             {
                 GoodsDef goodsDef = GoodsDefManager.Instance.GetDataByID(item.defineId);
                 if (monster != null)
@@ -176,13 +176,13 @@ namespace Game
         /// <summary>
         /// 接收掉落列表
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void ReceiveDropItemList(DropItemListResponse jalvonor)
+        /// <param name="msg"></param>
+        public void ReceiveDropItemList(DropItemListResponse msg)
         {
             bool unlocked = false;
             long myid =  MainCharacterBase.Instance.mInfo.id;
             Vector3 mPos = MainCharacterBase.Instance.transform.position;
-            MessageCharacter monster = BaseManager<CharacterManager>.instance.GetCharacter(jalvonor.monsterId);
+            MessageCharacter monster = BaseManager<CharacterManager>.instance.GetCharacter(msg.monsterId);
             // The drop animation starts from the monster when it is known, otherwise from the main
             // character.
             if (monster != null)
@@ -191,13 +191,13 @@ namespace Game
             }
             // A missing owner list means the drop is free for everyone; otherwise it is unlocked
             // only if the main character's id is listed.
-            if (jalvonor.ownerList == null)
+            if (msg.ownerList == null)
             {
                 unlocked = true;
             }
             else
             {
-                foreach (var owner in jalvonor.ownerList.dropOwner)
+                foreach (var owner in msg.ownerList.dropOwner)
                 {
                     if (myid == owner.ownerId)
                     {
@@ -207,9 +207,9 @@ namespace Game
                 }
             }
             
-            for (int i = 0; i < jalvonor.itemList.Count; i++)
+            for (int i = 0; i < msg.itemList.Count; i++)
             {
-                DropItem item = jalvonor.itemList[i];
+                DropItem item = msg.itemList[i];
                 DropItemLocal dil = null;
 
                 // Duplicate item ids are skipped entirely, so a resent list neither replaces the
@@ -218,12 +218,12 @@ namespace Game
                 {
                     dil = new DropItemLocal();
 
-                    dil.dropConfigID = jalvonor.configId;
-                    dil.dropId = jalvonor.dropId;
-                    dil.item = jalvonor.itemList[i];
+                    dil.dropConfigID = msg.configId;
+                    dil.dropId = msg.dropId;
+                    dil.item = msg.itemList[i];
                     dil.unlocked = unlocked;
-                    dil.monsterID = jalvonor.monsterId;
-                    dil.ownerList = jalvonor.ownerList;
+                    dil.monsterID = msg.monsterId;
+                    dil.ownerList = msg.ownerList;
                     dil.pickType = (DropPickType)item.pickType;
                     // Each drop of this definition id raises the dungeon reward counter; the
                     // map-over event fires once the counter returns to zero.
@@ -275,12 +275,12 @@ namespace Game
         /// <summary>
         /// 接受物品改变归属
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void ReceiveOwnerChangeResponse(DropItemOwnerChangeResponse jalvonor)
+        /// <param name="msg"></param>
+        public void ReceiveOwnerChangeResponse(DropItemOwnerChangeResponse msg)
         {
             foreach (var item in dicDropItem.Values)
             {
-                if (item.dropId == jalvonor.dropId)
+                if (item.dropId == msg.dropId)
                 {
                     item.unlocked = true;
                     DropItemPlayer.instance.UnlockDropItem(item.dropId);
@@ -290,26 +290,26 @@ namespace Game
         /// <summary>
         /// 接收物品拾取返回
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void ReceiveDropItemRemove(DropItemRemoveResponse jalvonor)
+        /// <param name="msg"></param>
+        public void ReceiveDropItemRemove(DropItemRemoveResponse msg)
         {
             Transform playerTranfrom=null;
-            if (jalvonor.playerId == MainCharacterBase.Instance.mInfo.id)
+            if (msg.playerId == MainCharacterBase.Instance.mInfo.id)
             {
                 playerTranfrom = MainCharacterBase.Instance.transform;
             }
             if (playerTranfrom == null)
             {
-                MessageCharacter player = BaseManager<CharacterManager>.instance.GetCharacter(jalvonor.playerId);
+                MessageCharacter player = BaseManager<CharacterManager>.instance.GetCharacter(msg.playerId);
                 if (player != null)
                 {
                     playerTranfrom = player.transform;
                 }
             }
             //找不到拾取者，或者拾取类型是批量,或者是采集类型的可以直接删除掉落物
-            if(playerTranfrom == null ||jalvonor.pickType == (int)DropPickType.BatchPick || jalvonor.pickType == (int)DropPickType.Collect)
+            if(playerTranfrom == null ||msg.pickType == (int)DropPickType.BatchPick || msg.pickType == (int)DropPickType.Collect)
             {
-                foreach (var itemId in jalvonor.itemId)
+                foreach (var itemId in msg.itemId)
                 {
                     DropItemPlayer.Instance.DoRemove(itemId);
                     if (dicDropItem.ContainsKey(itemId))
@@ -320,7 +320,7 @@ namespace Game
             }
             else
             {
-                foreach (var itemId in jalvonor.itemId)
+                foreach (var itemId in msg.itemId)
                 {
                     DropItemPlayer.Instance.DoPick(itemId, playerTranfrom);
                     if (dicDropItem.ContainsKey(itemId))
@@ -352,9 +352,9 @@ namespace Game
         }
         #endregion
 
-        public void ReceiveDropItemDemandList(DropShakeNumberListResponse jalvonor)
+        public void ReceiveDropItemDemandList(DropShakeNumberListResponse msg)
         {
-			GameEventManager.Instance.OnEvent<DropShakeNumberListResponse>(GameEventEnum.DropShakeNumberListRes,jalvonor);
+			GameEventManager.Instance.OnEvent<DropShakeNumberListResponse>(GameEventEnum.DropShakeNumberListRes,msg);
         }
 
 		
@@ -401,9 +401,9 @@ namespace Game
             Util.Network.TCPConnection.instance.Send(MID.DropShakeNumberReq, request);
             dropShakeNumberReq.Clear();
         }
-        public void ReceiveDropItemDemandResultList(DropShakeNumberResultListResponse jalvonor)
+        public void ReceiveDropItemDemandResultList(DropShakeNumberResultListResponse msg)
         {
-            GameEventManager.Instance.OnEvent<DropShakeNumberResultListResponse>(GameEventEnum.DropShakeNumberListResult, jalvonor);
+            GameEventManager.Instance.OnEvent<DropShakeNumberResultListResponse>(GameEventEnum.DropShakeNumberListResult, msg);
         }
         public override void Dispose()
         {

@@ -48,10 +48,10 @@ namespace Game
         /// Replaces the whole cache with the server list; Add throws if the list carries the same
         /// mail ID twice.
         /// </summary>
-        public void RecieveEmailData(ResMailListMessage jalvonor)
+        public void RecieveEmailData(ResMailListMessage msg)
         {
             mailDataDic.Clear();
-            foreach (var item in jalvonor.mailList)
+            foreach (var item in msg.mailList)
             {
                 MailDataItem _data = new MailDataItem();
                 _data.mailID = item.mailID;
@@ -66,7 +66,7 @@ namespace Game
             }
             // The server-reported count is stored separately and may differ from the number of
             // entries in the dictionary.
-            maxEmailCount = jalvonor.number;
+            maxEmailCount = msg.number;
         }
 
         public void ReqMailListMessage()

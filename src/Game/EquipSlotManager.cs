@@ -78,24 +78,24 @@ namespace Game
             }
         }
 
-        public void UpdateEquipment(EquipmentChangeResponse _jalvonor)
+        public void UpdateEquipment(EquipmentChangeResponse _msg)
         {
-            switch (_jalvonor.Status)
+            switch (_msg.Status)
             {
                 // Status 1 is a fresh equip. The item must still be in the bag; if it is not, the
                 // reply is dropped and no UI event fires.
                 case 1://穿戴物品
-                    Item item = ItemBagPack.Instance.FindItem(_jalvonor.EquipID);
+                    Item item = ItemBagPack.Instance.FindItem(_msg.EquipID);
                     if (item == null)
                     {
                         Debug.Log("要装备的物品不在背包里！");
                         return;
                     }
-                    item.bind = _jalvonor.isBind;
-                    if (dicEquipSlot.ContainsKey((int)_jalvonor.EquipPosType))
-                        dicEquipSlot[(int)_jalvonor.EquipPosType] = item;
+                    item.bind = _msg.isBind;
+                    if (dicEquipSlot.ContainsKey((int)_msg.EquipPosType))
+                        dicEquipSlot[(int)_msg.EquipPosType] = item;
                     else
-                        dicEquipSlot.Add((int)_jalvonor.EquipPosType, item);
+                        dicEquipSlot.Add((int)_msg.EquipPosType, item);
                     // The UI event is raised only after the slot map is updated, so listeners read
                     // the new item.
                     SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.EquipSlotUI_UpdateEquip);
@@ -104,27 +104,27 @@ namespace Game
                 // Status 2 is a swap. It mirrors status 1, but the inherit tips only appear when
                 // the request came from a tip (fromTips == 1).
                 case 2://替换物品
-                    Item replaceItem = ItemBagPack.Instance.FindItem(_jalvonor.EquipID);
+                    Item replaceItem = ItemBagPack.Instance.FindItem(_msg.EquipID);
                     if (replaceItem == null)
                     {
                         Debug.Log("要装备的物品不在背包里！");
                         return;
                     }
-                    replaceItem.bind = _jalvonor.isBind;
-                    if (dicEquipSlot.ContainsKey((int)_jalvonor.EquipPosType))
-                        dicEquipSlot[(int)_jalvonor.EquipPosType] = replaceItem;
+                    replaceItem.bind = _msg.isBind;
+                    if (dicEquipSlot.ContainsKey((int)_msg.EquipPosType))
+                        dicEquipSlot[(int)_msg.EquipPosType] = replaceItem;
                     else
-                        dicEquipSlot.Add((int)_jalvonor.EquipPosType, replaceItem);
+                        dicEquipSlot.Add((int)_msg.EquipPosType, replaceItem);
                     SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.EquipSlotUI_UpdateEquip);
-                    if (_jalvonor.fromTips == 1)
+                    if (_msg.fromTips == 1)
                         UIEquipInheritTipsPanel.ShowEquipInheritTips(replaceItem);
 					break;
                 // Unequip and destroy both empty the slot. The event fires even when the slot was
                 // already empty.
                 case 3://脱下装备
                 case 4://摧毁装备
-                    if (dicEquipSlot.ContainsKey((int)_jalvonor.EquipPosType))
-                        dicEquipSlot.Remove((int)_jalvonor.EquipPosType);
+                    if (dicEquipSlot.ContainsKey((int)_msg.EquipPosType))
+                        dicEquipSlot.Remove((int)_msg.EquipPosType);
                     SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.EquipSlotUI_UpdateEquip);
                     break;
                 default:
@@ -136,9 +136,9 @@ namespace Game
         /// Only slots that are currently worn are updated; attribute data for other positions is
         /// ignored.
         /// </summary>
-        public void UpdateEquipmentAttr(EquipmentAttrChangeResponse jalvonor)
+        public void UpdateEquipmentAttr(EquipmentAttrChangeResponse msg)
         {
-            foreach(Equipment equip in jalvonor.equipment)
+            foreach(Equipment equip in msg.equipment)
             {
                 if (dicEquipSlot.ContainsKey((int)equip.equipPosType))
                 {

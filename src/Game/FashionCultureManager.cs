@@ -75,7 +75,7 @@ namespace Game
         {
             FashionCultureInfoRequest request = new FashionCultureInfoRequest();
             request.type = type;
-            TCPConnection.Instance.Send(request.jalvonorID, request);
+            TCPConnection.Instance.Send(request.msgID, request);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Game
         {
             FashionActivationRequest request = new FashionActivationRequest();
             request.type = type;
-            TCPConnection.Instance.Send(request.jalvonorID, request);
+            TCPConnection.Instance.Send(request.msgID, request);
         }
 
 
@@ -100,14 +100,14 @@ namespace Game
             request.type = type;
             request.itemModelId = itemModelId;
             request.cultureType = cultureType;
-            TCPConnection.Instance.Send(request.jalvonorID, request);
+            TCPConnection.Instance.Send(request.msgID, request);
         }
 
         public void RequestFashionCultureSoulBeadUse(int itemModelId)
         {
             FashionCultureSoulBeadUseRequest request = new FashionCultureSoulBeadUseRequest();
             request.itemModelId = itemModelId;
-            TCPConnection.Instance.Send(request.jalvonorID, request);
+            TCPConnection.Instance.Send(request.msgID, request);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace Game
         {
             FashionCultureAdvancedRequest request = new FashionCultureAdvancedRequest();
             request.type = type;
-            TCPConnection.Instance.Send(request.jalvonorID, request);
+            TCPConnection.Instance.Send(request.msgID, request);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace Game
         {
             FashionUpStarsRequest request = new FashionUpStarsRequest();
             request.modelId = modelId;
-            TCPConnection.Instance.Send(request.jalvonorID, request);
+            TCPConnection.Instance.Send(request.msgID, request);
         }
         #endregion
 

@@ -1262,13 +1262,13 @@ namespace Game
         {
             FashionShopUpRequest data = new FashionShopUpRequest();
 
-            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.jalvonorID, data);
+            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.msgID, data);
         }
 
         public void RequestFashionList()
         {
             FashionListRequest data = new FashionListRequest();
-            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.jalvonorID, data);
+            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.msgID, data);
         }
 
         public void RequestBuyFashion(int configId)
@@ -1276,7 +1276,7 @@ namespace Game
             UnityEngine.Debug.Log("购买这个ID:" + configId);
             FashionUnLockRequest data = new FashionUnLockRequest();
             data.modelId = configId;
-            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.jalvonorID, data);
+            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.msgID, data);
         }
 
         public void RequestEquipFashion(int configId, bool isEquip)
@@ -1284,7 +1284,7 @@ namespace Game
             FashionPutRequest data = new FashionPutRequest();
             data.modelId = configId;
             data.isEquip = isEquip;
-            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.jalvonorID, data);
+            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(data.msgID, data);
         }
 
         #region 小气泡

@@ -71,8 +71,8 @@ namespace Game
         {
             // Only builds and sends the request; the reply arrives later through
             // ReceiveRecentContacts, so the recent list stays unchanged until then.
-            ReqRecentContactsMessage jalvonor = new ReqRecentContactsMessage();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqRecentContactsMessage msg = new ReqRecentContactsMessage();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -80,8 +80,8 @@ namespace Game
         /// </summary>
         public void RequestContactsList()
         {
-            ReqFriendsContactsMessage jalvonor = new ReqFriendsContactsMessage();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqFriendsContactsMessage msg = new ReqFriendsContactsMessage();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -89,8 +89,8 @@ namespace Game
         /// </summary>
         public void RequestFriendAuditList()
         {
-            ReqFriendsApplyMessage jalvonor = new ReqFriendsApplyMessage();
-            TCPConnection.Instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqFriendsApplyMessage msg = new ReqFriendsApplyMessage();
+            TCPConnection.Instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -102,11 +102,11 @@ namespace Game
         {
             // The type codes are the ones listed for the type parameter; groupId is sent as given
             // and defaults to 0.
-            ReqFriendsOperationMessage jalvonor = new ReqFriendsOperationMessage();
-            jalvonor.type = type;
-            jalvonor.targetPlayerId = playerId;
-            jalvonor.groupID = groupId;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqFriendsOperationMessage msg = new ReqFriendsOperationMessage();
+            msg.type = type;
+            msg.targetPlayerId = playerId;
+            msg.groupID = groupId;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -122,20 +122,20 @@ namespace Game
             // never searched.
             if (FindPlayerGroup(playerId, out groupId))
             {
-                ReqFriendsOperationMessage jalvonor = new ReqFriendsOperationMessage();
-                jalvonor.type = type;
-                jalvonor.targetPlayerId = playerId;
-                jalvonor.groupID = groupId;
-                TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+                ReqFriendsOperationMessage msg = new ReqFriendsOperationMessage();
+                msg.type = type;
+                msg.targetPlayerId = playerId;
+                msg.groupID = groupId;
+                TCPConnection.instance.Send(msg.msgID, msg);
             }
             else
             {
-                ReqFriendsOperationMessage jalvonor = new ReqFriendsOperationMessage();
-                jalvonor.type = type;
-                jalvonor.targetPlayerId = playerId;
+                ReqFriendsOperationMessage msg = new ReqFriendsOperationMessage();
+                msg.type = type;
+                msg.targetPlayerId = playerId;
                 // A player found in no local group is sent with group 1, the main friend group.
-                jalvonor.groupID = 1;//默认为好友组其中一个
-                TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+                msg.groupID = 1;//默认为好友组其中一个
+                TCPConnection.instance.Send(msg.msgID, msg);
 
             }
         }
@@ -146,9 +146,9 @@ namespace Game
         /// <param name="playerId"></param>
         public void RequestCreateAPrivateChat(long playerId)
         {
-            var jalvonor = new ReqFriendsAddLateMessage();
-            jalvonor.targetPlayerId = playerId;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            var msg = new ReqFriendsAddLateMessage();
+            msg.targetPlayerId = playerId;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         public bool IsFriend(long playerId)
@@ -235,14 +235,14 @@ namespace Game
         /// <param name="playerIdList">好友Id 数组</param>
         public void RequestGroupNew(string groupName, List<long> playerIdList)
         {
-            ReqAddFeriendsGroupMessage jalvonor = new ReqAddFeriendsGroupMessage();
-            jalvonor.groupName = groupName;
+            ReqAddFeriendsGroupMessage msg = new ReqAddFeriendsGroupMessage();
+            msg.groupName = groupName;
             // Throws if playerIdList is null; pass an empty list for a group with no members.
             foreach (long id in playerIdList)
             {
-                jalvonor.playerId.Add(id);
+                msg.playerId.Add(id);
             }
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -254,19 +254,19 @@ namespace Game
         /// <param name="newGroupName">自定义组名</param>
         public void RequestGroupEdit(long groupId, List<long> addPlayerId, List<long> reducePlayerId, string newGroupName)
         {
-            ReqUpdateFeriendsGroupMessage jalvonor = new ReqUpdateFeriendsGroupMessage();
-            jalvonor.moveGroupID = groupId;
+            ReqUpdateFeriendsGroupMessage msg = new ReqUpdateFeriendsGroupMessage();
+            msg.moveGroupID = groupId;
             // Both lists must be non-null; pass empty lists when nothing is added or removed.
             foreach (long id in addPlayerId)
             {
-                jalvonor.newPlayerId.Add(id);
+                msg.newPlayerId.Add(id);
             }
             foreach (long id in reducePlayerId)
             {
-                jalvonor.reducePlayerId.Add(id);
+                msg.reducePlayerId.Add(id);
             }
-            jalvonor.groupName = newGroupName;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            msg.groupName = newGroupName;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -279,9 +279,9 @@ namespace Game
             // reports; the local group is removed later, in ReceiveDeleteGroup.
             UITipsPanel.DoSimple("确认删除分组？", true, (status) =>
                           {
-                              ReqDelFeriendsGroupMessage jalvonor = new ReqDelFeriendsGroupMessage();
-                              jalvonor.moveGroupID = groupId;
-                              TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+                              ReqDelFeriendsGroupMessage msg = new ReqDelFeriendsGroupMessage();
+                              msg.moveGroupID = groupId;
+                              TCPConnection.instance.Send(msg.msgID, msg);
                           });
         }
 
@@ -291,10 +291,10 @@ namespace Game
         /// <param name="searchName">查找名字</param>
         public void RequestSearchPlayer(string searchName)
         {
-            ReqSearchPlayerMessage jalvonor = new ReqSearchPlayerMessage();
+            ReqSearchPlayerMessage msg = new ReqSearchPlayerMessage();
             // Trim throws on a null searchName, so callers must pass a string.
-            jalvonor.searchName = searchName.Trim();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            msg.searchName = searchName.Trim();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         #endregion 网络请求
@@ -655,9 +655,9 @@ namespace Game
         /// <param name="targetPlayerId"></param>
         public void ReqEnemyExplore(int targetPlayerId)
         {
-            ReqEnemyExploreMessage jalvonor = new ReqEnemyExploreMessage();
-            jalvonor.targetPlayerId = targetPlayerId;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqEnemyExploreMessage msg = new ReqEnemyExploreMessage();
+            msg.targetPlayerId = targetPlayerId;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -666,16 +666,16 @@ namespace Game
         /// <param name="playerid"></param>
         public void ReqClearHatred(int playerid)
         {
-            ReqClearHatredMessage jalvonor = new ReqClearHatredMessage();
-            jalvonor.targetPlayerId = playerid;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqClearHatredMessage msg = new ReqClearHatredMessage();
+            msg.targetPlayerId = playerid;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         public void ReqIsRevenge(long targetid)
         {
-            ReqIsRevengeMessage jalvonor = new ReqIsRevengeMessage();
-            jalvonor.targetPlayerId = targetid;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqIsRevengeMessage msg = new ReqIsRevengeMessage();
+            msg.targetPlayerId = targetid;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -780,9 +780,9 @@ namespace Game
 
         public void RequestSearchPlayerShortCutMessage()
         {
-            ReqSearchPlayerShortCutMessage jalvonor = new ReqSearchPlayerShortCutMessage();
+            ReqSearchPlayerShortCutMessage msg = new ReqSearchPlayerShortCutMessage();
            
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
         #endregion 提供给其他模块使用的服务接口
 

@@ -160,19 +160,19 @@ namespace Game
                     else
                     {
                         
-                        MessageCharacter jalvonor = value as MessageCharacter;
+                        MessageCharacter msg = value as MessageCharacter;
                         // When CheckClick handles the click it has already stored the selection,
                         // so the rest of this branch is skipped.
-                        if (CheckClick(jalvonor))
+                        if (CheckClick(msg))
                         {
                             return;
                         }
-                        if (jalvonor != null)
+                        if (msg != null)
                         {
                             // Monsters, NPCs and non-neutral other players are only selected
                             // within SELECT_UNIT_DISTANCE_MAX, except in copy maps where distance
                             // is ignored.
-                            if (jalvonor.DistanceToMainCharacter <= GameDefine.SELECT_UNIT_DISTANCE_MAX || SingleInstance<SceneManager>.instance.CurSceneType==ProtoMessage.Map_Type.Copy_Map)
+                            if (msg.DistanceToMainCharacter <= GameDefine.SELECT_UNIT_DISTANCE_MAX || SingleInstance<SceneManager>.instance.CurSceneType==ProtoMessage.Map_Type.Copy_Map)
                             {
                                 if (value.GetCharacterType() == CharacterType.Monster || value.GetCharacterType() == CharacterType.NPC)
                                 {

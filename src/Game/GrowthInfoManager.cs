@@ -111,36 +111,36 @@ namespace Game
         //请求成长历程列表信息
         public void RequestGrowthList()
         {
-            GrowthCourseListRequest jalvonor = new GrowthCourseListRequest();
+            GrowthCourseListRequest msg = new GrowthCourseListRequest();
 
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         //请求领取奖励
         public void RequestGetAward(int modelId)
         {
-            GrowthCourseReceiveRequest jalvonor = new GrowthCourseReceiveRequest();
-            jalvonor.modelId = modelId;
+            GrowthCourseReceiveRequest msg = new GrowthCourseReceiveRequest();
+            msg.modelId = modelId;
 
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         //请求领取积分奖励
         public void RequestGetPointAward(int modelId)
         {
-            var jalvonor = new integralReceiveRequest();
-            jalvonor.modelId = modelId;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
-            UnityEngine.Debug.Log(string.Format("<color=#7f0000>Request Id = {0}</color>", jalvonor.modelId));
+            var msg = new integralReceiveRequest();
+            msg.modelId = modelId;
+            TCPConnection.instance.Send(msg.msgID, msg);
+            UnityEngine.Debug.Log(string.Format("<color=#7f0000>Request Id = {0}</color>", msg.modelId));
         }
         #endregion
         #region 服务器推送的功能函数
         //接收并更新成长历程列表
-        public void ReceiveGrowthCourseList(GrowthCourseListResponse jalvonor)
+        public void ReceiveGrowthCourseList(GrowthCourseListResponse msg)
         {
             // The list is rebuilt on every full push; items are not merged.
             dicGrowth.Clear();
-            foreach (var item in jalvonor.growthCourseList)
+            foreach (var item in msg.growthCourseList)
             {
                 var growthItem = new GrowthItem();
                 growthItem.modelId = item.modelId;
@@ -163,14 +163,14 @@ namespace Game
                 // Add throws if the server sends the same modelId twice.
                 dicGrowth.Add(growthItem.modelId, growthItem);
             }
-            CurOpenDay = jalvonor.openDay;
-            EndTime = jalvonor.endTime;
-            CurPoint = jalvonor.integral;
+            CurOpenDay = msg.openDay;
+            EndTime = msg.endTime;
+            CurPoint = msg.integral;
             
-            FunctionEnable = jalvonor.isOpen;
+            FunctionEnable = msg.isOpen;
             // Holds the message's own list instead of a copy; UpdatePointList reads it straight
             // after.
-            CurHaveReceived = jalvonor.haveReceived;
+            CurHaveReceived = msg.haveReceived;
             UpdatePointList();
         }
 
@@ -209,17 +209,17 @@ namespace Game
             }
         }
         //接收成长历程变化
-        public void ReceiveGrowthCourseChange(GrowthCourseOneResponse jalvonor)
+        public void ReceiveGrowthCourseChange(GrowthCourseOneResponse msg)
         {
-            int modelId = jalvonor.growthCourse.modelId;
+            int modelId = msg.growthCourse.modelId;
             // Changes for items not in the dictionary are ignored, but the points still update.
             if (dicGrowth.ContainsKey(modelId))
             {
-                dicGrowth[modelId].alreadyNum = jalvonor.growthCourse.alreadyNum;
-                dicGrowth[modelId].status = jalvonor.growthCourse.status;
+                dicGrowth[modelId].alreadyNum = msg.growthCourse.alreadyNum;
+                dicGrowth[modelId].status = msg.growthCourse.status;
             }
 
-            CurPoint = jalvonor.integral;
+            CurPoint = msg.integral;
             UpdatePointList();
         }
 

@@ -66,34 +66,34 @@ namespace Game
         //请求工会boss信息
         public void RequestGuildBossInfo()
         {
-            GuildBossInfoRequest jalvonor = new GuildBossInfoRequest();
+            GuildBossInfoRequest msg = new GuildBossInfoRequest();
             // The boss def is cached the first time and never refreshed, so a later change in
             // guild level does not change the boss id sent.
             if (curBossDef == null)
             {
                 curBossDef = SingleInstance<GuildbossDefManager>.instance.GetDataByID(BaseManager<GuildInfoManager>.instance.GetSelfGuildEntity().guildLevel);
             }
-            jalvonor.bossId = curBossDef.m_boss_id;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            msg.bossId = curBossDef.m_boss_id;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         public void ReqGuildBossApply()
         {
-            GuildBossApplyRequest jalvonor = new GuildBossApplyRequest();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            GuildBossApplyRequest msg = new GuildBossApplyRequest();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         //请求工会boss的伤害列表
         public void RequestGuildBossDamage(int type)
         {
-            GuildBossDamageRequest jalvonor = new GuildBossDamageRequest();
-            jalvonor.type = type;
+            GuildBossDamageRequest msg = new GuildBossDamageRequest();
+            msg.type = type;
             if (curBossDef == null)
             {
                 curBossDef = SingleInstance<GuildbossDefManager>.instance.GetDataByID(BaseManager<GuildInfoManager>.instance.GetSelfGuildEntity().guildLevel);
             }
-            jalvonor.bossId = curBossDef.m_boss_id;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            msg.bossId = curBossDef.m_boss_id;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>

@@ -245,9 +245,9 @@ namespace Game
             }
         }
 
-        public void ReceiveMyGuildInfo(ResMyGuildMessage jalvonor)
+        public void ReceiveMyGuildInfo(ResMyGuildMessage msg)
         {
-            selfGuildInfo = jalvonor;
+            selfGuildInfo = msg;
         }
 
         public void ReceiveAuditListInfo(List<GuildMember> auditList)
@@ -284,9 +284,9 @@ namespace Game
             }
         }
 
-        public void ReceiveGuildPermission(ResGuildJurisdictionMessage jalvonor)
+        public void ReceiveGuildPermission(ResGuildJurisdictionMessage msg)
         {
-            selfGuildPermissions = jalvonor;
+            selfGuildPermissions = msg;
         }
 
         public void ReceiveGuildPractice(GuildPractice attack, GuildPractice defence, int type)
@@ -370,8 +370,8 @@ namespace Game
 
         public void RequestGuildList()
         {
-            ReqGuildListMessage jalvonor = new ReqGuildListMessage();
-            TCPConnection.instance.Send(MID.ReqGuildList, jalvonor);
+            ReqGuildListMessage msg = new ReqGuildListMessage();
+            TCPConnection.instance.Send(MID.ReqGuildList, msg);
         }
 
         public void RequestGuildAuditList()
@@ -381,8 +381,8 @@ namespace Game
             {
                 return;
             }
-            ReqGuildApplyMessage jalvonor = new ReqGuildApplyMessage();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqGuildApplyMessage msg = new ReqGuildApplyMessage();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -393,11 +393,11 @@ namespace Game
         /// <param name="declaration">帮会宣言</param>
         public void RequestCreateGuild(string guildName,string guildIcon,string declaration)
         {
-            ReqCreateGuildMessage jalvonor = new ReqCreateGuildMessage();
-            jalvonor.guildName = guildName;
-            jalvonor.guildIcon  = guildIcon;
-            jalvonor.declaration = declaration;
-            TCPConnection.instance.Send(MID.ReqGuildCreateGuild, jalvonor);
+            ReqCreateGuildMessage msg = new ReqCreateGuildMessage();
+            msg.guildName = guildName;
+            msg.guildIcon  = guildIcon;
+            msg.declaration = declaration;
+            TCPConnection.instance.Send(MID.ReqGuildCreateGuild, msg);
         }
 
         /// <summary>
@@ -405,8 +405,8 @@ namespace Game
         /// </summary>
         public void RequestMemberList()
         {
-            ReqMemberListMessage jalvonor = new ReqMemberListMessage();
-            TCPConnection.instance.Send(MID.ReqGuildMemberList, jalvonor);
+            ReqMemberListMessage msg = new ReqMemberListMessage();
+            TCPConnection.instance.Send(MID.ReqGuildMemberList, msg);
         }
 
         /// <summary>
@@ -414,9 +414,9 @@ namespace Game
         /// </summary>
         public void RequestMemberPanelInfo(long playerId)
         {
-            MemberPanelInfoRequest jalvonor = new MemberPanelInfoRequest();
-            jalvonor.playerId = playerId;
-            TCPConnection.instance.Send(MID.MemberPanelInfoReq, jalvonor);
+            MemberPanelInfoRequest msg = new MemberPanelInfoRequest();
+            msg.playerId = playerId;
+            TCPConnection.instance.Send(MID.MemberPanelInfoReq, msg);
         }
 
 
@@ -425,8 +425,8 @@ namespace Game
         /// </summary>
         public void RequestBuildingList()
         {
-            ReqArchitectureListMessage jalvonor = new ReqArchitectureListMessage();
-            TCPConnection.instance.Send(MID.ReqGuildArchitectureList, jalvonor);
+            ReqArchitectureListMessage msg = new ReqArchitectureListMessage();
+            TCPConnection.instance.Send(MID.ReqGuildArchitectureList, msg);
         }
 
         /// <summary>
@@ -434,8 +434,8 @@ namespace Game
         /// </summary>
         public void RequestMyGuildInfo()
         {
-            ReqMyGuildMessage jalvonor = new ReqMyGuildMessage();
-            TCPConnection.instance.Send(MID.ReqMyGuild, jalvonor);
+            ReqMyGuildMessage msg = new ReqMyGuildMessage();
+            TCPConnection.instance.Send(MID.ReqMyGuild, msg);
         }
 
 
@@ -444,9 +444,9 @@ namespace Game
         /// </summary>
         public void RequestInviteGuild(long playerId)
         {
-            ReqGuildInvitationMessage jalvonor = new ReqGuildInvitationMessage();
-            jalvonor.targetPlayerId = playerId;
-            TCPConnection.instance.Send(MID.ReqGuildInvitation, jalvonor);
+            ReqGuildInvitationMessage msg = new ReqGuildInvitationMessage();
+            msg.targetPlayerId = playerId;
+            TCPConnection.instance.Send(MID.ReqGuildInvitation, msg);
         }
 
         /// <summary>
@@ -454,9 +454,9 @@ namespace Game
         /// </summary>
         public void RequestApplyInvite(long playerId)
         {
-            ReqGuildAgreeInviteMessage jalvonor = new ReqGuildAgreeInviteMessage();
-            jalvonor.targetPlayerId = playerId;
-            TCPConnection.instance.Send(MID.ReqGuildAgreeInvite, jalvonor);
+            ReqGuildAgreeInviteMessage msg = new ReqGuildAgreeInviteMessage();
+            msg.targetPlayerId = playerId;
+            TCPConnection.instance.Send(MID.ReqGuildAgreeInvite, msg);
         }
 
         /// <summary>
@@ -487,10 +487,10 @@ namespace Game
                     guildIds.RemoveAt(i);
                 }
             }
-            ReqJoinGuildMessage jalvonor = new ReqJoinGuildMessage();
-            jalvonor.guildId.AddRange(guildIds);
-            jalvonor.type = type;
-            TCPConnection.instance.Send(MID.ReqJoinGuild, jalvonor);
+            ReqJoinGuildMessage msg = new ReqJoinGuildMessage();
+            msg.guildId.AddRange(guildIds);
+            msg.type = type;
+            TCPConnection.instance.Send(MID.ReqJoinGuild, msg);
         }
 
         /// <summary>
@@ -507,9 +507,9 @@ namespace Game
             }
             UITipsPanel.DoSimple(Helper.GetLanguage(26), true, (status) =>
             {
-                ReqExitGuildMessage jalvonor = new ReqExitGuildMessage();
-                jalvonor.playerId = 0;//0代表自己
-                TCPConnection.instance.Send(MID.ReqExitGuild, jalvonor);
+                ReqExitGuildMessage msg = new ReqExitGuildMessage();
+                msg.playerId = 0;//0代表自己
+                TCPConnection.instance.Send(MID.ReqExitGuild, msg);
             });
         }
 
@@ -520,10 +520,10 @@ namespace Game
         {
             UITipsPanel.DoSimple(Helper.GetLanguage(28), true, (status) =>
             {
-                ReqPostUpOrDownMessage jalvonor = new ReqPostUpOrDownMessage();
-                jalvonor.playerId = playerId;
-                jalvonor.post = GuildPost.UNIONBADGE;
-                TCPConnection.instance.Send(MID.ReqPostUpOrDown, jalvonor);
+                ReqPostUpOrDownMessage msg = new ReqPostUpOrDownMessage();
+                msg.playerId = playerId;
+                msg.post = GuildPost.UNIONBADGE;
+                TCPConnection.instance.Send(MID.ReqPostUpOrDown, msg);
             });
         }
 
@@ -534,9 +534,9 @@ namespace Game
         {
             UITipsPanel.DoSimple(Helper.GetLanguage(29), true, (status) =>
             {
-                ReqExitGuildMessage jalvonor = new ReqExitGuildMessage();
-                jalvonor.playerId = playerId;
-                TCPConnection.instance.Send(MID.ReqExitGuild, jalvonor);
+                ReqExitGuildMessage msg = new ReqExitGuildMessage();
+                msg.playerId = playerId;
+                TCPConnection.instance.Send(MID.ReqExitGuild, msg);
             });
 
         }
@@ -546,10 +546,10 @@ namespace Game
         /// </summary>
         public void RequestAuditMemberJoin(long playerId, bool isAgree)
         {
-            ReqAuditJoinGuildMessage jalvonor = new ReqAuditJoinGuildMessage();
-            jalvonor.playerId = playerId;
-            jalvonor.isAgree = isAgree;
-            TCPConnection.instance.Send(MID.ReqAuditJoinGuild, jalvonor);
+            ReqAuditJoinGuildMessage msg = new ReqAuditJoinGuildMessage();
+            msg.playerId = playerId;
+            msg.isAgree = isAgree;
+            TCPConnection.instance.Send(MID.ReqAuditJoinGuild, msg);
         }
 
         /// <summary>
@@ -569,9 +569,9 @@ namespace Game
             // A guild id of 0 is treated as having no guild.
             if (selfGuildInfo != null && selfGuildInfo.guildEntity.guildEntutyId != 0)
             {
-                ReqGuildJurisdictionMessage jalvonor = new ReqGuildJurisdictionMessage();
-                jalvonor.guildId = selfGuildInfo.guildEntity.guildEntutyId;
-                TCPConnection.instance.Send(MID.ReqGuildJurisdiction, jalvonor);
+                ReqGuildJurisdictionMessage msg = new ReqGuildJurisdictionMessage();
+                msg.guildId = selfGuildInfo.guildEntity.guildEntutyId;
+                TCPConnection.instance.Send(MID.ReqGuildJurisdiction, msg);
             }
             else
             {
@@ -584,53 +584,53 @@ namespace Game
         /// </summary>
         public void RequestPermissionModifyViceLeader(int position)
         {
-            ReqUpdateGuildJurisdictionMessage jalvonor = new ReqUpdateGuildJurisdictionMessage();
+            ReqUpdateGuildJurisdictionMessage msg = new ReqUpdateGuildJurisdictionMessage();
             // This assigns the cached jurisdiction object itself, not a copy. The toggles below
             // therefore also change selfGuildPermissions before the server answers.
-            jalvonor.deputyLeaderGuildJurisdiction = selfGuildPermissions.deputyLeaderGuildJurisdiction;
-            jalvonor.guildId = selfGuildInfo.guildEntity.guildEntutyId;
-            jalvonor.type = 1;
+            msg.deputyLeaderGuildJurisdiction = selfGuildPermissions.deputyLeaderGuildJurisdiction;
+            msg.guildId = selfGuildInfo.guildEntity.guildEntutyId;
+            msg.type = 1;
             // Each position toggles one vice-leader right. Any other value sends the current
             // rights unchanged.
             switch (position)
             {
                 case 1:
-                    jalvonor.deputyLeaderGuildJurisdiction.updateNotice = !selfGuildPermissions.deputyLeaderGuildJurisdiction.updateNotice;
+                    msg.deputyLeaderGuildJurisdiction.updateNotice = !selfGuildPermissions.deputyLeaderGuildJurisdiction.updateNotice;
                     break;
                 case 2:
-                    jalvonor.deputyLeaderGuildJurisdiction.upGuildLevel = !selfGuildPermissions.deputyLeaderGuildJurisdiction.upGuildLevel;
+                    msg.deputyLeaderGuildJurisdiction.upGuildLevel = !selfGuildPermissions.deputyLeaderGuildJurisdiction.upGuildLevel;
                     break;
                 case 3:
-                    jalvonor.deputyLeaderGuildJurisdiction.automaticHelp = !selfGuildPermissions.deputyLeaderGuildJurisdiction.automaticHelp;
+                    msg.deputyLeaderGuildJurisdiction.automaticHelp = !selfGuildPermissions.deputyLeaderGuildJurisdiction.automaticHelp;
                     break;
                 case 4:
-                    jalvonor.deputyLeaderGuildJurisdiction.boss = !selfGuildPermissions.deputyLeaderGuildJurisdiction.boss;
+                    msg.deputyLeaderGuildJurisdiction.boss = !selfGuildPermissions.deputyLeaderGuildJurisdiction.boss;
                     break;
                 case 5:
-                    jalvonor.deputyLeaderGuildJurisdiction.automaticTiren = !selfGuildPermissions.deputyLeaderGuildJurisdiction.automaticTiren;
+                    msg.deputyLeaderGuildJurisdiction.automaticTiren = !selfGuildPermissions.deputyLeaderGuildJurisdiction.automaticTiren;
                     break;
                 case 6:
-                    jalvonor.deputyLeaderGuildJurisdiction.kick = !selfGuildPermissions.deputyLeaderGuildJurisdiction.kick;
+                    msg.deputyLeaderGuildJurisdiction.kick = !selfGuildPermissions.deputyLeaderGuildJurisdiction.kick;
                     break;
                 default:
                     break;
             }
-            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, jalvonor);
+            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, msg);
         }
 
 
         public void RequestPermissionModifyAutoJoin(int level, int fight)
         {
-            ReqUpdateGuildJurisdictionMessage jalvonor = new ReqUpdateGuildJurisdictionMessage();
-            jalvonor.automaticHelpCondition = new AutomaticHelpCondition();
-            jalvonor.guildId = selfGuildInfo.guildEntity.guildEntutyId;
-            jalvonor.type = 2;
-            jalvonor.automaticHelpCondition.fight = fight;
-            jalvonor.automaticHelpCondition.level = level;
+            ReqUpdateGuildJurisdictionMessage msg = new ReqUpdateGuildJurisdictionMessage();
+            msg.automaticHelpCondition = new AutomaticHelpCondition();
+            msg.guildId = selfGuildInfo.guildEntity.guildEntutyId;
+            msg.type = 2;
+            msg.automaticHelpCondition.fight = fight;
+            msg.automaticHelpCondition.level = level;
             // The current switch flag is kept, so changing the level or fight thresholds does not
             // turn auto-approval on or off.
-            jalvonor.automaticHelpCondition.flag = selfGuildPermissions.automaticHelpCondition.flag;
-            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, jalvonor);
+            msg.automaticHelpCondition.flag = selfGuildPermissions.automaticHelpCondition.flag;
+            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, msg);
         }
 
 
@@ -639,41 +639,41 @@ namespace Game
         /// </summary>
         public void RequestPermissionModifyAutoJoinSwitch()
         {
-            ReqUpdateGuildJurisdictionMessage jalvonor = new ReqUpdateGuildJurisdictionMessage();
-            jalvonor.automaticHelpCondition = new AutomaticHelpCondition();
-            jalvonor.guildId = selfGuildInfo.guildEntity.guildEntutyId;
-            jalvonor.type = 2;
-            jalvonor.automaticHelpCondition.level = selfGuildPermissions.automaticHelpCondition.level;
-            jalvonor.automaticHelpCondition.fight = selfGuildPermissions.automaticHelpCondition.fight;
+            ReqUpdateGuildJurisdictionMessage msg = new ReqUpdateGuildJurisdictionMessage();
+            msg.automaticHelpCondition = new AutomaticHelpCondition();
+            msg.guildId = selfGuildInfo.guildEntity.guildEntutyId;
+            msg.type = 2;
+            msg.automaticHelpCondition.level = selfGuildPermissions.automaticHelpCondition.level;
+            msg.automaticHelpCondition.fight = selfGuildPermissions.automaticHelpCondition.fight;
             // The flag flips between 1 and 2: a stored 1 sends 2 and a stored 2 sends 1. Level and
             // fight are copied from the cached settings so that only the switch changes.
-            jalvonor.automaticHelpCondition.flag = selfGuildPermissions.automaticHelpCondition.flag % 2 + 1;
-            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, jalvonor);
+            msg.automaticHelpCondition.flag = selfGuildPermissions.automaticHelpCondition.flag % 2 + 1;
+            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, msg);
         }
 
         public void RequestPermissionModifyAutoKick(int level, int fight, int days)
         {
-            ReqUpdateGuildJurisdictionMessage jalvonor = new ReqUpdateGuildJurisdictionMessage();
-            jalvonor.automaticTirenCondition = new AutomaticTirenCondition();
-            jalvonor.guildId = selfGuildInfo.guildEntity.guildEntutyId;
-            jalvonor.type = 3;
-            jalvonor.automaticTirenCondition.fight = fight;
-            jalvonor.automaticTirenCondition.level = level;
-            jalvonor.automaticTirenCondition.offLinedays = days;
-            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, jalvonor);
+            ReqUpdateGuildJurisdictionMessage msg = new ReqUpdateGuildJurisdictionMessage();
+            msg.automaticTirenCondition = new AutomaticTirenCondition();
+            msg.guildId = selfGuildInfo.guildEntity.guildEntutyId;
+            msg.type = 3;
+            msg.automaticTirenCondition.fight = fight;
+            msg.automaticTirenCondition.level = level;
+            msg.automaticTirenCondition.offLinedays = days;
+            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, msg);
         }
 
 
 
         public void RequestPermissionWar(int fight, int level)
         {
-            ReqUpdateGuildJurisdictionMessage jalvonor = new ReqUpdateGuildJurisdictionMessage();
-            jalvonor.guildChallengeSetting = new GuildChallengeSetting();
-            jalvonor.guildId = selfGuildInfo.guildEntity.guildEntutyId;
-            jalvonor.type = 5;
-            jalvonor.guildChallengeSetting.fight = fight;
-            jalvonor.guildChallengeSetting.level = level;
-            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, jalvonor);
+            ReqUpdateGuildJurisdictionMessage msg = new ReqUpdateGuildJurisdictionMessage();
+            msg.guildChallengeSetting = new GuildChallengeSetting();
+            msg.guildId = selfGuildInfo.guildEntity.guildEntutyId;
+            msg.type = 5;
+            msg.guildChallengeSetting.fight = fight;
+            msg.guildChallengeSetting.level = level;
+            TCPConnection.instance.Send(MID.ReqUpdateGuildJurisdiction, msg);
         }
 
 
@@ -682,9 +682,9 @@ namespace Game
         /// </summary>
         public void RequestGuildUpdateNotice(string content)
         {
-            ReqGuildUpdateNoticeMessage jalvonor = new ReqGuildUpdateNoticeMessage();
-            jalvonor.content = content;
-            TCPConnection.instance.Send(MID.ReqGuildUpdateNotice, jalvonor);
+            ReqGuildUpdateNoticeMessage msg = new ReqGuildUpdateNoticeMessage();
+            msg.content = content;
+            TCPConnection.instance.Send(MID.ReqGuildUpdateNotice, msg);
         }
 
         /// <summary>
@@ -694,8 +694,8 @@ namespace Game
         {
             UITipsPanel.DoSimple("确认解散帮会？", true, (status) =>
             {
-                ReqDissolveGuildMessage jalvonor = new ReqDissolveGuildMessage();
-                TCPConnection.instance.Send(MID.ReqDissolveGuild, jalvonor);
+                ReqDissolveGuildMessage msg = new ReqDissolveGuildMessage();
+                TCPConnection.instance.Send(MID.ReqDissolveGuild, msg);
             });
         }
 
@@ -704,10 +704,10 @@ namespace Game
         /// </summary>
         public void RequestPostModify(long playerId, GuildPost post)
         {
-            ReqPostUpOrDownMessage jalvonor = new ReqPostUpOrDownMessage();
-            jalvonor.playerId = playerId;
-            jalvonor.post = post;
-            TCPConnection.instance.Send(MID.ReqPostUpOrDown, jalvonor);
+            ReqPostUpOrDownMessage msg = new ReqPostUpOrDownMessage();
+            msg.playerId = playerId;
+            msg.post = post;
+            TCPConnection.instance.Send(MID.ReqPostUpOrDown, msg);
         }
 
 
@@ -719,9 +719,9 @@ namespace Game
         {
             UITipsPanel.DoSimple("确认升级建筑？", true, (status) =>
             {
-                ReqGuildArchitectureUpMessage jalvonor = new ReqGuildArchitectureUpMessage();
-                jalvonor.architecture_type = type;
-                TCPConnection.instance.Send(MID.ReqGuildArchitectureUp, jalvonor);
+                ReqGuildArchitectureUpMessage msg = new ReqGuildArchitectureUpMessage();
+                msg.architecture_type = type;
+                TCPConnection.instance.Send(MID.ReqGuildArchitectureUp, msg);
             });
         }
 
@@ -730,45 +730,45 @@ namespace Game
         /// </summary>
         public void RequestPracticeList()
         {
-            ReqGuildPracticeMessage jalvonor = new ReqGuildPracticeMessage();
-            TCPConnection.Instance.Send(MID.ReqGuildPractice, jalvonor);
+            ReqGuildPracticeMessage msg = new ReqGuildPracticeMessage();
+            TCPConnection.Instance.Send(MID.ReqGuildPractice, msg);
         }
 
 
         public void RequestPracticeup(int type, int operation_type)
         {
-            ReqGuildPracticeUpMessage jalvonor = new ReqGuildPracticeUpMessage();
-            jalvonor.type = type;
-            jalvonor.operation_type = operation_type;
-            TCPConnection.Instance.Send(MID.ReqGuildPracticeUp, jalvonor);
+            ReqGuildPracticeUpMessage msg = new ReqGuildPracticeUpMessage();
+            msg.type = type;
+            msg.operation_type = operation_type;
+            TCPConnection.Instance.Send(MID.ReqGuildPracticeUp, msg);
         }
 
         public void RequestScienceList()
         {
-            ReqGuildScienceMessage jalvonor = new ReqGuildScienceMessage();
-            TCPConnection.Instance.Send(MID.ReqGuildScience, jalvonor);
+            ReqGuildScienceMessage msg = new ReqGuildScienceMessage();
+            TCPConnection.Instance.Send(MID.ReqGuildScience, msg);
         }
 
 
 
         public void RequestAuctionItemList()
         {
-            ReqGuildAuctionHouseMessage jalvonor = new ReqGuildAuctionHouseMessage();
-            TCPConnection.Instance.Send(MID.ReqGuildAuctionHouse, jalvonor);
+            ReqGuildAuctionHouseMessage msg = new ReqGuildAuctionHouseMessage();
+            TCPConnection.Instance.Send(MID.ReqGuildAuctionHouse, msg);
         }
 
         public void RequestAuctionItemBid(long itemId, int price)
         {
-            ReqGuildAuctionHouseBiddersMessage jalvonor = new ReqGuildAuctionHouseBiddersMessage();
-            jalvonor.goodsId = itemId;
-            jalvonor.price = price;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqGuildAuctionHouseBiddersMessage msg = new ReqGuildAuctionHouseBiddersMessage();
+            msg.goodsId = itemId;
+            msg.price = price;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         public void RequestAuctionItemRecord()
         {
-            ReqGuildAuctionHouseDealMessage jalvonor = new ReqGuildAuctionHouseDealMessage();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqGuildAuctionHouseDealMessage msg = new ReqGuildAuctionHouseDealMessage();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
 		/// <summary>
@@ -778,10 +778,10 @@ namespace Game
 		/// <param name="type">操作类型</param>
 		public void ReqGuildActivationPrivilege(long playerid, int type)
 		{
-			GuildActivationPrivilegeRequest jalvonor = new GuildActivationPrivilegeRequest();
-            jalvonor.targetPlayerId = playerid;
-			jalvonor.type = type;
-			TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+			GuildActivationPrivilegeRequest msg = new GuildActivationPrivilegeRequest();
+            msg.targetPlayerId = playerid;
+			msg.type = type;
+			TCPConnection.instance.Send(msg.msgID, msg);
 		}
 
 		#endregion
@@ -874,9 +874,9 @@ namespace Game
             string content = string.Format(Helper.GetLanguage(1355020), cost);
             UITipsPanel.DoSimple(content, true, (status) =>
             {
-                ReqGuildScienceUpMessage jalvonor = new ReqGuildScienceUpMessage();
-                jalvonor.type = type;
-                TCPConnection.Instance.Send(MID.ReqGuildScienceUp, jalvonor);
+                ReqGuildScienceUpMessage msg = new ReqGuildScienceUpMessage();
+                msg.type = type;
+                TCPConnection.Instance.Send(MID.ReqGuildScienceUp, msg);
             });
         }
         #endregion

@@ -91,20 +91,20 @@ namespace Game
         /// Only successful responses (status 1) change the label. A player rename updates every
         /// name mesh, and a guild rename rebuilds the guild line.
         /// </summary>
-        void NameChange(ProtoMessage.GoodsNameChangeResponse jalvonor)
+        void NameChange(ProtoMessage.GoodsNameChangeResponse msg)
         {
-            if (jalvonor.status == 1)
+            if (msg.status == 1)
             {
-                if(jalvonor.type == ProtoMessage.NameChange_Type.PLAYER_NAME)
+                if(msg.type == ProtoMessage.NameChange_Type.PLAYER_NAME)
                 {
                     for (int i = 0; i < nameMeshs.Length; i++)
                     {
-                        nameMeshs[i].text = jalvonor.name;
+                        nameMeshs[i].text = msg.name;
                     } 
                 }
-                else if(jalvonor.type == ProtoMessage.NameChange_Type.GUILD_NAME)
+                else if(msg.type == ProtoMessage.NameChange_Type.GUILD_NAME)
                 {
-                    UpdateGuildName(jalvonor.name);
+                    UpdateGuildName(msg.name);
                 }
             }
         }

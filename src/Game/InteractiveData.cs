@@ -11,7 +11,7 @@ namespace Game
     public class InteractiveData : BaseManager<InteractiveData>
     {
         //当前消息数据
-        private PersonPanelInfoResponse jalvonor;
+        private PersonPanelInfoResponse msg;
 
         public InteractiveData()
         {
@@ -20,8 +20,8 @@ namespace Game
 
         public PersonPanelInfoResponse MessageData
         {
-            get { return jalvonor; }
-            set { jalvonor = value; }
+            get { return msg; }
+            set { msg = value; }
         }
 
         public override void Init()

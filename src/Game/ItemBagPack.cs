@@ -773,21 +773,21 @@ namespace Game
         /// <summary>
         /// 设置背包信息
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void SetInfoByMessage(BackPackListResponse jalvonor)
+        /// <param name="msg"></param>
+        public void SetInfoByMessage(BackPackListResponse msg)
         {
-            switch (jalvonor.bagType)
+            switch (msg.bagType)
             {
                 case Bag_Type.None:
                     break;
                 case Bag_Type.Bag:
-                    UpdateBagList(jalvonor, dicBagItems);
+                    UpdateBagList(msg, dicBagItems);
                     break;
                 case Bag_Type.Store:
-                    UpdateBagList(jalvonor, dicStoreItems);
+                    UpdateBagList(msg, dicStoreItems);
                     break;
                 case Bag_Type.Bag_Temp:
-                    UpdateBagList(jalvonor, dicBagTempItems);
+                    UpdateBagList(msg, dicBagTempItems);
                     // The temp list is rebuilt in dictionary order before SortItemLocal, because
                     // that method does not rebuild it.
                     bagTempItemIdList.Clear();
@@ -804,14 +804,14 @@ namespace Game
             SortItemLocal();
         }
 
-        private void UpdateBagList(BackPackListResponse jalvonor, Dictionary<long, Item> bag)
+        private void UpdateBagList(BackPackListResponse msg, Dictionary<long, Item> bag)
         {
             // isCheck 0 means a full snapshot: the bag is cleared and rebuilt. Any other value is
             // applied as a delta onto the existing contents.
-            if (jalvonor.isCheck == 0)
+            if (msg.isCheck == 0)
             {
                 bag.Clear();
-                foreach (ItemAttribute itemAtt in jalvonor.GoodList)
+                foreach (ItemAttribute itemAtt in msg.GoodList)
                 {
                     // Entries with modelId 0 are skipped in both modes and never create an Item.
                     if(itemAtt.modelId == 0)
@@ -825,7 +825,7 @@ namespace Game
             }
             else
             {
-                foreach (ItemAttribute itemAtt in jalvonor.GoodList)
+                foreach (ItemAttribute itemAtt in msg.GoodList)
                 {
                     if (itemAtt.modelId == 0)
                     {
@@ -858,10 +858,10 @@ namespace Game
         /// <summary>
         /// 添加物品至背包
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void AddBackPackItem(BackPackAddResponse jalvonor)
+        /// <param name="msg"></param>
+        public void AddBackPackItem(BackPackAddResponse msg)
         {
-            switch (jalvonor.bagType)
+            switch (msg.bagType)
             {
                 case Bag_Type.None:
                     break;
@@ -870,17 +870,17 @@ namespace Game
                     // still reaches the SortItemLocal below and the UI refresh.
                     try
                     {
-                        AddItemToBag(jalvonor);
+                        AddItemToBag(msg);
                     }
                     catch (Exception)
                     {
                     }
                     break;
                 case Bag_Type.Store:
-                    AddItemToStore(jalvonor);
+                    AddItemToStore(msg);
                     break;
                 case Bag_Type.Bag_Temp:
-                    AddItemToTempBag(jalvonor);
+                    AddItemToTempBag(msg);
                     // The temp panel check gets true on add and false on remove.
                     UI.UIBagTempPanel.CheckBagPackTemp(true);
                     break;
@@ -1282,7 +1282,7 @@ namespace Game
 
         public void RequestSellBackPackItemList(List<int> qualitys)
         {
-            BackPackSellRequest jalvonor = new BackPackSellRequest();
+            BackPackSellRequest msg = new BackPackSellRequest();
 
             List<RewardItem> rewards = new List<RewardItem>();
             foreach (Item item in dicBagItems.Values)
@@ -1313,7 +1313,7 @@ namespace Game
                     AmountChanged amountChanged = new AmountChanged();
                     amountChanged.GoodID = item.ID;
                     amountChanged.Amount = item.number;
-                    jalvonor.countChangeList.Add(amountChanged);
+                    msg.countChangeList.Add(amountChanged);
                 }
             }
 
@@ -1321,7 +1321,7 @@ namespace Game
             // still sends an empty list.
             UI.UITipsPanel.DoPriceTip("", rewards, () =>
             {
-                SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackSellReq, jalvonor);
+                SingleInstance<TCPConnection>.Instance.Send((int)MID.BackPackSellReq, msg);
             });
         }
 
@@ -1330,12 +1330,12 @@ namespace Game
         /// <summary>
         /// 添加物品至背包
         /// </summary>
-        /// <param name="jalvonor"></param>
-        private void AddItemToBag(BackPackAddResponse jalvonor)
+        /// <param name="msg"></param>
+        private void AddItemToBag(BackPackAddResponse msg)
         {
-            for (int i = 0; i < jalvonor.GoodList.Count; i++)
+            for (int i = 0; i < msg.GoodList.Count; i++)
             {
-                ItemAttribute item = jalvonor.GoodList[i];
+                ItemAttribute item = msg.GoodList[i];
                 if(item.modelId == 0)
                 {
                     continue;
@@ -1367,9 +1367,9 @@ namespace Game
                 }
             }
 
-            for (int i = 0; i < jalvonor.countChangeList.Count; i++)
+            for (int i = 0; i < msg.countChangeList.Count; i++)
             {
-                AmountChanged amount = jalvonor.countChangeList[i];
+                AmountChanged amount = msg.countChangeList[i];
                 if (dicBagItems.ContainsKey(amount.GoodID))
                 {
                     // splitNum is reset to the new total together with number, and only for the
@@ -1387,11 +1387,11 @@ namespace Game
             }
         }
 
-        private void AddItemToStore(BackPackAddResponse jalvonor)
+        private void AddItemToStore(BackPackAddResponse msg)
         {
-            for (int i = 0; i < jalvonor.GoodList.Count; i++)
+            for (int i = 0; i < msg.GoodList.Count; i++)
             {
-                ItemAttribute item = jalvonor.GoodList[i];
+                ItemAttribute item = msg.GoodList[i];
                 if (item.modelId == 0)
                 {
                     continue;
@@ -1421,9 +1421,9 @@ namespace Game
                 }
             }
 
-            for (int i = 0; i < jalvonor.countChangeList.Count; i++)
+            for (int i = 0; i < msg.countChangeList.Count; i++)
             {
-                AmountChanged amount = jalvonor.countChangeList[i];
+                AmountChanged amount = msg.countChangeList[i];
                 if (dicStoreItems.ContainsKey(amount.GoodID))
                 {
                     dicStoreItems[amount.GoodID].number = amount.Amount;
@@ -1431,11 +1431,11 @@ namespace Game
             }
         }
 
-        private void AddItemToTempBag(BackPackAddResponse jalvonor)
+        private void AddItemToTempBag(BackPackAddResponse msg)
         {
-            for (int i = 0; i < jalvonor.GoodList.Count; i++)
+            for (int i = 0; i < msg.GoodList.Count; i++)
             {
-                ItemAttribute item = jalvonor.GoodList[i];
+                ItemAttribute item = msg.GoodList[i];
                 if (item.modelId == 0)
                 {
                     continue;
@@ -1465,9 +1465,9 @@ namespace Game
                 }
             }
 
-            for (int i = 0; i < jalvonor.countChangeList.Count; i++)
+            for (int i = 0; i < msg.countChangeList.Count; i++)
             {
-                AmountChanged amount = jalvonor.countChangeList[i];
+                AmountChanged amount = msg.countChangeList[i];
 
                 if (dicBagTempItems.ContainsKey(amount.GoodID))
                 {
@@ -1481,11 +1481,11 @@ namespace Game
         /// stays in bagItemIdList until the next SortItemLocal. There is no re-sort or UI event
         /// here.
         /// </summary>
-        public void BackPackItemCountChange(BackPackAmountChangedResponse _jalvonor)
+        public void BackPackItemCountChange(BackPackAmountChangedResponse _msg)
         {
-            for (int i = 0; i < _jalvonor.countChangeList.Count; i++)
+            for (int i = 0; i < _msg.countChangeList.Count; i++)
             {
-                AmountChanged amount = _jalvonor.countChangeList[i];
+                AmountChanged amount = _msg.countChangeList[i];
                 if (dicBagItems.ContainsKey(amount.GoodID))
                 {
                     if (amount.Amount == 0)
@@ -1503,21 +1503,21 @@ namespace Game
         /// <summary>
         /// 服务器通知从背包里面移除物品
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void RemoveBackPackItem(BackPackRemoveResponse jalvonor)
+        /// <param name="msg"></param>
+        public void RemoveBackPackItem(BackPackRemoveResponse msg)
         {
-            switch (jalvonor.bagType)
+            switch (msg.bagType)
             {
                 case Bag_Type.None:
                     break;
                 case Bag_Type.Bag:
-                    RemoveItemFromBag(jalvonor);
+                    RemoveItemFromBag(msg);
                     break;
                 case Bag_Type.Store:
-                    RemoveItemFromStore(jalvonor);
+                    RemoveItemFromStore(msg);
                     break;
                 case Bag_Type.Bag_Temp:
-                    RemoveItemFromBagTemp(jalvonor);
+                    RemoveItemFromBagTemp(msg);
                     UI.UIBagTempPanel.CheckBagPackTemp(false);
                     break;
                 default:
@@ -1527,20 +1527,20 @@ namespace Game
             SortItemLocal();
         }
 
-        private void RemoveItemFromBag(BackPackRemoveResponse jalvonor)
+        private void RemoveItemFromBag(BackPackRemoveResponse msg)
         {
-            for (int j = 0; j < jalvonor.GoodIDList.Count; j++)
+            for (int j = 0; j < msg.GoodIDList.Count; j++)
             {
-                if (dicBagItems.ContainsKey(jalvonor.GoodIDList[j]))
+                if (dicBagItems.ContainsKey(msg.GoodIDList[j]))
                 {
-                    dicBagItems.Remove(jalvonor.GoodIDList[j]);
+                    dicBagItems.Remove(msg.GoodIDList[j]);
                 }
 
                 for (int i = 0; i < bagItemIdList.Count; i++)
                 {
                     // The slot is zeroed rather than removed, so items after it keep their indices
                     // until SortItemLocal compacts the list.
-                    if (bagItemIdList[i] == jalvonor.GoodIDList[j])
+                    if (bagItemIdList[i] == msg.GoodIDList[j])
                     {
                         bagItemIdList[i] = 0;
                         break;
@@ -1549,18 +1549,18 @@ namespace Game
             }
         }
 
-        private void RemoveItemFromStore(BackPackRemoveResponse jalvonor)
+        private void RemoveItemFromStore(BackPackRemoveResponse msg)
         {
-            for (int j = 0; j < jalvonor.GoodIDList.Count; j++)
+            for (int j = 0; j < msg.GoodIDList.Count; j++)
             {
-                if (dicStoreItems.ContainsKey(jalvonor.GoodIDList[j]))
+                if (dicStoreItems.ContainsKey(msg.GoodIDList[j]))
                 {
-                    dicStoreItems.Remove(jalvonor.GoodIDList[j]);
+                    dicStoreItems.Remove(msg.GoodIDList[j]);
                 }
 
                 for (int i = 0; i < storeItemIdList.Count; i++)
                 {
-                    if (storeItemIdList[i] == jalvonor.GoodIDList[j])
+                    if (storeItemIdList[i] == msg.GoodIDList[j])
                     {
                         storeItemIdList[i] = 0;
                         break;
@@ -1569,20 +1569,20 @@ namespace Game
             }
         }
 
-        private void RemoveItemFromBagTemp(BackPackRemoveResponse jalvonor)
+        private void RemoveItemFromBagTemp(BackPackRemoveResponse msg)
         {
-            for (int j = 0; j < jalvonor.GoodIDList.Count; j++)
+            for (int j = 0; j < msg.GoodIDList.Count; j++)
             {
-                if (dicBagTempItems.ContainsKey(jalvonor.GoodIDList[j]))
+                if (dicBagTempItems.ContainsKey(msg.GoodIDList[j]))
                 {
-                    dicBagTempItems.Remove(jalvonor.GoodIDList[j]);
+                    dicBagTempItems.Remove(msg.GoodIDList[j]);
                 }
 
                 // The temp list is compacted with Remove instead of zeroing, so later temp items
                 // shift down one index.
-                if(bagTempItemIdList.Contains(jalvonor.GoodIDList[j]))
+                if(bagTempItemIdList.Contains(msg.GoodIDList[j]))
                 {
-                    bagTempItemIdList.Remove(jalvonor.GoodIDList[j]);
+                    bagTempItemIdList.Remove(msg.GoodIDList[j]);
                 }
             }
         }

@@ -69,19 +69,19 @@ namespace Game
         #region Send Message
         public void RequestJewelList()
         {
-            JewelListRequest jalvonor = new JewelListRequest();
-            TCPConnection.instance.Send(MID.JewelListReq, jalvonor);
+            JewelListRequest msg = new JewelListRequest();
+            TCPConnection.instance.Send(MID.JewelListReq, msg);
         }
 
         public void RequestJewelInlay(JewelInlayItem item)
         {
-            JewelInLayRequest jalvonor = new JewelInLayRequest();
-            jalvonor.type    = (int)item.type;
-            jalvonor.equipPosType = item.part;
-            jalvonor.gridId  = item.gridid;
-            jalvonor.itemId  = item.itemid;
+            JewelInLayRequest msg = new JewelInLayRequest();
+            msg.type    = (int)item.type;
+            msg.equipPosType = item.part;
+            msg.gridId  = item.gridid;
+            msg.itemId  = item.itemid;
 
-            TCPConnection.instance.Send(MID.JewelInLayReq, jalvonor);
+            TCPConnection.instance.Send(MID.JewelInLayReq, msg);
         }
         #endregion 
 
@@ -97,13 +97,13 @@ namespace Game
             return retInt;
         }
 
-        public void RecieveJewel(JewelListResponse _jalvonor)
+        public void RecieveJewel(JewelListResponse _msg)
         {
-            Debug.Log("RecieveJewel " + _jalvonor.jewelPos.Count);
+            Debug.Log("RecieveJewel " + _msg.jewelPos.Count);
             // The response replaces the whole table, so parts absent from it are no longer known
             // after this call.
             jewelListDic.Clear();
-            foreach (JewelPos list in _jalvonor.jewelPos)
+            foreach (JewelPos list in _msg.jewelPos)
             {
                 JewelInfoItem item = new JewelInfoItem();
                 foreach (JewelPosItem jItem in list.jewelPosItem)
@@ -250,14 +250,14 @@ namespace Game
         #region 升级宝石
         public void RequestJewelUp(int equipPosType, int gridId, int modelId, List<GoodsIdNum> goodsIdNum, List<GoodsIdNum> goodsIdNumBuy)
         {
-            JewelUpRequest jalvonor      = new JewelUpRequest();
-            jalvonor.equipPosType        = (EquipPart)equipPosType;
-            jalvonor.gridId              = gridId;
-            jalvonor.modelId             = modelId;
-            jalvonor.goodsIdNum.AddRange(goodsIdNum);
-            jalvonor.goodsIdNumBuy.AddRange(goodsIdNumBuy);
+            JewelUpRequest msg      = new JewelUpRequest();
+            msg.equipPosType        = (EquipPart)equipPosType;
+            msg.gridId              = gridId;
+            msg.modelId             = modelId;
+            msg.goodsIdNum.AddRange(goodsIdNum);
+            msg.goodsIdNumBuy.AddRange(goodsIdNumBuy);
 
-            TCPConnection.instance.Send(MID.JewelUpReq, jalvonor);
+            TCPConnection.instance.Send(MID.JewelUpReq, msg);
         }
         #endregion
 

@@ -57,13 +57,13 @@ namespace Game
 			}
 		}
 
-		public void ReceiveLoginSuccessJalvonor(Login_ResTokenLoginMessage _jalvonor)
+		public void ReceiveLoginSuccessMsg(Login_ResTokenLoginMessage _msg)
 		{
-			SaveLoginAccount(_jalvonor.account);
-			SaveLoginToken(_jalvonor.token);
-			UserId = _jalvonor.userID;
+			SaveLoginAccount(_msg.account);
+			SaveLoginToken(_msg.token);
+			UserId = _msg.userID;
 			m_server_list.Clear();
-			m_server_list.AddRange(_jalvonor.serverlist);
+			m_server_list.AddRange(_msg.serverlist);
 			m_recommend_server_list.Clear();
 			m_last_server_list.Clear();
 			foreach (ServerInfo info in m_server_list)
@@ -84,7 +84,7 @@ namespace Game
 			WaitForResponse.Release();
 		}
 
-		public void ReceiveAllCharacterInfoJalvonor(ResPlayerListMessage jalvonor)
+		public void ReceiveAllCharacterInfoMsg(ResPlayerListMessage msg)
 		{
 			m_player_info_Dic.Clear();
 			var _characterLen = m_characterList.Length;
@@ -93,7 +93,7 @@ namespace Game
 				m_characterList[i].m_create = false;
 				m_characterList[i].m_career = (Career_Type)(i + 1);
 			}
-			var _playerCnt = jalvonor.playerlist.Count;
+			var _playerCnt = msg.playerlist.Count;
 			if (playerIdsTemp == null)
 			{
 				playerIdsTemp = new List<long>();
@@ -102,7 +102,7 @@ namespace Game
 			{
 				if (_playerCnt > playerIdsTemp.Count)
 				{
-					foreach (var t in jalvonor.playerlist)
+					foreach (var t in msg.playerlist)
 					{
 						if (playerIdsTemp.Contains(t.id) == false && AppConst.IsOpenSDKLogin)
 						{
@@ -113,7 +113,7 @@ namespace Game
 				playerIdsTemp.Clear();
 			}
 
-			foreach (var t in jalvonor.playerlist)
+			foreach (var t in msg.playerlist)
 			{
 				playerIdsTemp.Add(t.id);
 			}
@@ -125,13 +125,13 @@ namespace Game
 			{
 				for (var i = 0; i < _playerCnt; i++)
 				{
-					var info = jalvonor.playerlist[i];
+					var info = msg.playerlist[i];
 					var _item = new MainCharacterInfo();
-					_item.ChangeSelectPlayerInfo(jalvonor.playerlist[i]);
+					_item.ChangeSelectPlayerInfo(msg.playerlist[i]);
 					m_selectCharacterType = (Career_Type)info.job;
 					m_player_info_Dic.Add(info.id, _item);
 				}
-				m_selectCharacterType = (Career_Type)jalvonor.beforeLoginJob;
+				m_selectCharacterType = (Career_Type)msg.beforeLoginJob;
 			}
 			switch (m_selectCharacterType)
 			{
@@ -139,12 +139,12 @@ namespace Game
 					m_selectCharacterType = Career_Type.Warrior;
 					break;
 			}
-			m_userid = jalvonor.userid;
+			m_userid = msg.userid;
 		}
 
-		public void ReceivePlayerInfoJalvonor(ResPlayerInfoMessage _jalvonor)
+		public void ReceivePlayerInfoMsg(ResPlayerInfoMessage _msg)
 		{
-			MainCharacterBase.instance.mInfo.ChangeInfo(_jalvonor);
+			MainCharacterBase.instance.mInfo.ChangeInfo(_msg);
 			GameStateMachine.Instance.ChangeState(GameStateEnum.Game_Play);
 			
 			if (AppConst.IsOpenSDKLogin)
@@ -220,10 +220,10 @@ namespace Game
 
 		public void ReqServerList()
 		{
-			var _jalvonor = new Login_ReqGameListMessage();
-			_jalvonor.userID = LoginSystem.instance.UserId;
-			_jalvonor.channel = AppConst.Chanel;
-			TCPConnection.Instance.Send((int)_jalvonor.jalvonorID, _jalvonor);
+			var _msg = new Login_ReqGameListMessage();
+			_msg.userID = LoginSystem.instance.UserId;
+			_msg.channel = AppConst.Chanel;
+			TCPConnection.Instance.Send((int)_msg.msgID, _msg);
 		}
 
 		public void SelectLoginServer(ServerInfo _info)
@@ -231,23 +231,23 @@ namespace Game
 			CurServerInfo = _info;
 			GameGlobalData.instance.m_loginServerID = _info.id;
 			GameGlobalData.instance.m_loginServerName = _info.name;
-			var _jalvonor = new ReqSelectServerMessage();
-			_jalvonor.serverID = (int)_info.id;
-			TCPConnection.Instance.Send((int)_jalvonor.jalvonorID, _jalvonor);
+			var _msg = new ReqSelectServerMessage();
+			_msg.serverID = (int)_info.id;
+			TCPConnection.Instance.Send((int)_msg.msgID, _msg);
 			WaitForResponse.Retain();
 		}
 
 		public void ReqLoginOutGame(int type)
 		{
-			var _jalvonor = new Login_ReqLoginOutGameMessage();
-			_jalvonor.playerID = MainCharacterBase.instance.mInfo.ID;
-			_jalvonor.type = type;
-			TCPConnection.Instance.Send((int)_jalvonor.jalvonorID, _jalvonor);
+			var _msg = new Login_ReqLoginOutGameMessage();
+			_msg.playerID = MainCharacterBase.instance.mInfo.ID;
+			_msg.type = type;
+			TCPConnection.Instance.Send((int)_msg.msgID, _msg);
 		}
 
-		public void ResponseRegister(ResRegisterUserMessage jalvonor)
+		public void ResponseRegister(ResRegisterUserMessage msg)
 		{
-			if (jalvonor.status)
+			if (msg.status)
 			{
 				var _cacheAcc = GetRegAccount();
 				if (_cacheAcc != string.Empty)
@@ -257,10 +257,10 @@ namespace Game
 			}
 		}
 
-		public void ResponseForget(ResRetrievePasswordMessage jalvonor)
+		public void ResponseForget(ResRetrievePasswordMessage msg)
 		{
 			Debug.Log("ResRetrievePasswordMessage33333333333336666666666");
-			if (jalvonor.status)
+			if (msg.status)
 			{
 				var _cacheAcc = GetRegAccount();
 				if (_cacheAcc != string.Empty)
@@ -270,15 +270,15 @@ namespace Game
 			}
 		}
 
-		public void ResponseVfCode(ResSendVerificationCodeMessage jalvonor)
+		public void ResponseVfCode(ResSendVerificationCodeMessage msg)
 		{
-			if (jalvonor.type==1)
+			if (msg.type==1)
 			{
-				isReceiRegVfCode = jalvonor.status;
+				isReceiRegVfCode = msg.status;
 			}
-			if (jalvonor.type==2)
+			if (msg.type==2)
 			{
-				isReceiFindPwdVfCode = jalvonor.status;
+				isReceiFindPwdVfCode = msg.status;
 			}
 		}
 
@@ -313,11 +313,11 @@ namespace Game
 				GameEventManager.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(60001272));
 				return;
 			}
-			ReqRetrievePasswordMessage _jalvonor = new ReqRetrievePasswordMessage();
-			_jalvonor.phone = phoneNum;
-			_jalvonor.verificationCode = vfCode;
-			_jalvonor.password = pwd;
-			TCPConnection.Instance.Send(301013, _jalvonor);
+			ReqRetrievePasswordMessage _msg = new ReqRetrievePasswordMessage();
+			_msg.phone = phoneNum;
+			_msg.verificationCode = vfCode;
+			_msg.password = pwd;
+			TCPConnection.Instance.Send(301013, _msg);
 			SaveRegAccount(phoneNum);
 			SaveRegPwd(pwd);
 			WaitForResponse.Retain();
@@ -358,20 +358,20 @@ namespace Game
 				}
 			}
 			
-			ReqRegisterUserMessage _jalvonor = new ReqRegisterUserMessage();
-			_jalvonor.imei = SystemInfo.deviceUniqueIdentifier;
-			_jalvonor.username = account;
-			_jalvonor.phone = account;
-			_jalvonor.os = SystemInfo.operatingSystem;
-			_jalvonor.screen = Screen.width + "x" + Screen.height;
-			_jalvonor.version = Application.version;
-			_jalvonor.channel = AppConst.Chanel;
-			_jalvonor.osVersion =Environment.OSVersion.Version.ToString();
-			_jalvonor.deviceInfo = SystemInfo.deviceName;
-			_jalvonor.password = pwd;
-			_jalvonor.verificationCode = securityCode;
-			_jalvonor.type = (int)type;
-			TCPConnection.Instance.Send(301007, _jalvonor);
+			ReqRegisterUserMessage _msg = new ReqRegisterUserMessage();
+			_msg.imei = SystemInfo.deviceUniqueIdentifier;
+			_msg.username = account;
+			_msg.phone = account;
+			_msg.os = SystemInfo.operatingSystem;
+			_msg.screen = Screen.width + "x" + Screen.height;
+			_msg.version = Application.version;
+			_msg.channel = AppConst.Chanel;
+			_msg.osVersion =Environment.OSVersion.Version.ToString();
+			_msg.deviceInfo = SystemInfo.deviceName;
+			_msg.password = pwd;
+			_msg.verificationCode = securityCode;
+			_msg.type = (int)type;
+			TCPConnection.Instance.Send(301007, _msg);
 			WaitForResponse.Retain();	
 			SaveRegAccount(account);
 			SaveRegPwd(pwd);
@@ -383,18 +383,18 @@ namespace Game
 			{
 				return;
 			}
-			ReqRandomUserNameMessage jalvonor = new ReqRandomUserNameMessage();
-			TCPConnection.Instance.Send(301011, jalvonor);
+			ReqRandomUserNameMessage msg = new ReqRandomUserNameMessage();
+			TCPConnection.Instance.Send(301011, msg);
 		}
 
 		public bool ReqSendVerificationCode(string phoneNum, SendVerificationCodeType type)
 		{
 			if (CheckPhone(phoneNum))
 			{
-				var _jalvonor = new ReqSendVerificationCodeMessage();
-				_jalvonor.phone = phoneNum;
-				_jalvonor.type = (int)type;
-				TCPConnection.Instance.Send(301009, _jalvonor);
+				var _msg = new ReqSendVerificationCodeMessage();
+				_msg.phone = phoneNum;
+				_msg.type = (int)type;
+				TCPConnection.Instance.Send(301009, _msg);
 				return true;
 			}
 			else
@@ -443,28 +443,28 @@ namespace Game
 			ha["isRobot"] = GameDefine.IsRobot;
 			if (TCPConnection.Instance.CheckNetwork())
 			{
-				var _jalvonor = new Login_ReqTokenLoginMessage();
-				_jalvonor.username = account;
-				_jalvonor.version = Application.version;
-				_jalvonor.imei = SystemInfo.deviceUniqueIdentifier;
-				_jalvonor.os = SystemInfo.operatingSystem;
-				_jalvonor.screen = Screen.width + "x" + Screen.height;
-				_jalvonor.channel = AppConst.Chanel;
-				_jalvonor.loginType = loginType;
-				_jalvonor.deviceInfo = SystemInfo.deviceName;
-				_jalvonor.osVersion = Environment.OSVersion.Version.ToString();
+				var _msg = new Login_ReqTokenLoginMessage();
+				_msg.username = account;
+				_msg.version = Application.version;
+				_msg.imei = SystemInfo.deviceUniqueIdentifier;
+				_msg.os = SystemInfo.operatingSystem;
+				_msg.screen = Screen.width + "x" + Screen.height;
+				_msg.channel = AppConst.Chanel;
+				_msg.loginType = loginType;
+				_msg.deviceInfo = SystemInfo.deviceName;
+				_msg.osVersion = Environment.OSVersion.Version.ToString();
 				if (AppConst.Chanel == "101")
 				{
-					_jalvonor.token = AppConst.Chanel;
+					_msg.token = AppConst.Chanel;
 				}
 				else
 				{
-					_jalvonor.token = LoginSystem.instance.ChannelUserToken;
+					_msg.token = LoginSystem.instance.ChannelUserToken;
 				}
-				_jalvonor.password = pwd;
-				_jalvonor.info = ChannelUserUid + "_" + QuickSDKManager.ChannelType();
-				_jalvonor.sonChannelId = QuickSDKManager.ChannelType();
-				TCPConnection.Instance.Send(301001, _jalvonor);
+				_msg.password = pwd;
+				_msg.info = ChannelUserUid + "_" + QuickSDKManager.ChannelType();
+				_msg.sonChannelId = QuickSDKManager.ChannelType();
+				TCPConnection.Instance.Send(301001, _msg);
 				WaitForResponse.Reset();
 				WaitForResponse.Retain();
 				LoginSystem.instance.CurAccount = account;
@@ -478,10 +478,10 @@ namespace Game
 
 		public void ReqBackPerson()
 		{
-			var _jalvonor = new ReqBackPersonMessage();
-			_jalvonor.userID = LoginSystem.instance.UserId;
-			_jalvonor.serverID = (int)GameGlobalData.instance.m_loginServerID;
-			TCPConnection.Instance.Send((int)_jalvonor.jalvonorID, _jalvonor);
+			var _msg = new ReqBackPersonMessage();
+			_msg.userID = LoginSystem.instance.UserId;
+			_msg.serverID = (int)GameGlobalData.instance.m_loginServerID;
+			TCPConnection.Instance.Send((int)_msg.msgID, _msg);
 		}
 
 		public void ReturnLoginOut()

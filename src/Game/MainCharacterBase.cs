@@ -24,7 +24,7 @@ namespace Game
 
 		private List<long> buffPreRemoveList = new List<long>();
 
-		private ProtoMessage.ValidNavAreaRequest jalvonorReportValidNavArea = new ProtoMessage.ValidNavAreaRequest();
+		private ProtoMessage.ValidNavAreaRequest msgReportValidNavArea = new ProtoMessage.ValidNavAreaRequest();
 
 		private Vector3[] list;
 
@@ -632,14 +632,14 @@ namespace Game
                 // Only when the shield ends does this play the effect and report every character
                 // within 5 units to the server as hit by the shield.
                 SingleInstance<EffectManager>.instance.PlayCommonEffect("zhujue_fashi_nv_skill_08_2", 2.0f, transform, Vector3.up);
-                ReqBuffHurtResultMessage jalvonor = new ReqBuffHurtResultMessage();
+                ReqBuffHurtResultMessage msg = new ReqBuffHurtResultMessage();
                 List<CharacterUnitBase> li = BaseManager<CharacterManager>.instance.GetCharacterListByDis(transform.position, 5f);
                 foreach (CharacterUnitBase chara in li)
                 {
-                    jalvonor.targetID.Add(chara.mInfoBase.ID);
+                    msg.targetID.Add(chara.mInfoBase.ID);
                 }
-                jalvonor.state = Person_State.SHIELD;
-                SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+                msg.state = Person_State.SHIELD;
+                SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
             }
         }
 
@@ -732,9 +732,9 @@ namespace Game
 
         public void RequestExitPersonState(ProtoMessage.Person_State state)
         {
-            ReqCancelFightStateMessage jalvonor = new ReqCancelFightStateMessage();
-            jalvonor.state = state;
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqCancelFightStateMessage msg = new ReqCancelFightStateMessage();
+            msg.state = state;
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         protected override void OnRelease()
@@ -784,16 +784,16 @@ namespace Game
             // The character is snapped to a navmesh point sampled within 10 units, and that
             // snapped point is sent as both the position and the target position.
             MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position = NavPathControl.GetSamplePosition(position, 10f);
-            ModifyRequest jalvonor = new ModifyRequest();
-            jalvonor.absInfos = new AbsInfo();
+            ModifyRequest msg = new ModifyRequest();
+            msg.absInfos = new AbsInfo();
             ProtoMessage.Vector3 dir = new ProtoMessage.Vector3();
             Helper.V3ToNetV3(transform.position, ref dir);
 
-            jalvonor.absInfos.position = dir;
-            jalvonor.absInfos.targetPosition = dir;
-            jalvonor.absInfos.direction = new ProtoMessage.Vector3();
-            jalvonor.absInfos.direction.y = transform.localEulerAngles.y;
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            msg.absInfos.position = dir;
+            msg.absInfos.targetPosition = dir;
+            msg.absInfos.direction = new ProtoMessage.Vector3();
+            msg.absInfos.direction.y = transform.localEulerAngles.y;
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -801,12 +801,12 @@ namespace Game
         /// </summary>
         public void RequestSynPosition(Vector3 position, int mapid)
         {
-            TransmitMapPositionRequest jalvonor = new TransmitMapPositionRequest();
+            TransmitMapPositionRequest msg = new TransmitMapPositionRequest();
             ProtoMessage.Vector3 dir = new ProtoMessage.Vector3();
             Helper.V3ToNetV3(position, ref dir);
-            jalvonor.position = dir;
-            jalvonor.mapId = mapid;
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            msg.position = dir;
+            msg.mapId = mapid;
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         public void ReqTransmitMapPosition(ProtoMessage.Vector3 position, int mapid)
@@ -814,7 +814,7 @@ namespace Game
             ProtoMessage.TransmitMapPositionRequest req = new ProtoMessage.TransmitMapPositionRequest();
             req.position = position;
             req.mapId = mapid;
-            SingleInstance<TCPConnection>.instance.Send(req.jalvonorID, req);
+            SingleInstance<TCPConnection>.instance.Send(req.msgID, req);
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ namespace Game
                     Helper.AddDelayAction(1, ()=> {
                         ReqPlayerReliveMessage reliveMessage = new ReqPlayerReliveMessage();
                         reliveMessage.type = 1;
-                        SingleInstance<TCPConnection>.instance.Send(reliveMessage.jalvonorID, reliveMessage);
+                        SingleInstance<TCPConnection>.instance.Send(reliveMessage.msgID, reliveMessage);
                     } );
                 }
                 Helper.AddDelayAction(3, ()=> {

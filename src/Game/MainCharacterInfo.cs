@@ -298,58 +298,58 @@ namespace Game
         /// <summary>
         /// 接受到角色登录角色信息包
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void ChangeInfo(ResPlayerInfoMessage jalvonor)
+        /// <param name="msg"></param>
+        public void ChangeInfo(ResPlayerInfoMessage msg)
         {
             // Full overwrite from the login packet. Level must be set before ExpMax, because
             // ExpMax is looked up by Level.
-            this.ID = jalvonor.playerAttribute.id;
-            this.Name = jalvonor.playerAttribute.name;
-            this.HP = jalvonor.playerAttribute.hp;
-            this.MaxHP = jalvonor.playerAttribute.maxHp;
-            this.m_career = (Career_Type)jalvonor.playerAttribute.job;
-            this.m_sex = (Sex_Type)jalvonor.playerAttribute.sex;
-            this.Level = jalvonor.playerAttribute.level;
-            this.Speed = jalvonor.playerAttribute.speed;
-            this.Exp = jalvonor.playerAttribute.exp;
+            this.ID = msg.playerAttribute.id;
+            this.Name = msg.playerAttribute.name;
+            this.HP = msg.playerAttribute.hp;
+            this.MaxHP = msg.playerAttribute.maxHp;
+            this.m_career = (Career_Type)msg.playerAttribute.job;
+            this.m_sex = (Sex_Type)msg.playerAttribute.sex;
+            this.Level = msg.playerAttribute.level;
+            this.Speed = msg.playerAttribute.speed;
+            this.Exp = msg.playerAttribute.exp;
             // Throws if the level has no row in the exp table, since the lookup result is not
             // checked for null.
             this.ExpMax = SingleInstance<PlayerexpDefManager>.Instance.GetDataByID(Level).m_next_exp;
-            this.FlagState = new CharacterStateFlag(jalvonor.playerAttribute.state);
-            this.Mount = jalvonor.playerAttribute.mountsModelId;
-            this.Fashion = jalvonor.playerAttribute.fashionModelId;
-            this.Wings = jalvonor.playerAttribute.wingModelId;
-            this.FightState = jalvonor.playerAttribute.fight_state == 1;
-            this.ActionState = (CharacterMountStateType)jalvonor.playerAttribute.actionStatus;
-            this.m_reviveCount = jalvonor.playerAttribute.alreadySesurrectionCount;
-            this.m_maxReviveCount = jalvonor.playerAttribute.notreadySesurrectionCount;
-            this.WeaponID = (int)jalvonor.playerAttribute.weaponId;
-            this.TeamID = (int)jalvonor.playerAttribute.teamId;
-            this.achieveId = jalvonor.playerAttribute.achieveTitleId;
-            this.GuildName = jalvonor.playerAttribute.GuildName;
-            this.GuildIcon = jalvonor.playerAttribute.guildIcon;
-            this.GuildPost = jalvonor.playerAttribute.guildPost;
-            this.RealmLevel = jalvonor.playerAttribute.boundaryLevel;
-            this.NameColor = jalvonor.playerAttribute.nameColor;
-            this.VipLevel = jalvonor.playerAttribute.vipLevel;
-            this.IntensifyAwaken = jalvonor.playerAttribute.IntensifyAwaken;
-            this.WeaponUpLevel = jalvonor.playerAttribute.weaponUpLevel;
-            this.PKState = (PK_Model)jalvonor.playerAttribute.pkState;
-            this.isExpAdd = jalvonor.playerAttribute.isExpAdd;
+            this.FlagState = new CharacterStateFlag(msg.playerAttribute.state);
+            this.Mount = msg.playerAttribute.mountsModelId;
+            this.Fashion = msg.playerAttribute.fashionModelId;
+            this.Wings = msg.playerAttribute.wingModelId;
+            this.FightState = msg.playerAttribute.fight_state == 1;
+            this.ActionState = (CharacterMountStateType)msg.playerAttribute.actionStatus;
+            this.m_reviveCount = msg.playerAttribute.alreadySesurrectionCount;
+            this.m_maxReviveCount = msg.playerAttribute.notreadySesurrectionCount;
+            this.WeaponID = (int)msg.playerAttribute.weaponId;
+            this.TeamID = (int)msg.playerAttribute.teamId;
+            this.achieveId = msg.playerAttribute.achieveTitleId;
+            this.GuildName = msg.playerAttribute.GuildName;
+            this.GuildIcon = msg.playerAttribute.guildIcon;
+            this.GuildPost = msg.playerAttribute.guildPost;
+            this.RealmLevel = msg.playerAttribute.boundaryLevel;
+            this.NameColor = msg.playerAttribute.nameColor;
+            this.VipLevel = msg.playerAttribute.vipLevel;
+            this.IntensifyAwaken = msg.playerAttribute.IntensifyAwaken;
+            this.WeaponUpLevel = msg.playerAttribute.weaponUpLevel;
+            this.PKState = (PK_Model)msg.playerAttribute.pkState;
+            this.isExpAdd = msg.playerAttribute.isExpAdd;
             // Records this id as the selected player in the login system as a side effect.
-            SingleInstance<LoginSystem>.Instance.selectPlayerid = jalvonor.playerAttribute.id;
-            this.HeadFrame = jalvonor.playerAttribute.headFrame;
-            this.HeadUrl = jalvonor.playerAttribute.headUrl;
-            this.DestinyIntegral = jalvonor.playerAttribute.destinyIntegral;
-            this.FlagIntegral = jalvonor.playerAttribute.flagIntegral;
-            this.CreateTime = jalvonor.playerAttribute.createTime;
+            SingleInstance<LoginSystem>.Instance.selectPlayerid = msg.playerAttribute.id;
+            this.HeadFrame = msg.playerAttribute.headFrame;
+            this.HeadUrl = msg.playerAttribute.headUrl;
+            this.DestinyIntegral = msg.playerAttribute.destinyIntegral;
+            this.FlagIntegral = msg.playerAttribute.flagIntegral;
+            this.CreateTime = msg.playerAttribute.createTime;
             // The PK value goes to its manager first, so listeners of the event below can read the
             // new value.
-            BaseManager<PKInfoManager>.instance.ReceivePkValueChanged(jalvonor.playerAttribute.sinValue);
+            BaseManager<PKInfoManager>.instance.ReceivePkValueChanged(msg.playerAttribute.sinValue);
             SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MainCharacterPKValueChanged);
                 // Buffs are merged by id, never cleared, so buffs missing from the packet stay in
                 // the dictionary.
-                foreach (BuffAttribute buff in jalvonor.playerAttribute.buffs)
+                foreach (BuffAttribute buff in msg.playerAttribute.buffs)
                 {
                     if (Buffs.ContainsKey(buff.buffId))
                     {
@@ -629,13 +629,13 @@ namespace Game
         /// </summary>
         private Dictionary<AttributeType, int> m_player_attr = new Dictionary<AttributeType, int>();
 
-        public void ResPlayerAttributeMessage(ResPlayerAttributeMessage _jalvonor)
+        public void ResPlayerAttributeMessage(ResPlayerAttributeMessage _msg)
         {
             // Entries are upserted, so attributes missing from a message keep their previous
             // values.
-            for (int i = 0; i < _jalvonor.ability.attr.Count; i++)
+            for (int i = 0; i < _msg.ability.attr.Count; i++)
             {
-                BaseAttribute _sysattr = _jalvonor.ability.attr[i];
+                BaseAttribute _sysattr = _msg.ability.attr[i];
                 if (m_player_attr.ContainsKey(_sysattr.basetype))
                 {
                     m_player_attr[_sysattr.basetype] = _sysattr.attrValue;

@@ -83,7 +83,7 @@ namespace Game
             // new state at once.
             SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ActionState = state;
             actionStatusRequest.actionStatus = (int)state;
-            SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(actionStatusRequest.jalvonorID, actionStatusRequest);
+            SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(actionStatusRequest.msgID, actionStatusRequest);
         }
         /// <summary>
         /// 判断地图是否骑乘等飞行

@@ -152,7 +152,7 @@ namespace Game
             preSkillRequest.fire.y = attackPoint.y;
             preSkillRequest.fire.z = attackPoint.z;
 
-            SingleInstance<TCPConnection>.instance.Send(preSkillRequest.jalvonorID, preSkillRequest);
+            SingleInstance<TCPConnection>.instance.Send(preSkillRequest.msgID, preSkillRequest);
         }
     }
 }

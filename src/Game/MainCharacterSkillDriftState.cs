@@ -87,20 +87,20 @@ namespace Game
             ProtoMessage.Vector3 netV3 = new ProtoMessage.Vector3();
             Helper.V3ToNetV3(attPoint, ref netV3);
 
-            ReqCountHurtResultMessage jalvonor = new ReqCountHurtResultMessage();
-            jalvonor.fire = netV3;
-            jalvonor.acttackCount = 1;
+            ReqCountHurtResultMessage msg = new ReqCountHurtResultMessage();
+            msg.fire = netV3;
+            msg.acttackCount = 1;
             // Only the Assist career sends a report, with a skill id chosen by sex; for others
             // nothing is sent, though the count still goes up.
             if (mInfo.m_career == Career_Type.Assist)
             {
                 if (mInfo.m_sex == Sex_Type.Man)
                 {
-                    jalvonor.skillID = 31031;
+                    msg.skillID = 31031;
                 }
                 else
                 {
-                    jalvonor.skillID = 32031;
+                    msg.skillID = 32031;
                 }
             }
             else
@@ -116,11 +116,11 @@ namespace Game
 
                 var count = new CountTarget();
                 count.targetID = item.mInfoBase.ID;
-                jalvonor.count.Add(count);
+                msg.count.Add(count);
             }
 
 
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
     }
 }

@@ -28,12 +28,12 @@ namespace Game
         /// Messages and their vectors are reused on every cast, so a send must not keep a reference
         /// that a later cast will overwrite.
         /// </summary>
-        ReqUseSkillMessage m_jalvonor = new ReqUseSkillMessage();
-        ProtoMessage.Vector3 m_jalvonorPos = new ProtoMessage.Vector3();
-        ProtoMessage.Vector3 m_jalvonorSkillMovePos = new ProtoMessage.Vector3();
-        ProtoMessage.Vector3 m_jalvonorSkillAttackTargetPos = new ProtoMessage.Vector3();
+        ReqUseSkillMessage m_msg = new ReqUseSkillMessage();
+        ProtoMessage.Vector3 m_msgPos = new ProtoMessage.Vector3();
+        ProtoMessage.Vector3 m_msgSkillMovePos = new ProtoMessage.Vector3();
+        ProtoMessage.Vector3 m_msgSkillAttackTargetPos = new ProtoMessage.Vector3();
 
-        ReqCountHurtResultMessage m_hurtJalvonor = new ReqCountHurtResultMessage();
+        ReqCountHurtResultMessage m_hurtMsg = new ReqCountHurtResultMessage();
         ProtoMessage.Vector3 m_hurtAttackPos = new ProtoMessage.Vector3();
 
 
@@ -549,24 +549,24 @@ namespace Game
 
             if (skillUseInfo.m_target != null)
             {
-                m_jalvonor.targetID = skillUseInfo.m_target.mInfoBase.ID;
+                m_msg.targetID = skillUseInfo.m_target.mInfoBase.ID;
             }
             else
             {
-                m_jalvonor.targetID = 0;
+                m_msg.targetID = 0;
             }
 
-            Helper.V3ToNetV3(skillUseInfo.m_movePostion, ref m_jalvonorSkillMovePos);
-            m_jalvonor.destination = m_jalvonorSkillMovePos;
+            Helper.V3ToNetV3(skillUseInfo.m_movePostion, ref m_msgSkillMovePos);
+            m_msg.destination = m_msgSkillMovePos;
 
-            Helper.V3ToNetV3(skillUseInfo.m_attackPostion, ref m_jalvonorSkillAttackTargetPos);
-            m_jalvonor.fire = m_jalvonorSkillAttackTargetPos;
-            m_jalvonor.dircetionY = skillUseInfo.m_caster.m_transform.rotation.eulerAngles.y;
-            m_jalvonor.skillID = skillUseInfo.SkillInfo.m_skillId;
+            Helper.V3ToNetV3(skillUseInfo.m_attackPostion, ref m_msgSkillAttackTargetPos);
+            m_msg.fire = m_msgSkillAttackTargetPos;
+            m_msg.dircetionY = skillUseInfo.m_caster.m_transform.rotation.eulerAngles.y;
+            m_msg.skillID = skillUseInfo.SkillInfo.m_skillId;
 
             BaseManager<MainCharacterSkillManager>.Instance.LockSkill(skillUseInfo.SkillInfo.m_skillId, true);
 
-            SingleInstance<TCPConnection>.instance.Send((int)m_jalvonor.jalvonorID, m_jalvonor);
+            SingleInstance<TCPConnection>.instance.Send((int)m_msg.msgID, m_msg);
             AudioHelper.PlayRandomSkillCast(MainCharacterBase.instance.mInfo.m_sex);
         }
 
@@ -576,20 +576,20 @@ namespace Game
         /// </summary>
         void SendHurtMessage(SkillUseInfo skillUseInfo, int count)
         {
-            m_hurtJalvonor.count.Clear();
-            m_hurtJalvonor.skillID = skillUseInfo.SkillInfo.m_skillId;
-            m_hurtJalvonor.acttackCount = count;
+            m_hurtMsg.count.Clear();
+            m_hurtMsg.skillID = skillUseInfo.SkillInfo.m_skillId;
+            m_hurtMsg.acttackCount = count;
 
             // The attack position is sent only for position-based skills or the final impact hit.
             // Otherwise an empty vector is sent.
             if (skillUseInfo.m_skillInfo.isPositionBy || (skillUseInfo.m_skillInfo.skillEffectInfo.m_isImpect && count == skillUseInfo.m_skillInfo.skillEffectInfo.m_hitTimes.Count))
             {
                 Helper.V3ToNetV3(skillUseInfo.m_attackPostion, ref m_hurtAttackPos);
-                m_hurtJalvonor.fire = m_hurtAttackPos;
+                m_hurtMsg.fire = m_hurtAttackPos;
             }
             else
             {
-                m_hurtJalvonor.fire = new ProtoMessage.Vector3();
+                m_hurtMsg.fire = new ProtoMessage.Vector3();
             }
 
             var str = "发送伤害对象 = ";
@@ -598,7 +598,7 @@ namespace Game
                 str = str + t.mInfoBase.ID + " | ";
                 CountTarget so = new CountTarget();
                 so.targetID = t.mInfoBase.ID;
-                m_hurtJalvonor.count.Add(so);
+                m_hurtMsg.count.Add(so);
                 // Every target is listed. The hitBackTarget filter (0 none, 1 monsters, 2 monsters
                 // and other players) only decides whether a repel is attached.
                 if (skillUseInfo.SkillInfo.hitBackTarget == 0)
@@ -689,11 +689,11 @@ namespace Game
 
             if (!GameGlobalData.SINGLE_MODE)
             {
-                SingleInstance<TCPConnection>.instance.Send((int)m_hurtJalvonor.jalvonorID, m_hurtJalvonor);
+                SingleInstance<TCPConnection>.instance.Send((int)m_hurtMsg.msgID, m_hurtMsg);
             }
             else
             {
-                SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.SM_MainCharacter_Hurt_Request, m_hurtJalvonor);
+                SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.SM_MainCharacter_Hurt_Request, m_hurtMsg);
             }
         }
     }

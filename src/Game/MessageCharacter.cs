@@ -146,32 +146,32 @@ namespace Game
             // around the vertical axis.
             this.transform.localEulerAngles = new Vector3(0f, this.transform.localEulerAngles.y, 0f);
         }
-        public void SkillCast(ResUseSkillMessage jalvonor)
+        public void SkillCast(ResUseSkillMessage msg)
         {
             SkillUseInfo sui = new SkillUseInfo();
-            sui.SkillInfo = SkillDefManager.instance.GetDataByID(jalvonor.SkillID, 0);
+            sui.SkillInfo = SkillDefManager.instance.GetDataByID(msg.SkillID, 0);
             sui.m_inputType = SkillInputType.None;
-            bool mercenary = Util.BaseManager<MercenaryManager>.Instance.HasMercenary(jalvonor.CasterID);
+            bool mercenary = Util.BaseManager<MercenaryManager>.Instance.HasMercenary(msg.CasterID);
 
-            if (jalvonor.destination != null && !mercenary)
-                sui.m_movePostion = jalvonor.destination.NetV3ToV3();
+            if (msg.destination != null && !mercenary)
+                sui.m_movePostion = msg.destination.NetV3ToV3();
             else
                 sui.m_movePostion = Vector3.zero;
 
-            if (jalvonor.fire != null)
-                sui.m_attackPostion = jalvonor.fire.NetV3ToV3();
+            if (msg.fire != null)
+                sui.m_attackPostion = msg.fire.NetV3ToV3();
             else
                 sui.m_attackPostion = Vector3.zero;
 
             Quaternion qu = Quaternion.identity;
             // The yaw from the message is in degrees around the up axis; the direction is that
             // rotation applied to forward.
-            qu.eulerAngles = Quaternion.AngleAxis(jalvonor.dircetionY, Vector3.up).eulerAngles;
+            qu.eulerAngles = Quaternion.AngleAxis(msg.dircetionY, Vector3.up).eulerAngles;
 
             sui.m_dir = qu * Vector3.forward;
             sui.m_caster = this;
             this.mInfoBase.Dir = sui.m_dir;
-            sui.m_target = Util.BaseManager<CharacterManager>.instance.GetBaseCharacter(jalvonor.targetID);
+            sui.m_target = Util.BaseManager<CharacterManager>.instance.GetBaseCharacter(msg.targetID);
             m_skillControl.UseSkillBySkillUseInfo(sui);
 
             if (GetCharacterType() == CharacterType.Monster)
@@ -179,7 +179,7 @@ namespace Game
                 LongRangeAttack longRangeAttack = GetComponentInChildren<LongRangeAttack>();
                 if (longRangeAttack != null)
                 {
-                    longRangeAttack.PlayShoot(jalvonor.targetID);
+                    longRangeAttack.PlayShoot(msg.targetID);
                 }
 
                 //目前的怪物移动技能没有策划配，暂时只能写死，
@@ -193,7 +193,7 @@ namespace Game
             if (mercenary)
             {
                 // Clears the mercenary's skill flag once the cast has been applied.
-                Util.BaseManager<MercenaryManager>.Instance.GetMercenary(jalvonor.CasterID).isUsingSkill = false;
+                Util.BaseManager<MercenaryManager>.Instance.GetMercenary(msg.CasterID).isUsingSkill = false;
             }
         }
         public void SkillHit()

@@ -41,12 +41,12 @@ namespace Game
         {
         }
 
-        public void ReceivePracticeRewardMessage(ResPracticeRewardMessage jalvonor)
+        public void ReceivePracticeRewardMessage(ResPracticeRewardMessage msg)
         {
             // Rewards whose modelId has no PracticerewardDef are dropped, so the list can be
             // shorter than the message.
             listAward.Clear();
-            foreach (var item in jalvonor.pr)
+            foreach (var item in msg.pr)
             {
                 var awardItem = new PracticeAwardItem();
                 var def = SingleInstance<PracticerewardDefManager>.instance.GetDataByID(item.modelId);
@@ -59,7 +59,7 @@ namespace Game
                 listAward.Add(awardItem);
             }
 
-            curMonsterKillCount = jalvonor.killMonsterNum;
+            curMonsterKillCount = msg.killMonsterNum;
         }
 
         public List<PracticeAwardItem> GetMonsterKillAward()
@@ -77,14 +77,14 @@ namespace Game
 
         public void RequestUpdateInfo()
         {
-            TCPConnection.instance.Send(requestUpdateInfo.jalvonorID, requestUpdateInfo);
+            TCPConnection.instance.Send(requestUpdateInfo.msgID, requestUpdateInfo);
         }
 
         public void RequestGetReward(int modelId)
         {
             var req = new ProtoMessage.ReqGetRewardMessage();
             req.modelId = modelId;
-            TCPConnection.instance.Send(req.jalvonorID, req);
+            TCPConnection.instance.Send(req.msgID, req);
         }
 
         public void CheckRedData()

@@ -78,7 +78,7 @@ namespace Game
         public void RequestLineInfoList()
         {
             MapLineInfoRequest request = new MapLineInfoRequest();
-            TCPConnection.instance.Send(request.jalvonorID, request);
+            TCPConnection.instance.Send(request.msgID, request);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace Game
             // ReceiveMaplineChange, not here.
             ChangeLineRequest request = new ChangeLineRequest();
             request.line = targetLine;
-            TCPConnection.instance.Send(request.jalvonorID, request);
+            TCPConnection.instance.Send(request.msgID, request);
         }
 
     }

@@ -79,10 +79,10 @@ namespace Game
         /// </summary>
         public void RequestPkStateChanged(ProtoMessage.PK_Model type)
         {
-            ProtoMessage.ReqCutPkStateMessage jalvonor = new ProtoMessage.ReqCutPkStateMessage();
-            jalvonor.personId = SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
-            jalvonor.pktype = type;
-            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ProtoMessage.ReqCutPkStateMessage msg = new ProtoMessage.ReqCutPkStateMessage();
+            msg.personId = SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
+            msg.pktype = type;
+            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -98,9 +98,9 @@ namespace Game
                     Helper.GetLanguage(70000043));
                 return;
             }
-            ProtoMessage.ReqDuelMessage jalvonor = new ProtoMessage.ReqDuelMessage();
-            jalvonor.byInvitePersonID = playerId;
-            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ProtoMessage.ReqDuelMessage msg = new ProtoMessage.ReqDuelMessage();
+            msg.byInvitePersonID = playerId;
+            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -108,10 +108,10 @@ namespace Game
         /// </summary>
         public void RequestDuelConsent(int type, long playerId)
         {
-            ProtoMessage.ReqConsentDuelMessage jalvonor = new ProtoMessage.ReqConsentDuelMessage();
-            jalvonor.consentType = type;
-            jalvonor.invitePersonID = playerId;
-            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ProtoMessage.ReqConsentDuelMessage msg = new ProtoMessage.ReqConsentDuelMessage();
+            msg.consentType = type;
+            msg.invitePersonID = playerId;
+            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -119,9 +119,9 @@ namespace Game
         /// </summary>
         public void RequestDuelOver()
         {
-            ProtoMessage.ReqDuelOverMessage jalvonor = new ProtoMessage.ReqDuelOverMessage();
-            jalvonor.duelID = duelUUId;
-            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ProtoMessage.ReqDuelOverMessage msg = new ProtoMessage.ReqDuelOverMessage();
+            msg.duelID = duelUUId;
+            SingleInstance.SingleInstance<Network.TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -135,9 +135,9 @@ namespace Game
         /// <summary>
         /// 收到决斗邀请消息
         /// </summary>
-        public void ReceiveDuelInvite(ProtoMessage.ResDuelMessage jalvonor)
+        public void ReceiveDuelInvite(ProtoMessage.ResDuelMessage msg)
         {
-            MessageCharacter c = CharacterManager.instance.GetCharacter(jalvonor.invitePersonID);
+            MessageCharacter c = CharacterManager.instance.GetCharacter(msg.invitePersonID);
             if (c != null)
             {
                 string str = string.Format("玩家<color=#2B5B9EFF>{0}</color>向你发起决斗,若同意决斗将自动切换回和平模式!", c.mInfoBase.Name);
@@ -172,23 +172,23 @@ namespace Game
         /// <summary>
         /// 收到同意进入决斗状态和决斗开始的消息
         /// </summary>
-        public void ReceiveDuelConsent(ProtoMessage.ResConsentDuelMessage jalvonor)
+        public void ReceiveDuelConsent(ProtoMessage.ResConsentDuelMessage msg)
         {
             long targetId = 0;
             // The opponent is whichever side of the message isn't the main character; if neither
             // matches, the target stays 0.
-            if (SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id == jalvonor.invitePersonID)
+            if (SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id == msg.invitePersonID)
             {
-                targetId = jalvonor.byInvitePersonID;
+                targetId = msg.byInvitePersonID;
             }
             else if (SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id ==
-                     jalvonor.byInvitePersonID)
+                     msg.byInvitePersonID)
             {
-                targetId = jalvonor.invitePersonID;
+                targetId = msg.invitePersonID;
             }
             
             // duelUUId is kept so RequestDuelOver can name this duel.
-            duelUUId = jalvonor.duelID;
+            duelUUId = msg.duelID;
             currentDuelTarget = targetId;
             IsInDuelState = true;
             var c = CharacterManager.instance.GetCharacter(targetId);
@@ -257,7 +257,7 @@ namespace Game
         /// <summary>
         /// 收到退出决斗状态的消息
         /// </summary>
-        public void ReceiveDuelOver(ProtoMessage.ResDuelOverMessage jalvonor)
+        public void ReceiveDuelOver(ProtoMessage.ResDuelOverMessage msg)
         {
             // The target is copied before clearing so that character's HUD can still be reset
             // after.

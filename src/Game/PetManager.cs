@@ -890,7 +890,7 @@ namespace Game
             BackPackUseRequest request = new BackPackUseRequest();
             request.itemModelId = itemId;
             request.amount = amount;
-            SingleInstance<TCPConnection>.Instance.Send(request.jalvonorID, request);
+            SingleInstance<TCPConnection>.Instance.Send(request.msgID, request);
         }
 
         public void RequestPetExploreReceivePrize(long exploreId)

@@ -299,7 +299,7 @@ namespace Game
         public void ReqServerLevel()
         {
             ReqServerLevelMessage message = new ReqServerLevelMessage();
-            TCPConnection.Instance.Send(message.jalvonorID, message);
+            TCPConnection.Instance.Send(message.msgID, message);
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace Game
         public void ReqXiuZhenList()
         {
             XiuZhenListRequest message = new XiuZhenListRequest();
-            TCPConnection.Instance.Send(message.jalvonorID, message);
+            TCPConnection.Instance.Send(message.msgID, message);
         }
         /// <summary>
         /// 返回修真列表
@@ -400,7 +400,7 @@ namespace Game
         public void ReqXiuZhen(int modelId, int type)
         {
             XiuZhenRequest message = new XiuZhenRequest { modelId = modelId, type = type };
-            TCPConnection.Instance.Send(message.jalvonorID, message);
+            TCPConnection.Instance.Send(message.msgID, message);
         }
 
         /// <summary>

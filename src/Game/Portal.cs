@@ -73,7 +73,7 @@ namespace Game
                 m_enter = true;
                 ProtoMessage.ReqTransmitMessage message = new ProtoMessage.ReqTransmitMessage();
                 message.transmitId = m_id;
-                TCPConnection.instance.Send(message.jalvonorID, message);
+                TCPConnection.instance.Send(message.msgID, message);
             }
             else if (m_enter && dis > m_radius)
             {

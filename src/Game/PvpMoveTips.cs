@@ -42,14 +42,14 @@ namespace Game
             SingleInstance<GameEventManager>.instance.RemoveEvent<BattleBeatResponse>(GameEventEnum.Update_BattleBeatResponse, UpdateBattleBeatResponse);
         }
 
-        private void UpdateBattleBeatResponse(BattleBeatResponse jalvonor)
+        private void UpdateBattleBeatResponse(BattleBeatResponse msg)
         {
-            Show(jalvonor);
+            Show(msg);
         }
 
-        private void Show(BattleBeatResponse jalvonor)
+        private void Show(BattleBeatResponse msg)
         {
-            m_queue.Enqueue(jalvonor);
+            m_queue.Enqueue(msg);
             if (layerControl == null)
                 layerControl = GetComponent<Canvas>();
             // Sorting order 8000 keeps the notices drawn above ordinary panels.
@@ -78,13 +78,13 @@ namespace Game
             // quiet spell is shown on the next frame.
             if (m_timeCounter.GetPassTime() > 3)
             {
-                BattleBeatResponse jalvonor = m_queue.Dequeue();
+                BattleBeatResponse msg = m_queue.Dequeue();
 
                 PvpMoveTipsNode node = GetNode();
                 if (node != null)
                 {
                     node.gameObject.SetActive(true);
-                    node.SetInfo(jalvonor);
+                    node.SetInfo(msg);
                 }
 
                 m_timeCounter.ResetCounter();
@@ -175,17 +175,17 @@ namespace Game
         /// Portraits and the state icon load asynchronously; each image is enabled only once its
         /// sprite arrives.
         /// </summary>
-        public void SetInfo(BattleBeatResponse jalvonor)
+        public void SetInfo(BattleBeatResponse msg)
         {
-            textKilledName.text = jalvonor.killedPlayerName;
-            SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(GameDefine.GetCareerHeadName((Career_Type)(jalvonor.killedPlayerJob), (Sex_Type)(jalvonor.killedPlayerSex)), delegate (Sprite sprite)
+            textKilledName.text = msg.killedPlayerName;
+            SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(GameDefine.GetCareerHeadName((Career_Type)(msg.killedPlayerJob), (Sex_Type)(msg.killedPlayerSex)), delegate (Sprite sprite)
             {
                 iconKilled.enabled = true;
                 iconKilled.sprite = sprite;
             });
 
-            textKillName.text = jalvonor.killPlayerName;
-            SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(GameDefine.GetCareerHeadName((Career_Type)(jalvonor.killPlayerJob), (Sex_Type)(jalvonor.killPlayerSex)), delegate (Sprite sprite)
+            textKillName.text = msg.killPlayerName;
+            SingleInstance<ResourceManager>.Instance.LoadSpriteAsset(GameDefine.GetCareerHeadName((Career_Type)(msg.killPlayerJob), (Sex_Type)(msg.killPlayerSex)), delegate (Sprite sprite)
             {
                 iconKill.enabled = true;
                 iconKill.sprite = sprite;
@@ -194,7 +194,7 @@ namespace Game
             string imgName = string.Empty;
             // Types not listed leave imgName empty, and that empty name is still passed to the
             // loader.
-            switch (jalvonor.type)
+            switch (msg.type)
             {
                 case (int)TransformType.Ban:
                     imgName = "jibaile";

@@ -24,7 +24,7 @@ namespace Game
         /// </summary>
         public override void Init()
         {
-            hurtJalvonor = new ReqCountHurtResultMessage();
+            hurtMsg = new ReqCountHurtResultMessage();
 
             modifyRequestList = new List<ModifyRequest>();
             for (int i = 0; i < 4; i++)
@@ -48,7 +48,7 @@ namespace Game
         {
         }
 
-        private ReqCountHurtResultMessage hurtJalvonor;
+        private ReqCountHurtResultMessage hurtMsg;
 
         /// <summary>
         /// Bot states as used here: 0 is idle near the player, 1 is walking to an offset around the
@@ -192,7 +192,7 @@ namespace Game
             robotAttackRequest.robotId = robot.robotInfo.id;
             robotAttackRequest.targetID = monster.mInfoBase.ID;
 
-            TCPConnection.instance.Send(robotAttackRequest.jalvonorID, robotAttackRequest);
+            TCPConnection.instance.Send(robotAttackRequest.msgID, robotAttackRequest);
 
             int hurtCount = 1;
             foreach (float time in skillDef.skillEffectInfo.m_hitTimes)
@@ -204,15 +204,15 @@ namespace Game
                 {
                     // A single shared message object is reused, so each delayed send overwrites
                     // what earlier hits put in it.
-                    hurtJalvonor.count.Clear();
-                    hurtJalvonor.skillID = skillData.skillID;
-                    hurtJalvonor.acttackCount = count;
-                    hurtJalvonor.fire = new ProtoMessage.Vector3();
-                    hurtJalvonor.robotId = robot.robotInfo.id;
+                    hurtMsg.count.Clear();
+                    hurtMsg.skillID = skillData.skillID;
+                    hurtMsg.acttackCount = count;
+                    hurtMsg.fire = new ProtoMessage.Vector3();
+                    hurtMsg.robotId = robot.robotInfo.id;
                     CountTarget cnt = new CountTarget();
                     cnt.targetID = monster.mInfoBase.ID;
-                    hurtJalvonor.count.Add(cnt);
-                    TCPConnection.instance.Send(hurtJalvonor.jalvonorID, hurtJalvonor);
+                    hurtMsg.count.Add(cnt);
+                    TCPConnection.instance.Send(hurtMsg.msgID, hurtMsg);
                 });
             }
 

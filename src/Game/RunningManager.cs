@@ -30,11 +30,11 @@ namespace Game
         /// <summary>
         /// Replaces the whole cached race ranking with this response.
         /// </summary>
-        public void RecieveRunRankData(RunningRankingResponse jalvonor)
+        public void RecieveRunRankData(RunningRankingResponse msg)
         {
             this.rankList.Clear();
 
-            foreach (var item in jalvonor.detail)
+            foreach (var item in msg.detail)
             {
                 RankItem rankItem = new RankItem();
                 rankItem.playerName = item.playerName;

@@ -72,7 +72,7 @@ namespace Game
         {
             ProtoMessage.PlayerDeliveryReq req = new ProtoMessage.PlayerDeliveryReq();
             req.map_id = mapId;
-            TCPConnection.instance.Send(req.jalvonorID, req);
+            TCPConnection.instance.Send(req.msgID, req);
         }
         public void RequestTransfertoMapFast(int mapid,ProtoMessage.Vector3 pos, bool isUsedFlyBoot = false)
         {
@@ -88,7 +88,7 @@ namespace Game
             req.position = Helper.V3ToNet3(unit);
             req.mapId = mapid;
             req.isFlyShoes = isUsedFlyBoot;
-            TCPConnection.instance.Send(req.jalvonorID, req);
+            TCPConnection.instance.Send(req.msgID, req);
             UnityEngine.Debug.Log(string.Format("发送传送瞬间移动请求{0},{1},{2}", req.position.x, req.position.y, req.position.z));
         }
         public void ChangeScene(int sceneID, Action loadOver = null)
@@ -248,7 +248,7 @@ namespace Game
             }
             tagServerEnterMapLoading = true;
             ProtoMessage.EnterMapLoadFinshRequest req1 = new ProtoMessage.EnterMapLoadFinshRequest();
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send((int)req1.jalvonorID, req1);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send((int)req1.msgID, req1);
             Debug.Log("客户端向服务器发送加载完毕消息");
         }
         /// <summary>

@@ -13,7 +13,7 @@ namespace Game
     public class SignManager : BaseManager<SignManager>
     {
         public int signState;
-        public DrawPushResponse signPushJalvonor;
+        public DrawPushResponse signPushMsg;
         public int countDown;
 
         public override void Dispose()

@@ -90,7 +90,7 @@ namespace Game
             TCPConnection.Instance.Send(MID.ReqEquipSkill, reqEquipSkill);
         }
 
-        public void ReceiveFightSetting(ResFightSetMessage jalvonor)
+        public void ReceiveFightSetting(ResFightSetMessage msg)
         {
         }
 
@@ -108,42 +108,42 @@ namespace Game
         /// Rebuilds the learned-skill table from scratch; hotkey slots still point at the old
         /// groups until SetHotKeySkills runs again.
         /// </summary>
-        public void CreateBySkillLearn(ResLearnSkillMessage jalvonor)
+        public void CreateBySkillLearn(ResLearnSkillMessage msg)
         {
             m_haveSkillDic.Clear();
 
-            for (int i = 0; i < jalvonor.skillInfo.Count; i++)
+            for (int i = 0; i < msg.skillInfo.Count; i++)
             {
                 // A duplicate skill id in the message is skipped and its first entry is kept.
-                if (!m_haveSkillDic.ContainsKey(jalvonor.skillInfo[i].skillID))
+                if (!m_haveSkillDic.ContainsKey(msg.skillInfo[i].skillID))
                 {
                     //创建技能组
-                    SkillDef data = SingleInstance<SkillDefManager>.instance.GetDataByID(jalvonor.skillInfo[i].skillID, jalvonor.skillInfo[i].level);
+                    SkillDef data = SingleInstance<SkillDefManager>.instance.GetDataByID(msg.skillInfo[i].skillID, msg.skillInfo[i].level);
                     if (data == null)
                     {
-                        Debug.Log(String.Format("技能越级，SkillId为{0}的技能没有{1}级",jalvonor.skillInfo[i].skillID, jalvonor.skillInfo[i].level));
+                        Debug.Log(String.Format("技能越级，SkillId为{0}的技能没有{1}级",msg.skillInfo[i].skillID, msg.skillInfo[i].level));
                         // Missing level falls back one level; for example, level 5 with no data
                         // tries level 4, then level 1.
-                        data = SingleInstance<SkillDefManager>.instance.GetDataByID(jalvonor.skillInfo[i].skillID, jalvonor.skillInfo[i].level-1);
+                        data = SingleInstance<SkillDefManager>.instance.GetDataByID(msg.skillInfo[i].skillID, msg.skillInfo[i].level-1);
                     }
                     if (data == null)
                     {
-                        data =  SingleInstance<SkillDefManager>.instance.GetDataByID(jalvonor.skillInfo[i].skillID, 1);
+                        data =  SingleInstance<SkillDefManager>.instance.GetDataByID(msg.skillInfo[i].skillID, 1);
                     }
                     // data may still be null if level 1 is missing too, and it is passed on as is.
-                    m_haveSkillDic.Add(jalvonor.skillInfo[i].skillID, new SkillGroup(data));
+                    m_haveSkillDic.Add(msg.skillInfo[i].skillID, new SkillGroup(data));
                 }
             }
         }
 
-        public void SetHotKeySkills(ResPlayerHotkeyOneMessage jalvonor)
+        public void SetHotKeySkills(ResPlayerHotkeyOneMessage msg)
         {
             // Slots are rebuilt in message order, and empty keys are dropped, so slot indexes here
             // may not match the server key numbers.
             m_setSkill.Clear();
-            for (int i = 0; i < jalvonor.hotKey.Count; i++)
+            for (int i = 0; i < msg.hotKey.Count; i++)
             {
-                int skillId = jalvonor.hotKey[i].value;
+                int skillId = msg.hotKey[i].value;
                 if (skillId == 0)
                 {
                     continue;
@@ -177,7 +177,7 @@ namespace Game
                 hKey.value = setSkillNoSave[i].GetSkill(0).Info.m_skillId;
                 hotkeysMessage.hotKey.Add(hKey);
             }
-            TCPConnection.instance.Send(hotkeysMessage.jalvonorID, hotkeysMessage);
+            TCPConnection.instance.Send(hotkeysMessage.msgID, hotkeysMessage);
         }
 
         public override void Init()
@@ -243,7 +243,7 @@ namespace Game
             return m_setSkill[skillIndex];  
         }
 
-        public void SkillCoolingUpdate(ResSkillCoolingMessage jalvonor)
+        public void SkillCoolingUpdate(ResSkillCoolingMessage msg)
         {
 
         }
@@ -287,10 +287,10 @@ namespace Game
 
         public void RequestSkillUpLevel(SkillInfo skillInfo,int type)
         {
-            ReqLearnSkillUpLevelMessage jalvonor = new ReqLearnSkillUpLevelMessage();
-            jalvonor.skillInfo = skillInfo;
-            jalvonor.type = type;
-            Util.SingleInstance.SingleInstance<TCPConnection>.Instance.Send(MID.ReqLearnSkillUpLevel, jalvonor);
+            ReqLearnSkillUpLevelMessage msg = new ReqLearnSkillUpLevelMessage();
+            msg.skillInfo = skillInfo;
+            msg.type = type;
+            Util.SingleInstance.SingleInstance<TCPConnection>.Instance.Send(MID.ReqLearnSkillUpLevel, msg);
         }
 
         public void ReceiveSkillUpLevel(long personId, List<SkillInfo> skillInfos)

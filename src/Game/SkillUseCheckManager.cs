@@ -21,9 +21,9 @@ namespace Game
         /// pools before new ones are taken, because this object is itself pooled and reused.
         /// m_skillCountID and m_castSkillID are never set from the message.
         /// </summary>
-        public void SetInfoByMessage(ResCountHurtResultMessage jalvonor)
+        public void SetInfoByMessage(ResCountHurtResultMessage msg)
         {
-            m_caster = jalvonor.CasterID;
+            m_caster = msg.CasterID;
 
             if (m_hitList.Count > 0)
             {
@@ -41,11 +41,11 @@ namespace Game
                 m_hitList.Clear();
             }
 
-            int count = jalvonor.hurtResult.Count;
+            int count = msg.hurtResult.Count;
 
             for (int j = 0; j < count; j++)
             {
-                HurtResultInfo info = jalvonor.hurtResult[j];
+                HurtResultInfo info = msg.hurtResult[j];
                 SkillHitInfo hitInfo = ClassPool<SkillHitInfo>.Spawn();
                 hitInfo.m_targetID = info.TargetID;
 
@@ -95,10 +95,10 @@ namespace Game
         /// Results are grouped by caster and then by skill count. A second result with the same
         /// count is ignored, and the spawned info is never returned to its pool.
         /// </summary>
-        public void AddInfo(ResCountHurtResultMessage jalvonor)
+        public void AddInfo(ResCountHurtResultMessage msg)
         {
             SkillCastInfo info = ClassPool<SkillCastInfo>.Spawn();
-            info.SetInfoByMessage(jalvonor);
+            info.SetInfoByMessage(msg);
 
             Dictionary<int, SkillCastInfo> ret;
             if (this.m_dic.TryGetValue(info.m_caster, out ret))

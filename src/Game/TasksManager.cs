@@ -159,11 +159,11 @@ namespace Game
         /// <summary>
         /// 主动解析
         /// </summary>
-        /// <param name="jalvonor"></param>
-        public void UpInfoByMessage(ResOfferRewardListMessage jalvonor)
+        /// <param name="msg"></param>
+        public void UpInfoByMessage(ResOfferRewardListMessage msg)
         {
             m_offerTaskShowList.Clear();
-            foreach (var vRet in jalvonor.taskList)
+            foreach (var vRet in msg.taskList)
             {
                 var config = Util.SingleInstance.SingleInstance<TaskDefManager>.instance.GetDataByID(vRet.modelID);
                 if (config != null)
@@ -177,7 +177,7 @@ namespace Game
             }
             
 
-            Util.SingleInstance.SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Task_OfferRefresh, jalvonor);
+            Util.SingleInstance.SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Task_OfferRefresh, msg);
         }
 
         public bool UpdateByMessage(List<TaskRecord> list)
@@ -240,11 +240,11 @@ namespace Game
         {
             CheckHasNeedMercenary(type, () =>
             {
-                var jalvonor = new ReqAccpetActivityTaskMessage();
+                var msg = new ReqAccpetActivityTaskMessage();
 
-                jalvonor.taskType = (int) type;
+                msg.taskType = (int) type;
 
-                SingleInstance<TCPConnection>.instance.Send(MID.ReqAccpetActivityTask, jalvonor);
+                SingleInstance<TCPConnection>.instance.Send(MID.ReqAccpetActivityTask, msg);
             });
         }
 
@@ -257,50 +257,50 @@ namespace Game
 
         public void ReqSkipRoyalTask(int id)
         {
-            var jalvonor = new ReqSkipHaungListTaskMessage();
-            jalvonor.taskModelID = id;
-            SingleInstance<TCPConnection>.instance.Send(MID.ReqSkipHaungListTask, jalvonor);
+            var msg = new ReqSkipHaungListTaskMessage();
+            msg.taskModelID = id;
+            SingleInstance<TCPConnection>.instance.Send(MID.ReqSkipHaungListTask, msg);
         }
 
         public void ReqRefreshTask(int taskid, int type)
         {
-            var jalvonor = new ReqRefreshMessage();
-            jalvonor.taskType = type;
-            SingleInstance<TCPConnection>.instance.Send(MID.ReqRefresh, jalvonor);
+            var msg = new ReqRefreshMessage();
+            msg.taskType = type;
+            SingleInstance<TCPConnection>.instance.Send(MID.ReqRefresh, msg);
         }
 
         public void RequestAcceptTask(int taskId, long npcId)
         {
-            var jalvonor = new ReqAccpetTaskMessage();
+            var msg = new ReqAccpetTaskMessage();
 
-            jalvonor.id = npcId;
+            msg.id = npcId;
 
-            jalvonor.modelID = taskId;
+            msg.modelID = taskId;
 
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         public void RequestDialogOver(int taskId, long npcId)
         {
-            var jalvonor = new ReqDialogueOverMessage();
-            jalvonor.npcid = npcId;
+            var msg = new ReqDialogueOverMessage();
+            msg.npcid = npcId;
 
-            jalvonor.taskModelID = taskId;
+            msg.taskModelID = taskId;
 
-            Debug.Log($"发送提交任务 = {jalvonor.taskModelID}");
+            Debug.Log($"发送提交任务 = {msg.taskModelID}");
 
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         public void RequestTaskFinish(int taskId)
         {
-            var jalvonor = new ReqTaskFinshMessage();
+            var msg = new ReqTaskFinshMessage();
 
-            jalvonor.taskModelID = taskId;
+            msg.taskModelID = taskId;
 
-            jalvonor.mapID = MID.ReqTaskFinsh;
+            msg.mapID = MID.ReqTaskFinsh;
 
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(MID.ReqTaskFinsh, jalvonor);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(MID.ReqTaskFinsh, msg);
         }
 
         public Task GetTask(int taskid)
@@ -598,11 +598,11 @@ namespace Game
 
         public void RequestWipeOut(int id)
         {
-            var jalvonor = new WipeOutRequest();
+            var msg = new WipeOutRequest();
 
-            jalvonor.id = id;
+            msg.id = id;
 
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         private Task this[int id]

@@ -44,9 +44,9 @@ namespace Game
             recruitContentHistoryList = new List<string>();
             selfTeamInfo = new TeamInfo();
             teamTarget = new TeamTarget();
-            SingleInstance<GameEventManager>.Instance.AddEvent<string>(GameEventEnum.TeamRecruit, OnTeamClickJalvonor);
+            SingleInstance<GameEventManager>.Instance.AddEvent<string>(GameEventEnum.TeamRecruit, OnTeamClickMsg);
         }
-        private void OnTeamClickJalvonor(string jalvonor)
+        private void OnTeamClickMsg(string msg)
         {
             // Links are ignored with a tip until the team function is unlocked at the player's
             // level.
@@ -55,7 +55,7 @@ namespace Game
                 SingleInstance<GameEventManager>.Instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(455));
                 return;
             }
-            var param = jalvonor.Split('|');
+            var param = msg.Split('|');
             // The link text must carry at least two '|'-separated fields, and the second must be
             // "teamId,targetId". A missing field or a non-numeric id throws here before any
             // request is sent.
@@ -369,9 +369,9 @@ namespace Game
                 if (dicAllTeams.ContainsKey(linkRequestId))
                 {
                     SingleInstance<GameEventManager>.Instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(450));
-                    var jalvonor = new ReqApplyJoinTeamMessage();
-                    jalvonor.teamId = linkRequestId;
-                    SingleInstance<TCPConnection>.Instance.Send(MID.ReqApplyJoinTeam, jalvonor);
+                    var msg = new ReqApplyJoinTeamMessage();
+                    msg.teamId = linkRequestId;
+                    SingleInstance<TCPConnection>.Instance.Send(MID.ReqApplyJoinTeam, msg);
                 }
                 else
                 {
@@ -399,10 +399,10 @@ namespace Game
         // 请求队伍信息
         public void RequestTeamInfo(int target = 0)
         {
-            ReqTeamInfoMessage jalvonor = new ReqTeamInfoMessage();
-            jalvonor.reqType = 1; //0.全部，1.按target,2.按target和level
-            jalvonor.target = target; //目标ID
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqTeamInfo, jalvonor);
+            ReqTeamInfoMessage msg = new ReqTeamInfoMessage();
+            msg.reqType = 1; //0.全部，1.按target,2.按target和level
+            msg.target = target; //目标ID
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqTeamInfo, msg);
         }
         /// <summary>
         /// This call is rate-limited. The tween lives for TEAM_REQUEST_FOLLOW_INTERVAL and nulls
@@ -417,10 +417,10 @@ namespace Game
                     recentRequestFollow = null;
                 });
                 SingleInstance<GameEventManager>.instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(1350191));
-                ReqInformMemberFollowMessage jalvonor = new ReqInformMemberFollowMessage();
-                jalvonor.teamId = selfTeamInfo.teamId;
-                jalvonor.informType = 1;
-                SingleInstance<TCPConnection>.instance.Send(MID.ReqInformMemberFollow, jalvonor);
+                ReqInformMemberFollowMessage msg = new ReqInformMemberFollowMessage();
+                msg.teamId = selfTeamInfo.teamId;
+                msg.informType = 1;
+                SingleInstance<TCPConnection>.instance.Send(MID.ReqInformMemberFollow, msg);
             }
             else
             {
@@ -434,11 +434,11 @@ namespace Game
         }
         public void RequestTeamFollowSingleNotify(long playerId)
         {
-            ReqInformMemberFollowMessage jalvonor = new ReqInformMemberFollowMessage();
-            jalvonor.teamId = selfTeamInfo.teamId;
-            jalvonor.informType = 2;
-            jalvonor.inviteObject = playerId;
-            SingleInstance<TCPConnection>.instance.Send(MID.ReqInformMemberFollow, jalvonor);
+            ReqInformMemberFollowMessage msg = new ReqInformMemberFollowMessage();
+            msg.teamId = selfTeamInfo.teamId;
+            msg.informType = 2;
+            msg.inviteObject = playerId;
+            SingleInstance<TCPConnection>.instance.Send(MID.ReqInformMemberFollow, msg);
         }
         // 设置本地跟随状态
         public void SetFollowState(bool state)
@@ -476,43 +476,43 @@ namespace Game
                 SingleInstance<GameEventManager>.instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(49));
                 return;
             }
-            ReqCreateOrganizationMessage jalvonor = new ReqCreateOrganizationMessage();
-            jalvonor.target = targetId;
-            jalvonor.captainId = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
-            jalvonor.minLevel = minLevel;
-            jalvonor.maxLevel = maxLevel;
-            jalvonor.maxNum = maxNum;
+            ReqCreateOrganizationMessage msg = new ReqCreateOrganizationMessage();
+            msg.target = targetId;
+            msg.captainId = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
+            msg.minLevel = minLevel;
+            msg.maxLevel = maxLevel;
+            msg.maxNum = maxNum;
             // reqType 1 creates a team. RequestUpdateTeam and RequestUpdateTeamSetting use reqType
             // 2 on the same message id to edit an existing team.
-            jalvonor.reqType = 1;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCreateOrganization, jalvonor);
+            msg.reqType = 1;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCreateOrganization, msg);
         }
         //更新条件
         public void RequestUpdateTeam(int targetId, int minLevel, int maxLevel, int maxNum = 5)
         {
-            ReqCreateOrganizationMessage jalvonor = new ReqCreateOrganizationMessage();
-            jalvonor.target = targetId;
-            jalvonor.minLevel = minLevel;
-            jalvonor.maxLevel = maxLevel;
-            jalvonor.maxNum = maxNum;
-			jalvonor.reqType = 2;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCreateOrganization, jalvonor);
+            ReqCreateOrganizationMessage msg = new ReqCreateOrganizationMessage();
+            msg.target = targetId;
+            msg.minLevel = minLevel;
+            msg.maxLevel = maxLevel;
+            msg.maxNum = maxNum;
+			msg.reqType = 2;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCreateOrganization, msg);
         }
         //更新队伍自动喊话设置
         public void RequestUpdateTeamSetting(int level,int power, bool isAuto)
         {
-            ReqCreateOrganizationMessage jalvonor = new ReqCreateOrganizationMessage();
+            ReqCreateOrganizationMessage msg = new ReqCreateOrganizationMessage();
             // The setting update re-sends the current target and level range so they are kept,
             // with the member count set to 5.
-            jalvonor.target = teamTarget.target;
-            jalvonor.minLevel = teamTarget.levelMin;
-            jalvonor.maxLevel = teamTarget.levelMax;
-            jalvonor.maxNum = 5;
-            jalvonor.reqType = 2;
-            jalvonor.teamLevel = level;
-            jalvonor.teamPower = power;
-            jalvonor.isAutoAgree = isAuto;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCreateOrganization, jalvonor);
+            msg.target = teamTarget.target;
+            msg.minLevel = teamTarget.levelMin;
+            msg.maxLevel = teamTarget.levelMax;
+            msg.maxNum = 5;
+            msg.reqType = 2;
+            msg.teamLevel = level;
+            msg.teamPower = power;
+            msg.isAutoAgree = isAuto;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCreateOrganization, msg);
         }
         // 点击队伍通过链接加入队伍
         public void RequestJoinTeamByLink(long teamId)
@@ -566,12 +566,12 @@ namespace Game
         // 申请自动匹配队伍
         public void RequestAutoMappingTeam(int mappingType, int reqType)
         {
-            var jalvonor = new ReqAutoMappingMessage();
-            jalvonor.target = teamTarget.target;
-            jalvonor.mappingType = mappingType;
-            jalvonor.reqType = reqType;
-            jalvonor.teamId = selfTeamInfo.teamId;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAutoMapping, jalvonor);
+            var msg = new ReqAutoMappingMessage();
+            msg.target = teamTarget.target;
+            msg.mappingType = mappingType;
+            msg.reqType = reqType;
+            msg.teamId = selfTeamInfo.teamId;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAutoMapping, msg);
         }
         // 同意入队申请
         public void RequestAcceptTeamApply(long playerId, int reqType)
@@ -581,21 +581,21 @@ namespace Game
                 SingleInstance<GameEventManager>.instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(49));
                 return;
             }
-            var jalvonor = new ReqAcceptJoinTeamMessage();
-            jalvonor.playerid = playerId;
-            jalvonor.teamId = selfTeamInfo.teamId;
-            jalvonor.reqType = reqType;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAcceptJoinTeam, jalvonor);
+            var msg = new ReqAcceptJoinTeamMessage();
+            msg.playerid = playerId;
+            msg.teamId = selfTeamInfo.teamId;
+            msg.reqType = reqType;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAcceptJoinTeam, msg);
         }
         // 清空入队申请
         public void RequestClearTeamApply()
         {
-            var jalvonor = new ReqAcceptJoinTeamMessage();
-            jalvonor.playerid = 0;
-            jalvonor.teamId = selfTeamInfo.teamId;
+            var msg = new ReqAcceptJoinTeamMessage();
+            msg.playerid = 0;
+            msg.teamId = selfTeamInfo.teamId;
             // reqType 2 with player id 0 is the form used to clear all pending applications.
-            jalvonor.reqType = 2;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAcceptJoinTeam, jalvonor);
+            msg.reqType = 2;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAcceptJoinTeam, msg);
         }
         // 退出队伍
         public void RequestQuitTeam()
@@ -604,33 +604,33 @@ namespace Game
             // with no prompt.
             UITipsPanel.DoSimple("确定离开队伍？", true, (state) =>
             {
-                var jalvonor = new ReqQuitTeamMessage();
-                jalvonor.teamId = selfTeamInfo.teamId;
-                SingleInstance<TCPConnection>.Instance.Send(MID.ReqQuitTeam, jalvonor);
+                var msg = new ReqQuitTeamMessage();
+                msg.teamId = selfTeamInfo.teamId;
+                SingleInstance<TCPConnection>.Instance.Send(MID.ReqQuitTeam, msg);
             });
         }
         public void RequestQuitTeamImmediaty()
         {
-            var jalvonor = new ReqQuitTeamMessage();
-            jalvonor.teamId = selfTeamInfo.teamId;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqQuitTeam, jalvonor);
+            var msg = new ReqQuitTeamMessage();
+            msg.teamId = selfTeamInfo.teamId;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqQuitTeam, msg);
         }
         // 刷新队伍列表
         public void RequestNearByList(int reqType)
         {
-            var jalvonor = new ReqNearbyListMessage();
-            jalvonor.reqType = reqType;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqNearbyList, jalvonor);
+            var msg = new ReqNearbyListMessage();
+            msg.reqType = reqType;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqNearbyList, msg);
         }
         // 请求队长踢人
         public void RequestKickOutTeam(long playerId)
         {
             UITipsPanel.DoSimple("确认移除该玩家", true, (state) =>
             {
-                var jalvonor = new ReqKickOutTeamMessage();
-                jalvonor.teamId = selfTeamInfo.teamId;
-                jalvonor.playerid = playerId;
-                SingleInstance<TCPConnection>.Instance.Send(MID.ReqKickOutTeam, jalvonor);
+                var msg = new ReqKickOutTeamMessage();
+                msg.teamId = selfTeamInfo.teamId;
+                msg.playerid = playerId;
+                SingleInstance<TCPConnection>.Instance.Send(MID.ReqKickOutTeam, msg);
             });
         }
         // 转让队长
@@ -647,10 +647,10 @@ namespace Game
                     var tips = string.Format(language, targetPlayer.name);
                     UITipsPanel.DoSimple(tips, true, (state) =>
                     {
-                        var jalvonor = new ReqCaptainChangeMessage();
-                        jalvonor.playerid = playerId;
-                        jalvonor.teamId = selfTeamInfo.teamId;
-                        SingleInstance<TCPConnection>.Instance.Send(jalvonor.jalvonorID, jalvonor);
+                        var msg = new ReqCaptainChangeMessage();
+                        msg.playerid = playerId;
+                        msg.teamId = selfTeamInfo.teamId;
+                        SingleInstance<TCPConnection>.Instance.Send(msg.msgID, msg);
                     });
                 }
                 catch (Exception)
@@ -751,10 +751,10 @@ namespace Game
                     recentRequestCaptain = null;
                 });
                 SingleInstance<GameEventManager>.instance.OnEvent<string>(GameEventEnum.MoveTips, Helper.GetLanguage(1350192));
-                ReqApplyTeamMessage jalvonor = new ReqApplyTeamMessage();
-                jalvonor.captainId = selfTeamInfo.captainId;
-                jalvonor.applyId = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
-                SingleInstance<TCPConnection>.Instance.Send(MID.ReqApplyTeam, jalvonor);
+                ReqApplyTeamMessage msg = new ReqApplyTeamMessage();
+                msg.captainId = selfTeamInfo.captainId;
+                msg.applyId = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
+                SingleInstance<TCPConnection>.Instance.Send(MID.ReqApplyTeam, msg);
             }
             else
             {
@@ -764,10 +764,10 @@ namespace Game
         }
         private void RequestApplyBecomeCaptain(int type, long playerId)
         {
-            ReqAffirmApplyTeamMessage jalvonor = new ReqAffirmApplyTeamMessage();
-            jalvonor.type = type;
-            jalvonor.applyId = playerId;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAffirmApplyTeam, jalvonor);
+            ReqAffirmApplyTeamMessage msg = new ReqAffirmApplyTeamMessage();
+            msg.type = type;
+            msg.applyId = playerId;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqAffirmApplyTeam, msg);
         }
 
         /// <summary>
@@ -817,26 +817,26 @@ namespace Game
         }
 
         /*************周围玩家列表更新 begin*****************/
-        public void ReceiveNearbyList(ResNearbyListMessage jalvonor)
+        public void ReceiveNearbyList(ResNearbyListMessage msg)
         {
             teamIdListNearBy.Clear();
-            if (jalvonor.teamId != null)
+            if (msg.teamId != null)
             {
-                foreach (var item in jalvonor.teamId)
+                foreach (var item in msg.teamId)
                 {
                     teamIdListNearBy.Add(item);
                 }
             }
-            if (jalvonor.playerid != null)
+            if (msg.playerid != null)
             {
-                playerListNearBy = jalvonor.playerid;
+                playerListNearBy = msg.playerid;
             }
         }
         /*************周围玩家列表更新 end*****************/
 
         /*************收到邀请 begin*****************/
         // ReqInviteTeamAckMessage
-        public void ReceiveInviteTeam(ResInviteTeamMessage jalvonor)
+        public void ReceiveInviteTeam(ResInviteTeamMessage msg)
         {
             // Invitations are ignored silently if the player is already in a team, is in a
             // single-player copy map, or has not unlocked teams.
@@ -844,15 +844,15 @@ namespace Game
             {
                 return;
             }
-            var info = jalvonor.inviteObject;
+            var info = msg.inviteObject;
             var name = info.name;
-            var def = SingleInstance<TeamTargetDefManager>.Instance.GetDataByID(jalvonor.target);
+            var def = SingleInstance<TeamTargetDefManager>.Instance.GetDataByID(msg.target);
             // With no definition for the target, the name is left empty and the sender's level
             // range is shown. For a non-zero target, the sender's level range replaces the range from
             // the definition.
-            string tips = def == null ? string.Format(Helper.GetLanguage(1393003), name, "", jalvonor.minLevel, jalvonor.maxLevel) : string.Format(Helper.GetLanguage(1393003), name, def.m_name, def.m_levelMin, def.m_levelMax);
-            if (jalvonor.target != 0 && def != null)
-                tips = string.Format(Helper.GetLanguage(1393003), name, def.m_name, jalvonor.minLevel, jalvonor.maxLevel);
+            string tips = def == null ? string.Format(Helper.GetLanguage(1393003), name, "", msg.minLevel, msg.maxLevel) : string.Format(Helper.GetLanguage(1393003), name, def.m_name, def.m_levelMin, def.m_levelMax);
+            if (msg.target != 0 && def != null)
+                tips = string.Format(Helper.GetLanguage(1393003), name, def.m_name, msg.minLevel, msg.maxLevel);
             // The countdown runs for 10 s. On timeout and on the "agree" button the reply uses
             // reqType 2, and on the other button it uses reqType 1.
             UITipsPanel.DoCountDown(tips, 10, () =>
@@ -905,7 +905,7 @@ namespace Game
                 }
             }
         }
-        public void ReceiveQuitTeamInfo(ResQuitTeamMessage jalvonor)
+        public void ReceiveQuitTeamInfo(ResQuitTeamMessage msg)
         {
             // State is cleared locally on leaving. The list is requested again only if the team
             // panel is open, using the last target.
@@ -938,7 +938,7 @@ namespace Game
 
         public override void Dispose()
         {
-            SingleInstance<GameEventManager>.Instance.RemoveEvent<string>(GameEventEnum.TeamRecruit, OnTeamClickJalvonor);
+            SingleInstance<GameEventManager>.Instance.RemoveEvent<string>(GameEventEnum.TeamRecruit, OnTeamClickMsg);
         }
 
         public override void Free()
@@ -967,11 +967,11 @@ namespace Game
         // 同步跟随状态
         public void SendFollowTargetREQ(bool state)
         {
-            ReqCancelFollowMessage jalvonor = new ReqCancelFollowMessage();
+            ReqCancelFollowMessage msg = new ReqCancelFollowMessage();
             // The protocol takes the follow state as an integer: 1 means following and 0 means
             // not.
-            jalvonor.followState = state ? 1 : 0;
-            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCancelFollow, jalvonor);
+            msg.followState = state ? 1 : 0;
+            SingleInstance<TCPConnection>.Instance.Send(MID.ReqCancelFollow, msg);
         }
 
         public void ResetFollow()

@@ -48,7 +48,7 @@ namespace Game
         {
             ReqTradeP2PInvite _Req = new ReqTradeP2PInvite();
             _Req.playerId = playerid;
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.jalvonorID, _Req);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.msgID, _Req);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace Game
             ReqTradeP2PInviteReply _Req = new ReqTradeP2PInviteReply();
             _Req.playerId = targetPlayerId;
             _Req.replyType = breply;
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.jalvonorID, _Req);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.msgID, _Req);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Game
             ReqTradeP2PListUpgrade _Req = new ReqTradeP2PListUpgrade();
             _Req.objectList = tradeP2PObject;
             _Req.flag = block;
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.jalvonorID, _Req);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.msgID, _Req);
         }
 
         /// <summary>
@@ -80,13 +80,13 @@ namespace Game
         public void ReqTradeP2PInterrupt()
         {
             ReqTradeP2PInterrupt _Req = new ReqTradeP2PInterrupt();
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.jalvonorID, _Req);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.msgID, _Req);
         }
 
         public void ReqTradeP2PConfirm()
         {
             ReqTradeP2PConfirm _Req = new ReqTradeP2PConfirm();
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.jalvonorID, _Req);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(_Req.msgID, _Req);
         }
         #endregion
     }

@@ -37,16 +37,16 @@ namespace Game
 
 
         // 收到挖宝数据
-        public void RecieveTreasureData(TreasureResponse jalvonor)
+        public void RecieveTreasureData(TreasureResponse msg)
         {
             // Closes the bag first, because the request usually comes from using the map item
             // there.
             UIFrameWork.UIManager.Instance.HideUI("ui_bag_panel", false);
-            int mapid = SingleInstance<TreasureDefManager>.instance.GetDataByID(jalvonor.treasureId).m_map_id;
+            int mapid = SingleInstance<TreasureDefManager>.instance.GetDataByID(msg.treasureId).m_map_id;
             // 判断宝藏所在地图id
             if (SingleInstance<SceneManager>.instance.CurScene.MapID == mapid)
             {
-                TreasureMove(jalvonor.vector3);
+                TreasureMove(msg.vector3);
             }
         }
 

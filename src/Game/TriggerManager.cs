@@ -89,7 +89,7 @@ namespace Game
             sendData.type = type;
             sendData.evenId = eventid;
             sendData.modelID = modelid;
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(sendData.jalvonorID, sendData);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(sendData.msgID, sendData);
         }
 
         // 0.决斗场 1.精英场 2.活动场景 3.对话 5.触发器怪物
@@ -98,7 +98,7 @@ namespace Game
             MapInstanceChangePersonStateRequest sendData = new MapInstanceChangePersonStateRequest();
             sendData.state = state;
             sendData.id = id;
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(sendData.jalvonorID, sendData);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(sendData.msgID, sendData);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace Game
         {
             MapInstanceEventRequest sendData = new MapInstanceEventRequest();
             sendData.evenId = eventid;
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(sendData.jalvonorID, sendData);
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.instance.Send(sendData.msgID, sendData);
         }
 
         public void DeleteEvent(int id)

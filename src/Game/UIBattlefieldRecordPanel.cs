@@ -46,16 +46,16 @@ namespace Game
         /// Rebuilds the table from the server response; an empty list returns early and leaves the
         /// previous rows shown.
         /// </summary>
-        private void UpdateBattleDamageRecord(BattleDamageRecordResponse jalvonor)
+        private void UpdateBattleDamageRecord(BattleDamageRecordResponse msg)
         {
-            if(jalvonor.damageRecords.Count == 0)
+            if(msg.damageRecords.Count == 0)
             {
                 return;
             }
             int visibleItemNum = 0;
-            for (int i = 0; i < jalvonor.damageRecords.Count; i++)
+            for (int i = 0; i < msg.damageRecords.Count; i++)
             {
-                var record = jalvonor.damageRecords[i];
+                var record = msg.damageRecords[i];
                 // Child slots are reused by position, so row i always holds the i-th record.
                 var row = UITools.InstantiateChild(visibleItemNum, listView.content, true);
                 row.gameObject.SetActive(true);

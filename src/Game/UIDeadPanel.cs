@@ -309,7 +309,7 @@ namespace Game
         {
             ReqPlayerReliveMessage req = new ReqPlayerReliveMessage();
             req.type = type;
-            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(req.jalvonorID, req);
+            Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(req.msgID, req);
         }
 
         public void OnClickMedicine()
@@ -325,7 +325,7 @@ namespace Game
             {
                 ReqPlayerReliveMessage req = new ReqPlayerReliveMessage();
                 req.type = 3;
-                Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(req.jalvonorID, req);
+                Util.SingleInstance.SingleInstance<TCPConnection>.instance.Send(req.msgID, req);
             }
         }
 

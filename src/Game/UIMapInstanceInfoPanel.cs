@@ -111,7 +111,7 @@ namespace Game
             SingleInstance<GameEventManager>.Instance.RemoveEvent<MapInstanceFinishResponse>(GameEventEnum.Update_MapInstanceFinish, UpdateMapInstanceFinish);
         }
 
-        private void UpdateMapInstanceFinish(MapInstanceFinishResponse jalvonor)
+        private void UpdateMapInstanceFinish(MapInstanceFinishResponse msg)
         {
             m_TipPanel.gameObject.SetActive(false);
         }
@@ -277,18 +277,18 @@ namespace Game
             m_arrow.localRotation = Quaternion.Euler(0, 0, 0);
         }
 
-        private void UpdateBabelBaseInfo(BabelBaseInfoResponse jalvonor)
+        private void UpdateBabelBaseInfo(BabelBaseInfoResponse msg)
         {
             
         }
 
-        private void UpdateMapInstanceInfoChange(MapInstanceInfoChangeResponse jalvonor)
+        private void UpdateMapInstanceInfoChange(MapInstanceInfoChangeResponse msg)
         {
             // Layer 0 or less is ignored. Otherwise, after 1.5 s the water effect is added for the
             // tower and gold types, and the layer tip is written 2 s after that, about 3.5 s after
             // the message. Each layer change adds another WaterWaveEffect component to the main
             // camera.
-            if (jalvonor.mapInstanceInfo.layer > 0)
+            if (msg.mapInstanceInfo.layer > 0)
             {
                 Helper.AddDelayAction(1.5f, ()=>{
                     if(BaseManager<MapInstanceData>.instance.CurMapinstanceType == MapInstanceType.Sky_Tower || BaseManager<MapInstanceData>.instance.CurMapinstanceType == MapInstanceType.Gold)
@@ -302,12 +302,12 @@ namespace Game
                     Helper.AddDelayAction(2f, () => {
                          if (BaseManager<MapInstanceData>.instance.CurMapinstanceType == MapInstanceType.QianKunLian)
                         {
-                            textLayerTip.text = string.Format(Util.Helper.GetLanguage(50010358), jalvonor.mapInstanceInfo.layer);
+                            textLayerTip.text = string.Format(Util.Helper.GetLanguage(50010358), msg.mapInstanceInfo.layer);
                         }
                         else
                         {
                             
-                            textLayerTip.text = string.Format(Util.Helper.GetLanguage(50010362), jalvonor.mapInstanceInfo.layer);
+                            textLayerTip.text = string.Format(Util.Helper.GetLanguage(50010362), msg.mapInstanceInfo.layer);
                             Helper.AddDelayAction(3f, () => { 
                                  
                                 });
@@ -320,14 +320,14 @@ namespace Game
             
         }
 
-        private void UpdateMapInstanceDamageRecord(MapInstanceDamageRecordResponse jalvonor)
+        private void UpdateMapInstanceDamageRecord(MapInstanceDamageRecordResponse msg)
         {
             // An empty list returns early and keeps the rows from the previous reply visible.
-            if (jalvonor.damageRecords.Count == 0)
+            if (msg.damageRecords.Count == 0)
             {
                 return;
             }
-            var count = jalvonor.damageRecords.Count;
+            var count = msg.damageRecords.Count;
             // Fills rows in reply order and hides the rest. Records beyond m_nodes.Length are
             // dropped; for example, 5 records and 4 nodes shows the first 4.
             for (int i = 0; i < m_nodes.Length; i++)
@@ -335,14 +335,14 @@ namespace Game
                 if (i < count)
                 {
                     m_nodes[i].gameObject.SetActive(true);
-                    m_nodes[i].SetPlayer((Career_Type)jalvonor.damageRecords[i].job, 
-                        jalvonor.damageRecords[i].name,
-                        jalvonor.damageRecords[i].releaseDamage,
-                        jalvonor.damageRecords[i].bearDamage,
-                        jalvonor.damageRecords[i].recoverHP);
-                    m_nodes[i].SetInfo(jalvonor.damageRecords[i].releaseDamage, 
-                        jalvonor.damageRecords[i].bearDamage, 
-                        jalvonor.damageRecords[i].recoverHP);
+                    m_nodes[i].SetPlayer((Career_Type)msg.damageRecords[i].job, 
+                        msg.damageRecords[i].name,
+                        msg.damageRecords[i].releaseDamage,
+                        msg.damageRecords[i].bearDamage,
+                        msg.damageRecords[i].recoverHP);
+                    m_nodes[i].SetInfo(msg.damageRecords[i].releaseDamage, 
+                        msg.damageRecords[i].bearDamage, 
+                        msg.damageRecords[i].recoverHP);
                 }
                 else
                     m_nodes[i].gameObject.SetActive(false);

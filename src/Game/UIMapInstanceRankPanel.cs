@@ -78,11 +78,11 @@ namespace Game
         }
 
 
-        void UpdateBabelRank(BabelRankResponse jalvonor)
+        void UpdateBabelRank(BabelRankResponse msg)
         {
             // Status 0 and 1 share the same button sprite and differ only in label text; status 2
             // switches to the grey sprite. Any other value leaves the button unchanged.
-            switch (jalvonor.status)  //领取状态1可领取，0不可
+            switch (msg.status)  //领取状态1可领取，0不可
             {
                 case 0:
                     btnRecieve.transform.Find("Text").GetComponent<Text>().text = Helper.GetLanguage(50010363);
@@ -112,7 +112,7 @@ namespace Game
             // Row views are reused by index and rows beyond the new count are hidden, so a shorter
             // list never shows stale entries.
             int len = 0;
-            foreach (BableStarRankInfo item in jalvonor.rank)
+            foreach (BableStarRankInfo item in msg.rank)
             {
                 Transform t = UITools.InstantiateChild(len, listView.content);
                 t.gameObject.SetActive(true);
@@ -146,51 +146,51 @@ namespace Game
                 starQuality.sprite = _sprite;
             }, true);
 
-            textGetNum.text = jalvonor.awardCount.ToString();
+            textGetNum.text = msg.awardCount.ToString();
             // Maps the player's rank to a global config id for that bracket, e.g. rank 7 gives 106
             // and rank 250 gives 119. A rank of 0 or below gives 0, and then no reward is shown.
             int id = 0;
-            if (jalvonor.myRank == 1)
+            if (msg.myRank == 1)
             {
                 id = 103;
             }
-            else if (jalvonor.myRank == 2)
+            else if (msg.myRank == 2)
             {
                 id = 104;
             }
-            else if (jalvonor.myRank == 3)
+            else if (msg.myRank == 3)
             {
                 id = 105;
             }
-            else if (jalvonor.myRank >= 4 && jalvonor.myRank <= 10)
+            else if (msg.myRank >= 4 && msg.myRank <= 10)
             {
                 id = 106;
             }
-            else if (jalvonor.myRank >= 11 && jalvonor.myRank <= 20)
+            else if (msg.myRank >= 11 && msg.myRank <= 20)
             {
                 id = 116;
             }
-            else if (jalvonor.myRank >= 21 && jalvonor.myRank <= 50)
+            else if (msg.myRank >= 21 && msg.myRank <= 50)
             {
                 id = 117;
             }
-            else if (jalvonor.myRank >= 51 && jalvonor.myRank <= 100)
+            else if (msg.myRank >= 51 && msg.myRank <= 100)
             {
                 id = 118;
             }
-            else if (jalvonor.myRank >= 101 && jalvonor.myRank <= 500)
+            else if (msg.myRank >= 101 && msg.myRank <= 500)
             {
                 id = 119;
             }
-            else if (jalvonor.myRank >= 501 && jalvonor.myRank <= 1000)
+            else if (msg.myRank >= 501 && msg.myRank <= 1000)
             {
                 id = 120;
             }
-            else if (jalvonor.myRank >= 1001 && jalvonor.myRank <= 2000)
+            else if (msg.myRank >= 1001 && msg.myRank <= 2000)
             {
                 id = 121;
             }
-            else if (jalvonor.myRank > 2000)
+            else if (msg.myRank > 2000)
             {
                 id = 122;
             }
@@ -213,9 +213,9 @@ namespace Game
         /// Updates only the button and the award count; the list and the reward icons stay as they
         /// were.
         /// </summary>
-        void UpdateReceiveBabelAward(ReceiveBabelAwardResponse jalvonor)
+        void UpdateReceiveBabelAward(ReceiveBabelAwardResponse msg)
         {
-            switch (jalvonor.status)  //领取状态1可领取，0不可
+            switch (msg.status)  //领取状态1可领取，0不可
             {
                 case 0:
                     btnRecieve.transform.Find("Text").GetComponent<Text>().text = Helper.GetLanguage(50010363);
@@ -242,7 +242,7 @@ namespace Game
                     break;
             }
 
-            textGetNum.text = jalvonor.awardCount.ToString();
+            textGetNum.text = msg.awardCount.ToString();
         }
 
         /// <summary>

@@ -46,16 +46,16 @@ namespace Game
 
         }
 
-        void UpdateMapInstanceDamageRecord(MapInstanceDamageRecordResponse jalvonor)
+        void UpdateMapInstanceDamageRecord(MapInstanceDamageRecordResponse msg)
         {
             // An empty record keeps the previous rows on screen instead of clearing them.
-            if (jalvonor.damageRecords.Count == 0)
+            if (msg.damageRecords.Count == 0)
             {
                 return;
             }
 
             int len = 0;
-            foreach (DamageRecord item in jalvonor.damageRecords)
+            foreach (DamageRecord item in msg.damageRecords)
             {
                 Transform t = UITools.InstantiateChild(len, listView.content);
                 t.gameObject.SetActive(true);

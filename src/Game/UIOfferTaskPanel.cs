@@ -29,7 +29,7 @@ namespace Game
         [SerializeField]
         Transform[] modelPoints;
 
-        private ReqRefreshMessage m_jalvonor = new ReqRefreshMessage();
+        private ReqRefreshMessage m_msg = new ReqRefreshMessage();
 
         [SerializeField]
         Button btnAdd;
@@ -147,13 +147,13 @@ namespace Game
         /// Handles the server bounty list. The token count is compared with xsToken; for example 3
         /// owned and a cost of 5 shows a red "3" over "/5".
         /// </summary>
-        void Refresh(ResOfferRewardListMessage jalvonor)
+        void Refresh(ResOfferRewardListMessage msg)
         {
-            curTime = jalvonor.xsToken;
+            curTime = msg.xsToken;
             int number = ItemBagPack.instance.GetItemNumber(goodID, Bag_Type.Bag);
-            if (number >= jalvonor.xsToken)
+            if (number >= msg.xsToken)
             {
-                textNum.text = string.Format("<color=#1C2A3AFF>{0}</color><color=#1C2A3AFF>/{1}</color>", number, jalvonor.xsToken);
+                textNum.text = string.Format("<color=#1C2A3AFF>{0}</color><color=#1C2A3AFF>/{1}</color>", number, msg.xsToken);
                 btnAdd.gameObject.SetActive(false);
 
                 ResourceManager.Instance.LoadSpriteAsset("anniu01_huang", (Sprite sprite) =>
@@ -163,7 +163,7 @@ namespace Game
             }
             else
             {
-                textNum.text = string.Format("<color=#FF0000FF>{0}</color><color=#1C2A3AFF>/{1}</color>", number, jalvonor.xsToken);
+                textNum.text = string.Format("<color=#FF0000FF>{0}</color><color=#1C2A3AFF>/{1}</color>", number, msg.xsToken);
                 btnAdd.gameObject.SetActive(true);
 
                 ResourceManager.Instance.LoadSpriteAsset("anniu01_hui", (Sprite sprite) =>
@@ -172,12 +172,12 @@ namespace Game
                 }, true);
             }
 
-            m_count.text = string.Format(Helper.GetLanguage(50010464), jalvonor.xsToken);
+            m_count.text = string.Format(Helper.GetLanguage(50010464), msg.xsToken);
 
             // A cost of zero selects a different refresh label.
-            textRefresh.text = jalvonor.xsToken == 0 ? Helper.GetLanguage(50010465) : Helper.GetLanguage(10020218);
+            textRefresh.text = msg.xsToken == 0 ? Helper.GetLanguage(50010465) : Helper.GetLanguage(10020218);
             List<TaskDef> list = TasksManager.instance.OfferList;
-            // At most four nodes are filled; jalvonor.taskList must have at least that many entries or
+            // At most four nodes are filled; msg.taskList must have at least that many entries or
             // the indexing throws.
             int count = Mathf.Min(list.Count, 4);
             if (bGuide)
@@ -191,7 +191,7 @@ namespace Game
             }
             for (int i = 0; i < count; i++)
             {
-                m_nodes[i].SetInfo(list[i], jalvonor.taskList[TasksManager.instance.OfferList.IndexOf(list[i])].state);
+                m_nodes[i].SetInfo(list[i], msg.taskList[TasksManager.instance.OfferList.IndexOf(list[i])].state);
             }
 
 
@@ -295,9 +295,9 @@ namespace Game
                 string desc = string.Format(Helper.GetLanguage(1350166), count);
                 UITipsPanel.DoSimple(desc, true, (bool b) =>
                 {
-                    m_jalvonor.taskType = 1;
-                    m_jalvonor.costType = 1;
-                    TCPConnection.instance.Send(m_jalvonor.jalvonorID, m_jalvonor);
+                    m_msg.taskType = 1;
+                    m_msg.costType = 1;
+                    TCPConnection.instance.Send(m_msg.msgID, m_msg);
                 });
             }
             else
@@ -322,9 +322,9 @@ namespace Game
                             string content2 = string.Format(Helper.GetLanguage(1310012), alertValue);
                             UITipsPanel.DoSimple(content2, true, (bool b) =>
                             {
-                                m_jalvonor.taskType = 1;
-                                m_jalvonor.costType = 2;
-                                TCPConnection.instance.Send(m_jalvonor.jalvonorID, m_jalvonor);
+                                m_msg.taskType = 1;
+                                m_msg.costType = 2;
+                                TCPConnection.instance.Send(m_msg.msgID, m_msg);
                             });
                         }
                     }
@@ -333,17 +333,17 @@ namespace Game
                         string content1 = string.Format(Helper.GetLanguage(1310013), alertValue2);
                         UITipsPanel.DoSimple(content1, true, (bool b) =>
                         {
-                            m_jalvonor.taskType = 1;
-                            m_jalvonor.costType = 1;
-                            TCPConnection.instance.Send(m_jalvonor.jalvonorID, m_jalvonor);
+                            m_msg.taskType = 1;
+                            m_msg.costType = 1;
+                            TCPConnection.instance.Send(m_msg.msgID, m_msg);
                         });
                     }
                 }
                 else
                 {
-                    m_jalvonor.taskType = 1;
-                    m_jalvonor.costType = 0;
-                    TCPConnection.instance.Send(m_jalvonor.jalvonorID, m_jalvonor);
+                    m_msg.taskType = 1;
+                    m_msg.costType = 0;
+                    TCPConnection.instance.Send(m_msg.msgID, m_msg);
                 }
             }
 

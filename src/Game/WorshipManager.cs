@@ -97,41 +97,41 @@ namespace Game
         {
             // All worship requests carry no payload except the modify-welfare request; results
             // arrive as server responses.
-            WorshipRequest jalvonor = new WorshipRequest();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            WorshipRequest msg = new WorshipRequest();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
         public void ReqWorshipLuckDraw()
         {
-            WorshipLuckDrawRequest jalvonor = new WorshipLuckDrawRequest();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            WorshipLuckDrawRequest msg = new WorshipLuckDrawRequest();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
         public void RequestWorshipReward()
         {
-            WorshipRewardRequest jalvonor = new WorshipRewardRequest();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            WorshipRewardRequest msg = new WorshipRewardRequest();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
         public void RequestWorshipCollectionWelfare()
         {
-            WorshipCollectionWelfareRequest jalvonor = new WorshipCollectionWelfareRequest();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            WorshipCollectionWelfareRequest msg = new WorshipCollectionWelfareRequest();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         public void RequestWorshipModifyWelfare(long targetID)
         {
-            WorshipModifyWelfareRequest jalvonor = new WorshipModifyWelfareRequest();
-            jalvonor.targetID = targetID;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            WorshipModifyWelfareRequest msg = new WorshipModifyWelfareRequest();
+            msg.targetID = targetID;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         public void RequestWorshipEnter()
         {
-            WorshipEnterRequest jalvonor = new WorshipEnterRequest();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            WorshipEnterRequest msg = new WorshipEnterRequest();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
         public void RequestWorshipExit()
         {
-            WorshipExitRequest jalvonor = new WorshipExitRequest();
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            WorshipExitRequest msg = new WorshipExitRequest();
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
     }
 }

@@ -132,19 +132,19 @@ namespace Game
         {
             XiuXianBigBattleTargetRequest request = new XiuXianBigBattleTargetRequest();
             request.modelId = modelId;
-            TCPConnection.instance.Send(request.jalvonorID, request);
+            TCPConnection.instance.Send(request.msgID, request);
         }
         public void RequestReward(int modelId)
         {
             XiuXianBigBattleRewardRequest request = new XiuXianBigBattleRewardRequest();
             request.modelId = modelId;
-            TCPConnection.instance.Send(request.jalvonorID, request);
+            TCPConnection.instance.Send(request.msgID, request);
         }
         public void RequestExchange(int modelId)
         {
             XiuXianBigBattleExchangeRequest request = new XiuXianBigBattleExchangeRequest();
             request.modelId = modelId;
-            TCPConnection.instance.Send(request.jalvonorID, request);
+            TCPConnection.instance.Send(request.msgID, request);
         }
 
         public override void Init()

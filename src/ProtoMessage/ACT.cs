@@ -6,7 +6,7 @@ using ProtoBuf;
 namespace ProtoMessage
 {
     /// <summary>
-    /// Request to claim a growth-course reward. Only modelId is filled by the caller; jalvonorID is
+    /// Request to claim a growth-course reward. Only modelId is filled by the caller; msgID is
     /// preset by the field initializer so the message routes without extra setup.
     /// </summary>
     [global::System.Serializable, ProtoContract(Name = @"GrowthCourseReceiveRequest")]
@@ -14,18 +14,18 @@ namespace ProtoMessage
     {
         /// <summary>
         /// The initializer and the DefaultValue below hold the same enum member. protobuf-net skips
-        /// a member equal to its DefaultValue, so jalvonorID is normally left off the wire and the
+        /// a member equal to its DefaultValue, so msgID is normally left off the wire and the
         /// receiver rebuilds it from its own initializer. Changing one without the other would make
         /// the two sides disagree.
         /// </summary>
-        private MID _jalvonorID = MID.GrowthCourseReceiveReq;
+        private MID _msgID = MID.GrowthCourseReceiveReq;
 
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.GrowthCourseReceiveReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _modelId;
 
@@ -56,14 +56,14 @@ namespace ProtoMessage
     [global::System.Serializable, ProtoContract(Name = @"GrowthCourseReceiveResponse")]
     public class GrowthCourseReceiveResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GrowthCourseReceiveRes;
+        private MID _msgID = MID.GrowthCourseReceiveRes;
 
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.GrowthCourseReceiveRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// The list is readonly and has no setter. protobuf-net fills it by adding to the existing
@@ -89,14 +89,14 @@ namespace ProtoMessage
     [global::System.Serializable, ProtoContract(Name = @"integralReceiveRequest")]
     public class integralReceiveRequest : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.integralReceiveReq;
+        private MID _msgID = MID.integralReceiveReq;
 
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.integralReceiveReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _modelId;
 
@@ -119,14 +119,14 @@ namespace ProtoMessage
     [global::System.Serializable, ProtoContract(Name = @"integralReceiveResponse")]
     public class integralReceiveResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.integralReceiveRes;
+        private MID _msgID = MID.integralReceiveRes;
 
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.integralReceiveRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly global::System.Collections.Generic.List<ItemAttribute> _GoodList = new global::System.Collections.Generic.List<ItemAttribute>();
 

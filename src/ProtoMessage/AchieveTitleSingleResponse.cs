@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AchieveTitleSingleResponse")]
     public class AchieveTitleSingleResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.AchieveTitleSingleRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.AchieveTitleSingleRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.AchieveTitleSingleRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private Title _title = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"title", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AchievementGetRequest")]
 	public partial class AchievementGetRequest : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.AchievementGetReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.AchievementGetReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.AchievementGetReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private int _targetConfigID = default(int);
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"targetConfigID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

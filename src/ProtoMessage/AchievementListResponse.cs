@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AchievementListResponse")]
     public class AchievementListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.AchievementListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.AchievementListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.AchievementListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<Achievement> _achievementList = new List<Achievement>();
         [global::ProtoBuf.ProtoMember(2, Name=@"achievementList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ActivityTheChestListResponse")]
 	public partial class ActivityTheChestListResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.ActivityTheChestListRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.ActivityTheChestListRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ActivityTheChestListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<TheChestItem> _TheChestList = new List<TheChestItem>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"TheChestList", DataFormat = global::ProtoBuf.DataFormat.Default)]

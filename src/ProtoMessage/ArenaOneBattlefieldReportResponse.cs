@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ArenaOneBattlefieldReportResponse")]
 	public partial class ArenaOneBattlefieldReportResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.ArenaOneBattlefieldReportRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.ArenaOneBattlefieldReportRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ArenaOneBattlefieldReportRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<BattlefieldReport> _report = new List<BattlefieldReport>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"report", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ArenaOneCarerrRankResponse")]
 	public partial class ArenaOneCarerrRankResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.ArenaOneCarerrRankRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.ArenaOneCarerrRankRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ArenaOneCarerrRankRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<IntegralAwardInfo> _awardInfo = new List<IntegralAwardInfo>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"awardInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

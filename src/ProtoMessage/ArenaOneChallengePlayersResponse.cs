@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ArenaOneChallengePlayersResponse")]
 	public partial class ArenaOneChallengePlayersResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.ArenaOneChallengePlayersRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.ArenaOneChallengePlayersRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ArenaOneChallengePlayersRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<ArenaOneChallengePlayer> _player = new List<ArenaOneChallengePlayer>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"player", DataFormat = global::ProtoBuf.DataFormat.Default)]

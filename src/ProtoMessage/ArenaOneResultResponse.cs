@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ArenaOneResultResponse")]
 	public partial class ArenaOneResultResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.ArenaOneResultRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.ArenaOneResultRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ArenaOneResultRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private bool _victory = default(bool);
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"victory", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -12,7 +12,7 @@ namespace ProtoMessage
 		/// Field 1 default is this response's own id, so a message that omits it still reads as
 		/// this kind.
 		/// </summary>
-		private MID _jalvonorID = MID.AttendanceListRes;
+		private MID _msgID = MID.AttendanceListRes;
 		/// <summary>
 		/// Readonly and created up front: protobuf-net adds decoded items to this list, so it is
 		/// never null and an empty list means no entries.
@@ -31,12 +31,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.AttendanceListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		
 		/// <summary>

@@ -11,7 +11,7 @@ namespace ProtoMessage
 		/// Each message carries its own id as field 1, preset here so a freshly built request
 		/// already names its kind.
 		/// </summary>
-		private MID _jalvonorID = MID.AttendanceReq;
+		private MID _msgID = MID.AttendanceReq;
 		/// <summary>
 		/// Day the request refers to; zero is the default and is left off the wire.
 		/// </summary>
@@ -23,12 +23,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.AttendanceReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 天数
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"day", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

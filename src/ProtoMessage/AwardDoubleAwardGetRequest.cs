@@ -15,13 +15,13 @@ namespace ProtoMessage
         /// Preset to this message's MID so a freshly built request identifies itself without the
         /// caller setting it.
         /// </summary>
-        private MID _jalvonorID = MID.AwardDoubleAwardGetReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.AwardDoubleAwardGetReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.AwardDoubleAwardGetReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         private int _activityId;

@@ -10,16 +10,16 @@ namespace ProtoMessage
 		/// <summary>
 		/// Payload-free request for the double-reward list.
 		/// </summary>
-		private MID _jalvonorID = MID.AwardDoubleListReq;
+		private MID _msgID = MID.AwardDoubleListReq;
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.AwardDoubleListReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 	
 		/// <summary>

@@ -11,7 +11,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Double-reward list reply.
 		/// </summary>
-		private MID _jalvonorID = MID.AwardDoubleListRes;
+		private MID _msgID = MID.AwardDoubleListRes;
 		/// <summary>
 		/// Rewards on offer, filled in place during decode; never null.
 		/// </summary>
@@ -31,12 +31,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.AwardDoubleListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 奖励列表
 		[global::ProtoBuf.ProtoMember(2, Name=@"award", DataFormat = global::ProtoBuf.DataFormat.Default)]

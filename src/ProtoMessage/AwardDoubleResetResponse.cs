@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Refresh reply; it names only the event involved.
 		/// </summary>
-		private MID _jalvonorID = MID.AwardDoubleResetRes;
+		private MID _msgID = MID.AwardDoubleResetRes;
 		/// <summary>
 		/// Event id; 0 when the server leaves it out.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.AwardDoubleResetRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 活动ID
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"activityId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

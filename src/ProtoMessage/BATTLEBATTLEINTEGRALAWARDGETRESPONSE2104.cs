@@ -24,17 +24,17 @@ namespace ProtoMessage
         /// writing an optional field that equals its DefaultValue, so the ID is normally absent on
         /// the wire and the receiver relies on this initializer to restore it.
         /// </summary>
-        private MID _jalvonorID = MID.BattleIntegralAwardGetReq;
+        private MID _msgID = MID.BattleIntegralAwardGetReq;
         /// <summary>
-        /// Since jalvonorID is optional and matches its default, a correctly built request usually
+        /// Since msgID is optional and matches its default, a correctly built request usually
         /// serializes without field 1 at all.
         /// </summary>
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.BattleIntegralAwardGetReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _configId;
         /// <summary>
@@ -61,16 +61,16 @@ namespace ProtoMessage
     {
         public BattleIntegralAwardGetResponse() {}
         /// <summary>
-        /// Must stay equal to the DefaultValue on jalvonorID, for the same reason as in the request
+        /// Must stay equal to the DefaultValue on msgID, for the same reason as in the request
         /// above.
         /// </summary>
-        private MID _jalvonorID = MID.BattleIntegralAwardGetRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.BattleIntegralAwardGetRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.BattleIntegralAwardGetRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Echoes a config ID, so the response can be matched to the BattleIntegralAwardGetRequest
@@ -167,13 +167,13 @@ namespace ProtoMessage
     public class BattleBeatResponse : IExtensible
     {
         public BattleBeatResponse() {}
-        private MID _jalvonorID = MID.BattleBeatRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.BattleBeatRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.BattleBeatRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Player IDs are int64 here but int32 elsewhere in this file, so don't narrow them when
@@ -312,13 +312,13 @@ namespace ProtoMessage
     public class DestinyBattleStatisticsRequest : IExtensible
     {
         public DestinyBattleStatisticsRequest() {}
-        private MID _jalvonorID = MID.DestinyBattleStatisticsReq;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleStatisticsReq;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleStatisticsReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -329,13 +329,13 @@ namespace ProtoMessage
     public class DestinyBattleStatisticsResponse : IExtensible
     {
         public DestinyBattleStatisticsResponse() {}
-        private MID _jalvonorID = MID.DestinyBattleStatisticsRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleStatisticsRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleStatisticsRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// All five statistics are required, so each one is sent even when it is 0.
@@ -391,13 +391,13 @@ namespace ProtoMessage
     public class DestinyBattleInfoRequest : IExtensible
     {
         public DestinyBattleInfoRequest() {}
-        private MID _jalvonorID = MID.DestinyBattleInfoReq;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleInfoReq;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleInfoReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -408,13 +408,13 @@ namespace ProtoMessage
     public class DestinyBattleInfoResponse : IExtensible
     {
         public DestinyBattleInfoResponse() {}
-        private MID _jalvonorID = MID.DestinyBattleInfoRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleInfoRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleInfoRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _destinyIntegral;
         [ProtoMember(2, IsRequired = true, Name = @"destinyIntegral", DataFormat = DataFormat.TwosComplement)]
@@ -478,13 +478,13 @@ namespace ProtoMessage
     public class DestinyBattleTaskListRequest : IExtensible
     {
         public DestinyBattleTaskListRequest() {}
-        private MID _jalvonorID = MID.DestinyBattleTaskListReq;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleTaskListReq;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleTaskListReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -495,13 +495,13 @@ namespace ProtoMessage
     public class DestinyBattleTaskListResponse : IExtensible
     {
         public DestinyBattleTaskListResponse() {}
-        private MID _jalvonorID = MID.DestinyBattleTaskListRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleTaskListRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleTaskListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Read-only list with no setter. protobuf-net appends decoded items into this existing
@@ -527,13 +527,13 @@ namespace ProtoMessage
     public class DestinyBattleTaskAcceptRequest : IExtensible
     {
         public DestinyBattleTaskAcceptRequest() {}
-        private MID _jalvonorID = MID.DestinyBattleTaskAcceptReq;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleTaskAcceptReq;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleTaskAcceptReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _taskId;
         /// <summary>
@@ -555,13 +555,13 @@ namespace ProtoMessage
     public class DestinyBattleTaskAcceptResponse : IExtensible
     {
         public DestinyBattleTaskAcceptResponse() {}
-        private MID _jalvonorID = MID.DestinyBattleTaskAcceptRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleTaskAcceptRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleTaskAcceptRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _taskId;
         /// <summary>
@@ -583,13 +583,13 @@ namespace ProtoMessage
     public class DestinyBattleRankingRequest : IExtensible
     {
         public DestinyBattleRankingRequest() {}
-        private MID _jalvonorID = MID.DestinyBattleRankingReq;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleRankingReq;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleRankingReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -600,13 +600,13 @@ namespace ProtoMessage
     public class DestinyBattleRankingResponse : IExtensible
     {
         public DestinyBattleRankingResponse() {}
-        private MID _jalvonorID = MID.DestinyBattleRankingRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.DestinyBattleRankingRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.DestinyBattleRankingRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Append-on-decode applies here too. Each DestinyPlayerInfo is a nested message that may
@@ -658,13 +658,13 @@ namespace ProtoMessage
     public class FlagBattleInfoRequest : IExtensible
     {
         public FlagBattleInfoRequest() {}
-        private MID _jalvonorID = MID.FlagBattleInfoReq;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.FlagBattleInfoReq;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.FlagBattleInfoReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -680,13 +680,13 @@ namespace ProtoMessage
     public class FlagBattleInfoResponse : IExtensible
     {
         public FlagBattleInfoResponse() {}
-        private MID _jalvonorID = MID.FlagBattleInfoRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.FlagBattleInfoRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.FlagBattleInfoRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// The spelling of the name is part of the contract's Name string. Renaming the C# property
@@ -758,13 +758,13 @@ namespace ProtoMessage
     public class FlagBoxAwardGetRequest : IExtensible
     {
         public FlagBoxAwardGetRequest() {}
-        private MID _jalvonorID = MID.FlagBoxAwardGetReq;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.FlagBoxAwardGetReq;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.FlagBoxAwardGetReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _configId;
         [ProtoMember(2, IsRequired = true, Name = @"configId", DataFormat = DataFormat.TwosComplement)]
@@ -786,13 +786,13 @@ namespace ProtoMessage
         /// Keep this matched with DefaultValue(MID.FlagBoxAwardGetRes), or a decoded response would
         /// report the wrong message ID.
         /// </summary>
-        private MID _jalvonorID = MID.FlagBoxAwardGetRes;
-        [ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        private MID _msgID = MID.FlagBoxAwardGetRes;
+        [ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.FlagBoxAwardGetRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Required, so a config ID of 0 is still transmitted.

@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BackPackAmountChangedResponse")]
 	public partial class BackPackAmountChangedResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.BackPackAmountChangedRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.BackPackAmountChangedRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.BackPackAmountChangedRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<AmountChanged> _countChangeList = new List<AmountChanged>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"countChangeList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BackPackOptionalRequest")]
 	public partial class BackPackOptionalRequest : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.BackPackOptionalReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.BackPackOptionalReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.BackPackOptionalReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private int _optionalItemId = default(int);
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"optionalItemId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

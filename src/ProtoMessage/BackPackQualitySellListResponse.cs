@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BackPackQualitySellListResponse")]
 	public partial class BackPackQualitySellListResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.BackPackQualitySellListRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.BackPackQualitySellListRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.BackPackQualitySellListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<QualitySell> _sellList = new List<QualitySell>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"sellList", DataFormat = global::ProtoBuf.DataFormat.Default)]

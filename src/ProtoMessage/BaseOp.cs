@@ -12,22 +12,22 @@ namespace ProtoMessage
     public partial class ReqRegisterUserMessage : IExtensible
     {
         /// <summary>
-        /// jalvonorID starts as the value in its DefaultValueAttribute, and protobuf-net skips writing a
+        /// msgID starts as the value in its DefaultValueAttribute, and protobuf-net skips writing a
         /// member that equals its declared default. So this tag is normally absent from the wire,
         /// and the reader relies on its own matching default. Changing the initializer without also
         /// changing the attribute (or the reverse) makes the ID go out or come back wrong.
         /// </summary>
-        private MID _jalvonorID = MID.ReqRegisterUser;
+        private MID _msgID = MID.ReqRegisterUser;
         /// <summary>
         /// Tag numbers, not property names, identify fields on the wire. Renumbering any member
         /// breaks compatibility with the other side, and adding members is only compatible when
         /// new, unused tags are chosen.
         /// </summary>
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqRegisterUser)]
-        public MID jalvonorID
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqRegisterUser)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Every string starts as empty and declares "" as its default, so an empty value is never
@@ -178,12 +178,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name="ResRegisterUserMessage")]
     public partial class ResRegisterUserMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResRegisterUser;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResRegisterUser)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResRegisterUser;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResRegisterUser)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>
@@ -208,12 +208,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReqSendVerificationCodeMessage")]
     public partial class ReqSendVerificationCodeMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqSendVerificationCode;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqSendVerificationCode)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReqSendVerificationCode;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqSendVerificationCode)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         private string _phone = string.Empty;
@@ -239,12 +239,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResSendVerificationCodeMessage")]
     public partial class ResSendVerificationCodeMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResSendVerificationCode;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResSendVerificationCode)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResSendVerificationCode;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResSendVerificationCode)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         
         private bool _status = default(bool);
@@ -279,12 +279,12 @@ namespace ProtoMessage
         /// This request carries only its message ID, and since that ID equals its default, the
         /// serialized body can be empty.
         /// </summary>
-        private MID _jalvonorID = MID.ReqRandomUserName;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqRandomUserName)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReqRandomUserName;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqRandomUserName)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
@@ -294,12 +294,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResRandomUserNameMessage")]
     public partial class ResRandomUserNameMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResRandomUserName;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResRandomUserName)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResRandomUserName;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResRandomUserName)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>
@@ -323,12 +323,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReqRetrievePasswordMessage")]
     public partial class ReqRetrievePasswordMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqRetrievePassword;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqRetrievePassword)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReqRetrievePassword;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqRetrievePassword)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         private string _phone = string.Empty;
@@ -364,12 +364,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResRetrievePasswordMessage")]
     public partial class ResRetrievePasswordMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResRetrievePassword;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResRetrievePassword)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResRetrievePassword;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResRetrievePassword)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         private bool _status = default(bool);
@@ -391,14 +391,14 @@ namespace ProtoMessage
     {
         /// <summary>
         /// The only member here is the ID, so the message itself is the whole signal, and its body
-        /// serializes to nothing while jalvonorID keeps its default.
+        /// serializes to nothing while msgID keeps its default.
         /// </summary>
-        private MID _jalvonorID = MID.OutPlayerGateLink;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.OutPlayerGateLink)]
-        public MID jalvonorID
+        private MID _msgID = MID.OutPlayerGateLink;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.OutPlayerGateLink)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
@@ -408,12 +408,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReadAgreementMessage")]
     public partial class ReadAgreementMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReadAgreement;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReadAgreement)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReadAgreement;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReadAgreement)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private long _userID = default(long);
         /// <summary>
@@ -436,7 +436,7 @@ namespace ProtoMessage
     public partial class Mail : IExtensible
     {
         /// <summary>
-        /// Mail carries no jalvonorID of its own; it is only ever nested inside other messages, such as
+        /// Mail carries no msgID of its own; it is only ever nested inside other messages, such as
         /// the mailList of ResMailListMessage.
         /// </summary>
         private long _mailID = default(long);
@@ -519,12 +519,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReqMailListMessage")]
     public partial class ReqMailListMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqMailList;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqMailList)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReqMailList;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqMailList)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
@@ -533,12 +533,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResMailListMessage")]
     public partial class ResMailListMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResMailList;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResMailList)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResMailList;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResMailList)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Each Mail in this list is written as a nested message under tag 2, one entry per mail,
@@ -569,12 +569,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReqModifyMailMessage")]
     public partial class ReqModifyMailMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqModifyMail;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqModifyMail)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReqModifyMail;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqModifyMail)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _type = default(int);
         /// <summary>
@@ -601,12 +601,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResModifyMailMessage")]
     public partial class ResModifyMailMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResModifyMail;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResModifyMail)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResModifyMail;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResModifyMail)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _status = default(int);
         /// <summary>
@@ -649,12 +649,12 @@ namespace ProtoMessage
         /// The collect request holds only its ID, with no mail ID, so nothing in this message picks
         /// a particular mail.
         /// </summary>
-        private MID _jalvonorID = MID.ReqCollectionMail;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqCollectionMail)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReqCollectionMail;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqCollectionMail)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
@@ -664,12 +664,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResCollectionMailMessage")]
     public partial class ResCollectionMailMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResCollectionMail;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResCollectionMail)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResCollectionMail;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResCollectionMail)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _status = default(int);
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = "status", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(default(int))]
@@ -688,15 +688,15 @@ namespace ProtoMessage
     public partial class ReqDeleteMailMessage : IExtensible
     {
         /// <summary>
-        /// The delete request likewise carries no mail ID; its body is empty while jalvonorID keeps its
+        /// The delete request likewise carries no mail ID; its body is empty while msgID keeps its
         /// default.
         /// </summary>
-        private MID _jalvonorID = MID.ReqDeleteMail;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqDeleteMail)]
-        public MID jalvonorID
+        private MID _msgID = MID.ReqDeleteMail;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ReqDeleteMail)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
@@ -705,12 +705,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResDeleteMailMessage")]
     public partial class ResDeleteMailMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResDeleteMail;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResDeleteMail)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResDeleteMail;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValueAttribute(MID.ResDeleteMail)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// status is an int here as well, and 0 cannot be told apart from a missing status.

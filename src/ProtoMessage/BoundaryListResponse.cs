@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BoundaryListResponse")]
 	public partial class BoundaryListResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.BoundaryListRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.BoundaryListRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.BoundaryListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<Boundary> _boundary = new List<Boundary>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"boundary", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Sends a redeem code.
 		/// </summary>
-		private MID _jalvonorID = MID.CDKEYReq;
+		private MID _msgID = MID.CDKEYReq;
 		/// <summary>
 		/// Starts empty rather than null, so a request built without a code still serializes.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.CDKEYReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 兑奖码
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"code", DataFormat = global::ProtoBuf.DataFormat.Default)]

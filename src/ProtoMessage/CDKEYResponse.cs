@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Redeem-code reply.
 		/// </summary>
-		private MID _jalvonorID = MID.CDKEYRes;
+		private MID _msgID = MID.CDKEYRes;
 		/// <summary>
 		/// Field 2 has no comment; an absent field reads as false.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.CDKEYRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isUse", DataFormat = global::ProtoBuf.DataFormat.Default)]

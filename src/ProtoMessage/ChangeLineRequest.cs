@@ -16,13 +16,13 @@ namespace ProtoMessage
         /// <summary>
         /// Preset id equal to DefaultValue, so it is omitted from the stream.
         /// </summary>
-        private MID _jalvonorID = MID.ChangeLineReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ChangeLineReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ChangeLineReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Requesting line 0 sends no line field at all.

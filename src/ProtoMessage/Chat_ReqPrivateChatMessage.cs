@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Chat_ReqPrivateChatMessage")]
 	public partial class Chat_ReqPrivateChatMessage : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.Chat_ReqPrivateChat;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.Chat_ReqPrivateChat;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.Chat_ReqPrivateChat)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private string _chats = "";
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"chats", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Chat_ResPrivateChatMessage")]
 	public partial class Chat_ResPrivateChatMessage : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.Chat_ResPrivateChat;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.Chat_ResPrivateChat;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.Chat_ResPrivateChat)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<PrivateChatInfo> _chats = new List<PrivateChatInfo>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"chats", DataFormat = global::ProtoBuf.DataFormat.Default)]

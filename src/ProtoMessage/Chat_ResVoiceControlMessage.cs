@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Chat_ResVoiceControlMessage")]
 	public partial class Chat_ResVoiceControlMessage : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.Chat_ResVoiceControl;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.Chat_ResVoiceControl;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.Chat_ResVoiceControl)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private bool _isOpenVoice = default(bool);
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isOpenVoice", DataFormat = global::ProtoBuf.DataFormat.Default)]

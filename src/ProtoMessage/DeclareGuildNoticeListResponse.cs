@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"DeclareGuildNoticeListResponse")]
 	public partial class DeclareGuildNoticeListResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.DeclareGuildNoticeListRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.DeclareGuildNoticeListRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.DeclareGuildNoticeListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<DeclareWarNoticeInfo> _notices = new List<DeclareWarNoticeInfo>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"notices", DataFormat = global::ProtoBuf.DataFormat.Default)]

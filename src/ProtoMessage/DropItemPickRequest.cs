@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"DropItemPickRequest")]
 	public partial class DropItemPickRequest : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.DropItemPickReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.DropItemPickReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.DropItemPickReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<ItemPick> _itemPick = new List<ItemPick>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"itemPick", DataFormat = global::ProtoBuf.DataFormat.Default)]

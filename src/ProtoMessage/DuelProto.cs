@@ -33,13 +33,13 @@ namespace ProtoMessage
     /// Changing this initializer without changing the DefaultValue below would make protobuf-net
     /// skip a value the reader does not presume. The two must always stay equal.
     /// </summary>
-    private MID _jalvonorID = MID.ReqDuel;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqDuel;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ReqDuel)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// Holds fields with unknown tags so they survive a decode and re-encode round trip. It stays
@@ -61,13 +61,13 @@ namespace ProtoMessage
       get { return _invitePersonID; }
       set { _invitePersonID = value; }
     }
-    private MID _jalvonorID = MID.ResDuel;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResDuel;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ResDuel)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -75,7 +75,7 @@ namespace ProtoMessage
   }
 
   /// <summary>
-  /// consentType and invitePersonID use tags 2 and 3. Tag 1 is kept for jalvonorID here, as in every
+  /// consentType and invitePersonID use tags 2 and 3. Tag 1 is kept for msgID here, as in every
   /// message in this file.
   /// </summary>
   [Serializable, ProtoContract(Name="ReqConsentDuelMessage")]
@@ -101,13 +101,13 @@ namespace ProtoMessage
       get { return _invitePersonID; }
       set { _invitePersonID = value; }
     }
-    private MID _jalvonorID = MID.ReqConsentDuel;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqConsentDuel;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ReqConsentDuel)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -161,13 +161,13 @@ namespace ProtoMessage
       get { return _duelStartTime; }
       set { _duelStartTime = value; }
     }
-    private MID _jalvonorID = MID.ResConsentDuel;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResConsentDuel;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ResConsentDuel)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -185,13 +185,13 @@ namespace ProtoMessage
       get { return _duelID; }
       set { _duelID = value; }
     }
-    private MID _jalvonorID = MID.ReqDuelOver;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqDuelOver;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ReqDuelOver)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -229,13 +229,13 @@ namespace ProtoMessage
       get { return _loseSide; }
       set { _loseSide = value; }
     }
-    private MID _jalvonorID = MID.ResDuelOver;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResDuelOver;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ResDuelOver)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -243,19 +243,19 @@ namespace ProtoMessage
   }
 
   /// <summary>
-  /// This is the only duel message with jalvonorID declared before its payload. Since declaration order
+  /// This is the only duel message with msgID declared before its payload. Since declaration order
   /// has no effect on the wire, this difference needs no handling.
   /// </summary>
   [Serializable, ProtoContract(Name="ReqCancelFightStateMessage")]
   public class ReqCancelFightStateMessage : IExtensible
   {
-    private MID _jalvonorID = MID.ReqCancelFightState;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqCancelFightState;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ReqCancelFightState)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// The default is SHIELD rather than the enum's zero value. Sending SHIELD therefore puts
@@ -275,19 +275,19 @@ namespace ProtoMessage
   }
 
   /// <summary>
-  /// This message carries only its jalvonorID. With the default left unchanged, it encodes to zero
+  /// This message carries only its msgID. With the default left unchanged, it encodes to zero
   /// bytes.
   /// </summary>
   [Serializable, ProtoContract(Name="ReqPracticeRewardMessage")]
   public class ReqPracticeRewardMessage : IExtensible
   {
-    private MID _jalvonorID = MID.ReqPracticeReward;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqPracticeReward;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ReqPracticeReward)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -321,13 +321,13 @@ namespace ProtoMessage
       get { return _killMonsterNum; }
       set { _killMonsterNum = value; }
     }
-    private MID _jalvonorID = MID.ResPracticeReward;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResPracticeReward;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ResPracticeReward)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -336,7 +336,7 @@ namespace ProtoMessage
 
   /// <summary>
   /// Here modelId and getState take tags 1 and 2 because this is a nested element, not a top-level
-  /// message, so it carries no jalvonorID.
+  /// message, so it carries no msgID.
   /// </summary>
   [Serializable, ProtoContract(Name="PracticeReward")]
   public class PracticeReward : IExtensible
@@ -373,13 +373,13 @@ namespace ProtoMessage
       get { return _modelId; }
       set { _modelId = value; }
     }
-    private MID _jalvonorID = MID.ReqGetReward;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqGetReward;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ReqGetReward)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -408,13 +408,13 @@ namespace ProtoMessage
       get { return _modelId; }
       set { _modelId = value; }
     }
-    private MID _jalvonorID = MID.ResGetReward;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResGetReward;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.ResGetReward)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)

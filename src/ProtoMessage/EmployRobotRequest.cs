@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EmployRobotRequest")]
 	public partial class EmployRobotRequest : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.EmployRobotReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.EmployRobotReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.EmployRobotReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<int> _configId = new List<int>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"configId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

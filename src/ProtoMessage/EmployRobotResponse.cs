@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EmployRobotResponse")]
 	public partial class EmployRobotResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.EmployRobotRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.EmployRobotRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.EmployRobotRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<RobotInfo> _robot = new List<RobotInfo>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"robot", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EnterMapInstanceResponse")]
 	public partial class EnterMapInstanceResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.EnterMapInstanceRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.EnterMapInstanceRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.EnterMapInstanceRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private int _teamSide = default(int);
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"teamSide", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -17,13 +17,13 @@ namespace ProtoMessage
         /// Preset id equal to the DefaultValue; the field is skipped when writing and restored by
         /// the initializer when reading.
         /// </summary>
-        private MID _jalvonorID = MID.EnterMapLoadFinshReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.EnterMapLoadFinshReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.EnterMapLoadFinshReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// A zero type is not sent, so the receiver sees the same result as omitting the field.

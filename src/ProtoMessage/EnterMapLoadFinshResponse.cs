@@ -16,13 +16,13 @@ namespace ProtoMessage
         /// <summary>
         /// The default id keeps this field off the wire unless it is changed.
         /// </summary>
-        private MID _jalvonorID = MID.EnterMapLoadFinshRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.EnterMapLoadFinshRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.EnterMapLoadFinshRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _mapId = default(int);
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"mapId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

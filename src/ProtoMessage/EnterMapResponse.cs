@@ -17,13 +17,13 @@ namespace ProtoMessage
         /// <summary>
         /// Preset id equal to DefaultValue, so it normally costs no bytes on the wire.
         /// </summary>
-        private MID _jalvonorID = MID.EnterMapRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.EnterMapRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.EnterMapRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _mapModelID = default(int);
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"mapModelID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipmentChangeRequest")]
 	public partial class EquipmentChangeRequest : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.EquipmentChangeReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.EquipmentChangeReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.EquipmentChangeReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private long _EquipID = default(long);
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"EquipID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipmentStrengthenUpRequest")]
 	public partial class EquipmentStrengthenUpRequest : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.EquipmentStrengthenUpReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.EquipmentStrengthenUpReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.EquipmentStrengthenUpReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private EquipPart _equipPosType = default(EquipPart);
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"equipPosType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

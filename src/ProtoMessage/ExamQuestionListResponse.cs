@@ -6,13 +6,13 @@ namespace ProtoMessage
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ExamQuestionListResponse")]
 	public partial class ExamQuestionListResponse : global::ProtoBuf.IExtensible
 	{
-		private MID _jalvonorID = MID.ExamQuestionListRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.ExamQuestionListRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ExamQuestionListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<ExamQuestion> _question = new List<ExamQuestion>();
 		[global::ProtoBuf.ProtoMember(2, Name=@"question", DataFormat = global::ProtoBuf.DataFormat.Default)]

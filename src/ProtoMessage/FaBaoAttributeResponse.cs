@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoAttributeResponse")]
     public class FaBaoAttributeResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoAttributeRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoAttributeRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoAttributeRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private FaBaoAbilityAttribute _ability;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"ability", DataFormat = global::ProtoBuf.DataFormat.Default)]

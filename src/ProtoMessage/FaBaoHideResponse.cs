@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoHideResponse")]
     public class FaBaoHideResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoHideRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoHideRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoHideRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private bool _isHide;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isHide", DataFormat = global::ProtoBuf.DataFormat.Default)]

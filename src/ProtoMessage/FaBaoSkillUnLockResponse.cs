@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoSkillUnLockResponse")]
     public class FaBaoSkillUnLockResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoSkillUnLockRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoSkillUnLockRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoSkillUnLockRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private FaBaoSkillInfo _faBaoSkillInfo;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"faBaoSkillInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

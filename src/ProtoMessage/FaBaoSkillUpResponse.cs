@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoSkillUpResponse")]
     public class FaBaoSkillUpResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoSkillUpRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoSkillUpRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoSkillUpRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private FaBaoSkillInfo _faBaoSkillInfo;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"faBaoSkillInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoSkillUpdateRequest")]
     public class FaBaoSkillUpdateRequest : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoSkillUpdateReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoSkillUpdateReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoSkillUpdateReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _skillIdPut;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"skillIdPut", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoSoulBeadResponse")]
     public class FaBaoSoulBeadResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoSoulBeadRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoSoulBeadRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoSoulBeadRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private FaBaoSoulBead _faBaoSoulBead;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"faBaoSoulBead", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoTransformPutResponse")]
     public class FaBaoTransformPutResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoTransformPutRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoTransformPutRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoTransformPutRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private FaBaoTransform _faBaoTransformPut;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"faBaoTransformPut", DataFormat = global::ProtoBuf.DataFormat.Default)]

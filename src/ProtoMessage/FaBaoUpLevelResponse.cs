@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FaBaoUpLevelResponse")]
     public class FaBaoUpLevelResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FaBaoUpLevelRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FaBaoUpLevelRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FaBaoUpLevelRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private FaBaoLevelExp _levelExp;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"levelExp", DataFormat = global::ProtoBuf.DataFormat.Default)]

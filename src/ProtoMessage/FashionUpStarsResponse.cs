@@ -12,16 +12,16 @@ namespace ProtoMessage
         public FashionUpStarsResponse() {}
         
         /// <summary>
-        /// The initializer matches DefaultValue, so protobuf-net omits jalvonorID when it holds this
+        /// The initializer matches DefaultValue, so protobuf-net omits msgID when it holds this
         /// value and the reader keeps the same value when the field is absent.
         /// </summary>
-        private MID _jalvonorID = MID.FashionUpStarsRes;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FashionUpStarsRes;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.FashionUpStarsRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// An absent field leaves 0, so a zero modelId cannot be told apart from one that was never

@@ -8,18 +8,18 @@ namespace ProtoMessage
     {
         /// <summary>
         /// This starts at the same value as its DefaultValueAttribute, so a fresh request encodes
-        /// no jalvonorID field.
+        /// no msgID field.
         /// </summary>
-        private MID _jalvonorID = MID.FirstChargeReq;
+        private MID _msgID = MID.FirstChargeReq;
 
 
         private IExtension extensionObject;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValueAttribute(MID.FirstChargeReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -42,16 +42,16 @@ namespace ProtoMessage
         /// The response kind starts as FirstChargeRes, and while it stays equal to that default it
         /// is not written.
         /// </summary>
-        private MID _jalvonorID = MID.FirstChargeRes;
+        private MID _msgID = MID.FirstChargeRes;
 
 
         private IExtension extensionObject;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValueAttribute(MID.FirstChargeRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>
@@ -76,19 +76,19 @@ namespace ProtoMessage
     public class FirstChargePackageRequest : global::ProtoBuf.IExtensible
     {
         /// <summary>
-        /// This request carries no fields other than jalvonorID. At its default the encoded body is
+        /// This request carries no fields other than msgID. At its default the encoded body is
         /// empty.
         /// </summary>
-        private MID _jalvonorID = MID.FirstChargePackageReq;
+        private MID _msgID = MID.FirstChargePackageReq;
 
 
         private IExtension extensionObject;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValueAttribute(MID.FirstChargePackageReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FiveSpiritPackListResponse")]
     public class FiveSpiritPackListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FiveSpiritPackListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FiveSpiritPackListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FiveSpiritPackListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<FiveSpirit> _spirit = new List<FiveSpirit>();
         [global::ProtoBuf.ProtoMember(2, Name=@"spirit", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FiveSpiritQualityListResponse")]
     public class FiveSpiritQualityListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FiveSpiritQualityListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FiveSpiritQualityListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FiveSpiritQualityListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<FiveSpiritQuality> _quality = new List<FiveSpiritQuality>();
         [global::ProtoBuf.ProtoMember(2, Name=@"quality", DataFormat = global::ProtoBuf.DataFormat.Default)]

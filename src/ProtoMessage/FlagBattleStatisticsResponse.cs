@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FlagBattleStatisticsResponse")]
     public class FlagBattleStatisticsResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FlagBattleStatisticsRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FlagBattleStatisticsRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FlagBattleStatisticsRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<FlagTeamInfo> _flagTeamInfo = new List<FlagTeamInfo>();
         [global::ProtoBuf.ProtoMember(2, Name=@"flagTeamInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

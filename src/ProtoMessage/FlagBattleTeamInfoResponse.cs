@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FlagBattleTeamInfoResponse")]
     public class FlagBattleTeamInfoResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.FlagBattleTeamInfoRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.FlagBattleTeamInfoRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.FlagBattleTeamInfoRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _aFlagCount;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"aFlagCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -12,15 +12,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="FunctionListResponse")]
     public class FunctionListResponse : IExtensible
     {
-        private MID _jalvonorID = MID.FunctionListRes;
+        private MID _msgID = MID.FunctionListRes;
         private readonly List<int> _ids = new List<int>();
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionListRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionListRes)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

@@ -10,15 +10,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="FunctionOpenGetRequest")]
     public class FunctionOpenGetRequest : IExtensible
     {
-        private MID _jalvonorID = MID.FunctionOpenGetReq;
+        private MID _msgID = MID.FunctionOpenGetReq;
         private int _modelId;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenGetReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenGetReq)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         [ProtoMember(2, IsRequired=false, Name="modelId", DataFormat=DataFormat.TwosComplement), DefaultValue(0)]

@@ -11,16 +11,16 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="FunctionOpenGetResponse")]
     public class FunctionOpenGetResponse : IExtensible
     {
-        private MID _jalvonorID = MID.FunctionOpenGetRes;
+        private MID _msgID = MID.FunctionOpenGetRes;
         private int _modelId;
         private FunctionOpen_State _state;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenGetRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenGetRes)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         [ProtoMember(2, IsRequired=false, Name="modelId", DataFormat=DataFormat.TwosComplement), DefaultValue(0)]

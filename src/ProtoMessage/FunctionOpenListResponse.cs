@@ -11,15 +11,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="FunctionOpenListResponse")]
     public class FunctionOpenListResponse : IExtensible
     {
-        private MID _jalvonorID = MID.FunctionOpenListRes;
+        private MID _msgID = MID.FunctionOpenListRes;
         private readonly List<FunctionOpen> _functionOpen = new List<FunctionOpen>();
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenListRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenListRes)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

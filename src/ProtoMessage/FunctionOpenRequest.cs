@@ -6,20 +6,20 @@ namespace ProtoMessage
     using System.ComponentModel;
 
     /// <summary>
-    /// Asks about several model ids in one message. An empty list sends only jalvonorID.
+    /// Asks about several model ids in one message. An empty list sends only msgID.
     /// </summary>
     [Serializable, ProtoContract(Name="FunctionOpenRequest")]
     public class FunctionOpenRequest : IExtensible
     {
-        private MID _jalvonorID = MID.FunctionOpenReq;
+        private MID _msgID = MID.FunctionOpenReq;
         private readonly List<int> _modelIds = new List<int>();
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenReq)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

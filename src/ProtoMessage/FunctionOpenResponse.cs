@@ -12,15 +12,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="FunctionOpenResponse")]
     public class FunctionOpenResponse : IExtensible
     {
-        private MID _jalvonorID = MID.FunctionOpenRes;
+        private MID _msgID = MID.FunctionOpenRes;
         private readonly List<FunctionOpen> _data = new List<FunctionOpen>();
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.FunctionOpenRes)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

@@ -11,16 +11,16 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="GatherFinshRequest")]
     public class GatherFinshRequest : IExtensible
     {
-        private MID _jalvonorID = MID.GatherFinshReq;
+        private MID _msgID = MID.GatherFinshReq;
         private long _id;
         private int _configId;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherFinshReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherFinshReq)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

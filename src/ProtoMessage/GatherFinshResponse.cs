@@ -11,16 +11,16 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="GatherFinshResponse")]
     public class GatherFinshResponse : IExtensible
     {
-        private MID _jalvonorID = MID.GatherFinshRes;
+        private MID _msgID = MID.GatherFinshRes;
         private long _id;
         private int _configId;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherFinshRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherFinshRes)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

@@ -10,16 +10,16 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="GatherInterruptRequest")]
     public class GatherInterruptRequest : IExtensible
     {
-        private MID _jalvonorID = MID.GatherInterruptReq;
+        private MID _msgID = MID.GatherInterruptReq;
         private int _configId;
         private long _id;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherInterruptReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherInterruptReq)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         [ProtoMember(2, IsRequired=false, Name="configId", DataFormat=DataFormat.TwosComplement), DefaultValue(0)]

@@ -11,16 +11,16 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="GatherStartRequest")]
     public class GatherStartRequest : IExtensible
     {
-        private MID _jalvonorID = MID.GatherStartReq;
+        private MID _msgID = MID.GatherStartReq;
         private int _configId;
         private long _id;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherStartReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GatherStartReq)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GetRechargeDataResponse")]
     public class GetRechargeDataResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GetRechargeDataRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.GetRechargeDataRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.GetRechargeDataRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<int> _modelId = new List<int>();
         [global::ProtoBuf.ProtoMember(2, Name=@"modelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

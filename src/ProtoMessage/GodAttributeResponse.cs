@@ -12,13 +12,13 @@ namespace ProtoMessage
 	public class GodAttributeResponse : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GodAttributeRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GodAttributeRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GodAttributeRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		private GodAbilityAttribute _ability = null;
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"ability", DataFormat = global::ProtoBuf.DataFormat.Default)]

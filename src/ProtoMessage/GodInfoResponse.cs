@@ -11,15 +11,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="GodInfoResponse")]
     public class GodInfoResponse : IExtensible
     {
-        private MID _jalvonorID = MID.GodInfoRes;
+        private MID _msgID = MID.GodInfoRes;
         private readonly List<GodPosInfo> _info = new List<GodPosInfo>();
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GodInfoRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.GodInfoRes)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

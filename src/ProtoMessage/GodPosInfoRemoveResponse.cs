@@ -12,13 +12,13 @@ namespace ProtoMessage
 	public class GodPosInfoRemoveResponse : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GodPosInfoRemoveRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GodPosInfoRemoveRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GodPosInfoRemoveRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		/// <summary>
 		/// Slot 0 is not sent, so it reads back the same as an unset field.

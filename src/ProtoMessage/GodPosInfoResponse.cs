@@ -17,13 +17,13 @@ namespace ProtoMessage
 		/// Preset to this message's own id, so a new instance is already tagged; protobuf-net skips
 		/// writing it while it equals the DefaultValue.
 		/// </summary>
-		private MID _jalvonorID = MID.GodPosInfoRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GodPosInfoRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GodPosInfoRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		/// <summary>
 		/// Null means field 2 was absent on the wire.

@@ -12,13 +12,13 @@ namespace ProtoMessage
 	public class GodSkillUpRequest : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GodSkillUpReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GodSkillUpReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GodSkillUpReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		/// <summary>
 		/// Unset and zero both read back as 0, so 0 should not be used as a real skill id.

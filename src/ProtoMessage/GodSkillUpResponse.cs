@@ -12,13 +12,13 @@ namespace ProtoMessage
 	public class GodSkillUpResponse : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GodSkillUpRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GodSkillUpRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GodSkillUpRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		private GodSkillInfo _info = null;
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]

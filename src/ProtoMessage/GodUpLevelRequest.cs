@@ -14,13 +14,13 @@ namespace ProtoMessage
 	public class GodUpLevelRequest : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GodUpLevelReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GodUpLevelReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GodUpLevelReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		/// <summary>
 		/// Read-only and created up front so deserialization appends into it; an empty list writes

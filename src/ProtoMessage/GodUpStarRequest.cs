@@ -12,13 +12,13 @@ namespace ProtoMessage
 	public class GodUpStarRequest : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GodUpStarReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GodUpStarReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GodUpStarReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		/// <summary>
 		/// Field 2 is skipped here, so pos keeps tag 3; renumbering it would break the wire format

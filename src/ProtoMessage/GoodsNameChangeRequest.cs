@@ -12,13 +12,13 @@ namespace ProtoMessage
 	public class GoodsNameChangeRequest : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GoodsNameChangeReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GoodsNameChangeReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GoodsNameChangeReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		/// <summary>
 		/// Defaults to PLAYER_NAME, and that value is not written, so a request with no type reads

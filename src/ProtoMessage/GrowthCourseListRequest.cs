@@ -12,13 +12,13 @@ namespace ProtoMessage
 	public class GrowthCourseListRequest : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GrowthCourseListReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GrowthCourseListReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GrowthCourseListReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 	    private IExtension extensionObject;
 	    IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -13,13 +13,13 @@ namespace ProtoMessage
 	public class GrowthCourseOneResponse : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GrowthCourseOneRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GrowthCourseOneRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GrowthCourseOneRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		private GrowthCourseUtil _growthCourse = null;
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"growthCourse", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -13,13 +13,13 @@ namespace ProtoMessage
 	public class GrowthCoursehaveReceivedResponse : IExtensible
 	{
 	  
-		private MID _jalvonorID = MID.GrowthCoursehaveReceivedRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		private MID _msgID = MID.GrowthCoursehaveReceivedRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.GrowthCoursehaveReceivedRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+			get { return _msgID; }
+		set { _msgID = value; }
 		}
 		/// <summary>
 		/// Empty, not null, when no ids are sent; entries are added in the order received.

@@ -10,12 +10,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "GuildBossApplyRequest")]
     public class GuildBossApplyRequest : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GuildBossApplyReq;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.GuildBossApplyReq)]
-		public MID jalvonorID
+        private MID _msgID = MID.GuildBossApplyReq;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.GuildBossApplyReq)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 

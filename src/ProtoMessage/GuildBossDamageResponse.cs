@@ -10,12 +10,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "GuildBossDamageResponse")]
     public class GuildBossDamageResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GuildBossDamageRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.GuildBossDamageRes)]
-		public MID jalvonorID
+        private MID _msgID = MID.GuildBossDamageRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.GuildBossDamageRes)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		/// <summary>

@@ -4,18 +4,18 @@ using ProtoBuf;
 namespace ProtoMessage
 {
     /// <summary>
-    /// Response with boss info. Every field after jalvonorID is required, so a reply that is missing any
+    /// Response with boss info. Every field after msgID is required, so a reply that is missing any
     /// of them fails to deserialize.
     /// </summary>
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "GuildBossInfoResponse")]
     public class GuildBossInfoResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GuildBossInfoRes;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.GuildBossInfoRes)]
-		public MID jalvonorID
+        private MID _msgID = MID.GuildBossInfoRes;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.GuildBossInfoRes)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private string _bestGuildName;

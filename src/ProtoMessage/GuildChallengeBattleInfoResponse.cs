@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GuildChallengeBattleInfoResponse")]
     public class GuildChallengeBattleInfoResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GuildChallengeBattleInfoRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.GuildChallengeBattleInfoRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.GuildChallengeBattleInfoRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<ChallengeBattleInfo> _ChallengeBattleInfo = new List<ChallengeBattleInfo>();
         [global::ProtoBuf.ProtoMember(2, Name=@"ChallengeBattleInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GuildChallengeFinshResponse")]
     public class GuildChallengeFinshResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GuildChallengeFinshRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.GuildChallengeFinshRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.GuildChallengeFinshRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private bool _victory;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"victory", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GuildGuaJiInfomationResponse")]
     public class GuildGuaJiInfomationResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.GuildGuaJiInfomationRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.GuildGuaJiInfomationRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.GuildGuaJiInfomationRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private bool _buyResult;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"buyResult", DataFormat = global::ProtoBuf.DataFormat.Default)]

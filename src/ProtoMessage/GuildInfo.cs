@@ -10,14 +10,14 @@ namespace ProtoMessage
     [global::System.Serializable, ProtoContract(Name = @"ReqGuildListMessage")]
     public class ReqGuildListMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqGuildList;
+        private MID _msgID = MID.ReqGuildList;
 
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.ReqGuildList)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Starts as an empty string, which matches the DefaultValue, so an unset name is not
@@ -44,14 +44,14 @@ namespace ProtoMessage
     [global::System.Serializable, ProtoContract(Name = @"ResGuildListMessage")]
     public class ResGuildListMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildList;
+        private MID _msgID = MID.ResGuildList;
 
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.ResGuildList)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// This is a get-only list that deserialization appends into. Reusing one instance for a

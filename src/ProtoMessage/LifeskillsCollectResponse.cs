@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LifeskillsCollectResponse")]
     public class LifeskillsCollectResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.LifeskillsCollectRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.LifeskillsCollectRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.LifeskillsCollectRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<Lifeskills> _lifeskillsList = new List<Lifeskills>();
         [global::ProtoBuf.ProtoMember(2, Name=@"lifeskillsList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LifeskillsShopResponse")]
     public class LifeskillsShopResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.LifeskillsShopRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.LifeskillsShopRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.LifeskillsShopRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<LifeskillsShopItem> _shopList = new List<LifeskillsShopItem>();
         [global::ProtoBuf.ProtoMember(2, Name=@"shopList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LifeskillsSingleResponse")]
     public class LifeskillsSingleResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.LifeskillsSingleRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.LifeskillsSingleRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.LifeskillsSingleRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private Lifeskills _lifeskill;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lifeskill", DataFormat = global::ProtoBuf.DataFormat.Default)]

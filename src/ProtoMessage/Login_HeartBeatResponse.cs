@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Login_HeartBeatResponse")]
     public class Login_HeartBeatResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.Login_HeartBeatRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.Login_HeartBeatRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.Login_HeartBeatRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private long _systime;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"systime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

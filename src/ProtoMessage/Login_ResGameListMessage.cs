@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Login_ResGameListMessage")]
     public class Login_ResGameListMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.Login_ResGameList;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.Login_ResGameList;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.Login_ResGameList)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<ServerInfo> _serverlist = new List<ServerInfo>();
         [global::ProtoBuf.ProtoMember(2, Name=@"serverlist", DataFormat = global::ProtoBuf.DataFormat.Default)]

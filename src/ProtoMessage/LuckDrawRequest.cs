@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Asks for a lucky draw.
 		/// </summary>
-		private MID _jalvonorID = MID.LuckDrawReq;
+		private MID _msgID = MID.LuckDrawReq;
 		/// <summary>
 		/// Number of draws to make in one request.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.LuckDrawReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 次数
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"frequency", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

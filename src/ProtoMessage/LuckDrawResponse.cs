@@ -11,7 +11,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Lucky-draw reply.
 		/// </summary>
-		private MID _jalvonorID = MID.LuckDrawRes;
+		private MID _msgID = MID.LuckDrawRes;
 		/// <summary>
 		/// One drawn result per entry, in wire order; empty when nothing was drawn.
 		/// </summary>
@@ -20,12 +20,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.LuckDrawRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 抽中结果
 		[global::ProtoBuf.ProtoMember(2, Name=@"index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

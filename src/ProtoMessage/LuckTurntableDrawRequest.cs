@@ -11,13 +11,13 @@ namespace ProtoMessage
     public class LuckTurntableDrawRequest: IExtensible
     {
 
-        private MID _jalvonorID = MID.LuckTurntableDrawReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.LuckTurntableDrawReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.LuckTurntableDrawReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private IExtension extensionObject;
 

@@ -28,8 +28,8 @@ namespace ProtoMessage
         /// The 110xxx codes are named Inner. The requests use 0yy and the replies 1yy, as in
         /// InnerReqServerList 110002 and InnerResServerList 110102.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = "InnerReqSubServerJalvonor", Value = 110000)]
-        InnerReqSubServerJalvonor = 110000,
+        [global::ProtoBuf.ProtoEnum(Name = "InnerReqSubServerMsg", Value = 110000)]
+        InnerReqSubServerMsg = 110000,
         [global::ProtoBuf.ProtoEnum(Name = "InnerReqRegisterUpdate", Value = 110001)]
         InnerReqRegisterUpdate = 110001,
         [global::ProtoBuf.ProtoEnum(Name = "InnerReqServerList", Value = 110002)]
@@ -69,8 +69,8 @@ namespace ProtoMessage
         ResPop = 201103,
         [global::ProtoBuf.ProtoEnum(Name = "ResHover", Value = 201104)]
         ResHover = 201104,
-        [global::ProtoBuf.ProtoEnum(Name = "ResSysErrorJalvonor", Value = 201105)]
-        ResSysErrorJalvonor = 201105,
+        [global::ProtoBuf.ProtoEnum(Name = "ResSysErrorMsg", Value = 201105)]
+        ResSysErrorMsg = 201105,
         [global::ProtoBuf.ProtoEnum(Name = "ResAlert", Value = 201106)]
         ResAlert = 201106,
         [global::ProtoBuf.ProtoEnum(Name = "ReqNotice", Value = 201107)]

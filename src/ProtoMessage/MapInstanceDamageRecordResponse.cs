@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MapInstanceDamageRecordResponse")]
     public class MapInstanceDamageRecordResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.MapInstanceDamageRecordRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MapInstanceDamageRecordRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MapInstanceDamageRecordRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<DamageRecord> _damageRecords = new List<DamageRecord>();
         [global::ProtoBuf.ProtoMember(2, Name=@"damageRecords", DataFormat = global::ProtoBuf.DataFormat.Default)]

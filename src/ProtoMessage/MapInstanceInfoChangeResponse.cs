@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MapInstanceInfoChangeResponse")]
     public class MapInstanceInfoChangeResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.MapInstanceInfoChangeRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MapInstanceInfoChangeRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MapInstanceInfoChangeRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private MapInstanceInfo _mapInstanceInfo;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"mapInstanceInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MapInstanceReconnectResponse")]
     public class MapInstanceReconnectResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.MapInstanceReconnectRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MapInstanceReconnectRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MapInstanceReconnectRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<int> _evenId = new List<int>();
         [global::ProtoBuf.ProtoMember(2, Name=@"evenId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

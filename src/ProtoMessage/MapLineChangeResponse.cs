@@ -17,13 +17,13 @@ namespace ProtoMessage
         /// <summary>
         /// Preset id equal to DefaultValue; omitted on write, restored on read.
         /// </summary>
-        private MID _jalvonorID = MID.MapLineChangeRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MapLineChangeRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MapLineChangeRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Each entry is a nested length-prefixed message. Entries keep their sent order.

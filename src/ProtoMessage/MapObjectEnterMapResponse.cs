@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MapObjectEnterMapResponse")]
     public class MapObjectEnterMapResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.MapObjectEnterMapRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MapObjectEnterMapRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MapObjectEnterMapRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<MapObject> _mapObjects = new List<MapObject>();
         [global::ProtoBuf.ProtoMember(2, Name=@"mapObjects", DataFormat = global::ProtoBuf.DataFormat.Default)]

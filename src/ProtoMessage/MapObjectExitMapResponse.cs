@@ -18,13 +18,13 @@ namespace ProtoMessage
         /// The field starts at its own message id. Because that equals the DefaultValue,
         /// protobuf-net does not write it, and a reader gets the same id back from the initializer.
         /// </summary>
-        private MID _jalvonorID = MID.MapObjectExitMapRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MapObjectExitMapRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MapObjectExitMapRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Repeated, not packed: each id is written as its own tagged varint. An empty list sends

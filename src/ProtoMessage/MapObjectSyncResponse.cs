@@ -18,13 +18,13 @@ namespace ProtoMessage
         /// The id is preset and equals its DefaultValue, so it is omitted from the stream but still
         /// present after decoding.
         /// </summary>
-        private MID _jalvonorID = MID.MapObjectSyncRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MapObjectSyncRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MapObjectSyncRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// A zero id is omitted and cannot be told apart from a missing one.

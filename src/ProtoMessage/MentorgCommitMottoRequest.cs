@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MentorgCommitMottoRequest")]
     public class MentorgCommitMottoRequest : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.MentorgCommitMottoReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.MentorgCommitMottoReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.MentorgCommitMottoReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private string _motto = "";
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"motto", DataFormat = global::ProtoBuf.DataFormat.Default)]

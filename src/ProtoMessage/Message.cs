@@ -10,10 +10,10 @@ namespace ProtoMessage
     {
         private string _instructions;
         /// <summary>
-        /// The jalvonorID field defaults to this message's own type, so a new instance is already tagged
+        /// The msgID field defaults to this message's own type, so a new instance is already tagged
         /// correctly and only needs its payload filled in before sending.
         /// </summary>
-        private MID _jalvonorID = MID.InstructionsReq;
+        private MID _msgID = MID.InstructionsReq;
         private IExtension extensionObject;
 
         /// <summary>
@@ -39,16 +39,16 @@ namespace ProtoMessage
         /// DefaultValue equals the initial value, protobuf-net omits it when unchanged, and a
         /// reader that gets no field 1 falls back to the same type.
         /// </summary>
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.InstructionsReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.InstructionsReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -71,7 +71,7 @@ namespace ProtoMessage
         /// tell an explicit 0 from an absent field.
         /// </summary>
         private int _intensifyAwaken;
-        private MID _jalvonorID = MID.IntensifyAwakenChangeRes;
+        private MID _msgID = MID.IntensifyAwakenChangeRes;
         private IExtension extensionObject;
 
         [ProtoMember(2, IsRequired=false, Name="intensifyAwaken", DataFormat=DataFormat.TwosComplement), DefaultValue(0)]
@@ -87,16 +87,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyAwakenChangeRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyAwakenChangeRes)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -163,7 +163,7 @@ namespace ProtoMessage
         /// null.
         /// </summary>
         private readonly List<IntensifyInfo> _intensifyInfo = new List<IntensifyInfo>();
-        private MID _jalvonorID = MID.IntensifyInfoRes;
+        private MID _msgID = MID.IntensifyInfoRes;
         private IExtension extensionObject;
 
         /// <summary>
@@ -179,16 +179,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyInfoRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyInfoRes)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -209,7 +209,7 @@ namespace ProtoMessage
         private EquipPart _mainEquipPosType = EquipPart.Length;
         private long _inheritItemId;
         private EquipPart _inheritEquipPosType = EquipPart.Length;
-        private MID _jalvonorID = MID.IntensifyInheritReq;
+        private MID _msgID = MID.IntensifyInheritReq;
         private IExtension extensionObject;
 
         /// <summary>
@@ -270,16 +270,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyInheritReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyInheritReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -300,7 +300,7 @@ namespace ProtoMessage
         private EquipPart _mainEquipPosType = EquipPart.Length;
         private Equipment _inheritEquipment;
         private EquipPart _inheritEquipPosType = EquipPart.Length;
-        private MID _jalvonorID = MID.IntensifyInheritRes;
+        private MID _msgID = MID.IntensifyInheritRes;
         private IExtension extensionObject;
 
         /// <summary>
@@ -359,16 +359,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyInheritRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyInheritRes)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -385,19 +385,19 @@ namespace ProtoMessage
     [ProtoContract(Name="IntensifyLuckyRequest"), Serializable]
     public class IntensifyLuckyRequest : IExtensible
     {
-        private MID _jalvonorID = MID.IntensifyLuckyReq;
+        private MID _msgID = MID.IntensifyLuckyReq;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyLuckyReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyLuckyReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -411,7 +411,7 @@ namespace ProtoMessage
     public class IntensifyLuckyResponse : IExtensible
     {
         private int _intensifyAwaken;
-        private MID _jalvonorID = MID.IntensifyLuckyRes;
+        private MID _msgID = MID.IntensifyLuckyRes;
         private IExtension extensionObject;
 
         /// <summary>
@@ -431,16 +431,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyLuckyRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyLuckyRes)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -459,7 +459,7 @@ namespace ProtoMessage
         /// </summary>
         private int _is_talisman;
         private EquipPart _equipPosType = EquipPart.Length;
-        private MID _jalvonorID = MID.IntensifyOnekeyUpReq;
+        private MID _msgID = MID.IntensifyOnekeyUpReq;
         private IExtension extensionObject;
 
         /// <summary>
@@ -492,16 +492,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyOnekeyUpReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyOnekeyUpReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -516,7 +516,7 @@ namespace ProtoMessage
     {
         private int _is_talisman;
         private EquipPart _equipPosType = EquipPart.Length;
-        private MID _jalvonorID = MID.IntensifyUpReq;
+        private MID _msgID = MID.IntensifyUpReq;
         private IExtension extensionObject;
 
         [DefaultValue(0), ProtoMember(2, IsRequired=false, Name="is_talisman", DataFormat=DataFormat.TwosComplement)]
@@ -545,16 +545,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyUpReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyUpReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -573,7 +573,7 @@ namespace ProtoMessage
         /// </summary>
         private int _status;
         private IntensifyInfo _intensifyInfo;
-        private MID _jalvonorID = MID.IntensifyUpRes;
+        private MID _msgID = MID.IntensifyUpRes;
         private IExtension extensionObject;
 
         /// <summary>
@@ -593,16 +593,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyUpRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.IntensifyUpRes)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -636,7 +636,7 @@ namespace ProtoMessage
         private int _type;
         private long _itemId;
         private EquipPart _equipPosType = EquipPart.Length;
-        private MID _jalvonorID = MID.JewelInLayReq;
+        private MID _msgID = MID.JewelInLayReq;
         private IExtension extensionObject;
 
         /// <summary>
@@ -682,16 +682,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelInLayReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelInLayReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -722,7 +722,7 @@ namespace ProtoMessage
         private int _modelId;
         private long _itemId;
         private EquipPart _equipPosType = EquipPart.Length;
-        private MID _jalvonorID = MID.JewelInLayRes;
+        private MID _msgID = MID.JewelInLayRes;
         private IExtension extensionObject;
 
         /// <summary>
@@ -784,16 +784,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelInLayRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelInLayRes)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -819,19 +819,19 @@ namespace ProtoMessage
     [ProtoContract(Name="JewelListRequest"), Serializable]
     public class JewelListRequest : IExtensible
     {
-        private MID _jalvonorID = MID.JewelListReq;
+        private MID _msgID = MID.JewelListReq;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelListReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelListReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -849,7 +849,7 @@ namespace ProtoMessage
         /// sends none.
         /// </summary>
         private readonly List<JewelPos> _jewelPos = new List<JewelPos>();
-        private MID _jalvonorID = MID.JewelListRes;
+        private MID _msgID = MID.JewelListRes;
         private IExtension extensionObject;
 
         [ProtoMember(2, Name="jewelPos", DataFormat=DataFormat.Default)]
@@ -861,16 +861,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelListRes)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelListRes)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 
@@ -986,7 +986,7 @@ namespace ProtoMessage
         private int _gridId;
         private int _modelId;
         private EquipPart _equipPosType = EquipPart.Length;
-        private MID _jalvonorID = MID.JewelUpReq;
+        private MID _msgID = MID.JewelUpReq;
         /// <summary>
         /// There are two separate repeated lists: tag 5 is goodsIdNum and tag 6 is goodsIdNumBuy.
         /// Items put into one list are never read from the other.
@@ -1056,16 +1056,16 @@ namespace ProtoMessage
             }
         }
 
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelUpReq)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.JewelUpReq)]
+        public MID msgID
         {
             get
             {
-                return this._jalvonorID;
+                return this._msgID;
             }
             set
             {
-                this._jalvonorID = value;
+                this._msgID = value;
             }
         }
 

@@ -11,17 +11,17 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StallTradeRecordListRequest")]
 	public class StallTradeRecordListRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.StallTradeRecordListReq;
+		private MID _msgID = MID.StallTradeRecordListReq;
 		/// <summary>
 		/// The message id defaults to this class's own MID value, and because it matches
 		/// DefaultValue, protobuf-net leaves it out of the encoded bytes. The receiver learns the
 		/// id from its own default, so another MID value here would break routing.
 		/// </summary>
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallTradeRecordListReq)]
-		public MID jalvonorID
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallTradeRecordListReq)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// [TITLE] 请求
@@ -52,12 +52,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StallTradeRecordListResponse")]
 	public class StallTradeRecordListResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.StallTradeRecordListRes;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallTradeRecordListRes)]
-		public MID jalvonorID
+		private MID _msgID = MID.StallTradeRecordListRes;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallTradeRecordListRes)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// id type = 0总记录,1普通出手 2 押金出手
@@ -95,12 +95,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StallBuyRequest")]
 	public class StallBuyRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.StallBuyReq;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallBuyReq)]
-		public MID jalvonorID
+		private MID _msgID = MID.StallBuyReq;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallBuyReq)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 物品模板
@@ -153,12 +153,12 @@ namespace ProtoMessage
 		/// A request that holds only its message id encodes to zero bytes, because the id equals
 		/// its default. The MID lookup still tells it apart from other messages.
 		/// </summary>
-		private MID _jalvonorID = MID.StallWithdrawInfoReq;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawInfoReq)]
-		public MID jalvonorID
+		private MID _msgID = MID.StallWithdrawInfoReq;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawInfoReq)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private IExtension extensionObject;
@@ -172,12 +172,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StallWithdrawInfoResponse")]
 	public class StallWithdrawInfoResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.StallWithdrawInfoRes;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawInfoRes)]
-		public MID jalvonorID
+		private MID _msgID = MID.StallWithdrawInfoRes;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawInfoRes)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 钱币 数量
@@ -238,12 +238,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StallWithdrawRequest")]
 	public class StallWithdrawRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.StallWithdrawReq;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawReq)]
-		public MID jalvonorID
+		private MID _msgID = MID.StallWithdrawReq;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawReq)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 钱币 数量
@@ -267,12 +267,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StallWithdrawResponse")]
 	public class StallWithdrawResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.StallWithdrawRes;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawRes)]
-		public MID jalvonorID
+		private MID _msgID = MID.StallWithdrawRes;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StallWithdrawRes)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private IExtension extensionObject;
@@ -286,12 +286,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StrengthenPosListRequest")]
 	public class StrengthenPosListRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.StrengthenPosListReq;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosListReq)]
-		public MID jalvonorID
+		private MID _msgID = MID.StrengthenPosListReq;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosListReq)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private IExtension extensionObject;
@@ -305,12 +305,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StrengthenPosListResponse")]
 	public class StrengthenPosListResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.StrengthenPosListRes;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosListRes)]
-		public MID jalvonorID
+		private MID _msgID = MID.StrengthenPosListRes;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosListRes)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 部位强化列表
@@ -334,12 +334,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StrengthenPosUpRequest")]
 	public class StrengthenPosUpRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.StrengthenPosUpReq;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosUpReq)]
-		public MID jalvonorID
+		private MID _msgID = MID.StrengthenPosUpReq;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosUpReq)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 部位
@@ -366,12 +366,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"StrengthenPosUpResponse")]
 	public class StrengthenPosUpResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.StrengthenPosUpRes;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosUpRes)]
-		public MID jalvonorID
+		private MID _msgID = MID.StrengthenPosUpRes;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.StrengthenPosUpRes)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 部位强化数据
@@ -493,12 +493,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"ResTaskListMessage")]
 	public class ResTaskListMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ResTaskList;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskList)]
-		public MID jalvonorID
+		private MID _msgID = MID.ResTaskList;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskList)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 新任务数据
@@ -518,12 +518,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"ReqAccpetTaskMessage")]
 	public class ReqAccpetTaskMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ReqAccpetTask;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ReqAccpetTask)]
-		public MID jalvonorID
+		private MID _msgID = MID.ReqAccpetTask;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ReqAccpetTask)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// ID
@@ -559,12 +559,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"ReqTaskGiveUpMessage")]
 	public class ReqTaskGiveUpMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ReqTaskGiveUp;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ReqTaskGiveUp)]
-		public MID jalvonorID
+		private MID _msgID = MID.ReqTaskGiveUp;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ReqTaskGiveUp)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// ID
@@ -590,12 +590,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"ResTaskChangeMessage")]
 	public class ResTaskChangeMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ResTaskChange;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskChange)]
-		public MID jalvonorID
+		private MID _msgID = MID.ResTaskChange;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskChange)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 完成的数据
@@ -640,12 +640,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"ResTaskNpcHeadStateMessage")]
 	public class ResTaskNpcHeadStateMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ResTaskNpcHeadState;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskNpcHeadState)]
-		public MID jalvonorID
+		private MID _msgID = MID.ResTaskNpcHeadState;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskNpcHeadState)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 地图ID
@@ -680,12 +680,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"ReqDialogueOverMessage")]
 	public class ReqDialogueOverMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ReqDialogueOver;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ReqDialogueOver)]
-		public MID jalvonorID
+		private MID _msgID = MID.ReqDialogueOver;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ReqDialogueOver)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// 任务模板ID
@@ -721,12 +721,12 @@ namespace ProtoMessage
 	[Serializable, ProtoContract(Name = @"ResTaskOverMessage")]
 	public class ResTaskOverMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ResTaskOver;
-		[ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskOver)]
-		public MID jalvonorID
+		private MID _msgID = MID.ResTaskOver;
+		[ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = DataFormat.TwosComplement), DefaultValue(MID.ResTaskOver)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		// ID

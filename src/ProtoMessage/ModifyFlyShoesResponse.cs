@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ModifyFlyShoesResponse")]
     public class ModifyFlyShoesResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ModifyFlyShoesRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ModifyFlyShoesRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ModifyFlyShoesRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private bool _isFlyShoes;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isFlyShoes", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -13,14 +13,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class NoviceGuideListResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.NoviceGuideListRes;
+		private MID _msgID = MID.NoviceGuideListRes;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.NoviceGuideListRes)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private readonly List<int> _guideIds = new List<int>();

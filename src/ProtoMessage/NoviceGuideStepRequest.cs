@@ -11,14 +11,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class NoviceGuideStepRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.NoviceGuideStepReq;
+		private MID _msgID = MID.NoviceGuideStepReq;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.NoviceGuideStepReq)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private int _guideId;

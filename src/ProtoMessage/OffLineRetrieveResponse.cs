@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"OffLineRetrieveResponse")]
     public class OffLineRetrieveResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.OffLineRetrieveRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.OffLineRetrieveRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.OffLineRetrieveRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private long _offLineExp;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"offLineExp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

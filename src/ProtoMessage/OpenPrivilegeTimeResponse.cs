@@ -11,13 +11,13 @@ namespace ProtoMessage
     public class OpenPrivilegeTimeResponse : IExtensible
     {
 
-        private MID _jalvonorID = MID.OpenPrivilegeTimeRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.OpenPrivilegeTimeRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(MID.OpenPrivilegeTimeRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         private float _openPrivilegeExp;

@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Carries a single event.
 		/// </summary>
-		private MID _jalvonorID = MID.OperateActivityOneRes;
+		private MID _msgID = MID.OperateActivityOneRes;
 		/// <summary>
 		/// Null until decode sets it, so readers must handle a reply without an event.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.OperateActivityOneRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 活动对象
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"operateActivity", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Claims a package from one event module.
 		/// </summary>
-		private MID _jalvonorID = MID.OperateActivityPackageReq;
+		private MID _msgID = MID.OperateActivityPackageReq;
 		/// <summary>
 		/// Module number the package belongs to.
 		/// </summary>
@@ -22,12 +22,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.OperateActivityPackageReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 模块编号
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"modelID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

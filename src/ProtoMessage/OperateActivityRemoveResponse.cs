@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Tells the client that an event of this small type is removed.
 		/// </summary>
-		private MID _jalvonorID = MID.OperateActivityRemoveRes;
+		private MID _msgID = MID.OperateActivityRemoveRes;
 		/// <summary>
 		/// Same small-type codes as the single-event request.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.OperateActivityRemoveRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 小类型
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"smallType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -11,7 +11,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Default id marks this as the event-list reply.
 		/// </summary>
-		private MID _jalvonorID = MID.OperateActivityRes;
+		private MID _msgID = MID.OperateActivityRes;
 		/// <summary>
 		/// Filled in place during decode and never null; an empty list means no events.
 		/// </summary>
@@ -19,12 +19,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.OperateActivityRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 活动列表
 		[global::ProtoBuf.ProtoMember(2, Name=@"activityList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -12,14 +12,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class PersonButtonTypeClickResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.PersonButtonTypeClickRes;
+		private MID _msgID = MID.PersonButtonTypeClickRes;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.PersonButtonTypeClickRes)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private long _targetPlayerId;
 

@@ -12,14 +12,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class PersonButtonTypeResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.PersonButtonTypeRes;
+		private MID _msgID = MID.PersonButtonTypeRes;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.PersonButtonTypeRes)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private long _playerId;

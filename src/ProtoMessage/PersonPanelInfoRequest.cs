@@ -11,14 +11,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class PersonPanelInfoRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.PersonPanelInfoReq;
+		private MID _msgID = MID.PersonPanelInfoReq;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.PersonPanelInfoReq)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private long _playerId;

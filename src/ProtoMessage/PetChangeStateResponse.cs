@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PetChangeStateResponse")]
     public class PetChangeStateResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.PetChangeStateRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.PetChangeStateRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.PetChangeStateRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<PetChangeState> _changeState = new List<PetChangeState>();
         [global::ProtoBuf.ProtoMember(2, Name=@"changeState", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PetExploreOneResponse")]
     public class PetExploreOneResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.PetExploreOneRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.PetExploreOneRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.PetExploreOneRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private PetExplore _petExplore;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"petExplore", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PetExploreResponse")]
     public class PetExploreResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.PetExploreRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.PetExploreRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.PetExploreRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<PetExplore> _petExploreList = new List<PetExplore>();
         [global::ProtoBuf.ProtoMember(2, Name=@"petExploreList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -13,14 +13,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class PlayerCurrencyChangeListResponse : IExtensible
 	{
-		private MID _jalvonorID = MID.PlayerCurrencyChangeListRes;
+		private MID _msgID = MID.PlayerCurrencyChangeListRes;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.PlayerCurrencyChangeListRes)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		/// <summary>

@@ -8,21 +8,21 @@ namespace ProtoMessage{
   {
     /// <summary>
     /// The default equals this message's own id, and protobuf-net skips any value equal to its
-    /// DefaultValue. So jalvonorID is normally not written at all. A reader that deserialises into this
+    /// DefaultValue. So msgID is normally not written at all. A reader that deserialises into this
     /// class still sees the right id, because the field initialiser supplies it. A reader that only
     /// inspects the raw bytes will find no field 1.
     /// </summary>
-    private MID _jalvonorID = MID.FashionCultureInfoRes;
+    private MID _msgID = MID.FashionCultureInfoRes;
     /// <summary>
     /// Field numbers are the wire contract with the server. Renumbering or reusing a number breaks
     /// decoding on the other side, while renaming the property has no effect on the wire.
     /// </summary>
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionCultureInfoRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     /// <summary>
@@ -138,13 +138,13 @@ namespace ProtoMessage{
     /// As above, the request's own id is its default, so it is implied rather than written unless
     /// it is changed.
     /// </summary>
-    private MID _jalvonorID = MID.FashionActivationReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionActivationReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionActivationReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     /// <summary>
@@ -167,13 +167,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionCultureUpLevelRequest")]
   public partial class FashionCultureUpLevelRequest : IExtensible
   {
-    private MID _jalvonorID = MID.FashionCultureUpLevelReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionCultureUpLevelReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionCultureUpLevelReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private int _type = default(int);
@@ -217,13 +217,13 @@ namespace ProtoMessage{
     /// <summary>
     /// The response id is implied by the class, so it is usually absent from the encoded bytes.
     /// </summary>
-    private MID _jalvonorID = MID.FashionCultureUpLevelRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionCultureUpLevelRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionCultureUpLevelRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private int _cultureType = default(int);
@@ -243,13 +243,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionCultureSoulBeadUseRequest")]
   public partial class FashionCultureSoulBeadUseRequest : IExtensible
   {
-    private MID _jalvonorID = MID.FashionCultureSoulBeadUseReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionCultureSoulBeadUseReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionCultureSoulBeadUseReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private int _itemModelId = default(int);
@@ -269,13 +269,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionCultureAdvancedRequest")]
   public partial class FashionCultureAdvancedRequest : IExtensible
   {
-    private MID _jalvonorID = MID.FashionCultureAdvancedReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionCultureAdvancedReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionCultureAdvancedReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private int _type = default(int);
@@ -296,17 +296,17 @@ namespace ProtoMessage{
   public partial class FashionShopRequest : IExtensible
   {
     /// <summary>
-    /// Only the jalvonorID field is declared, and it equals its default. With no extension data this
+    /// Only the msgID field is declared, and it equals its default. With no extension data this
     /// request encodes to zero bytes, so the message id has to travel outside the body for the
     /// server to route it.
     /// </summary>
-    private MID _jalvonorID = MID.FashionShopReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionShopReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionShopReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private IExtension extensionObject;
@@ -317,13 +317,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionShopResponse")]
   public partial class FashionShopResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FashionShopRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionShopRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionShopRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     /// <summary>
@@ -380,13 +380,13 @@ namespace ProtoMessage{
     /// <summary>
     /// As with FashionShopRequest, the body is normally empty.
     /// </summary>
-    private MID _jalvonorID = MID.FashionShopUpReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionShopUpReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionShopUpReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private IExtension extensionObject;
@@ -397,13 +397,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionShopUpResponse")]
   public partial class FashionShopUpResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FashionShopUpRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionShopUpRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionShopUpRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     /// <summary>
@@ -429,13 +429,13 @@ namespace ProtoMessage{
     /// <summary>
     /// The body is normally empty, so the request is identified only by its id outside the body.
     /// </summary>
-    private MID _jalvonorID = MID.FashionListReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionListReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionListReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private IExtension extensionObject;
@@ -446,13 +446,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionListResponse")]
   public partial class FashionListResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FashionListRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionListRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionListRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// Append-only list: decoding into a reused response adds entries to those already present.
@@ -564,13 +564,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionUnLockRequest")]
   public partial class FashionUnLockRequest : IExtensible
   {
-    private MID _jalvonorID = MID.FashionUnLockReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionUnLockReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionUnLockReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     /// <summary>
@@ -593,13 +593,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionUnLockResponse")]
   public partial class FashionUnLockResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FashionUnLockRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionUnLockRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionUnLockRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private int _modelId = default(int);
@@ -644,13 +644,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionPutRequest")]
   public partial class FashionPutRequest : IExtensible
   {
-    private MID _jalvonorID = MID.FashionPutReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionPutReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionPutReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private int _modelId = default(int);
@@ -682,13 +682,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionPutResponse")]
   public partial class FashionPutResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FashionPutRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionPutRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionPutRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     private int _modelId = default(int);
@@ -720,13 +720,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionInfoResponse")]
   public partial class FashionInfoResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FashionInfoRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionInfoRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionInfoRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// Append-only list of the same FashionInfo type used by FashionListResponse, under field 2.
@@ -746,13 +746,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionLockResponse")]
   public partial class FashionLockResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FashionLockRes;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionLockRes;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionLockRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     /// <summary>
@@ -775,13 +775,13 @@ namespace ProtoMessage{
     [Serializable, ProtoContract(Name=@"FashionUpStarsRequest")]
   public partial class FashionUpStarsRequest : IExtensible
   {
-    private MID _jalvonorID = MID.FashionUpStarsReq;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FashionUpStarsReq;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [DefaultValue(MID.FashionUpStarsReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
 
     /// <summary>

@@ -11,13 +11,13 @@ namespace ProtoMessage
   [Serializable, ProtoContract(Name="RealmSelectRequest")]
   public class RealmSelectRequest : IExtensible
   {
-    private MID _jalvonorID = MID.RealmSelectReq;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.RealmSelectReq;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.RealmSelectReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// An enum marked TwosComplement is written as its underlying integer. Renumbering
@@ -47,13 +47,13 @@ namespace ProtoMessage
   [Serializable, ProtoContract(Name="RealmSelectResponse")]
   public class RealmSelectResponse : IExtensible
   {
-    private MID _jalvonorID = MID.RealmSelectRes;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.RealmSelectRes;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.RealmSelectRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// The list is never null. An empty response still decodes with an empty pos list.
@@ -128,13 +128,13 @@ namespace ProtoMessage
   [Serializable, ProtoContract(Name="FiveSpiritListRequest")]
   public class FiveSpiritListRequest : IExtensible
   {
-    private MID _jalvonorID = MID.FiveSpiritListReq;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FiveSpiritListReq;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.FiveSpiritListReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -144,13 +144,13 @@ namespace ProtoMessage
   [Serializable, ProtoContract(Name="FiveSpiritListResponse")]
   public class FiveSpiritListResponse : IExtensible
   {
-    private MID _jalvonorID = MID.FiveSpiritListRes;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FiveSpiritListRes;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.FiveSpiritListRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// The list is always non-null and empty when the server sends no spirits.
@@ -247,7 +247,7 @@ namespace ProtoMessage
   }
 
   /// <summary>
-  /// Tag 1 stays jalvonorID even though it is declared last. req_type and modelId follow with tags 2 and
+  /// Tag 1 stays msgID even though it is declared last. req_type and modelId follow with tags 2 and
   /// 3.
   /// </summary>
   [Serializable, ProtoContract(Name="FiveSpiritGetRequest")]
@@ -269,13 +269,13 @@ namespace ProtoMessage
       get { return _modelId; }
       set { _modelId = value; }
     }
-    private MID _jalvonorID = MID.FiveSpiritGetReq;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FiveSpiritGetReq;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.FiveSpiritGetReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -304,13 +304,13 @@ namespace ProtoMessage
       get { return _req_type; }
       set { _req_type = value; }
     }
-    private MID _jalvonorID = MID.FiveSpiritGetRes;
-    [ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.FiveSpiritGetRes;
+    [ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValue(MID.FiveSpiritGetRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// This is a repeated int with TwosComplement and no IsPacked, so each element is written as

@@ -12,10 +12,10 @@ namespace ProtoMessage
     {
         /// <summary>
         /// The field starts at the same value named in DefaultValueAttribute. Because IsRequired is
-        /// false, protobuf-net does not write jalvonorID while it holds that value, and the receiver
+        /// false, protobuf-net does not write msgID while it holds that value, and the receiver
         /// relies on its own default.
         /// </summary>
-        private MID _jalvonorID = MID.RechargeVipReq;
+        private MID _msgID = MID.RechargeVipReq;
 
 
         private IExtension extensionObject;
@@ -23,12 +23,12 @@ namespace ProtoMessage
         /// Enum values travel as their underlying integer via varint, so changing MID's numeric
         /// values changes what is sent.
         /// </summary>
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValueAttribute(MID.RechargeVipReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -59,21 +59,21 @@ namespace ProtoMessage
 
         private IExtension extensionObject;
         /// <summary>
-        /// jalvonorID defaults to RechargeVipRes here, and matching the DefaultValue keeps it off the
+        /// msgID defaults to RechargeVipRes here, and matching the DefaultValue keeps it off the
         /// wire.
         /// </summary>
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValueAttribute(MID.RechargeVipRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// The field is declared after its property. Field initializers still run before any
-        /// constructor body, so jalvonorID holds RechargeVipRes before decoding starts.
+        /// constructor body, so msgID holds RechargeVipRes before decoding starts.
         /// </summary>
-        MID _jalvonorID = MID.RechargeVipRes;
+        MID _msgID = MID.RechargeVipRes;
         [global::ProtoBuf.ProtoMember(2, Name=@"rechargeVipList", DataFormat = global::ProtoBuf.DataFormat.Default)]
         public List<RechargeVip> rechargeVipList
         {
@@ -117,20 +117,20 @@ namespace ProtoMessage
     {
         
         /// <summary>
-        /// vipLevel 0 is not serialized. A request for level 0 arrives with only jalvonorID, or with
-        /// nothing if jalvonorID is also at its default.
+        /// vipLevel 0 is not serialized. A request for level 0 arrives with only msgID, or with
+        /// nothing if msgID is also at its default.
         /// </summary>
         private int _vipLevel;
         
-        private MID _jalvonorID = MID.RechargeVipPackageReq;
+        private MID _msgID = MID.RechargeVipPackageReq;
 
         private IExtension extensionObject;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValueAttribute(MID.RechargeVipPackageReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

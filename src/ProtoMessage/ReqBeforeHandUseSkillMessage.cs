@@ -12,16 +12,16 @@ namespace ProtoMessage
         public ReqBeforeHandUseSkillMessage() {}
         
         /// <summary>
-        /// This equals the DefaultValue, so this jalvonorID is never written on the wire; the reader
+        /// This equals the DefaultValue, so this msgID is never written on the wire; the reader
         /// relies on its own initializer for it.
         /// </summary>
-        private MID _jalvonorID = MID.ReqBeforeHandUseSkill;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqBeforeHandUseSkill;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ReqBeforeHandUseSkill)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _skillID;
         [ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"skillID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

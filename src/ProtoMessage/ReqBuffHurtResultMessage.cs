@@ -11,13 +11,13 @@ namespace ProtoMessage
     {
         public ReqBuffHurtResultMessage() {}
         
-        private MID _jalvonorID = MID.ReqBuffHurtResult;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqBuffHurtResult;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ReqBuffHurtResult)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Repeated longs, written in list order. Each negative id takes ten bytes. An empty list

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqBuyGoodsMessage")]
     public class ReqBuyGoodsMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqBuyGoods;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqBuyGoods;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqBuyGoods)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _goodID;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"goodID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -17,12 +17,12 @@ namespace ProtoMessage
 		/// <summary>
 		/// Message id in field 1, initialised to ReqCancelFollow.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ReqCancelFollow)]
-		public MID jalvonorID
+		public MID msgID
 		{
-		get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+		get { return _msgID; }
+		set { _msgID = value; }
 		
 		}
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"teamId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
@@ -40,7 +40,7 @@ namespace ProtoMessage
 			set { _followState = value; }
 		}
 		private global::ProtoBuf.IExtension extensionObject;
-		private MID _jalvonorID = MID.ReqCancelFollow;
+		private MID _msgID = MID.ReqCancelFollow;
 
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

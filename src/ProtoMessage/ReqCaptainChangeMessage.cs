@@ -17,12 +17,12 @@ namespace ProtoMessage
 		/// <summary>
 		/// Message id in field 1, initialised to ReqCaptainChange.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ReqCaptainChange)]
-		public MID jalvonorID
+		public MID msgID
 		{
-		get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+		get { return _msgID; }
+		set { _msgID = value; }
 		
 		}
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"playerid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
@@ -40,7 +40,7 @@ namespace ProtoMessage
 			set { _teamId = value; }
 		}
 		private global::ProtoBuf.IExtension extensionObject;
-		private MID _jalvonorID = MID.ReqCaptainChange;
+		private MID _msgID = MID.ReqCaptainChange;
 
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

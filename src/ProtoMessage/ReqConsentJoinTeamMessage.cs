@@ -18,12 +18,12 @@ namespace ProtoMessage
 		/// Field 1 holds the message id; the backing field starts at ReqConsentJoinTeam, so a fresh
 		/// instance already identifies itself.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ReqConsentJoinTeam)]
-		public MID jalvonorID
+		public MID msgID
 		{
-		get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+		get { return _msgID; }
+		set { _msgID = value; }
 		
 		}
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"playerid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
@@ -41,7 +41,7 @@ namespace ProtoMessage
 			set { _reqType = value; }
 		}
 		private global::ProtoBuf.IExtension extensionObject;
-		private MID _jalvonorID = MID.ReqConsentJoinTeam;
+		private MID _msgID = MID.ReqConsentJoinTeam;
 
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

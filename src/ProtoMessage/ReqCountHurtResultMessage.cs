@@ -16,13 +16,13 @@ namespace ProtoMessage
         /// This is skipped when writing, because it equals DefaultValue, and restored from the
         /// initializer on read.
         /// </summary>
-        private MID _jalvonorID = MID.ReqCountHurtResult;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqCountHurtResult;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ReqCountHurtResult)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _skillID;
         [ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"skillID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

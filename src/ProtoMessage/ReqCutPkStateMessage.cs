@@ -10,13 +10,13 @@ namespace ProtoMessage
   public class ReqCutPkStateMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ReqCutPkState;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqCutPkState;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ReqCutPkState)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private long _personId;
     [ProtoMember(2, IsRequired = false, Name=@"personId", DataFormat = DataFormat.TwosComplement)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqDelFeriendsGroupMessage")]
     public class ReqDelFeriendsGroupMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqDelFeriendsGroup;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqDelFeriendsGroup;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqDelFeriendsGroup)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private long _moveGroupID;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"moveGroupID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

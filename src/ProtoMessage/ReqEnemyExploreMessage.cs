@@ -10,15 +10,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="ReqEnemyExploreMessage")]
     public class ReqEnemyExploreMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqEnemyExplore;
+        private MID _msgID = MID.ReqEnemyExplore;
         private long _targetPlayerId;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqEnemyExplore)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqEnemyExplore)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

@@ -11,13 +11,13 @@ namespace ProtoMessage
   public class ReqEquipSkillMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ReqEquipSkill;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqEquipSkill;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ReqEquipSkill)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private int _equipType;
     [ProtoMember(2, IsRequired = false, Name=@"equipType", DataFormat = DataFormat.TwosComplement)]
@@ -51,13 +51,13 @@ namespace ProtoMessage
   public class ResEquipSkillMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ResEquipSkill;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResEquipSkill;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResEquipSkill)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private readonly List<EquipSkillInfo> _equipSkill = new List<EquipSkillInfo>();
     [ProtoMember(2, Name=@"equipSkill", DataFormat = DataFormat.Default)]

@@ -12,13 +12,13 @@ namespace ProtoMessage
   public class ReqFightSetMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ReqFightSet;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqFightSet;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ReqFightSet)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// FixedSize makes each float a 4-byte fixed32 on the wire, which is what protobuf's float type
@@ -84,13 +84,13 @@ namespace ProtoMessage
   public class ResFightSetMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ResFightSet;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResFightSet;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResFightSet)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private float _range;
     [ProtoMember(2, IsRequired = false, Name=@"range", DataFormat = DataFormat.FixedSize)]

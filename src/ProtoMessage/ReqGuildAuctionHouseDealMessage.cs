@@ -9,12 +9,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ReqGuildAuctionHouseDealMessage")]
     public class ReqGuildAuctionHouseDealMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqGuildAuctionHouseDeal;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ReqGuildAuctionHouseDeal)]
-		public MID jalvonorID
+        private MID _msgID = MID.ReqGuildAuctionHouseDeal;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ReqGuildAuctionHouseDeal)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 

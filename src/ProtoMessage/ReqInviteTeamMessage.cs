@@ -13,12 +13,12 @@ namespace ProtoMessage
 
 		private int _inviteType;
 
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ReqInviteTeam)]
-		public MID jalvonorID
+		public MID msgID
 		{
-		get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+		get { return _msgID; }
+		set { _msgID = value; }
 		
 		}
 		/// <summary>
@@ -42,7 +42,7 @@ namespace ProtoMessage
 			set { _inviteType = value; }
 		}
 		private global::ProtoBuf.IExtension extensionObject;
-		private MID _jalvonorID = MID.ReqInviteTeam;
+		private MID _msgID = MID.ReqInviteTeam;
 
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -10,15 +10,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="ReqIsRevengeMessage")]
     public class ReqIsRevengeMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqIsRevenge;
+        private MID _msgID = MID.ReqIsRevenge;
         private long _targetPlayerId;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqIsRevenge)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqIsRevenge)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         [ProtoMember(2, IsRequired=false, Name="targetPlayerId", DataFormat=DataFormat.TwosComplement), DefaultValue(0L)]

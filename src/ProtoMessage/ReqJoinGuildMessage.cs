@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqJoinGuildMessage")]
     public class ReqJoinGuildMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqJoinGuild;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqJoinGuild;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqJoinGuild)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<long> _guildId = new List<long>();
         [global::ProtoBuf.ProtoMember(2, Name=@"guildId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

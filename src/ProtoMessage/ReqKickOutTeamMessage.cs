@@ -16,12 +16,12 @@ namespace ProtoMessage
 		/// <summary>
 		/// Field 1 defaults to ReqKickOutTeam through the backing field initialiser.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ReqKickOutTeam)]
-		public MID jalvonorID
+		public MID msgID
 		{
-		get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+		get { return _msgID; }
+		set { _msgID = value; }
 		
 		}
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"teamId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
@@ -42,7 +42,7 @@ namespace ProtoMessage
 			set { _playerid = value; }
 		}
 		private global::ProtoBuf.IExtension extensionObject;
-		private MID _jalvonorID = MID.ReqKickOutTeam;
+		private MID _msgID = MID.ReqKickOutTeam;
 
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -10,13 +10,13 @@ namespace ProtoMessage
   [Serializable, ProtoContract(Name=@"ReqLearnSkillUpLevelMessage")]
   public class ReqLearnSkillUpLevelMessage : IExtensible
   {
-    private MID _jalvonorID = MID.ReqLearnSkillUpLevel;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ReqLearnSkillUpLevel;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ReqLearnSkillUpLevel)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// Null when it is not sent, so the skill to act on must be checked for before use.
@@ -49,13 +49,13 @@ namespace ProtoMessage
   [Serializable, ProtoContract(Name=@"ResLearnSkillUpLevelMessage")]
   public class ResLearnSkillUpLevelMessage : IExtensible
   {
-    private MID _jalvonorID = MID.ResLearnSkillUpLevel;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResLearnSkillUpLevel;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResLearnSkillUpLevel)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private long _personId;
     [ProtoMember(2, IsRequired = false, Name=@"personId", DataFormat = DataFormat.TwosComplement)]

@@ -16,12 +16,12 @@ namespace ProtoMessage
 		/// <summary>
 		/// Message id in field 1, initialised to ReqNearbyList.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ReqNearbyList)]
-		public MID jalvonorID
+		public MID msgID
 		{
-		get { return _jalvonorID; }
-		set { _jalvonorID = value; }
+		get { return _msgID; }
+		set { _msgID = value; }
 		
 		}
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"reqType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
@@ -32,7 +32,7 @@ namespace ProtoMessage
 			set { _reqType = value; }
 		}
 		private global::ProtoBuf.IExtension extensionObject;
-		private MID _jalvonorID = MID.ReqNearbyList;
+		private MID _msgID = MID.ReqNearbyList;
 
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqPlayerHotkeyMessage")]
     public class ReqPlayerHotkeyMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqPlayerHotkey;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqPlayerHotkey;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqPlayerHotkey)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<HotKey> _hotKey = new List<HotKey>();
         [global::ProtoBuf.ProtoMember(2, Name=@"hotKey", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -12,14 +12,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class ReqReportPlayerMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ReqReportPlayer;
+		private MID _msgID = MID.ReqReportPlayer;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.ReqReportPlayer)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private long _targetPlayerId;

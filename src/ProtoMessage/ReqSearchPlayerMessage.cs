@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqSearchPlayerMessage")]
     public class ReqSearchPlayerMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqSearchPlayer;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqSearchPlayer;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqSearchPlayer)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private string _searchName = "";
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"searchName", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -10,14 +10,14 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="ReqSearchPlayerShortCutMessage")]
     public class ReqSearchPlayerShortCutMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqSearchPlayerShortCut;
+        private MID _msgID = MID.ReqSearchPlayerShortCut;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqSearchPlayerShortCut)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ReqSearchPlayerShortCut)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -10,16 +10,16 @@ namespace ProtoMessage
 		/// <summary>
 		/// Payload-free request for the sharing events.
 		/// </summary>
-		private MID _jalvonorID = MID.ReqShare;
+		private MID _msgID = MID.ReqShare;
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ReqShare)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 	
 		/// <summary>

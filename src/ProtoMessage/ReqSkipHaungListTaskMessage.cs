@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqSkipHaungListTaskMessage")]
     public class ReqSkipHaungListTaskMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqSkipHaungListTask;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqSkipHaungListTask;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqSkipHaungListTask)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _taskModelID;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"taskModelID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

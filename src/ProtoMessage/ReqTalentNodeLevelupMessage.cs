@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqTalentNodeLevelupMessage")]
     public class ReqTalentNodeLevelupMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqTalentNodeLevelup;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqTalentNodeLevelup;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqTalentNodeLevelup)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _group_type;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"group_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqTradeP2PListUpgrade")]
     public class ReqTradeP2PListUpgrade : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.TradeP2PListUpgradeRequest;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.TradeP2PListUpgradeRequest;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.TradeP2PListUpgradeRequest)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private TradeP2PUpgradeObject _objectList = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"objectList", DataFormat = global::ProtoBuf.DataFormat.Default)]

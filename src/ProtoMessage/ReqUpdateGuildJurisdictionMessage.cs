@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReqUpdateGuildJurisdictionMessage")]
     public class ReqUpdateGuildJurisdictionMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReqUpdateGuildJurisdiction;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqUpdateGuildJurisdiction;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqUpdateGuildJurisdiction)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private GuildJurisdiction _deputyLeaderGuildJurisdiction = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"deputyLeaderGuildJurisdiction", DataFormat = global::ProtoBuf.DataFormat.Default)]

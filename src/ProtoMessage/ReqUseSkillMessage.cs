@@ -15,13 +15,13 @@ namespace ProtoMessage
         /// This matches DefaultValue, so it is skipped when serializing and restored by the
         /// initializer when decoding.
         /// </summary>
-        private MID _jalvonorID = MID.ReqUseSkill;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReqUseSkill;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ReqUseSkill)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _skillID;
         [ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"skillID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

@@ -11,15 +11,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="ResAgreeFeriendsNoticeMessage")]
     public class ResAgreeFeriendsNoticeMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResAgreeFeriendsNotice;
+        private MID _msgID = MID.ResAgreeFeriendsNotice;
         private Friends _targetPlayer;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResAgreeFeriendsNotice)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResAgreeFeriendsNotice)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResArchitectureListMessage")]
     public class ResArchitectureListMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildArchitectureList;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResGuildArchitectureList;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResGuildArchitectureList)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<GuildArchitecture> _architectures = new List<GuildArchitecture>();
         [global::ProtoBuf.ProtoMember(2, Name=@"architectures", DataFormat = global::ProtoBuf.DataFormat.Default)]

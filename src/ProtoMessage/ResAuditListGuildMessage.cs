@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResAuditListGuildMessage")]
     public class ResAuditListGuildMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResAuditListGuild;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResAuditListGuild;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResAuditListGuild)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<GuildMember> _auditList = new List<GuildMember>();
         [global::ProtoBuf.ProtoMember(2, Name=@"auditList", DataFormat = global::ProtoBuf.DataFormat.Default)]

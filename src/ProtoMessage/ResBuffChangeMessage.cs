@@ -11,13 +11,13 @@ namespace ProtoMessage
   public class ResBuffChangeMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ResBuffChange;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResBuffChange;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResBuffChange)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private long _sourceId;
     [ProtoMember(2, IsRequired = false, Name=@"sourceId", DataFormat = DataFormat.TwosComplement)]

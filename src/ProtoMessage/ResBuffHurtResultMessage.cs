@@ -15,13 +15,13 @@ namespace ProtoMessage
         /// <summary>
         /// Equal to DefaultValue, so it is omitted and reconstructed from this initializer.
         /// </summary>
-        private MID _jalvonorID = MID.ResBuffHurtResult;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResBuffHurtResult;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ResBuffHurtResult)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Decoded items are appended to this existing list; when there are no entries it stays

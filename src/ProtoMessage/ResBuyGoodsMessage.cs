@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResBuyGoodsMessage")]
     public class ResBuyGoodsMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResBuyGoods;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResBuyGoods;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResBuyGoods)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private ShopGoodsInfo _goodsInfo = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"goodsInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

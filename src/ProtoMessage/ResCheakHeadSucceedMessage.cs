@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResCheakHeadSucceedMessage")]
     public class ResCheakHeadSucceedMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResCheakHeadSucceed;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResCheakHeadSucceed;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResCheakHeadSucceed)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _succeedType;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"succeedType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -11,13 +11,13 @@ namespace ProtoMessage
     {
         public ResCountHurtResultMessage() {}
         
-        private MID _jalvonorID = MID.ResCountHurtResult;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResCountHurtResult;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ResCountHurtResult)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Filled in place on decode, since the list is readonly. An empty list is not on the wire

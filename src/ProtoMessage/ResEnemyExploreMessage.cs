@@ -11,7 +11,7 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="ResEnemyExploreMessage")]
     public class ResEnemyExploreMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResEnemyExplore;
+        private MID _msgID = MID.ResEnemyExplore;
         private long _targetPlayerId;
         private long _mapId;
         private Vector3 _position;
@@ -19,11 +19,11 @@ namespace ProtoMessage
         private bool _isInstance;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResEnemyExplore)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResEnemyExplore)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         [ProtoMember(2, IsRequired=false, Name="targetPlayerId", DataFormat=DataFormat.TwosComplement), DefaultValue(0L)]

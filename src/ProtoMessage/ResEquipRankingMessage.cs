@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResEquipRankingMessage")]
     public class ResEquipRankingMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResEquipRanking;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResEquipRanking;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResEquipRanking)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<EquipRanking> _rankingList = new List<EquipRanking>();
         [global::ProtoBuf.ProtoMember(2, Name=@"rankingList", DataFormat = global::ProtoBuf.DataFormat.Default)]

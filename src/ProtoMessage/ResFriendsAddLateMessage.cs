@@ -12,20 +12,20 @@ namespace ProtoMessage
     public class ResFriendsAddLateMessage : IExtensible
     {
         /// <summary>
-        /// Initialized to its own default, so protobuf-net omits jalvonorID when serializing an
+        /// Initialized to its own default, so protobuf-net omits msgID when serializing an
         /// unchanged instance; a reader still sees this value because the field initializer runs
         /// before decoding.
         /// </summary>
-        private MID _jalvonorID = MID.ResFriendsAddLate;
+        private MID _msgID = MID.ResFriendsAddLate;
         private long _targetPlayerId;
         private int _status;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResFriendsAddLate)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResFriendsAddLate)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         [ProtoMember(2, IsRequired=false, Name="targetPlayerId", DataFormat=DataFormat.TwosComplement), DefaultValue(0L)]

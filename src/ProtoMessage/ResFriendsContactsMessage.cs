@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResFriendsContactsMessage")]
     public class ResFriendsContactsMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResFriendsContacts;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResFriendsContacts;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResFriendsContacts)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<FriendsContacts> _FriendsContactsList = new List<FriendsContacts>();
         [global::ProtoBuf.ProtoMember(2, Name=@"FriendsContactsList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResGuildApplyTimeMessage")]
     public class ResGuildApplyTimeMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildApplyTime;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResGuildApplyTime;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResGuildApplyTime)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private GuildApplyTime _guildApply = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"guildApply", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -11,12 +11,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResGuildAuctionHouseMessage")]
     public class ResGuildAuctionHouseMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildAuctionHouse;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ResGuildAuctionHouse)]
-		public MID jalvonorID
+        private MID _msgID = MID.ResGuildAuctionHouse;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ResGuildAuctionHouse)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private readonly global::System.Collections.Generic.List<GuildAuctionItem> _auctionHouseList = new global::System.Collections.Generic.List<GuildAuctionItem>();

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResGuildJurisdictionMessage")]
     public class ResGuildJurisdictionMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildJurisdiction;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResGuildJurisdiction;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResGuildJurisdiction)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private GuildJurisdiction _wangGuildJurisdiction = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"wangGuildJurisdiction", DataFormat = global::ProtoBuf.DataFormat.Default)]

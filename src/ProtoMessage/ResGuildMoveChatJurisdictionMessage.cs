@@ -9,12 +9,12 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResGuildMoveChatJurisdictionMessage")]
     public class ResGuildMoveChatJurisdictionMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildMoveChatJurisdiction;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ResGuildMoveChatJurisdiction)]
-		public MID jalvonorID
+        private MID _msgID = MID.ResGuildMoveChatJurisdiction;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ResGuildMoveChatJurisdiction)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private int _chatJurisdiction;

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResGuildPracticeMessage")]
     public class ResGuildPracticeMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildPractice;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResGuildPractice;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResGuildPractice)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private GuildPractice _defensePractice = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"defensePractice", DataFormat = global::ProtoBuf.DataFormat.Default)]

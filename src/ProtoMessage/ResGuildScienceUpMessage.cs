@@ -5,17 +5,17 @@ namespace ProtoMessage
 {
     /// <summary>
     /// Response to a science upgrade request. The message carries its own ID as field 1, so a
-    /// receiver can route it by jalvonorID before reading the other fields.
+    /// receiver can route it by msgID before reading the other fields.
     /// </summary>
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "ResGuildScienceUpMessage")]
     public class ResGuildScienceUpMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResGuildScienceUp;
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ResGuildScienceUp)]
-		public MID jalvonorID
+        private MID _msgID = MID.ResGuildScienceUp;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(MID.ResGuildScienceUp)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private int _status;

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResInhaulCableMessage")]
     public class ResInhaulCableMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResInhaulCable;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResInhaulCable;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResInhaulCable)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private InhaulCableEnum _inhaulCable = default(InhaulCableEnum);
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"inhaulCable", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

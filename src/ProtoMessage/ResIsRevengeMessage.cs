@@ -10,16 +10,16 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="ResIsRevengeMessage")]
     public class ResIsRevengeMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResIsRevenge;
+        private MID _msgID = MID.ResIsRevenge;
         private long _targetPlayerId;
         private bool _status;
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResIsRevenge)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResIsRevenge)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         [ProtoMember(2, IsRequired=false, Name="targetPlayerId", DataFormat=DataFormat.TwosComplement), DefaultValue(0L)]

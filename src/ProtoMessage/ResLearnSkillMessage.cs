@@ -14,13 +14,13 @@ namespace ProtoMessage
         /// <summary>
         /// Omitted on write because it equals DefaultValue; restored from the initializer on read.
         /// </summary>
-        private MID _jalvonorID = MID.ResLearnSkill;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResLearnSkill;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ResLearnSkill)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Readonly list that decoding appends into. It arrives empty, not null, when there are no

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResOfferRewardListMessage")]
     public class ResOfferRewardListMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResOfferRewardList;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResOfferRewardList;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResOfferRewardList)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<TaskRecord> _taskList = new List<TaskRecord>();
         [global::ProtoBuf.ProtoMember(2, Name=@"taskList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -11,7 +11,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Server-launch event reply, built on the general event type.
 		/// </summary>
-		private MID _jalvonorID = MID.ResOpenService;
+		private MID _msgID = MID.ResOpenService;
 		/// <summary>
 		/// Filled during decode; empty means no launch events.
 		/// </summary>
@@ -19,12 +19,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ResOpenService)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 活动列表
 		[global::ProtoBuf.ProtoMember(2, Name=@"openList", DataFormat = global::ProtoBuf.DataFormat.Default)]

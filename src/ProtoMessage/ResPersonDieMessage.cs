@@ -14,13 +14,13 @@ namespace ProtoMessage
         /// <summary>
         /// Equal to DefaultValue and therefore not written; the decoder's initializer restores it.
         /// </summary>
-        private MID _jalvonorID = MID.ResPersonDie;
-        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResPersonDie;
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         [System.ComponentModel.DefaultValue(MID.ResPersonDie)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         /// <summary>
         /// Filled in place on decode; an empty list is not sent and reads back as empty.

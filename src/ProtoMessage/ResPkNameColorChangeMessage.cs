@@ -9,13 +9,13 @@ namespace ProtoMessage
   [Serializable, ProtoContract(Name=@"ResPkNameColorChangeMessage")]
   public class ResPkNameColorChangeMessage : IExtensible
   {
-    private MID _jalvonorID = MID.ResPkNameColorChange;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResPkNameColorChange;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResPkNameColorChange)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private long _personId;
     [ProtoMember(2, IsRequired = false, Name=@"personId", DataFormat = DataFormat.TwosComplement)]

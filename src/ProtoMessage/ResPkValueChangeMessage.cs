@@ -11,13 +11,13 @@ namespace ProtoMessage
   public class ResPkValueChangeMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ResPkValueChange;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResPkValueChange;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResPkValueChange)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     /// <summary>
     /// Zero is not written, so a reset to zero arrives as an empty field and reads back as 0.

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResPlayerHotkeyOneMessage")]
     public class ResPlayerHotkeyOneMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResPlayerHotkeyOne;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResPlayerHotkeyOne;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResPlayerHotkeyOne)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<HotKey> _hotKey = new List<HotKey>();
         [global::ProtoBuf.ProtoMember(2, Name=@"hotKey", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResPlayerInfoMessage")]
     public class ResPlayerInfoMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResPlayerInfo;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResPlayerInfo;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResPlayerInfo)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private PlayerAttribute _playerAttribute = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"playerAttribute", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResPlayerReliveMessage")]
     public class ResPlayerReliveMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResPlayerRelive;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResPlayerRelive;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResPlayerRelive)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private ReliveInfo _reliveInfo = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"reliveInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResRecentContactsMessage")]
     public class ResRecentContactsMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResRecentContacts;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResRecentContacts;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResRecentContacts)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<Friends> _recentcontactList = new List<Friends>();
         [global::ProtoBuf.ProtoMember(2, Name=@"recentcontactList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -12,13 +12,13 @@ namespace ProtoMessage
   public class ResReduceSkillCdMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ResReduceSkillCd;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResReduceSkillCd;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResReduceSkillCd)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private readonly List<SkillCdSubInfo> _skillInfo = new List<SkillCdSubInfo>();
     [ProtoMember(2, Name=@"skillInfo", DataFormat = DataFormat.Default)]

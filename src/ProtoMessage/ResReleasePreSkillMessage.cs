@@ -82,13 +82,13 @@ namespace ProtoMessage
   public class ResReleasePreSkillMessage : IExtensible
   {
     
-    private MID _jalvonorID = MID.ResReleasePreSkill;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResReleasePreSkill;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResReleasePreSkill)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private PreSkillInfo _preSkill;
     [ProtoMember(2, IsRequired = false, Name=@"preSkill", DataFormat = DataFormat.Default)]

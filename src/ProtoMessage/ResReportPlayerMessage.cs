@@ -12,14 +12,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class ResReportPlayerMessage : IExtensible
 	{
-		private MID _jalvonorID = MID.ResReportPlayer;
+		private MID _msgID = MID.ResReportPlayer;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.ResReportPlayer)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private int _status;

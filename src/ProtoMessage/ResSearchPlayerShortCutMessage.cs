@@ -12,15 +12,15 @@ namespace ProtoMessage
     [Serializable, ProtoContract(Name="ResSearchPlayerShortCutMessage")]
     public class ResSearchPlayerShortCutMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResSearchPlayerShortCut;
+        private MID _msgID = MID.ResSearchPlayerShortCut;
         private readonly List<Friends> _playerList = new List<Friends>();
         private IExtension extensionObject;
         
-        [ProtoMember(1, IsRequired=false, Name="jalvonorID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResSearchPlayerShortCut)]
-        public MID jalvonorID
+        [ProtoMember(1, IsRequired=false, Name="msgID", DataFormat=DataFormat.TwosComplement), DefaultValue(MID.ResSearchPlayerShortCut)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Sharing reply; it reuses the general event type.
 		/// </summary>
-		private MID _jalvonorID = MID.ResShare;
+		private MID _msgID = MID.ResShare;
 		/// <summary>
 		/// Filled during decode and never null.
 		/// </summary>
@@ -19,12 +19,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.ResShare)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 分享分享活动
 		[global::ProtoBuf.ProtoMember(2, Name=@"shareList", DataFormat = global::ProtoBuf.DataFormat.Default)]

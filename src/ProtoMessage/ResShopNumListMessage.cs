@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResShopNumListMessage")]
     public class ResShopNumListMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResShopNumList;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResShopNumList;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResShopNumList)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<ShopGoodsInfo> _goodsInfo = new List<ShopGoodsInfo>();
         [global::ProtoBuf.ProtoMember(2, Name=@"goodsInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

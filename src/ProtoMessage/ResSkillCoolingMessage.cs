@@ -15,13 +15,13 @@ namespace ProtoMessage
     /// Preset so a freshly built message already carries its own ID. Because it equals the declared
     /// default, protobuf-net omits it when writing and a reader falls back to the same value.
     /// </summary>
-    private MID _jalvonorID = MID.ResSkillCooling;
-    [ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+    private MID _msgID = MID.ResSkillCooling;
+    [ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(MID.ResSkillCooling)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private int _skillId;
     [ProtoMember(2, IsRequired = false, Name=@"skillId", DataFormat = DataFormat.TwosComplement)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResTalentNodeLevelupMessage")]
     public class ResTalentNodeLevelupMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResTalentNodeLevelup;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResTalentNodeLevelup;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResTalentNodeLevelup)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private string _equalOrderStr = "";
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"equalOrderStr", DataFormat = global::ProtoBuf.DataFormat.Default)]

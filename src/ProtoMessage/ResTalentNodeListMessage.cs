@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResTalentNodeListMessage")]
     public class ResTalentNodeListMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResTalentNodeList;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResTalentNodeList;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResTalentNodeList)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _skillTalentReset;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"skillTalentReset", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResTeamInfoMessage")]
     public class ResTeamInfoMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResTeamInfo;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ResTeamInfo;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ResTeamInfo)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<TeamInfo> _teamInfo = new List<TeamInfo>();
         [global::ProtoBuf.ProtoMember(2, Name=@"teamInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResTradeP2PBundle")]
     public class ResTradeP2PBundle : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.TradeP2PBundleResponse;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.TradeP2PBundleResponse;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.TradeP2PBundleResponse)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<TradeP2PObject> _objectList = new List<TradeP2PObject>();
         [global::ProtoBuf.ProtoMember(2, Name=@"objectList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ReviseObjectRequest")]
     public class ReviseObjectRequest : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ReviseObjectReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ReviseObjectReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ReviseObjectReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private AbsInfo _absInfos = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"absInfos", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"RobotListResponse")]
     public class RobotListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.RobotListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.RobotListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.RobotListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<RobotPanelInfo> _robot = new List<RobotPanelInfo>();
         [global::ProtoBuf.ProtoMember(2, Name=@"robot", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -8,9 +8,9 @@ public class GuildChallengeResultResponse : ProtoBuf.IExtensible
     
     /// <summary>
     /// This initializer is what gives a received message its identifier when the sender leaves tag
-    /// 1 out, so it has to stay equal to the DefaultValue on jalvonorID.
+    /// 1 out, so it has to stay equal to the DefaultValue on msgID.
     /// </summary>
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.GuildChallengeResultRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.GuildChallengeResultRes;
     
     /// <summary>
     /// The list is readonly and created here, so callers fill it instead of replacing it, and each
@@ -23,22 +23,22 @@ public class GuildChallengeResultResponse : ProtoBuf.IExtensible
     }
     
     /// <summary>
-    /// jalvonorID is optional and its DefaultValue matches the field initializer, so protobuf-net leaves
+    /// msgID is optional and its DefaultValue matches the field initializer, so protobuf-net leaves
     /// it out of the stream when it holds that default, and on read the initializer restores it. If
-    /// the initializer and the attribute disagree, a message with an omitted jalvonorID comes back with
+    /// the initializer and the attribute disagree, a message with an omitted msgID comes back with
     /// the initializer's value rather than the attribute's.
     /// </summary>
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.GuildChallengeResultRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -72,23 +72,23 @@ public class GuildChallengeMemberListRequest : ProtoBuf.IExtensible
 {
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.GuildChallengeMemberListReq;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.GuildChallengeMemberListReq;
     
     public GuildChallengeMemberListRequest()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.GuildChallengeMemberListReq)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -104,7 +104,7 @@ public class GuildChallengeMemberListResponse : ProtoBuf.IExtensible
 {
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.GuildChallengeMemberListRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.GuildChallengeMemberListRes;
     
     private readonly System.Collections.Generic.List<ProtoMessage.GuildMember> _onlineList = new System.Collections.Generic.List<ProtoMessage.GuildMember>();
     
@@ -114,17 +114,17 @@ public class GuildChallengeMemberListResponse : ProtoBuf.IExtensible
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.GuildChallengeMemberListRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -172,23 +172,23 @@ public class GuildChallengeEnterResponse : ProtoBuf.IExtensible
     /// </summary>
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.GuildChallengeEnterRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.GuildChallengeEnterRes;
     
     public GuildChallengeEnterResponse()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.GuildChallengeEnterRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -358,7 +358,7 @@ public class GuildChallengeNewestResponse : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.GuildChallengeNewestRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.GuildChallengeNewestRes;
     
     /// <summary>
     /// This holds the ChallengeSite entries under tag 3 and stays empty when the server sends none.
@@ -369,17 +369,17 @@ public class GuildChallengeNewestResponse : ProtoBuf.IExtensible
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.GuildChallengeNewestRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
 
@@ -431,8 +431,8 @@ public class GuildChallengeNewestResponse : ProtoBuf.IExtensible
 }
 
 /// <summary>
-/// This class and TheVoidBattleInfoRequest both default jalvonorID to TheVoidBattleInfoReq, so a
-/// receiver that dispatches on jalvonorID cannot tell the two apart.
+/// This class and TheVoidBattleInfoRequest both default msgID to TheVoidBattleInfoReq, so a
+/// receiver that dispatches on msgID cannot tell the two apart.
 /// </summary>
 [global::System.Serializable]
 [global::ProtoBuf.ProtoContractAttribute(Name = "TheVoidBattleRequest")]
@@ -440,23 +440,23 @@ public class TheVoidBattleRequest : global::ProtoBuf.IExtensible
 {
     private global::ProtoBuf.IExtension extensionObject;
 
-    private global::ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleInfoReq;
+    private global::ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleInfoReq;
 
     public TheVoidBattleRequest()
     {
     }
 
-    [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValueAttribute(global::ProtoMessage.MID.TheVoidBattleInfoReq)]
-    public global::ProtoMessage.MID jalvonorID
+    public global::ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
 
@@ -487,9 +487,9 @@ public class TheVoidBattleResponse : ProtoBuf.IExtensible
     
     /// <summary>
     /// Both TheVoidBattleResponse and TheVoidBattleInfoResponse default to TheVoidBattleInfoRes, so
-    /// dispatching on jalvonorID alone cannot pick between their field layouts.
+    /// dispatching on msgID alone cannot pick between their field layouts.
     /// </summary>
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleInfoRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleInfoRes;
     
     private readonly System.Collections.Generic.List<IntegralInfo> _info = new System.Collections.Generic.List<IntegralInfo>();
     
@@ -497,17 +497,17 @@ public class TheVoidBattleResponse : ProtoBuf.IExtensible
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleInfoRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
 
@@ -643,23 +643,23 @@ public class TheVoidBattleApplyRequest : ProtoBuf.IExtensible
 {
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleApplyReq;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleApplyReq;
     
     public TheVoidBattleApplyRequest()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleApplyReq)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -679,23 +679,23 @@ public class TheVoidBattleApplyResponse : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleApplyRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleApplyRes;
     
     public TheVoidBattleApplyResponse()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleApplyRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -728,23 +728,23 @@ public class TheVoidIntegralAwardGetRequest : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidIntegralAwardGetReq;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidIntegralAwardGetReq;
     
     public TheVoidIntegralAwardGetRequest()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidIntegralAwardGetReq)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -781,23 +781,23 @@ public class TheVoidIntegralAwardGetResponse : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidIntegralAwardGetRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidIntegralAwardGetRes;
     
     public TheVoidIntegralAwardGetResponse()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidIntegralAwardGetRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -832,23 +832,23 @@ public class TheVoidBattleInfoRequest : ProtoBuf.IExtensible
 
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleInfoReq;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleInfoReq;
     
     public TheVoidBattleInfoRequest()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleInfoReq)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -876,27 +876,27 @@ public class TheVoidBattleInfoResponse : ProtoBuf.IExtensible
     private ProtoBuf.IExtension extensionObject;
     
     /// <summary>
-    /// This shares its default jalvonorID with TheVoidBattleResponse, yet tags 2 to 6 hold different
+    /// This shares its default msgID with TheVoidBattleResponse, yet tags 2 to 6 hold different
     /// fields in the two classes, so decoding with the wrong class puts the numbers into the wrong
     /// members without any error.
     /// </summary>
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleInfoRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleInfoRes;
     
     public TheVoidBattleInfoResponse()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleInfoRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
 
@@ -984,23 +984,23 @@ public class TheVoidBattleRankingRequest : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleRankingReq;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleRankingReq;
     
     public TheVoidBattleRankingRequest()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleRankingReq)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -1012,7 +1012,7 @@ public class TheVoidBattleRankingRequest : ProtoBuf.IExtensible
 
 
 /// <summary>
-/// This class has only jalvonorID and no repeated TheVoidBattleRanking member, so as declared, any
+/// This class has only msgID and no repeated TheVoidBattleRanking member, so as declared, any
 /// ranking entries under other tags go into the extension object.
 /// </summary>
 [System.Serializable]
@@ -1026,23 +1026,23 @@ public class TheVoidBattleRankingResponse : ProtoBuf.IExtensible
     /// </summary>
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBattleRankingRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleRankingRes;
     
     public TheVoidBattleRankingResponse()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleRankingRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -1169,29 +1169,29 @@ public class TheVoidBuffExchangeRequest : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
 
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidBuffExchangeReq;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBuffExchangeReq;
 
     public TheVoidBuffExchangeRequest()
     {
     }
 
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBuffExchangeReq)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
     /// <summary>
-    /// Optional with default 0, so sending modelId 0 puts only the jalvonorID on the wire, and only when
-    /// jalvonorID differs from its own default.
+    /// Optional with default 0, so sending modelId 0 puts only the msgID on the wire, and only when
+    /// msgID differs from its own default.
     /// </summary>
     [ProtoBuf.ProtoMemberAttribute(2, IsRequired=false, Name="modelId", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(0)]
@@ -1225,7 +1225,7 @@ public class TheVoidFinshResponse : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.TheVoidFinshRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidFinshRes;
     
     /// <summary>
     /// Filled in during decoding, and empty when there are no rewards.
@@ -1238,17 +1238,17 @@ public class TheVoidFinshResponse : ProtoBuf.IExtensible
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidFinshRes)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     
@@ -1295,23 +1295,23 @@ public class ArenaInfoRequest : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    private ProtoMessage.MID _jalvonorID = global::ProtoMessage.MID.ArenaInfoReq;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.ArenaInfoReq;
     
     public ArenaInfoRequest()
     {
     }
     
-    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="jalvonorID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+    [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
     [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.ArenaInfoReq)]
-    public ProtoMessage.MID jalvonorID
+    public ProtoMessage.MID msgID
     {
         get
         {
-            return this._jalvonorID;
+            return this._msgID;
         }
         set
         {
-            this._jalvonorID = value;
+            this._msgID = value;
         }
     }
     

@@ -11,14 +11,14 @@ namespace ProtoMessage
 	[global::System.Serializable]
 	public class SetPersonStateRequest : IExtensible
 	{
-		private MID _jalvonorID = MID.SetPersonStateReq;
+		private MID _msgID = MID.SetPersonStateReq;
 
 		[global::System.ComponentModel.DefaultValueAttribute(MID.SetPersonStateReq)]
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public MID jalvonorID
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 
 		private Person_State _state;

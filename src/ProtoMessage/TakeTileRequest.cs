@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TakeTileRequest")]
     public class TakeTileRequest : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.TitleTakeReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.TitleTakeReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.TitleTakeReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private bool _isTakeDown;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isTakeDown", DataFormat = global::ProtoBuf.DataFormat.Default)]

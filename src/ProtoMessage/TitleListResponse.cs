@@ -7,13 +7,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TitleListResponse")]
     public class TitleListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.AchieveTitleListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.AchieveTitleListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.AchieveTitleListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<Title> _titleList = new List<Title>();
         [global::ProtoBuf.ProtoMember(2, Name=@"titleList", DataFormat = global::ProtoBuf.DataFormat.Default)]

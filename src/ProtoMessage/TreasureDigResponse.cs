@@ -13,13 +13,13 @@ namespace ProtoMessage
   {
     public TreasureDigResponse() {}
     
-    private MID _jalvonorID = MID.TreasureDigRes;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    private MID _msgID = MID.TreasureDigRes;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(MID.TreasureDigRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

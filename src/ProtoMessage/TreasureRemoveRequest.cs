@@ -13,13 +13,13 @@ namespace ProtoMessage
   {
     public TreasureRemoveRequest() {}
     
-    private MID _jalvonorID = MID.TreasureRemoveReq;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    private MID _msgID = MID.TreasureRemoveReq;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(MID.TreasureRemoveReq)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

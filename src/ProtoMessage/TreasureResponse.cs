@@ -13,13 +13,13 @@ namespace ProtoMessage
   {
     public TreasureResponse() { }
     
-    private MID _jalvonorID = MID.TreasureRes;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    private MID _msgID = MID.TreasureRes;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(MID.TreasureRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private int _treasureId = default(int);
     [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name="treasureId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

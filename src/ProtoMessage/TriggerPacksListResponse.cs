@@ -13,13 +13,13 @@ namespace ProtoMessage
   {
     public TriggerPacksListResponse() { }
     
-    private MID _jalvonorID = MID.TriggerPacksListRes;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    private MID _msgID = MID.TriggerPacksListRes;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(MID.TriggerPacksListRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private readonly global::System.Collections.Generic.List<TriggerPacks> _triggerPacksList = new global::System.Collections.Generic.List<TriggerPacks>();
     [global::ProtoBuf.ProtoMember(2, Name="triggerPacksList", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -13,13 +13,13 @@ namespace ProtoMessage
   {
     public TriggerPacksOneResponse() {}
     
-    private MID _jalvonorID = MID.TriggerPacksOneRes;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    private MID _msgID = MID.TriggerPacksOneRes;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(MID.TriggerPacksOneRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private TriggerPacks _triggerPacks = null;
     [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name="triggerPacks", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Opens a card of the given kind.
 		/// </summary>
-		private MID _jalvonorID = MID.VipOpeningReq;
+		private MID _msgID = MID.VipOpeningReq;
 		/// <summary>
 		/// 1 is the monthly card, 2 the lifetime card; the default 0 names neither.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.VipOpeningReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// 开通Vip类型  1 月卡 2 终身卡
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -10,7 +10,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// Claims the reward package of a card.
 		/// </summary>
-		private MID _jalvonorID = MID.VipPackageReq;
+		private MID _msgID = MID.VipPackageReq;
 		/// <summary>
 		/// Same coding as elsewhere: 1 monthly card, 2 lifetime card; 0 is unset.
 		/// </summary>
@@ -18,12 +18,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.VipPackageReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		// Vip类型  1 月卡 2 终身卡
 		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

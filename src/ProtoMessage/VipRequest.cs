@@ -10,16 +10,16 @@ namespace ProtoMessage
 		/// <summary>
 		/// A request with no payload beyond its id; sending it asks for the card list.
 		/// </summary>
-		private MID _jalvonorID = MID.VipReq;
+		private MID _msgID = MID.VipReq;
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.VipReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 	
 		/// <summary>

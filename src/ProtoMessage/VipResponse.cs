@@ -11,7 +11,7 @@ namespace ProtoMessage
 		/// <summary>
 		/// The id here defaults to the card-list reply.
 		/// </summary>
-		private MID _jalvonorID = MID.VipRes;
+		private MID _msgID = MID.VipRes;
 		/// <summary>
 		/// Created once and filled during decode; callers read it and never replace it.
 		/// </summary>
@@ -29,12 +29,12 @@ namespace ProtoMessage
 		private IExtension extensionObject;
 	
 		// 消息ID
-		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 		[DefaultValue(MID.VipRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		
 		[global::ProtoBuf.ProtoMember(2, Name=@"vipList", DataFormat = global::ProtoBuf.DataFormat.Default)]

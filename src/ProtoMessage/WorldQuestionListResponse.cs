@@ -13,13 +13,13 @@ namespace ProtoMessage
   {
     public WorldQuestionListResponse() { }
     
-    private MID _jalvonorID = MID.WorldQuestionListRes;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    private MID _msgID = MID.WorldQuestionListRes;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(MID.WorldQuestionListRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private readonly global::System.Collections.Generic.List<WorldQuestion> _question = new global::System.Collections.Generic.List<WorldQuestion>();
     [global::ProtoBuf.ProtoMember(2, Name="question", DataFormat = global::ProtoBuf.DataFormat.Default)]

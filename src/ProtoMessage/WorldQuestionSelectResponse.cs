@@ -13,13 +13,13 @@ namespace ProtoMessage
   {
     public WorldQuestionSelectResponse() { }
     
-    private MID _jalvonorID = MID.WorldQuestionSelectRes;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    private MID _msgID = MID.WorldQuestionSelectRes;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(MID.WorldQuestionSelectRes)]
-    public MID jalvonorID
+    public MID msgID
     {
-      get { return _jalvonorID; }
-      set { _jalvonorID = value; }
+      get { return _msgID; }
+      set { _msgID = value; }
     }
     private int _modelId = default(int);
     [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name="modelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -12,16 +12,16 @@ namespace ProtoMessage
 	{
 		public WorshipLuckDrawResponse() {}
 		
-		private MID _jalvonorID = MID.WorshipLuckDrawRes;
+		private MID _msgID = MID.WorshipLuckDrawRes;
 		/// <summary>
 		/// Field 1 carries the message id, and its default is this type's own id.
 		/// </summary>
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.WorshipLuckDrawRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private int _index;
 		[ProtoMember(2, IsRequired = false, Name=@"index", DataFormat = DataFormat.TwosComplement)]

@@ -11,17 +11,17 @@ namespace ProtoMessage
 	{
 		public WorshipRewardRequest() {}
 		
-		private MID _jalvonorID = MID.WorshipRewardReq;
+		private MID _msgID = MID.WorshipRewardReq;
 		/// <summary>
 		/// The default equals the initial value, so protobuf-net may omit this field when it is
 		/// left unchanged.
 		/// </summary>
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.WorshipRewardReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XianMoJieDialogueRequest")]
     public class XianMoJieDialogueRequest : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XianMoJieDialogueReq;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XianMoJieDialogueReq;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XianMoJieDialogueReq)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _languageId;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"languageId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

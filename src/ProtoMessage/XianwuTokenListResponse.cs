@@ -14,13 +14,13 @@ namespace ProtoMessage
 	{
 		public XianwuTokenListResponse() {}
 		
-		private MID _jalvonorID = MID.XianwuTokenListRes;
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		private MID _msgID = MID.XianwuTokenListRes;
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.XianwuTokenListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private int _level;
 		[ProtoMember(2, IsRequired = false, Name=@"level", DataFormat = DataFormat.TwosComplement)]

@@ -14,13 +14,13 @@ namespace ProtoMessage
 	{
 		public XianwuTokenReceiveRequest() {}
 		
-		private MID _jalvonorID = MID.XianwuTokenReceiveReq;
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		private MID _msgID = MID.XianwuTokenReceiveReq;
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.XianwuTokenReceiveReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		/// <summary>
 		/// Both lists can only be filled through Add, since there is no setter. Empty lists put

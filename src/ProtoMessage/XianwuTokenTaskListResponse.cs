@@ -14,13 +14,13 @@ namespace ProtoMessage
 	{
 		public XianwuTokenTaskListResponse() {}
 		
-		private MID _jalvonorID = MID.XianwuTokenTaskListRes;
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		private MID _msgID = MID.XianwuTokenTaskListRes;
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.XianwuTokenTaskListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private readonly List<XianwuTokenTask> _taskList = new List<XianwuTokenTask>();
 		/// <summary>

@@ -11,13 +11,13 @@ namespace ProtoMessage
 	{
 		public XianwuTokenTaskOneResponse() {}
 		
-		private MID _jalvonorID = MID.XianwuTokenTaskOneRes;
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		private MID _msgID = MID.XianwuTokenTaskOneRes;
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.XianwuTokenTaskOneRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		/// <summary>
 		/// Starts as null and stays null when field 2 is absent, so readers must check it before

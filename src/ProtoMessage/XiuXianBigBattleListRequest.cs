@@ -11,13 +11,13 @@ namespace ProtoMessage
 	{
 		public XiuXianBigBattleListRequest() {}
 		
-		private MID _jalvonorID = MID.XiuXianBigBattleListReq;
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		private MID _msgID = MID.XiuXianBigBattleListReq;
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.XiuXianBigBattleListReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -14,13 +14,13 @@ namespace ProtoMessage
 	{
 		public XiuXianBigBattleListResponse() {}
 		
-		private MID _jalvonorID = MID.XiuXianBigBattleListRes;
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		private MID _msgID = MID.XiuXianBigBattleListRes;
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.XiuXianBigBattleListRes)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		/// <summary>
 		/// The collection properties have no setter. Callers fill the lists through Add, and the

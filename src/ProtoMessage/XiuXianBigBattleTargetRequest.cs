@@ -11,13 +11,13 @@ namespace ProtoMessage
 	{
 		public XiuXianBigBattleTargetRequest() {}
 		
-		private MID _jalvonorID = MID.XiuXianBigBattleTargetReq;
-		[ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = DataFormat.TwosComplement)]
+		private MID _msgID = MID.XiuXianBigBattleTargetReq;
+		[ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = DataFormat.TwosComplement)]
 		[global::System.ComponentModel.DefaultValueAttribute(MID.XiuXianBigBattleTargetReq)]
-		public MID jalvonorID
+		public MID msgID
 		{
-			get { return _jalvonorID; }
-			set { _jalvonorID = value; }
+			get { return _msgID; }
+			set { _msgID = value; }
 		}
 		private int _modelId;
 		/// <summary>

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XiuYuanBoxListResponse")]
     public class XiuYuanBoxListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XiuYuanBoxListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XiuYuanBoxListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XiuYuanBoxListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<LingYuan> _lingYuan = new List<LingYuan>();
         [global::ProtoBuf.ProtoMember(2, Name=@"lingYuan", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XiuYuanHoleListResponse")]
     public class XiuYuanHoleListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XiuYuanHoleListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XiuYuanHoleListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XiuYuanHoleListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<LingYuanHole> _lingYuanHole = new List<LingYuanHole>();
         [global::ProtoBuf.ProtoMember(2, Name=@"lingYuanHole", DataFormat = global::ProtoBuf.DataFormat.Default)]

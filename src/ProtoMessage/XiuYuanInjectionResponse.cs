@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XiuYuanInjectionResponse")]
     public class XiuYuanInjectionResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XiuYuanInjectionRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XiuYuanInjectionRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XiuYuanInjectionRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private LingYuanHole _lingYuanHole = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lingYuanHole", DataFormat = global::ProtoBuf.DataFormat.Default)]

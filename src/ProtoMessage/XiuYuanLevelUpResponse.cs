@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XiuYuanLevelUpResponse")]
     public class XiuYuanLevelUpResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XiuYuanLevelUpRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XiuYuanLevelUpRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XiuYuanLevelUpRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private LingYuanLevel _lingYuanLevel = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lingYuanLevel", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XiuYuanMeltYuanResponse")]
     public class XiuYuanMeltYuanResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XiuYuanMeltYuanRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XiuYuanMeltYuanRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XiuYuanMeltYuanRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private LingYuanMelt _lingYuanMelt = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"lingYuanMelt", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XiuZhenListResponse")]
     public class XiuZhenListResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XiuZhenListRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XiuZhenListRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XiuZhenListRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<XiuZhen> _xiuZhen = new List<XiuZhen>();
         [global::ProtoBuf.ProtoMember(2, Name=@"xiuZhen", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -5,13 +5,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"XiuZhenResponse")]
     public class XiuZhenResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.XiuZhenRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.XiuZhenRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.XiuZhenRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private XiuZhen _xiuZhen = null;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"xiuZhen", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,13 +6,13 @@ namespace ProtoMessage
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ZhengTaoTianMoInstanceFinishResponse")]
     public class ZhengTaoTianMoInstanceFinishResponse : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ZhengTaoTianMoInstanceFinishRes;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        private MID _msgID = MID.ZhengTaoTianMoInstanceFinishRes;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [DefaultValue(MID.ZhengTaoTianMoInstanceFinishRes)]
-        public MID jalvonorID
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private readonly List<ZhengTaoTianMoHurtRankInfo> _rank = new List<ZhengTaoTianMoHurtRankInfo>();
         [global::ProtoBuf.ProtoMember(2, Name=@"rank", DataFormat = global::ProtoBuf.DataFormat.Default)]

@@ -6,8 +6,8 @@ using ProtoBuf;
 namespace ProtoMessage
 {
     /// <summary>
-    /// protobuf-net leaves out any member whose value equals its DefaultValue. Each jalvonorID here
-    /// starts at the same value as its DefaultValue, so jalvonorID is normally not sent, and a fresh
+    /// protobuf-net leaves out any member whose value equals its DefaultValue. Each msgID here
+    /// starts at the same value as its DefaultValue, so msgID is normally not sent, and a fresh
     /// instance on the receiving side already holds it. Keep the initializer and the DefaultValue
     /// identical in every class.
     /// </summary>
@@ -16,10 +16,10 @@ namespace ProtoMessage
     public class PetReviveResponse : IExtensible
     {
         /// <summary>
-        /// This must match the DefaultValue on jalvonorID below. If only one of them changes, a sender
+        /// This must match the DefaultValue on msgID below. If only one of them changes, a sender
         /// and receiver can read the message under different IDs.
         /// </summary>
-        private MID _jalvonorID = MID.PetReviveRes;
+        private MID _msgID = MID.PetReviveRes;
         private int _hp;
         private long _petId;
         private Pet_State _state;
@@ -29,9 +29,9 @@ namespace ProtoMessage
         /// Tag numbers are the wire identity of a field, so changing or reusing one breaks
         /// compatibility with the other side. The Name is used only for schema and text output.
         /// </summary>
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetReviveRes)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "hp", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0)]
@@ -64,14 +64,14 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetRemoveRequest")]
     public class PetRemoveRequest : IExtensible
     {
-        private MID _jalvonorID = MID.PetRemoveReq;
+        private MID _msgID = MID.PetRemoveReq;
         private int _type;
         private long _petId;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetRemoveReq)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "type", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0)]
@@ -92,15 +92,15 @@ namespace ProtoMessage
     public class PetRemoveResponse : IExtensible
     {
         /// <summary>
-        /// The same rule applies here: the value must match the DefaultValue on jalvonorID.
+        /// The same rule applies here: the value must match the DefaultValue on msgID.
         /// </summary>
-        private MID _jalvonorID = MID.PetRemoveRes;
+        private MID _msgID = MID.PetRemoveRes;
         private long _petId;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetRemoveRes)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         /// <summary>
         /// This field uses tag 3 while PetRemoveRequest uses tag 3 for petId after a type field at
@@ -120,7 +120,7 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleMoveRequest")]
     public class PetBattleMoveRequest : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleMoveReq;
+        private MID _msgID = MID.PetBattleMoveReq;
         /// <summary>
         /// A null BattleMove is not written at all. The receiver then keeps null, so check both
         /// moveOut and moveIn before use.
@@ -129,9 +129,9 @@ namespace ProtoMessage
         private BattleMove _moveIn;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleMoveReq)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         /// <summary>
         /// DataFormat.Default encodes BattleMove as a length-prefixed nested message, with its own
@@ -155,14 +155,14 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleMoveResponse")]
     public class PetBattleMoveResponse : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleMoveRes;
+        private MID _msgID = MID.PetBattleMoveRes;
         private BattleMove _moveOut;
         private BattleMove _moveIn;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleMoveRes)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "moveOut", DataFormat = DataFormat.Default)]
         [DefaultValue(null)]
@@ -183,7 +183,7 @@ namespace ProtoMessage
     public class BattleMove : IExtensible
     {
         /// <summary>
-        /// BattleMove carries no jalvonorID because it is only sent nested inside the battle move
+        /// BattleMove carries no msgID because it is only sent nested inside the battle move
         /// request and response.
         /// </summary>
         private long _petId;
@@ -217,13 +217,13 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleRemoveRequest")]
     public class PetBattleRemoveRequest : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleRemoveReq;
+        private MID _msgID = MID.PetBattleRemoveReq;
         private long _petId;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleRemoveReq)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -239,13 +239,13 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleRemoveResponse")]
     public class PetBattleRemoveResponse : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleRemoveRes;
+        private MID _msgID = MID.PetBattleRemoveRes;
         private long _petId;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleRemoveRes)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -261,13 +261,13 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleAddRequest")]
     public class PetBattleAddRequest : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleAddReq;
+        private MID _msgID = MID.PetBattleAddReq;
         private long _petId;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleAddReq)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -283,13 +283,13 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleAddResponse")]
     public class PetBattleAddResponse : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleAddRes;
+        private MID _msgID = MID.PetBattleAddRes;
         private long _petId;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleAddRes)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -305,15 +305,15 @@ namespace ProtoMessage
     [ProtoContract(Name = "ReqSkillLearnMessage")]
     public class ReqSkillLearnMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqSkillLearn;
+        private MID _msgID = MID.ReqSkillLearn;
         private long _petId;
         private int _skillModelID;
         private int _itemId;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqSkillLearn)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -337,7 +337,7 @@ namespace ProtoMessage
     [ProtoContract(Name = "ResSkillLearnMessage")]
     public class ResSkillLearnMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResSkillLearn;
+        private MID _msgID = MID.ResSkillLearn;
         private long _petId;
         private int _skillModelID;
         private int _type;
@@ -345,9 +345,9 @@ namespace ProtoMessage
         private int _removeSkillID;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.ResSkillLearn)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -379,14 +379,14 @@ namespace ProtoMessage
     [ProtoContract(Name = "ReqRemoveSkillMessage")]
     public class ReqRemoveSkillMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ReqRemoveSkill;
+        private MID _msgID = MID.ReqRemoveSkill;
         private long _petId;
         private int _skillModelID;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.ReqRemoveSkill)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -406,14 +406,14 @@ namespace ProtoMessage
     [ProtoContract(Name = "ResRemoveSkillMessage")]
     public class ResRemoveSkillMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResRemoveSkill;
+        private MID _msgID = MID.ResRemoveSkill;
         private long _petId;
         private int _skillModelID;
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.ResRemoveSkill)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0L)]
@@ -433,7 +433,7 @@ namespace ProtoMessage
     [ProtoContract(Name = "ResPetSkillMessage")]
     public class ResPetSkillMessage : IExtensible
     {
-        private MID _jalvonorID = MID.ResPetSkill;
+        private MID _msgID = MID.ResPetSkill;
         /// <summary>
         /// This list is read-only and created once. protobuf-net adds decoded elements into the
         /// existing instance, so deserializing into a reused object appends to what is already
@@ -442,9 +442,9 @@ namespace ProtoMessage
         private readonly List<PetSkillInfo> _skillInfo = new List<PetSkillInfo>();
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.ResPetSkill)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         /// <summary>
         /// Repeated fields take no DefaultValue. An empty list writes nothing and decodes as an
@@ -489,7 +489,7 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleInstanceAddRequest")]
     public class PetBattleInstanceAddRequest : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleInstanceAddReq;
+        private MID _msgID = MID.PetBattleInstanceAddReq;
         private int _instanceModelId;
         /// <summary>
         /// On the wire, an empty petId list looks the same as a request that names no pets. Nothing
@@ -498,9 +498,9 @@ namespace ProtoMessage
         private readonly List<long> _petId = new List<long>();
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleInstanceAddReq)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, IsRequired = false, Name = "instanceModelId", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(0)]
@@ -522,7 +522,7 @@ namespace ProtoMessage
     [ProtoContract(Name = "PetBattleInstanceAddResponse")]
     public class PetBattleInstanceAddResponse : IExtensible
     {
-        private MID _jalvonorID = MID.PetBattleInstanceAddRes;
+        private MID _msgID = MID.PetBattleInstanceAddRes;
         /// <summary>
         /// The reply carries its own list of ids, which may differ from the ones sent in
         /// PetBattleInstanceAddRequest.
@@ -530,9 +530,9 @@ namespace ProtoMessage
         private readonly List<long> _petId = new List<long>();
         private IExtension extensionObject;
 
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetBattleInstanceAddRes)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         [ProtoMember(2, Name = "petId", DataFormat = DataFormat.TwosComplement)]
         public List<long> petId { get { return _petId; } }
@@ -548,7 +548,7 @@ namespace ProtoMessage
     public class PetExplore : IExtensible
     {
         /// <summary>
-        /// PetExplore has no jalvonorID of its own, so it is only read as a part of some other message.
+        /// PetExplore has no msgID of its own, so it is only read as a part of some other message.
         /// </summary>
         private long _exploreId;
         private int _star;
@@ -617,19 +617,19 @@ namespace ProtoMessage
     public class PetExploreRequest : IExtensible
     {
         /// <summary>
-        /// This request has no payload beyond jalvonorID. Since jalvonorID equals its default, an unchanged
+        /// This request has no payload beyond msgID. Since msgID equals its default, an unchanged
         /// instance encodes to zero bytes, and the message type must then be conveyed outside the
         /// body.
         /// </summary>
-        private MID _jalvonorID = MID.PetExploreReq;
+        private MID _msgID = MID.PetExploreReq;
         private IExtension extensionObject;
 
         /// <summary>
-        /// Setting jalvonorID to any other value makes it appear on the wire under tag 1.
+        /// Setting msgID to any other value makes it appear on the wire under tag 1.
         /// </summary>
-        [ProtoMember(1, IsRequired = false, Name = "jalvonorID", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(1, IsRequired = false, Name = "msgID", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(MID.PetExploreReq)]
-        public MID jalvonorID { get { return _jalvonorID; } set { _jalvonorID = value; } }
+        public MID msgID { get { return _msgID; } set { _msgID = value; } }
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         {

@@ -22,7 +22,7 @@ namespace ProtoNetWorkMessage
         {
             var attribute = m_ProtoObj.playerAttribute;
             Debug.Log("进入游戏坐骑的状态: " + attribute.state + " " + attribute.mountsModelId + " " + attribute.wingModelId + " " + (CharacterMountStateType)attribute.actionStatus);
-            SingleInstance<LoginSystem>.Instance.ReceivePlayerInfoJalvonor(m_ProtoObj);
+            SingleInstance<LoginSystem>.Instance.ReceivePlayerInfoMsg(m_ProtoObj);
             BaseManager<EquipSlotManager>.Instance.ReceiveAllMyEquipment(m_ProtoObj.playerAttribute.equipment);
 
             if (CameraChangeSys.I != null)
@@ -36,7 +36,7 @@ namespace ProtoNetWorkMessage
             else
             {
                 NoviceGuideStepRequest req = new NoviceGuideStepRequest();
-                SingleInstance<TCPConnection>.instance.Send(req.jalvonorID, req);
+                SingleInstance<TCPConnection>.instance.Send(req.msgID, req);
                 // Resetting the flag lets the next guide-list response run the first-entry check
                 // again.
                 ProcesserGameGuide_NoviceGuideList.s_newPlayerCheckPoint = false;
@@ -53,7 +53,7 @@ namespace ProtoNetWorkMessage
             {
                 //重连
                 ReqLoadPlayerDataMessage reqLoadPlayerDataMessage = new ReqLoadPlayerDataMessage();
-                SingleInstance<TCPConnection>.instance.Send(reqLoadPlayerDataMessage.jalvonorID, reqLoadPlayerDataMessage);
+                SingleInstance<TCPConnection>.instance.Send(reqLoadPlayerDataMessage.msgID, reqLoadPlayerDataMessage);
             }
             else
             {
@@ -74,7 +74,7 @@ namespace ProtoNetWorkMessage
                         if (f == 2f)
                         {
                             ReqLoadPlayerDataMessage reqLoadPlayerDataMessage = new ReqLoadPlayerDataMessage();
-                            SingleInstance<TCPConnection>.instance.Send(reqLoadPlayerDataMessage.jalvonorID, reqLoadPlayerDataMessage);
+                            SingleInstance<TCPConnection>.instance.Send(reqLoadPlayerDataMessage.msgID, reqLoadPlayerDataMessage);
 
                             BaseManager<ActivityData>.instance.SendActivityListREQ(1);
                             BaseManager<GuildInfoManager>.Instance.RequestMyGuildInfo();

@@ -33,12 +33,12 @@ namespace ProtoNetWorkMessage
                     l_msgContent.loginType = 1;
                     l_msgContent.playerid = LoginSystem.instance.selectPlayerid;
                     l_msgContent.channel = AppConst.Chanel;
-                    TCPConnection.instance.Send((int) l_msgContent.jalvonorID, l_msgContent);
+                    TCPConnection.instance.Send((int) l_msgContent.msgID, l_msgContent);
                 }
             }
             else
             {
-                LoginSystem.Instance.ReceiveAllCharacterInfoJalvonor(m_ProtoObj);
+                LoginSystem.Instance.ReceiveAllCharacterInfoMsg(m_ProtoObj);
                 
                 // A first login stores the characters and then moves the state machine to
                 // character creation.

@@ -39,7 +39,7 @@ namespace ProtoNetWorkMessage
                     l_msgContent.serverID = (int)SingleInstance<GameGlobalData>.instance.m_loginServerID;
                     // loginType 1 is the same value the reconnect character selection sends.
                     l_msgContent.loginType = 1;
-                    TCPConnection.Instance.Send((int)l_msgContent.jalvonorID, l_msgContent);
+                    TCPConnection.Instance.Send((int)l_msgContent.msgID, l_msgContent);
                 
                     // Arms a 5 second timeout that returns to server selection if no reply
                     // arrives.
@@ -48,7 +48,7 @@ namespace ProtoNetWorkMessage
             }
             else
             {
-                LoginSystem.Instance.ReceiveLoginSuccessJalvonor(m_ProtoObj);
+                LoginSystem.Instance.ReceiveLoginSuccessMsg(m_ProtoObj);
                 
                 if (AppConst.IsGuestMode)
                 {

@@ -26,7 +26,7 @@ namespace ProtoNetWorkMessage
         public override void process()
         {            
             BaseManager<SignManager>.instance.signState = m_ProtoObj.status;
-            BaseManager<SignManager>.instance.signPushJalvonor = m_ProtoObj;
+            BaseManager<SignManager>.instance.signPushMsg = m_ProtoObj;
             BaseManager<SignManager>.instance.countDown = m_ProtoObj.countDown;
             SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.Sign_Activity_Push, m_ProtoObj);
         }

@@ -15,7 +15,7 @@ namespace ProtoNetWorkMessage
         {
             // The whole list is replaced, and it must be set before the event so that listeners
             // read the new data.
-            BaseManager<SecondaryManager>.instance.jalvonorList = m_ProtoObj.lifeskillsList;
+            BaseManager<SecondaryManager>.instance.msgList = m_ProtoObj.lifeskillsList;
             SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.SecondaryExp, m_ProtoObj);
         }
     }

@@ -35,17 +35,17 @@ namespace ProtoNetWorkMessage
         public override void process()
         {
             // 更新列表中这条数据
-            for (int i = 0; i < BaseManager<SecondaryManager>.Instance.jalvonorList.Count; i++)
+            for (int i = 0; i < BaseManager<SecondaryManager>.Instance.msgList.Count; i++)
             {
-                Lifeskills l = BaseManager<SecondaryManager>.Instance.jalvonorList[i];
+                Lifeskills l = BaseManager<SecondaryManager>.Instance.msgList[i];
                 if (l.type == m_ProtoObj.lifeskill.type)
                 {
-                    BaseManager<SecondaryManager>.Instance.jalvonorList[i] = m_ProtoObj.lifeskill;
+                    BaseManager<SecondaryManager>.Instance.msgList[i] = m_ProtoObj.lifeskill;
                     break;
                 }
             }
 
-            // The event has no payload, so listeners must read the updated entry from jalvonorList.
+            // The event has no payload, so listeners must read the updated entry from msgList.
             SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.LifeSkillSingle);
         }
     }

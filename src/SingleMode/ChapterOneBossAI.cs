@@ -17,9 +17,9 @@ namespace SingleMode
         /// The messages are reused on every cast, so their lists are cleared before they are
         /// refilled.
         /// </summary>
-        ProtoMessage.ResUseSkillMessage attackJalvonor = new ProtoMessage.ResUseSkillMessage();
+        ProtoMessage.ResUseSkillMessage attackMsg = new ProtoMessage.ResUseSkillMessage();
 
-        ProtoMessage.ResCountHurtResultMessage hurtJalvonor = new ProtoMessage.ResCountHurtResultMessage();
+        ProtoMessage.ResCountHurtResultMessage hurtMsg = new ProtoMessage.ResCountHurtResultMessage();
         ProtoMessage.HurtResultInfo hurtResultInfo = new ProtoMessage.HurtResultInfo();
         ProtoMessage.HurtResult hurtResult = new ProtoMessage.HurtResult();
 
@@ -79,9 +79,9 @@ namespace SingleMode
                 int skillid = skillList[curSkillIndex];
                 curSkillIndex = (curSkillIndex + 1) % skillList.Length;
 
-                attackJalvonor.CasterID = monster.m_info.id;
-                attackJalvonor.targetID = Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.mInfo.id;
-                attackJalvonor.SkillID = skillid;
+                attackMsg.CasterID = monster.m_info.id;
+                attackMsg.targetID = Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.mInfo.id;
+                attackMsg.SkillID = skillid;
 
                 Vector3 dir = (Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.transform.position - monster.transform.position).normalized;
                 // Signed yaw toward the player: positive when the player is to the right of world
@@ -89,13 +89,13 @@ namespace SingleMode
                 float angle = Vector3.Angle(Vector3.forward, dir);
                 bool right = Vector3.Cross(Vector3.forward, dir).y > 0 ? true : false;
                 angle = right ? angle : -angle;
-                attackJalvonor.dircetionY = angle;
+                attackMsg.dircetionY = angle;
 
-                monster.SkillCast(attackJalvonor);
+                monster.SkillCast(attackMsg);
 
 
-                hurtJalvonor.CasterID = monster.mInfoBase.ID; //释放技能的怪
-                hurtJalvonor.hurtResult.Clear();
+                hurtMsg.CasterID = monster.mInfoBase.ID; //释放技能的怪
+                hurtMsg.hurtResult.Clear();
                 hurtResultInfo.hurtResult.Clear();
                 hurtResult.hurtType = 0;
                 // Damage of 100 scaled by 10 to 15 gives a hit between 1000 and 1500, truncated to
@@ -103,11 +103,11 @@ namespace SingleMode
                 hurtResult.hurtValue = (int)(singleModeInfo.damage * UnityEngine.Random.Range(10f, 15f));
                 hurtResultInfo.hurtResult.Add(hurtResult);
                 hurtResultInfo.TargetID = Util.SingleInstance.MonoSingleInstanceDontDestroy<Game.MainCharacterBase>.instance.mInfo.id;
-                hurtJalvonor.hurtResult.Add(hurtResultInfo);
+                hurtMsg.hurtResult.Add(hurtResultInfo);
 
-                hurtJalvonor.skillID = skillid;
+                hurtMsg.skillID = skillid;
 
-                Util.SingleInstance.SingleInstance<SingleModeDispatcher>.instance.CalcDamage(hurtJalvonor);
+                Util.SingleInstance.SingleInstance<SingleModeDispatcher>.instance.CalcDamage(hurtMsg);
 
             }
         }

@@ -140,16 +140,16 @@ namespace SingleMode
 
             if (learnSkillIDs != null)
             {
-                ResLearnSkillMessage learnJalvonor = new ResLearnSkillMessage();
+                ResLearnSkillMessage learnMsg = new ResLearnSkillMessage();
                 // The loop body is empty, so the learn message is sent with no skill IDs added.
                 foreach (int skillId in learnSkillIDs)
                 {
                 }
-                Util.BaseManager<MainCharacterSkillManager>.Instance.CreateBySkillLearn(learnJalvonor);
+                Util.BaseManager<MainCharacterSkillManager>.Instance.CreateBySkillLearn(learnMsg);
             }
             if (setSkillByKeys != null)
             {
-                ResPlayerHotkeyOneMessage setSkillByKeysJalvonor = new ResPlayerHotkeyOneMessage();
+                ResPlayerHotkeyOneMessage setSkillByKeysMsg = new ResPlayerHotkeyOneMessage();
                 HotKey key;
                 // Slot numbers start at 0 and rise by one per skill, so three skills fill keys 0,
                 // 1 and 2.
@@ -161,11 +161,11 @@ namespace SingleMode
                     key.key = keyNumber;
                     key.value = skillId;
 
-                    setSkillByKeysJalvonor.hotKey.Add(key);
+                    setSkillByKeysMsg.hotKey.Add(key);
                     keyNumber++;
                 }
 
-                Util.BaseManager<Game.MainCharacterSkillManager>.Instance.SetHotKeySkills(setSkillByKeysJalvonor);
+                Util.BaseManager<Game.MainCharacterSkillManager>.Instance.SetHotKeySkills(setSkillByKeysMsg);
             }
 
         }

@@ -21,14 +21,14 @@ namespace SingleMode
         /// These messages are reused on every call, so their contents are overwritten each time and
         /// must not be kept by receivers.
         /// </summary>
-        private ResPersonAttributeChangeMessage personJalvonor = new ProtoMessage.ResPersonAttributeChangeMessage();
-        private ResPersonDieMessage dieJalvonor = new ProtoMessage.ResPersonDieMessage();
+        private ResPersonAttributeChangeMessage personMsg = new ProtoMessage.ResPersonAttributeChangeMessage();
+        private ResPersonDieMessage dieMsg = new ProtoMessage.ResPersonDieMessage();
 
         public SingleModeDispatcher()
         {
-            dieJalvonor.fire = new ProtoMessage.Vector3();
+            dieMsg.fire = new ProtoMessage.Vector3();
             // PersonDead reads dieInfo[0], so this single entry must always exist.
-            dieJalvonor.dieInfo.Add(new PersonDieInfo());
+            dieMsg.dieInfo.Add(new PersonDieInfo());
         }
 
         // EnterMap
@@ -54,7 +54,7 @@ namespace SingleMode
         // CountHurtResult
         // ResCountHurtResultMessage
 
-        public void CalcDamage(ResCountHurtResultMessage jalvonor)
+        public void CalcDamage(ResCountHurtResultMessage msg)
         {
             // While the game is paused, damage is dropped, not queued.
             if (GameDefine.GAME_PAUSE)
@@ -62,23 +62,23 @@ namespace SingleMode
                 return;
             }
             CharacterUnitBase caster = null;
-            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID != jalvonor.CasterID)
+            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID != msg.CasterID)
             {
-                caster = BaseManager<CharacterManager>.instance.GetCharacter(jalvonor.CasterID);
+                caster = BaseManager<CharacterManager>.instance.GetCharacter(msg.CasterID);
             }
             else
             {
                 caster = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance;
             }
-            SkillDef tdef = Util.SingleInstance.SingleInstance<SkillDefManager>.instance.GetDataByID(jalvonor.skillID, 1);
+            SkillDef tdef = Util.SingleInstance.SingleInstance<SkillDefManager>.instance.GetDataByID(msg.skillID, 1);
 
             // ability is also cleared before each target's HP entry is added, so it holds only
             // that target's entry.
-            personJalvonor.ability.Clear();
+            personMsg.ability.Clear();
 
-            foreach (var itemJalvonor in jalvonor.hurtResult)
+            foreach (var itemMsg in msg.hurtResult)
             {
-                CharacterUnitBase target = BaseManager<CharacterManager>.instance.GetBaseCharacter(itemJalvonor.TargetID);
+                CharacterUnitBase target = BaseManager<CharacterManager>.instance.GetBaseCharacter(itemMsg.TargetID);
 
                 if (target != null) // 检查伤害玩家是否不是死亡状态，否则就不进行伤害判定（如果玩家已死亡，伤害将不会再变）
                 {
@@ -91,10 +91,10 @@ namespace SingleMode
                 }
                 if (target != null)
                 {
-                    target.OnAttack(tdef, caster, itemJalvonor.hurtResult);
+                    target.OnAttack(tdef, caster, itemMsg.hurtResult);
 
                     int totalHurt = 0;
-                    foreach (var msghurtResult in itemJalvonor.hurtResult)
+                    foreach (var msghurtResult in itemMsg.hurtResult)
                     {
                         totalHurt += msghurtResult.hurtValue;
                     }
@@ -112,42 +112,42 @@ namespace SingleMode
                     AttributeChanged changed = new AttributeChanged();
                     changed.type = (int)Property_Type.Hp;
                     changed.value1 = hpValue;
-                    personJalvonor.ability.Clear();
-                    personJalvonor.ability.Add(changed);
+                    personMsg.ability.Clear();
+                    personMsg.ability.Add(changed);
 
-                    personJalvonor.personId = target.mInfoBase.ID;
-                    PersonAttributeChanged(personJalvonor);
+                    personMsg.personId = target.mInfoBase.ID;
+                    PersonAttributeChanged(personMsg);
 
-                    if (itemJalvonor.repel != null)
+                    if (itemMsg.repel != null)
                     {
-                        target.OnHitBack(itemJalvonor.repel, tdef);
+                        target.OnHitBack(itemMsg.repel, tdef);
                     }
 
                     if (hpValue <= 0)
                     {
                         // The death path runs only for targets other than the hero, since the
                         // hero's HP is held at 1.
-                        dieJalvonor.acttackCount = itemJalvonor.hurtResult.Count;
-                        dieJalvonor.skillID = jalvonor.skillID;
+                        dieMsg.acttackCount = itemMsg.hurtResult.Count;
+                        dieMsg.skillID = msg.skillID;
 
                         // The kill position is taken from the hero, whoever cast the skill.
                         Vector3 heroPos = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position;
-                        dieJalvonor.fire.x = heroPos.x;
-                        dieJalvonor.fire.y = heroPos.y;
-                        dieJalvonor.fire.z = heroPos.z;
-                        dieJalvonor.dieInfo[0].id = itemJalvonor.TargetID;
-                        dieJalvonor.dieInfo[0].killId = jalvonor.CasterID;
-                        PersonDead(dieJalvonor);
+                        dieMsg.fire.x = heroPos.x;
+                        dieMsg.fire.y = heroPos.y;
+                        dieMsg.fire.z = heroPos.z;
+                        dieMsg.dieInfo[0].id = itemMsg.TargetID;
+                        dieMsg.dieInfo[0].killId = msg.CasterID;
+                        PersonDead(dieMsg);
 
-                        SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.SM_Person_Dead, itemJalvonor.TargetID);
+                        SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.SM_Person_Dead, itemMsg.TargetID);
                     }
                 }
             }
-            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID == jalvonor.CasterID)
+            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID == msg.CasterID)
             {
                 // The hero's own hits show numbers at once; other casters' numbers wait for the
                 // skill's first damage point.
-                BaseManager<DamageNumManager>.instance.OnShowNumber(jalvonor.hurtResult, caster.mInfoBase.id, DamageNumManager.Type.Normal);
+                BaseManager<DamageNumManager>.instance.OnShowNumber(msg.hurtResult, caster.mInfoBase.id, DamageNumManager.Type.Normal);
             }
             else
             {
@@ -160,7 +160,7 @@ namespace SingleMode
                 {
                     Helper.AddDelayAction(mout * (float)0.001, () =>
                     {
-                        BaseManager<DamageNumManager>.instance.OnShowNumber(jalvonor.hurtResult, caster.mInfoBase.id, DamageNumManager.Type.Normal);
+                        BaseManager<DamageNumManager>.instance.OnShowNumber(msg.hurtResult, caster.mInfoBase.id, DamageNumManager.Type.Normal);
                     });
                 }
 
@@ -170,41 +170,41 @@ namespace SingleMode
 
         // PersonAttributeChanged
         // ResPersonAttributeChangeMessage
-        public void PersonAttributeChanged(ResPersonAttributeChangeMessage jalvonor)
+        public void PersonAttributeChanged(ResPersonAttributeChangeMessage msg)
         {
-            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID == jalvonor.personId)
+            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID == msg.personId)
             {
-                MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ChangeInfo(jalvonor.ability);
+                MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ChangeInfo(msg.ability);
             }
             else
             {
-                // The log line reads ability[0], so jalvonor.ability must not be empty.
-                Debug.Log(string.Format("id = {0}, type = {1}, value = {2}, value1 = {3}", jalvonor.personId, jalvonor.ability[0].type, jalvonor.ability[0].value, jalvonor.ability[0].value1));
-                MessageCharacter Character = BaseManager<CharacterManager>.instance.GetCharacter(jalvonor.personId);
+                // The log line reads ability[0], so msg.ability must not be empty.
+                Debug.Log(string.Format("id = {0}, type = {1}, value = {2}, value1 = {3}", msg.personId, msg.ability[0].type, msg.ability[0].value, msg.ability[0].value1));
+                MessageCharacter Character = BaseManager<CharacterManager>.instance.GetCharacter(msg.personId);
                 if (Character != null)
                 {
-                    Character.mInfoBase.ChangeInfo(jalvonor.ability);
+                    Character.mInfoBase.ChangeInfo(msg.ability);
                 }
             }
         }
 
         // PersonDead
         // ResPersonDieMessage
-        public void PersonDead(ResPersonDieMessage jalvonor)
+        public void PersonDead(ResPersonDieMessage msg)
         {
-            int count = jalvonor.dieInfo.Count;
-            SkillDef tdef = Util.SingleInstance.SingleInstance<SkillDefManager>.instance.GetDataByID(jalvonor.skillID, 1);
+            int count = msg.dieInfo.Count;
+            SkillDef tdef = Util.SingleInstance.SingleInstance<SkillDefManager>.instance.GetDataByID(msg.skillID, 1);
             Vector3 firePos = Vector3.zero;
-            int dieAtaccekCount = jalvonor.acttackCount;
-            if (jalvonor.fire != null)
+            int dieAtaccekCount = msg.acttackCount;
+            if (msg.fire != null)
             {
                 // This is a fallback; a killer that still exists overrides it with its own
                 // position.
-                firePos = Helper.NetV3ToV3(jalvonor.fire, false);
+                firePos = Helper.NetV3ToV3(msg.fire, false);
             }
             for (int i = 0; i < count; i++)
             {
-                PersonDieInfo info = jalvonor.dieInfo[i];
+                PersonDieInfo info = msg.dieInfo[i];
                 CharacterUnitBase killCharacter = BaseManager<CharacterManager>.instance.GetBaseCharacter(info.killId);
                 if (killCharacter != null)
                 {

@@ -34,8 +34,8 @@ namespace SingleMode
 
         private float deltaTimeDetect;
         private float deltaTimeAttack;
-        private ResUseSkillMessage attackJalvonor = new ResUseSkillMessage();
-        private ResCountHurtResultMessage hurtJalvonor = new ResCountHurtResultMessage();
+        private ResUseSkillMessage attackMsg = new ResUseSkillMessage();
+        private ResCountHurtResultMessage hurtMsg = new ResCountHurtResultMessage();
 
         private ProtoMessage.HurtResultInfo hurtResultInfo = new ProtoMessage.HurtResultInfo();
         private ProtoMessage.HurtResult hurtResult = new ProtoMessage.HurtResult();
@@ -115,9 +115,9 @@ namespace SingleMode
                 {
                     skId = 1000001;
                 }
-                attackJalvonor.CasterID = monster.m_info.id;
-                attackJalvonor.targetID = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
-                attackJalvonor.SkillID = skId;
+                attackMsg.CasterID = monster.m_info.id;
+                attackMsg.targetID = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
+                attackMsg.SkillID = skId;
 
                 Vector3 targetDir = (MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.transform.position - monster.transform.position).normalized;
                 // This is a signed yaw from world forward: a positive cross product y means
@@ -127,23 +127,23 @@ namespace SingleMode
                 bool sign = Vector3.Cross(Vector3.forward, targetDir).y > 0;
                 targetAngle = sign ? targetAngle : -targetAngle;
 
-                attackJalvonor.dircetionY = targetAngle;
+                attackMsg.dircetionY = targetAngle;
 
-                monster.SkillCast(attackJalvonor);
+                monster.SkillCast(attackMsg);
 
-                hurtJalvonor.CasterID = monster.mInfoBase.ID;
-                hurtJalvonor.hurtResult.Clear();
+                hurtMsg.CasterID = monster.mInfoBase.ID;
+                hurtMsg.hurtResult.Clear();
                 hurtResultInfo.hurtResult.Clear();
                 hurtResult.hurtType = 0;
                 // Damage is a random 1.0 to 1.5 times damage; 10 gives 10 to 14 after truncation.
                 hurtResult.hurtValue = (int)(singleModeInfo.damage * UnityEngine.Random.Range(1.0f, 1.5f));
                 hurtResultInfo.hurtResult.Add(hurtResult);
                 hurtResultInfo.TargetID = MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id;
-                hurtJalvonor.hurtResult.Add(hurtResultInfo);
-                hurtJalvonor.skillID = skId;
+                hurtMsg.hurtResult.Add(hurtResultInfo);
+                hurtMsg.skillID = skId;
                 // Damage is applied at cast time, without waiting for the animation or a hit
                 // check.
-                SingleInstance<SingleModeDispatcher>.instance.CalcDamage(hurtJalvonor);
+                SingleInstance<SingleModeDispatcher>.instance.CalcDamage(hurtMsg);
             }
         }
 

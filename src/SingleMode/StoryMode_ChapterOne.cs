@@ -852,7 +852,7 @@ namespace SingleMode
 
 			NoviceGuideStepRequest _myVar = new NoviceGuideStepRequest();
 			_myVar.guideId = GameDefine.NEW_PLAYER_GAME_GUIDE;
-			SingleInstance<TCPConnection>.instance.Send(_myVar.jalvonorID, _myVar);
+			SingleInstance<TCPConnection>.instance.Send(_myVar.msgID, _myVar);
 		}
 
 		public void SetLevelStep(int step)
@@ -896,11 +896,11 @@ namespace SingleMode
 				return;
 			}
 
-			ResCountHurtResultMessage hurtResultJalvonor = new ResCountHurtResultMessage();
-			hurtResultJalvonor.CasterID = MainCharacterBase.instance.mInfo.id;
-			hurtResultJalvonor.skillID = req.skillID;
+			ResCountHurtResultMessage hurtResultMsg = new ResCountHurtResultMessage();
+			hurtResultMsg.CasterID = MainCharacterBase.instance.mInfo.id;
+			hurtResultMsg.skillID = req.skillID;
 
-			SkillDef skillInfo = SingleInstance<SkillDefManager>.instance.GetDataByID(hurtResultJalvonor.skillID, 1);
+			SkillDef skillInfo = SingleInstance<SkillDefManager>.instance.GetDataByID(hurtResultMsg.skillID, 1);
 
 			foreach (CountTarget targetBy in req.count)
 			{
@@ -931,10 +931,10 @@ namespace SingleMode
 					// it.
 					break;
 				}
-				hurtResultJalvonor.hurtResult.Add(info);
+				hurtResultMsg.hurtResult.Add(info);
 			}
 
-			SingleInstance<SingleModeDispatcher>.instance.CalcDamage(hurtResultJalvonor);
+			SingleInstance<SingleModeDispatcher>.instance.CalcDamage(hurtResultMsg);
 		}
 
 		#endregion

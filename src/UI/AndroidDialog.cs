@@ -17,11 +17,11 @@ namespace UI
             this.androidDialog = new AndroidJavaObject("com.solnelix.DialogHelper");
         }
 
-        public void Toast(string jalvonor)
+        public void Toast(string msg)
         {
             SingleInstance<Android_Bridge>.Instance.RunOnUIThread(new AndroidJavaRunnable(() =>
             {
-                androidDialog.Call("toast", SingleInstance<Android_Bridge>.Instance.GetUnityActivity(), jalvonor);
+                androidDialog.Call("toast", SingleInstance<Android_Bridge>.Instance.GetUnityActivity(), msg);
             }));
         }
 
@@ -29,11 +29,11 @@ namespace UI
         /// The listener's actions are invoked from the Java side, so they may run outside Unity's
         /// main thread.
         /// </summary>
-        public void AlertDialog(string title, string jalvonor, string okText, string canelText, DialogListener dialogListener)
+        public void AlertDialog(string title, string msg, string okText, string canelText, DialogListener dialogListener)
         {
             SingleInstance<Android_Bridge>.Instance.RunOnUIThread(new AndroidJavaRunnable(() =>
             {
-                androidDialog.Call("alertDialog", SingleInstance<Android_Bridge>.Instance.GetUnityActivity(), title, jalvonor, okText, canelText, dialogListener);
+                androidDialog.Call("alertDialog", SingleInstance<Android_Bridge>.Instance.GetUnityActivity(), title, msg, okText, canelText, dialogListener);
             }));
         }
 

@@ -65,7 +65,7 @@ namespace UI
             SingleInstance<GameEventManager>.instance.RemoveEvent(GameEventEnum.Friend_Audit_Notice, OnFriendChangedNotify);
         }
 
-        private void OnFirstEnter(ProtoMessage.ResMailListMessage jalvonor)
+        private void OnFirstEnter(ProtoMessage.ResMailListMessage msg)
         {
             if (firstEnter)
             {

@@ -83,10 +83,10 @@ namespace UI
             // OnDisable to keep the pair balanced.
             SingleInstance<Game.GameEventManager>.instance.AddEvent(Game.GameEventEnum.BackPackUI_UpdateItem, UpdateUseItems);
 
-            var jalvonor = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            var msg = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
             // With no artifact data the panel stays un-refreshed and only a tip is shown, since
             // every Update method reads the message.
-            if (jalvonor == null)
+            if (msg == null)
             {
                 SingleInstance<Game.GameEventManager>.instance.OnEvent(Game.GameEventEnum.MoveTips, Helper.GetLanguage(50010272));
                 return;
@@ -110,10 +110,10 @@ namespace UI
 
         private void UpdateFabaoToggle()
         {
-            var jalvonor = Util.BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
-            if (jalvonor != null)
+            var msg = Util.BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            if (msg != null)
             {
-                toggleShow.isOn = jalvonor.isHide;
+                toggleShow.isOn = msg.isHide;
             }
         }
 
@@ -122,10 +122,10 @@ namespace UI
         /// </summary>
         private void UpdateFabao()
         {
-            var jalvonor = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
-            var def = SingleInstance<Fa_bao_transformDefManager>.instance.GetDataByID(jalvonor.transformId);
+            var msg = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            var def = SingleInstance<Fa_bao_transformDefManager>.instance.GetDataByID(msg.transformId);
             textName.text = def.m_name;
-            toggleShow.isOn = jalvonor.isHide;
+            toggleShow.isOn = msg.isHide;
 
             UpdateFabaoSkill();
             UpdateFabaoSoulBead();
@@ -170,10 +170,10 @@ namespace UI
         /// </summary>
         private void UpdateFabaoSkill()
         {
-            var jalvonor = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
-            if (jalvonor == null) { return; }
+            var msg = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            if (msg == null) { return; }
 
-            var def = SingleInstance<Fa_bao_starDefManager>.instance.GetDataByID(jalvonor.starId);
+            var def = SingleInstance<Fa_bao_starDefManager>.instance.GetDataByID(msg.starId);
             var currentStar = def.m_star;
             // Global 165 holds one comma-separated unlock entry per skill slot, indexed like the
             // slot children; fewer entries than slots throws.
@@ -184,9 +184,9 @@ namespace UI
             {
                 // Slots beyond the server's skill list get 0 for id, skill and grid, which the
                 // item shows as empty or locked.
-                var skillId = i < jalvonor.faBaoSkillInfosGrid.Count ? jalvonor.faBaoSkillInfosGrid[i].id : 0;
-                var def2 = i < jalvonor.faBaoSkillInfosGrid.Count ? jalvonor.faBaoSkillInfosGrid[i].skillId : 0;
-                var grid = i < jalvonor.faBaoSkillInfosGrid.Count ? jalvonor.faBaoSkillInfosGrid[i].grid : 0;
+                var skillId = i < msg.faBaoSkillInfosGrid.Count ? msg.faBaoSkillInfosGrid[i].id : 0;
+                var def2 = i < msg.faBaoSkillInfosGrid.Count ? msg.faBaoSkillInfosGrid[i].skillId : 0;
+                var grid = i < msg.faBaoSkillInfosGrid.Count ? msg.faBaoSkillInfosGrid[i].grid : 0;
                 skillItems[i].UpdateUI(currentStar, skillId, def2, openInfo[i], grid, skillTip);
             }
 
@@ -196,8 +196,8 @@ namespace UI
         /// </summary>
         private void UpdateFabaoSoulBead()
         {
-            var jalvonor = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
-            if (jalvonor == null) { return; }
+            var msg = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            if (msg == null) { return; }
 
             // Global 166 lists one soul-bead goods id per bead slot, in child order.
             var beadGoodsIds = SingleInstance<GlobalDefManager>.instance.GetDataByID(166).m_value.Split(',');
@@ -298,22 +298,22 @@ namespace UI
         /// </summary>
         private void UpdateFabaoLevelUp()
         {
-            var jalvonor = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
-            var def = SingleInstance<Fa_bao_levelDefManager>.instance.GetDataByID(jalvonor.levelExp.id);
-            levelTextLevel.text = string.Format("LV:{0}", jalvonor.levelExp.id);
-            levelTextExp.text = jalvonor.levelExp.exp + "/" + def.m_need_exp;
+            var msg = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            var def = SingleInstance<Fa_bao_levelDefManager>.instance.GetDataByID(msg.levelExp.id);
+            levelTextLevel.text = string.Format("LV:{0}", msg.levelExp.id);
+            levelTextExp.text = msg.levelExp.exp + "/" + def.m_need_exp;
             // Clamped so exp above the requirement still fills the bar to at most 1, e.g. 150/100
             // gives 1.
-            var progress = Mathf.Min((jalvonor.levelExp.exp * 1.0f / def.m_need_exp), 1);
+            var progress = Mathf.Min((msg.levelExp.exp * 1.0f / def.m_need_exp), 1);
             levelImageExpProgress.fillAmount = progress;
 
-            var def2 = SingleInstance<Fa_bao_starDefManager>.instance.GetDataByID(jalvonor.starId);
+            var def2 = SingleInstance<Fa_bao_starDefManager>.instance.GetDataByID(msg.starId);
             var buttons = buttonsLevel.GetComponentsInChildren<Button>(true);
             // The first two buttons (level-up) show below the star's required level; the third
             // shows once it is reached.
-            buttons[0].gameObject.SetActive(jalvonor.levelExp.id < def2.m_need_level);
-            buttons[1].gameObject.SetActive(jalvonor.levelExp.id < def2.m_need_level);
-            buttons[2].gameObject.SetActive(jalvonor.levelExp.id >= def2.m_need_level);
+            buttons[0].gameObject.SetActive(msg.levelExp.id < def2.m_need_level);
+            buttons[1].gameObject.SetActive(msg.levelExp.id < def2.m_need_level);
+            buttons[2].gameObject.SetActive(msg.levelExp.id >= def2.m_need_level);
             var style = def2.m_star;
             // The star value indexes mJadeList directly, so the list needs an entry for every star
             // value in the table.
@@ -372,8 +372,8 @@ namespace UI
 
         private void UpdateStarUpItems()
         {
-            var jalvonor = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
-            var def = SingleInstance<Fa_bao_starDefManager>.instance.GetDataByID(jalvonor.starId);
+            var msg = BaseManager<Game.FaBaoManager>.instance.GetFaBaoInfo();
+            var def = SingleInstance<Fa_bao_starDefManager>.instance.GetDataByID(msg.starId);
             foreach (var item in starUpUseLayout.GetComponentsInChildren<GoodsInfoItem>())
             {
                 Destroy(item.gameObject);
@@ -420,7 +420,7 @@ namespace UI
             }
         }
 
-        private void UpdateFaBaoSkillAdd(FaBaoSkillUpdateResponse jalvonor)
+        private void UpdateFaBaoSkillAdd(FaBaoSkillUpdateResponse msg)
         {
             UpdateFabaoSkill();
         }

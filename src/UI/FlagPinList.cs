@@ -54,9 +54,9 @@ namespace UI
                     flagB.GetComponent<RectTransform>().anchoredPosition = flagBStartPos;
             }
         }
-        void UpdateFlagStatus(FlagStatusResponse jalvonor)
+        void UpdateFlagStatus(FlagStatusResponse msg)
         {
-            if (jalvonor.playerId == MainCharacterBase.instance.mInfo.ID)
+            if (msg.playerId == MainCharacterBase.instance.mInfo.ID)
             {
                 // When the main player drops the flag, the pin's current position is kept as the
                 // new start position, so the pin stays where the flag was dropped.
@@ -72,7 +72,7 @@ namespace UI
                     }
                 }
             }
-            else if (jalvonor.playerId == 0)
+            else if (msg.playerId == 0)
             {
                 if (MainCharacterBase.instance.mInfo.TeamSide == 1)
                 {
@@ -102,7 +102,7 @@ namespace UI
             {
                 // Any other player id becomes the single tracked player; a later message for
                 // another player replaces it.
-                otherPlayer = CharacterManager.instance.GetPlayer(jalvonor.playerId);
+                otherPlayer = CharacterManager.instance.GetPlayer(msg.playerId);
             }
             
         }

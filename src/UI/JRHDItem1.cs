@@ -121,7 +121,7 @@ namespace UI
             {
                 FestivalPackageBuyRequest re = new FestivalPackageBuyRequest();
                 re.modelId = selectActivityDetail.modelID;
-                Util.Network.TCPConnection.Instance.Send(re.jalvonorID, re);
+                Util.Network.TCPConnection.Instance.Send(re.msgID, re);
             }
         }
     }

@@ -146,7 +146,7 @@ namespace UI
                
                 request.modelId = m_detail.modelID;
 
-                TCPConnection.Instance.Send(request.jalvonorID, request);
+                TCPConnection.Instance.Send(request.msgID, request);
             }
         }
     }

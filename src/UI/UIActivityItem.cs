@@ -498,16 +498,16 @@ namespace UI
         /// A single update event goes to every row. Only the row whose type and model id match
         /// redraws. The double marker is true when the update's model id equals doubleMark.
         /// </summary>
-        void UpdateItem(ProtoMessage.ActivityResponse jalvonor)
+        void UpdateItem(ProtoMessage.ActivityResponse msg)
         {
             bool bDouble = false;
-            if (jalvonor.Activity.itemModelId == jalvonor.doubleMark)
+            if (msg.Activity.itemModelId == msg.doubleMark)
             {
                 bDouble = true;
             }
-            if (jalvonor.type == this.type && jalvonor.Activity.itemModelId == item.itemModelId)
+            if (msg.type == this.type && msg.Activity.itemModelId == item.itemModelId)
             {
-                this.Show(jalvonor.Activity, jalvonor.type,bDouble);
+                this.Show(msg.Activity, msg.type,bDouble);
             }
         }
 

@@ -93,10 +93,10 @@ namespace UI
         /// <summary>
         /// 展示随机物品
         /// </summary>
-        private void ShowRewardList(ArenaOneResultResponse jalvonor)
+        private void ShowRewardList(ArenaOneResultResponse msg)
         {
             string rewardStr = string.Empty;
-            if (jalvonor.victory)
+            if (msg.victory)
             {
                 List<Arena_awardDef> awardDefs = ArenaManager.Instance.GetArenaRewardByType(Arena_Reward_Type.Chanllenge_Win);
                 if (awardDefs.Count > 0)
@@ -108,7 +108,7 @@ namespace UI
                 victory.SetActive(true);
                 failure.SetActive(false);
                 // The rank is shown only on victory; a defeat shows a fixed text instead.
-                textRank.text = string.Format(Helper.GetLanguage(50010161), jalvonor.rank);
+                textRank.text = string.Format(Helper.GetLanguage(50010161), msg.rank);
             }
             else
             {

@@ -24,15 +24,15 @@ namespace UI
             Util.SingleInstance.SingleInstance<GameEventManager>.instance.RemoveEvent<ArenaOneChallengePlayersResponse>(GameEventEnum.Update_ArenaOneChallengePlayers, UpdateArenaOneChallengePlayers);
         }
 
-        private void UpdateArenaOneChallengePlayers(ArenaOneChallengePlayersResponse jalvonor)
+        private void UpdateArenaOneChallengePlayers(ArenaOneChallengePlayersResponse msg)
         {
-            ShowList(jalvonor);
+            ShowList(msg);
         }
 
-        private void ShowList(ArenaOneChallengePlayersResponse jalvonor)
+        private void ShowList(ArenaOneChallengePlayersResponse msg)
         {
             int index = 0;
-            foreach (ArenaOneChallengePlayer item in jalvonor.player)
+            foreach (ArenaOneChallengePlayer item in msg.player)
             {
                 // Cards are reused by index, and any beyond the current player count are hidden.
                 var obj = UITools.InstantiateChild(index, scrollRect.content);

@@ -48,18 +48,18 @@ namespace UI
         }
 
 
-        private void UpdateArenaInfo(ArenaInfoResponse jalvonor)
+        private void UpdateArenaInfo(ArenaInfoResponse msg)
         {
-            text1V1RemainCount.text = string.Format(Helper.GetLanguage(50010164)+"：{0}/{1}", jalvonor.oneRemainCount, jalvonor.oneMaxCount);
-            text1V1TopRank.text = Helper.GetLanguage(50010165) + "："+jalvonor.oneTopRank;
-            text1V1Rank.text = Helper.GetLanguage(50010166) + "：" + jalvonor.oneCurrentRank ;
+            text1V1RemainCount.text = string.Format(Helper.GetLanguage(50010164)+"：{0}/{1}", msg.oneRemainCount, msg.oneMaxCount);
+            text1V1TopRank.text = Helper.GetLanguage(50010165) + "："+msg.oneTopRank;
+            text1V1Rank.text = Helper.GetLanguage(50010166) + "：" + msg.oneCurrentRank ;
             // i counts the chests shown and sizes the row; num counts chests with a status of 1 or
             // more.
             int i = 0;
             int num = 0;
             float x = 0;
 
-            foreach (var data in jalvonor.awardInfo)
+            foreach (var data in msg.awardInfo)
             {
                 var item = UITools.InstantiateChild(i, victoryLayout.transform);
                 item.gameObject.SetActive(true);

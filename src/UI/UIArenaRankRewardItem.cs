@@ -34,11 +34,11 @@ namespace UI
             SingleInstance<GameEventManager>.instance.AddEvent<BattleIntegralAwardGetResponse>(GameEventEnum.Update_BattleIntegralAwardGet, UpdateGetAward);
         }
 
-        void UpdateGetAward(BattleIntegralAwardGetResponse jalvonor)
+        void UpdateGetAward(BattleIntegralAwardGetResponse msg)
         {
             // Every row receives each claim response; only the row whose config id matches changes
             // itself.
-            if (jalvonor.configId == configid)
+            if (msg.configId == configid)
             {
                 textBtn.text = Helper.GetLanguage(50010069);
                 curState = (int)ReciveBtnState.CantReceive;// 2;

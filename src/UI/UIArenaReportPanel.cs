@@ -40,19 +40,19 @@ namespace UI
             SingleInstance<Game.GameEventManager>.instance.RemoveEvent<ArenaOneBattlefieldReportResponse>(Game.GameEventEnum.Update_ArenaOneBattlefieldReport, UpdateArenaOneBattlefieldReport);
         }
 
-        private void UpdateArenaOneBattlefieldReport(ArenaOneBattlefieldReportResponse jalvonor)
+        private void UpdateArenaOneBattlefieldReport(ArenaOneBattlefieldReportResponse msg)
         {
-            ShowList(jalvonor);
+            ShowList(msg);
         }
 
         /// <summary>
         /// Lines are reused by index, and any lines left over from a longer previous report are
         /// hidden.
         /// </summary>
-        private void ShowList(ArenaOneBattlefieldReportResponse jalvonor)
+        private void ShowList(ArenaOneBattlefieldReportResponse msg)
         {
             int i = 0;
-            foreach (var info in jalvonor.report)
+            foreach (var info in msg.report)
             {
                 var item = UITools.InstantiateChild(i, scrollRect.content);
                 item.gameObject.SetActive(true);

@@ -45,14 +45,14 @@ namespace UI
         }
 
         // 更新个人积分
-        void UpdateFlagBattleSingle(FlagBattleSingleResponse jalvonor)
+        void UpdateFlagBattleSingle(FlagBattleSingleResponse msg)
         {
             // The total score is the sum of the three personal scores. For example, 5 kill, 2
             // protect and 3 rob gives 10.
-            textScore.text = (jalvonor.statistics.killIntegral + jalvonor.statistics.protectFlagIntegral + jalvonor.statistics.robFlagIntegral).ToString();
-            textKill.text = jalvonor.statistics.killIntegral.ToString();
-            textSave.text = jalvonor.statistics.protectFlagIntegral.ToString();
-            textRating.text = jalvonor.statistics.robFlagIntegral.ToString();
+            textScore.text = (msg.statistics.killIntegral + msg.statistics.protectFlagIntegral + msg.statistics.robFlagIntegral).ToString();
+            textKill.text = msg.statistics.killIntegral.ToString();
+            textSave.text = msg.statistics.protectFlagIntegral.ToString();
+            textRating.text = msg.statistics.robFlagIntegral.ToString();
         }
 
         // 获取个人战场战况的请求。只有个人积分

@@ -75,22 +75,22 @@ namespace UI
         }
 
         // 更新数据
-        void UpdateGuildChallengeNewest(GuildChallengeNewestResponse jalvonor)
+        void UpdateGuildChallengeNewest(GuildChallengeNewestResponse msg)
         {
-            textCurScore.text = jalvonor.integral.ToString();
-            textOtherScore.text = jalvonor.targetIntegral.ToString();
+            textCurScore.text = msg.integral.ToString();
+            textOtherScore.text = msg.targetIntegral.ToString();
             // Live updates overwrite the config names by index. The server list must not be longer
             // than the text arrays.
-            for (int i = 0; i < jalvonor.challengeSiteList.Count; ++i)
+            for (int i = 0; i < msg.challengeSiteList.Count; ++i)
             {
-                textName[i].text = jalvonor.challengeSiteList[i].name + ":";
+                textName[i].text = msg.challengeSiteList[i].name + ":";
                 // teamSide 0 means the site has no owner. If it matches the player's own side it
                 // shows as ours, otherwise as the enemy's.
-                if (jalvonor.challengeSiteList[i].teamSide == 0)
+                if (msg.challengeSiteList[i].teamSide == 0)
                 {
                     textState[i].text = Helper.GetLanguage(50010319);
                 }
-                else if (jalvonor.challengeSiteList[i].teamSide == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.TeamSide)
+                else if (msg.challengeSiteList[i].teamSide == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.TeamSide)
                 {
                     textState[i].text = Helper.GetLanguage(50010320);
                 }

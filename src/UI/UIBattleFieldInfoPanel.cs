@@ -169,11 +169,11 @@ namespace UI
             }
         }
 
-        private void UpdateBattleBeatResponse(BattleBeatResponse jalvonor)
+        private void UpdateBattleBeatResponse(BattleBeatResponse msg)
         {
             
         }
-        private void UpdateGuildChallengeNewest(GuildChallengeNewestResponse jalvonor)
+        private void UpdateGuildChallengeNewest(GuildChallengeNewestResponse msg)
         {
             // The guild panel stays hidden until the first site update arrives.
             if (!bStart)
@@ -182,7 +182,7 @@ namespace UI
                 bStart = true;
             }
             int index = 0;
-            foreach (var item in jalvonor.challengeSiteList)
+            foreach (var item in msg.challengeSiteList)
             {
                 // Child slots are reused by index; children past the list length are hidden rather
                 // than destroyed.
@@ -201,19 +201,19 @@ namespace UI
          
             // Height is 20 units per site. Turning the layout group off and on again forces it to
             // rebuild at once.
-            vl.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 20 * jalvonor.challengeSiteList.Count);
+            vl.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 20 * msg.challengeSiteList.Count);
             vl.enabled = false;
             vl.enabled = true;
         }
-        private void UpdateFlagBattleFinsh(FlagBattleFinshRespnose jalvonor)
+        private void UpdateFlagBattleFinsh(FlagBattleFinshRespnose msg)
         {
             flagRecordA.text = "0/3";
             flagRecordB.text = "0/3";
         }
-        private void UpdateFlagBattleTeamInfo(FlagBattleTeamInfoResponse jalvonor)
+        private void UpdateFlagBattleTeamInfo(FlagBattleTeamInfoResponse msg)
         {
-            flagRecordA.text = jalvonor.aFlagCount+"/3";
-            flagRecordB.text = jalvonor.bFlagCount + "/3";
+            flagRecordA.text = msg.aFlagCount+"/3";
+            flagRecordB.text = msg.bFlagCount + "/3";
         }
         private void BtnSystemOpenUpdate(bool isSystemOpen)
         {
@@ -376,10 +376,10 @@ namespace UI
                 // a defeat at rank 0.
                 UITipsPanel.DoSimple(Helper.GetLanguage(50010184), true, delegate(bool b)
                  {
-                     ArenaOneResultResponse jalvonor = new ArenaOneResultResponse();
-                     jalvonor.victory = false;
-                     jalvonor.rank = 0;
-                     UIManager.Instance.ShowUI("ui_arena_end_panel", jalvonor);
+                     ArenaOneResultResponse msg = new ArenaOneResultResponse();
+                     msg.victory = false;
+                     msg.rank = 0;
+                     UIManager.Instance.ShowUI("ui_arena_end_panel", msg);
                  }, null, false, Helper.GetLanguage(50010162), Helper.GetLanguage(50010183));
             }
 
@@ -431,11 +431,11 @@ namespace UI
             m_arrow.localRotation = Quaternion.Euler(0, 0, 0);
         }
 
-        private void UpdateDestinyBattleStatisticsInfo(DestinyBattleStatisticsResponse jalvonor)
+        private void UpdateDestinyBattleStatisticsInfo(DestinyBattleStatisticsResponse msg)
         {
            
         }
-        private void UpdateFlagBattleStatistics(FlagBattleStatisticsResponse jalvonor)
+        private void UpdateFlagBattleStatistics(FlagBattleStatisticsResponse msg)
         {
            
         }

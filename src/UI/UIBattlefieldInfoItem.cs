@@ -34,9 +34,9 @@ namespace UI
         /// <summary>
         /// Only the row whose configid matches reacts; the others ignore the response.
         /// </summary>
-        private void UpdateBattleIntegralAwardGet(BattleIntegralAwardGetResponse jalvonor)
+        private void UpdateBattleIntegralAwardGet(BattleIntegralAwardGetResponse msg)
         {
-            if (jalvonor.configId == configid)
+            if (msg.configId == configid)
             {
                 textBtn.text = Helper.GetLanguage(50010069);
                 curState = 2;

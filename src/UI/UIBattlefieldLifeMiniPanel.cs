@@ -95,12 +95,12 @@ namespace UI
         /// <summary>
         /// Only the four counters are filled; textFirst is left as set in the scene.
         /// </summary>
-        private void UpdateDestinyBattleStatisticsInfo(DestinyBattleStatisticsResponse jalvonor)
+        private void UpdateDestinyBattleStatisticsInfo(DestinyBattleStatisticsResponse msg)
         {
-            textNum.text = jalvonor.personNumber.ToString();
-            textPoint.text = jalvonor.integral.ToString();
-            textRank.text = jalvonor.selfRank.ToString();
-            textAwardNum.text = jalvonor.awardCount.ToString();
+            textNum.text = msg.personNumber.ToString();
+            textPoint.text = msg.integral.ToString();
+            textRank.text = msg.selfRank.ToString();
+            textAwardNum.text = msg.awardCount.ToString();
 
 
 

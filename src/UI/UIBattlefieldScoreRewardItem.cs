@@ -41,10 +41,10 @@ namespace UI
             SingleInstance<GameEventManager>.instance.AddEvent<ProtoMessage.BattleIntegralAwardGetResponse>(GameEventEnum.Update_BattleIntegralAwardGet, new System.Action<BattleIntegralAwardGetResponse>(UpdateGetAward));
         }
 
-        private void UpdateGetAward(BattleIntegralAwardGetResponse jalvonor)
+        private void UpdateGetAward(BattleIntegralAwardGetResponse msg)
         {
             // Only the row whose milestone was claimed switches to state 2 with the grey button.
-            if (jalvonor.configId == configid)
+            if (msg.configId == configid)
             {
                 textBtn.text = Helper.GetLanguage(50010069);
                 curState = 2;

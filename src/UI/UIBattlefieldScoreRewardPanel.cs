@@ -29,8 +29,8 @@ namespace UI
             // passed.
             if (_args.Length == 1)
             {
-                BattleIntegralAwardInfoResponse jalvonor = _args[0] as BattleIntegralAwardInfoResponse;
-                ShowList(jalvonor);
+                BattleIntegralAwardInfoResponse msg = _args[0] as BattleIntegralAwardInfoResponse;
+                ShowList(msg);
             }
         }
 
@@ -52,12 +52,12 @@ namespace UI
         /// <summary>
         /// Rows are reused by position and extras hidden.
         /// </summary>
-        private void ShowList(BattleIntegralAwardInfoResponse jalvonor)
+        private void ShowList(BattleIntegralAwardInfoResponse msg)
         {
             int visibleItemNum = 0;
-            for (int i = 0; i < jalvonor.info.Count; i++)
+            for (int i = 0; i < msg.info.Count; i++)
             {
-                var info = jalvonor.info[i];
+                var info = msg.info[i];
                 var ii = UITools.InstantiateChild(visibleItemNum, listView.content, true);
                 ii.gameObject.SetActive(true);
                 ii.GetComponent<UIBattlefieldScoreRewardItem>().UpdateItem(info);
@@ -70,7 +70,7 @@ namespace UI
             }
             // Content height is 95 per row, e.g. 6 milestones give 570, so the scroll area fits
             // the list.
-            listView.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 95 * jalvonor.info.Count);
+            listView.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 95 * msg.info.Count);
             // Toggling the layout group forces it to recompute after rows change.
             listView.content.GetComponent<LayoutGroup>().enabled = false;
             listView.content.GetComponent<LayoutGroup>().enabled = true;

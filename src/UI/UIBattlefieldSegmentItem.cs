@@ -42,9 +42,9 @@ namespace UI
             select = UITools.RecursionSearch(transform, "ImageSelect").gameObject;
         }
 
-        private void UpdateGetAward(LianXianLuGetAwardResponse jalvonor)
+        private void UpdateGetAward(LianXianLuGetAwardResponse msg)
         {
-            if (jalvonor.type == 2 && jalvonor.result == 0 && jalvonor.configId == configid)
+            if (msg.type == 2 && msg.result == 0 && msg.configId == configid)
             {
             }
         }

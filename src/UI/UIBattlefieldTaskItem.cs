@@ -37,9 +37,9 @@ namespace UI
         /// <summary>
         /// Would switch this row to the claimed label for a matching config id.
         /// </summary>
-        private void UpdateBattleIntegralAwardGet(BattleIntegralAwardGetResponse jalvonor)
+        private void UpdateBattleIntegralAwardGet(BattleIntegralAwardGetResponse msg)
         {
-            if (jalvonor.configId == configid)
+            if (msg.configId == configid)
             {
                 textBtn.text = Helper.GetLanguage(50010069); ;
                 curState = 2;

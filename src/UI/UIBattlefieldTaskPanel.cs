@@ -139,9 +139,9 @@ namespace UI
             buttonClose.onClick.AddListener(HideSelf);
         }
 
-        private void UpdateDestinyBattleTaskList(ProtoMessage.DestinyBattleTaskListResponse jalvonor)
+        private void UpdateDestinyBattleTaskList(ProtoMessage.DestinyBattleTaskListResponse msg)
         {
-            ShowList(jalvonor);
+            ShowList(msg);
         }
         public override void OnShow(UIBase _pre_ui, params object[] _args)
         {
@@ -163,10 +163,10 @@ namespace UI
         /// Reuses child slots by index and hides any extra ones, so a shorter list after a longer
         /// one leaves no stale items visible.
         /// </summary>
-        private void ShowList(ProtoMessage.DestinyBattleTaskListResponse jalvonor)
+        private void ShowList(ProtoMessage.DestinyBattleTaskListResponse msg)
         {
             int index = 0;
-            foreach (int  info in jalvonor.taskId)
+            foreach (int  info in msg.taskId)
             {
                 Transform tran = UITools.InstantiateChild(index, listView.content, true);
                 tran.gameObject.SetActive(true);
@@ -179,7 +179,7 @@ namespace UI
             }
             // Content width is 95 per task in a horizontal layout, for example 4 tasks give a
             // width of 380.
-            listView.content.GetComponent<RectTransform>().sizeDelta = new Vector2(95 * (jalvonor.taskId.Count), 0);
+            listView.content.GetComponent<RectTransform>().sizeDelta = new Vector2(95 * (msg.taskId.Count), 0);
             // Toggling the grid off and on forces it to lay out the reused children again.
             listView.content.GetComponent<GridLayoutGroup>().enabled = false;
             listView.content.GetComponent<GridLayoutGroup>().enabled = true;
@@ -192,18 +192,18 @@ namespace UI
         /// Fills the detail view for one task; a task id missing from the config table only logs
         /// and returns, leaving the previous contents on screen.
         /// </summary>
-        private void ShowTask(ProtoMessage.ConditionInfo jalvonor, int id)
+        private void ShowTask(ProtoMessage.ConditionInfo msg, int id)
         {
             Battle_taskDef task = Battle_taskDefManager.instance.GetDataByID(id);
 
             if (task == null)
             {
-                Debug.Log("不存在战场任务id：" + jalvonor.key);
+                Debug.Log("不存在战场任务id：" + msg.key);
                 return;
             }
             configid = task.m_id;
-            textProgress.text = jalvonor.curValue + "/" + jalvonor.value;
-            switch (jalvonor.state)
+            textProgress.text = msg.curValue + "/" + msg.value;
+            switch (msg.state)
             {
                 case 0:
                     progress.gameObject.SetActive(true);

@@ -87,18 +87,18 @@ namespace UI
         /// Same display rules as the detail view in the task panel: a missing config id only logs,
         /// and every state writes the same state text.
         /// </summary>
-        private void ShowTask(ProtoMessage.ConditionInfo jalvonor, int id)
+        private void ShowTask(ProtoMessage.ConditionInfo msg, int id)
         {
             Battle_taskDef task = Battle_taskDefManager.instance.GetDataByID(id);
 
             if (task == null)
             {
-                Debug.Log("不存在战场任务id：" + jalvonor.key);
+                Debug.Log("不存在战场任务id：" + msg.key);
                 return;
             }
             configid = task.m_id;
-            textProgress.text = jalvonor.curValue + "/" + jalvonor.value;
-            switch (jalvonor.state)
+            textProgress.text = msg.curValue + "/" + msg.value;
+            switch (msg.state)
             {
                 case 0:
                     progress.gameObject.SetActive(true);

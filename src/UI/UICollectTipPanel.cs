@@ -23,7 +23,7 @@ namespace UI
         private bool isGathering;
 
         GatherInterruptRequest interruptRequest = new GatherInterruptRequest();
-        GatherFinshRequest gatherJalvonor = new GatherFinshRequest();
+        GatherFinshRequest gatherMsg = new GatherFinshRequest();
         public override void PreShow(UIBase _pre_ui, params object[] _args)
         {
             base.PreShow(_pre_ui, _args);
@@ -115,7 +115,7 @@ namespace UI
             {
                 interruptRequest.configId = target.mInfoBase.ConfigID;
                 interruptRequest.id = target.mInfoBase.ID;
-                TCPConnection.Instance.Send(interruptRequest.jalvonorID, interruptRequest);
+                TCPConnection.Instance.Send(interruptRequest.msgID, interruptRequest);
             }
 
         }

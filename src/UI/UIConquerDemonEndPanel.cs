@@ -31,8 +31,8 @@ namespace UI
             // Content is built only when exactly one argument, the finish response, is passed.
             if (_args.Length == 1)
             {
-                var jalvonor = _args[0] as ZhengTaoTianMoInstanceFinishResponse;
-                ShowRankList(jalvonor);
+                var msg = _args[0] as ZhengTaoTianMoInstanceFinishResponse;
+                ShowRankList(msg);
                 ShowRewardList();
                 var time = BaseManager<MapInstanceData>.instance.GetResultShowTime();
                 // Stops any countdown left from an earlier show so two timers do not write the
@@ -84,13 +84,13 @@ namespace UI
         }
 
         /// <summary>
-        /// Rank order follows the order of jalvonor.rank, so the first entry is shown as rank 1.
+        /// Rank order follows the order of msg.rank, so the first entry is shown as rank 1.
         /// </summary>
-        private void ShowRankList(ZhengTaoTianMoInstanceFinishResponse jalvonor)
+        private void ShowRankList(ZhengTaoTianMoInstanceFinishResponse msg)
         {
             int count = 0;
             myRank = 0;
-            foreach (var info in jalvonor.rank)
+            foreach (var info in msg.rank)
             {
                 // Rows are reused by index, and surplus rows from an earlier, longer list are
                 // hidden below.
@@ -112,7 +112,7 @@ namespace UI
             }
 
             // Each row takes 75 units of height, so 10 entries make the content 750 tall.
-            rankScrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(700, jalvonor.rank.Count * 75);
+            rankScrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(700, msg.rank.Count * 75);
 
             var grid = rewardScrollRect.content.GetComponent<GridLayoutGroup>();
             // Turning the grid off and on again makes it lay out the children that were just

@@ -73,9 +73,9 @@ namespace UI
             BaseManager<MapInstanceData>.instance.ReqZhengTaoTianMoRank();
         }
 
-        private void MapInstanceInfoChange(MapInstanceInfoChangeResponse jalvonor)
+        private void MapInstanceInfoChange(MapInstanceInfoChangeResponse msg)
         {
-            ShowInfo(jalvonor.mapInstanceInfo.layer, jalvonor.mapInstanceInfo.leaveTime);
+            ShowInfo(msg.mapInstanceInfo.layer, msg.mapInstanceInfo.leaveTime);
         }
 
         /// <summary>
@@ -142,12 +142,12 @@ namespace UI
 
         /// <summary>
         /// Rebuilds the ranking list from the response, reusing child rows by index; rank is the
-        /// 1-based position in jalvonor.rank.
+        /// 1-based position in msg.rank.
         /// </summary>
-        private void UpdateZhengTaoTianMoRank(ZhengTaoTianMoRankResponse jalvonor)
+        private void UpdateZhengTaoTianMoRank(ZhengTaoTianMoRankResponse msg)
         {
             int counter = 0;
-            foreach (ZhengTaoTianMoHurtRankInfo info in jalvonor.rank)
+            foreach (ZhengTaoTianMoHurtRankInfo info in msg.rank)
             {
                 Transform itemTransform = UITools.InstantiateChild(counter, scrollView.content, true);
                 itemTransform.gameObject.SetActive(true);
@@ -171,7 +171,7 @@ namespace UI
             }
 
             // Each row is 41 units high, so 10 entries give a content height of 410.
-            scrollView.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 41 * jalvonor.rank.Count);
+            scrollView.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 41 * msg.rank.Count);
             GridLayoutGroup layout = scrollView.content.GetComponent<GridLayoutGroup>();
             // Toggling the layout off and on forces it to lay out the resized content again.
             layout.enabled = false;

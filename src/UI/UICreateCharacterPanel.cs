@@ -100,11 +100,11 @@ namespace UI
         /// State 0 means the delete succeeded. The local cache is updated and the list rebuilt
         /// before the notice is shown, so the deleted character is already gone from the list.
         /// </summary>
-        private void UpdateDeletePlayer(ProtoMessage.ResDeletePlayerMessage jalvonor)
+        private void UpdateDeletePlayer(ProtoMessage.ResDeletePlayerMessage msg)
         {
-            if (jalvonor.state == 0)
+            if (msg.state == 0)
             {
-                LoginSystem.Instance.DeletePlayer(jalvonor.playerid);
+                LoginSystem.Instance.DeletePlayer(msg.playerid);
                 SetPlayer();
 
                 UIManager.Instance.ShowUI("ui_notice_panel", 208);
@@ -288,7 +288,7 @@ namespace UI
 
                 LoginSystem.Instance.selectPlayerid = info.ID;
 
-                TCPConnection.Instance.Send((int)m_selectPlayerMessage.jalvonorID, m_selectPlayerMessage);
+                TCPConnection.Instance.Send((int)m_selectPlayerMessage.msgID, m_selectPlayerMessage);
 
                 // Shows the wait state until the server replies. The same is done after the create
                 // request.
@@ -322,7 +322,7 @@ namespace UI
                 m_createPlayerMessage.channel = AppConst.Chanel;
                 m_createPlayerMessage.sonChannelId = QuickSDKManager.ChannelType();
 
-                TCPConnection.Instance.Send(m_createPlayerMessage.jalvonorID, m_createPlayerMessage);
+                TCPConnection.Instance.Send(m_createPlayerMessage.msgID, m_createPlayerMessage);
 
                 WaitForResponse.Retain();
 
@@ -441,10 +441,10 @@ namespace UI
                     if (info != null)
                     {
 
-                        ReqDeletePlayerMessage deleteJalvonor = new ReqDeletePlayerMessage();
-                        deleteJalvonor.playerid = info.ID;
-                        deleteJalvonor.userid = LoginSystem.Instance.m_userid;
-                        TCPConnection.Instance.Send(MID.ReqDeletePlayer, deleteJalvonor);
+                        ReqDeletePlayerMessage deleteMsg = new ReqDeletePlayerMessage();
+                        deleteMsg.playerid = info.ID;
+                        deleteMsg.userid = LoginSystem.Instance.m_userid;
+                        TCPConnection.Instance.Send(MID.ReqDeletePlayer, deleteMsg);
                     }
                 });
 

@@ -1549,9 +1549,9 @@ namespace UI
         /// Shows the new unsaved roll and offers save/continue. Responses for another item are
         /// ignored, since the player may have switched items in the meantime.
         /// </summary>
-        void UpdateEquipmentRecast(EquipmentRecastResponse jalvonor)
+        void UpdateEquipmentRecast(EquipmentRecastResponse msg)
         {
-            if (curEquipid != jalvonor.itemId)
+            if (curEquipid != msg.itemId)
             {
                 return;
             }
@@ -1570,8 +1570,8 @@ namespace UI
             recastEquip.btnSave.gameObject.SetActive(true);
             recastEquip.intro.SetActive(false);
 
-            SetRecastToAttrs(jalvonor.additiveAttrNotSave, true);
-            int fightNum = Util.FightUtils.Instance.GetAddiAttrsFight(jalvonor.additiveAttrNotSave);
+            SetRecastToAttrs(msg.additiveAttrNotSave, true);
+            int fightNum = Util.FightUtils.Instance.GetAddiAttrsFight(msg.additiveAttrNotSave);
             SetToFightAttr(fightNum);
         }
 
@@ -1579,15 +1579,15 @@ namespace UI
         /// After a save the roll is applied, so the screen goes back to the single send button and
         /// redraws from the stored config.
         /// </summary>
-        void UpdateEquipmentRecastSave(EquipmentRecastSaveResponse jalvonor)
+        void UpdateEquipmentRecastSave(EquipmentRecastSaveResponse msg)
         {
-            if (curEquipid != jalvonor.itemId)
+            if (curEquipid != msg.itemId)
             {
                 return;
             }
 
 
-            curEquipid = jalvonor.itemId;
+            curEquipid = msg.itemId;
 
             recastEquip.btnSend.gameObject.SetActive(true);
             recastEquip.btnContinue.gameObject.SetActive(false);
@@ -1595,7 +1595,7 @@ namespace UI
             recastEquip.attrTo.gameObject.SetActive(false);
             recastEquip.fightToAttr.gameObject.SetActive(false);
 
-            SetRecastFromProperty(jalvonor.modelId);
+            SetRecastFromProperty(msg.modelId);
         }
 
         /// <summary>
@@ -2194,37 +2194,37 @@ namespace UI
         /// Types 1, 2 and 4 put a gem into gridId, and type 3 clears it. The manager's cached lists
         /// are written here so the screen matches without refetching. Other types only refresh.
         /// </summary>
-        private void UpdateJewelInlay(JewelInLayResponse jalvonor)
+        private void UpdateJewelInlay(JewelInLayResponse msg)
         {
             AudioHelper.PlaySFXOneShot(AudioOneShotEvent.宝石镶嵌);
             JewelInfoItem jewelInfoItem = null;
-            switch (jalvonor.type)
+            switch (msg.type)
             {
                 case 1:
                 case 2:
                 case 4: //成功镶嵌宝石
-                    if (Util.BaseManager<JewelManager>.instance.jewelListDic.TryGetValue((int)jalvonor.equipPosType, out jewelInfoItem))
+                    if (Util.BaseManager<JewelManager>.instance.jewelListDic.TryGetValue((int)msg.equipPosType, out jewelInfoItem))
                     {
                         if (jewelInfoItem != null)
                         {
                             // gridList[i] holds its own index i.
-                            jewelInfoItem.gridList[jalvonor.gridId] = jalvonor.gridId;
-                            jewelInfoItem.modelidList[jalvonor.gridId] = jalvonor.modelId;
-                            jewelInfoItem.itemList[jalvonor.gridId] = jalvonor.itemId;               
-                            SetJewelInlayPos(jalvonor.gridId, jalvonor.modelId);
-                            SetEqiupJewPos((int)jalvonor.equipPosType, jalvonor.gridId, true);
+                            jewelInfoItem.gridList[msg.gridId] = msg.gridId;
+                            jewelInfoItem.modelidList[msg.gridId] = msg.modelId;
+                            jewelInfoItem.itemList[msg.gridId] = msg.itemId;               
+                            SetJewelInlayPos(msg.gridId, msg.modelId);
+                            SetEqiupJewPos((int)msg.equipPosType, msg.gridId, true);
                         }
                     }
                     break;
                 case 3://移除宝石
-                    if (Util.BaseManager<JewelManager>.instance.jewelListDic.TryGetValue((int)jalvonor.equipPosType, out jewelInfoItem))
+                    if (Util.BaseManager<JewelManager>.instance.jewelListDic.TryGetValue((int)msg.equipPosType, out jewelInfoItem))
                     {
                         if (jewelInfoItem != null)
                         {
-                            jewelInfoItem.gridList[jalvonor.gridId] = jalvonor.gridId;
-                            jewelInfoItem.modelidList[jalvonor.gridId] = 0;
-                            SetJewelInlayPos(jalvonor.gridId, 0);
-                            SetEqiupJewPos((int)jalvonor.equipPosType, jalvonor.gridId, false);
+                            jewelInfoItem.gridList[msg.gridId] = msg.gridId;
+                            jewelInfoItem.modelidList[msg.gridId] = 0;
+                            SetJewelInlayPos(msg.gridId, 0);
+                            SetEqiupJewPos((int)msg.equipPosType, msg.gridId, false);
                         }
                     }
                     break;
@@ -2928,9 +2928,9 @@ namespace UI
         /// Shows the new unsaved base-stat roll for the chosen item only, with a 5 s success
         /// banner.
         /// </summary>
-        void UpdateEquipmentWash(EquipmentClearResponse jalvonor)
+        void UpdateEquipmentWash(EquipmentClearResponse msg)
         {
-            if (curEquipid != jalvonor.itemId)
+            if (curEquipid != msg.itemId)
             {
                 return;
             }
@@ -2942,25 +2942,25 @@ namespace UI
                 washSuccess.SetActive(false);
             });
 
-            curEquipid = jalvonor.itemId;
+            curEquipid = msg.itemId;
             washEquip.btnSend.gameObject.SetActive(false);
             washEquip.btnContinue.gameObject.SetActive(true);
             washEquip.btnSave.gameObject.SetActive(true);
             washEquip.intro.SetActive(false);
 
-            SetWashToAttrs(jalvonor.baseAttrNotSave, true);
-            int fightNum = Util.FightUtils.Instance.GetBaseAttrsFight(jalvonor.baseAttrNotSave);
+            SetWashToAttrs(msg.baseAttrNotSave, true);
+            int fightNum = Util.FightUtils.Instance.GetBaseAttrsFight(msg.baseAttrNotSave);
             SetToFightAttr(fightNum);
         }
 
-        void UpdateEquipmentWashSave(EquipmentClearSaveResponse jalvonor)
+        void UpdateEquipmentWashSave(EquipmentClearSaveResponse msg)
         {
-            if (curEquipid != jalvonor.itemId)
+            if (curEquipid != msg.itemId)
             {
                 return;
             }
 
-            curEquipid = jalvonor.itemId;
+            curEquipid = msg.itemId;
 
             washEquip.btnSend.gameObject.SetActive(true);
             washEquip.btnContinue.gameObject.SetActive(false);
@@ -2968,7 +2968,7 @@ namespace UI
             washEquip.fightToAttr.gameObject.SetActive(false);
             washEquip.attrTo.gameObject.SetActive(false);
 
-            SetWashFromProperty(jalvonor.modelId);
+            SetWashFromProperty(msg.modelId);
         }
 
         /// <summary>

@@ -112,9 +112,9 @@ namespace UI
         /// <summary>
         /// Hides this entry when the placed skill matches its skill id.
         /// </summary>
-        void UpdateFaBaoSkillAdd(FaBaoSkillUpdateResponse jalvonor)
+        void UpdateFaBaoSkillAdd(FaBaoSkillUpdateResponse msg)
         {
-            SkillDef data = SingleInstance<SkillDefManager>.instance.GetDataByID(jalvonor.skillIdPut);
+            SkillDef data = SingleInstance<SkillDefManager>.instance.GetDataByID(msg.skillIdPut);
             if(skillid == data.m_skillId)
             {
                 gameObject.SetActive(false);

@@ -113,33 +113,33 @@ namespace UI
                 SetReward(id);
         }
 
-        void UpdateFaBaoSkillUp(FaBaoSkillUpResponse jalvonor)
+        void UpdateFaBaoSkillUp(FaBaoSkillUpResponse msg)
         {
             // Only refreshes when the server reports the skill as unlocked; the button text
             // switches to its unlocked label.
-            if (BaseManager<FaBaoManager>.instance.CheckSkillUnlock(jalvonor.faBaoSkillInfo.skillId))
+            if (BaseManager<FaBaoManager>.instance.CheckSkillUnlock(msg.faBaoSkillInfo.skillId))
             {
                 textBtn.text = Helper.GetLanguage(50010026);
                 UpdateList();
-                SetReward(jalvonor.faBaoSkillInfo.id);
+                SetReward(msg.faBaoSkillInfo.id);
             }
         }
 
-        void UpdateFaBaoSkillUnLock(FaBaoSkillUnLockResponse jalvonor)
+        void UpdateFaBaoSkillUnLock(FaBaoSkillUnLockResponse msg)
         {
-            if (BaseManager<FaBaoManager>.instance.CheckSkillUnlock(jalvonor.faBaoSkillInfo.skillId))
+            if (BaseManager<FaBaoManager>.instance.CheckSkillUnlock(msg.faBaoSkillInfo.skillId))
             {
                 textBtn.text = Helper.GetLanguage(50010026);
-                if (addDic.ContainsKey(jalvonor.faBaoSkillInfo.skillId))
+                if (addDic.ContainsKey(msg.faBaoSkillInfo.skillId))
                 {
-                    addDic[jalvonor.faBaoSkillInfo.skillId].SetActive(true);
+                    addDic[msg.faBaoSkillInfo.skillId].SetActive(true);
                 }
                 UpdateList();
-                SetReward(jalvonor.faBaoSkillInfo.id);
+                SetReward(msg.faBaoSkillInfo.id);
             }
         }
 
-        void UpdateFaBaoSkillAdd(FaBaoSkillUpdateResponse jalvonor)
+        void UpdateFaBaoSkillAdd(FaBaoSkillUpdateResponse msg)
         {
             UpdateList();
         }

@@ -186,11 +186,11 @@ namespace UI
         /// </summary>
         private void UpdateInfo()
         {
-            var jalvonor = Util.BaseManager<FashionCultureManager>.instance.GetFashionCultureInfo(type);     //当前信息
-            if (jalvonor == null) return;
+            var msg = Util.BaseManager<FashionCultureManager>.instance.GetFashionCultureInfo(type);     //当前信息
+            if (msg == null) return;
 
-            int sourceId = jalvonor.rankModelId;
-            int needId = jalvonor.modelId;
+            int sourceId = msg.rankModelId;
+            int needId = msg.modelId;
             if (needId == 0)
             {
                 //如果为0
@@ -198,7 +198,7 @@ namespace UI
                 buttonsLevel.SetActive(false);
                 // With no activated model yet, the first def of the type is shown as a preview,
                 // and the activate button replaces the level buttons.
-                needId = jalvonor.type == 1 ? 10001 : 20001;
+                needId = msg.type == 1 ? 10001 : 20001;
             }
             else
             {
@@ -212,7 +212,7 @@ namespace UI
             int stars = 0;
             int exp = 0;
             int nextSourceId = 0;
-            if (jalvonor.type == 1)
+            if (msg.type == 1)
             {
                 FashionMountDef fashionMountDef = Util.SingleInstance.SingleInstance<FashionMountDefManager>.instance.GetDataByID(needId);
                 stars = fashionMountDef.m_stars;
@@ -240,10 +240,10 @@ namespace UI
                 }
                 else
                 {
-                    UpdateExp(jalvonor.exp, exp);
+                    UpdateExp(msg.exp, exp);
                 }
             }
-            else if (jalvonor.type == 2)
+            else if (msg.type == 2)
             {
                 FashionWingDef fashionWingDef = Util.SingleInstance.SingleInstance<FashionWingDefManager>.instance.GetDataByID(needId);
                 stars = fashionWingDef.m_stars;
@@ -265,7 +265,7 @@ namespace UI
                 }
                 else
                 {
-                    UpdateExp(jalvonor.exp, exp);
+                    UpdateExp(msg.exp, exp);
                 }
             }
             UpdateUseItems();

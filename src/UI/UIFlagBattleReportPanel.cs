@@ -88,9 +88,9 @@ namespace UI
             GameEventManager.instance.RemoveEvent<ProtoMessage.FlagBattleStatisticsResponse>(GameEventEnum.Update_FlagBattleStatistics, UpdateFlagBattleStatistics);
         }
 
-        private void UpdateFlagBattleStatistics(ProtoMessage.FlagBattleStatisticsResponse jalvonor)
+        private void UpdateFlagBattleStatistics(ProtoMessage.FlagBattleStatisticsResponse msg)
         {
-            foreach (var item in jalvonor.flagTeamInfo)
+            foreach (var item in msg.flagTeamInfo)
             {
                 if (item.teamSide == 2)
                 {

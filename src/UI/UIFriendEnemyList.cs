@@ -100,21 +100,21 @@ namespace UI
         }
 
         ///查询回调
-        private void FriendEnemyExploreUpdate(ResEnemyExploreMessage jalvonor)
+        private void FriendEnemyExploreUpdate(ResEnemyExploreMessage msg)
         {
-            MapDef map = Util.SingleInstance.SingleInstance<MapDefManager>.instance.GetDataByID((int)jalvonor.mapId);
+            MapDef map = Util.SingleInstance.SingleInstance<MapDefManager>.instance.GetDataByID((int)msg.mapId);
             if (map != null)
             {
-                textPos.text = map.m_name + string.Format("({0},{1})", Math.Round(jalvonor.position.x, 1), Math.Round(jalvonor.position.z, 1));
+                textPos.text = map.m_name + string.Format("({0},{1})", Math.Round(msg.position.x, 1), Math.Round(msg.position.z, 1));
             }
            
-            targetPos = Util.Helper.NetV3ToV3(jalvonor.position);
-            mapid = (int)jalvonor.mapId;
-            targetPlayerId = (int)jalvonor.targetPlayerId;
+            targetPos = Util.Helper.NetV3ToV3(msg.position);
+            mapid = (int)msg.mapId;
+            targetPlayerId = (int)msg.targetPlayerId;
             // enemyExploreTime arrives in milliseconds and is converted to seconds to match
             // TimeHelper.UnixTime in Update.
-            endTime = jalvonor.enemyExploreTime / 1000;
-            if (jalvonor.enemyExploreTime > 0)
+            endTime = msg.enemyExploreTime / 1000;
+            if (msg.enemyExploreTime > 0)
             {
                 Inquire.SetActive(false);
                 InquireSucess.SetActive(true);
@@ -124,7 +124,7 @@ namespace UI
                 Inquire.SetActive(true);
                 InquireSucess.SetActive(false);
             }
-            if (jalvonor.isInstance)
+            if (msg.isInstance)
             {
                 textRevengeTip.text = Helper.GetLanguage(50010280);
             }
@@ -136,9 +136,9 @@ namespace UI
             {
                 if (item.targetItem.playerId == targetPlayerId)
                 {
-                    item.targetItem.position = jalvonor.position;
-                    item.targetItem.mapId = jalvonor.mapId;
-                    item.targetItem.enemyExploreTime = jalvonor.enemyExploreTime;
+                    item.targetItem.position = msg.position;
+                    item.targetItem.mapId = msg.mapId;
+                    item.targetItem.enemyExploreTime = msg.enemyExploreTime;
                 }
             }
 
@@ -201,9 +201,9 @@ namespace UI
             }
         }
 
-        private void UpdateIsRevenge(ResIsRevengeMessage jalvonor)
+        private void UpdateIsRevenge(ResIsRevengeMessage msg)
         {
-            if (jalvonor.status)
+            if (msg.status)
             {
                 // Travel starts only after the server approves the revenge request.
                 AI.MainCharacterAIHelper.Instance.MoveToTargetPos(mapid, targetPos, 2f, null, null, false);

@@ -118,7 +118,7 @@ namespace UI
             StopAllCoroutines();
         }
 
-        private void UpdateEmailInfo(ResMailListMessage jalvonor)
+        private void UpdateEmailInfo(ResMailListMessage msg)
         {
             StopAllCoroutines();
             if (gameObject.activeInHierarchy)
@@ -132,43 +132,43 @@ namespace UI
             imageHintEmail.gameObject.SetActive(true);
         }
 
-        private void UpdateEmailModify(ResModifyMailMessage jalvonor)
+        private void UpdateEmailModify(ResModifyMailMessage msg)
         {
             // Only a reply with status 1 changes local data. The type matches what was sent with
             // ReqModifyMailMessage: 1 means mark read, 2 means claim attachment, 3 means delete.
-            if (jalvonor.status == 1)
+            if (msg.status == 1)
             {
-                switch (jalvonor.type)
+                switch (msg.type)
                 {
                     case 1:
                         //更新邮件状态
-                        if (Util.BaseManager<EmailManager>.instance.mailDataDic.ContainsKey(jalvonor.targetID))
+                        if (Util.BaseManager<EmailManager>.instance.mailDataDic.ContainsKey(msg.targetID))
                         {
                             // The local copy is updated directly and only that mail's row is
                             // refreshed. No full rebuild is requested.
-                            Util.BaseManager<EmailManager>.instance.mailDataDic[jalvonor.targetID].state = 1;
-                            UpdateEmail(jalvonor.targetID);
+                            Util.BaseManager<EmailManager>.instance.mailDataDic[msg.targetID].state = 1;
+                            UpdateEmail(msg.targetID);
                         }
                         break;
                     case 2:
                         //更新奖励状态
-                        if (Util.BaseManager<EmailManager>.instance.mailDataDic.ContainsKey(jalvonor.targetID))
+                        if (Util.BaseManager<EmailManager>.instance.mailDataDic.ContainsKey(msg.targetID))
                         {
-                            Util.BaseManager<EmailManager>.instance.mailDataDic[jalvonor.targetID].attachmentState = 1;
-                            UpdateEmail(jalvonor.targetID);
+                            Util.BaseManager<EmailManager>.instance.mailDataDic[msg.targetID].attachmentState = 1;
+                            UpdateEmail(msg.targetID);
                             // After a claim, the reward list and the detail are redrawn so the
                             // reward items show as received and the button label changes.
-                            SetReward(Util.BaseManager<EmailManager>.instance.mailDataDic[jalvonor.targetID]);
-                            SetEmailDetail(Util.BaseManager<EmailManager>.instance.mailDataDic[jalvonor.targetID]);
+                            SetReward(Util.BaseManager<EmailManager>.instance.mailDataDic[msg.targetID]);
+                            SetEmailDetail(Util.BaseManager<EmailManager>.instance.mailDataDic[msg.targetID]);
                         }
                         break;
                     case 3:
                         //删除邮件
-                        if (Util.BaseManager<EmailManager>.instance.mailDataDic.ContainsKey(jalvonor.targetID))
+                        if (Util.BaseManager<EmailManager>.instance.mailDataDic.ContainsKey(msg.targetID))
                         {
                             // DeleteEmail also removes the mail from the manager's dictionary, so
                             // the count read next already excludes it.
-                            DeleteEmail(jalvonor.targetID);
+                            DeleteEmail(msg.targetID);
                             int count = Util.BaseManager<EmailManager>.instance.mailDataDic.Count;
                             if (count > 0)
                             {
@@ -194,16 +194,16 @@ namespace UI
             }
         }
 
-        private void UpdateEmailCollectAll(ResCollectionMailMessage jalvonor)
+        private void UpdateEmailCollectAll(ResCollectionMailMessage msg)
         {
-            if (jalvonor.status == 1)
+            if (msg.status == 1)
             {
             }
         }
 
-        private void UpdateEmailDeleteAll(ResDeleteMailMessage jalvonor)
+        private void UpdateEmailDeleteAll(ResDeleteMailMessage msg)
         {
-            if (jalvonor.status == 1)
+            if (msg.status == 1)
             {
             }
         }

@@ -56,19 +56,19 @@ namespace UI
             base.OnHide(_next_ui);
         }
 
-        void UpdateQualificationEnquiry(ProtoMessage.QualificationEnquiryResponse jalvonor)
+        void UpdateQualificationEnquiry(ProtoMessage.QualificationEnquiryResponse msg)
         {
             // A null GoodList means nothing was earned, so the tip replaces the reward area.
-            if(jalvonor.GoodList!=null)
+            if(msg.GoodList!=null)
             {
                 canRecive.SetActive(true);
                 tip.SetActive(false);
-                foreach(var item in jalvonor.GoodList)
+                foreach(var item in msg.GoodList)
                 {
                    GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID(item.modelId);
                 }
-                textVip.text = BaseManager<VipManager>.instance.GetVipLevel((int)jalvonor.payAmount).ToString();
-                textVipName.text = "VIP"+BaseManager<VipManager>.instance.GetVipLevel((int)jalvonor.payAmount);
+                textVip.text = BaseManager<VipManager>.instance.GetVipLevel((int)msg.payAmount).ToString();
+                textVipName.text = "VIP"+BaseManager<VipManager>.instance.GetVipLevel((int)msg.payAmount);
             }
             else{
                  canRecive.SetActive(false);
@@ -78,7 +78,7 @@ namespace UI
             // branch reaches it with no list to walk.
             List<ItemAttribute> titleItem = new List<ItemAttribute>();
             List<ItemAttribute> goodItem = new List<ItemAttribute>();
-            foreach(var item in jalvonor.GoodList)
+            foreach(var item in msg.GoodList)
             {
                GoodsDef goodsDef = SingleInstance<GoodsDefManager>.instance.GetDataByID(item.modelId);
                // Goods of type 17 are shown as titles; every other type is shown as an item

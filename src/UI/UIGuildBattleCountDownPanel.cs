@@ -41,7 +41,7 @@ namespace UI
             StopAllCoroutines();
         }
 
-        private void UpdateGuildDeclareWarChange(ProtoMessage.GuildDeclareWarChangeResponse jalvonor)
+        private void UpdateGuildDeclareWarChange(ProtoMessage.GuildDeclareWarChangeResponse msg)
         {
 
         }

@@ -74,51 +74,51 @@ namespace UI
             GameEventManager.instance.RemoveEvent<GuildChallengeBattleInfoResponse>(Game.GameEventEnum.Update_GuildChallengeBattleInfo, UpdateGuildChallengeBattleInfo);
         }
 
-        private void UpdateGuildChallengeBattleInfo(GuildChallengeBattleInfoResponse jalvonor)
+        private void UpdateGuildChallengeBattleInfo(GuildChallengeBattleInfoResponse msg)
         {
             // Null or empty names fall back to the same localized placeholder for all three podium
             // places.
-            if (!string.IsNullOrEmpty(jalvonor.championName))
+            if (!string.IsNullOrEmpty(msg.championName))
             {
-                textFirst.text = jalvonor.championName;
+                textFirst.text = msg.championName;
             }
             else
             {
                 textFirst.text = Helper.GetLanguage(50010203);
             }
 
-            if (!string.IsNullOrEmpty(jalvonor.runnerUpName))
+            if (!string.IsNullOrEmpty(msg.runnerUpName))
             {
-                textSecond.text = jalvonor.runnerUpName;
+                textSecond.text = msg.runnerUpName;
             }
             else
             {
                 textSecond.text = Helper.GetLanguage(50010203);
             }
 
-            if (!string.IsNullOrEmpty(jalvonor.secondRunnerUpName))
+            if (!string.IsNullOrEmpty(msg.secondRunnerUpName))
             {
-                textThird.text = jalvonor.secondRunnerUpName;
+                textThird.text = msg.secondRunnerUpName;
             }
             else
             {
                 textThird.text = Helper.GetLanguage(50010203);
             }
-            ShowList(jalvonor);
+            ShowList(msg);
         }
 
-        private void ShowList(GuildChallengeBattleInfoResponse jalvonor)
+        private void ShowList(GuildChallengeBattleInfoResponse msg)
         {
             int num = 0;
             // Time items are filled only when the count fits the fixed slots and is nonzero;
             // otherwise every slot keeps whatever it showed before, including hidden state.
-            if (jalvonor.challengeBattleTimeInfo.Count <= itemTimeList.Length && jalvonor.challengeBattleTimeInfo.Count > 0)
+            if (msg.challengeBattleTimeInfo.Count <= itemTimeList.Length && msg.challengeBattleTimeInfo.Count > 0)
             {
-                for (int n = 0; n < jalvonor.challengeBattleTimeInfo.Count; n++)
+                for (int n = 0; n < msg.challengeBattleTimeInfo.Count; n++)
                 {
-                    itemTimeList[n].UpdateItem(jalvonor.challengeBattleTimeInfo[n]);
+                    itemTimeList[n].UpdateItem(msg.challengeBattleTimeInfo[n]);
                 }
-                for (int i = jalvonor.challengeBattleTimeInfo.Count; i < itemTimeList.Length; i++)
+                for (int i = msg.challengeBattleTimeInfo.Count; i < itemTimeList.Length; i++)
                 {
                     itemTimeList[i].gameObject.SetActive(false);
                 }

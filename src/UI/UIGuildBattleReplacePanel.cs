@@ -52,10 +52,10 @@ namespace UI
             GameEventManager.instance.RemoveEvent<GuildChallengeMemberListResponse>(Game.GameEventEnum.Update_GuildChellengeMemberList, UpdateGuildChellengeMemberList);
         }
 
-        private void UpdateGuildChellengeMemberList(GuildChallengeMemberListResponse jalvonor)
+        private void UpdateGuildChellengeMemberList(GuildChallengeMemberListResponse msg)
         {
-            ShowLeftList(jalvonor.enterList);
-            ShowRightList(jalvonor.onlineList);
+            ShowLeftList(msg.enterList);
+            ShowRightList(msg.onlineList);
         }
 
         private void ShowLeftList(List<GuildMember> list)

@@ -86,9 +86,9 @@ namespace UI
 			}
 		}
 
-        private void UpdateGuildChallengeResult(GuildChallengeResultResponse jalvonor)
+        private void UpdateGuildChallengeResult(GuildChallengeResultResponse msg)
         {
-			foreach(ChallengeTeamInfo info in jalvonor.challengeTeamInfo){
+			foreach(ChallengeTeamInfo info in msg.challengeTeamInfo){
 				//左边是我方（红方）
 		        if (info.teamSide == 2)
 		        {

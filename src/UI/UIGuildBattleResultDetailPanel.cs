@@ -57,9 +57,9 @@ namespace UI
             SingleInstance<GameEventManager>.instance.RemoveEvent<GuildChallengeResultResponse>(GameEventEnum.Update_GuildChallengeResult, UpdateGuildChallengeResult);
         }
 
-        private void UpdateGuildChallengeResult(GuildChallengeResultResponse jalvonor)
+        private void UpdateGuildChallengeResult(GuildChallengeResultResponse msg)
         {
-			foreach(ChallengeTeamInfo info in jalvonor.challengeTeamInfo){
+			foreach(ChallengeTeamInfo info in msg.challengeTeamInfo){
 				// Each team is compared with the main character's TeamSide, so the main character
 				// must exist when a response arrives.
 				if(info.teamSide == MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.TeamSide){

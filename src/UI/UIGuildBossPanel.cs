@@ -105,9 +105,9 @@ namespace UI
             textPrice.text = def.m_fund_expend.ToString();
         }
 
-        void GuildBossApplyUpdate(ProtoMessage.GuildBossApplyResponse jalvonor)
+        void GuildBossApplyUpdate(ProtoMessage.GuildBossApplyResponse msg)
         {
-            switch (jalvonor.status)
+            switch (msg.status)
             {
                 // Status 0 shows the apply texts; 1 and 2 show the open time instead.
                 case 0: //申请中
@@ -136,7 +136,7 @@ namespace UI
             }
 
             // The stored status decides what GotoGuildBoss does.
-            curStatus = jalvonor.status;
+            curStatus = msg.status;
         }
 
         void OnGuildBossInfoUpdate()

@@ -39,12 +39,12 @@ namespace UI
                 SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(60001248));
                 return;
             }
-            ReqGuildDonateMessage jalvonor = new ReqGuildDonateMessage();
+            ReqGuildDonateMessage msg = new ReqGuildDonateMessage();
             // The amount is sent as jade donation and the box closes without waiting for the
             // server.
-            jalvonor.donateType = (int)GuildDonationType.c_guildDonateJade;
-            jalvonor.number = num;
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID,jalvonor);
+            msg.donateType = (int)GuildDonationType.c_guildDonateJade;
+            msg.number = num;
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID,msg);
 
             HideSelf();
         }

@@ -126,19 +126,19 @@ namespace UI
                 SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(1350178));
                 return;
             }
-            GoodsNameChangeRequest jalvonor = new GoodsNameChangeRequest();
-            jalvonor.type = NameChange_Type.GUILD_NAME;
-            jalvonor.name = inputName.text;
-            SingleInstance<TCPConnection>.Instance.Send(229002, jalvonor);
+            GoodsNameChangeRequest msg = new GoodsNameChangeRequest();
+            msg.type = NameChange_Type.GUILD_NAME;
+            msg.name = inputName.text;
+            SingleInstance<TCPConnection>.Instance.Send(229002, msg);
             HideSelf();
         }
 
         public void OnClickReIcon()
         {
-            ReqUpdateIconMessage jalvonor = new ReqUpdateIconMessage();
-            jalvonor.guildIcon = selectName;
+            ReqUpdateIconMessage msg = new ReqUpdateIconMessage();
+            msg.guildIcon = selectName;
 
-            SingleInstance<TCPConnection>.Instance.Send(230058, jalvonor);
+            SingleInstance<TCPConnection>.Instance.Send(230058, msg);
             HideSelf();
         }
     }

@@ -521,7 +521,7 @@ namespace UI
             p2_textMyGuildCurrency.text = GuildInfoManager.instance.GetGuildAwardPoint().ToString();
         }
 
-        private void OnItemUpdate(BackPackAddResponse jalvonor)
+        private void OnItemUpdate(BackPackAddResponse msg)
         {
             P2_BuildingSelect(p2_curBuildingSelect);
         }
@@ -922,9 +922,9 @@ namespace UI
         /// </summary>
         public void OnClickDonate()
         {
-            ReqGuildDonateMessage jalvonor = new ReqGuildDonateMessage();
-            jalvonor.donateType = 1;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqGuildDonateMessage msg = new ReqGuildDonateMessage();
+            msg.donateType = 1;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -932,9 +932,9 @@ namespace UI
         /// </summary>
         public void OnClickDonateAll()
         {
-            ReqGuildDonateMessage jalvonor = new ReqGuildDonateMessage();
-            jalvonor.donateType = 2;
-            TCPConnection.instance.Send(jalvonor.jalvonorID, jalvonor);
+            ReqGuildDonateMessage msg = new ReqGuildDonateMessage();
+            msg.donateType = 2;
+            TCPConnection.instance.Send(msg.msgID, msg);
         }
 
         /// <summary>
@@ -961,8 +961,8 @@ namespace UI
         public void P2_BillboardEditApply()
         {
             p2_anchorBillboardEdit.SetActive(false);
-            string jalvonor = p2_textBillboardEdit.text;
-            GuildInfoManager.Instance.RequestGuildUpdateNotice(jalvonor);
+            string msg = p2_textBillboardEdit.text;
+            GuildInfoManager.Instance.RequestGuildUpdateNotice(msg);
         }
 
         /// <summary>

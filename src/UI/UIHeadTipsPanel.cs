@@ -311,7 +311,7 @@ namespace UI
 
 
 
-        private void Fail(string jalvonor)
+        private void Fail(string msg)
         {
             SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(50010059));
         }

@@ -123,9 +123,9 @@ namespace UI
 
             cg.alpha = 0;
 
-            PersonPanelInfoRequest jalvonor = new PersonPanelInfoRequest();
-            jalvonor.playerId = playerId;
-            TCPConnection.Instance.Send(MID.PersonPanelInfoReq, jalvonor);
+            PersonPanelInfoRequest msg = new PersonPanelInfoRequest();
+            msg.playerId = playerId;
+            TCPConnection.Instance.Send(MID.PersonPanelInfoReq, msg);
 
         }
 
@@ -141,11 +141,11 @@ namespace UI
             GameEventManager.Instance.RemoveEvent<PersonButtonTypeClickResponse>(GameEventEnum.InteractiveCheck, OnCheck);
         }
 
-        private void OnCheck(PersonButtonTypeClickResponse jalvonor)
+        private void OnCheck(PersonButtonTypeClickResponse msg)
         {
-            if (jalvonor.flag)
+            if (msg.flag)
             {
-                ButtonEvent(jalvonor.type);
+                ButtonEvent(msg.type);
             }
         }
 
@@ -155,31 +155,31 @@ namespace UI
         /// </summary>
         void UpdateShow()
         {
-            PersonPanelInfoResponse jalvonor = InteractiveData.Instance.MessageData;
+            PersonPanelInfoResponse msg = InteractiveData.Instance.MessageData;
 
-            if (jalvonor.info == null)
+            if (msg.info == null)
             {
                 HideSelf();
                 return;
             }
 
             Image border = headIcon.transform.Find("ImageBorder").GetComponent<Image>();
-            UIHelper.UpdateHeadAndBorder(border, headIcon, jalvonor.info.headFrame, jalvonor.info.headUrl, (Career_Type)jalvonor.info.job, (Sex_Type)jalvonor.info.sex);
+            UIHelper.UpdateHeadAndBorder(border, headIcon, msg.info.headFrame, msg.info.headUrl, (Career_Type)msg.info.job, (Sex_Type)msg.info.sex);
 
-            job.sprite = GetSprite(GameDefine.GetCareerIconName((Career_Type)jalvonor.info.job) + "02");
+            job.sprite = GetSprite(GameDefine.GetCareerIconName((Career_Type)msg.info.job) + "02");
 
-            level.text = jalvonor.info.level.ToString();
+            level.text = msg.info.level.ToString();
             // The camp icon always uses the name suffix 0, whatever the player's real camp is.
             camp.sprite = GetSprite("_camp" + 0);
-            name.text = jalvonor.info.playerName;
+            name.text = msg.info.playerName;
 
             playerID.text = "(" + playerId + ")";
-            secret.text = Helper.GetLanguage(60001169) + ": " + (string.IsNullOrEmpty(jalvonor.info.guildName) ? Helper.GetLanguage(50020023) : jalvonor.info.guildName);
-            fightValue.text = Helper.GetLanguage(10010500) + "：" + jalvonor.info.fight;
+            secret.text = Helper.GetLanguage(60001169) + ": " + (string.IsNullOrEmpty(msg.info.guildName) ? Helper.GetLanguage(50020023) : msg.info.guildName);
+            fightValue.text = Helper.GetLanguage(10010500) + "：" + msg.info.fight;
 
             // The buttons are laid out before the frame is made visible, so the frame size is
             // right when it first appears.
-            UpdateButton(jalvonor.buttonType.type);
+            UpdateButton(msg.buttonType.type);
 
             cg.alpha = 1;
         }
@@ -235,11 +235,11 @@ namespace UI
         void OnClickButton(GameObject obj)
         {
             Person_Button_Type targetType = (Person_Button_Type)Enum.Parse(typeof(Person_Button_Type), obj.name);
-            PersonButtonTypeClickRequest jalvonor = new PersonButtonTypeClickRequest();
-            jalvonor.type = targetType;
-            jalvonor.targetPlayerId = playerId;
+            PersonButtonTypeClickRequest msg = new PersonButtonTypeClickRequest();
+            msg.type = targetType;
+            msg.targetPlayerId = playerId;
 
-            TCPConnection.Instance.Send(MID.PersonButtonTypeClickReq, jalvonor);
+            TCPConnection.Instance.Send(MID.PersonButtonTypeClickReq, msg);
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace UI
             var req = new KuangHuanDaLeGouBuyRequest();
             req.modelId = activityDetail.modelID;
             req.itemModelId = itemLimit.modelId;
-            SingleInstance<TCPConnection>.instance.Send(req.jalvonorID, req);
+            SingleInstance<TCPConnection>.instance.Send(req.msgID, req);
         }
     }
 }

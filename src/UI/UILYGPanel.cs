@@ -177,7 +177,7 @@ namespace UI
                 
                 FreeReturnBuyRequest request = new FreeReturnBuyRequest();
                 request.modelId = detail.modelID;
-                SingleInstance<TCPConnection>.instance.Send((ushort)request.jalvonorID, request);
+                SingleInstance<TCPConnection>.instance.Send((ushort)request.msgID, request);
             });
 
             // Status 0 or 1 can be bought; 2 and 3 disable the button with two different labels.

@@ -48,11 +48,11 @@ public class UILianXianLuDetailItem : MonoBehaviour
     }
 
 
-    private void UpdateLianXianLuGetAward(LianXianLuGetAwardResponse jalvonor)
+    private void UpdateLianXianLuGetAward(LianXianLuGetAwardResponse msg)
     {
         // Only a successful (result 0) type-2 claim for this row's configId flips the row to
         // claimed. This matches the value sent on claim, which is AllFinished.
-        if (jalvonor.type == 2 && jalvonor.result == 0 && jalvonor.configId == this.configid)
+        if (msg.type == 2 && msg.result == 0 && msg.configId == this.configid)
         {
             this.textBtn.text = Helper.GetLanguage(50010069);
             this.curState = (int)LianXianGetAward.AllFinished;

@@ -47,7 +47,7 @@ public class UILianXianLuDetailPanel : UIBase
         }
 	}
 
-    void UpdateLianXianLuDetailInfo(LianXianLuDetailInfoResponse jalvonor)
+    void UpdateLianXianLuDetailInfo(LianXianLuDetailInfoResponse msg)
     {
         if (MapInstanceData.instance.lianXianLuDetailInfo == null)
             return;

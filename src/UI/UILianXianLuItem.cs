@@ -100,18 +100,18 @@ namespace UI
             GameEventManager.instance.RemoveEvent<LianXianLuDifficultyInfoResponse>(GameEventEnum.Update_LianXianLuDifficultyInfo, UpdateLianXianLuMapInfo);
         }
 
-        void UpdateLianXianLuMapInfo(LianXianLuDifficultyInfoResponse jalvonor)
+        void UpdateLianXianLuMapInfo(LianXianLuDifficultyInfoResponse msg)
         {
             // The reply carries no map id; it is for the map last requested.
             if (!bInit || mapid != BaseManager<MapInstanceData>.instance.mapID)
                 return;
             // Only a reply with exactly three entries is shown, one per difficulty row; any other
             // count leaves the rows unchanged.
-            if (jalvonor.info.Count == 3)
+            if (msg.info.Count == 3)
             {
-                textFinish1.text = jalvonor.info[0].finshCount + "/" + jalvonor.info[0].allCount;
-                textFinish2.text = jalvonor.info[1].finshCount + "/" + jalvonor.info[1].allCount;
-                textFinish3.text = jalvonor.info[2].finshCount + "/" + jalvonor.info[2].allCount;
+                textFinish1.text = msg.info[0].finshCount + "/" + msg.info[0].allCount;
+                textFinish2.text = msg.info[1].finshCount + "/" + msg.info[1].allCount;
+                textFinish3.text = msg.info[2].finshCount + "/" + msg.info[2].allCount;
 
                 UpdateDifficulty();
 

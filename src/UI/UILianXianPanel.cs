@@ -92,15 +92,15 @@ namespace UI
             return 0;
         }
 
-        void UpdateLianXianLuMapInfo(LianXianLuMapInfoResponse jalvonor)
+        void UpdateLianXianLuMapInfo(LianXianLuMapInfoResponse msg)
         {
             lastSelectItem = null;
 
             // Sorting before building keeps each card's idx equal to its position in the scroll.
-            jalvonor.info.Sort(SortByID);
+            msg.info.Sort(SortByID);
 
             int idx = 0;
-            foreach (var info in jalvonor.info)
+            foreach (var info in msg.info)
             {
                 // Reuses or creates the child at idx; pooled children past the new count are
                 // hidden after the loop.
@@ -109,24 +109,24 @@ namespace UI
                 UILianXianLuItem item = child.GetComponent<UILianXianLuItem>();
                 item.UpdateItem(info, idx, OnToggleDetail);
                 idx++;
-                if (idx == jalvonor.info.Count)
+                if (idx == msg.info.Count)
                 {
                     finalItem = child.GetComponent<UILianXianLuItem>();
                 }
             }
-            for (int i = jalvonor.info.Count; i < scrollRect.content.childCount; i++)
+            for (int i = msg.info.Count; i < scrollRect.content.childCount; i++)
                 scrollRect.content.GetChild(i).gameObject.SetActive(false);
 
             RectTransform rectTransform = scrollRect.content.GetComponent<RectTransform>();
-            rectTransform.sizeDelta = new Vector2(240 * jalvonor.info.Count, 0);
+            rectTransform.sizeDelta = new Vector2(240 * msg.info.Count, 0);
             var layout = scrollRect.content.GetComponent<HorizontalLayoutGroup>();
             // Turning the layout off and on makes it lay the children out again after the size
             // change.
             layout.enabled = false;
             layout.enabled = true;
 
-            totalSizeX = 240 * jalvonor.info.Count;
-            maxItemCount = jalvonor.info.Count;
+            totalSizeX = 240 * msg.info.Count;
+            maxItemCount = msg.info.Count;
         }
 
         /// <summary>

@@ -110,14 +110,14 @@ namespace UI
             },true);
         }
 
-        private void UpdateLianXianLuGetAward(LianXianLuGetAwardResponse jalvonor)
+        private void UpdateLianXianLuGetAward(LianXianLuGetAwardResponse msg)
         {
             // Type 1 claims a difficulty reward, type 0 the full clear; the config id check drops
             // replies meant for another popup.
-            switch (jalvonor.type)
+            switch (msg.type)
             {
                 case 1://难度奖励
-                    if (jalvonor.result == 0 && jalvonor.configId == configid)
+                    if (msg.result == 0 && msg.configId == configid)
                     {
                         awardStatus = 2;
                         // Marks the stored detail info as claimed, so it does not show as
@@ -132,7 +132,7 @@ namespace UI
                     }
                     break;
                 case 0://全部奖励
-                    if (jalvonor.result == 0 && jalvonor.configId == configid)
+                    if (msg.result == 0 && msg.configId == configid)
                     {
                         awardStatus = 2;
                         textRecieve.text = Helper.GetLanguage(50010069);

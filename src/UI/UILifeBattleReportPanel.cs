@@ -32,8 +32,8 @@ namespace UI
             // count, the previous rows stay.
             if (_args.Length == 1)
             {
-                DestinyBattleRankingResponse jalvonor = _args[0] as DestinyBattleRankingResponse;
-                ShowList(jalvonor);
+                DestinyBattleRankingResponse msg = _args[0] as DestinyBattleRankingResponse;
+                ShowList(msg);
             }
 
         }
@@ -84,19 +84,19 @@ namespace UI
             }
         }
 
-        private void UpdateDestinyBattleRanking(DestinyBattleRankingResponse jalvonor)
+        private void UpdateDestinyBattleRanking(DestinyBattleRankingResponse msg)
         {
-            ShowList(jalvonor);
+            ShowList(msg);
         }
 
         /// <summary>
         /// Rows are reused by index with 1-based ranks, and extra rows are hidden. Height is 67 per
         /// row, so 5 players give 335.
         /// </summary>
-        private void ShowList(DestinyBattleRankingResponse jalvonor)
+        private void ShowList(DestinyBattleRankingResponse msg)
         {
             int index = 0;
-            foreach (ProtoMessage.DestinyPlayerInfo item in jalvonor.destinyPlayerInfo)
+            foreach (ProtoMessage.DestinyPlayerInfo item in msg.destinyPlayerInfo)
             {
                 Transform trListItem = UITools.InstantiateChild(index, scrollRect.content, true);
                 trListItem.gameObject.SetActive(true);
@@ -110,7 +110,7 @@ namespace UI
                 scrollRect.content.GetChild(i).gameObject.SetActive(false);
             }
             //获取真实大小应该为:y=67*list.count x=0
-            scrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 67 * jalvonor.destinyPlayerInfo.Count);
+            scrollRect.content.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 67 * msg.destinyPlayerInfo.Count);
 
             //强制刷新
             LayoutGroup grop = scrollRect.content.GetComponent<LayoutGroup>();

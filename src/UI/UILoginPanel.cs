@@ -300,8 +300,8 @@ namespace UI
         /// <summary>
         /// 登录信息返回
         /// </summary>
-        /// <param name="jalvonor"></param>
-        private void UpdateLoginResTokenLoginSuccess(Login_ResTokenLoginMessage jalvonor)
+        /// <param name="msg"></param>
+        private void UpdateLoginResTokenLoginSuccess(Login_ResTokenLoginMessage msg)
         {
             // -1 means no server was ever chosen. In that case a recommended server wins, then the
             // first server in the reply. A stored id that is missing from the reply also falls
@@ -314,15 +314,15 @@ namespace UI
                 {
                     ShowSelectServer(list[0]);
                 }
-                else if (jalvonor.serverlist.Count > 0)
+                else if (msg.serverlist.Count > 0)
                 {
-                    ShowSelectServer(jalvonor.serverlist[0]);
+                    ShowSelectServer(msg.serverlist[0]);
                 }
             }
             else
             {
                 bool isHave = false;
-                foreach (var info in jalvonor.serverlist)
+                foreach (var info in msg.serverlist)
                 {
                     if (info.id == id)
                     {
@@ -331,9 +331,9 @@ namespace UI
                         break;
                     }
                 }
-                if (!isHave && jalvonor.serverlist.Count > 0)
+                if (!isHave && msg.serverlist.Count > 0)
                 {
-                    ShowSelectServer(jalvonor.serverlist[0]);
+                    ShowSelectServer(msg.serverlist[0]);
                 }
             }
             // The notice is requested after every token login reply, even when no server could be
@@ -511,9 +511,9 @@ namespace UI
             OpenSubWindow(SubType.Regist); 
         }
         
-        private void ShowRegistFastPanel(ResRandomUserNameMessage jalvonor)
+        private void ShowRegistFastPanel(ResRandomUserNameMessage msg)
         {
-            UpdateRegFastPanel(jalvonor);
+            UpdateRegFastPanel(msg);
             OpenSubWindow(SubType.RegistFast);     
             SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(60001267));
         }
@@ -532,9 +532,9 @@ namespace UI
             return (100000 + (int)(BitConverter.ToUInt32(bytes, 0) % 900000)).ToString();
         }
 
-        private void UpdateRegFastPanel(ResRandomUserNameMessage jalvonor)
+        private void UpdateRegFastPanel(ResRandomUserNameMessage msg)
         {
-            accountInput.text = jalvonor.username;
+            accountInput.text = msg.username;
             pwdInput.text = GetRandom();
         }
 
@@ -612,9 +612,9 @@ namespace UI
             // The agreement read is reported to the server at most once per panel lifetime.
             // Unticking the toggle later does not undo it.
             if (_IsRead && !AgreementServer) {
-                ReadAgreementMessage R_jalvonor = new ReadAgreementMessage();
-                R_jalvonor.userID = PlayerUserId;
-                TCPConnection.instance.Send(110010, R_jalvonor);
+                ReadAgreementMessage R_msg = new ReadAgreementMessage();
+                R_msg.userID = PlayerUserId;
+                TCPConnection.instance.Send(110010, R_msg);
                 AgreementServer = true;
             }
         }

@@ -673,11 +673,11 @@ namespace UI
         [SerializeField]
         private Text textGoldNum;
 
-        public void UpdateSilverInstanceLayer(SilverInstanceLayerResponse jalvonor)
+        public void UpdateSilverInstanceLayer(SilverInstanceLayerResponse msg)
         {
-            textGoldMapLayer.text = jalvonor.layer.ToString();
-            textGoldNum.text = jalvonor.silver.ToString();
-            BaseManager<MapInstanceData>.instance.totalSilver = jalvonor.silver;
+            textGoldMapLayer.text = msg.layer.ToString();
+            textGoldNum.text = msg.silver.ToString();
+            BaseManager<MapInstanceData>.instance.totalSilver = msg.silver;
         }
         #endregion
 
@@ -766,9 +766,9 @@ namespace UI
             }
         }        
 
-        public void SetMapinstanceNavigationInfo(MapInstanceNavigationResponse jalvonor, Action call = null)
+        public void SetMapinstanceNavigationInfo(MapInstanceNavigationResponse msg, Action call = null)
         {
-            if (jalvonor.hideBossId.Count > 0)
+            if (msg.hideBossId.Count > 0)
             {
                 hideBossHead.gameObject.SetActive(true);
             }
@@ -800,7 +800,7 @@ namespace UI
             }
             int index = 0;
             System.Text.StringBuilder sb = new StringBuilder();
-            foreach (ConditionInfo c in jalvonor.progress)
+            foreach (ConditionInfo c in msg.progress)
             {
                 Transform child = UITools.InstantiateChild(index, mapinstanceScrollRect.content, true);
                 child.gameObject.SetActive(true);
@@ -812,7 +812,7 @@ namespace UI
             {
                 mapinstanceScrollRect.content.GetChild(i).gameObject.SetActive(false);
             }
-            mapinstanceScrollRect.content.sizeDelta = new Vector2(0, 31 * jalvonor.progress.Count);
+            mapinstanceScrollRect.content.sizeDelta = new Vector2(0, 31 * msg.progress.Count);
             VerticalLayoutGroup vertical = mapinstanceScrollRect.content.GetComponent<VerticalLayoutGroup>();
             // Turning the layout group off and on forces it to rebuild with the new children.
             vertical.enabled = false;
@@ -824,9 +824,9 @@ namespace UI
         }
 
 
-        void UpdateMapInstanceNavigation(MapInstanceNavigationResponse jalvonor)
+        void UpdateMapInstanceNavigation(MapInstanceNavigationResponse msg)
         {
-            if (jalvonor.hideBossId.Count > 0)
+            if (msg.hideBossId.Count > 0)
             {
                 hideBossHead.gameObject.SetActive(true);
             }
@@ -837,7 +837,7 @@ namespace UI
             textCondition.text = Helper.GetLanguage(50010329);
             int index = 0;
             System.Text.StringBuilder sb = new StringBuilder();
-            foreach (ConditionInfo c in jalvonor.progress)
+            foreach (ConditionInfo c in msg.progress)
             {
                 Transform child = UITools.InstantiateChild(index, mapinstanceScrollRect.content, true);
                 child.gameObject.SetActive(true);
@@ -848,7 +848,7 @@ namespace UI
             {
                 mapinstanceScrollRect.content.GetChild(i).gameObject.SetActive(false);
             }
-            mapinstanceScrollRect.content.sizeDelta = new Vector2(0, 31 * jalvonor.progress.Count);
+            mapinstanceScrollRect.content.sizeDelta = new Vector2(0, 31 * msg.progress.Count);
         }
 
 
@@ -919,10 +919,10 @@ namespace UI
         #endregion
 
         #region 天塔相关
-        void UpdateBabelBaseInfo(BabelBaseInfoResponse jalvonor)
+        void UpdateBabelBaseInfo(BabelBaseInfoResponse msg)
         {
-            skyTowerLayer.text = Helper.GetLanguage(50010339) + "：" + jalvonor.layer;
-            skyTowerMonNum.text = Helper.GetLanguage(50010340) + "：" + jalvonor.remainMonsterCount.ToString();
+            skyTowerLayer.text = Helper.GetLanguage(50010339) + "：" + msg.layer;
+            skyTowerMonNum.text = Helper.GetLanguage(50010340) + "：" + msg.remainMonsterCount.ToString();
         }
         #endregion
 
@@ -2377,9 +2377,9 @@ namespace UI
             }
         }
 
-        void UpdateDestinyBattleInfo(DestinyBattleInfoResponse jalvonor)
+        void UpdateDestinyBattleInfo(DestinyBattleInfoResponse msg)
         {
-            if (jalvonor.task != null)
+            if (msg.task != null)
             {
                 battleFieldRed.SetActive(false);
             }
@@ -3517,10 +3517,10 @@ namespace UI
                 skyTower.SetActive(false);
                 qianKunLian.SetActive(false);
                 conquerDemon.SetActive(false);
-                if (BaseManager<MapInstanceData>.instance.silverInstanceLayerJalvonor != null)
+                if (BaseManager<MapInstanceData>.instance.silverInstanceLayerMsg != null)
                 {
-                    textGoldMapLayer.text = BaseManager<MapInstanceData>.instance.silverInstanceLayerJalvonor.layer.ToString();
-                    textGoldNum.text = BaseManager<MapInstanceData>.instance.silverInstanceLayerJalvonor.silver.ToString();
+                    textGoldMapLayer.text = BaseManager<MapInstanceData>.instance.silverInstanceLayerMsg.layer.ToString();
+                    textGoldNum.text = BaseManager<MapInstanceData>.instance.silverInstanceLayerMsg.silver.ToString();
                 }
             }
             else if (BaseManager<MapInstanceData>.instance.CurMapinstanceType == MapInstanceType.Sky_Tower)
@@ -3622,10 +3622,10 @@ namespace UI
         /// <summary>
         /// 更新签到图标
         /// </summary>
-        /// <param name="jalvonor"></param>
-        private void UpdateSignPush(DrawPushResponse jalvonor)
+        /// <param name="msg"></param>
+        private void UpdateSignPush(DrawPushResponse msg)
         {
-            if (jalvonor.status == 0)
+            if (msg.status == 0)
             {
                 buttonSign.gameObject.SetActive(true);
                 // StopAllCoroutines stops every coroutine on this component, not only the
@@ -3634,7 +3634,7 @@ namespace UI
                 StartCoroutine(CountDown(BaseManager<SignManager>.instance.countDown));
                 UIManager.Instance.ShowUI("ui_sign_tip_panel");
             }
-            else if (jalvonor.status == 4)
+            else if (msg.status == 4)
             {
 
                 if (UIManager.Instance.IsShowPanel("ui_sign_panel"))
@@ -3642,7 +3642,7 @@ namespace UI
                     UIManager.Instance.HideUI("ui_sign_panel", false);
                 }
             }
-            else if (jalvonor.status == 5)
+            else if (msg.status == 5)
             {
                 buttonSign.gameObject.SetActive(false);
                 if (UIManager.Instance.IsShowPanel("ui_sign_panel"))
@@ -3654,17 +3654,17 @@ namespace UI
         /// <summary>
         /// 关闭相应按钮
         /// </summary>
-        /// <param name="jalvonor"></param>
-        private void UpdateSignClose(DrawCloseResponse jalvonor)
+        /// <param name="msg"></param>
+        private void UpdateSignClose(DrawCloseResponse msg)
         {
-            if (jalvonor.status == 4)
+            if (msg.status == 4)
             {
                 if (UIManager.Instance.IsShowPanel("ui_sign_panel"))
                 {
                     UIManager.Instance.HideUI("ui_sign_panel", false);
                 }
             }
-            else if (jalvonor.status == 5)
+            else if (msg.status == 5)
             {
                 buttonSign.gameObject.SetActive(false);
                 if (UIManager.Instance.IsShowPanel("ui_sign_panel"))
@@ -3709,7 +3709,7 @@ namespace UI
             }
         }
 
-        private void OnMailEnter(ResMailListMessage jalvonor)
+        private void OnMailEnter(ResMailListMessage msg)
         {
             if (UIManager.Instance.IsShowPanel("ui_email_panel"))
             {
@@ -3746,11 +3746,11 @@ namespace UI
             }
         }
 
-        private void GoodsNameChange(GoodsNameChangeResponse jalvonor)
+        private void GoodsNameChange(GoodsNameChangeResponse msg)
         {
-            if (jalvonor.status == 1 && jalvonor.type == NameChange_Type.PLAYER_NAME)
+            if (msg.status == 1 && msg.type == NameChange_Type.PLAYER_NAME)
             {
-                m_text_my_name.text = jalvonor.name;
+                m_text_my_name.text = msg.name;
             }
         }
 

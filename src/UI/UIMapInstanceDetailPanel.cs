@@ -173,7 +173,7 @@ namespace UI
         #endregion
 
 
-        private void UpdateMapInstanceRecords(MapInstanceRecordsResponse jalvonor)
+        private void UpdateMapInstanceRecords(MapInstanceRecordsResponse msg)
         {
             // Counts unlocked difficulties, which assumes they unlock in id order. For example, 2
             // of 3 unlocked gives curIndex 2, so difficulty 2 is selected unless CheckJumpNext on

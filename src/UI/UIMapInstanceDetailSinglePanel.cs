@@ -93,7 +93,7 @@ namespace UI
         /// Refreshes the panel from selectDef once records arrive, and stores this instance's max
         /// party size for the hire screens.
         /// </summary>
-        private void UpdateMapInstanceRecords(MapInstanceRecordsResponse jalvonor)
+        private void UpdateMapInstanceRecords(MapInstanceRecordsResponse msg)
         {
             SetInfo(selectDef);
 

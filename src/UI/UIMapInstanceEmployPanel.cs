@@ -62,10 +62,10 @@ namespace UI
             }
         }
         
-        void UpdateRobotList(ProtoMessage.RobotListResponse jalvonor)
+        void UpdateRobotList(ProtoMessage.RobotListResponse msg)
         {
             int index = 0;
-            foreach(var data in jalvonor.robot)
+            foreach(var data in msg.robot)
             {
                 // Cells are reused by index; extra cells from a longer earlier list are hidden
                 // below.

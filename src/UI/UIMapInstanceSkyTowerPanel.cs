@@ -98,7 +98,7 @@ namespace UI
         /// Runs on every records update while the panel is shown. It redraws the screen and copies
         /// this dungeon's player cap into the shared data that OnClickEmploy reads.
         /// </summary>
-        void UpdateMapInstanceRecords(MapInstanceRecordsResponse jalvonor)
+        void UpdateMapInstanceRecords(MapInstanceRecordsResponse msg)
         {
             if (selectDef != null)
                 SetDescribeInfo(selectDef);

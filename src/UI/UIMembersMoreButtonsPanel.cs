@@ -93,8 +93,8 @@ namespace UI
                     break;
                 case 3:// 查看装备
                 {
-                    var jalvonorData = InteractiveData.instance.MessageData;
-                    UIManager.Instance.ShowUI("ui_equip_preview_panel", jalvonorData.info, playerId);
+                    var msgData = InteractiveData.instance.MessageData;
+                    UIManager.Instance.ShowUI("ui_equip_preview_panel", msgData.info, playerId);
                 }
                     break;
                 case 4:

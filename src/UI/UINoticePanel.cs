@@ -21,7 +21,7 @@ namespace UI
             m_life_time = 0;
             // The argument is either a server error message or a plain int id for a locally raised
             // notice.
-            ResSysErrorJalvonorMessage _message = _args[0] as ResSysErrorJalvonorMessage;
+            ResSysErrorMsgMessage _message = _args[0] as ResSysErrorMsgMessage;
             int _message_id = 0;
             if (_message == null) // 本地发消息
             {
@@ -32,7 +32,7 @@ namespace UI
             LanguageDef _def = LanguageDefManager.Instance.GetDataByID(_message == null ? _message_id : _message.errorCode);
             if (_def == null)
             {
-                //服务器需要解析SysErrJalvonorDef的模板
+                //服务器需要解析SysErrMsgDef的模板
                 m_text.text = _message != null ? _message.errorContent : string.Empty;
             }
             else

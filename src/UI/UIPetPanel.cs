@@ -152,9 +152,9 @@ namespace UI
             petStarPanel.gameObject.SetActive(false);
         }
 
-        private void GoodsNameChange(GoodsNameChangeResponse jalvonor)
+        private void GoodsNameChange(GoodsNameChangeResponse msg)
         {
-            if (jalvonor.status == 1 && jalvonor.type == NameChange_Type.PET_NAME)
+            if (msg.status == 1 && msg.type == NameChange_Type.PET_NAME)
             {
                 OnUpdatePetList();
             }

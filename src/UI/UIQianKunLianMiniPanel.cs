@@ -95,18 +95,18 @@ namespace UI
             }, null, false, Helper.GetLanguage(50010162), Helper.GetLanguage(50010183));
         }
 
-        private void UpdateMapInstanceInfoChange(MapInstanceInfoChangeResponse jalvonor)
+        private void UpdateMapInstanceInfoChange(MapInstanceInfoChangeResponse msg)
         {
-            Debug.Log(string.Format("当前敌人波数：第{0}波", jalvonor.mapInstanceInfo.layer));
+            Debug.Log(string.Format("当前敌人波数：第{0}波", msg.mapInstanceInfo.layer));
             // On the last wave the countdown is removed instead of restarted.
-            if(jalvonor.mapInstanceInfo.layer == BaseManager<MapInstanceData>.instance.GetQianKunLianMaxLayer())
+            if(msg.mapInstanceInfo.layer == BaseManager<MapInstanceData>.instance.GetQianKunLianMaxLayer())
             {
                 textTime.text = string.Empty;
                 StopAllCoroutines();
                 return;
             }
 
-            long duration = BaseManager<MapInstanceData>.instance.GetQianKunLianLayerTime(jalvonor.mapInstanceInfo.layer);
+            long duration = BaseManager<MapInstanceData>.instance.GetQianKunLianLayerTime(msg.mapInstanceInfo.layer);
             // A wave with no positive time keeps the current countdown running.
             if(duration > 0)
             {
@@ -118,9 +118,9 @@ namespace UI
         /// <summary>
         /// Only a successful finish swaps to the result countdown; a failure leaves the wave timer.
         /// </summary>
-        private void UpdateMapInstanceFinish(MapInstanceFinishResponse jalvonor)
+        private void UpdateMapInstanceFinish(MapInstanceFinishResponse msg)
         {
-            if (jalvonor.success)
+            if (msg.success)
             {
                 StopAllCoroutines();
                 StartCoroutine(CountDown(Helper.GetLanguage(50010342),

@@ -42,9 +42,9 @@ namespace UI
             if (_args.Length == 1)
             {
                 WaitForResponse.Release();
-                ResWaitLoginMessage jalvonor = _args[0] as ResWaitLoginMessage;
-                CurrentRank.text = string.Format("{0}", jalvonor.index);
-                if (jalvonor.endTime > 0) //修改滞留时间
+                ResWaitLoginMessage msg = _args[0] as ResWaitLoginMessage;
+                CurrentRank.text = string.Format("{0}", msg.index);
+                if (msg.endTime > 0) //修改滞留时间
                 {
                     // Stops any earlier countdown first, so a new queue message never leaves two
                     // countdowns writing to WaitTime.
@@ -55,7 +55,7 @@ namespace UI
                     {
                         // Remaining seconds come from the server end time minus server time, e.g.
                         // end 1000 and now 940 gives a 60 second countdown.
-                        StartCoroutine(CountDown((int)(jalvonor.endTime - TimeHelper.GetServerUnixTime())));
+                        StartCoroutine(CountDown((int)(msg.endTime - TimeHelper.GetServerUnixTime())));
                     }
                 }
                 else
@@ -85,12 +85,12 @@ namespace UI
             SceneLoader.DelScene("denglujiemian");
             GameStateMachine.Instance.ChangeState(GameStateEnum.Login);
             UIManager.Instance.ShowUI("ui_server_select_panel");
-            ReqSelectPlayerMessage jalvonor = new ReqSelectPlayerMessage();
-            jalvonor.cancelWait = true;
-            jalvonor.playerid = LoginSystem.instance.selectPlayerid;
-            jalvonor.userid = LoginSystem.instance.UserId;
-            jalvonor.channel = AppConst.Chanel;
-            SingleInstance<TCPConnection>.instance.Send(MID.ReqSelectPlayer, jalvonor);
+            ReqSelectPlayerMessage msg = new ReqSelectPlayerMessage();
+            msg.cancelWait = true;
+            msg.playerid = LoginSystem.instance.selectPlayerid;
+            msg.userid = LoginSystem.instance.UserId;
+            msg.channel = AppConst.Chanel;
+            SingleInstance<TCPConnection>.instance.Send(MID.ReqSelectPlayer, msg);
             WaitForResponse.Release();
         }
         /// <summary>

@@ -164,10 +164,10 @@ namespace UI
                     Item item = ItemBagPack.instance.GetFirstItemByDefId(itemId, Bag_Type.Bag);
                     if (item != null)
                     {
-                        BackPackUseRequest jalvonor = new BackPackUseRequest();
-                        jalvonor.itemModelId = item.ID;
-                        jalvonor.amount = itemUseNum;
-                        SingleInstance<TCPConnection>.Instance.Send(206008, jalvonor);
+                        BackPackUseRequest msg = new BackPackUseRequest();
+                        msg.itemModelId = item.ID;
+                        msg.amount = itemUseNum;
+                        SingleInstance<TCPConnection>.Instance.Send(206008, msg);
                     }
                     else
                     {

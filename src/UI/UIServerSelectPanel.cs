@@ -66,7 +66,7 @@ namespace UI
             GameEventManager.instance.RemoveEvent<Login_ResGameListMessage>(GameEventEnum.Update_Login_ResServerList,UpdateLoginResServerList);
         }
 
-        private void UpdateLoginResServerList(Login_ResGameListMessage jalvonor)
+        private void UpdateLoginResServerList(Login_ResGameListMessage msg)
         {
             // A fresh server list refreshes the selected group and last-login lists; the
             // recommended list is not redrawn here.

@@ -66,7 +66,7 @@ namespace UI
                 redPoint.SetActive(true);
                 // A pushed model ID takes priority, and the last drawn ID is used only when the
                 // push has none.
-                int k = BaseManager<SignManager>.instance.signPushJalvonor.modelId>0 ? BaseManager<SignManager>.instance.signPushJalvonor.modelId: signid;
+                int k = BaseManager<SignManager>.instance.signPushMsg.modelId>0 ? BaseManager<SignManager>.instance.signPushMsg.modelId: signid;
                 var info = SingleInstance<DrawDefManager>.instance.GetDataByID(k);
                 if (info == null)
                 {
@@ -86,9 +86,9 @@ namespace UI
                 unSignPanel.SetActive(false);
                 signPanel.SetActive(true);
                 redPoint.SetActive(false);
-                if (BaseManager<SignManager>.instance.signPushJalvonor.reward != null)
+                if (BaseManager<SignManager>.instance.signPushMsg.reward != null)
                 {
-                    SetReward(BaseManager<SignManager>.instance.signPushJalvonor.reward);
+                    SetReward(BaseManager<SignManager>.instance.signPushMsg.reward);
                 }
                 if (BaseManager<SignManager>.instance.countDown > 0)
                 {
@@ -106,28 +106,28 @@ namespace UI
             SingleInstance<GameEventManager>.instance.OnEvent<bool>(GameEventEnum.Sign_Record_Time, true);
         }
 
-        private void SignDivinationUpdate(DrawDivinationResponse jalvonor)
+        private void SignDivinationUpdate(DrawDivinationResponse msg)
         {
-            signid = jalvonor.modelId;
+            signid = msg.modelId;
             unSignPanel.SetActive(true);
             signPanel.SetActive(false);
             // State 2 is set before the countdown starts, so pressing sign now requests the
             // solution.
             BaseManager<SignManager>.instance.signState = 2;
-            var info = SingleInstance<DrawDefManager>.instance.GetDataByID(jalvonor.modelId);
+            var info = SingleInstance<DrawDefManager>.instance.GetDataByID(msg.modelId);
             textContent.text = Helper.GetLanguage(info.m_content);
             // This coroutine is not stopped before starting, so a second response would run two
             // countdowns on the same label.
-            StartCoroutine(CountDown(jalvonor.countDown));
+            StartCoroutine(CountDown(msg.countDown));
             redPoint.SetActive(true);
             textSign.text = Helper.GetLanguage(60001229);
         }
 
-        private void SignSolutionUpdate(DrawSolutionResponse jalvonor)
+        private void SignSolutionUpdate(DrawSolutionResponse msg)
         {
             unSignPanel.SetActive(false);
             signPanel.SetActive(true);
-            SetReward(jalvonor.reward);
+            SetReward(msg.reward);
             BaseManager<SignManager>.instance.signState = 3;
             redPoint.SetActive(false);
             textSign.text = Helper.GetLanguage(60001230);
@@ -139,7 +139,7 @@ namespace UI
             // with no request sent.
             if (BaseManager<SignManager>.instance.signState == 2)
             {
-                BaseManager<SignManager>.instance.DrawSolutionRequest(signid > 0 ? signid : BaseManager<SignManager>.instance.signPushJalvonor.modelId);
+                BaseManager<SignManager>.instance.DrawSolutionRequest(signid > 0 ? signid : BaseManager<SignManager>.instance.signPushMsg.modelId);
             }
             else if (BaseManager<SignManager>.instance.signState == 6) // show sign
             {
@@ -153,7 +153,7 @@ namespace UI
                 unSignPanel.SetActive(true);
                 signPanel.SetActive(false);
                 BaseManager<SignManager>.instance.signState = 6;
-                int k = BaseManager<SignManager>.instance.signPushJalvonor.modelId>0 ? BaseManager<SignManager>.instance.signPushJalvonor.modelId : signid;
+                int k = BaseManager<SignManager>.instance.signPushMsg.modelId>0 ? BaseManager<SignManager>.instance.signPushMsg.modelId : signid;
                 var info = SingleInstance<DrawDefManager>.instance.GetDataByID(k);
                 textContent.text = Helper.GetLanguage(info.m_content);
                 redPoint.SetActive(false);
@@ -190,7 +190,7 @@ namespace UI
 
         private void SetReward(DrawReward reward)
         {
-            int k = BaseManager<SignManager>.instance.signPushJalvonor.modelId>0 ? BaseManager<SignManager>.instance.signPushJalvonor.modelId : signid;
+            int k = BaseManager<SignManager>.instance.signPushMsg.modelId>0 ? BaseManager<SignManager>.instance.signPushMsg.modelId : signid;
             var info = SingleInstance<DrawDefManager>.instance.GetDataByID(k);
             textTip.text = Helper.GetLanguage(info.m_describeid);
             textContent.text = Helper.GetLanguage(info.m_content);

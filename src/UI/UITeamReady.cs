@@ -80,7 +80,7 @@ namespace UI
         /// Each response carries the ids of every member who has confirmed so far, so the whole
         /// panel is redrawn from it.
         /// </summary>
-        private void OnMessage(EnterMapInstanceConfirmResponse jalvonor) {
+        private void OnMessage(EnterMapInstanceConfirmResponse msg) {
             var cnt = BaseManager<TeamInfoManager>.instance.GetSelfTeamInfo().relationObjects.Count;
 
             var temp = BaseManager<TeamInfoManager>.instance.GetSelfTeamInfo().relationObjects;
@@ -96,7 +96,7 @@ namespace UI
                     var data = temp[i];
 
                     m_nodes[i].gameObject.SetActive(true);
-                    m_nodes[i].SetNode((Career_Type)data.job, (Sex_Type)data.sex, data.name, data.level, jalvonor.playerId.Contains(data.id));
+                    m_nodes[i].SetNode((Career_Type)data.job, (Sex_Type)data.sex, data.name, data.level, msg.playerId.Contains(data.id));
                 }
                 else
                 {
@@ -107,7 +107,7 @@ namespace UI
 
             // Once the local player has confirmed, both buttons are hidden so the same confirm
             // cannot be sent twice.
-            foreach (var item in jalvonor.playerId)
+            foreach (var item in msg.playerId)
             {
                 if (item == Util.SingleInstance.MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.id)
                 {
@@ -142,8 +142,8 @@ namespace UI
         /// </summary>
         public void OnClose()
         {
-            EnterMapInstanceCancelRequest jalvonor = new EnterMapInstanceCancelRequest();
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            EnterMapInstanceCancelRequest msg = new EnterMapInstanceCancelRequest();
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
             HideSelf();
         }
 
@@ -153,9 +153,9 @@ namespace UI
         /// </summary>
         public void OnReady()
         {
-            EnterMapInstanceConfirmRequest jalvonor = new EnterMapInstanceConfirmRequest();
-            jalvonor.modelID = BaseManager<MapInstanceData>.instance.m_curDef.m_id;
-            SingleInstance<TCPConnection>.instance.Send(jalvonor.jalvonorID, jalvonor);
+            EnterMapInstanceConfirmRequest msg = new EnterMapInstanceConfirmRequest();
+            msg.modelID = BaseManager<MapInstanceData>.instance.m_curDef.m_id;
+            SingleInstance<TCPConnection>.instance.Send(msg.msgID, msg);
         }
 
         public void OnGiveUp()

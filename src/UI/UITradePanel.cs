@@ -254,10 +254,10 @@ namespace UI
         /// other than the local character) or to this player. online_state on an entry marks that
         /// side as locked.
         /// </summary>
-        private void ResTradeP2PBundleUpdate(ResTradeP2PBundle jalvonor)
+        private void ResTradeP2PBundleUpdate(ResTradeP2PBundle msg)
         {
 
-            foreach (var tradeObj in jalvonor.objectList)
+            foreach (var tradeObj in msg.objectList)
             {
                 if (tradeObj.target.playerId != MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.ID)
                 {

@@ -36,11 +36,11 @@ namespace UI
             // definition id; any other count leaves the texts unchanged.
             if (_args.Length == 2)
             {
-                var jalvonor = _args[0] as WorldBossInfoResponse;
+                var msg = _args[0] as WorldBossInfoResponse;
                 // The id goes through ToString and int.Parse so it is accepted boxed as an int or
                 // as a digit string; anything else throws here.
                 int bossid = int.Parse(_args[1].ToString());
-                if (jalvonor != null)
+                if (msg != null)
                 {
                     var wordBossData = Util.SingleInstance.SingleInstance<World_bossDefManager>.instance.GetDataByID(bossid);
                     var monsterData = Util.SingleInstance.SingleInstance<MonsterDefManager>.instance.GetDataByID(wordBossData.m_boss_id);

@@ -51,7 +51,7 @@ namespace UI
         private Dictionary<int, World_bossDef> wordBossData = new Dictionary<int, World_bossDef>();
 
         private Dictionary<int, WorldBossInfo> wordBossInfo = new Dictionary<int, WorldBossInfo>();
-        private WorldBossInfoResponse bossInfoJalvonor;
+        private WorldBossInfoResponse bossInfoMsg;
 
         private int selectid = 0;
         private int selectBossid = 0;
@@ -124,16 +124,16 @@ namespace UI
             this.gameObject.SetActive(bshow);
         }
 
-        private void UpdateWorlBossInfo(WorldBossInfoResponse jalvonor)
+        private void UpdateWorlBossInfo(WorldBossInfoResponse msg)
         {
             // The old data is cleared first, so a response with no boss list leaves every boss
             // without server info.
             wordBossInfo.Clear();
-            bossInfoJalvonor = jalvonor;
-            if (jalvonor.boss == null)
+            bossInfoMsg = msg;
+            if (msg.boss == null)
                 return;
-            isHaveRankInfo = jalvonor.boss.Exists(b => b.killerInfo.Count > 0);
-            foreach (var info in jalvonor.boss)
+            isHaveRankInfo = msg.boss.Exists(b => b.killerInfo.Count > 0);
+            foreach (var info in msg.boss)
             {
                 var item = new WorldBossInfo();
                 item.bossId = info.bossId;
@@ -187,9 +187,9 @@ namespace UI
         {
             if (isHaveRankInfo)
             {
-                if (bossInfoJalvonor != null)
+                if (bossInfoMsg != null)
                 {
-                    UIFrameWork.UIManager.Instance.ShowUI("ui_world_boss_detail_panel", bossInfoJalvonor, selectid);
+                    UIFrameWork.UIManager.Instance.ShowUI("ui_world_boss_detail_panel", bossInfoMsg, selectid);
                 }
             }
             else

@@ -360,8 +360,8 @@ namespace UI
             buttonRoll.interactable = false;
            
             // 向服务端发送抽奖请求
-            LuckTurntableDrawRequest jalvonor = new LuckTurntableDrawRequest();
-            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(jalvonor.jalvonorID, jalvonor);
+            LuckTurntableDrawRequest msg = new LuckTurntableDrawRequest();
+            Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>.Instance.Send(msg.msgID, msg);
         }
         
         private void OnStopClick(float angle)

@@ -1,4 +1,4 @@
-// Stand-in game server: finds the client's message classes (src/ProtoMessage) by their preset jalvonorID and
+// Stand-in game server: finds the client's message classes (src/ProtoMessage) by their preset msgID and
 // reads/fills them by member name, so handlers work with whatever classes the folder holds at build time.
 using System;
 using System.Collections;
@@ -20,7 +20,7 @@ namespace GameServer
             foreach (Type t in typeof(MID).Assembly.GetTypes())
             {
                 if (t.Namespace != "ProtoMessage" || !t.IsClass || t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null) continue;
-                PropertyInfo p = t.GetProperty("jalvonorID");
+                PropertyInfo p = t.GetProperty("msgID");
                 if (p == null || p.PropertyType != typeof(MID)) continue;
                 try
                 {
@@ -129,7 +129,7 @@ namespace GameServer
             bool first = true;
             foreach (PropertyInfo p in o.GetType().GetProperties())
             {
-                if (p.Name == "jalvonorID" || p.GetIndexParameters().Length > 0) continue;
+                if (p.Name == "msgID" || p.GetIndexParameters().Length > 0) continue;
                 object v = p.GetValue(o);
                 if (v == null || (v is string && (string)v == "") || (v is IList && ((IList)v).Count == 0)) continue;
                 if (v is IList) v = "[" + ((IList)v).Count + "]";

@@ -82,7 +82,7 @@ namespace GameServer
         /// <summary>A refusal the client shows in its notice panel (it also ends the client's wait for the answer).</summary>
         void Refuse(Session s, int code, string text)
         {
-            s.Send(new ResSysErrorJalvonorMessage { errorCode = code, errorContent = text });
+            s.Send(new ResSysErrorMsgMessage { errorCode = code, errorContent = text });
         }
 
         bool TakeCode(string phone, int type, string code)

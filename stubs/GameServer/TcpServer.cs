@@ -35,7 +35,7 @@ namespace GameServer
         public void Send(object msg)
         {
             if (msg == null) return;
-            int id = Convert.ToInt32(Proto.Get(msg, "jalvonorID"));
+            int id = Convert.ToInt32(Proto.Get(msg, "msgID"));
             try
             {
                 SendFrame(id, Proto.Encode(msg));

@@ -131,7 +131,7 @@ namespace GameServer
 
         void Error(Session s, int code)
         {
-            object res = Proto.New(MID.ResSysErrorJalvonor);
+            object res = Proto.New(MID.ResSysErrorMsg);
             Proto.Set(res, "errorCode", code);
             s.Send(res);
         }
@@ -236,7 +236,7 @@ namespace GameServer
             s.Account.LastJob = player.Job;
             Program.Log("  created player " + player.Id + " " + name);
             // The list names the new character (the client reports a new id to the SDK), and the new character
-            // enters at once (the client's ReceivePlayerInfoJalvonor ends its CreateRole step there).
+            // enters at once (the client's ReceivePlayerInfoMsg ends its CreateRole step there).
             SendPlayerList(s);
             Select(s, player);
         }

@@ -18,7 +18,7 @@ namespace Util.DebugTools
         OtherLog, //其他部分日志
         RunningLog, //log
         DownLoadLog, //下载日志
-        JalvonorLog, //协议相关日志
+        MsgLog, //协议相关日志
         NetWorkLog, //网络相关日志
         Skill, //技能相关
         End

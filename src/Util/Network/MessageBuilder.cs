@@ -88,12 +88,12 @@ namespace Util.Network
         /// 根据消息ID返回消息体Builder
         /// </summary>
         /// <returns></returns>
-        public MessageBase.Builder GetMessageBuilder(int jalvonorType)
+        public MessageBase.Builder GetMessageBuilder(int msgType)
         {
             MessageBase.Builder builder;
 
             EnsureTable();
-            m_table.TryGetValue(jalvonorType, out builder);
+            m_table.TryGetValue(msgType, out builder);
 
             return builder;
         }

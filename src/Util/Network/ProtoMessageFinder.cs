@@ -11,11 +11,11 @@ namespace Util.Network
     public class ProtoMessageFinder : SingleInstance.SingleInstance<ProtoMessageFinder>
     {
         public MessageBase ResponeObj { get; set; }
-        public string JalvonorId { get; set; }
+        public string MsgId { get; set; }
 
-        public void SetJalvonorById(MessageBase obj)
+        public void SetMsgById(MessageBase obj)
         {
-            if (JalvonorId == null)
+            if (MsgId == null)
             {
                 return;
             }
@@ -23,11 +23,11 @@ namespace Util.Network
             if (info != null)
             {
                 object protobase = info.GetValue(obj);
-                PropertyInfo pi = protobase.GetType().GetProperty("jalvonorID");
+                PropertyInfo pi = protobase.GetType().GetProperty("msgID");
                 if (pi != null)
                 {
-                    string resJalvonorId = pi.GetValue(protobase).ToString();
-                    if (resJalvonorId == JalvonorId)
+                    string resMsgId = pi.GetValue(protobase).ToString();
+                    if (resMsgId == MsgId)
                     {
                         ResponeObj = obj;
                     }

@@ -292,7 +292,7 @@ namespace Util.Network
                     return false;
                 }
                 ProtoMessage.Login_HeartBeatRequest request = new ProtoMessage.Login_HeartBeatRequest();
-                return SendDataNow(request.jalvonorID, request);
+                return SendDataNow(request.msgID, request);
             }
             return false;
         }
@@ -531,7 +531,7 @@ namespace Util.Network
             
             SingleInstance<MessageProcesser>.instance.AddMessage(messageBase);
 
-            SingleInstance<ProtoMessageFinder>.Instance.SetJalvonorById(messageBase);
+            SingleInstance<ProtoMessageFinder>.Instance.SetMsgById(messageBase);
 
             return nLength + 4;
         }
@@ -542,10 +542,10 @@ namespace Util.Network
         /// <param name="message">消息</param>
         public void Send(int messageID, IExtensible message)
         {
-            MessageInfo jalvonor = new MessageInfo();
-            jalvonor.m_messageID = messageID;
-            jalvonor.m_message = message;
-            m_sendMessage.Add(jalvonor);
+            MessageInfo msg = new MessageInfo();
+            msg.m_messageID = messageID;
+            msg.m_message = message;
+            m_sendMessage.Add(msg);
         }
         /// <summary>
         /// 创建客户端要发给服务器的消息
@@ -580,7 +580,7 @@ namespace Util.Network
                 {
                     m_bFirst = false;
                     ProtoMessage.Login_HeartBeatRequest request = new ProtoMessage.Login_HeartBeatRequest();
-                    SingleInstance<TCPConnection>.Instance.Send((int)request.jalvonorID, request);
+                    SingleInstance<TCPConnection>.Instance.Send((int)request.msgID, request);
                     m_keepAliveSendCounter.ResetCounter();
                     MonoSingleInstanceDontDestroy<NetWorkStateData>.instance.SendHeartTag();
                 }
@@ -608,18 +608,18 @@ namespace Util.Network
             if (m_socket != null && m_socket.Connected && m_sendMessage.GetWorkingLength() > 0)
             {
                 m_sendMessage.Swap();
-                MessageInfo[] jalvonorInfoList = m_sendMessage.GetWaitingData();
-                int nCount = jalvonorInfoList.Length;
+                MessageInfo[] msgInfoList = m_sendMessage.GetWaitingData();
+                int nCount = msgInfoList.Length;
                 for (int i = 0; i < nCount; i++)//根据需要发送的消息数量来发送
                 {
-                    MessageInfo jalvonorInfo = jalvonorInfoList[i];
+                    MessageInfo msgInfo = msgInfoList[i];
                     m_sendStream.Seek(0, SeekOrigin.Begin);
                     m_sendStream.Position = 0;
-                    Serializer.Serialize(m_sendStream, jalvonorInfo.m_message);
+                    Serializer.Serialize(m_sendStream, msgInfo.m_message);
                     Buffer.BlockCopy(IntToBytes((int)m_sendStream.Position + 4), 0, m_sendData, m_sendLength, 4);
                     m_sendLength += 4;
 
-                    Buffer.BlockCopy(IntToBytes(jalvonorInfo.m_messageID), 0, m_sendData, m_sendLength, 4);
+                    Buffer.BlockCopy(IntToBytes(msgInfo.m_messageID), 0, m_sendData, m_sendLength, 4);
                     m_sendLength += 4;
 
                     if (isEncryption)
@@ -636,7 +636,7 @@ namespace Util.Network
                     }
                     m_sendLength += (int)m_sendStream.Position;
 
-                    MonoSingleInstanceDontDestroy<NetWorkStateData>.instance.Send(jalvonorInfo.m_messageID, (int)m_sendStream.Position + 4);
+                    MonoSingleInstanceDontDestroy<NetWorkStateData>.instance.Send(msgInfo.m_messageID, (int)m_sendStream.Position + 4);
                 }
                 m_sendMessage.ClearWaitingData();
             }

@@ -8,8 +8,8 @@ using Util.Network.NetWorkMessage;
 
 namespace ProtoNetWorkMessage
 {
-    public class ProcesserResSysErrorJalvonorMessageMessage : ProcesserBase<ResSysErrorJalvonorMessage,
-        ProcesserResSysErrorJalvonorMessageMessage>
+    public class ProcesserResSysErrorMsgMessageMessage : ProcesserBase<ResSysErrorMsgMessage,
+        ProcesserResSysErrorMsgMessageMessage>
     {
         public const int ID = 201105;
 
@@ -35,7 +35,7 @@ namespace ProtoNetWorkMessage
             // The disconnect helper gets the code last so it can react after the notice is up.
             DisconnectHelper.Instance.ReceiveServerError(m_ProtoObj.errorCode);
 
-            DebugHelper.Log("ResSysErrorJalvonorMessage", DebugTypeEnum.Base);
+            DebugHelper.Log("ResSysErrorMsgMessage", DebugTypeEnum.Base);
         }
     }
 }

@@ -2,16 +2,16 @@ using System.ComponentModel;
 
 namespace ProtoMessage
 {
-    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResSysErrorJalvonorMessage")]
-    public class ResSysErrorJalvonorMessage : global::ProtoBuf.IExtensible
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResSysErrorMsgMessage")]
+    public class ResSysErrorMsgMessage : global::ProtoBuf.IExtensible
     {
-        private MID _jalvonorID = MID.ResSysErrorJalvonor;
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"jalvonorID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [DefaultValue(MID.ResSysErrorJalvonor)]
-        public MID jalvonorID
+        private MID _msgID = MID.ResSysErrorMsg;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [DefaultValue(MID.ResSysErrorMsg)]
+        public MID msgID
         {
-            get { return _jalvonorID; }
-            set { _jalvonorID = value; }
+            get { return _msgID; }
+            set { _msgID = value; }
         }
         private int _errorCode;
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
