@@ -231,7 +231,7 @@ namespace Game
 		/// </summary>
 		public void DoDropLocal(GoodsDef goodsDef, Vector3 realPos, Transform target, float delay)
 		{
-			if (goodsDef.m_type == 5)
+			if (goodsDef.m_type == (int)Item_MainType.Task)
 			{
 				return;
 			}
