@@ -50,7 +50,7 @@ namespace Game
             // Sort key built as decimal digit fields, higher fields dominating: type from 10^17,
             // quality at 10^15, use level at 10^13, sub type at 10^12 for type 1 only, id at 10^4,
             // bind at 10^3. Type 6 is scaled one power lower, so it sorts as if its type were 0.6.
-            if (m_defInfo.m_type == 6)
+            if (m_defInfo.m_type == (int)Item_MainType.Chest)
             {
                 weight += m_defInfo.m_type * (long)Math.Pow(10, 16);
             }
@@ -64,7 +64,7 @@ namespace Game
             // Lower use level yields a larger term, e.g. level 40 adds 960*10^13. The field spans
             // only two digits, so its overflow carries into the quality field.
             weight += (1000 - m_defInfo.m_uselevel) * (long)Math.Pow(10, 13);
-            if (m_defInfo.m_type == 1)
+            if (m_defInfo.m_type == (int)Item_MainType.Equip)
             {
                 weight += m_defInfo.m_subType * (long)Math.Pow(10, 12);
             }
