@@ -1035,7 +1035,7 @@ namespace Game
             if (string.IsNullOrEmpty(jumpPanelStr))
             {
                 // Items of type 11 cannot be used directly during battle.
-                if (curSelectItem.m_defInfo.m_type == 11 && BattleManager.instance.IsEnterBattle)
+                if (curSelectItem.m_defInfo.m_type == (int)Item_MainType.TREASURE && BattleManager.instance.IsEnterBattle)
                 {
                     SingleInstance<GameEventManager>.instance.OnEvent(GameEventEnum.MoveTips, Helper.GetLanguage(60000589));
                     return;
@@ -1212,7 +1212,7 @@ namespace Game
             List<int> itemIds = new List<int>();
             foreach(Item item in dicBagItems.Values)
             {
-                if(quality == item.m_defInfo.m_quality && item.m_defInfo.m_canSell == 1 && item.m_defInfo.m_type == 1)
+                if(quality == item.m_defInfo.m_quality && item.m_defInfo.m_canSell == 1 && item.m_defInfo.m_type == (int)Item_MainType.Equip)
                 {
                     string str = item.m_defInfo.m_sellprice;
                     if (!string.IsNullOrEmpty(str))
@@ -1271,7 +1271,7 @@ namespace Game
             List<Item> items = new List<Item>();
             foreach (Item item in dicBagItems.Values)
             {
-                if (quality == item.m_defInfo.m_quality && item.m_defInfo.m_canSell == 1 && item.m_defInfo.m_type == 1)
+                if (quality == item.m_defInfo.m_quality && item.m_defInfo.m_canSell == 1 && item.m_defInfo.m_type == (int)Item_MainType.Equip)
                 {
                     items.Add(item);
                 }
@@ -1289,7 +1289,7 @@ namespace Game
             {
                 // Each matching stack is sold whole: Amount is its full number. The preview uses
                 // strArr[3], so each price entry here needs at least four fields.
-                if (qualitys.Contains(item.m_defInfo.m_quality) && item.m_defInfo.m_canSell == 1 && item.m_defInfo.m_type == 1)
+                if (qualitys.Contains(item.m_defInfo.m_quality) && item.m_defInfo.m_canSell == 1 && item.m_defInfo.m_type == (int)Item_MainType.Equip)
                 {
                     string str = item.m_defInfo.m_sellprice;
                     if (!string.IsNullOrEmpty(str))
