@@ -93,7 +93,7 @@ namespace UI
                     }
                     else
                     {
-                        goodsItemSimple.textOptional.gameObject.SetActive(itemList[i].m_type == 20);
+                        goodsItemSimple.textOptional.gameObject.SetActive(itemList[i].m_type == (int)Item_MainType.SELECTBOX);
                         goodsItemSimple.textOptional.text = Util.Helper.GetLanguage(60001280);
                     }
                     
