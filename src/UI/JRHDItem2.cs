@@ -32,7 +32,7 @@ namespace UI
             {
                 for (var i = itemList.Count - 1; i >= 0; i--)
                 {
-                    if (itemList[i].m_type == 2)
+                    if (itemList[i].m_type == (int)Item_MainType.Currency)
                     {
                         itemList.RemoveAt(i);
                         numList.RemoveAt(i);
