@@ -34,7 +34,7 @@ namespace UI
             }
             if(goodsDef != null)
             {
-                textOptional.gameObject.SetActive(goodsDef.m_type == 20);
+                textOptional.gameObject.SetActive(goodsDef.m_type == (int)Item_MainType.SELECTBOX);
             }
         }
     }
