@@ -626,7 +626,7 @@ namespace UI
                 }
 
                 // 检测装备能否被替换
-                if (itemData.m_defInfo.m_type == 1 && itemData.m_defInfo.m_career == (int)MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.m_career && MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level >= itemData.m_defInfo.m_uselevel)
+                if (itemData.m_defInfo.m_type == (int)Item_MainType.Equip && itemData.m_defInfo.m_career == (int)MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.m_career && MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level >= itemData.m_defInfo.m_uselevel)
                 {
                     if (Util.BaseManager<EquipSlotManager>.Instance.GetEquip(itemData.m_defInfo.m_subType) == null)
                     {
@@ -687,7 +687,7 @@ namespace UI
             string qualityColor = ItemBagPack.GetItemQualityColorStr(itemData.m_defInfo.m_quality);
             stb1.Append($"<color=#{qualityColor}>" + Util.EquipRefineUtils.Instance.GetEquipRefineName(itemData.refineLevel) + itemData.m_defInfo.m_name + "</color>");
 
-            if (itemData.m_defInfo.m_type == 1)
+            if (itemData.m_defInfo.m_type == (int)Item_MainType.Equip)
             {
                 int intensifyLevel = Util.BaseManager<EquipIntensifyManager>.Instance.GetIntensifyLevel(itemData);
                 if (intensifyLevel > 0)
@@ -720,7 +720,7 @@ namespace UI
             p1_textName.text = stb1.ToString();
             p1_textBindState.text = ItemBagPack.GetBindingMessage(itemData);
 
-            if (itemData.m_defInfo.m_type == 14)//宠物
+            if (itemData.m_defInfo.m_type == (int)Item_MainType.PET)//宠物
             {
                 p1_textCareer.text = Helper.GetLanguage(503);
             }
@@ -762,7 +762,7 @@ namespace UI
             p1_ButtonUse.GetComponentInChildren<Text>(true).text = Helper.GetLanguage(10020205);
             p1_textFight.text = string.Empty;
             //装备
-            if (itemData.m_defInfo.m_type == 1)
+            if (itemData.m_defInfo.m_type == (int)Item_MainType.Equip)
             {
                 p1_textFight.text = Helper.GetLanguage(10010500) + ":" + ItemBagPack.CalculateFightByItem(itemData);
                 p1_ButtonUse.gameObject.SetActive(false);
@@ -786,7 +786,7 @@ namespace UI
                 p1_ButtonUse.GetComponentInChildren<Text>().text = Helper.GetLanguage(10020303);
             }
             //宠物
-            else if (itemData.m_defInfo.m_type == 14)
+            else if (itemData.m_defInfo.m_type == (int)Item_MainType.PET)
             {
                 p1_ButtonUse.gameObject.SetActive(true);
                 p1_ButtonEquip.gameObject.SetActive(false);
@@ -989,7 +989,7 @@ namespace UI
                 btn.gameObject.SetActive(false);
             }
 
-            if (item.m_defInfo.m_type == 1)
+            if (item.m_defInfo.m_type == (int)Item_MainType.Equip)
             {
                 p1_functionButtons[0].gameObject.SetActive(true);
 
@@ -1321,7 +1321,7 @@ namespace UI
             if (p2_curPrepareItem != null)
             {
                 // 裝備彈出裝備Tips
-                if (p2_curPrepareItem.m_defInfo.m_type == 1)
+                if (p2_curPrepareItem.m_defInfo.m_type == (int)Item_MainType.Equip)
                 {
                     if (type == Bag_Type.Bag)
                     {
