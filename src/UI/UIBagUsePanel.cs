@@ -184,11 +184,11 @@ namespace UI
 					sb.Append("\n" + Helper.GetLanguage(841));
 					sb.Append(int.Parse(array2[2]) * num);
 					var goodsDef = SingleInstance<GoodsDefManager>.Instance.GetDataByID(typeId);
-					if (goodsDef.m_type == 2)
+					if (goodsDef.m_type == (int)Item_MainType.Currency)
 					{
 						sb.Append(Helper.GetLanguage(50020030) + goodsDef.m_name);
 					}
-					else if (goodsDef.m_type == 1)
+					else if (goodsDef.m_type == (int)Item_MainType.Equip)
 					{
 						sb.Append(Helper.GetLanguage(50010574) + goodsDef.m_name);
 					}
