@@ -97,13 +97,13 @@ namespace UI
 
             // Type 1 shows the attribute block, type 7 a stone text, type 14 pet details, and
             // every other type the plain detail text.
-            if (curitem.m_defInfo.m_type == 1)
+            if (curitem.m_defInfo.m_type == (int)Item_MainType.Equip)
             {
                 textDescription.gameObject.SetActive(false);
                 anchorEquip.SetActive(true);
                 UpdateAttribute(curitem);
             }
-            else if (curitem.m_defInfo.m_type == 7)
+            else if (curitem.m_defInfo.m_type == (int)Item_MainType.JEWEL)
             {
                 textDescription.gameObject.SetActive(true);
                 anchorEquip.SetActive(false);
@@ -113,7 +113,7 @@ namespace UI
                 anchorParent.sizeDelta = new Vector2(anchorParent.sizeDelta.x, 320);
             }
             // 根据宠物显示属性
-            else if (curitem.m_defInfo.m_type == 14)
+            else if (curitem.m_defInfo.m_type == (int)Item_MainType.PET)
             {
                 textDescription.gameObject.SetActive(true);
                 anchorEquip.SetActive(false);
