@@ -85,7 +85,7 @@ namespace UI
             foreach (RecruitPrize item in list)
             {
                 GoodsDef goodsDef = GoodsDefManager.Instance.GetDataByID(item.modelId);
-                if (goodsDef.m_type == 14)
+                if (goodsDef.m_type == (int)Item_MainType.PET)
                 {
                     petModelId = item.modelId;
                     break;
