@@ -40,7 +40,7 @@ namespace ProtoNetWorkMessage
                     // Only goods of types 1, 3, 4, 6 and 11 trigger the sound. The break stops
                     // after the first match, so a reply with many such goods still plays one
                     // sound.
-                    if (def.m_type == 1 || def.m_type == 3 || def.m_type == 4 || def.m_type == 6 || def.m_type == 11)
+                    if (def.m_type == (int)Item_MainType.Equip || def.m_type == (int)Item_MainType.Props || def.m_type == (int)Item_MainType.Material || def.m_type == (int)Item_MainType.Chest || def.m_type == (int)Item_MainType.TREASURE)
                     {
                         AudioHelper.PlaySFXOneShot(AudioOneShotEvent.修元获取);
                         soundPlayed = true;
@@ -62,7 +62,7 @@ namespace ProtoNetWorkMessage
                         GoodsDef def = item.m_defInfo;
                         // This is the same type list as above. Both lists have to be changed
                         // together, or new goods and stacked goods will behave differently.
-                        if (def.m_type == 1 || def.m_type == 3 || def.m_type == 4 || def.m_type == 6 || def.m_type == 11)
+                        if (def.m_type == (int)Item_MainType.Equip || def.m_type == (int)Item_MainType.Props || def.m_type == (int)Item_MainType.Material || def.m_type == (int)Item_MainType.Chest || def.m_type == (int)Item_MainType.TREASURE)
                         {
                             AudioHelper.PlaySFXOneShot(AudioOneShotEvent.修元获取);
                             break;
