@@ -50,7 +50,7 @@ public class LinkTextEvent : MonoBehaviour
         {
             // Items of type 1 open the equipment tips panel; all others open the generic item tips
             // at a fixed position.
-            if (item.m_defInfo.m_type == 1)
+            if (item.m_defInfo.m_type == (int)Item_MainType.Equip)
             {
                 UIManager.Instance.ShowUI("ui_equip_tips2_panel", 2, item);
             }
