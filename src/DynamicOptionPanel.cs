@@ -301,7 +301,7 @@ public class DynamicOptionPanel : UIBase
                 if (item.m_defInfo.m_career != 0 && item.m_defInfo.m_career != (int)mainInfo.m_career) continue;
                 if (item.m_defInfo.m_uselevel > mainInfo.Level) continue;
 
-                if (item.m_defInfo.m_type == 1)
+                if (item.m_defInfo.m_type == (int)Item_MainType.Equip)
                 {
                     Item equip = BaseManager<EquipSlotManager>.instance.GetEquip(item.m_defInfo.m_subType);
                     if (equip == null)
@@ -319,7 +319,7 @@ public class DynamicOptionPanel : UIBase
                         }
                     }
                 }
-                else if (item.m_defInfo.m_type == 14 && SingleInstance<OpenFunctionDefManager>.instance.CheckFunctionOpen(GameDefine.FunctionOpen.ChongWu, MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level))
+                else if (item.m_defInfo.m_type == (int)Item_MainType.PET && SingleInstance<OpenFunctionDefManager>.instance.CheckFunctionOpen(GameDefine.FunctionOpen.ChongWu, MonoSingleInstanceDontDestroy<MainCharacterBase>.instance.mInfo.Level))
                 {
                     List<PetInfo> pets = BaseManager<PetManager>.instance.GetPetList();
                     int count = BaseManager<PetManager>.Instance.GetGidMaxNum();
@@ -407,7 +407,7 @@ public class DynamicOptionPanel : UIBase
         foreach (ProtoMessage.ItemAttribute nReceipt in obj.GoodList)
         {
             Item newItem = new Item(nReceipt);
-            if (newItem.m_defInfo.m_type == 1 || newItem.m_defInfo.m_type == 14)
+            if (newItem.m_defInfo.m_type == (int)Item_MainType.Equip || newItem.m_defInfo.m_type == (int)Item_MainType.PET)
             {
                 data.Add(newItem);
             }
@@ -420,7 +420,7 @@ public class DynamicOptionPanel : UIBase
         foreach (ProtoMessage.AmountChanged nReceipt in obj.countChangeList)
         {
             Item newItem = ItemBagPack.Instance.GetItemById(ProtoMessage.Bag_Type.Bag, nReceipt.GoodID);
-            if (newItem.m_defInfo.m_type == 1 || newItem.m_defInfo.m_type == 14)
+            if (newItem.m_defInfo.m_type == (int)Item_MainType.Equip || newItem.m_defInfo.m_type == (int)Item_MainType.PET)
             {
                 data.Add(newItem);
             }
