@@ -145,7 +145,7 @@ public class UIItemSimpleTips : UIBase
         level.text = def.m_uselevel + Helper.GetLanguage(50020002)+ Helper.GetLanguage(50010065);
 
         StringBuilder sbDesc = new StringBuilder();
-        if (def.m_type == 1)
+        if (def.m_type == (int)ProtoMessage.Item_MainType.Equip)
         {
             type.text = string.Format("{0}({1})",ItemBagPack.GetItemTypeContent(def.m_type), SingleInstance<StringMananger>.instance.GetCareerName((ProtoMessage.Career_Type)def.m_career));
             level.text = def.m_uselevel+ Helper.GetLanguage(50020002);
@@ -177,7 +177,7 @@ public class UIItemSimpleTips : UIBase
                 sbDesc.AppendLine(def.m_detail_des);
             }
         }
-        else if (def.m_type == 7)
+        else if (def.m_type == (int)ProtoMessage.Item_MainType.JEWEL)
         {
             string[] attributeArr = BaseManager<JewelManager>.instance.GetAttributeByType(def.m_id);
             foreach (var str in attributeArr)
@@ -190,7 +190,7 @@ public class UIItemSimpleTips : UIBase
                 sbDesc.AppendLine(attrName + " +" + params1[1]);
             }
         }
-        else if (def.m_type == 18)
+        else if (def.m_type == (int)ProtoMessage.Item_MainType.FA_BAO)
         {
             Fa_bao_transformDef transformDef = SingleInstance<Fa_bao_transformDefManager>.instance.GetDataByID(def.m_id);
             string[] attributeArr = transformDef.m_transform_ability.Split(',');
