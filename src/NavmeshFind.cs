@@ -227,8 +227,8 @@ public class NavmeshFind : MonoBehaviour
         // Clearing targetPos lets a new GetPath to the same point run again.
         agent.enabled = false;
         targetPos = Vector3.zero;
-        call();
         c = null;
+        call();
     }
 
     void SendMessage(Vector3 curPos, Vector3 targetPos)

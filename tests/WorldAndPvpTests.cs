@@ -176,6 +176,26 @@ namespace Client.Tests
             Assert.Equal((10010, 3001L), (req.modelID, req.id));
         }
 
+        // Job 38: a walk started on arrival (the AI going on to the next spot) is stopped by the next walk, whose
+        // arrival then reports that walk only.
+        [Fact]
+        public void AWalkStartedOnArrivalIsStoppedByTheNextWalk()
+        {
+            using var peer = new WirePeer();
+            var me = Me();
+            me.transform.position = UnityEngine.Vector3.zero;
+            var nav = me.NavmeshFind;
+            bool first = false, leg = false, other = false;
+            nav.GetPath(new UnityEngine.Vector3(10, 0, 0), 0, true, () => { first = true; nav.GetPath(new UnityEngine.Vector3(10, 0, 40), 0, true, () => leg = true); });
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return first; });
+            nav.GetPath(new UnityEngine.Vector3(-30, 0, 0), 0, true, () => other = true);
+            WirePeer.Pump(() => { UnityEngine.EngineLoop.Tick(); return other; });
+            for (int i = 0; i < 5; i++) UnityEngine.EngineLoop.Tick();
+            Assert.False(leg);
+            nav.Stop();
+            me.ChangeState(CharacterStateType.IDLE_STATE);
+        }
+
         // Job 39: the auto-play panel's practice info answer sets the kill count.
         [Fact]
         public void PracticeRewardAnswerSetsTheKillCount()
