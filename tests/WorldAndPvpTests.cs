@@ -196,6 +196,27 @@ namespace Client.Tests
             me.ChangeState(CharacterStateType.IDLE_STATE);
         }
 
+        // Job 38: a walk while flying (the AI's walk with wings out) that is given up reports its cancel to the caller.
+        [Fact]
+        public void AFlightGivenUpReportsItsCancel()
+        {
+            using var peer = new WirePeer();
+            var me = Me();
+            me.transform.position = UnityEngine.Vector3.zero;
+            var ai = BaseManager<AI.MainCharacterAIHelper>.instance;
+            var wings = BaseManager<MainCharacterMountHelper>.instance;
+            bool cancelled = false;
+            wings.CurrentFlyState = 1;
+            try
+            {
+                ai.MoveToTargetPos(new UnityEngine.Vector3(40, 0, 0), 2f, null, () => cancelled = true);
+                Assert.True(me.moveControl.GetState().KindOf(MoveStateEnum.AutoFly));
+                ai.AIRecoverNone(1);
+                Assert.True(cancelled);
+            }
+            finally { wings.CurrentFlyState = 0; }
+        }
+
         // Job 39: the auto-play panel's practice info answer sets the kill count.
         [Fact]
         public void PracticeRewardAnswerSetsTheKillCount()

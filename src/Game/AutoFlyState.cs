@@ -39,6 +39,7 @@ namespace Game
             GameGlobalData.curAutoMovePath = curPaths;
             if (curPaths.Count == 0)
             {
+                curData.onCancel = null;
                 moveState = 1;
                 FallToLand();
             }
@@ -53,6 +54,11 @@ namespace Game
         {
             SendMessage(data, data.m_transform.position, Vector3.zero, data.m_transform.position);
             sendTime = GameDefine.MOVE_SENDMESSAGE_INTERVAL * 0.8f;
+            if (curData.onCancel != null)
+            {
+                curData.onCancel();
+                curData.onCancel = null;
+            }
         }
 
         public override void Update(CharacterUnitBase character)
