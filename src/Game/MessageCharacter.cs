@@ -60,9 +60,9 @@ namespace Game
             m_bInit = true;
             m_machine = new MessageCharacterMachine(m_type, this);
             moveControl = new MessageCharacterMoveStateMachine(this);
-            // The state machine is updated once before the animation reset, so it already has a
+            // The state machine enters idle before the animation reset, so it already has a
             // current state when a mesh is present.
-            m_machine.Update();
+            m_machine.ChangeState(CharacterStateType.IDLE_STATE);
             if (meshControl != null)
             {
                 m_machine.ResetAnimationOnLoadOver(this);
