@@ -15,8 +15,8 @@ namespace Game
         }
 
         /// <summary>
-        /// The layer stored by SetLayer is applied only when the renderer is found on this object
-        /// itself; a renderer found on a child keeps its own layer until SetLayer is called again.
+        /// The layer stored by SetLayer is applied to the renderer found, on a child or on this
+        /// object itself.
         /// </summary>
         protected override void LoadOver()
         {
@@ -27,10 +27,10 @@ namespace Game
                 if (render == null)
                 {
                     render = m_transform.GetComponent<Renderer>();
-                    if (render != null)
-                    {
-                        render.gameObject.layer = m_layer;
-                    }
+                }
+                if (render != null)
+                {
+                    render.gameObject.layer = m_layer;
                 }
             }
         }
