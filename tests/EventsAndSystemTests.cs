@@ -255,6 +255,27 @@ namespace Client.Tests
             Assert.Equal(77, hero.mInfo.HP);
         }
 
+        // Job 58, then a log-out and m_enterButton: the guide list drops the chapter's monsters, and the map change
+        // that follows frees the units and finds none.
+        [Fact]
+        public void ReEntryAfterTheChapterFreesTheUnitsOnTheMapChange()
+        {
+            using var peer = new WirePeer();
+            WirePeer.Tables((SingleInstance<GlobalDefManager>.instance, 201));
+            var ui = UIFrameWork.UIManager.Instance;
+            if (ui.GetComponent<EffectQueuePlay>() == null) ui.gameObject.AddComponent<EffectQueuePlay>();
+            GameDefine.FIRST_MAP_ENTER_TRIGGER = true;
+            ProtoNetWorkMessage.ProcesserGameGuide_NoviceGuideList.s_newPlayerCheckPoint = false;
+            var list = new NoviceGuideListResponse();
+            list.guideIds.Add(GameDefine.NEW_PLAYER_GAME_GUIDE);
+            peer.Reply(MID.NoviceGuideListRes, list);
+            try { WirePeer.Pump(() => !GameDefine.FIRST_MAP_ENTER_TRIGGER); }
+            finally { ui.HideAllOpenPanel(); }
+            var units = BaseManager<CharacterManager>.instance;
+            units.Free();
+            Assert.Null(units.GetMonster(1));
+        }
+
 
         // Job 59: without a bundle the start goes on (Launcher connects in the callback).
         [Fact]

@@ -1092,8 +1092,8 @@ namespace Game
             if (m_monsters != null)
             {
                 // The keys are copied so the dictionary can be read while objects are destroyed.
-                // The map is set to null afterwards, so monster lookups and creation need Init to
-                // run again.
+                // The map is left empty afterwards, so map changes, lookups and creation still
+                // find it.
                 List<long> keys = m_monsters.Keys.ToList();
                 foreach (var id in keys)
                 {
@@ -1104,7 +1104,7 @@ namespace Game
                 }
 
                 m_monsters.Clear();
-                m_monsters = null;
+                m_monsters = new Dictionary<long, Monster>();
             }
         }
 
