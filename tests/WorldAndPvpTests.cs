@@ -217,6 +217,32 @@ namespace Client.Tests
             finally { wings.CurrentFlyState = 0; }
         }
 
+        // Job 38: the herbs (task 70003, gather point 70001) are turned on while the task is in progress; when the list
+        // comes again (a reconnect) with it done and no task in progress, they are turned off.
+        [Fact]
+        public void GatherPointsAreTurnedOffWhenNoTaskIsInProgress()
+        {
+            using var peer = new WirePeer();
+            WirePeer.Tables((SingleInstance<TaskDefManager>.instance, 70003), (SingleInstance<GoodsDefManager>.instance, 70002));
+            var gather = BaseManager<CollectGatherManager>.instance;
+            var herb = new UnityEngine.GameObject("herb").AddComponent<Collect>();
+            herb.mInfoBase.ConfigID = 70001;
+            gather.collectList.Add(herb);
+            try
+            {
+                var list = new ResTaskListMessage();
+                list.taskInfos.Add(new TaskRecord { modelID = 70003, state = (int)Task_State.Received });
+                peer.Reply(MID.ResTaskList, list);
+                WirePeer.Pump(() => herb.gatherEnable);
+                list.taskInfos[0].state = (int)Task_State.Completed;
+                peer.Reply(MID.ResTaskList, list);
+                var done = new[] { Task_State.Completed };
+                WirePeer.Pump(() => BaseManager<TasksManager>.instance.GetTasks(done, new[] { Task_Type.All_Task_Type }, 1).Count == 1);
+                Assert.False(herb.gatherEnable);
+            }
+            finally { gather.collectList.Remove(herb); }
+        }
+
         // Job 39: the auto-play panel's practice info answer sets the kill count.
         [Fact]
         public void PracticeRewardAnswerSetsTheKillCount()

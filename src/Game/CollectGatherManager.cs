@@ -234,8 +234,8 @@ namespace Game
                 {
                     defIdList.Add(defId);
                 }
-                UpdateTaskCollect(defIdList);
             }
+            UpdateTaskCollect(defIdList);
         }
 
         public override void Init()
