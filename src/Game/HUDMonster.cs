@@ -84,12 +84,12 @@ namespace Game
         }
 
         /// <summary>
-        /// The marker is hidden when the selected id is this monster's own id and shown for any
+        /// The marker is shown when the selected id is this monster's own id and hidden for any
         /// other id.
         /// </summary>
         public void FilterBySelect(long id)
         {
-            if (id == ownId)
+            if (id != ownId)
             {
                 anchorSelect.gameObject.SetActive(false);
             }
