@@ -67,9 +67,8 @@ namespace Game
         public void RequestGuildBossInfo()
         {
             GuildBossInfoRequest msg = new GuildBossInfoRequest();
-            // The boss def is cached the first time and never refreshed, so a later change in
-            // guild level does not change the boss id sent.
-            if (curBossDef == null)
+            // The boss def is cached and read again when the guild's level differs from its row.
+            if (curBossDef == null || curBossDef.m_id != BaseManager<GuildInfoManager>.instance.GetSelfGuildEntity().guildLevel)
             {
                 curBossDef = SingleInstance<GuildbossDefManager>.instance.GetDataByID(BaseManager<GuildInfoManager>.instance.GetSelfGuildEntity().guildLevel);
             }
@@ -88,7 +87,7 @@ namespace Game
         {
             GuildBossDamageRequest msg = new GuildBossDamageRequest();
             msg.type = type;
-            if (curBossDef == null)
+            if (curBossDef == null || curBossDef.m_id != BaseManager<GuildInfoManager>.instance.GetSelfGuildEntity().guildLevel)
             {
                 curBossDef = SingleInstance<GuildbossDefManager>.instance.GetDataByID(BaseManager<GuildInfoManager>.instance.GetSelfGuildEntity().guildLevel);
             }
