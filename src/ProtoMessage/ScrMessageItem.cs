@@ -430,24 +430,20 @@ public class GuildChallengeNewestResponse : ProtoBuf.IExtensible
     }
 }
 
-/// <summary>
-/// This class and TheVoidBattleInfoRequest both default msgID to TheVoidBattleInfoReq, so a
-/// receiver that dispatches on msgID cannot tell the two apart.
-/// </summary>
 [global::System.Serializable]
 [global::ProtoBuf.ProtoContractAttribute(Name = "TheVoidBattleRequest")]
 public class TheVoidBattleRequest : global::ProtoBuf.IExtensible
 {
     private global::ProtoBuf.IExtension extensionObject;
 
-    private global::ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleInfoReq;
+    private global::ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleReq;
 
     public TheVoidBattleRequest()
     {
     }
 
     [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, Name = "msgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    [global::System.ComponentModel.DefaultValueAttribute(global::ProtoMessage.MID.TheVoidBattleInfoReq)]
+    [global::System.ComponentModel.DefaultValueAttribute(global::ProtoMessage.MID.TheVoidBattleReq)]
     public global::ProtoMessage.MID msgID
     {
         get
