@@ -86,7 +86,7 @@ public class SkyBattleManager :BaseManager<SkyBattleManager>
     public void SendTheVoidBattleRequest()
     {
         TheVoidBattleRequest msg = new TheVoidBattleRequest();
-        SingleInstance<TCPConnection>.Instance.Send(MID.TheVoidBattleInfoReq, msg);
+        SingleInstance<TCPConnection>.Instance.Send(MID.TheVoidBattleReq, msg);
         TheVoidBattleACK();
     }
     public void SendTheVoidIntegralAwardGetRequest(int id)
