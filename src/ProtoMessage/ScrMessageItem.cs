@@ -481,11 +481,7 @@ public class TheVoidBattleResponse : ProtoBuf.IExtensible
 
     private ProtoBuf.IExtension extensionObject;
     
-    /// <summary>
-    /// Both TheVoidBattleResponse and TheVoidBattleInfoResponse default to TheVoidBattleInfoRes, so
-    /// dispatching on msgID alone cannot pick between their field layouts.
-    /// </summary>
-    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleInfoRes;
+    private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleRes;
     
     private readonly System.Collections.Generic.List<IntegralInfo> _info = new System.Collections.Generic.List<IntegralInfo>();
     
@@ -494,7 +490,7 @@ public class TheVoidBattleResponse : ProtoBuf.IExtensible
     }
     
     [ProtoBuf.ProtoMemberAttribute(1, IsRequired=false, Name="msgID", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
-    [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleInfoRes)]
+    [System.ComponentModel.DefaultValueAttribute(ProtoMessage.MID.TheVoidBattleRes)]
     public ProtoMessage.MID msgID
     {
         get
@@ -871,11 +867,6 @@ public class TheVoidBattleInfoResponse : ProtoBuf.IExtensible
     
     private ProtoBuf.IExtension extensionObject;
     
-    /// <summary>
-    /// This shares its default msgID with TheVoidBattleResponse, yet tags 2 to 6 hold different
-    /// fields in the two classes, so decoding with the wrong class puts the numbers into the wrong
-    /// members without any error.
-    /// </summary>
     private ProtoMessage.MID _msgID = global::ProtoMessage.MID.TheVoidBattleInfoRes;
     
     public TheVoidBattleInfoResponse()

@@ -9,7 +9,7 @@ namespace ProtoNetWorkMessage
 {
     public class Processer_TheVoidBattleResponse : ProcesserBase<TheVoidBattleResponse, Processer_TheVoidBattleResponse>
     {
-        public const int ID = 232077;
+        public const int ID = 232073;
 
         public Processer_TheVoidBattleResponse()
         {
