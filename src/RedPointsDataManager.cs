@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Numerics;
 using ProtoBuf;
 using ProtoMessage;
 using UI;
@@ -89,7 +90,7 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
     }
 
     //获取枚举或屏蔽
-    public int GetEnumMask(params RedType[] arr)
+    public BigInteger GetEnumMask(params RedType[] arr)
     {
         // A value's bit is its position among the declared enum names, not its numeric value, so
         // reordering RedType members changes every mask built here.
@@ -109,12 +110,10 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
                 }
             }
         }
-        int mask = 0;
+        BigInteger mask = 0;
         foreach (var temp in tmpIdx)
         {
-            // Positions of 31 or more wrap around because C# masks int shift counts to five bits,
-            // so at most 32 distinct types fit.
-            mask |= (1 << temp);
+            mask |= (BigInteger.One << temp);
         }
         return mask;
     }
@@ -122,9 +121,9 @@ public class RedPointsDataManager : BaseManager<RedPointsDataManager>
     /// <summary>
     /// The index must be the same name position GetEnumMask used, not the enum's numeric value.
     /// </summary>
-    public bool IsSelectEventType(int idx, int mask)
+    public bool IsSelectEventType(int idx, BigInteger mask)
     {
-        int t = 1 << idx;
+        BigInteger t = BigInteger.One << idx;
         if ((mask & t) == t)
         {
             return true;
