@@ -117,6 +117,7 @@ public class HRL_Panel : UIBase
             else
             {
                 Debug.Log("languageID:" + msg.languageId + "not existance!!!!");
+                return default(ChatBase.MessageData);
             }
         }
         else

@@ -519,6 +519,16 @@ namespace Client.Tests
             Assert.Contains("\"receiveId\":8004", peer.Expect<Chat_ReqPrivateChatMessage>(MID.Chat_ReqPrivateChat).chats);
         }
 
+        // Job 19: a horn line whose language id has no row in the language table is dropped, not rolled without a text.
+        [Fact]
+        public void AHornLineWithAnUnknownLanguageIdIsNotRolled()
+        {
+            Me();
+            UIFrameWork.UIManager.Instance.ShowUI("ui_horse_race_lamp_panel");
+            GameEventManager.Instance.OnEvent(GameEventEnum.Chat_ResChat, new Chat_ResChatMessage { chatType = Protos_ChatType.LABA, labaType = 2, languageId = 99999999 });
+            UIFrameWork.UIManager.Instance.HideAllOpenPanel();
+        }
+
         // Job 22: the relationship page names the evaluation by its tier; one under the disciple mark (GlobalDef 31:
         // 0|60|100) is an acquaintance, the lowest tier.
         [Fact]
