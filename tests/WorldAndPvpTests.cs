@@ -395,6 +395,34 @@ namespace Client.Tests
             Assert.Equal(0, arena.GetRewardState(502));
         }
 
+        // Job 44: the challengers answered again, in another order, before their models came: each card shows its own
+        // challenger's model (a card's late model for its earlier challenger threw, and the card waiting on that model
+        // got none).
+        [Fact]
+        public void ArenaCardsReusedBeforeTheirModelsCameShowTheirOwn()
+        {
+            using var peer = new WirePeer();
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_arena_one_panel");
+            var a = new ArenaOneChallengePlayer { id = 1, job = (int)Career_Type.Assist, sex = (int)Sex_Type.Woman };
+            var b = new ArenaOneChallengePlayer { id = 2, job = (int)Career_Type.Controler, sex = (int)Sex_Type.Woman };
+            var first = new ArenaOneChallengePlayersResponse();
+            first.player.AddRange(new[] { a, b });
+            var again = new ArenaOneChallengePlayersResponse();
+            again.player.AddRange(new[] { b, a });
+            Raises(peer, MID.ArenaOneChallengePlayersRes, first, GameEventEnum.Update_ArenaOneChallengePlayers);
+            Raises(peer, MID.ArenaOneChallengePlayersRes, again, GameEventEnum.Update_ArenaOneChallengePlayers);
+            var content = ui.GetPanel("ui_arena_one_panel").GetComponentInChildren<UnityEngine.UI.ScrollRect>().content;
+            bool Shows(int card, string model)
+            {
+                foreach (UnityEngine.Transform m in content.GetChild(card).GetComponent<UI.UIArenaFighterSelectItem>().modelPos)
+                    if (m.name.StartsWith(model)) return true;
+                return false;
+            }
+            try { Assert.True(UnityEngine.EngineLoop.RunUntil(() => Shows(0, "zhujue_fashi_nv_01") && Shows(1, "zhujue_qinshi_nv_01"), 120)); }
+            finally { WirePeer.Unload("ui_arena_one_panel"); }
+        }
+
         // Job 45: entering a battlefield solo sends its type; the answer sets the player's side.
         [Fact]
         public void EnterBattlefieldSetsTheTeamSide()

@@ -56,10 +56,8 @@ namespace UI
                 if (go != null)
                 {
                     meshRole = go;
+                    Helper.AddChild(modelPos, meshRole.transform);
                 }
-                // When the model was discarded, meshRole still holds the earlier value, which may
-                // have been destroyed or may be null.
-                Helper.AddChild(modelPos, meshRole.transform);
             });
         }
 
