@@ -177,6 +177,34 @@ namespace Client.Tests
             MyTeam(peer, 0, 0);
         }
 
+        // 23 team: the team answered again, the lead handed over, before the members' models came: each place shows its
+        // own member's model (a place's late model for its earlier member threw, and the place waiting on that model got none).
+        [Fact]
+        public void TeamPlacesRefilledBeforeTheirModelsCameShowTheirOwn()
+        {
+            using var peer = new WirePeer();
+            Me();
+            var ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_team_panel");
+            foreach (long captain in new long[] { 61, 62 })
+            {
+                var info = new TeamInfo { teamId = 58, captainId = captain, target = 12 };
+                info.relationObjects.Add(new RelationObject { id = 61, job = (int)Career_Type.Assist, sex = (int)Sex_Type.Woman });
+                info.relationObjects.Add(new RelationObject { id = 62, job = (int)Career_Type.Controler, sex = (int)Sex_Type.Woman });
+                peer.Reply(MID.ResMyTeamInfo, new ResMyTeamInfoMessage { teamInfo = info });
+                WirePeer.Pump(() => BaseManager<TeamInfoManager>.instance.GetSelfTeamInfo().captainId == captain);
+            }
+            var places = ((UI.UITeamPanel)ui.GetPanel("ui_team_panel")).myTeamItemList;
+            bool Shows(int place, string model)
+            {
+                foreach (UnityEngine.Transform m in places[place].modelPos)
+                    if (m.name.StartsWith(model)) return true;
+                return false;
+            }
+            try { Assert.True(UnityEngine.EngineLoop.RunUntil(() => Shows(0, "zhujue_fashi_nv_01") && Shows(1, "zhujue_qinshi_nv_01"), 120)); }
+            finally { MyTeam(peer, 0, 0); WirePeer.Unload("ui_team_panel"); }
+        }
+
         // 24 other players: PK mode and duel
         [Fact]
         public void PkModeChangeNamesMeAndPkValueReplyIsKept()

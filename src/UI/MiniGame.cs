@@ -95,11 +95,8 @@ namespace UI
 				if (go != null)
 				{
 					this.meshRole = go;
+					Util.Helper.AddChild(modelPos, meshRole.transform);
 				}
-				// meshRole is assigned only when the loaded model passes CheckOtherModel; when it
-				// fails, this line reparents whatever meshRole already holds, which can be a model
-				// Destroy was already called on.
-				Util.Helper.AddChild(modelPos, meshRole.transform);
 				
             });
 
