@@ -14,13 +14,18 @@ public class OpenServicePrivilegeButton : MonoBehaviour
 
         Btn.onClick.AddListener(OnBtnClick);
 
-        // Never unsubscribed, so updates can show the button again after it has hidden itself.
+        // Unsubscribed only at destroy, so updates can show the button again after it has hidden itself.
         GameEventManager.instance.AddEvent(GameEventEnum.OpenServicePrivilegeUpdate, CheckActive);
     }
 
     private void OnEnable()
     {
         CheckActive();
+    }
+
+    private void OnDestroy()
+    {
+        GameEventManager.instance.RemoveEvent(GameEventEnum.OpenServicePrivilegeUpdate, CheckActive);
     }
 
     //检查活动开启状态

@@ -67,5 +67,18 @@ namespace Client.Tests
             ui.HideUI("ui_operate_activity_panel");
             SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.OperateActivity_List);
         }
+
+        // Job 53: the launch privilege button, destroyed with a hidden main panel at a map change, leaves the privilege
+        // update event (it stayed there, reaching a destroyed object, and each new main panel's button added one more).
+        [Fact]
+        public void DestroyedPrivilegeButtonLeavesTheUpdateEvent()
+        {
+            var button = new UnityEngine.GameObject("buttonOpenServicePrivilege", typeof(UnityEngine.UI.Button)).AddComponent<OpenServicePrivilegeButton>();
+            UnityEngine.Object.Destroy(button.gameObject);
+            UnityEngine.EngineLoop.Tick();
+            var events = (System.Collections.IDictionary)typeof(Util.EventSystem.EventControler<GameEventEnum>).GetField("m_events",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameEventManager.instance);
+            Assert.DoesNotContain((System.Collections.Generic.List<Delegate>)events[GameEventEnum.OpenServicePrivilegeUpdate], d => d.Target == (object)button);
+        }
     }
 }
