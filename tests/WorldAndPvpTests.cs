@@ -243,6 +243,26 @@ namespace Client.Tests
             finally { gather.collectList.Remove(herb); }
         }
 
+        // Job 38: the bounty row, refreshed by the function list a level brings, still asks for the bounties once a tap.
+        [Fact]
+        public void RefreshedBountyRowAsksForTheBountiesOnce()
+        {
+            using var peer = new WirePeer();
+            Me();
+            WirePeer.Tables((SingleInstance<GlobalDefManager>.instance, 177));
+            UnityEngine.GameObject main = null;
+            SingleInstance<Util.Resources.ResourceManager>.instance.LoadGameObject("ui_main_panel", go => main = go, false);
+            var row = UnityEngine.Object.Instantiate(main.transform.Find("uiMiniTaskItemPrefab").gameObject).GetComponent<UI.UIMiniTaskItem>();
+            row.UpdateContent(new Task { miniTaskType = (int)MiniTaskType.OFFER });
+            peer.Reply(MID.FunctionListRes, new FunctionListResponse());
+            WirePeer.Pump(() => BaseManager<OpenFunctionData>.Instance.OpenIDs != null);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(row.buttonGoto.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            peer.Expect<ReqAccpetActivityTaskMessage>(MID.ReqAccpetActivityTask);
+            Assert.True(peer.Silent(MID.ReqAccpetActivityTask));
+            WirePeer.Unload("ui_offerTask_panel");
+            UnityEngine.Object.Destroy(row.gameObject);
+        }
+
         // Job 39: the auto-play panel's practice info answer sets the kill count.
         [Fact]
         public void PracticeRewardAnswerSetsTheKillCount()

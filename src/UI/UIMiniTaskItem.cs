@@ -102,7 +102,14 @@ namespace UI
             {
                 // The goto button sits inside a scroll view, so press, release and drag are passed
                 // on to targetScrollView; without this, dragging on the button would not scroll
-                // the list. The pressed image is hidden again on release or drag.
+                // the list. The pressed image is hidden again on release or drag. The entries of an
+                // earlier call (a function opening refreshes the row) are dropped first, as the
+                // toggle's listeners are below; else one touch would run every stacked handler.
+                EventTrigger trigger = buttonGoto.GetComponent<EventTrigger>();
+                if (trigger != null)
+                {
+                    trigger.triggers.Clear();
+                }
                 UIBase.AddEventTrigger(buttonGoto.gameObject, EventTriggerType.PointerDown, data =>
                 {
                     BaseManager<TasksManager>.instance.circleTaskId = 0;
