@@ -37,8 +37,13 @@ namespace UI
             btnState = UITools.RecursionSearch(transform, "BtnRecieve").GetComponent<Image>();
 
             // Subscribes once per row in Init; every row receives every claim response and filters
-            // by its own config id.
+            // by its own config id. OnDestroy removes it.
             SingleInstance<GameEventManager>.instance.AddEvent<ProtoMessage.BattleIntegralAwardGetResponse>(GameEventEnum.Update_BattleIntegralAwardGet, new System.Action<BattleIntegralAwardGetResponse>(UpdateGetAward));
+        }
+
+        private void OnDestroy()
+        {
+            SingleInstance<GameEventManager>.instance.RemoveEvent<ProtoMessage.BattleIntegralAwardGetResponse>(GameEventEnum.Update_BattleIntegralAwardGet, new System.Action<BattleIntegralAwardGetResponse>(UpdateGetAward));
         }
 
         private void UpdateGetAward(BattleIntegralAwardGetResponse msg)
