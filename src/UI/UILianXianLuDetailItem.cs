@@ -30,7 +30,7 @@ public class UILianXianLuDetailItem : MonoBehaviour
 
     /// <summary>
     /// Child lookups go by name and run only once, because UpdateItem sets bInit. The award
-    /// listener is added here and is never removed in this class.
+    /// listener is added here and removed in OnDestroy.
     /// </summary>
     private void Init()
     {
@@ -45,6 +45,11 @@ public class UILianXianLuDetailItem : MonoBehaviour
         red = UITools.RecursionSearch(this.textBtn.transform.parent, "Red").gameObject;
 
         SingleInstance<GameEventManager>.instance.AddEvent<LianXianLuGetAwardResponse>(GameEventEnum.Update_LianXianLuGetAward, UpdateLianXianLuGetAward);
+    }
+
+    private void OnDestroy()
+    {
+        SingleInstance<GameEventManager>.instance.RemoveEvent<LianXianLuGetAwardResponse>(GameEventEnum.Update_LianXianLuGetAward, UpdateLianXianLuGetAward);
     }
 
 
