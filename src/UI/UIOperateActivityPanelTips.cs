@@ -22,6 +22,8 @@ namespace UI
 		private int currentSmallType;
 		private int currentModelID;
 
+		private System.Action<OperateActivity> onListUpdateOne;
+
 		public override void OnLoaded()
 		{
 			base.OnLoaded();
@@ -33,7 +35,8 @@ namespace UI
 
 			// Claims the package of the detail currently shown.
 			button.onClick.AddListener(delegate { BaseManager<VipManager>.Instance.ReqOperateActivityPackage(operateActivityDetail.modelID); });
-			SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, (operateActivity) =>
+			// Kept in onListUpdateOne so that OnDestroy removes it.
+			SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, onListUpdateOne = (operateActivity) =>
 			{
 				// Only updates for the same small type and model id replace the shown detail.
 				if(operateActivity.smallType == currentSmallType)
@@ -48,6 +51,11 @@ namespace UI
 					}
 				}
 			});
+		}
+
+		private void OnDestroy()
+		{
+			SingleInstance<GameEventManager>.Instance.RemoveEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, onListUpdateOne);
 		}
 
 		private void UpdateUI()
