@@ -80,5 +80,20 @@ namespace Client.Tests
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameEventManager.instance);
             Assert.DoesNotContain((System.Collections.Generic.List<Delegate>)events[GameEventEnum.OpenServicePrivilegeUpdate], d => d.Target == (object)button);
         }
+
+        // Job 52: closed chest tips leave a draw's update (it makes the chest claimable) to the panels shown; they threw
+        // looking for the hidden button's text, and the draw's answer failed every frame.
+        [Fact]
+        public void ClosedChestTipsLetTheDrawUpdatePass()
+        {
+            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 80001));
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_operate_activity_panel_tips", new OperateActivityDetail { modelID = 90101, status = 1, other = "0,1", reward = "0,80001,2" }, 91);
+            ui.HideUI("ui_operate_activity_panel_tips");
+            var update = new OperateActivity { smallType = 91 };
+            update.activityList.Add(new OperateActivityDetail { modelID = 90101, status = 2, other = "0,1", reward = "0,80001,2" });
+            try { SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.OperateActivity_List_UpdateOne, update); }
+            finally { WirePeer.Unload("ui_operate_activity_panel_tips"); }
+        }
     }
 }

@@ -38,8 +38,9 @@ namespace UI
 			// Kept in onListUpdateOne so that OnDestroy removes it.
 			SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, onListUpdateOne = (operateActivity) =>
 			{
-				// Only updates for the same small type and model id replace the shown detail.
-				if(operateActivity.smallType == currentSmallType)
+				// Only updates for the same small type and model id replace the shown detail, and only
+				// while shown: a hidden panel's button text is not found, and PreShow fills it anew.
+				if(IsShow && operateActivity.smallType == currentSmallType)
 				{
 					foreach (OperateActivityDetail detail in operateActivity.activityList)
 					{
