@@ -105,11 +105,7 @@ namespace UI
                 // the list. The pressed image is hidden again on release or drag. The entries of an
                 // earlier call (a function opening refreshes the row) are dropped first, as the
                 // toggle's listeners are below; else one touch would run every stacked handler.
-                EventTrigger trigger = buttonGoto.GetComponent<EventTrigger>();
-                if (trigger != null)
-                {
-                    trigger.triggers.Clear();
-                }
+                UIBase.RemoveEventTriggerListener(buttonGoto.gameObject);
                 UIBase.AddEventTrigger(buttonGoto.gameObject, EventTriggerType.PointerDown, data =>
                 {
                     BaseManager<TasksManager>.instance.circleTaskId = 0;
