@@ -39,6 +39,7 @@ namespace UI
         private string[] Zhuzi_Sprits = new string[] { "zhuzi_01", "zhuzi_02", "zhuzi_03", "zhuzi_lan" };
         private Tween _tween;
         private Coroutine _coroutine;
+        private System.Action onBagUpdate;
 
         void Awake()
         {
@@ -60,7 +61,8 @@ namespace UI
                 }
             }
             // A change in the bag refreshes the owned counts on every button and the header count.
-            GameEventManager.Instance.AddEvent(GameEventEnum.BackPackUI_UpdateItem, () =>
+            // Kept in onBagUpdate so that OnDestroy removes it.
+            GameEventManager.Instance.AddEvent(GameEventEnum.BackPackUI_UpdateItem, onBagUpdate = () =>
             {
                 foreach (var item in _uiRecruitItems)
                 {
@@ -77,6 +79,13 @@ namespace UI
                 itemIcon.sprite = _sprite;
             });
             UpdateItemNum();
+        }
+
+        private void OnDestroy()
+        {
+            GameEventManager.Instance.RemoveEvent(GameEventEnum.BackPackUI_UpdateItem, onBagUpdate);
+            GameEventManager.Instance.RemoveEvent<PetRecruitResponse>(GameEventEnum.Pet_Recruit, ShowResult);
+            GameEventManager.Instance.RemoveEvent<int>(GameEventEnum.Pet_Recruit_OnClick, OnClickRecruit);
         }
 
         private void UpdateItemNum()
