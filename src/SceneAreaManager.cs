@@ -142,21 +142,9 @@ public class SceneAreaManager : Util.SingleInstance.MonoSingleInstance<SceneArea
         {
             m_cameraTag.m_x = x + i;
 
-            // Negative cell indices are skipped even though Add can create them for negative
-            // coordinates.
-            if (m_cameraTag.m_x < 0)
-            {
-                continue;
-            }
-
             for (int j = -5; j <= 5; ++j)
             {
                 m_cameraTag.m_y = y + j;
-
-                if (m_cameraTag.m_y < 0)
-                {
-                    continue;
-                }
 
                 SceneArea area = null;
 
