@@ -592,5 +592,32 @@ namespace Client.Tests
             Assert.Equal(CharacterStateType.IDLE_STATE, Me().GetState());
             UnityEngine.Object.Destroy(go);
         }
+
+        // Job 41: the sky tower panel shown for a dungeon with no main rewards (the guild arena) after the tower hides
+        // the tower's reward icons.
+        [Fact]
+        public void ASkyTowerWithoutMainRewardsHidesTheEarlierRewards()
+        {
+            using var peer = new WirePeer();
+            var defs = SingleInstance<MapinstanceDefManager>.instance;
+            WirePeer.Tables((defs, 120031), (SingleInstance<GoodsDefManager>.instance, 2000002));
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            UnityEngine.Transform rewards = null;
+            int Shown() { int n = 0; foreach (UnityEngine.Transform c in rewards) if (c.gameObject.activeSelf) n++; return n; }
+            try
+            {
+                foreach (int id in new[] { 120011, 120031 })
+                {
+                    ui.ShowUI("ui_mapInstance_skytower_panel", defs.GetDataByID(id));
+                    rewards = UITools.RecursionSearch(ui.GetPanel("ui_mapInstance_skytower_panel").transform, "RewardItems");
+                    peer.Reply(MID.MapInstanceRecordsRes, new MapInstanceRecordsResponse());
+                    WirePeer.Pump(() => UITools.RecursionSearch(rewards.parent, "TextName").GetComponent<UnityEngine.UI.Text>().text.StartsWith(defs.GetDataByID(id).m_name));
+                    if (id == 120011) Assert.Equal(1, Shown());
+                    ui.HideUI("ui_mapInstance_skytower_panel");
+                }
+                Assert.Equal(0, Shown());
+            }
+            finally { ui.HideAllOpenPanel(); }
+        }
     }
 }

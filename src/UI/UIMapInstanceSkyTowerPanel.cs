@@ -253,12 +253,12 @@ namespace UI
                         j++;
                     }
                 }
-                // This hiding step runs only when rewards is non-empty. With an empty string, the
-                // slots from an earlier dungeon stay as they were.
-                for (int i = j; i < rewardTrans.childCount; i++)
-                {
-                    rewardTrans.GetChild(i).gameObject.SetActive(false);
-                }
+            }
+            // Slots past the shown rewards are hidden, all of them when rewards is empty, so an
+            // earlier dungeon's rewards do not stay.
+            for (int i = j; i < rewardTrans.childCount; i++)
+            {
+                rewardTrans.GetChild(i).gameObject.SetActive(false);
             }
         }
 
