@@ -431,5 +431,20 @@ namespace Client.Tests
             }
             finally { SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.Pet_Recruit, onRecruit); }
         }
+
+        // Job 8: a hole's tips name the quality of the spirit in it (the metal spirits are blue; they read green).
+        [Fact]
+        public void AHolesTipsNameItsSpiritsQuality()
+        {
+            WirePeer.Tables((SingleInstance<Five_spirit_stoneDefManager>.instance, 20601), (SingleInstance<RealmDefManager>.instance, 110000));
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_fiveelement_tips_panel", 1, UnityEngine.Vector3.zero, new RealmPos { modelId = 110000, spirit = new FiveSpirit { modelId = 20601 } });
+            try
+            {
+                var baseInfo = ui.GetPanel("ui_fiveelement_tips_panel").GetComponentInChildren<UI.UIFiveSpiritTipsChildItem>();
+                Assert.StartsWith("品质：" + SingleInstance<StringMananger>.instance.m_qualitysStr[3], baseInfo.textShuxing.text);
+            }
+            finally { ui.HideUI("ui_fiveelement_tips_panel"); }
+        }
     }
 }

@@ -40,7 +40,9 @@ namespace UI
                     this.textTitle.text = "基础属性";
                     this.textShuxing.text = string.Concat(new object[]
                     {
-                    "品质：绿色\n当前经验：",
+                    "品质：",
+                    SingleInstance<StringMananger>.instance.m_qualitysStr[five_spirit_stoneDef.m_quality],
+                    "色\n当前经验：",
                     fiveSpirit.current_exp,
                     "\n升级经验：",
                     five_spirit_stoneDef.m_exp_up
