@@ -77,5 +77,24 @@ namespace Client.Tests
             Assert.True(sex.activeSelf);
             Assert.True(sex.transform.GetChild(0).GetComponent<UnityEngine.UI.Toggle>().isOn);
         }
+
+        // Job 2: ticking the agreement after the login reports it read for the account the login answered with.
+        [Fact]
+        public void TheAgreementReadGoesOutWithTheLoggedInUser()
+        {
+            Launch.Prepare();
+            using var peer = new WirePeer();
+            UIFrameWork.UIManager ui = UIFrameWork.UIManager.Instance;
+            ui.ShowUI("ui_login_panel");
+            try
+            {
+                peer.Reply(MID.Login_ResTokenLogin, new Login_ResTokenLoginMessage { account = "alice", token = "t", userID = 10001, serverlist = { new ServerInfo { id = 2 } } });
+                WirePeer.Pump(() => Game.LoginSystem.instance.UserId == 10001);
+                var toggle = UITools.RecursionSearch(ui.GetPanel("ui_login_panel").transform, "ToggleRead").GetComponent<UnityEngine.UI.Toggle>();
+                toggle.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left });
+                Assert.Equal(10001, peer.Expect<ReadAgreementMessage>(MID.ReadAgreement).userID);
+            }
+            finally { WirePeer.Unload("ui_login_panel"); }
+        }
     }
 }

@@ -303,6 +303,7 @@ namespace UI
         /// <param name="msg"></param>
         private void UpdateLoginResTokenLoginSuccess(Login_ResTokenLoginMessage msg)
         {
+            PlayerUserId = msg.userID;
             // -1 means no server was ever chosen. In that case a recommended server wins, then the
             // first server in the reply. A stored id that is missing from the reply also falls
             // back to the first entry. An empty list leaves the current selection unchanged.
