@@ -446,5 +446,20 @@ namespace Client.Tests
             }
             finally { ui.HideUI("ui_fiveelement_tips_panel"); }
         }
+
+        // Job 11: the divine weapon's feed grid lists a picked stack with the picked unit hidden, and the bag keeps its
+        // count however often the grid is drawn again.
+        [Fact]
+        public void ShenWuFeedGridLeavesTheBagCount()
+        {
+            Launch.Prepare();
+            WirePeer.Tables((SingleInstance<GoodsDefManager>.instance, 40101));
+            var bag = BaseManager<ItemBagPack>.Instance;
+            bag.SetInfoByMessage(new BackPackListResponse { bagType = Bag_Type.Bag, GoodList = { new ItemAttribute { id = 8401, modelId = 40101, count = 3 } } });
+            var picked = new List<Item> { bag.FindItem(8401) };
+            ShenWuManager.Instance.GetEquipItems(picked);
+            Assert.Equal(2, ShenWuManager.Instance.GetEquipItems(picked)[0].number);
+            Assert.Equal(3, bag.FindItem(8401).number);
+        }
     }
 }

@@ -165,16 +165,16 @@ namespace Game
                 if (x.bind) return -1;
                 return 1;
             });
-            // Each item in useItemsId hides one unit. Stacks of 1 are removed, and larger stacks
-            // have number reduced on the bag's own Item object, which changes the bag data.
+            // Each item in useItemsId hides one unit. A stack with no unit left is removed, and a
+            // larger stack is listed as a copy with fewer units, so the bag's own Item keeps its count.
             for (int i = result.Count - 1; i >= 0; i--)
             {
-                // Matching uses ID only, so an ID that appears twice in useItemsId still removes
-                // only one unit.
-                if (useItemsId.Select(x => { return x.ID; }).Contains(result[i].ID))
+                // Matching uses ID, so an ID that appears twice in useItemsId hides two units.
+                int used = useItemsId.Count(x => x.ID == result[i].ID);
+                if (used > 0)
                 {
-                    if (result[i].number <= 1) result.RemoveAt(i);
-                    else result[i].number--;
+                    if (result[i].number <= used) result.RemoveAt(i);
+                    else result[i] = new Item(result[i].itemAttribute) { number = result[i].number - used };
                 }
             }
 
