@@ -366,21 +366,20 @@ namespace Game
         }
 
         /// <summary>
-        /// Checks each leg from the character to path[0] and on through the list. Because the loop
-        /// stops at Count - 1, the final leg to the last point is never checked. An empty list
-        /// throws.
+        /// Checks each leg from the character to path[0] and on through the list, the final leg to
+        /// the last point included. An empty list throws.
         /// </summary>
         public bool CheckPath(List<Vector3> path)
         {
             int pathCount = path.Count;
             Vector3 startPos = m_character.GetTransform().position;
             Vector3 endPos = path[0];
-            for (int i = 0; i < pathCount - 1; i++)
+            for (int i = 0; i < pathCount; i++)
             {
                 if (NavMesh.CalculatePath(startPos, endPos, 255, m_path) && m_path.status == NavMeshPathStatus.PathComplete)
                 {
                     startPos = endPos;
-                    endPos = path[i+1];
+                    if (i + 1 < pathCount) endPos = path[i+1];
                 }
                 else
                 {
