@@ -8,12 +8,11 @@ namespace Game
 	{
         public int buffID;
 		/// <summary>
-		/// Any collider that enters requests the buff, not only the player; the only check is that
-		/// the player is not dead.
+		/// Only the player's own collider requests the buff, and only while the player is not dead.
 		/// </summary>
 		void OnTriggerEnter(Collider col)
 		{
-            if (MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().GetState() != CharacterStateType.DEAD_STATE)
+            if (col.transform.IsChildOf(MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().transform) && MonoSingleInstanceDontDestroy<MainCharacterBase>.GetInstance().GetState() != CharacterStateType.DEAD_STATE)
             {
 
                 Util.BaseManager<MapInstanceData>.instance.ReqMapInstanceAddBuff(buffID);
