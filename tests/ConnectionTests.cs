@@ -96,5 +96,21 @@ namespace Client.Tests
             }
             finally { WirePeer.Unload("ui_login_panel"); }
         }
+
+        // The start: a gate whose port refuses the connect is answered with a failure, so the start can try the next
+        // gate or offer a retry (it waited for an answer that never came).
+        [Fact]
+        public void RefusedConnectIsAnsweredWithAFailure()
+        {
+            var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            new Util.SingleInstance.SingleInstance<Util.Network.TCPConnection>().Destroy();
+            bool? connected = null;
+            new Game.Game().Init("127.0.0.1", port, ok => connected = ok);
+            WirePeer.Pump(() => connected.HasValue);
+            Assert.False(connected);
+        }
     }
 }

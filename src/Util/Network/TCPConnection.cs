@@ -59,6 +59,7 @@ namespace Util.Network
         public int m_port;
 
         private bool isConnected = false;
+        private bool isConnectFailed = false;
 
         public bool isEncryption = false;//是否加密了 true加密 false非加密
         public bool EncryptionRes = false;//加密是否成功
@@ -117,6 +118,8 @@ namespace Util.Network
             catch (SocketException)
             {
                 isConnected = false;
+                // Only the first connect, whose caller waits for the result; a reconnect's panel tries again on its own timer.
+                isConnectFailed = m_state == ConnectState.None;
             }
         }
 
@@ -306,6 +309,11 @@ namespace Util.Network
                 isConnected = false;
                 connectCallback(true);
                 m_state = ConnectState.Working;
+            }
+            if (isConnectFailed)
+            {
+                isConnectFailed = false;
+                connectCallback(false);
             }
 
             if (m_state == ConnectState.Working)
