@@ -112,5 +112,18 @@ namespace Client.Tests
             WirePeer.Pump(() => connected.HasValue);
             Assert.False(connected);
         }
+
+        // Job 4: a frame that fails to build (here an empty one, shorter than its id) is skipped, and the heartbeat
+        // answer after it is handled (the frame stayed at the buffer's head and held up every later message).
+        [Fact]
+        public void FrameThatFailsToBuildIsSkipped()
+        {
+            using var peer = new WirePeer();
+            var stream = (System.IO.Stream)typeof(WirePeer).GetField("stream", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(peer);
+            stream.Write(Util.Network.TCPConnection.IntToBytes(0), 0, 4);
+            long serverMs = DateTimeOffset.UtcNow.AddHours(-2).ToUnixTimeMilliseconds();
+            peer.Reply(MID.Login_HeartBeatRes, new Login_HeartBeatResponse { systime = serverMs });
+            WirePeer.Pump(() => Math.Abs(TimeHelper.GetServerTime() - serverMs / 1000) < 300);
+        }
     }
 }

@@ -30,6 +30,7 @@ namespace Util.Network
         private byte[] m_receiveData = new byte[1024 * 150];
         private byte[] m_receiveTempData = new byte[1024 * 150];//收包临时数组
         public int m_receiveLength = 0;
+        private int m_frameLength = 0;//length of the whole frame being built
         private MemoryStream m_sendStream = new MemoryStream();
         private MemoryStream m_receiveStream = new MemoryStream();
 
@@ -420,6 +421,7 @@ namespace Util.Network
                         catch (System.Exception e)
                         {
                             DebugTools.DebugHelper.Log(string.Format("CreateMessageData error is {0}", e.ToString()), DebugTools.DebugTypeEnum.Base);
+                            nMessageLength = m_frameLength;//the frame is whole: one that fails to build is skipped
                         }
                         if (nMessageLength > 0)
                         {
@@ -477,6 +479,7 @@ namespace Util.Network
             {
                 return -1;
             }
+            m_frameLength = nLength + 4;
 
             byte[] messageData = new byte[nLength];
             Buffer.BlockCopy(m_receiveData, offer + 4, messageData, 0, messageData.Length);
