@@ -661,16 +661,20 @@ namespace Util.Network
         private bool SendDataNow(MID messageID, IExtensible message)
         {
             byte[] sendData = new byte[128];
-            m_sendStream.Seek(0, SeekOrigin.Begin);
-            m_sendStream.Position = 0;
-            Serializer.Serialize(m_sendStream, message);
-            Buffer.BlockCopy(IntToBytes((int)m_sendStream.Position + 4), 0, sendData, 0, 4);
+            MemoryStream sendStream = new MemoryStream();//its own: the send thread builds its messages in m_sendStream
+            Serializer.Serialize(sendStream, message);
+            Buffer.BlockCopy(IntToBytes((int)sendStream.Position + 4), 0, sendData, 0, 4);
 
             Buffer.BlockCopy(IntToBytes((int)messageID), 0, sendData, 4, 4);
 
-            Buffer.BlockCopy(m_sendStream.GetBuffer(), 0, sendData, 4 + 4, (int)m_sendStream.Position);
+            byte[] body = sendStream.GetBuffer();
+            if (isEncryption)
+            {
+                _RC4.Crypt(ref body, 0, body.Length);
+            }
+            Buffer.BlockCopy(body, 0, sendData, 4 + 4, (int)sendStream.Position);
 
-            int nDataLength = 4 + 4 + (int)m_sendStream.Position;
+            int nDataLength = 4 + 4 + (int)sendStream.Position;
 
             int nSendCount = 0;
             while (nDataLength != nSendCount)
