@@ -432,7 +432,7 @@ namespace Client.Tests
             finally { SingleInstance<GameEventManager>.Instance.RemoveEvent(GameEventEnum.Pet_Recruit, onRecruit); }
         }
 
-        // Job 8: a hole's tips name the quality of the spirit in it (the metal spirits are blue; they read green).
+        // Job 8: a hole's tips name the quality of the spirit in it (the metal spirits are blue).
         [Fact]
         public void AHolesTipsNameItsSpiritsQuality()
         {
