@@ -26,12 +26,15 @@ namespace UI
 
 		private int smallType;
 
+		private System.Action<OperateActivity> onListUpdateOne;
+
 		public override void OnLoaded()
 		{
 			base.OnLoaded();
 
 
-			SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, (operateActivity) =>
+			// Kept in onListUpdateOne so that OnDestroy removes it.
+			SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, onListUpdateOne = (operateActivity) =>
 			{
 				// currentSmallType is the child activity's type, set in OnResponseChild; smallType
 				// is the parent's, and drives the winning records.
@@ -43,6 +46,11 @@ namespace UI
 					OnResponseWinningRecord();
 				}
 			});
+		}
+
+		private void OnDestroy()
+		{
+			SingleInstance<GameEventManager>.Instance.RemoveEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, onListUpdateOne);
 		}
 
 		private void OnResponseChild()
