@@ -278,6 +278,9 @@ namespace UI
                     var toggle = item.GetComponent<Toggle>();
                     // Copy the loop index so each toggle callback keeps its own day.
                     var tempI = i;
+                    // Children are reused on each update, so the listener of an earlier call is
+                    // dropped first; else one selection would run every stacked handler.
+                    toggle.onValueChanged.RemoveAllListeners();
                     toggle.onValueChanged.AddListener((bool value) =>
                     {
                         var itemLs = toggle.GetComponent<UILoginGiftPanelItem>();
