@@ -34,6 +34,8 @@ namespace UI
         private List<UILoginGiftPanelItem> childItems;
 
         private int index;
+
+        private Action<OperateActivity> onListUpdateOne;
         
         public void Awake()
         {
@@ -61,7 +63,8 @@ namespace UI
                 }
             });
 
-            SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, operateActivity =>
+            // Kept in onListUpdateOne so that OnDestroy removes it.
+            SingleInstance<GameEventManager>.Instance.AddEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, onListUpdateOne = operateActivity =>
             {
                 // Only updates for the same activity type as the shown one are applied.
                 // _operateActivity must already be set, as PreShow does, before such an event
@@ -72,6 +75,11 @@ namespace UI
                     BaseManager<RedPointsDataManager>.Instance.DispatchUpdateRedCheck(TrackPointType.C_Login_Gift);
                 }
             });
+        }
+
+        private void OnDestroy()
+        {
+            SingleInstance<GameEventManager>.Instance.RemoveEvent<OperateActivity>(GameEventEnum.OperateActivity_List_UpdateOne, onListUpdateOne);
         }
 
         private Tween tween;
