@@ -87,6 +87,9 @@ namespace UI
             textAdventure.gameObject.SetActive(false);
             textTip.gameObject.SetActive(true);
 
+            // A row that showed a normal task keeps that task's auto travel listener; it is
+            // dropped, so the tip's click turning the toggle on starts nothing.
+            toggleAction.onValueChanged.RemoveAllListeners();
             toggleAction.interactable = false;
             toggleAction.isOn = false;
             toggleAction.targetGraphic.raycastTarget = false;
@@ -136,8 +139,8 @@ namespace UI
                     string tips = string.Format(Helper.GetLanguage(11_000_001), task.MaxNumber, taskName);
                     textTip.text = tips;
                     // Clicking the gather tip sets the toggle to on. This has no effect on auto
-                    // travel here, because DisableCommonContent does not clear any listener this
-                    // method added in an earlier call.
+                    // travel here, because DisableCommonContent clears the listener this method
+                    // added in an earlier call.
                     UIBase.AddEventTrigger(buttonGoto.gameObject, EventTriggerType.PointerClick, data =>
                     {
                         toggleAction.isOn = true;
