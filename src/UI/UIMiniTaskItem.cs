@@ -242,6 +242,14 @@ namespace UI
                 toggleAction.onValueChanged.RemoveAllListeners();
                 toggleAction.isOn = false;
                 toggleAction.interactable = true;
+                // A row that showed a mini task gets back what DisableCommonContent hid or moved.
+                anchorTaskType.gameObject.SetActive(true);
+                textTaskTitle.gameObject.SetActive(true);
+                textTaskContent.gameObject.SetActive(true);
+                textTaskCircle.gameObject.SetActive(true);
+                textTip.gameObject.SetActive(false);
+                toggleAction.targetGraphic.raycastTarget = true;
+                buttonGoto.raycastTarget = false;
                 // Only switching on starts auto travel. A team member who follows the captain but
                 // is not captain just gets a tip.
                 toggleAction.onValueChanged.AddListener((state) =>
