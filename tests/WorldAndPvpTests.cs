@@ -619,5 +619,47 @@ namespace Client.Tests
             }
             finally { ui.HideAllOpenPanel(); }
         }
+
+        // Job 38: two rows counted up by one task change (a boar for the bounty, a herb for the guild bounty) and then
+        // refreshed by a function opening: the first row stays the bounty's (it kept the list's one refresh task, by then
+        // the guild bounty's, and showed and started that).
+        [Fact]
+        public void CountedRowKeepsItsOwnTask()
+        {
+            using var peer = new WirePeer();
+            Me();
+            WirePeer.Tables((SingleInstance<TaskDefManager>.instance, 70301), (SingleInstance<GoodsDefManager>.instance, 70003), (SingleInstance<GlobalDefManager>.instance, 177));
+            var list = new ResTaskListMessage();
+            list.taskInfos.Add(new TaskRecord { modelID = 70113, state = (int)Task_State.Received });
+            list.taskInfos.Add(new TaskRecord { modelID = 70301, state = (int)Task_State.Received });
+            peer.Reply(MID.ResTaskList, list);
+            var tasks = BaseManager<TasksManager>.instance;
+            WirePeer.Pump(() => tasks.GetTask(70113) != null && tasks.GetTask(70301) != null);
+            UnityEngine.GameObject main = null;
+            SingleInstance<Util.Resources.ResourceManager>.instance.LoadGameObject("ui_main_panel", go => main = go, false);
+            var panel = main.GetComponent<UI.UIMainPanel>();
+            var rows = (List<UI.UIMiniTaskItem>)typeof(UI.UIMainPanel).GetField("miniTaskList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+            foreach (int id in new[] { 70113, 70301 })
+            {
+                var row = UnityEngine.Object.Instantiate(main.transform.Find("uiMiniTaskItemPrefab").gameObject).GetComponent<UI.UIMiniTaskItem>();
+                row.UpdateContent(tasks.GetTask(id));
+                rows.Add(row);
+            }
+            var change = new List<TaskRecord> { new TaskRecord { modelID = 70113, state = (int)Task_State.Received, curValue = 1 },
+                new TaskRecord { modelID = 70301, state = (int)Task_State.Received, curValue = 1 } };
+            try
+            {
+                typeof(UI.UIMainPanel).GetMethod("OnTaskOnlyNumberChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(panel, new object[] { change });
+                SingleInstance<GameEventManager>.Instance.OnEvent(GameEventEnum.OpenFunction);
+                Assert.Equal(70113, rows[0].configId);
+            }
+            finally
+            {
+                foreach (var row in rows) UnityEngine.Object.Destroy(row.gameObject);
+                rows.Clear();
+                tasks.RemoveTaskByMessage(70113);
+                tasks.RemoveTaskByMessage(70301);
+            }
+        }
     }
 }

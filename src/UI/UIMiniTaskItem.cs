@@ -237,6 +237,9 @@ namespace UI
                 def = SingleInstance<TaskDefManager>.Instance.GetDataByID(task.ConfigID);
                 StringBuilder sb = new StringBuilder();
                 configId = task.ConfigID;
+                // The main panel passes one Task object for every count refresh; the row keeps and
+                // starts the manager's own task instead, which that refresh has already updated.
+                this.task = task = BaseManager<TasksManager>.instance.GetTask(configId) ?? task;
                 // Listeners are removed before the new one is added, because the row is reused for
                 // other tasks; otherwise one click would start auto travel for several tasks.
                 toggleAction.onValueChanged.RemoveAllListeners();
